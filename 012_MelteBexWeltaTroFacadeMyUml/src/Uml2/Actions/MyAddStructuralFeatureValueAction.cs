@@ -1,0 +1,39 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
+{
+    /// <summary>
+    /// Adds the replace-all flag and an optional insertion pin to a structural feature write.
+    /// </summary>
+    internal class MyAddStructuralFeatureValueAction : MyWriteStructuralFeatureAction, IMyAddStructuralFeatureValueAction
+    {
+        public MyAddStructuralFeatureValueAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType => AllUmlTypes.AddStructuralFeatureValueAction;
+
+        public bool IsReplaceAll
+        {
+            get => IntermediateObject.GetPropertyValue<bool>("isReplaceAll");
+            // Stored as invariant text through AddOrUpdateProperty, which creates the property
+            // when it is missing.
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("isReplaceAll", value.ToInvariantString());
+        }
+
+        public IMyInputPin InsertAt
+        {
+            // The nullable getter gives null when no "insertAt" reference is set.
+            get => GetNullableSingleReference<IMyInputPin>("insertAt");
+            set => AddReference("insertAt", value);
+        }
+    }
+}

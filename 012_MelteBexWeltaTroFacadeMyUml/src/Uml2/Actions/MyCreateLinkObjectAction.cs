@@ -1,0 +1,34 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
+{
+    /// <summary>
+    /// Adds a result pin to link creation, read through a required reference, unlike the nullable
+    /// result of ClearStructuralFeatureAction.
+    /// </summary>
+    internal class MyCreateLinkObjectAction : MyCreateLinkAction, IMyCreateLinkObjectAction
+    {
+        public MyCreateLinkObjectAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType => AllUmlTypes.CreateLinkObjectAction;
+        
+        public IMyOutputPin Result
+        {
+            // Uses the single-reference lookup, where ClearStructuralFeatureAction uses the
+            // nullable one for its result.
+            get => GetSingleReference<IMyOutputPin>("result");
+            set => AddReference("result", value);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.Contract;
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
+{
+    /// <summary>
+    /// Link inputs are not stored as references but picked from the owned elements by type.
+    /// </summary>
+    internal class MyLinkAction : MyAction, IMyLinkAction
+    {
+        public MyLinkAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        {
+        }
+        public IEnumerable <IMyInputPin> InputValues
+        {
+            get
+            {
+                // OfType filters lazily, so each enumeration reflects the owned elements at that
+                // moment.
+                return OwnedElements.OfType <IMyInputPin>();
+            }
+        }
+    }
+}

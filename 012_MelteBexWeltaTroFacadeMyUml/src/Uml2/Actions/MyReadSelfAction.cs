@@ -1,0 +1,39 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.Contract;
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
+{
+    /// <summary>
+    /// Read-self action: its only extra member is the result pin.
+    /// </summary>
+    internal class MyReadSelfAction : MyAction, IMyReadSelfAction
+    {
+        public MyReadSelfAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        {
+        }
+        public override AllUmlTypes UmlType
+        {
+            get
+            {
+                return AllUmlTypes.ReadSelfAction ;
+            }
+        }
+        /// <summary>
+        /// Result pin, found through the non-nullable lookup; the setter writes under another key.
+        /// </summary>
+        public IMyOutputPin Result
+        {
+            get
+            {
+                return GetSingleReference <IMyOutputPin>("LL:rEt3XMdXPp9h");
+            }
+            set
+            {
+                AddReference ("LL:r3DPQ152D611", value);
+            }
+        }
+    }
+}

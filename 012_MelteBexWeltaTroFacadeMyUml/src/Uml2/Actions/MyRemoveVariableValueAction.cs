@@ -1,0 +1,55 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.Contract;
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
+{
+    /// <summary>
+    /// Variable counterpart of the structural feature removal, with the same pair of members.
+    /// </summary>
+    internal class MyRemoveVariableValueAction : MyWriteVariableAction, IMyRemoveVariableValueAction
+    {
+        public MyRemoveVariableValueAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        {
+        }
+        public override AllUmlTypes UmlType
+        {
+            get
+            {
+                return AllUmlTypes.RemoveVariableValueAction ;
+            }
+        }
+        /// <summary>
+        /// Defaults to false; the read and write keys differ.
+        /// </summary>
+        public bool IsRemoveDuplicates
+        {
+            get
+            {
+                return IntermediateObject.GetPropertyValue ("LL:i2GU8HOn6cBg", "isRemoveDuplicates", false );
+            }
+            set
+            {
+                // The reassignment keeps the updated object.
+                IntermediateObject = IntermediateObject.AddOrUpdateProperty ("LL:iQETiw8HOn6cBg", "isRemoveDuplicates", value.ToInvariantString () );
+            }
+        }
+        /// <summary>
+        /// Optional position pin; the getter may return null.
+        /// </summary>
+        public IMyInputPin RemoveAt
+        {
+            get
+            {
+                return GetNullableSingleReference <IMyInputPin>("LL:vt6dWXdXPp9h");
+            }
+            set
+            {
+                AddReference ("LL:vX6dWXdXPp9h", value);
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.Executor;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
+{
+    /// <inheritdoc />
+	[ExportFacade(AllUmlTypes.MyActionInputPin)]
+	internal class MyActionInputPin : MyInputPin, IMyActionInputPin
+	{
+		/// <inheritdoc />
+		public MyActionInputPin(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        {
+        }
+
+		/// <inheritdoc />
+		public override AllUmlTypes UmlType => AllUmlTypes.MyActionInputPin;
+
+		/// <inheritdoc />
+		public IMyAction FromAction
+        {
+            // FromAction is a typed view of Owner; an owner that is not an action reads as null.
+            get => Owner as IMyAction;
+			set
+            {
+                // Null is rejected so that setting FromAction cannot detach the pin from its
+                // owner.
+                if (value is null) throw new ArgumentNullException();
+                Owner = value;
+            }
+        }
+	}
+}

@@ -1,0 +1,21 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Activity;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.Executor;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
+{
+    /// <inheritdoc />
+	[ExportFacade(AllUmlTypes.MyActivityFinalNode)]
+	internal class MyActivityFinalNode : MyFinalNode, IMyActivityFinalNode
+	{
+		/// <inheritdoc />
+		public MyActivityFinalNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        {
+        }
+
+		/// <inheritdoc />
+		public override AllUmlTypes UmlType => AllUmlTypes.MyActivityFinalNode;
+
+    }
+}

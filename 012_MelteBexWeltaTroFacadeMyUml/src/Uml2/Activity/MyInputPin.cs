@@ -1,0 +1,20 @@
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
+{
+    using MelteBex.DataModels.MyUml.Uml2;
+    using MelteBex.DataModels.MyUml.Uml2.Activity;
+    using MelteBex.WeltaTro.Contracts;
+
+    /// <summary>
+    /// Wraps an input pin; every flag, bound and default comes from MyPin, this type only sets the
+    /// UML type tag.
+    /// </summary>
+    internal class MyInputPin : MyPin, IMyInputPin
+    {
+        public MyInputPin(IIntermediateObject cue, IWeltaTroFacade cuf)
+            : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType => AllUmlTypes.InputPin;
+    }
+}

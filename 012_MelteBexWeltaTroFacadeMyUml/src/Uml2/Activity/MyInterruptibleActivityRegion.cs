@@ -1,0 +1,20 @@
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
+{
+    using MelteBex.DataModels.MyUml.Uml2;
+    using MelteBex.DataModels.MyUml.Uml2.Activity;
+    using MelteBex.WeltaTro.Contracts;
+
+    /// <summary>
+    /// Wraps an interruptible region; group membership is handled by the base, this type only
+    /// reports its UML type so the facade can tell regions apart.
+    /// </summary>
+    internal class MyInterruptibleActivityRegion : MyActivityGroup, IMyInterruptibleActivityRegion
+    {
+        public MyInterruptibleActivityRegion(IIntermediateObject cue, IWeltaTroFacade cuf)
+            : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType => AllUmlTypes.InterruptibleActivityRegion;
+    }
+}

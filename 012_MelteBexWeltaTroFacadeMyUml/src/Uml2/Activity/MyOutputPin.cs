@@ -1,0 +1,16 @@
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
+{
+    using MelteBex.DataModels.MyUml.Uml2;
+    using MelteBex.DataModels.MyUml.Uml2.Activity;
+    using MelteBex.WeltaTro.Contracts;
+
+    internal class MyOutputPin : MyPin, IMyOutputPin
+    {
+        public MyOutputPin(IIntermediateObject cue, IWeltaTroFacade cuf)
+            : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType => AllUmlTypes.OutputPin;
+    }
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.Linq;
+using MelteBex.DataModels.MyUml;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Contracts;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
+{
+     /// <summary>
+     /// Comment whose body is kept in the element's Documentation.
+     /// </summary>
+     internal class MyComment : MyNamedElement, IMyComment
+    {
+        public string Body
+        {
+            get { return Documentation; }
+            set { Documentation = value; }
+        }
+
+        /// <summary>
+        /// Annotated elements come from two sources: the far end of each connection and explicit
+        /// #annotatedElement references; Union removes elements found through both.
+        /// </summary>
+        public IEnumerable<IMyUmlElement> AnnotatedElements
+        {
+            get
+            {
+                return Connections.Select(cue =>
+                                              {
+                                                  // The far end is the first end not attached to this
+                                                  // comment; a connection with no such end contributes
+                                                  // null, which OfType then discards.
+                                                  var connectionEnd = cue.OwnedEnds.FirstOrDefault(ocue => !Equals(ocue.ConnectedElement, this));
+                                                  if (connectionEnd == null) return null;
+                                                  return connectionEnd.ConnectedElement;
+                                              }).OfType<IMyUmlElement>().Union(GetOutReferences<IMyUmlElement>("#annotatedElement"));
+            }
+        }
+
+        /// <summary>
+        /// Records the element both as a reference and as a new dependency connecting this comment
+        /// to it, so each add creates one more dependency.
+        /// </summary>
+        public void AddAnnotatedElement(IMyUmlElement cue)
+        {
+            AddReference("#annotatedElement", cue);
+
+            var myDependency = OwningFacade.CreateNewModelObject<IMyDependency>("");
+            myDependency.SetConnectedElements(this, cue);
+        }
+
+        public void RemoveAnnotatedElement(IMyUmlElement cue)
+        {
+            // Removes the reference, then every connection touching the element, so neither source
+            // still lists it.
+            DeleteReference("#annotatedElement", cue);
+
+            // Connections are collected first so the set is not modified while it is being
+            // enumerated.
+            var toDelete = new List<IMyUmlElement>();
+
+            foreach (var connection in Connections)
+            {
+                if (connection.OwnedEnds.Any(cue2 => cue2.ConnectedElement == cue))
+                {
+                    toDelete.Add(connection as IMyUmlElement);
+                }
+            }
+
+            foreach (var remainingConnection in toDelete)
+            {
+                OwningFacade.DeleteModelObjects(remainingConnection);
+            }
+        }
+
+        public MyComment(IIntermediateObject cue, IWeltaTroFacade cuf)
+            : base(cue, cuf)
+        {
+        }
+
+        public override AllUmlTypes UmlType
+        {
+            get { return AllUmlTypes.Annotation; }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
+using MelteBex.WeltaTro.Contracts;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
+{
+	/// <summary>
+	/// Wraps a stored reception record; the received signal is held as a single reference.
+	/// </summary>
+	class MyReception : MyBehavioralFeature, IMyReception
+	{
+		public MyReception(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.Reception;
+		public IMySignal Signal
+		{
+			// Uses the non-nullable reference accessor, unlike the nullable lookups used elsewhere
+			// for optional references.
+			get => GetSingleReference<IMySignal>(UmlMetaData2.UmlReception.signal);
+			set => AddReference(UmlMetaData2.UmlReception.signal, value);
+		} 
+	}
+}

@@ -1,0 +1,40 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Templates;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using Microsoft.Extensions.Logging;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
+{
+    internal class MyAbstraction : MyDependency, IMyAbstraction
+    {
+        public MyAbstraction(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyAbstraction; } }
+
+        /// <summary>
+        /// Mapping is optional, so a missing reference reads as null.
+        /// </summary>
+        public IMyExpression Mapping
+        {
+            get
+            {
+                return GetNullableSingleReference<IMyExpression>("Mapping");
+            }
+            set
+            {
+                // The expression is referenced rather than owned, so setting a new one does not
+                // delete the old one.
+                AddReference(nameof(AllUmlReferenceKinds.MyAbstraction_Mapping), value);
+            }
+        }
+    }
+}

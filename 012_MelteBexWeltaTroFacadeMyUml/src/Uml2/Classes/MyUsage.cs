@@ -1,0 +1,20 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.Executor;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
+{
+    /// <inheritdoc />
+	[ExportFacade(AllUmlTypes.MyUsage)]
+	internal class MyUsage : MyDependency, IMyUsage
+	{
+		/// <inheritdoc />
+		public MyUsage(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        {
+        }
+
+		/// <inheritdoc />
+		public override AllUmlTypes UmlType => AllUmlTypes.MyUsage;
+	}
+}

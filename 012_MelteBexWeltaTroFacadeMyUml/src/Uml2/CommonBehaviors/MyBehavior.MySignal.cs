@@ -1,0 +1,25 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Templates;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+    /// <summary>
+    /// Signal adds no members of its own; only its type tag differs from the base classifier.
+    /// </summary>
+    internal class MySignal : MyClassifier, IMySignal
+    {
+        public MySignal(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MySignal; } }
+    }
+}

@@ -1,0 +1,36 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+    internal class MySignalEvent : MyEvent, IMySignalEvent
+    {
+        public MySignalEvent(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MySignalEvent; } }
+
+        public IMySignal Signal
+        {
+            get
+            {
+                // The getter reads the "Signal" reference, but the setter writes through the
+                // reference kind name, so both must stay in step.
+                return GetSingleReference<IMySignal>("Signal");
+            }
+            set
+            {
+                // The reference is added under the enum member name, as in the other reference
+                // setters.
+                AddReference(nameof(AllUmlReferenceKinds.MySignalEvent_Signal), value);
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Templates;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+    internal class MyTimeInterval : MyInterval, IMyTimeInterval
+    {
+        /// <summary>
+        /// Narrows the base bound to a time expression; a bound of another kind reads as null here
+        /// even though the base holds it.
+        /// </summary>
+        public new IMyTimeExpression Min
+        {
+            get
+            {
+                return base.Min as IMyTimeExpression;
+            }
+            set
+            {
+                // Storage lives in the base interval; this class keeps no copy.
+                base.Min = value;
+            }
+        }
+        public new IMyTimeExpression Max
+        {
+            get
+            {
+                // The same cast rule as Min applies: non-time bounds read as null.
+                return base.Max as IMyTimeExpression;
+            }
+            set
+            {
+                base.Max = value;
+            }
+        }
+
+        public MyTimeInterval(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeInterval; } }
+    }
+}

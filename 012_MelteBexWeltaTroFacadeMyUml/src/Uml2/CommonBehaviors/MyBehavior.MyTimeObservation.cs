@@ -1,0 +1,52 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+    internal class MyTimeObservation : MyObservation, IMyTimeObservation
+    {
+        public MyTimeObservation(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeObservation; } }
+
+        /// <summary>
+        /// Stored as an invariant string and read back as a bool, defaulting to false when absent.
+        /// </summary>
+        public bool FirstEvent
+        {
+            get
+            {
+                return IntermediateObject.GetPropertyValue("FirstEvent", "FirstEvent", false);
+            }
+            set
+            {
+                IntermediateObject = IntermediateObject.AddOrUpdateProperty("FirstEvent", "FirstEvent", value.ToInvariantString());
+            }
+        }
+
+        public IMyNamedElement Event
+        {
+            get
+            {
+                // Any named element may be the observed event; the type is not narrowed further.
+                return GetSingleReference<IMyNamedElement>("Event");
+            }
+            set
+            {
+                // The reference kind named in the setter must match the "Event" name read by the
+                // getter.
+                AddReference(nameof(AllUmlReferenceKinds.MyTimeObservation_Event), value);
+            }
+        }
+    }
+}

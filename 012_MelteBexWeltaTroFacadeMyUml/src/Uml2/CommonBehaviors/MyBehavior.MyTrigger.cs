@@ -1,0 +1,39 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Common.Exceptions;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using Microsoft.Extensions.Logging;
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+    /// <summary>
+    /// A trigger's only own data is the event reference it points at.
+    /// </summary>
+    internal class MyTrigger : MyNamedElement, IMyTrigger
+    {
+        public MyTrigger(IIntermediateObject cue, 
+            IWeltaTroFacade cuf) :
+            base(cue, cuf)
+        {
+        }
+        
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTrigger; } }
+
+        public IMyEvent Event
+        {
+            get
+            {
+                // A required single reference, unlike the nullable lookups used for optional
+                // references.
+                return GetSingleReference<IMyEvent>("Event");
+            }
+            set
+            {
+                // The event is referenced, not owned, so deleting the trigger does not go through
+                // this setter.
+                AddReference(nameof(AllUmlReferenceKinds.MyTrigger_Event), value);
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyDurationInterval
+	/// </summary>
+	internal class MyDurationInterval
+		:  MyInterval
+		, IMyDurationInterval
+	{
+		
+		/// <summary>
+		/// Hides the inherited Min with a duration-typed view of the same "min" reference; a stored
+		/// bound that is not a duration reads as null here.
+		/// </summary>
+		public IMyDuration Min { 
+			get => base.Min as IMyDuration;  
+			set => base.Min = value; 
+		}
+		/// <summary>
+		/// Same as Min: reads the inherited "max" reference as a duration, so a non-duration bound
+		/// yields null.
+		/// </summary>
+		public IMyDuration Max { 
+			get => base.Max as IMyDuration;  
+			set => base.Max = value; 
+		}
+
+		/// <summary>
+		/// All state lives in the wrapped store record; this type adds only the typed bounds and
+		/// its type tag.
+		/// </summary>
+		public MyDurationInterval(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_duration_durationinterval;
+	}
+}

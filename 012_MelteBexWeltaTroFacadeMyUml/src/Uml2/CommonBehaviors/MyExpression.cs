@@ -1,0 +1,48 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyExpression
+	/// </summary>
+	internal class MyExpression
+		:  MyValueSpecification
+		, IMyExpression
+	{
+		public override string ValueString
+		{
+			get
+			{
+				// Operands render in owned-element order, joined by ", "; an expression with no
+				// value operands yields an empty string here.
+				var operands = string.Join(", ", Operands.Select(cue => cue.ValueString));
+				if (!string.IsNullOrEmpty(operands))
+				{
+					// Example: symbol "+" with operands "1" and "2" gives "+ (1, 2)".
+					return Symbol + " (" + operands + ")";
+				}
+
+				// Without operands only the symbol is shown, which is empty when none is stored.
+				return Symbol;
+			}
+		}
+		public MyExpression(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_expression;
+		public string Symbol { get => IntermediateObject.GetPropertyValue("symbol", "string", string.Empty); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("symbol", "string", value.ToInvariantString()); }
+		/// <summary>
+		/// Every owned value specification counts as an operand; other owned elements are skipped.
+		/// </summary>
+		public IEnumerable<IMyValueSpecification> Operands => OwnedElements.OfType<IMyValueSpecification>();
+	}
+}

@@ -1,0 +1,50 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyInterval
+	/// </summary>
+	internal class MyInterval
+		:  MyValueSpecification
+		, IMyInterval
+	{
+		public override string ValueString
+		{
+			get
+			{
+				var l = Min?.ValueString;
+				var r = Max?.ValueString;
+
+				// Equal bounds, or both missing, collapse to one value, e.g. min "5", max "5"
+				// gives "5".
+				if (l == r)
+				{
+					return l ?? "";
+				}
+
+				// Brackets appear only when max has text, e.g. "[1..5]"; a missing min still gives
+				// "[..5]".
+				if(!string.IsNullOrEmpty(r))
+				{
+					return $"[{l}..{r}]";
+				}
+
+				// With no usable max only the min text is shown, or an empty string.
+				return l ?? "";
+			}
+		}
+		public MyInterval(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_duration_interval;
+		public IMyValueSpecification Max { get => GetSingleReference<IMyValueSpecification>("max"); set => AddReference("max", value); }
+		public IMyValueSpecification Min { get => GetSingleReference<IMyValueSpecification>("min"); set => AddReference("min", value); }
+	}
+}

@@ -1,0 +1,58 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+using System;
+using System.Linq;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyIntervalConstraint
+	/// </summary>
+	internal class MyIntervalConstraint
+		:  MyConstraint
+		, IMyIntervalConstraint
+	{
+		/// <summary>
+		/// The appointed specification, after adding the values as owned elements.
+		/// </summary>
+		public IMyInterval Specification
+		{
+			// SingleOrDefault throws if more than one interval is owned, so the setter keeps at
+			// most one.
+			get { return OwnedElementsUnordered.OfType<IMyInterval>().SingleOrDefault(); }
+			set
+			{
+				// Null is rejected, so the interval cannot be cleared through this setter.
+				if (value == null) { throw new ArgumentNullException(); }
+
+				var previousValue = (IModelObject)Specification;
+				var previousValueId = previousValue?.Identifier;
+				// The old interval is deleted only when it differs from the new one; reassigning
+				// the same interval keeps it.
+				if (previousValueId != null
+					&& value?.Identifier != previousValueId)
+				{
+					OwningFacade.DeleteModelObjects(previousValueId);
+				}
+				if (value != null)
+				{
+					// Taking ownership is what makes the getter find the new interval among owned
+					// elements.
+					value.Owner = this;
+				}
+			}
+		}
+
+		public MyIntervalConstraint(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_feature_structuralfeature_constraint_intervalconstraint;
+	}
+}

@@ -1,0 +1,28 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyLiteralInteger
+	/// </summary>
+	internal class MyLiteralInteger
+		:  MyLiteralSpecification
+		, IMyLiteralInteger
+	{
+		public MyLiteralInteger(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_literalspecification_literalinteger;
+		/// <summary>
+		/// Kept as invariant text under "value"; a missing property reads as zero.
+		/// </summary>
+		public int Value { get => IntermediateObject.GetPropertyValue("value", "int", (int)default); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("value", "int", value.ToInvariantString()); }
+	}
+}

@@ -1,0 +1,29 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyLiteralReal
+	/// </summary>
+	internal class MyLiteralReal
+		:  MyLiteralSpecification
+		, IMyLiteralReal
+	{
+		public MyLiteralReal(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_literalspecification_literalreal;
+		/// <summary>
+		/// Invariant text keeps the decimal separator independent of culture; a missing value reads
+		/// as zero.
+		/// </summary>
+		public double Value { get => IntermediateObject.GetPropertyValue("value", "double", (double)default); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("value", "double", value.ToInvariantString()); }
+	}
+}

@@ -1,0 +1,28 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyLiteralString
+	/// </summary>
+	internal class MyLiteralString
+		:  MyLiteralSpecification
+		, IMyLiteralString
+	{
+		public MyLiteralString(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_literalspecification_literalstring;
+		/// <summary>
+		/// A missing value reads as the empty string, not null.
+		/// </summary>
+		public string Value { get => IntermediateObject.GetPropertyValue("value", "string", string.Empty); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("value", "string", value.ToInvariantString()); }
+	}
+}

@@ -1,0 +1,28 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyLiteralUnlimitedNatural
+	/// </summary>
+	internal class MyLiteralUnlimitedNatural
+		:  MyLiteralSpecification
+		, IMyLiteralUnlimitedNatural
+	{
+		public MyLiteralUnlimitedNatural(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_literalspecification_literalunlimitednatural;
+		/// <summary>
+		/// Same "value" key and int type as the integer literal; a missing value reads as zero.
+		/// </summary>
+		public int Value { get => IntermediateObject.GetPropertyValue("value", "int", (int)default); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("value", "int", value.ToInvariantString()); }
+	}
+}

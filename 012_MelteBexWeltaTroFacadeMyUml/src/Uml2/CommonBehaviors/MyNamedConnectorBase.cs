@@ -1,0 +1,35 @@
+using MelteBex.DataModels.MyUml.UmlConstants;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+using System.Collections.Generic;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
+{
+	/// <summary>
+	/// Generated UmlConstructor for MyNamedConnectorBase
+	/// </summary>
+	internal class MyNamedConnectorBase
+		:  MyNamedElement
+		, IMyNamedConnectorBase
+	{
+		public MyNamedConnectorBase(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		{ 
+		}
+
+		/// <summary>
+		/// Information flows found as outgoing "abstraction" references from this connector.
+		/// </summary>
+		public IEnumerable<IMyInformationFlow> Abstractions => GetOutReferences<IMyInformationFlow>("abstraction");
+		/// <summary>
+		/// Ends are computed by the base helper on every read, not stored here.
+		/// </summary>
+		public IEnumerable<IConnectionEnd> OwnedEnds => GetOwnedEnds(this);
+	}
+}

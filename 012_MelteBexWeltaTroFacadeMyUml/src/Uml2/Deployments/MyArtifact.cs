@@ -1,0 +1,44 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.Deployments;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using System.Collections.Generic;
+using System.Linq;
+
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
+{
+    /// <summary>
+    /// Artifact with a file name and with nested artifacts and operations that it owns.
+    /// </summary>
+    internal class MyArtifact : MyClassifier, IMyArtifact
+    {
+        public MyArtifact(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+
+        #region IMyUmlElement Members
+        public override AllUmlTypes UmlType => AllUmlTypes.EN_ARTIFACT;
+        #endregion
+
+        #region IMyArtifact Members
+        public string FileName
+        {
+            // An empty string is returned when no file name is stored.
+            get => IntermediateObject.GetPropertyValue("fileName", "enfFileName", "");
+            // The updated object returned by the property setter must be stored back.
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("fileName", "enfFileName", value.ToInvariantString());
+        }
+
+        /// <summary>
+        /// Manifestations are the connections of this artifact that are manifestations.
+        /// </summary>
+        public IEnumerable<IMyManifestation> Manifestations => Connections.OfType<IMyManifestation>();
+
+        public IEnumerable<IMyArtifact> NestedArtifacts => OwnedElements.OfType<IMyArtifact>();
+
+        public IEnumerable<IMyOperation> OwnedOperations => OwnedElements.OfType<IMyOperation>();
+        #endregion
+    }
+}

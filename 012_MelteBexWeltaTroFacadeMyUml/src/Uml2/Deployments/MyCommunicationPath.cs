@@ -1,0 +1,21 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Deployments;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
+{
+    /// <summary>
+    /// Association that is exposed with the communication-path UML type and adds no members.
+    /// </summary>
+    internal class MyCommunicationPath : MyAssociation, IMyCommunicationPath
+    {
+        public MyCommunicationPath(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        #region IMyUmlElement Members
+        public override AllUmlTypes UmlType => AllUmlTypes.EN_COMMUNICATIONPATH;
+        #endregion
+    }
+}

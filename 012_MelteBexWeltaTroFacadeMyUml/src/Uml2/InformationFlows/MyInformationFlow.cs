@@ -1,0 +1,52 @@
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.Components;
+using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.InformationFlows
+{
+    /// <summary>
+    /// Information flow that is directed from a source to a target and conveys classifiers.
+    /// </summary>
+    internal class MyInformationFlow : MyDirectedRelationship, IMyInformationFlow
+    {
+        #region Constructors
+
+
+        public MyInformationFlow(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+
+        #endregion
+        #region IMyUmlElement Members
+        public override AllUmlTypes UmlType => AllUmlTypes.EN_INFORMATIONFLOW;
+        #endregion
+
+        public IEnumerable<IMyClassifier> ConveyedClassifiers => GetOutReferences<IMyClassifier>("lconveyingClassifiers");
+        public IEnumerable<IMyRelationship> Realizations
+        {
+            get
+            {
+                // With no source, the flow yields an empty sequence instead of throwing.
+                var source = this.Source;
+                if (source != null)
+                {
+                    // Realizations are found by scanning the source's connections for
+                    // relationships whose abstractions include this flow. The cost grows with the
+                    // source's connection count.
+                    return source.Connections
+                        .OfType<IMyRelationship>()
+                        .Where(
+                            cue => cue.Abstractions.Any(
+                                a => a.Equals(this)));
+                }
+                return Enumerable.Empty<IMyRelationship>();
+            }
+        }
+
+        public IEnumerable<IMyConnector> RealizingConnectors => GetOutReferences<IMyConnector>("lRealizingConnectors");
+    }
+}

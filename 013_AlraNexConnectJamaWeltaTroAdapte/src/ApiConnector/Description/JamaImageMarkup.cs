@@ -1,0 +1,73 @@
+using System;
+using HtmlAgilityPack;
+using AlraNex.Connect.Common.ApiConnector.Description;
+using AlraNex.Connect.Common.ApiConnector.Extensions;
+
+namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Description;
+
+/// <summary>
+/// Image whose alt holds "EA_Attachment;title;guid;modified;hash", which both carries and restores
+/// the diagram data.
+/// </summary>
+public class JamaImageMarkup : ImageHtmlMarkup
+{
+    public const string ATTRIBUTE_ALT_NAME = "alt";
+    public const string EA_ATTACHMENT_PREFIX = "EA_Attachment";
+
+    public JamaImageMarkup()
+    {
+        
+    }
+
+    public JamaImageMarkup(HtmlNode htmlNode)
+    : base(htmlNode)
+    {
+        var nodeValueAlt = htmlNode.Attributes[ATTRIBUTE_ALT_NAME]; 
+        ExtractDescriptionParameters(nodeValueAlt?.Value);
+    }
+
+    public override HtmlNode GetHtmlNode(string style = "")
+    {
+        HtmlNode imageNode = HtmlNode.CreateNode("<img>");
+        // Title must not contain ";" or the fields shift when the alt is split again.
+        imageNode.Attributes.Add(ATTRIBUTE_ALT_NAME, $"{EA_ATTACHMENT_PREFIX};{Title};{Guid};{ModifiedUtc.ToUtcDateTimeString()};{FileHash}");
+        imageNode.Attributes.Add("src", Source);
+        imageNode.Attributes.Add("style", style);
+
+        return imageNode;
+    }
+
+    private void ExtractDescriptionParameters(string? markupValue)
+    {
+        if (string.IsNullOrEmpty(markupValue))
+        { 
+            return;
+        }
+
+        string[] markupValues = markupValue.Split(";");
+        if (markupValues.Length < 3)
+        { 
+            return;
+        }
+        
+        // The prefix is optional; without it the first three fields are read directly as title,
+        // guid and time.
+        var parts = markupValues[0] == EA_ATTACHMENT_PREFIX ? markupValues[1..] : markupValues;
+        if (parts.Length < 3)
+        {
+            return;
+        }
+
+        Title = parts[0];
+        Guid = parts[1];
+        // An unreadable time falls back to DateTime.MinValue instead of failing.
+        ModifiedUtc = parts[2].ToUtcDateTime()
+                      ?? parts[2].TryConvertToDateTime()
+                      ?? DateTime.MinValue;
+        // The hash is read only when exactly four fields remain; more fields leave it unset.
+        if (parts.Length == 4)
+        {
+            FileHash = parts[3];
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelteBex.Components.EAAddinFramework.Contracts.Types
+{
+    public class HWnd
+    {
+        public int Value { get; set; }
+    }
+}

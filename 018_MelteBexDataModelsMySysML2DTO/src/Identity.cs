@@ -1,0 +1,10 @@
+using System.Text.Json.Serialization;
+
+namespace MelteBex.DataModels.MySysML2.DTO
+{
+    public class Identity
+    {
+        [JsonPropertyName("@id")]
+        public string ID { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,60 @@
+using MelteBex.WeltaTro.Contracts;
+using System;
+
+internal static class ElementGuids
+{
+    /// <summary>
+    /// Object and property GUIDs are derived with the same "UmConstraint" suffix, so equal input
+    /// yields equal GUIDs from both methods.
+    /// </summary>
+    internal static string? GetObjectGuid(string eaGuid) 
+    {
+        return GuidGenerator.GetGuid(new[] { eaGuid, "UmConstraint" });
+    }
+
+    internal static string NormalizeStereotype(string refType, string parentGuid)
+    {
+        string cleanUpGuid = parentGuid;
+        if (refType == "ConnectorEnd")
+        {
+            // Only applied when a "#" exists after the first character; everything between the
+            // first character and the "#" becomes the association part.
+            int refIndexAssociation = parentGuid.IndexOf("#", StringComparison.Ordinal);
+            if (parentGuid.StartsWith("Binary_Association", StringComparison.Ordinal) && (refIndexAssociation > 0))
+            {
+                var association = parentGuid.Substring(1, parentGuid.IndexOf("#", StringComparison.Ordinal) - 1);
+
+                cleanUpGuid = $"Association={association}";
+            }
+        }
+        if (refType == "Specialization")
+        {
+            if (parentGuid.StartsWith("Generalization#", StringComparison.Ordinal) && (parentGuid.IndexOf("#", StringComparison.Ordinal) > 0))
+            {
+                // The second argument is a length equal to the position of the "#", so this
+                // substring runs past the prefix by that many characters.
+                var generalization = parentGuid.Substring("Generalization#".Length, parentGuid.IndexOf("#", StringComparison.Ordinal));
+                cleanUpGuid = $"Generalization={generalization}";
+            }
+        }
+        return cleanUpGuid;
+    }
+
+    public static string? GetPropertyGuid(string guid)
+    {
+        return GuidGenerator.GetGuid(new[] { guid, "UmConstraint" });
+    }
+
+    /// <summary>
+    /// The suffix separates relation GUIDs from node GUIDs made from the same input.
+    /// </summary>
+    public static string? GetRelationGuid(string guid)
+    {
+        return GuidGenerator.GetGuid(new[] { guid, "Package" });
+    }
+
+    public static string? GetNodeGuid(string guid)
+    {
+        return GuidGenerator.GetGuid(new[] { guid, "Element" });
+    }
+}

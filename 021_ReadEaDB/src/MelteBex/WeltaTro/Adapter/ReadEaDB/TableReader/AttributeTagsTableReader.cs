@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.ErrorHandling;
+using MelteBex.WeltaTro.ModelReaders;
+
+namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
+{
+	/// <summary>
+	/// Reads attribute tagged values and links each tag to the item it belongs to.
+	/// ReadAllTableEntries must run before ResolveIdToGuidReferencesUsingCache, which reads the
+	/// dictionaries it stores in the cache.
+	/// </summary>
+	public sealed class AttributeTagsTableReader : TableReaderBase, ITableReader
+	{
+		internal AttributeTagsTableReader(ISqlFactory sqlFactory) : base(DataModels.EaDb.EaTable.t_attributetag.ToInvariantString(), sqlFactory)
+		{
+		}
+		public void ReadAllTableEntries(TableCache tableCache, EaDbReaderBase reader)
+		{
+			// Both dictionaries are stored in the cache before they are filled, so the cache sees
+			// every row as it is added.
+			Dictionary<Identifier, int> dictionary;
+			Dictionary<int, Entry> dictionary2 = new Dictionary<int, Entry>();
+			tableCache.AppCommGuids = dictionary2;
+			dictionary = new Dictionary<Identifier, int>();
+			tableCache.NewGuidsToId = dictionary;
+			this.ReadEntities(dictionary2, dictionary, reader, null);
+		}
+		public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
+		{
+			Dictionary<int, Entry> appCommGuids = tableCache.AppCommGuids;
+			Dictionary<int, UmlIdOnlyEntry> newObjectIdByOldAppCombinedObjectId = tableCache.NewObjectIdByOldAppCombinedObjectId;
+			if (appCommGuids == null)
+			{
+				throw new ArgumentException("appCommGuid was null. ReadAllConnectorEntries() has to be called first.");
+			}
+			if (newObjectIdByOldAppCombinedObjectId == null)
+			{
+				throw new ArgumentException("newObjectIdByOldAppCombinedObjectId was null. ReadOldWeltaTroTableEntries() has to be called first");
+			}
+			// Every entry gets exactly one "ref_property" reference. When the target cannot be
+			// found, the reference points to the lost-and-found surrogate and an error is logged,
+			// so the link is never silently dropped.
+			using (Dictionary<int, Entry>.ValueCollection.Enumerator enumerator = appCommGuids.Values.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					Entry current = enumerator.Current;
+					// Both 0 and -1 mean the reference is unset. -1 is also what ReadEntities
+					// writes into its filter for a non-numeric object id.
+					if (current.AppCombinedObjectId != 0 && current.AppCombinedObjectId != -1)
+					{
+						UmlIdOnlyEntry umlIdOnlyEntry;
+						if (newObjectIdByOldAppCombinedObjectId.TryGetValue(current.AppCombinedObjectId, out umlIdOnlyEntry))
+						{
+							reader.AddReference(new IntermediateReference(current.Identifier, umlIdOnlyEntry.Identifier, "ref_property"));
+						}
+						else
+						{
+							IReadOnlyIntermediateObject readOnlyIntermediateObject = LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchAttributeTag);
+							reader.AddReference(new IntermediateReference(current.Identifier, readOnlyIntermediateObject.Identifier, "ref_property"));
+							// The target id was set but has no match in the old table, so this is
+							// reported as missing, not as unset.
+							reader.AddError(current.Identifier, new MissingReferenceErrorInfo(Category.Connector, "ref_property", current.AppCombinedObjectId.ToInvariantString()), base.SqlFactory.DbConnection.DataSource, TableName);
+						}
+					}
+					else
+					{
+						reader.AddReference(new IntermediateReference(current.Identifier, LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchAttributeTag).Identifier, "ref_property"));
+						reader.AddError(current.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "ref_property", "e", ErrorCode.EaDb | ErrorCode.Reader), base.SqlFactory.DbConnection.DataSource, TableName);
+					}
+				}
+			}
+		}
+		private void ReadEntities(IDictionary<int, Entry> appCommGuidEntities, IDictionary<Identifier, int> newGuidToIdDict, EaDbReaderBase reader, string objectId = null)
+		{
+			string b = null;
+			b = base.SqlFactory.ProvideSqlStatement(SqlStatements.t_attributetag, string.IsNullOrEmpty(objectId));
+			if (!string.IsNullOrEmpty(objectId))
+			{
+				// A non-numeric objectId becomes -1, so the query still runs and simply matches
+				// nothing instead of failing.
+				b = b + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
+			}
+			base.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
+			{
+				string guid = dataReader["<guid column>"].ToInvariantString();
+				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);
+				MetaInfoBuilder metaInfo = builder.MetaInfo;
+				ReaderExtensions.SetEaTable(metaInfo, DataModels.EaDb.EaTable.t_attributetag);
+				ReaderExtensions.AddPropertyFromColumn(builder, "<property column c>", dataReader);
+				ReaderExtensions.AddPropertyFromColumn(builder, "<property column a>", dataReader);
+				ReaderExtensions.AddPropertyFromColumn(builder, "<property column b>", dataReader);
+				string elementIdText = dataReader["<element id column>"].ToInvariantString();
+				string propertyIdText = dataReader["<property id column>"].ToInvariantString();
+				int propertyId;
+				// A row with a non-integer id is reported and skipped entirely. No entry and no
+				// intermediate object is created for it.
+				if (!int.TryParse(propertyIdText, out propertyId))
+				{
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<property id column>", propertyIdText, typeof(int), Category.Connector));
+					return;
+				}
+				int elementId;
+				if (!int.TryParse(elementIdText, out elementId))
+				{
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<element id column>", elementIdText, typeof(int), Category.Connector));
+					return;
+				}
+				MetaInfoExtension.CalculateEaType(metaInfo);
+				Entry entry = new Entry(builder.Identifier, elementId);
+				// When a guid appears twice, only its first row is kept in the lookup tables.
+				// Adding it again would throw. Every row is still passed to the reader below.
+				if (!newGuidToIdDict.ContainsKey(builder.Identifier))
+				{
+					// Keyed by propertyId. A second guid with the same propertyId would make Add
+					// throw here.
+					appCommGuidEntities.Add(propertyId, entry);
+					newGuidToIdDict.Add(builder.Identifier, propertyId);
+				}
+				reader.AddIntermediateObject(builder.ToIntermediateObject());
+			}));
+		}
+	}
+}

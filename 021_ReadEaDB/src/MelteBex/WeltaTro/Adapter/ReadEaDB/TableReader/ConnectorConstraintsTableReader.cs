@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.ErrorHandling;
+
+namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
+{
+	/// <summary>
+	/// Reads constraints on connections and groups them by the numeric id of the object they
+	/// constrain. One object id can have several constraints.
+	/// </summary>
+	public sealed class ConnectorConstraintsTableReader : ITableReader
+	{
+		public ISqlFactory SqlFactory
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Must run before ResolveIdToGuidReferencesUsingCache, which needs EndToConstraintsMapping
+		/// to be set.
+		/// </summary>
+		public void ReadAllTableEntries(TableCache tableCache, EaDbReaderBase reader)
+		{
+			Dictionary<int, IList<ConstraintEntry>> dictionary = new Dictionary<int, IList<ConstraintEntry>>();
+			tableCache.EndToConstraintsMapping = dictionary;
+			this.ReadEntities(dictionary, reader, null);
+		}
+		private void ReadEntities(Dictionary<int, IList<ConstraintEntry>> retObjectIdToConstros, EaDbReaderBase reader, string objectId = null)
+		{
+			string b = null;
+			b = this.SqlFactory.ProvideSqlStatement(SqlStatements.t_connectorconstraint, string.IsNullOrEmpty(objectId));
+			if (!string.IsNullOrEmpty(objectId))
+			{
+				// A non-numeric objectId becomes -1, which yields an empty result instead of a
+				// parse error.
+				b = b + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
+			}
+			this.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
+			{
+				string objectIdText = dataReader["<object id column>"].ToInvariantString();
+				string constraint = dataReader["<constraint column>"].ToInvariantString();
+				string constraintType = dataReader["<constraint type column>"].ToInvariantString();
+				string info = dataReader["<info column>"].ToInvariantString();
+				// A row without constraint text has no seed for a guid. It is reported under a
+				// synthetic "<object id:type>" key and skipped.
+				if (string.IsNullOrEmpty(constraint))
+				{
+					reader.AddError((Identifier)string.Format("<{0}:{1}>", objectIdText, constraintType), new MissingReferenceErrorInfo("<constraint category>", objectIdText), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
+					return;
+				}
+				// The guid is derived from the constraint text and its type, not from the owner
+				// id. Rows with the same text and type on different objects therefore get the same
+				// identifier.
+				string guid = GuidGenerator.GetGuid(new string[] { "<constraint guid seed>", constraint, constraintType });
+				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);
+				MetaInfoBuilder metaInfo = builder.MetaInfo;
+				ReaderExtensions.SetEaTable(metaInfo, DataModels.EaDb.EaTable.t_connectorconstraint);
+				metaInfo.AddOrUpdateInfoTag("<info column>", info);
+				ReaderExtensions.AddProperty(builder, "<object id column>", objectIdText);
+				ReaderExtensions.AddProperty(builder, "<constraint type column>", constraintType);
+				ReaderExtensions.AddPropertyFromColumn(builder, "<property column>", dataReader);
+				ReaderExtensions.AddProperty(builder, "<info column>", info);
+				int parsedObjectId;
+				// Properties are added before this check, but the builder is discarded if the id
+				// is not an integer, so none of this row's data is kept.
+				if (!int.TryParse(objectIdText, out parsedObjectId))
+				{
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<object id column>", objectIdText, typeof(int), Category.Connector));
+					return;
+				}
+				MetaInfoExtension.CalculateEaType(metaInfo);
+				ConstraintEntry constraintEntry = new ConstraintEntry(builder.Identifier) { ObjectId = parsedObjectId };
+				IList<ConstraintEntry> constraintEntries;
+				// Appends to the existing list for this object id, or creates a new list on first
+				// sight.
+				if (retObjectIdToConstros.TryGetValue(parsedObjectId, out constraintEntries))
+				{
+					constraintEntries.Add(constraintEntry);
+				}
+				else
+				{
+					constraintEntries = new List<ConstraintEntry>();
+					constraintEntries.Add(constraintEntry);
+					retObjectIdToConstros.Add(parsedObjectId, constraintEntries);
+				}
+				reader.AddIntermediateObject(builder.ToIntermediateObject());
+			}));
+		}
+
+		public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
+		{
+			Dictionary<int, IList<ConstraintEntry>> allConnectors = tableCache.EndToConstraintsMapping;
+			if (allConnectors == null)
+			{
+				throw new ArgumentException("allConnectors was null. iConnectorIdToGuid cannot be filled without allConnectors.");
+			}
+			using (Dictionary<int, IList<ConstraintEntry>>.ValueCollection.Enumerator enumerator = allConnectors.Values.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					IList<ConstraintEntry> current = enumerator.Current;
+					IEnumerator<ConstraintEntry> enumerator2 = current.GetEnumerator();
+					try
+					{
+						while (enumerator2.MoveNext())
+						{
+							ConstraintEntry current2 = enumerator2.Current;
+							// A non-null identifier is always returned, since a missing or unset
+							// target falls back to the connector surrogate. Every entry therefore
+							// receives a "constraint" reference.
+							Identifier guidByObjectId = this.GetGuidByObjectId(tableCache, reader, current2);
+							if (guidByObjectId != null)
+							{
+								reader.AddReference(new IntermediateReference(current2.Identifier, guidByObjectId, "constraint"));
+							}
+						}
+					}
+					finally
+					{
+						if (enumerator2 != null)
+						{
+							enumerator2.Dispose();
+						}
+					}
+				}
+			}
+		}
+
+		private Identifier GetGuidByObjectId(TableCache tCache, EaDbReaderBase reader, ConstraintEntry entry)
+		{
+			// Both 0 and -1 mean unset, matching the -1 used for non-numeric filters.
+			if (entry.ObjectId != 0 && entry.ObjectId != -1)
+			{
+				// ExtNumToGuid must already be filled by another reader. A match found there is
+				// returned without logging an error.
+				if (tCache.ExtNumToGuid.TryGetValue(entry.ObjectId, out var entry2))
+				{
+					return entry2.Identifier;
+				}
+				reader.AddError(entry.Identifier, new MissingReferenceErrorInfo(Category.Connector, "constraint", entry.ObjectId.ToInvariantString()), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
+				return LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchConnector).Identifier;
+			}
+			reader.AddError(entry.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "constraint", "constraint", ErrorCode.EaDb | ErrorCode.Reader), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
+			return LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchConnector).Identifier;
+		}
+
+		public ConnectorConstraintsTableReader(ISqlFactory sqlFactory)
+		{
+			this.SqlFactory = sqlFactory;
+		}
+	}
+}

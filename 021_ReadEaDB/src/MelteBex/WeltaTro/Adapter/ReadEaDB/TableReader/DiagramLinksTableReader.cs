@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using MelteBex.DataModels.EaDb;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.ErrorHandling;
+
+namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
+{
+    public sealed class DiagramLinksTableReader : TableReaderBase, ITableReader
+    {
+        internal DiagramLinksTableReader(ISqlFactory sqlFactory) : base(EaTable.t_diagramlinks.ToInvariantString(), sqlFactory)
+        {
+        }
+
+        public void ReadAllTableEntries(TableCache tableCache, EaDbReaderBase reader)
+        {
+            var diagramLinks = new Dictionary<int, DiagramLinkTableEntry>();
+            // The cache is attached before reading, so rows added before a failure stay visible
+            // through the cache.
+            tableCache.DiagramLinkTableEntriesById = diagramLinks;
+            // This map starts empty and is not filled by this reader.
+            tableCache.DiagramLinkTableEntries = new Dictionary<Identifier, int>();
+            ReadAllDiagramLinks(diagramLinks, reader);
+        }
+
+        /// <summary>
+        /// This needs the object and diagram caches to be filled first, so their readers must run
+        /// before this resolve step.
+        /// </summary>
+        public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
+        {
+            var diagramLinks = tableCache.DiagramLinkTableEntriesById;
+
+            if (diagramLinks == null)
+            {
+                throw new ArgumentException("DiagramLinkTableEntriesById must not be null");
+            }
+
+            if (tableCache.ObjectTableEntriesById == null)
+            {
+                throw new ArgumentException("ObjectTableEntriesById must not be null");
+            }
+
+            if (tableCache.DiagramTableEntriesById == null)
+            {
+                throw new ArgumentException("DiagramTableEntriesById must not be null");
+            }
+
+            foreach (var item in diagramLinks.Values)
+            {
+                Identifier identifier = null;
+                // Both 0 and -1 count as "not set" and are reported as such rather than as a
+                // missing reference.
+                if (item.ObjectId != 0 && item.ObjectId != -1)
+                {
+                    if (tableCache.ObjectTableEntriesById.TryGetValue(item.ObjectId, out var objectEntry))
+                    {
+                        identifier = objectEntry.Identifier;
+                    }
+                    else
+                    {
+                        reader.AddErrorToSequence(item.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "ObjectId", item.ObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                    }
+                }
+                else
+                {
+                    reader.AddErrorToSequence(item.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "ObjectId", "reference is 0", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                }
+
+                Identifier identifier2 = null;
+                if (item.DiagramId != 0 && item.DiagramId != -1)
+                {
+                    if (tableCache.DiagramTableEntriesById.TryGetValue(item.DiagramId, out var diagramEntry))
+                    {
+                        identifier2 = diagramEntry.Identifier;
+                    }
+                    else
+                    {
+                        reader.AddErrorToSequence(item.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "DiagramId", item.DiagramId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                    }
+                }
+                else
+                {
+                    reader.AddErrorToSequence(item.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "DiagramId", "none", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                }
+
+                // Only links whose object and diagram both resolve are re-identified and
+                // referenced. The others keep their row-based identifier, and their errors have
+                // already been recorded above.
+                if (identifier != null && identifier2 != null)
+                {
+                    var identifier3 = CreateDiagramLinkIdentifier(identifier, identifier2);
+
+                    // Fetch the model object by the row-based identifier before item.Identifier is
+                    // overwritten, or it can no longer be found.
+                    var intermediateObject = reader.GetIntermediateObject(item.Identifier);
+                    item.Identifier = identifier3;
+                    // Remove before re-adding, so the store never holds the same object under both
+                    // the old and the new identifier.
+                    reader.RemoveFromModelStore(intermediateObject);
+                    reader.AddIntermediateObjectToModel(intermediateObject.WithIdentifier(identifier3));
+                    reader.AddIntermediateReference(new IntermediateReference(identifier3, identifier2, "DiagramId"));
+                    reader.AddIntermediateReference(new IntermediateReference(identifier3, identifier, "ObjectId"));
+                }
+            }
+        }
+
+        private void ReadAllDiagramLinks(IDictionary<int, DiagramLinkTableEntry> diagramLinks, EaDbReaderBase reader)
+        {
+            string sql = SqlFactory.ProvideSqlStatement(SqlStatements.t_diagramlinks);
+            // Starting at -1 makes the first row always count as a new group.
+            int previousDiagramId = -1;
+            int previousDiagramObjectId = -1;
+            SqlFactory.ExecuteQueryReadingFunc(sql, delegate(IDataReader dataReader)
+            {
+                var id = dataReader[SqlStatements.t_diagramlinks_column_DiagramLinkID].ToInvariantString();
+                // The identifier comes from the table name and the raw id text, so the same row
+                // gets the same identifier on every read.
+                var intermediateObjectBuilder = new IntermediateObjectBuilder((Identifier)GuidGenerator.GetGuid(new string[2]
+                {
+                    "t_diagramlinks",
+                    id
+                }));
+
+                var metaInfo = intermediateObjectBuilder.MetaInfo;
+                metaInfo.SetEaTable(EaTable.t_diagramlinks);
+                intermediateObjectBuilder.SetStringValue("t_diagramlinks.DiagramLinkID", dataReader);
+                intermediateObjectBuilder.SetStringValue("t_diagramlinks.DiagramID", dataReader);
+                intermediateObjectBuilder.SetStringValue("t_diagramlinks.ConnectorID", dataReader);
+                intermediateObjectBuilder.SetStringValue("t_diagramlinks.Geometry", dataReader);
+                string value = dataReader[SqlStatements.t_diagramlinks_column_DiagramObjectID].ToInvariantString();
+                string value2 = dataReader[SqlStatements.t_diagramlinks_column_ConnectorID].ToInvariantString();
+                // A row with a non-integer id, DiagramObjectID or ConnectorID is reported and
+                // skipped. It gets neither a cache entry nor a model object.
+                if (!int.TryParse(id, out var result))
+                {
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_DiagramLinkID, id, typeof(int), Category.ParsingError));
+                    return;
+                }
+
+                if (!int.TryParse(value, out var result2))
+                {
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_DiagramObjectID, value, typeof(int), Category.ParsingError));
+                    return;
+                }
+
+                if (!int.TryParse(value2, out var result3))
+                {
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_ConnectorID, value2, typeof(int), Category.ParsingError));
+                    return;
+                }
+
+                // The duplicate check only compares consecutive rows, so it relies on the query
+                // returning rows grouped by this column. For example, rows (5,7),(5,7) are
+                // reported, but (5,7),(6,1),(5,7) are not.
+                if (result2 != previousDiagramId)
+                {
+                    previousDiagramId = result2;
+                    previousDiagramObjectId = -1;
+                }
+
+                // A duplicate is only reported; the row is still stored and added to the model
+                // below.
+                if (previousDiagramObjectId == result3)
+                {
+                    reader.AddError(intermediateObjectBuilder.Identifier, new DuplicateDiagramLinkErrorInfo(result2, result3));
+                }
+
+                previousDiagramObjectId = result3;
+                metaInfo.CalculateEaType();
+                var item = new DiagramLinkTableEntry(intermediateObjectBuilder.Identifier, result, result2, result3);
+                // Dictionary.Add throws if two rows share the same DiagramLinkID.
+                diagramLinks.Add(result, item);
+                reader.AddIntermediateObjectToModel(intermediateObjectBuilder.ToIntermediateObject());
+            });
+        }
+
+        internal Identifier CreateDiagramLinkIdentifier(Identifier objectId, Identifier diagramId)
+        {
+            // The identifier depends only on the two referenced identifiers, so two links with the
+            // same pair get the same identifier.
+            return Identifier.Create(GuidGenerator.GetGuid("t_diagramlinks", objectId.Id, diagramId.Id));
+        }
+    }
+}

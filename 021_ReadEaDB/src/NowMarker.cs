@@ -1,0 +1,7 @@
+internal class NowMarker
+{
+    /// <summary>
+    /// Marker text used by the table writer.
+    /// </summary>
+    internal const string NowToken = "##NOW##";
+}

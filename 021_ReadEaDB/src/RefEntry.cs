@@ -1,0 +1,19 @@
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
+
+/// <summary>
+/// Identifier with one integer, which is -1 until the second constructor sets it.
+/// </summary>
+internal sealed class RefEntry : MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableEntryBase
+{
+  internal int Value = -1;
+  internal RefEntry(MelteBex.DataModels.WeltaTro.MetaData.Identifier id)
+  : base(id)
+  {
+  }
+  internal RefEntry(MelteBex.DataModels.WeltaTro.MetaData.Identifier id, int argValue)
+  : base(id)
+  {
+    Value = argValue;
+  }
+}

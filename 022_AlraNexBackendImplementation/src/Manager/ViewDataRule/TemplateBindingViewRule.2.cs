@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using AlraNex.Backend.DataContracts.Interfaces;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using MelteBex.DataModels.MyUml.Uml2.Templates;
+using Literals = AlraNex.DiffAndMerge.DataContracts.Literals;
+
+namespace AlraNex.Backend.Implementation.Manager.ViewDataRule;
+
+/// <summary>
+/// Shows the parameter substitutions of a template binding alongside the binding.
+/// </summary>
+public class TemplateBindingViewRule : IViewDataRule
+{
+    public IEnumerable<MergeEntry> AlsoInclude(
+        MergeGraph preMergeGraph, MergeEntry entry, IDictionary<string, MergeEntry> mergeEntriesList)
+    {
+        // Substitutions from B1, B2 and Result are concatenated without deduplication.
+        var templateable = new List<IMyTemplateParameterSubstitution>();
+
+        if (entry.Elements[Branch.B1] is ITemplateBindingConnection tb1)
+        {
+            templateable.AddRange(tb1.ParameterSubstitutions);
+        }
+
+        if (entry.Elements[Branch.B2] is ITemplateBindingConnection tb2)
+        {
+            templateable.AddRange(tb2.ParameterSubstitutions);
+        }
+
+        if (entry.Elements[Branch.Result] is ITemplateBindingConnection tb3)
+        {
+            templateable.AddRange(tb3.ParameterSubstitutions);
+        }
+        
+        // Substitutions without a merge entry keyed by their Guid are skipped.
+        return templateable.OfType<IModelObject>()
+            .Where(t => mergeEntriesList.ContainsKey(t.Guid))
+            .Select(tb => mergeEntriesList[tb.Guid]);
+    }
+
+    public bool Exclude(MergeEntry entry) => false;
+}

@@ -1,0 +1,73 @@
+namespace AlraNex.Backend.Implementation.Properties {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AlraNex.Backend.Implementation.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the change report stylesheet with pictures.
+        /// </summary>
+        internal static string ChangeReportWithPicturesXsl {
+            get {
+                return ResourceManager.GetString("ChangeReportWithPicturesXsl", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the change report schema.
+        /// </summary>
+        internal static string ChangeReportXsd {
+            get {
+                return ResourceManager.GetString("ChangeReportXsd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the change report stylesheet.
+        /// </summary>
+        internal static string ChangeReportXsl {
+            get {
+                return ResourceManager.GetString("ChangeReportXsl", resourceCulture);
+            }
+        }
+    }
+}

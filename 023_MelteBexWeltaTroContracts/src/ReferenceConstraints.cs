@@ -1,0 +1,73 @@
+using System;
+
+namespace MelteBex.WeltaTro.Contracts
+{
+    /// <summary>
+    /// The reference constraints variable that indicates what rules of constraints should be applied.
+    /// </summary>
+    [Flags]
+    [Serializable]
+    public enum ReferenceConstraints : int
+    {
+        /// <summary>
+        /// The default reference constraints.
+        /// </summary>
+        Default = IndependentExistence,
+        /// <summary>
+        /// The independent references.
+        /// </summary>
+        IndependentExistence = 0,
+        /// <summary>
+        /// The existential existence.
+        /// </summary>
+        ExistentialExistence = 1,
+        /// <summary>
+        /// The reverse existential existence.
+        /// </summary>
+        ReverseExistentialExistence = 2,
+        /// <summary>
+        /// The entangled existence.
+        /// </summary>
+        EntangledExistence = 3,
+        /// <summary>
+        /// The update.
+        /// </summary>
+        Update = 4,
+        /// <summary>
+        /// The reverse update.
+        /// </summary>
+        ReverseUpdate = 8,
+        /// <summary>
+        /// The entangled update.
+        /// </summary>
+        EntangledUpdate = 12,
+        /// <summary>
+        /// The single reference.
+        /// </summary>
+        SingleReference = 16,
+        /// <summary>
+        /// The integral feature.
+        /// </summary>
+        IntegralFeature = 32,
+        /// <summary>
+        /// The reverse integral feature.
+        /// </summary>
+        ReverseIntegralFeature = 64,
+        /// <summary>
+        /// The entangled integral feature.
+        /// </summary>
+        EntangledIntegralFeature = 96,
+        /// <summary>
+        /// The impact.
+        /// </summary>
+        Impact = 128,
+        /// <summary>
+        /// The reverse impact.
+        /// </summary>
+        ReverseImpact = 256,
+        /// <summary>
+        /// Forced update during syncing
+        /// </summary>
+        RequiredForUpdate = 512,
+    }
+}

@@ -1,0 +1,12 @@
+namespace AlraNex.Configuration.Shared
+{
+	public enum Edition
+	{
+		/// <summary>
+		/// Any is first, so it is the default value of an Edition.
+		/// </summary>
+		Any,
+		Desktop,
+		Web
+	}
+}

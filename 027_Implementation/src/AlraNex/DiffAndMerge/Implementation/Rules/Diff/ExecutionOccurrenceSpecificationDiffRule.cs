@@ -1,0 +1,32 @@
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.MyUml.Uml2.Interactions;
+using Microsoft.Extensions.Logging;
+using System.Collections.Generic;
+
+namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
+{
+    /// <summary>
+    /// Diff rule for execution occurrence specifications, comparing only the referenced execution.
+    /// </summary>
+    internal sealed class ExecutionOccurrenceSpecificationDiffRule : AbstractDiffRule<IMyExecutionOccurrenceSpecification>
+    {
+        public ExecutionOccurrenceSpecificationDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory)
+        {
+        }
+
+        /// <summary>
+        /// The first parameter is the first version and the one ending in 1 is the second, despite
+        /// the naming.
+        /// </summary>
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyExecutionOccurrenceSpecification executionOccurrenceSpecification,
+            IMyExecutionOccurrenceSpecification executionOccurrenceSpecification1, ICollection<InformationEntry> information)
+        {
+            // The check reads Execution from both versions and records any difference on the
+            // returned entry.
+            result = CheckPropertySave(result, nameof(IMyExecutionOccurrenceSpecification.Execution), executionOccurrenceSpecification,
+                executionOccurrenceSpecification1, x => x.Execution, information);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using MelteBex.DataModels.MyUml.Uml2.Profiles;
+using Microsoft.Extensions.Logging;
+using System.Collections.Generic;
+
+namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
+{
+    /// <summary>
+    /// Diff rule for profile extensions, comparing the abstract flag and the extended metaclass.
+    /// </summary>
+    internal sealed class ExtensionDiffRule : AbstractDiffRule<IMyExtension>
+    {
+        public ExtensionDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory)
+        {
+        }
+
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyExtension extension1, IMyExtension extension2, ICollection<InformationEntry> information)
+        {
+            // Each check receives the entry from the previous one and returns it, possibly with a
+            // recorded difference.
+            result = CheckPropertySave(result, nameof(IMyExtension.IsAbstract), extension1, extension2, x => x.IsAbstract, information);
+            result = CheckPropertySave(result, nameof(IMyExtension.MetaClass), extension1, extension2, x => x.MetaClass, information);
+            return result;
+        }
+    }
+}

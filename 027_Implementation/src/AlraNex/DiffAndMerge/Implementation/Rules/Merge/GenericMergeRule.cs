@@ -1,0 +1,208 @@
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Context;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
+using AlraNex.DiffAndMerge.DataContracts.Service;
+using System.Collections.Generic;
+
+namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
+#region Class: GenericMergeRule
+    /// <summary />
+    public class GenericMergeRule : IMergeRule {
+                /// <inheritdoc />
+        public MergeState Merge(IPreMergeContext context, MergeEntry entry, ICollection<InformationEntry> information) {
+            // Stays None when no rule below applies, e.g. neither side is New, Moved or Deleted
+            // and no branch is flagged in ModifiedBranches.
+            MergeState result = MergeState.None;
+
+            // In the comments below, A is Branch.Base and B is Branch.Compare.
+            DiffState baseState = entry.DiffState[Branch.Base];
+            DiffState branchState = entry.DiffState[Branch.Compare];
+
+            // DeletedA and DeletedB => idle
+            if (baseState.HasState(DiffState.Deleted) &&
+                branchState.HasState(DiffState.Deleted)) {
+                // Idle keeps A's side and BoundA takes B's, as the comments further down state.
+                return MergeState.Idle;
+            }
+            // DeletedA and MovedB => conflict
+            if (baseState.HasState(DiffState.Deleted) &&
+                branchState.HasState(DiffState.Moved)) {
+                // The delete-versus-move and delete-versus-edit checks run before the one-wins
+                // rules so that these clashes record a conflict. The deleting side still wins:
+                // Idle when A deleted, BoundA when B deleted.
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Element removed in {0}, moved in {1}.", Branch.Base, Branch.Compare);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.Idle;
+            }
+            // MovedA and DeletedB => conflict
+            if (baseState.HasState(DiffState.Moved) &&
+                branchState.HasState(DiffState.Deleted)) {
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Element moved in {0}, removed in {1}.", Branch.Base, Branch.Compare);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.BoundA;
+            }
+            // NewA and NewB => conflict
+            if (baseState.HasState(DiffState.New) &&
+                branchState.HasState(DiffState.New)) {
+                // Only an Ancestor state of exactly Unchanged avoids the conflict. Any other
+                // value, including combined flags, records "Both New".
+                if (entry.DiffState[Branch.Ancestor] == DiffState.Unchanged) {
+                    entry.MergeInfo = MergeState.Idle;
+                    // ok as merging willl do nothing.
+                } else {
+                    entry.MergeInfo = MergeState.Conflict;
+                    string message = "Element new in both.";
+                    entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both New", message, this));
+                }
+                return MergeState.Idle;
+            }
+            // DeletedA and ModifiedB => conflict
+            if (baseState.HasState(DiffState.Deleted) && entry.ModifiedBranches.HasFlagFast(Branch.Compare)) {
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Element removed in {0}, modified in {1}.", Branch.Base, Branch.Compare);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.Idle;
+            }
+            // ModifiedA and DeletedB => conflict
+            if (entry.ModifiedBranches.HasFlagFast(Branch.Base) && branchState.HasState(DiffState.Deleted)) {
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Element modified in {0}, removed in {1}.", Branch.Base, Branch.Compare);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.BoundA;
+            }
+            // MovedA and Moved B
+            if (baseState.HasState(DiffState.Moved) && branchState.HasState(DiffState.Moved)) {
+                // A conflict is recorded only when the Ancestor state also carries Moved.
+                // Otherwise both moves are taken as matching and A is kept.
+                if (!entry.DiffState[Branch.Ancestor].HasState(DiffState.Moved)) {
+                    entry.MergeInfo = MergeState.Idle;
+                    // ok as merging willl do nothing.
+                } else {
+                    entry.MergeInfo = MergeState.Conflict;
+                    string message = "Element moved in both.";
+                    entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                }
+                return MergeState.Idle;
+            }
+            // Sub element modified A and Deleted B
+            if (baseState.HasState(DiffState.Child) && branchState.HasState(DiffState.Deleted)) {
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Sub-Element modified in {0}, Removed in {1}", Branch.Base, Branch.Compare);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.BoundA;
+            }
+            // Deleted A and sub element modified B
+            if (baseState.HasState(DiffState.Deleted) && branchState.HasState(DiffState.Child)) {
+                entry.MergeInfo = MergeState.Conflict;
+                string message = string.Format("Sub-Element modified in {0}, Removed in {1}", Branch.Compare, Branch.Base);
+                entry.Conflicts.Add(new ConflictEntry(Level.Info, "Both Modified", message, this));
+                return MergeState.Idle;
+            }
+
+            // -- these rules just check whether someone done N/D/None/X => one wins
+            if ((baseState & (DiffState.Unchanged | DiffState.Modified)) == DiffState.Unchanged ||
+                (branchState & (DiffState.Unchanged | DiffState.Modified)) == DiffState.Unchanged ||
+                baseState.HasState(DiffState.Unknown) ||
+                branchState.HasState(DiffState.Unknown)
+                ) {
+                // Reached when a side is Unchanged without the Modified bit, or Unknown. A is
+                // tested first, so A wins when both sides qualify. If neither side qualifies,
+                // result stays None for the ModifiedBranches check.
+                if (baseState.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Deleted)) {
+                    result = MergeState.Idle;
+                } else if (branchState.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Deleted)) {
+                    result = MergeState.BoundA;
+                }
+            }
+
+            // M/M
+            else if (baseState.HasState(DiffState.Modified) && branchState.HasState(DiffState.Modified)) {
+                // This else-if chain runs only when neither side was plain Unchanged or Unknown.
+                // No element-level conflict is recorded for Modified on both sides.
+                result = MergeState.Idle;
+            }
+            // M/Moved
+            else if (baseState.HasState(DiffState.Modified) && branchState.HasState(DiffState.Moved)) {
+                result = MergeState.BoundA;
+            }
+            // Moved/M
+            else if (baseState.HasState(DiffState.Moved) && branchState.HasState(DiffState.Modified)) {
+                result = MergeState.Idle;
+            }
+
+
+            // -- these rules try to decide if one changed in a way that allows to pick what he changed
+            if (result == MergeState.None) {
+                // we can idle/copy a as only a got modified
+                if (entry.ModifiedBranches.HasFlagFast(Branch.Base)) {
+                    // Base is checked first, so A wins when both branches are flagged as modified.
+                    result = MergeState.Idle;
+                }
+                // we can boundA/copy b as only b got modified
+                else if (entry.ModifiedBranches.HasFlagFast(Branch.Compare)) {
+                    result = MergeState.BoundA;
+                }
+            }
+            return result;
+        }
+
+                /// <inheritdoc />
+        public MergeState MergeProperty(IPreMergeContext context, IPropertyMergeEntry entry, MergeEntry ownerEntry, ICollection<InformationEntry> information) {
+            // Returned as None when a side is Unchanged, None, Unknown or Child and neither side
+            // is Modified, Deleted or New.
+            MergeState result = MergeState.None;
+
+            DiffState stateA = entry.DiffState[Branch.Base];
+            DiffState stateB = entry.DiffState[Branch.Compare];
+
+            // --- effective decision whether merging a property succeeds
+            if (stateA == DiffState.Unchanged || stateB == DiffState.Unchanged ||
+                stateA == DiffState.None || stateB == DiffState.None ||
+                stateA == DiffState.Unknown || stateB == DiffState.Unknown ||
+                stateA == DiffState.Child || stateB == DiffState.Child) {
+                // States are compared with ==, so a combined flag value such as Modified|Child
+                // fails these tests and goes on to the conflict checks.
+                if (stateA == DiffState.Modified ||
+                    stateA == DiffState.Deleted || 
+                    stateA == DiffState.New
+                    ) {
+                    result = MergeState.Idle;
+                    return result;
+                }
+                if (stateB == DiffState.Modified ||
+                    stateB == DiffState.Deleted || 
+                    stateB == DiffState.New
+                    ) {
+                    result = MergeState.BoundA;
+                    return result;
+                }
+            }
+
+
+            // --- if both branches hold the same value, nothing needs to be merged
+            else if (entry.DiffState[Branch.Ancestor] == DiffState.Unchanged || ownerEntry.DiffState[Branch.Ancestor] == DiffState.Unchanged) {
+                // The owner's Ancestor state is accepted too, so an owner with Unchanged ancestors
+                // also suppresses the property conflict.
+                result = MergeState.Idle;
+            }
+
+            // -- this is the actual conflict finding/error reporting software
+            else {
+                // The conflict is attached to the owner entry, with the property name listed on
+                // both the A and B sides.
+                string message = string.Format("Property modified in {0} as well as {1}.", Branch.Base, Branch.Compare);
+                ConflictEntry conflict = new(Level.Info, "Both Modified", message, this);
+                conflict.ModifiedPropertiesA.Add(entry.Id.Name);
+                conflict.ModifiedPropertiesB.Add(entry.Id.Name);
+                ownerEntry.Conflicts.Add(conflict);
+                result = MergeState.Conflict;
+            }
+
+            return result;
+        }
+    }
+    #endregion
+}

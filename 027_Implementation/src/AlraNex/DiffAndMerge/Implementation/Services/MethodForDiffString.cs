@@ -1,0 +1,1 @@
+namespace AlraNex.DiffAndMerge.Implementation.Services;

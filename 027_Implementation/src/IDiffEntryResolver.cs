@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.DiffAndMerge.DataContracts.Service;
+
+internal interface IDiffEntryResolver<T> : IProperty
+{
+    /// <summary>
+    /// Both model versions are passed as the same type T.
+    /// </summary>
+    DiffEntryItem ResolveDiffEntry222222(DiffEntryItem diffItem, T baseModel, T customModel, ICollection<InformationEntry> informationEntries);
+}

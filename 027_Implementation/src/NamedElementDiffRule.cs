@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.DiffAndMerge.DataContracts.Properties;
+using AlraNex.DiffAndMerge.Implementation.Rules.Diff;
+using MelteBex.DataModels.MyUml.ProfilesApplication;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using Microsoft.Extensions.Logging;
+
+internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
+{
+    public NamedElementDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory)
+    {
+        AddPropertyDiff("Name", x => x.Name );
+        AddPropertyDiff("Documentation", x => x.Documentation );
+        AddPropertyDiff("Visibility", x => x.Visibility );
+    }
+
+    /// <summary>
+    /// Base properties are compared first, then tagged values. A tagged-value failure goes into
+    /// errors and keeps the base entries already added.
+    /// </summary>
+    public override DiffEntryItem Diff(DiffEntryItem entry, IMyNamedElement losing, IMyNamedElement winning, ICollection<InformationEntry> errors)
+    {
+        entry = base.Diff(entry, losing, winning, errors);
+        entry = DiffTaggedValues(entry, losing, winning, errors);
+        return entry;
+    }
+
+    private const string UmPrefix = "UM::";
+    /// <summary>
+    /// Timestamp tags matched by exact ordinal name, so a tag with any other spelling or casing is
+    /// still compared.
+    /// </summary>
+    private static readonly HashSet<string> PropertiesToIgnore =
+[
+        "EA Specifics 1.0::ModifiedDate",
+        "EA Specifics 1.0::usys_system::LastUpdate",
+        "Element Metadata 1.0::ModifiedDate",
+        "Element Metadata 1.0::CreatedDate",
+        "EA Specifics 1.0::t_document::DocDate",
+    ];
+
+    /// <summary>
+    /// Walks both tag lists in one merge pass. Both lists must be ordered by Name, then Id,
+    /// ordinally, as Comparer orders them; otherwise a matching pair shows up as one Remove plus
+    /// one Add. Example: losing [A/1, B/2] and winning [B/2, C/3] give A Remove, B compared, C Add.
+    /// </summary>
+    [Pure]
+    protected DiffEntryItem DiffTaggedValues(DiffEntryItem diffItem, IMyNamedElement losing, IMyNamedElement winning, ICollection<InformationEntry> errors)
+    {
+        try
+        {
+            // This throw is caught below and recorded as a Failure entry instead of reaching the
+            // caller.
+            if (losing == null && winning == null) throw new ArgumentException("Both arguments are null");
+
+            if (losing == null || winning == null)
+            {
+                // When only one side exists, each of its tags of interest is reported as Add if
+                // losing is missing, or Remove if winning is missing.
+                foreach (var taggedValue in (losing ?? winning).OwnedTaggedValues.Where(DiffPropertyOfInterest))
+                {
+                    var propId = new PropertyIdentifier(taggedValue.Name, taggedValue.Id, PropertyType.Property);
+                    diffItem = diffItem.AddProperty(propId, losing == null ? DiffState.Add : DiffState.Remove);
+                }
+
+                return diffItem;
+            }
+
+            using var losingEnumerator = losing.OwnedTaggedValues.GetEnumerator();
+            using var winningEnumerator = winning.OwnedTaggedValues.GetEnumerator();
+            var losingHasNext = losingEnumerator.MoveNext();
+            var winningHasNext = winningEnumerator.MoveNext();
+
+            while (losingHasNext || winningHasNext)
+            {
+                var losingTaggedValue = losingHasNext ? losingEnumerator.Current : null;
+                var winningTaggedValue = winningHasNext ? winningEnumerator.Current : null;
+                // Null sorts after any tag, so once one list runs out, the rest of the other list
+                // falls into the Remove or Add branch.
+                var comp = Comparer.Compare(losingTaggedValue, winningTaggedValue);
+
+                if (comp == 0)
+                {
+                    if (losingTaggedValue != null && winningTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
+                    {
+                        var propId = new PropertyIdentifier(winningTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
+                        // Every matched tag gets an entry: Diff if Value or Documentation differs,
+                        // otherwise Identical.
+                        diffItem = diffItem.AddProperty(propId, losingTaggedValue.Value != winningTaggedValue.Value || losingTaggedValue.Documentation != winningTaggedValue.Documentation ? DiffState.Diff : DiffState.Identical);
+                    }
+
+                    losingHasNext = losingEnumerator.MoveNext();
+                    winningHasNext = winningEnumerator.MoveNext();
+                }
+                else if (comp < 0)
+                {
+                    if (losingTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
+                    {
+                        var propId = new PropertyIdentifier(losingTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
+                        diffItem = diffItem.AddProperty(propId, DiffState.Remove);
+                    }
+
+                    losingHasNext = losingEnumerator.MoveNext();
+                }
+                else
+                {
+                    if (winningTaggedValue != null && DiffPropertyOfInterest(winningTaggedValue))
+                    {
+                        var propId = new PropertyIdentifier(winningTaggedValue.Name, winningTaggedValue.Id, PropertyType.Property);
+                        diffItem = diffItem.AddProperty(propId, DiffState.Add);
+                    }
+
+                    winningHasNext = winningEnumerator.MoveNext();
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            // Entries added before the exception stay in the returned item.
+            const string msg = "Error with tagged value diff rule.";
+            logger.LogWarning(e, msg);
+            errors.Add(new InformationEntry(InformationState.Failure, msg, diffItem, e));
+        }
+
+        return diffItem;
+    }
+
+    private bool DiffPropertyOfInterest(ITaggedValue tv)
+    {
+        // Internal UM:: tags are skipped. The prefix check is ordinal and case-sensitive.
+        return !PropertiesToIgnore.Contains(tv.Name) && !tv.Name.StartsWith(UmPrefix, StringComparison.Ordinal);
+    }
+
+    class TaggedValueComparer : IComparer<ITaggedValue>
+    {
+        public int Compare(ITaggedValue x, ITaggedValue y)
+        {
+            if (x == null && y == null) return 0;
+            if (x == null) return 1;
+            if (y == null) return -1;
+
+            var nameComparisonResult = string.CompareOrdinal(x.Name, y.Name);
+            if (nameComparisonResult == 0)
+            {
+                return string.CompareOrdinal(x.Id, y.Id);
+            }
+
+            return nameComparisonResult;
+        }
+    }
+
+    private static readonly TaggedValueComparer Comparer = new TaggedValueComparer();
+}

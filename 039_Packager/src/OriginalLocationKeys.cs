@@ -1,0 +1,4 @@
+internal static class OriginalLocationKeys
+{
+    internal const string LocationDataKey = "OriginalLocationStrategy.LocationData";
+}

@@ -1,0 +1,87 @@
+using MelteBex.DataModels.MySysML2;
+using MelteBex.DataModels.MyUml;
+using MelteBex.DataModels.MyUml.MetaData;
+using MelteBex.DataModels.MyUml.MetaData.Definitions;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Actions;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.WeltaTro.MetaData;
+
+namespace MelteBex.DataModels.WeltaTro.ModelTyping
+{
+    /// <summary>
+    /// Extension methods for mapping between type names and strongly-typed enums.
+    /// </summary>
+    public static class ObjectTypeExtension
+    {
+        /// <summary>
+        /// Converts a UML or SysML type name to a strongly-typed enum value.
+        /// </summary>
+        /// <param name="typeName">Name of the UML or SysML type.</param>
+        /// <param name="modelType">Type of data model (UML or SysML).</param>
+        public static T? ToObjectType<T>(this string? typeName, ModelType modelType)
+            where T : Enum
+        {
+            // Only UML and SysMLv2 are mapped; any other model type yields default. The double
+            // cast through object assumes T is the enum the mapper returns, otherwise it throws
+            // InvalidCastException at runtime.
+            return modelType switch
+            {
+                ModelType.Uml => (T)(object)typeName.MapToUmlType(),
+                ModelType.SysMLv2 => (T)(object)typeName.MapToSysMLType(),
+                _ => default
+            };
+        }
+
+        /// <summary>
+        /// Returns null for UNKNOWN_TYPE and None, so callers can tell "no type" from a known type
+        /// that has no specific interface.
+        /// </summary>
+        public static Type? GetMySysMLInterfaceType(this AllSysMLTypes sysMLType)
+        {
+            if (sysMLType == AllSysMLTypes.UNKNOWN_TYPE || sysMLType == AllSysMLTypes.None) return null;
+
+            // A known type without its own registered interface falls back to IMySysMLElement
+            // rather than null.
+            return ModelTypeDefinitions.SysML.GetInterfaceType(sysMLType) ?? (typeof(IMySysMLElement));
+        }
+
+        /// <summary>
+        /// Returns null for UNKNOWN_TYPE and None; any other value always yields an interface type.
+        /// </summary>
+        public static Type? GetMyUmlInterfaceType(this AllUmlTypes umlType)
+        {
+            if (umlType == AllUmlTypes.UNKNOWN_TYPE || umlType == AllUmlTypes.None) return null;
+            // These cases take precedence over the registered definitions, so Operation resolves
+            // to IMyOpaqueAction and Package to IMyNamedElement whatever the definitions say.
+            return umlType switch
+            {
+                AllUmlTypes.Class => typeof(IMyClassifier),
+                AllUmlTypes.NamedElement => typeof(IMyNamedElement),
+
+                AllUmlTypes.OpaqueAction => typeof(IMyOpaqueAction),
+                AllUmlTypes.Operation => typeof(IMyOpaqueAction),
+                AllUmlTypes.Package => typeof(IMyNamedElement),
+                _ => ModelTypeDefinitions.Uml.GetInterfaceType(umlType) ?? (typeof(IMyNamedElement))
+            };
+        }
+        /// <summary>
+        /// Maps an interface type back to its enum value, returning UNKNOWN_TYPE for null or when
+        /// nothing matches.
+        /// </summary>
+        public static AllUmlTypes GetMyUmlType(this Type? myUmlInterfaceType)
+        {
+            // The type name is tried first; the definitions are searched only if the name does not
+            // map.
+            AllUmlTypes? umlType = myUmlInterfaceType?.Name.MapToUmlType();
+            if (umlType is null || umlType == AllUmlTypes.UNKNOWN_TYPE)
+            {
+                // Takes the first definition whose interface type equals the given type, so if
+                // several definitions share one interface, dictionary order decides.
+                umlType = ((System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, ISpecificTypeDefinition<AllUmlTypes>>>)ModelTypeDefinitions.Uml.TypeDefinitions).FirstOrDefault(item => ((ITypeDefinition)item.Value).InterfaceType == myUmlInterfaceType).Value?.Type;
+            }
+
+            return umlType ?? AllUmlTypes.UNKNOWN_TYPE;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using MelteBex.DataModels.MySysML2;
+using MelteBex.WeltaTro.Contracts;
+using System.Collections.Generic;
+
+namespace MelteBex.WeltaTro.Facade.SysML2
+{
+    public class MyNullExpression : MyExpression, IMyNullExpression
+    {
+        // Constructors
+        public MyNullExpression (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)  {}
+
+        // Methods
+
+        public  IEnumerable<IMySysMLElement> Evaluate (IMySysMLElement Target)
+        {
+            // Evaluates to a one-element sequence holding this expression itself, not to an empty
+            // sequence.
+            return new MyNullExpression[]{ this };
+        }
+        public  bool ModelLevelEvaluable (IEnumerable<IMyFeature> Visited)
+        {
+            // Always evaluable at model level, whatever features were already visited.
+            return true;
+        }
+    }
+} // end namespace MelteBex.WeltaTro.Facade.SysML2

@@ -1,0 +1,57 @@
+using MelteBex.DataModels.MySysML2;
+using MelteBex.WeltaTro.Contracts;
+using static MelteBex.DataModels.MySysML2.OclExtensions;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.MySysML;
+using System.Linq;
+
+namespace MelteBex.WeltaTro.Facade.SysML2
+{
+	public class MyOwningMembership : MyMembership, IMyOwningMembership
+	{
+		 public MyOwningMembership(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
+		
+		public string OwnedMemberElementId
+		{
+			get
+			{
+				var _tmpValue0 = OwnedMemberElement;
+				return _tmpValue0?.ElementId;
+			}
+		}
+
+		public IMySysMLElement OwnedMemberElement
+		{
+			get
+			{
+				// The owned member is the first child that is a MySysMLElement, or null when there
+				// is none. The three derived properties pass that null on.
+				return ChildObjects.OfType<MySysMLElement>().FirstOrDefault();
+			}
+		}
+
+		public string OwnedMemberShortName
+		{
+			get
+			{
+				var _tmpValue1 = OwnedMemberElement;
+				return _tmpValue1?.ShortName;
+			}
+		}
+
+		public string OwnedMemberName
+		{
+			get
+			{
+				var _tmpValue2 = OwnedMemberElement;
+				return _tmpValue2?.Name;
+			}
+		}
+		public string Path()
+		{
+			// If any owned element has a qualified name, the path is the first owned element's
+			// qualified name plus a suffix. Otherwise it falls back to the relationship path.
+			return OwnedElement.Select(_self => _self.QualifiedName).RemoveNull().NotEmpty()?OwnedElement.FirstOrDefault().QualifiedName + idx(30219):OclAsType<IMyRelationship>(this).Path();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using MelteBex.DataModels.MySysML2;
+using MelteBex.WeltaTro.Contracts;
+using static MelteBex.DataModels.MySysML2.OclExtensions;
+using MelteBex.WeltaTro.Contracts.Extensions;
+
+namespace MelteBex.WeltaTro.Facade.SysML2
+{
+	/// <summary>
+	/// Adds no members of its own. All of its behaviour comes from MyItemDefinition.
+	/// </summary>
+	public class MyPartDefinition : MyItemDefinition, IMyPartDefinition
+	{
+		 public MyPartDefinition(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
+		
+	}
+}

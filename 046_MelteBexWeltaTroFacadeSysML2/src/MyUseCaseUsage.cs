@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using MelteBex.DataModels.MySysML2;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.Contract;
+using MelteBex.WeltaTro.Facade.MySysML;
+
+namespace MelteBex.WeltaTro.Facade.SysML2
+{
+    public class MyUseCaseUsage : MyCaseUsage, IMyUseCaseUsage
+    {
+        public MyUseCaseUsage(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
+        {
+        }
+		
+		public IMyUseCaseDefinition UseCaseDefinition
+		{
+			get => Definition as IMyUseCaseDefinition;
+		}
+		
+		public IEnumerable<IMyUseCaseUsage> IncludedUseCase
+		{
+			// Same rule as the definition, but applied to nested use cases instead of owned ones.
+			get => NestedUseCase.OfType<IMyIncludeUseCaseUsage>().Select(usage => usage.UseCaseIncluded).RemoveNull();
+		}
+	}
+}

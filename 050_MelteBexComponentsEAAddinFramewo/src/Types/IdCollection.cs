@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+namespace MelteBex.Components.EAAddinFramework.Contracts.Types {
+    public class IdCollection {
+        public IList<int> Ids { get; set; } = new List<int>();
+    }
+}

@@ -1,0 +1,13 @@
+namespace MelteBex.Components.EAAddinFramework.Contracts.Types {
+	/// <summary>
+	/// A menu item's location and names together with its enabled and checked flags.
+	/// </summary>
+	public class MenuStateInfo
+	{
+		public string Location { get; set; }
+		public string MenuName { get; set; }
+		public string ItemName { get; set; }
+		public bool IsEnabled { get; set; }
+		public bool IsChecked { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Uml2Svg.SvgExport
+{
+    public enum FilenamePattern
+    {
+        Guid,
+        Path,
+        Combined
+    }
+}

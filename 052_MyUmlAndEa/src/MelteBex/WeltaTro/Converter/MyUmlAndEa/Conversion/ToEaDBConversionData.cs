@@ -1,0 +1,56 @@
+namespace MelteBex.WeltaTro.Converter.MyUmlAndEa.Conversion;
+
+using System;
+
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Converters;
+#pragma warning disable CS0649
+/// <summary>
+/// Per-element working data for writing a UML element to the database, seeded from the source
+/// object's connector and association-end tags.
+/// </summary>
+public class ToEaDBConversionData : ConversionDataBase<AllUmlTypes>
+{
+    public string ConnectorType { get; set; }
+    public string SubType { get; set; }
+    public bool ProcessMetaInfo { get; set; }
+    public bool SkipPdata2 { get; set; }
+    public bool SkipPdata4 { get; set; }
+    public bool SkipXRefCustomProperties { get; set; }
+
+    public ToEaDBConversionData(IIntermediateObject originalObject, ConversionOptions options) : base(originalObject, options)
+    {
+        var _s = originalObject.MetaInfo.GetInfoTag("UML_ConnectorType");
+        // Missing or empty tags become an empty string, so ConnectorType and SubType are never
+        // null after construction.
+        if (string.IsNullOrEmpty(_s))
+        {
+            _s = "";
+        }
+        ConnectorType = _s;
+
+        var _sep0_1 = originalObject.MetaInfo.GetInfoTag("UML_AssociationEnd_Kind");
+        if (string.IsNullOrEmpty(_sep0_1))
+        {
+            _sep0_1 = "";
+        }
+        SubType = _sep0_1;
+    }
+
+    /// <summary>
+    /// Empty or null values are dropped rather than stored; the key is the camel-cased form of the
+    /// name.
+    /// </summary>
+    internal void SetPdataEntry(string name, string value)
+    {
+        if (string.IsNullOrEmpty(value))
+        {
+            return;
+        }
+
+        Context[StringExtensions2.ToCamelCaseName(name)] = value;
+    }
+}
+#pragma warning restore CS0649

@@ -1,0 +1,12 @@
+namespace AlraNex.DiffAndMerge.DataContracts
+{
+    public enum MergeResult
+    {
+        /// <summary>
+        /// 0, the default of an unset result.
+        /// </summary>
+        NothingToMerge = 0x00,
+        MergeSucceeded,
+        MergeFailed
+    }
+}

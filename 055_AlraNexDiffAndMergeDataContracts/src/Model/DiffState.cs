@@ -1,0 +1,23 @@
+using System;
+
+namespace AlraNex.DiffAndMerge.DataContracts.Model
+{
+    /// <summary>
+    /// Describes the DifferenceState between two individual (or one and two) objects of the Aggregated Difference Item
+    /// </summary>
+    [Flags]
+    public enum DiffState
+    {
+        /// <summary>
+        /// Starts at 0x01, so default(DiffState) is 0 and matches no named state.
+        /// </summary>
+        Unknown = 0x01,
+        Unmodified = 0x02,
+        Nonexistence = 0x04,
+        Removed = 0x08,
+        SubElementModified = 0x10,
+        Modified = 0x20,
+        Moved = 0x40,
+        New = 0x80,
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using AlraNex.EAAddin.Commons;
+
+internal class FileDialogs : IFileDialogs
+{
+	public string BrowseForFolder(string initialDirectory)
+	{
+		FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+		folderBrowserDialog.InitialDirectory = initialDirectory;
+		folderBrowserDialog.ShowNewFolderButton = true;
+		FolderBrowserDialog folderBrowserDialog2 = folderBrowserDialog;
+		// Only OK counts as a choice; the dialog is never disposed here.
+		if (((CommonDialog)folderBrowserDialog2).ShowDialog() == DialogResult.OK)
+		{
+			return folderBrowserDialog2.SelectedPath;
+		}
+		// A cancelled or closed dialog yields an empty string rather than null, so callers test
+		// for emptiness.
+		return "";
+	}
+}

@@ -1,0 +1,7 @@
+using Microsoft.AspNetCore.Components;
+
+namespace AlraNex.EAAddin.Frontend.Pages.Views {
+	
+	[Route("/violations")]
+	public partial class Violations : ComponentBase {}
+}

@@ -1,0 +1,19 @@
+using AlraNex.Blazor.Enums;
+
+namespace AlraNex.Blazor.Models.PropertyViewer
+{
+   /// <summary>
+   /// Editor kind and edit rules for one property.
+   /// </summary>
+   public class MetaInfo
+   {
+      public UserControlType Type { get; internal set; }
+      public bool AllowEdit { get; internal set; }
+      public bool AffectsOtherProperties { get; internal set; }
+      public bool AffectsTrees { get; internal set; }
+      /// <summary>
+      /// Allowed values for an enumeration property.
+      /// </summary>
+      public string[] EnumValues { get; internal set; }
+   }
+}

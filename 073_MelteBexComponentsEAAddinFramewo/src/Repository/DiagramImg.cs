@@ -1,0 +1,12 @@
+namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository
+{
+    public class DiagramImg
+    {
+        public string Guid { get; set; }
+
+        public string FileName { get; set; }
+
+        public bool ExportAsWmf { get; set; }
+
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository
+{
+    public class ParametersUpdate
+    {
+        public string ParentGuid { get; set; }
+            
+        public IEnumerable<Parameter> Parameters { get; set; }
+    }
+}

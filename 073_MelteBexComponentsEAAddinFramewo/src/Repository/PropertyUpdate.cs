@@ -1,0 +1,13 @@
+namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository
+{
+    public class PropertyUpdate
+    {
+        public string Guid { get; set; }
+
+        public ObjectType ParentObjType { get; set; }
+
+        public string Property { get; set; }
+
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace MelteBex.WeltaTro.References.DataModels
+{
+    /// <summary>
+    /// A sequence message on a connector that sends a signal.
+    /// </summary>
+    public interface ISequenceMessageSignalReference : IReference
+    {
+        MelteBex.DataModels.MyUml.Uml2.CommonBehaviors.IMySignal Signal { get; }
+        
+        MelteBex.DataModels.MyUml.Uml2.ICommonalities.IConnection Connector { get; }
+        
+        /// <summary>
+        /// The ends of the message's connector, separate from the base source and target.
+        /// </summary>
+        MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement ConnectorSource { get; }
+        MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement ConnectorTarget { get; }
+    }
+}
