@@ -23,7 +23,7 @@ namespace AlraNex.GitIntegration
         /// </summary>
         private static readonly Version MINIMUM_GIT_VERSION = new Version(2, 35);
 
-        private const string GIT_EXE = "git.exe";
+        private static readonly string GIT_EXE = OperatingSystem.IsWindows() ? "git.exe" : "git";
 
         public enum ExitCode
         {
@@ -320,7 +320,7 @@ namespace AlraNex.GitIntegration
                 // ""C:\Program Files\Git\cmd\git.exe" status".
                 var process = new Process()
                 {
-                    StartInfo = new ProcessStartInfo("cmd.exe", $"/c \"\"{gitPath}\" {gitCommand}\"")
+                    StartInfo = new ProcessStartInfo(OperatingSystem.IsWindows() ? "cmd.exe" : "/bin/sh", OperatingSystem.IsWindows() ? $"/c \"\"{gitPath}\" {gitCommand}\"" : "")
                     {
                         WorkingDirectory = gitWorkingDirectory,
                         RedirectStandardOutput = true,
@@ -331,6 +331,13 @@ namespace AlraNex.GitIntegration
                         StandardErrorEncoding = Encoding.UTF8
                     }
                 };
+
+                // Elsewhere sh -c takes the same command line as one argument.
+                if (!OperatingSystem.IsWindows())
+                {
+                    process.StartInfo.ArgumentList.Add("-c");
+                    process.StartInfo.ArgumentList.Add($"\"{gitPath}\" {gitCommand}");
+                }
 
                 void processOutputLine(object _, DataReceivedEventArgs e)
                 {

@@ -1557,6 +1557,11 @@ public class GitIntegration
         return CreateBlobDetails(gitWorkingDirectory, temporaryDiffFilesDirectory, headCommitId, relativeFilePath, fetchFromRemote);
     }
 
+    /// <summary>
+    /// Synchronous form of <see cref="GetLastCommittedVersionAsync"/>; the work runs on the calling thread.
+    /// </summary>
+    public BlobDetails GetLastCommittedVersion(string filePath, bool fetchFromRemote = false) => GetLastCommittedVersionAsync(filePath, fetchFromRemote).GetAwaiter().GetResult();
+
     // =========================================================================================================
     // Branch
     // =========================================================================================================
@@ -1741,7 +1746,7 @@ public class GitIntegration
 
         // Once the branch is switched, git lfs checkout replaces the pointer files of the new
         // branch with their content from the local LFS store. Its result is ignored.
-        _ = mGitExe.RunLfsCommand(gitWorkingDirectory, "checkout");
+        mGitExe.RunLfsCommand(gitWorkingDirectory, "checkout");
         return currentBranch;
     }
 
@@ -1763,10 +1768,15 @@ public class GitIntegration
         }
 
         // Fetch git lfs commit data too
-        _ = mGitExe.RunLfsCommand(gitWorkingDirectory, "fetch -p");
+        mGitExe.RunLfsCommand(gitWorkingDirectory, "fetch -p");
 
         return gitResults;
     }
+
+    /// <summary>
+    /// Synchronous form of <see cref="FetchAsync"/>.
+    /// </summary>
+    public GitCommandStatus Fetch(string repoPath) => FetchAsync(repoPath).GetAwaiter().GetResult();
 
     /// <summary>
     /// Checks if there is a remote configured.
@@ -1870,7 +1880,7 @@ public class GitIntegration
         // start from deepest nested sub-directory to directly after the given .git-directory; set end condition to avoid infinite loop.
         for (int i = directories.Count; i > 0; i--)
         {
-            var directory = EnsureTrailingBackslash(Path.Combine(directories.Take(i).ToArray()));
+            var directory = EnsureTrailingBackslash(string.Join(Path.DirectorySeparatorChar, directories.Take(i)));
             // check-ignore -v exits 0 and prints the matching rule when the path is ignored.
             var gitStatus = mGitExe.RunCommand(workingDirectory, $"check-ignore -v \"{directory + fileName}\"");
             if (gitStatus.ExitCode == 0 && !string.IsNullOrEmpty(gitStatus.Output))
@@ -2016,6 +2026,11 @@ public class GitIntegration
 
         return output;
     }
+
+    /// <summary>
+    /// Synchronous form of <see cref="IsUpToDateAsync"/>; fetches first.
+    /// </summary>
+    public IsUpToDateResult IsUpToDate(string filePath) => IsUpToDateAsync(filePath).GetAwaiter().GetResult();
 
     /// <summary>
     /// Checks if there are local changes

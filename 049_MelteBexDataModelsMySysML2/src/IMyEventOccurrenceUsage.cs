@@ -1,4 +1,3 @@
-using MelteBex.DataModels.MyUml.MetaData.Profiles;
 using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 namespace MelteBex.DataModels.MySysML2

@@ -1,7 +1,4 @@
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MyModelAPI = MelteBex.DataModels.WeltaTro.MetaModel.Model.Classes;
-using MyModelAPIConstants = MelteBex.DataModels.WeltaTro.MetaModel.Model.Constants;
-using MyModelAPIEnums = MelteBex.DataModels.WeltaTro.MetaModel.Model.Enums;
 using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 using System;
 

@@ -6,7 +6,7 @@ public class GitNotFoundException : GitIntegrationException
     /// Passes no inner exception; callers may replace the default message.
     /// </summary>
     public GitNotFoundException(string message = "Git is required to perform this action, but can't be found.") 
-        : base(message, null)
+        : base(message, (Exception?)null)
     {
     }
 }

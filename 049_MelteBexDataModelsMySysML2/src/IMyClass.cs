@@ -1,0 +1,5 @@
+namespace MelteBex.DataModels.MySysML2;
+
+public interface IMyClass : IMyClassifier
+{
+}
