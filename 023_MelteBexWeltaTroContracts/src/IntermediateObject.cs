@@ -79,7 +79,7 @@ namespace MelteBex.WeltaTro.Contracts
             // The list overload sorts a copy with IntermediateTagComparer, so the caller's list is
             // not reordered. The array overload below stores its array as given, so it has to
             // arrive already sorted.
-            Array.Sort(array, IntermediateTagComparer.Instance);
+            Array.Sort(array, IntermediateStereotypeComparer.Default);
             _tags = array;
         }
 

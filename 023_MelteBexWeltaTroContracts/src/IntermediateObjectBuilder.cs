@@ -170,7 +170,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     }
 
     /// <inheritdoc />
-    public IEnumerable<IIntermediateTag> Tags => _tags.OrderBy(p => p, IntermediateTagComparer.Instance);
+    public IEnumerable<IIntermediateTag> Tags => _tags.OrderBy(p => p, IntermediateStereotypeComparer.Default);
 
     /// <summary />
     /// <param name="name"></param>

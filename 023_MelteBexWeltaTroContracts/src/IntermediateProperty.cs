@@ -83,8 +83,8 @@ public readonly struct IntermediateProperty
     {
         // Name and namespace are pooled because the same few strings repeat across many
         // properties; Value and Reference are stored as given.
-        Name = name.FromStringPool(freeze: false);
-        Namespace = ns.FromStringPool(freeze: false);
+        Name = name.FromStringPool();
+        Namespace = ns.FromStringPool();
         Value = value;
         Reference = reference;
     }

@@ -7,7 +7,7 @@ namespace MelteBex.WeltaTro.Contracts;
 /// </summary>
 internal class IntermediatePropertyComparer: IComparer<IntermediateProperty>
 {
-    public static IntermediatePropertyComparer Default { get; } = new IntermediatePropertyComparer();
+    public static IntermediatePropertyComparer Instance { get; } = new IntermediatePropertyComparer();
     public int Compare(IntermediateProperty x, IntermediateProperty y)
     {
         int result = string.CompareOrdinal(x.Name, y.Name);

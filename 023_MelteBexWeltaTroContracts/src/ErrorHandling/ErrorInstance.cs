@@ -20,5 +20,11 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
             _identifier = identifier;
             _error = error;
         }
+
+        // Value equality, so ModelErrors stores each identifier and error pair once.
+        public override bool Equals(object obj) =>
+            obj is ErrorInstance other && Equals(_identifier, other._identifier) && Equals(_error, other._error);
+
+        public override int GetHashCode() => HashCode.Combine(_identifier, _error);
     }
 }

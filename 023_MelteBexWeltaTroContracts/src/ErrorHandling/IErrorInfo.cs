@@ -30,4 +30,9 @@ public interface IErrorInfo
     ///     The error code.
     /// </value>
     ErrorCode ErrorCode { get; }
+
+    /// <summary>
+    ///     Gets further data on the error, or null.
+    /// </summary>
+    string AdditionalData { get; }
 }

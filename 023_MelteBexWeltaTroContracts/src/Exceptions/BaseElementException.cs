@@ -19,5 +19,15 @@ namespace MelteBex.WeltaTro.Contracts.Exceptions
         /// Meta info of the faulty element, exposed read-only to whoever catches the exception.
         /// </summary>
         public IReadOnlyMetaInfo MetaInfo => _metaInfo;
+
+        protected BaseElementException(Identifier guid, IReadOnlyMetaInfo metaInfo, string message)
+            : this(guid, metaInfo, message, null) { }
+
+        protected BaseElementException(Identifier guid, IReadOnlyMetaInfo metaInfo, string message, Exception innerException)
+            : base(message, innerException)
+        {
+            _guid = guid;
+            _metaInfo = metaInfo;
+        }
     }
 }

@@ -15,6 +15,6 @@ namespace MelteBex.WeltaTro.Contracts.Exceptions
             : this(intermediateObject?.Identifier, intermediateObject != null ? intermediateObject.MetaInfo : new MetaInfo()) { }
 
         public InvalidRepositoryException(Identifier guid, MetaInfo metaInfo)
-            : base(guid, metaInfo, $"Referenced repository does not exist during {nameof(IIntermediateObject)}.{nameof(IIntermediateObject.InitializeReferences)}().") { }
+            : base(guid, metaInfo, $"Referenced repository does not exist during {nameof(IIntermediateObject)}.InitializeReferences().") { }
     }
 }

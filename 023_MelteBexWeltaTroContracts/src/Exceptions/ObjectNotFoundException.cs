@@ -8,6 +8,6 @@ namespace MelteBex.WeltaTro.Contracts.Exceptions
     public class ObjectNotFoundException : BaseElementException
     {
         public ObjectNotFoundException(Identifier guid, MetaInfo metaInfo)
-            : base(guid, metaInfo, $"Referenced object does not exist during {nameof(IIntermediateObject)}.{nameof(IIntermediateObject.InitializeReferences)}()") { }
+            : base(guid, metaInfo, $"Referenced object does not exist during {nameof(IIntermediateObject)}.InitializeReferences()") { }
     }
 }
