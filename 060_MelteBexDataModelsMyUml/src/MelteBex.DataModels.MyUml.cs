@@ -1,7 +1,7 @@
 namespace MelteBex.DataModels.MyUml;
 
 using MelteBex.DataModels.MyUml.Definitions;
-using MelteBex.DataModels.MyUml.ReflectionAttributes;
+using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 using MelteBex.DataModels.MyUml.Uml2;
 using System;
 using System.Collections.Generic;
@@ -91,7 +91,7 @@ public sealed class MyUmlDefinition
             // GetInterfaces returns all inherited interfaces, not only the declared ones, so this
             // list is transitive.
             List<Type> directInterfaces = type.GetInterfaces().Where(bck => ignore.All(bck2 => bck2 != bck.Name)).ToList();
-            var typeInfo = type.GetTypeInfo<UmlTypeAbstractAttribute>();
+            var typeInfo = type.GetTypeInfo<ClassAttribute>();
             var mappingInfo = type.GetTypeInfo<MappingAttribute>();
 
             umlTypeDefinition = new UmlTypeDefinition();
@@ -184,7 +184,7 @@ public sealed class MyUmlDefinition
     {
         if (string.IsNullOrEmpty(typename))
             return AllUmlTypes.None;
-        typename = typename.GetUmlName();
+        typename = typename.GetModelObjectName();
         if (Enum.TryParse(typename, out AllUmlTypes umlType))
             return umlType;
 
@@ -227,16 +227,16 @@ public sealed class MyUmlDefinition
     {
         foreach (PropertyInfo info in properties)
         {
-            if (info.GetTypeInfo<UmlDefinitionIgnoreAttribute>() != null)
+            if (info.GetTypeInfo<DefinitionIgnoreAttribute>() != null)
                 continue;
 
             bool isEnumerable = info.IsEnumerable();
             Type realType = info.RealType(isEnumerable);
-            SetUmlTypeAttribute setUmlType = info.GetTypeInfo<SetUmlTypeAttribute>();
+            CustomizeAttribute setUmlType = info.GetTypeInfo<CustomizeAttribute>();
             var constraint = new ConstraintDefinition(info);
             // SetUmlTypeAttribute can rename the property for UML. Without it the CLR property
             // name is used.
-            string umlName = (setUmlType != null ? setUmlType.TypeName : null) ?? info.Name;
+            string umlName = (setUmlType != null ? setUmlType.CustomName : null) ?? info.Name;
             // A property whose element type is one of the collected interfaces is a reference.
             // Everything else is a value.
             if (IsRelevantTypeInNamespace(realType))
@@ -246,11 +246,11 @@ public sealed class MyUmlDefinition
                 {
                     Implementation = implementation
                 };
-                umlDefinition.AddToReferences(reference);
+                umlDefinition.Add(reference);
             }
             else
             {
-                ValueAttribute valueInfo = info.GetTypeInfo<ValueAttribute>();
+                DefaultValueAttribute valueInfo = info.GetTypeInfo<DefaultValueAttribute>();
                 // Null when there is no ValueAttribute. GetPropertyDefinitions relies on this to
                 // filter properties by default value.
                 string defValue = valueInfo?.DefaultValue;
@@ -264,7 +264,7 @@ public sealed class MyUmlDefinition
                     Namespace = defValueNS
                 };
 
-                umlDefinition.AddToProperties(value);
+                umlDefinition.Add(value);
             }
         }
     }
@@ -289,8 +289,8 @@ public sealed class MyUmlDefinition
 
             // Own members win on a name clash. A base member is copied only if no member of that
             // name is already present.
-            bck.AddToProperties(value.Properties.Where(property => bck.Properties.All(existing => existing.Name != property.Name)));
-            bck.AddToReferences(value.References.Where(reference => bck.References.All(existing => existing.Name != reference.Name)));
+            bck.Add(value.Properties.Where(property => bck.Properties.All(existing => existing.Name != property.Name)));
+            bck.Add(value.References.Where(reference => bck.References.All(existing => existing.Name != reference.Name)));
         }
     }
 
@@ -305,7 +305,7 @@ public sealed class MyUmlDefinition
     }
 
     /// <summary>
-    /// Lookup order is the exact key first, then the interface name built with the "_UML" suffix,
+    /// Lookup order is the exact key first, then the interface name built with the "My" prefix,
     /// then the one built without a suffix. Returns null for null or empty input or when nothing
     /// matches.
     /// </summary>
@@ -317,7 +317,7 @@ public sealed class MyUmlDefinition
         if (Instance.UmlTypeDefinitions.TryGetValue(typeName, out var umlTypeDef))
             return umlTypeDef;
 
-        string typeNameInterface = typeName.GetInterfaceName("_UML");
+        string typeNameInterface = typeName.GetInterfaceName("My");
         if (Instance.UmlTypeDefinitions.TryGetValue(typeNameInterface, out var profileDef))
             return profileDef;
 

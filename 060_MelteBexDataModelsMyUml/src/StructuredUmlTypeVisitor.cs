@@ -34,419 +34,419 @@ namespace MelteBex.DataModels.MyUml
         case AllUmlTypes.AcceptCallAction:
           return Dispatch_AcceptCallAction(visitorData);
         case AllUmlTypes.AcceptEventAction:
-          return Dispatch_AcceptEventAction(visitorData);
+          return VisitAcceptEventActionHierarchy(visitorData);
         case AllUmlTypes.ActionExecutionSpecification:
-          return Dispatch_ActionExecutionSpecification(visitorData);
+          return VisitActionExecutionSpecificationHierarchy(visitorData);
         case AllUmlTypes.ActionInputPin:
-          return Dispatch_ActionInputPin(visitorData);
+          return VisitActionInputPinHierarchy(visitorData);
         case AllUmlTypes.Activity:
-          return Dispatch_Activity(visitorData);
+          return VisitActivityHierarchy(visitorData);
         case AllUmlTypes.ActivityFinalNode:
-          return Dispatch_ActivityFinalNode(visitorData);
+          return VisitActivityFinalNodeHierarchy(visitorData);
         case AllUmlTypes.ActivityParameterNode:
-          return Dispatch_ActivityParameterNode(visitorData);
+          return VisitActivityParameterNodeHierarchy(visitorData);
         case AllUmlTypes.ActivityPartition:
-          return Dispatch_ActivityPartition(visitorData);
+          return VisitActivityPartitionHierarchy(visitorData);
         case AllUmlTypes.Actor:
-          return Dispatch_Actor(visitorData);
+          return VisitActorHierarchy(visitorData);
         case AllUmlTypes.AddStructuralFeatureValueAction:
-          return Dispatch_AddStructuralFeatureValueAction(visitorData);
+          return VisitAddStructuralFeatureValueActionHierarchy(visitorData);
         case AllUmlTypes.AddVariableValueAction:
-          return Dispatch_AddVariableValueAction(visitorData);
+          return VisitAddVariableValueActionHierarchy(visitorData);
         case AllUmlTypes.AnyReceiveEvent:
-          return Dispatch_AnyReceiveEvent(visitorData);
+          return VisitAnyReceiveEventHierarchy(visitorData);
         case AllUmlTypes.Artifact:
-          return Dispatch_Artifact(visitorData);
+          return VisitArtifactHierarchy(visitorData);
         case AllUmlTypes.Association:
-          return Dispatch_Association(visitorData);
+          return VisitAssociationHierarchy(visitorData);
         case AllUmlTypes.AssociationClass:
-          return Dispatch_AssociationClass(visitorData);
+          return VisitAssociationClassHierarchy(visitorData);
         case AllUmlTypes.BehaviorExecutionSpecification:
-          return Dispatch_BehaviorExecutionSpecification(visitorData);
+          return VisitBehaviorExecutionSpecificationHierarchy(visitorData);
         case AllUmlTypes.BroadcastSignalAction:
-          return Dispatch_BroadcastSignalAction(visitorData);
+          return VisitBroadcastSignalActionHierarchy(visitorData);
         case AllUmlTypes.CallBehaviorAction:
-          return Dispatch_CallBehaviorAction(visitorData);
+          return VisitCallBehaviorActionHierarchy(visitorData);
         case AllUmlTypes.CallEvent:
-          return Dispatch_CallEvent(visitorData);
+          return VisitCallEventHierarchy(visitorData);
         case AllUmlTypes.CallOperationAction:
-          return Dispatch_CallOperationAction(visitorData);
+          return VisitCallOperationActionHierarchy(visitorData);
         case AllUmlTypes.CentralBufferNode:
-          return Dispatch_CentralBufferNode(visitorData);
+          return VisitCentralBufferNodeHierarchy(visitorData);
         case AllUmlTypes.ChangeEvent:
-          return Dispatch_ChangeEvent(visitorData);
+          return VisitChangeEventHierarchy(visitorData);
         case AllUmlTypes.Class:
-          return Dispatch_Class(visitorData);
+          return VisitClassHierarchy(visitorData);
         case AllUmlTypes.ClassifierTemplateParameter:
-          return Dispatch_ClassifierTemplateParameter(visitorData);
+          return VisitClassifierTemplateParameterHierarchy(visitorData);
         case AllUmlTypes.Clause:
-          return Dispatch_Clause(visitorData);
+          return VisitClauseHierarchy(visitorData);
         case AllUmlTypes.ClearAssociationAction:
-          return Dispatch_ClearAssociationAction(visitorData);
+          return VisitClearAssociationActionHierarchy(visitorData);
         case AllUmlTypes.ClearStructuralFeatureAction:
-          return Dispatch_ClearStructuralFeatureAction(visitorData);
+          return VisitClearStructuralFeatureActionHierarchy(visitorData);
         case AllUmlTypes.ClearVariableAction:
-          return Dispatch_ClearVariableAction(visitorData);
+          return VisitClearVariableActionHierarchy(visitorData);
         case AllUmlTypes.Collaboration:
-          return Dispatch_Collaboration(visitorData);
+          return VisitCollaborationHierarchy(visitorData);
         case AllUmlTypes.CollaborationUse:
-          return Dispatch_CollaborationUse(visitorData);
+          return VisitCollaborationUseHierarchy(visitorData);
         case AllUmlTypes.CombinedFragment:
-          return Dispatch_CombinedFragment(visitorData);
+          return VisitCombinedFragmentHierarchy(visitorData);
         case AllUmlTypes.Comment:
-          return Dispatch_Comment(visitorData);
+          return VisitCommentHierarchy(visitorData);
         case AllUmlTypes.CommunicationPath:
-          return Dispatch_CommunicationPath(visitorData);
+          return VisitCommunicationPathHierarchy(visitorData);
         case AllUmlTypes.Component:
-          return Dispatch_Component(visitorData);
+          return VisitComponentHierarchy(visitorData);
         case AllUmlTypes.ComponentRealization:
-          return Dispatch_ComponentRealization(visitorData);
+          return VisitComponentRealizationHierarchy(visitorData);
         case AllUmlTypes.ConditionalNode:
-          return Dispatch_ConditionalNode(visitorData);
+          return VisitConditionalNodeHierarchy(visitorData);
         case AllUmlTypes.ConnectableElementTemplateParameter:
-          return Dispatch_ConnectableElementTemplateParameter(visitorData);
+          return VisitConnectableElementTemplateParameterHierarchy(visitorData);
         case AllUmlTypes.ConnectionPointReference:
-          return Dispatch_ConnectionPointReference(visitorData);
+          return VisitConnectionPointReferenceHierarchy(visitorData);
         case AllUmlTypes.Connector:
-          return Dispatch_Connector(visitorData);
+          return VisitConnectorHierarchy(visitorData);
         case AllUmlTypes.ConnectorEnd:
-          return Dispatch_ConnectorEnd(visitorData);
+          return VisitConnectorEndHierarchy(visitorData);
         case AllUmlTypes.ConsiderIgnoreFragment:
-          return Dispatch_ConsiderIgnoreFragment(visitorData);
+          return VisitConsiderIgnoreFragmentHierarchy(visitorData);
         case AllUmlTypes.Constraint:
-          return Dispatch_Constraint(visitorData);
+          return VisitConstraintHierarchy(visitorData);
         case AllUmlTypes.Continuation:
-          return Dispatch_Continuation(visitorData);
+          return VisitContinuationHierarchy(visitorData);
         case AllUmlTypes.ControlFlow:
-          return Dispatch_ControlFlow(visitorData);
+          return VisitControlFlowHierarchy(visitorData);
         case AllUmlTypes.CreateLinkAction:
-          return Dispatch_CreateLinkAction(visitorData);
+          return VisitCreateLinkActionHierarchy(visitorData);
         case AllUmlTypes.CreateLinkObjectAction:
-          return Dispatch_CreateLinkObjectAction(visitorData);
+          return VisitCreateLinkObjectActionHierarchy(visitorData);
         case AllUmlTypes.CreateObjectAction:
-          return Dispatch_CreateObjectAction(visitorData);
+          return VisitCreateObjectActionHierarchy(visitorData);
         case AllUmlTypes.DataStoreNode:
-          return Dispatch_DataStoreNode(visitorData);
+          return VisitDataStoreNodeHierarchy(visitorData);
         case AllUmlTypes.DataType:
-          return Dispatch_DataType(visitorData);
+          return VisitDataTypeHierarchy(visitorData);
         case AllUmlTypes.DecisionNode:
-          return Dispatch_DecisionNode(visitorData);
+          return VisitDecisionNodeHierarchy(visitorData);
         // Dependency calls its own dispatch method here. The Dependency check inside the
         // Abstraction chain is a separate call on the same data.
         case AllUmlTypes.Dependency:
-          return Dispatch_Dependency(visitorData);
+          return VisitDependencyHierarchy(visitorData);
         case AllUmlTypes.Deployment:
-          return Dispatch_Deployment(visitorData);
+          return VisitDeploymentHierarchy(visitorData);
         case AllUmlTypes.DeploymentSpecification:
-          return Dispatch_DeploymentSpecification(visitorData);
+          return VisitDeploymentSpecificationHierarchy(visitorData);
         case AllUmlTypes.DestroyLinkAction:
-          return Dispatch_DestroyLinkAction(visitorData);
+          return VisitDestroyLinkActionHierarchy(visitorData);
         case AllUmlTypes.DestroyObjectAction:
-          return Dispatch_DestroyObjectAction(visitorData);
+          return VisitDestroyObjectActionHierarchy(visitorData);
         case AllUmlTypes.DestructionOccurrenceSpecification:
-          return Dispatch_DestructionOccurrenceSpecification(visitorData);
+          return VisitDestructionOccurrenceSpecificationHierarchy(visitorData);
         case AllUmlTypes.Device:
-          return Dispatch_Device(visitorData);
+          return VisitDeviceHierarchy(visitorData);
         case AllUmlTypes.Duration:
-          return Dispatch_Duration(visitorData);
+          return VisitDurationHierarchy(visitorData);
         case AllUmlTypes.DurationConstraint:
-          return Dispatch_DurationConstraint(visitorData);
+          return VisitDurationConstraintHierarchy(visitorData);
         case AllUmlTypes.DurationInterval:
-          return Dispatch_DurationInterval(visitorData);
+          return VisitDurationIntervalHierarchy(visitorData);
         case AllUmlTypes.DurationObservation:
-          return Dispatch_DurationObservation(visitorData);
+          return VisitDurationObservationHierarchy(visitorData);
         case AllUmlTypes.Element:
-          return Dispatch_Element(visitorData);
+          return VisitElementHierarchy(visitorData);
         case AllUmlTypes.ElementImport:
-          return Dispatch_ElementImport(visitorData);
+          return VisitElementImportHierarchy(visitorData);
         case AllUmlTypes.Enumeration:
-          return Dispatch_Enumeration(visitorData);
+          return VisitEnumerationHierarchy(visitorData);
         case AllUmlTypes.EnumerationLiteral:
-          return Dispatch_EnumerationLiteral(visitorData);
+          return VisitEnumerationLiteralHierarchy(visitorData);
         case AllUmlTypes.ExceptionHandler:
-          return Dispatch_ExceptionHandler(visitorData);
+          return VisitExceptionHandlerHierarchy(visitorData);
         case AllUmlTypes.ExecutionEnvironment:
-          return Dispatch_ExecutionEnvironment(visitorData);
+          return VisitExecutionEnvironmentHierarchy(visitorData);
         case AllUmlTypes.ExecutionOccurrenceSpecification:
-          return Dispatch_ExecutionOccurrenceSpecification(visitorData);
+          return VisitExecutionOccurrenceSpecificationHierarchy(visitorData);
         case AllUmlTypes.ExecutionSpecification:
-          return Dispatch_ExecutionSpecification(visitorData);
+          return VisitExecutionSpecificationHierarchy(visitorData);
         case AllUmlTypes.ExpansionNode:
-          return Dispatch_ExpansionNode(visitorData);
+          return DispatchExpansionNode(visitorData);
         case AllUmlTypes.ExpansionRegion:
-          return Dispatch_ExpansionRegion(visitorData);
+          return DispatchExpansionRegion(visitorData);
         case AllUmlTypes.Expression:
-          return Dispatch_Expression(visitorData);
+          return DispatchExpression(visitorData);
         case AllUmlTypes.Extend:
-          return Dispatch_Extend(visitorData);
+          return DispatchExtend(visitorData);
         case AllUmlTypes.Extension:
-          return Dispatch_Extension(visitorData);
+          return DispatchExtension(visitorData);
         case AllUmlTypes.ExtensionEnd:
-          return Dispatch_ExtensionEnd(visitorData);
+          return DispatchExtensionEnd(visitorData);
         case AllUmlTypes.ExtensionPoint:
-          return Dispatch_ExtensionPoint(visitorData);
+          return DispatchExtensionPoint(visitorData);
         case AllUmlTypes.FinalState:
-          return Dispatch_FinalState(visitorData);
+          return DispatchFinalState(visitorData);
         case AllUmlTypes.FlowFinalNode:
-          return Dispatch_FlowFinalNode(visitorData);
+          return DispatchFlowFinalNode(visitorData);
         case AllUmlTypes.ForkNode:
-          return Dispatch_ForkNode(visitorData);
+          return DispatchForkNode(visitorData);
         case AllUmlTypes.FunctionBehavior:
-          return Dispatch_FunctionBehavior(visitorData);
+          return DispatchFunctionBehavior(visitorData);
         case AllUmlTypes.Gate:
-          return Dispatch_Gate(visitorData);
+          return DispatchGate(visitorData);
         case AllUmlTypes.Generalization:
-          return Dispatch_Generalization(visitorData);
+          return DispatchGeneralization(visitorData);
         case AllUmlTypes.GeneralizationSet:
-          return Dispatch_GeneralizationSet(visitorData);
+          return DispatchGeneralizationSet(visitorData);
         case AllUmlTypes.GeneralOrdering:
-          return Dispatch_GeneralOrdering(visitorData);
+          return DispatchGeneralOrdering(visitorData);
         case AllUmlTypes.Include:
-          return Dispatch_Include(visitorData);
+          return DispatchInclude(visitorData);
         case AllUmlTypes.InformationFlow:
-          return Dispatch_InformationFlow(visitorData);
+          return DispatchInformationFlow(visitorData);
         case AllUmlTypes.InformationItem:
-          return Dispatch_InformationItem(visitorData);
+          return DispatchInformationItem(visitorData);
         case AllUmlTypes.InitialNode:
-          return Dispatch_InitialNode(visitorData);
+          return DispatchInitialNode(visitorData);
         case AllUmlTypes.InputPin:
-          return Dispatch_InputPin(visitorData);
+          return DispatchInputPin(visitorData);
         case AllUmlTypes.InstanceSpecification:
-          return Dispatch_InstanceSpecification(visitorData);
+          return DispatchInstanceSpecification(visitorData);
         case AllUmlTypes.InstanceValue:
-          return Dispatch_InstanceValue(visitorData);
+          return DispatchInstanceValue(visitorData);
         case AllUmlTypes.Interaction:
-          return Dispatch_Interaction(visitorData);
+          return VisitInteractionChain(visitorData);
         case AllUmlTypes.InteractionConstraint:
-          return Dispatch_InteractionConstraint(visitorData);
+          return VisitInteractionConstraintChain(visitorData);
         case AllUmlTypes.InteractionOperand:
-          return Dispatch_InteractionOperand(visitorData);
+          return VisitInteractionOperandChain(visitorData);
         case AllUmlTypes.InteractionUse:
-          return Dispatch_InteractionUse(visitorData);
+          return VisitInteractionUseChain(visitorData);
         case AllUmlTypes.Interface:
-          return Dispatch_Interface(visitorData);
+          return VisitInterfaceChain(visitorData);
         case AllUmlTypes.InterfaceRealization:
-          return Dispatch_InterfaceRealization(visitorData);
+          return VisitInterfaceRealizationChain(visitorData);
         case AllUmlTypes.InterruptibleActivityRegion:
-          return Dispatch_InterruptibleActivityRegion(visitorData);
+          return VisitInterruptibleActivityRegionChain(visitorData);
         case AllUmlTypes.Interval:
-          return Dispatch_Interval(visitorData);
+          return VisitIntervalChain(visitorData);
         case AllUmlTypes.IntervalConstraint:
-          return Dispatch_IntervalConstraint(visitorData);
+          return VisitIntervalConstraintChain(visitorData);
         case AllUmlTypes.JoinNode:
-          return Dispatch_JoinNode(visitorData);
+          return VisitJoinNodeChain(visitorData);
         case AllUmlTypes.Lifeline:
-          return Dispatch_Lifeline(visitorData);
+          return VisitLifelineChain(visitorData);
         case AllUmlTypes.LinkEndCreationData:
-          return Dispatch_LinkEndCreationData(visitorData);
+          return VisitLinkEndCreationDataChain(visitorData);
         case AllUmlTypes.LinkEndData:
-          return Dispatch_LinkEndData(visitorData);
+          return VisitLinkEndDataChain(visitorData);
         case AllUmlTypes.LinkEndDestructionData:
-          return Dispatch_LinkEndDestructionData(visitorData);
+          return VisitLinkEndDestructionDataChain(visitorData);
         case AllUmlTypes.LiteralBoolean:
-          return Dispatch_LiteralBoolean(visitorData);
+          return VisitLiteralBooleanChain(visitorData);
         case AllUmlTypes.LiteralInteger:
-          return Dispatch_LiteralInteger(visitorData);
+          return VisitLiteralIntegerChain(visitorData);
         case AllUmlTypes.LiteralNull:
-          return Dispatch_LiteralNull(visitorData);
+          return VisitLiteralNullChain(visitorData);
         case AllUmlTypes.LiteralReal:
-          return Dispatch_LiteralReal(visitorData);
+          return VisitLiteralRealChain(visitorData);
         case AllUmlTypes.LiteralString:
-          return Dispatch_LiteralString(visitorData);
+          return VisitLiteralStringChain(visitorData);
         case AllUmlTypes.LiteralUnlimitedNatural:
-          return Dispatch_LiteralUnlimitedNatural(visitorData);
+          return VisitLiteralUnlimitedNaturalChain(visitorData);
         case AllUmlTypes.LoopNode:
-          return Dispatch_LoopNode(visitorData);
+          return VisitLoopNodeChain(visitorData);
         case AllUmlTypes.Manifestation:
-          return Dispatch_Manifestation(visitorData);
+          return VisitManifestationChain(visitorData);
         case AllUmlTypes.MergeNode:
-          return Dispatch_MergeNode(visitorData);
+          return VisitMergeNodeChain(visitorData);
         case AllUmlTypes.Message:
-          return Dispatch_Message(visitorData);
+          return VisitMessageChain(visitorData);
         case AllUmlTypes.MessageOccurrenceSpecification:
-          return Dispatch_MessageOccurrenceSpecification(visitorData);
+          return VisitMessageOccurrenceSpecificationChain(visitorData);
         case AllUmlTypes.Model:
-          return Dispatch_Model(visitorData);
+          return VisitModelHierarchy(visitorData);
         case AllUmlTypes.Node:
-          return Dispatch_Node(visitorData);
+          return VisitNodeHierarchy(visitorData);
         case AllUmlTypes.ObjectFlow:
-          return Dispatch_ObjectFlow(visitorData);
+          return VisitObjectFlowHierarchy(visitorData);
         case AllUmlTypes.OccurrenceSpecification:
-          return Dispatch_OccurrenceSpecification(visitorData);
+          return VisitOccurrenceSpecificationHierarchy(visitorData);
         case AllUmlTypes.OpaqueAction:
-          return Dispatch_OpaqueAction(visitorData);
+          return VisitOpaqueActionHierarchy(visitorData);
         case AllUmlTypes.OpaqueBehavior:
-          return Dispatch_OpaqueBehavior(visitorData);
+          return VisitOpaqueBehaviorHierarchy(visitorData);
         case AllUmlTypes.OpaqueExpression:
-          return Dispatch_OpaqueExpression(visitorData);
+          return VisitOpaqueExpressionHierarchy(visitorData);
         case AllUmlTypes.Operation:
-          return Dispatch_Operation(visitorData);
+          return VisitOperationHierarchy(visitorData);
         case AllUmlTypes.OperationTemplateParameter:
-          return Dispatch_OperationTemplateParameter(visitorData);
+          return VisitOperationTemplateParameterHierarchy(visitorData);
         case AllUmlTypes.OutputPin:
-          return Dispatch_OutputPin(visitorData);
+          return VisitOutputPinHierarchy(visitorData);
         case AllUmlTypes.Package:
-          return Dispatch_Package(visitorData);
+          return VisitPackageHierarchy(visitorData);
         case AllUmlTypes.PackageImport:
-          return Dispatch_PackageImport(visitorData);
+          return VisitPackageImportHierarchy(visitorData);
         case AllUmlTypes.PackageMerge:
-          return Dispatch_PackageMerge(visitorData);
+          return VisitPackageMergeHierarchy(visitorData);
         case AllUmlTypes.Parameter:
-          return Dispatch_Parameter(visitorData);
+          return VisitParameterHierarchy(visitorData);
         case AllUmlTypes.ParameterSet:
-          return Dispatch_ParameterSet(visitorData);
+          return VisitParameterSetHierarchy(visitorData);
         case AllUmlTypes.PartDecomposition:
-          return Dispatch_PartDecomposition(visitorData);
+          return VisitPartDecompositionHierarchy(visitorData);
         case AllUmlTypes.Port:
-          return Dispatch_Port(visitorData);
+          return VisitPortHierarchy(visitorData);
         case AllUmlTypes.PrimitiveType:
-          return Dispatch_PrimitiveType(visitorData);
+          return VisitPrimitiveTypeHierarchy(visitorData);
         case AllUmlTypes.Profile:
-          return Dispatch_Profile(visitorData);
+          return VisitProfileHierarchy(visitorData);
         case AllUmlTypes.Property:
-          return Dispatch_Property(visitorData);
+          return VisitPropertyHierarchy(visitorData);
         case AllUmlTypes.ProtocolConformance:
-          return Dispatch_ProtocolConformance(visitorData);
+          return VisitProtocolConformanceHierarchy(visitorData);
         case AllUmlTypes.ProtocolStateMachine:
-          return Dispatch_ProtocolStateMachine(visitorData);
+          return VisitProtocolStateMachineHierarchy(visitorData);
         case AllUmlTypes.ProtocolTransition:
-          return Dispatch_ProtocolTransition(visitorData);
+          return VisitProtocolTransitionHierarchy(visitorData);
         case AllUmlTypes.Pseudostate:
-          return Dispatch_Pseudostate(visitorData);
+          return VisitPseudostateHierarchy(visitorData);
         case AllUmlTypes.QualifierValue:
-          return Dispatch_QualifierValue(visitorData);
+          return VisitQualifierValueHierarchy(visitorData);
         case AllUmlTypes.RaiseExceptionAction:
-          return Dispatch_RaiseExceptionAction(visitorData);
+          return VisitRaiseExceptionActionHierarchy(visitorData);
         case AllUmlTypes.ReadExtentAction:
-          return Dispatch_ReadExtentAction(visitorData);
+          return VisitReadExtentActionHierarchy(visitorData);
         case AllUmlTypes.ReadIsClassifiedObjectAction:
-          return Dispatch_ReadIsClassifiedObjectAction(visitorData);
+          return VisitReadIsClassifiedObjectActionHierarchy(visitorData);
         case AllUmlTypes.ReadLinkAction:
-          return Dispatch_ReadLinkAction(visitorData);
+          return VisitReadLinkActionHierarchy(visitorData);
         case AllUmlTypes.ReadLinkObjectEndAction:
-          return Dispatch_ReadLinkObjectEndAction(visitorData);
+          return VisitReadLinkObjectEndActionHierarchy(visitorData);
         case AllUmlTypes.ReadLinkObjectEndQualifierAction:
-          return Dispatch_ReadLinkObjectEndQualifierAction(visitorData);
+          return VisitReadLinkObjectEndQualifierActionHierarchy(visitorData);
         case AllUmlTypes.ReadSelfAction:
-          return Dispatch_ReadSelfAction(visitorData);
+          return VisitReadSelfActionHierarchy(visitorData);
         case AllUmlTypes.ReadStructuralFeatureAction:
-          return Dispatch_ReadStructuralFeatureAction(visitorData);
+          return VisitReadStructuralFeatureActionHierarchy(visitorData);
         case AllUmlTypes.ReadVariableAction:
-          return Dispatch_ReadVariableAction(visitorData);
+          return VisitReadVariableActionHierarchy(visitorData);
         case AllUmlTypes.Realization:
-          return Dispatch_Realization(visitorData);
+          return VisitRealizationHierarchy(visitorData);
         case AllUmlTypes.Reception:
-          return Dispatch_Reception(visitorData);
+          return VisitReceptionHierarchy(visitorData);
         case AllUmlTypes.ReclassifyObjectAction:
-          return Dispatch_ReclassifyObjectAction(visitorData);
+          return VisitReclassifyObjectActionHierarchy(visitorData);
         case AllUmlTypes.RedefinableTemplateSignature:
-          return Dispatch_RedefinableTemplateSignature(visitorData);
+          return VisitRedefinableTemplateSignatureHierarchy(visitorData);
         case AllUmlTypes.ReduceAction:
-          return Dispatch_ReduceAction(visitorData);
+          return VisitReduceActionHierarchy(visitorData);
         case AllUmlTypes.Region:
-          return Dispatch_Region(visitorData);
+          return VisitRegionHierarchy(visitorData);
         case AllUmlTypes.RemoveStructuralFeatureValueAction:
-          return Dispatch_RemoveStructuralFeatureValueAction(visitorData);
+          return VisitRemoveStructuralFeatureValueActionHierarchy(visitorData);
         case AllUmlTypes.RemoveVariableValueAction:
-          return Dispatch_RemoveVariableValueAction(visitorData);
+          return VisitRemoveVariableValueActionHierarchy(visitorData);
         case AllUmlTypes.ReplyAction:
-          return Dispatch_ReplyAction(visitorData);
+          return VisitReplyActionHierarchy(visitorData);
         case AllUmlTypes.SendObjectAction:
-          return Dispatch_SendObjectAction(visitorData);
+          return VisitSendObjectActionHierarchy(visitorData);
         case AllUmlTypes.SendSignalAction:
-          return Dispatch_SendSignalAction(visitorData);
+          return VisitSendSignalActionHierarchy(visitorData);
         case AllUmlTypes.SequenceNode:
-          return Dispatch_SequenceNode(visitorData);
+          return VisitSequenceNodeHierarchy(visitorData);
         case AllUmlTypes.Signal:
-          return Dispatch_Signal(visitorData);
+          return VisitSignalHierarchy(visitorData);
         case AllUmlTypes.SignalEvent:
-          return Dispatch_SignalEvent(visitorData);
+          return VisitSignalEventHierarchy(visitorData);
         case AllUmlTypes.Slot:
-          return Dispatch_Slot(visitorData);
+          return VisitSlotHierarchy(visitorData);
         case AllUmlTypes.StartClassifierBehaviorAction:
-          return Dispatch_StartClassifierBehaviorAction(visitorData);
+          return VisitStartClassifierBehaviorActionHierarchy(visitorData);
         case AllUmlTypes.StartObjectBehaviorAction:
-          return Dispatch_StartObjectBehaviorAction(visitorData);
+          return VisitStartObjectBehaviorActionHierarchy(visitorData);
         case AllUmlTypes.State:
-          return Dispatch_State(visitorData);
+          return VisitStateHierarchy(visitorData);
         case AllUmlTypes.StateInvariant:
-          return Dispatch_StateInvariant(visitorData);
+          return VisitStateInvariantHierarchy(visitorData);
         case AllUmlTypes.StateMachine:
-          return Dispatch_StateMachine(visitorData);
+          return VisitStateMachineHierarchy(visitorData);
         case AllUmlTypes.Stereotype:
-          return Dispatch_Stereotype(visitorData);
+          return Traverse_Stereotype(visitorData);
         case AllUmlTypes.StringExpression:
-          return Dispatch_StringExpression(visitorData);
+          return Traverse_StringExpression(visitorData);
         case AllUmlTypes.StructuredActivityNode:
-          return Dispatch_StructuredActivityNode(visitorData);
+          return Traverse_StructuredActivityNode(visitorData);
         case AllUmlTypes.Substitution:
-          return Dispatch_Substitution(visitorData);
+          return Traverse_Substitution(visitorData);
         case AllUmlTypes.TemplateBinding:
-          return Dispatch_TemplateBinding(visitorData);
+          return Traverse_TemplateBinding(visitorData);
         case AllUmlTypes.TemplateParameter:
-          return Dispatch_TemplateParameter(visitorData);
+          return Traverse_TemplateParameter(visitorData);
         case AllUmlTypes.TemplateParameterSubstitution:
-          return Dispatch_TemplateParameterSubstitution(visitorData);
+          return Traverse_TemplateParameterSubstitution(visitorData);
         case AllUmlTypes.TemplateSignature:
-          return Dispatch_TemplateSignature(visitorData);
+          return Traverse_TemplateSignature(visitorData);
         case AllUmlTypes.TestIdentityAction:
-          return Dispatch_TestIdentityAction(visitorData);
+          return Traverse_TestIdentityAction(visitorData);
         case AllUmlTypes.TimeConstraint:
-          return Dispatch_TimeConstraint(visitorData);
+          return Traverse_TimeConstraint(visitorData);
         case AllUmlTypes.TimeEvent:
-          return Dispatch_TimeEvent(visitorData);
+          return Traverse_TimeEvent(visitorData);
         case AllUmlTypes.TimeExpression:
-          return Dispatch_TimeExpression(visitorData);
+          return Traverse_TimeExpression(visitorData);
         case AllUmlTypes.TimeInterval:
-          return Dispatch_TimeInterval(visitorData);
+          return Traverse_TimeInterval(visitorData);
         case AllUmlTypes.TimeObservation:
-          return Dispatch_TimeObservation(visitorData);
+          return Traverse_TimeObservation(visitorData);
         case AllUmlTypes.Transition:
-          return Dispatch_Transition(visitorData);
+          return Traverse_Transition(visitorData);
         case AllUmlTypes.Trigger:
-          return Dispatch_Trigger(visitorData);
+          return Traverse_Trigger(visitorData);
         case AllUmlTypes.UnmarshallAction:
-          return Dispatch_UnmarshallAction(visitorData);
+          return Traverse_UnmarshallAction(visitorData);
         case AllUmlTypes.Usage:
-          return Dispatch_Usage(visitorData);
+          return Traverse_Usage(visitorData);
         case AllUmlTypes.UseCase:
-          return Dispatch_UseCase(visitorData);
+          return Traverse_UseCase(visitorData);
         case AllUmlTypes.ValuePin:
-          return Dispatch_ValuePin(visitorData);
+          return Traverse_ValuePin(visitorData);
         case AllUmlTypes.ValueSpecificationAction:
-          return Dispatch_ValueSpecificationAction(visitorData);
+          return Traverse_ValueSpecificationAction(visitorData);
         case AllUmlTypes.Variable:
-          return Dispatch_Variable(visitorData);
+          return Traverse_Variable(visitorData);
         case AllUmlTypes.StartOwnedBehaviorAction:
-          return Dispatch_StartOwnedBehaviorAction(visitorData);
+          return Traverse_StartOwnedBehaviorAction(visitorData);
         case AllUmlTypes.WriteVariableAction:
-          return Dispatch_WriteVariableAction(visitorData);
+          return Traverse_WriteVariableAction(visitorData);
         case AllUmlTypes.WriteLinkAction:
-          return Dispatch_WriteLinkAction(visitorData);
+          return Traverse_WriteLinkAction(visitorData);
         case AllUmlTypes.WriteStructuralFeatureAction:
-          return Dispatch_WriteStructuralFeatureAction(visitorData);
+          return VisitWriteStructuralFeatureActionHierarchy(visitorData);
         case AllUmlTypes.ObjectNode:
-          return Dispatch_ObjectNode(visitorData);
+          return VisitObjectNodeHierarchy(visitorData);
         // Kinds with the ea_ prefix are dispatched like any other kind, each to its own method. No
         // shared handler runs before them.
         case AllUmlTypes.ea_Diagram:
-          return Dispatch_ea_Diagram(visitorData);
+          return VisitEaDiagramHierarchy(visitorData);
         case AllUmlTypes.ea_DiagramFrame:
-          return Dispatch_ea_DiagramFrame(visitorData);
+          return VisitEaDiagramFrameHierarchy(visitorData);
         case AllUmlTypes.ea_DiagramObject:
-          return Dispatch_ea_DiagramObject(visitorData);
+          return VisitEaDiagramObjectHierarchy(visitorData);
         case AllUmlTypes.ea_DiagramLink:
-          return Dispatch_ea_DiagramLink(visitorData);
+          return VisitEaDiagramLinkHierarchy(visitorData);
         case AllUmlTypes.ea_HyperlinkAction:
-          return Dispatch_ea_HyperlinkAction(visitorData);
+          return VisitEaHyperlinkActionHierarchy(visitorData);
         // The cases from here on have uneven indentation, but they behave the same as the cases
         // above.
         case AllUmlTypes.ea_AcceptEventTimerAction:
-         return Dispatch_ea_AcceptEventTimerAction(visitorData);
+         return VisitEaAcceptEventTimerActionHierarchy(visitorData);
          case AllUmlTypes.Argument:
-          return Dispatch_Argument(visitorData);
+          return VisitArgumentHierarchy(visitorData);
          case AllUmlTypes.CallAction:
-          return Dispatch_CallAction(visitorData);
+          return VisitCallActionHierarchy(visitorData);
         // Any value without a case, including an out-of-range cast integer, returns false without
         // calling any handler. That looks the same to the caller as a handler that rejected the
         // data.

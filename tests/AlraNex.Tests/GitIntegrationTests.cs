@@ -6,6 +6,7 @@ using Xunit;
 
 namespace AlraNex.Tests;
 
+[Collection("AppData")]
 public class GitIntegrationTests
 {
    private static void Git(string dir, string args)

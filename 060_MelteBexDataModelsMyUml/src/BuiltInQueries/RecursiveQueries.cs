@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.DataModels.MyUml.Uml2.Commonalities;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+using ICommonalities = MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 
 namespace MelteBex.DataModels.MyUml.BuiltInQueries;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using MelteBex.DataModels.MyUml.ReflectionAttributes;
+using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 
 namespace MelteBex.DataModels.MyUml.Definitions
 {
@@ -47,7 +47,7 @@ namespace MelteBex.DataModels.MyUml.Definitions
             UpperBound = 1;
          }
          // Get the constraint values
-         var umlConstraint = property.GetTypeInfo<UmlConstraint>();
+         var umlConstraint = property.GetTypeInfo<Constraint>();
          // When the attribute is present every field is copied from it, replacing the inferred
          // bounds and the CanWrite-based read-only flag; a collection with no upper bound set
          // stays unbounded.

@@ -1,5 +1,5 @@
 using System.Reflection;
-using MelteBex.DataModels.MyUml.ReflectionAttributes;
+using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 
 namespace MelteBex.DataModels.MyUml.Definitions
 {
@@ -13,7 +13,7 @@ namespace MelteBex.DataModels.MyUml.Definitions
       {
          if (property is not null)
          {
-            var implAttr = property.GetTypeInfo<UMImplementation>();
+            var implAttr = property.GetTypeInfo<Implementation>();
             if (implAttr is not null)
             {
                Type = implAttr.Type;

@@ -6,6 +6,7 @@ using MelteBex.DataModels.MyUml.Uml2.StateMachines;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.WeltaTro.MetaData;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 
 namespace MelteBex.DataModels.MyUml.Uml2.Activity
 {

@@ -2,10 +2,10 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
 {
     using System.Linq;
     using System.Runtime.CompilerServices;
-    using MelteBex.DataModels.MyUml.MiscUtils;
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
+    using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
     using Uml2.ICommonalities;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace MelteBex.DataModels.MyUml.Uml2.Classes
 {
     using System.Runtime.CompilerServices;
-    using MelteBex.DataModels.MyUml.MiscUtils;
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;

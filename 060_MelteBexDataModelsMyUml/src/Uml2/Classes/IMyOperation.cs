@@ -2,11 +2,9 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
 {
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using MelteBex.DataModels.MyUml.MiscUtils;
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using Utils.Collections;
     using Uml2.Templates;
     using Uml2.ICommonalities;
     using Uml2.CommonBehaviors;

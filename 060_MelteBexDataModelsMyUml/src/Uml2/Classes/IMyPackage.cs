@@ -2,10 +2,8 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
 {
     using System.Runtime.CompilerServices;
     using CompositeStructure;
-    using MiscUtils;
     using MetaData;
     using MetaData.ReflectionAttributes;
-    using ProfilesAndModels;
     using WeltaTro.MetaData;
     using Uml2.ICommonalities;
 

@@ -7,7 +7,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
     using CompositeStructure;
     using Uml2.CommonBehaviors;
     using Uml2.ICommonalities;

@@ -4,8 +4,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
-    using Utils.Collections;
     using Uml2.ICommonalities;
     using Uml2.CommonBehaviors;
 

@@ -5,8 +5,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
-    using Uml2.Commonalities;
     using Uml2.ICommonalities;
     using Uml2.CommonBehaviors;
 

@@ -4,8 +4,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
-    using Uml2.Commonalities;
 
     /// <summary>
     /// Represents a structural feature.

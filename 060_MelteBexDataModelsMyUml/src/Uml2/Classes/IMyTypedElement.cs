@@ -2,7 +2,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
 {
     using System;
     using System.Runtime.CompilerServices;
-    using MiscUtils;
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;

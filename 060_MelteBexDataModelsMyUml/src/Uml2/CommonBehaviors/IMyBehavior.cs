@@ -4,7 +4,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.CommonBehaviors
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
     using Uml2.Classes;
     using Uml2.Templates;
     using Uml2.ICommonalities;

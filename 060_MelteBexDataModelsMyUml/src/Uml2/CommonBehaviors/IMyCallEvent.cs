@@ -4,7 +4,6 @@ namespace MelteBex.DataModels.MyUml.Uml2.CommonBehaviors
     using MelteBex.DataModels.MyUml.MetaData;
     using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MiscUtils;
     using Uml2.Classes;
 
     /// <METAInfo GUID="_19_0_5_8b003fa_1392722824318_520813_26226" />

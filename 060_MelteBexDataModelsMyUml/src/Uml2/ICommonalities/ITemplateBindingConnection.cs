@@ -1,15 +1,11 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.DataModels.MyUml.Uml2.Packages;
 using MelteBex.DataModels.MyUml.Uml2.StateMachines;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.DataModels.MyUml.Uml2.Actions;
-using MelteBex.DataModels.MyUml.Uml2.UseCases;
-using MelteBex.DataModels.MyUml.Uml2.Activities;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
-using MelteBex.DataModels.MyUml.ExternalTypes;
 using MelteBex.DataModels.MyUml.MetaData.ReflectionAttributes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
