@@ -1,3 +1,4 @@
+using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using SkiaSharp;
@@ -36,7 +37,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
             if (connection != null)
             {
                 //Override is the preferred source of truth
-                string directionOverride = connection.GetTaggedValueByName("EA Specifics 1.0::t_connector::DirectionOverride", "")
+                string directionOverride = ((IMyUmlElement)connection).GetTaggedValueByName("EA Specifics 1.0::t_connector::DirectionOverride", "")
                     .Select(t => t.Value)
                     .SingleOrDefault();
 
@@ -123,7 +124,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
         /// <summary>
         /// Creates (Or gets if it does not need to be created) a font of the right size for calculating the Pixel Size
         /// </summary>
-        internal static SKFont GetSKFont(string fontFamily, double fontSize)
+        internal static SKFont GetSKFont(this string fontFamily, double fontSize)
         {
             // For Arial the embedded Cousine font is used as the measuring font. Other families
             // are looked up by name from the system.

@@ -75,7 +75,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
         /// Tag names are matched case-insensitively.
         /// </summary>
         private IEnumerable<ITaggedValue> GetTaggedValueByName(string name)
-            => _umlElement.OwnedTaggedValues.GetTaggedValuesByName(name, StringComparison.OrdinalIgnoreCase);
+            => ElementsQueries.GetTaggedValuesByName(_umlElement.OwnedTaggedValues, name, StringComparison.OrdinalIgnoreCase);
 
         public bool HasTag(string tagName, string value)
         {
@@ -539,7 +539,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
             }
         };
 
-        public bool HasProperty(string propertyName, string value)
+        public bool HasProperty(string propertyName, string value = null)
         {
             string propertyValue = GetPropertyValue(propertyName);
             // With a null value this asks only whether the property resolves to something
@@ -625,7 +625,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
         {
             // Structured activity nodes on activity diagrams always report Bottom, whatever their
             // position.
-            if (DiagramType == DiagramTypes.ActivityDiagram && _umlElement.UmlType == AllUmlTypes.StructuredActivityNode)
+            if (DiagramType == DiagramTypes.Activity && _umlElement.UmlType == AllUmlTypes.StructuredActivityNode)
             {
                 return Edge.Bottom;
             }

@@ -7,10 +7,10 @@ using System.Text.RegularExpressions;
 using MelteBex.Components.EAShapeScript2Svg.CodeDom.Types;
 using MelteBex.DataModels.MyUml.ProfilesApplication;
 using MelteBex.DataModels.MyUml.Uml2;
-using MelteBex.DataModels.MyUml.Uml2.ActivityNodes;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.WeltaTro.MetaData;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 
 namespace MelteBex.Components.EAShapeScript2Svg;
 
@@ -27,7 +27,7 @@ internal static class Utils
     return string.IsNullOrWhiteSpace(valAsString) ? defaultValue : (T)Convert.ChangeType(valAsString, typeof(T));
   }
 
-  public static string? ExtractPropertyValue(this IMyUmlElement element, string propertyName, string? defaultValue)
+  public static string? ExtractPropertyValue(this IMyUmlElement element, string propertyName, string? defaultValue = null)
   {
     // The name must be "group::key". Any parts after the second are ignored, so "a::b::c" reads
     // key "b" of group "a".

@@ -7,6 +7,9 @@ namespace AlraNex.Configuration.Shared
 		/// </summary>
 		Any,
 		Desktop,
-		Web
+		Web,
+		/// <summary> The desktop start (069) names the desktop edition so. </summary>
+		DesktopFull = Desktop,
+		Enterprise
 	}
 }

@@ -42,6 +42,8 @@ namespace MelteBex.Components.Licensing.RLM
         public RoamingInfo Roaming { get; }
         public string DiagnosticLog { get; internal set; }
         public string LicenseServer { get; internal set; }
+        public string HostId { get; internal set; }
+        public int FloatPolling { get; internal set; }
         public bool IsFloating { get; set; }
         public RmlStatus InternalStatus { get; set; }
 

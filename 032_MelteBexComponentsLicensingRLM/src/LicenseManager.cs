@@ -695,6 +695,15 @@ internal class LicenseManager : IDisposable
       return status;
    }
 
+   /// <summary>
+   /// Sets RLM_ROAM for the next checkouts: days to roam, a negative value returns a roaming
+   /// license, null clears it.
+   /// </summary>
+   public void SetRoamingOption(int? maxRoamingDays)
+   {
+      RlmSetEnv(ModeNetworkRoamingValue, maxRoamingDays == null ? "" : Convert.ToString(maxRoamingDays));
+   }
+
    public void SetHost(string host)
    {
       internalSetHost(host);

@@ -72,6 +72,10 @@ namespace MelteBex.Components.Licensing.RLM
         /// <param name="status"> heartbeat status [ , SITE_LICENSE.. ]</param>
         public delegate void rlm_hb_notify(nint handle, nint license, int status);
 
+        /// <summary> Variable set by LicenseManager.LogPortUsed (its value is the roam day count) and the name=value separator of rlm_putenv. </summary>
+        public const string RLM_ENV_SERVER_PORT = "RLM_ROAM";
+        public const string RLM_ENV_SEPARATOR = "=";
+
         #region Public interface
         /// <summary>
         /// All public members share one pattern: forward to RLMWinX64 or RLMLinuxX64 with the

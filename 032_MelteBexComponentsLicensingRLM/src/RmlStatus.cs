@@ -43,7 +43,7 @@ namespace MelteBex.Components.Licensing.RLM
 			// Code must be set before the lookup, because the message is resolved from this.Code
 			// rather than from the parameter.
 			this.Code = code;
-			this.Message = LicenseManager.RlmErrorString(this.Code, "");
+			this.Message = LicenseManager.GetErrorMessage(this.Code, "");
 		}
 	}
 }

@@ -94,6 +94,18 @@ namespace AlraNex.Configuration
                 LicenseError = 6,
                 ForcedShutdown = 7,
                 NoDifferencesFound = 8,
+                // Names used by the desktop component (061) and the Blazor UI (070).
+                SUCCESS = Success,
+                UNKNOWN = ApplicationFailure,
+                DIFF_MERGE_FAILED = DiffError,
+                WRITE_FAILED = MergeError,
+                MERGE_COMPLETED = SuccessManual,
+                USER_CANCELLED_MERGE = UiOpenedNoMerge,
+                Cancelled = UiOpenedNoMerge,
+                LICENSE_VALIDATION_FAILED = LicenseError,
+                LicenseExitNow = LicenseError,
+                WINFORMS_ABORTED = ForcedShutdown,
+                EMPTY_DIFF = NoDifferencesFound,
             }
 
             /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using MelteBex.Components.EAShapeScript2Svg.CodeDom.Types;
+using Size = System.Drawing.Size;
 using Microsoft.Extensions.Logging;
 
 namespace MelteBex.Components.EAShapeScript2Svg.CodeDom

@@ -10,6 +10,7 @@ using MelteBex.Components.EAShapeScript2Svg.CodeDom.Types;
 using MelteBex.Components.EAShapeScript2Svg.Exceptions;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.DataModels.MyUml.Uml2;
 using SkiaSharp;
 using static System.String;
 using Image = MelteBex.Components.EAShapeScript2Svg.CodeDom.Image;
@@ -213,7 +214,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                     }
                     // Interface elements on class diagrams are shifted down by 50. The value is
                     // added to Y only.
-                    var xadjust = _umlElement.DiagramType == DiagramTypes.Class && _umlElement.UmlType == ElementTypes.Interface ? 50 : 0;
+                    var xadjust = _umlElement.DiagramType == DiagramTypes.Logical && _umlElement.UmlType == AllUmlTypes.Interface ? 50 : 0;
                     var yadjust = shapeInfo.RealPosition.Y + xadjust;
                     // Each shape group is placed by a translate, so coordinates inside it are
                     // relative to the shape's real position.
@@ -239,7 +240,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
 
             // The |= keeps a true set earlier by a DrawNativeShape instruction. All() is true for
             // an empty shape collection, so a script without shapes also reports DrawNativeShape.
-            _shapeScriptSvg.DrawNativeShape |= _compiledShapeScript.Shapes.Values.All(s => s.ShapeType != Types.ShapeType.None);
+            _shapeScriptSvg.DrawNativeShape |= _compiledShapeScript.Shapes.Values.All(s => s.ShapeType != Types.ShapeType.Shape);
 
             _shapeScriptSvg.SvgElement = xmlElement;
             return _shapeScriptSvg;

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using MelteBex.Components.AboutBox.Plugin;
-using Microsoft.Xaml.Behaviors.Core;
+using ActionCommand = CommunityToolkit.Mvvm.Input.RelayCommand;
 
 namespace MelteBex.Components.AboutBox.Model;
 
