@@ -137,13 +137,13 @@ public class GrpcDbCommand : DbCommand
         {
             try
             {
-                while (await channel.Reader.WaitToReadAsync(GrpcConnection.ClosingToken))
+                while (await channel.Reader.WaitToReadAsync(GrpcConnection.Token))
                 {
                     CallResult item;
                     // Drains every buffered item before waiting again.
                     while (channel.Reader.TryRead(out item!))
                     {
-                        _GrpcDataReader.RecordsReceivedMessage(item, GrpcConnection.ClosingToken);
+                        _GrpcDataReader.RecordsReceivedMessage(item, GrpcConnection.Token);
                     }
                 }
             }

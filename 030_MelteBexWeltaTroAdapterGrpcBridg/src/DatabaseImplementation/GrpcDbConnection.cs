@@ -108,8 +108,8 @@ public class GrpcDbConnection : DbConnection
 
 		GrpcDBTransaction transaction = new GrpcDBTransaction()
 		{
-			IsolationLeveLock = isolation,
-			BaseConnection = this
+			IsolationLevel_IsolationType = isolation,
+			Connection = this
 		};
 		return transaction;
 	}
@@ -320,7 +320,7 @@ public class GrpcDbConnection : DbConnection
 	{
 		GrpcDbCommand grpcCommand = new GrpcDbCommand();
 		grpcCommand.Connection = this;
-		grpcCommand.CommandType = CommandType.Text;
+		grpcCommand.CommandType = System.Data.CommandType.Text;
 		grpcCommand.CommandTimeout = 120;
 		return grpcCommand;
 	}

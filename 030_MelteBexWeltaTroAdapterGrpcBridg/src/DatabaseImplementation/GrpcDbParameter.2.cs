@@ -33,7 +33,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
                 // as Int32 because they share GrpcDataType.Integer.
                 switch (RemoteDbParameter.DataType)
                 {
-                    case GrpcDataType.ByteArray:
+                    case GrpcDataType.Binary:
                         return DbType.Binary;
 
                     case GrpcDataType.DateTime:
@@ -59,7 +59,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
                 switch (value)
                 {
                     case DbType.Binary:
-                        RemoteDbParameter.DataType = GrpcDataType.ByteArray;
+                        RemoteDbParameter.DataType = GrpcDataType.Binary;
                         break;
 
                     case DbType.DateTime:

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Messages;
 using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services;
 
 namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation

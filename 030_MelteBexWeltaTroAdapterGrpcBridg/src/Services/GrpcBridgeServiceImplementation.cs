@@ -41,7 +41,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
         // WaitToReadAsync return false, which ends the loop.
         using (var registration = this.ApplicationCancellationToken
           .Register(() => { connection.Commands.Writer.TryComplete(); }))
-        using (var registration2 = connection.ClientCancellationToken
+        using (var registration2 = connection.Token
           .Register(() => { connection.Commands.Writer.TryComplete(); }))
         {
           var finished = false;
