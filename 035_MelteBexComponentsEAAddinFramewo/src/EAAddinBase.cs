@@ -1,7 +1,5 @@
 using MelteBex.Components.EAAddinFramework.Contracts;
 using MelteBex.Components.Messaging.Contracts;
-using MelteBex.Components.MessagingFramework.ReceiverComponent.Contracts;
-using MelteBex.Components.MessagingFramework.SenderComponent.Contracts;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading;

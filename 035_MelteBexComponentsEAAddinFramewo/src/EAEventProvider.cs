@@ -141,14 +141,14 @@ namespace MelteBex.Components.EAAddinFramework.Addin
         }
         public virtual void OnProxyStateChanged(ProxyState state)
         {
-            // The add-in is announced ready only when ModelUpdateInProgress, RepositoryIsReadOnly
-            // and RepositoryIsBackedUp are all set in the same state. Each such state raises
+            // The add-in is announced ready only when AddinConnected, ProxyRepoConnected
+            // and ToolRepoPresent are all set in the same state. Each such state raises
             // AddinReadyForUse again, and ProxyStateChanged is raised for every state.
-            if (state.HasFlag(ProxyState.ModelUpdateInProgress))
+            if (state.HasFlag(ProxyState.AddinConnected))
             {
-                if (state.HasFlag(ProxyState.RepositoryIsReadOnly))
+                if (state.HasFlag(ProxyState.ProxyRepoConnected))
                 {
-                    if (state.HasFlag(ProxyState.RepositoryIsBackedUp))
+                    if (state.HasFlag(ProxyState.ToolRepoPresent))
                     {
                         m_Logger.LogDebug("Ready to FIRE");
                         this.OnAddinReadyForUse();

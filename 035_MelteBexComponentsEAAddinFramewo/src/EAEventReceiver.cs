@@ -1,5 +1,4 @@
 using MelteBex.Components.EAAddinFramework.Contracts;
-using MelteBex.Components.EAAddinFramework.Contracts.Serialization;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using MelteBex.Components.Messaging;
 using MelteBex.Components.Messaging.Contracts;
@@ -139,7 +138,7 @@ namespace MelteBex.Components.EAAddinFramework.Addin
 
             // Only Parent results list sub-items. Other types are returned as the provider built
             // them, unsorted and unlogged.
-            if (res.Type != MenuItemType.Parent)
+            if (res.Type != MenuItemType.List)
             {
                 return res;
             }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using MelteBex.Components.EAAddinFramework.Contracts;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
+using Attribute = MelteBex.Components.EAAddinFramework.Contracts.Types.Attribute;
+using Guid = MelteBex.Components.EAAddinFramework.Contracts.Types.Guid;
 
 namespace MelteBex.Components.EAAddinFramework.Addin
 {

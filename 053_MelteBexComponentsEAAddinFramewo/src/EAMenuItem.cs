@@ -257,17 +257,17 @@ namespace MelteBex.Components.EAAddinFramework.Addin.Menu
                     if (args.Show)
                     {
                         // A root entry is reported as a plain name. Children are reported as
-                        // indexed entries such as "2@sep@Export", combining ItemIndex and
+                        // indexed entries such as "002:Export", combining ItemIndex and
                         // DisplayName.
                         if (Parent == null)
                         {
-                            e.Result.Type = MenuItemType.Normal;
+                            e.Result.Type = MenuItemType.RootEntry;
                             e.Result.Items.Add(DisplayName);
                             return;
                         }
 
-                        e.Result.Type = MenuItemType.Indexed;
-                        e.Result.Items.Add(ItemIndex + "@sep@" + DisplayName);
+                        e.Result.Type = MenuItemType.List;
+                        e.Result.Items.Add(ItemIndex + ":" + DisplayName);
                     }
                 }
             }

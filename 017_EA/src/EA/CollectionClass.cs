@@ -16,7 +16,7 @@ namespace EA
 	[ClassInterface(ClassInterfaceType.None)]
 	[Guid("93685743-3CDB-40F1-BEDF-3F9AB19A26E0")]
 	[ComImport]
-	public class CollectionClass : Collection, IDualCollection, IEnumerable
+	public partial class CollectionClass : Collection, IDualCollection, IEnumerable
 	{
 		/// <summary>
 		/// index is a short, so at most 32767 items are addressable. The result is an IDispatch

@@ -14,7 +14,7 @@ namespace EA
     // ReSharper disable once InconsistentNaming
     [Guid("72BF2E28-5DF4-4BD8-80D0-80C62BD9A026")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class ElementClass : IDualElement, Element
+    public partial class ElementClass : IDualElement, Element
     {
         /// <summary>
         /// The DispId values select the member on the automation object when called late-bound, so

@@ -12,7 +12,7 @@ namespace EA
 	[Guid("DE16F301-9084-4D28-B032-CB7151E39BCB")]
 	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
-	public interface IDualMethodTag
+	public partial interface IDualMethodTag
 	{
 		/// <summary>
 		/// DispIds must match the type library, because late-bound callers go through IDispatch by

@@ -11,7 +11,7 @@ namespace EA
 	[Guid("9D2852E9-0EB2-44A7-BFC7-7762464D4666")]
 	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
-	public interface IDualPackage
+	public partial interface IDualPackage
 	{
 		[DispId(31)]
 		[return: MarshalAs(UnmanagedType.BStr)]

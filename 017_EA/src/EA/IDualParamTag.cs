@@ -11,7 +11,7 @@ namespace EA
 	[Guid("CC96ECE3-6AD9-4852-AAF7-7C4629D2D428")]
 	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
-	public interface IDualParamTag
+	public partial interface IDualParamTag
 	{
 		/// <summary>
 		/// DispIds differ from those of the similar IDualMethodTag, so do not share numbers between

@@ -10,7 +10,7 @@ namespace EA
 	[Guid("3D585C9F-23A6-4086-BE84-F14F86BFCD85")]
 	[ComImport]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
-	public interface IDualParameter
+	public partial interface IDualParameter
 	{
 		/// <summary>
 		/// DispIds are fixed by the type library. Update is 13 and GetLastError follows at 14.

@@ -8,7 +8,7 @@ namespace EA
     /// Binding for a tagged value, which has generic attribute accessors.
     /// </summary>
     [Guid("EF08950B-949E-435F-84A3-A59E3106C3BF"), ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
-    public interface IDualTaggedValue
+    public partial interface IDualTaggedValue
     {
         /// <summary>
         /// Looks up an attribute by property name, with both the name and the value sent as BSTR.

@@ -91,7 +91,7 @@ namespace EA
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.Guid("EDCA5CBA-71BF-43E3-B48D-CDAFB12DBDF6")]
-    public class PackageClass : IDualPackage, Package
+    public partial class PackageClass : IDualPackage, Package
     {
         /// <summary>
         /// The DispId numbers must match the type library of the modelling tool, because late-bound
@@ -356,7 +356,7 @@ namespace EA
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("AB39ACD7-B68E-4C5A-BDDA-9479EB4280B5")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class ParamTagClass : IDualParamTag, ParamTag
+    public partial class ParamTagClass : IDualParamTag, ParamTag
     {
         /// <summary>
         /// Returns false on failure. Read GetLastError on the same object to get the reason.
@@ -402,7 +402,7 @@ namespace EA
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.Guid("DB73D186-A728-43B4-96DF-71223CD513CD")]
-    public class ParameterClass : IDualParameter, Parameter
+    public partial class ParameterClass : IDualParameter, Parameter
     {
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace EA
     [Guid("67F4E0FA-46A7-4255-B084-69A9433D08C3")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class RepositoryClass : IDualRepository, Repository
+    public partial class RepositoryClass : IDualRepository, Repository
     {
         /// <summary>
         /// All members are extern with InternalCall, so the runtime forwards each call to the COM

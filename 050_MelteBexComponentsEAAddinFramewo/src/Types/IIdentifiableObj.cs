@@ -5,10 +5,8 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types
     /// <summary>
     /// Objects addressed by GUID string; IsEmpty marks an instance that refers to no object.
     /// </summary>
-    public interface IIdentifiableObj : ITypedObject
+    public interface IIdentifiableObj : ITypedObject, IEABaseObj
     {
-        bool IsEmpty { get; }
-
         string Guid { get; }
     }
 }

@@ -6,7 +6,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types
     /// <summary>
     /// Represents an object with tagged values.
     /// </summary>
-    public interface ITaggedObject : IEABaseObj
+    public interface ITaggedObject : IEABaseObj, IEAIdObj, IIdentifiableObj
     {
         /// <summary>
         /// Gets or sets the list of tagged values.

@@ -78,7 +78,7 @@ namespace System.Linq.Utilities
                     _count = 0;
                     return true;
             }
-            return _queue.TryRemove(out value);
+            return _queue.TryDequeue(out value);
         }
     }
 }

@@ -1338,9 +1338,9 @@ namespace MelteBex.Components.EAAddinFramework.Proxy.Pipe
                     // pairs, not full objects.
                     if (options.IncludeCollections)
                     {
-                        item_p.Elements = item.Elements.OfType<EA.Element>().ToPipe(e => e.ElementGUID, e => e.ObjectType.ToPipe());
-                        item_p.Packages = item.Packages.OfType<EA.Package>().ToPipe(p => p.PackageGUID, p => p.ObjectType.ToPipe());
-                        item_p.Diagrams = item.Diagrams.OfType<EA.Diagram>().ToPipe(d => d.DiagramGUID, d => d.ObjectType.ToPipe());
+                        item_p.Elements = item.Elements.OfType<EA.Element>().GetGuidCollection(e => e.ElementGUID, e => e.ObjectType.ToPipe());
+                        item_p.Packages = item.Packages.OfType<EA.Package>().GetGuidCollection(p => p.PackageGUID, p => p.ObjectType.ToPipe());
+                        item_p.Diagrams = item.Diagrams.OfType<EA.Diagram>().GetGuidCollection(d => d.DiagramGUID, d => d.ObjectType.ToPipe());
                     }
                 }
 
@@ -1420,13 +1420,13 @@ namespace MelteBex.Components.EAAddinFramework.Proxy.Pipe
                 {
                     if (options.IncludeCollections)
                     {
-                        item_p.Elements = item.Elements.OfType<EA.Element>().ToPipe(e => e.ElementGUID, e => e.ObjectType.ToPipe());
+                        item_p.Elements = item.Elements.OfType<EA.Element>().GetGuidCollection(e => e.ElementGUID, e => e.ObjectType.ToPipe());
                         item_p.Attributes = item.Attributes.OfType<EA.Attribute>()
-                            .ToPipe(t => t.AttributeGUID, t => t.ObjectType.ToPipe());
+                            .GetGuidCollection(t => t.AttributeGUID, t => t.ObjectType.ToPipe());
                         item_p.Connectors =
-                            item.Connectors.OfType<EA.Connector>().ToPipe(t => t.ConnectorGUID, t => t.ObjectType.ToPipe());
-                        item_p.Diagrams = item.Diagrams.OfType<EA.Diagram>().ToPipe(d => d.DiagramGUID, d => d.ObjectType.ToPipe());
-                        item_p.Methods = item.Methods.OfType<EA.Method>().ToPipe(m => m.MethodGUID, m => m.ObjectType.ToPipe());
+                            item.Connectors.OfType<EA.Connector>().GetGuidCollection(t => t.ConnectorGUID, t => t.ObjectType.ToPipe());
+                        item_p.Diagrams = item.Diagrams.OfType<EA.Diagram>().GetGuidCollection(d => d.DiagramGUID, d => d.ObjectType.ToPipe());
+                        item_p.Methods = item.Methods.OfType<EA.Method>().GetGuidCollection(m => m.MethodGUID, m => m.ObjectType.ToPipe());
                     }
                 }
 
