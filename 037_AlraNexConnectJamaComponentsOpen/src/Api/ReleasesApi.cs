@@ -141,9 +141,9 @@ namespace AlraNex.Connect.Jama.Components.OpenApi.Api
             ApiResponse<ReleaseDataListWrapper> apiResult = new ApiResponse<ReleaseDataListWrapper>(localVarStatusCode, null, localVarResponse.Data) ;
             // The whole result is serialized only when debug is on, which avoids the cost of
             // serialization otherwise.
-            if (this._apiLogger.IsDebugEnabled)
+            if (_apiLogger.IsDebugEnabled)
             {
-                this._apiLogger.Debug($"[OpenAPI] ApiResult: {Newtonsoft.Json.JsonConvert.SerializeObject(apiResult, Newtonsoft.Json.Formatting.None)}");
+                _apiLogger.Debug($"[OpenAPI] ApiResult: {Newtonsoft.Json.JsonConvert.SerializeObject(apiResult, Newtonsoft.Json.Formatting.None)}");
             }
                 
             return apiResult;

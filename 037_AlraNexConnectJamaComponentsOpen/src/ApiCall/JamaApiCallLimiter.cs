@@ -9,7 +9,7 @@ namespace AlraNex.Connect.Jama.Components.OpenApi.ApiCall;
 public class JamaApiCallLimiter : ApiCallLimiter
 {
     public JamaApiCallLimiter(IRateLimitSettings rateLimit)
-        : base(rateLimit, MAX_NUMBER_OF_ATTEMPTS, DEFAULT_MAX_PER_MINUTE, DEFAULT_MAX_PER_SECOND, EXCEPTION_WAIT_TIME_IN_SECONDS)
+        : base(rateLimit, DEFAULT_MAX_PER_SECOND, DEFAULT_MAX_PER_MINUTE, MAX_NUMBER_OF_ATTEMPTS, EXCEPTION_WAIT_TIME_IN_SECONDS)
     {
     }
 

@@ -1,0 +1,67 @@
+// Part of the shared connector library AlraNex.Connect.Common, which is missing from the code:
+// only the members this Jama client uses. Move to the shared library once it exists.
+
+namespace AlraNex.Connect.Common.Authentication
+{
+    /// <summary>
+    /// How a connector signs in to its server.
+    /// </summary>
+    public enum AuthenticationType
+    {
+        Login,
+        Username,
+        AccessToken,
+        Bearer,
+        HttpBasic,
+        OAuth,
+        OAuth2
+    }
+}
+
+namespace AlraNex.Connect.Common.Authentication.Contracts
+{
+    /// <summary>
+    /// User name and password for basic authentication.
+    /// </summary>
+    public interface IUserCredential
+    {
+        string Username { get; }
+        string Password { get; }
+    }
+
+    /// <summary>
+    /// Client id and secret for the OAuth client_credentials grant.
+    /// </summary>
+    public interface IApiCredential
+    {
+        string ClientId { get; }
+        string ClientSecret { get; }
+    }
+}
+
+namespace AlraNex.Connect.Common.Authentication.Api
+{
+    /// <summary>
+    /// Server address and credentials handed to the generated OpenAPI clients.
+    /// </summary>
+    public interface IOpenApiConfiguration
+    {
+        string BasePath { get; }
+        string? AccessToken { get; }
+        string? Username { get; }
+        string? Password { get; }
+        /// <summary>Request timeout in milliseconds; 0 keeps the default.</summary>
+        int Timeout { get; }
+        IDictionary<string, string> DefaultHeader { get; }
+    }
+
+    /// <summary>
+    /// Gives a current OpenAPI configuration (with a valid token) for each call.
+    /// </summary>
+    public interface IOpenApiAuthenticationProvider
+    {
+        string ApiUrl { get; }
+        string WebUrl { get; }
+        Task<IOpenApiConfiguration> GetOpenApiConfigurationAsync(CancellationToken cancellationToken = default);
+    }
+}
