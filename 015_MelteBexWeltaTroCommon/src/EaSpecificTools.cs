@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Common {
         }
 
         private static List<AllUmlTypes> GetElementTypes() {
-            return ModelTypeDefinitions.Uml.GetSpecializationsFor(nameof(IElement))
+            return ModelTypeDefinitions.Uml.GetSpecializationsFor(nameof(IMyUmlElement))
                                        .Select(type => ModelTypeDefinitions.Uml.GetTypeDefinition(type).Type)
                                        .ToList();
         }
@@ -42,9 +42,9 @@ namespace MelteBex.WeltaTro.Common {
                     return eaType == "Choice";
                 ////TimeConstraint: EA type vs uml-type: WhenEvent -> EventException, TimeEvent -> TimeBasedEvent
                 case "whenevent":
-                    return umlType == AllUmlTypes.eventexception;
+                    return umlType == AllUmlTypes.ChangeEvent;
                 case "timeevent":
-                    return umlType is AllUmlTypes.timebasedevent or AllUmlTypes.timeevent;
+                    return umlType == AllUmlTypes.TimeEvent;
                 ////New EA types: UCBlockedElement (Class), UCIterationPoint/UCIterativePoint (ActionNode)
                 case "ucblockedelement":
                     return eaType == "UCBlockedElement";
@@ -66,14 +66,13 @@ namespace MelteBex.WeltaTro.Common {
                     return elementTypes.Contains(umlType);
                 ////BEGIN OF DETECT USE BY ACTOR
                 case "actornode":
-                    return umlType == AllUmlTypes.actornode;
+                    return umlType == AllUmlTypes.Actor;
                 case "bpmnactorpool": // shortened bpmn20Ext::BpmnActorPool
                 case "lane":
-                    return umlType is AllUmlTypes.activitypartition or AllUmlTypes.partition;
+                    return umlType == AllUmlTypes.ActivityPartition;
                 case "bpmnbusinessrole": // shortened businessProcessExt::BpmnBusinessRole
                 case "role":
-                    return umlType        is AllUmlTypes.bpmnparticipant
-                                          or AllUmlTypes.businessrole;
+                    return false; // AllUmlTypes has no BPMN participant / business role kind
                 default:
                     ////END OF DETECT USE BY ACTOR
                     if (appliesTo.ToLowerInvariant() == umlType.ToString().ToLowerInvariant())

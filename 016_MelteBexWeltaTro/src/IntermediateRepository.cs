@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.Tool;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
 using MelteBex.WeltaTro.Contracts.Extensions;
@@ -674,7 +673,7 @@ namespace MelteBex.WeltaTro
 							// add to containment or to the reference lists.
 							if (intermediateReference.Target != Identifier.Empty)
 							{
-								if (intermediateReference.GroupName == IntermediateReference.ContainmentGroupName)
+								if (intermediateReference.GroupName == Consts.IN_OUT_REF_NAME)
 								{
 									containmentReferences.Add(intermediateReference);
 								}
@@ -685,7 +684,7 @@ namespace MelteBex.WeltaTro
 									referencesBySource[intermediateReference.Source] = references;
 								}
 
-								if (intermediateReference.GroupName == IntermediateReference.ContainmentGroupName)
+								if (intermediateReference.GroupName == Consts.IN_OUT_REF_NAME)
 								{
 									references.Containment = intermediateReference;
 								}
@@ -778,7 +777,7 @@ namespace MelteBex.WeltaTro
 				// Each root gets an owner reference to the synthetic model object, so every entry
 				// in the commit ends up with an owner. In GetObjectIds an entry with no owner
 				// reference is treated as a top-level model.
-				var newO = obj.WithOwnerReference(new IntermediateReference(obj.Object.Identifier, (Identifier)compositionalOwnerReferenceId, IntermediateReference.ContainmentGroupName));
+				var newO = obj.WithOwnerReference(new IntermediateReference(obj.Object.Identifier, (Identifier)compositionalOwnerReferenceId, Consts.IN_OUT_REF_NAME));
 
 				store.Add(newO);
 
@@ -917,9 +916,9 @@ namespace MelteBex.WeltaTro
 			{
 				// Top-level UML packages are placed under the technology root by a synthesized
 				// containment reference.
-				if (element is IIntermediateObject intermediateObject && intermediateObject.GetUmlType() == AllUmlTypes.UmlPackage)
+				if (element is IIntermediateObject intermediateObject && intermediateObject.GetUmlType() == AllUmlTypes.Package)
 				{
-					yield return new IntermediateReference(intermediateObject.Identifier, MDGTechnology.Instance.Root, IntermediateReference.ContainmentGroupName);
+					yield return new IntermediateReference(intermediateObject.Identifier, MDGTechnology.Instance.Root, Consts.IN_OUT_REF_NAME);
 				}
 
 				yield return element;

@@ -150,7 +150,7 @@ public sealed class LostAndFound : IModelInjection
         associationEnd.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_104.GetLexiconItem(), LexiconIds.LL_11C.GetLexiconItem());
         associationEnd.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_106.GetLexiconItem(), LexiconIds.LL_107.GetLexiconItem());
         associationEnd.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_10B.GetLexiconItem(), "");
-        associationEnd.MetaInfo.SetUmlType(AllUmlTypes.AssociationEnd);
+        associationEnd.MetaInfo.SetUmlType(AllUmlTypes.Property);
         associationEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.AggregationProperty, LexiconIds.LL_10E.GetLexiconItem(), AggregationKinds.None.ToInvariantString(), null);
         associationEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.NameProperty, LexiconIds.LL_10C.GetLexiconItem(), "", null);
         associationEnd.AddOrUpdateProperty(LexiconIds.LL_10D.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), "", null);
@@ -159,7 +159,7 @@ public sealed class LostAndFound : IModelInjection
         associationEnd.AddOrUpdateProperty(LexiconIds.LL_11F.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         associationEnd.AddOrUpdateProperty(LexiconIds.LL_120.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         associationEnd.AddOrUpdateProperty(LexiconIds.LL_111.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_112.GetLexiconItem(), null);
-        associationEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), PropertyKinds.Unordered.ToInvariantString(), null);
+        associationEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), "Unordered", null);
         associationEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.VisibilityProperty, LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_121.GetLexiconItem(), null);
         // The association end is registered three times: once under the package with LL_113, and
         // then against the two literal values LL_122 and LL_124 using different reference kinds.
@@ -219,7 +219,7 @@ public sealed class LostAndFound : IModelInjection
         diagram.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_104.GetLexiconItem(), LexiconIds.LL_137.GetLexiconItem());
         diagram.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_106.GetLexiconItem(), LexiconIds.LL_107.GetLexiconItem());
         diagram.MetaInfo.AddOrUpdateInfoTag(LexiconIds.LL_10B.GetLexiconItem(), "");
-        diagram.MetaInfo.SetUmlType(AllUmlTypes.ClassDiagram);
+        diagram.MetaInfo.SetUmlType(AllUmlTypes.ea_Diagram);
         diagram.AddOrUpdateProperty(ModelReaderOriented.Properties.NameProperty, LexiconIds.LL_10C.GetLexiconItem(), "", null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_138.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_139.GetLexiconItem(), null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_13A.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_13B.GetLexiconItem(), null);
@@ -259,7 +259,7 @@ public sealed class LostAndFound : IModelInjection
         // The ends set this property to an empty string, where most other placeholders use LL_112.
         firstEnd.AddOrUpdateProperty(LexiconIds.LL_111.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), "", null);
         // The association end built earlier uses Unordered, while these ends use Ordered.
-        firstEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), PropertyKinds.Ordered.ToInvariantString(), null);
+        firstEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), "Ordered", null);
         firstEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.VisibilityProperty, LexiconIds.LL_10E.GetLexiconItem(), VisibilityKinds.Public.ToInvariantString(), null);
         // Each end is owned by the association LL_12C under LL_113. The second reference differs
         // between the ends (LL_148 here, LL_14C on the second end), which tells them apart. Both
@@ -285,7 +285,7 @@ public sealed class LostAndFound : IModelInjection
         secondEnd.AddOrUpdateProperty(LexiconIds.LL_11F.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         secondEnd.AddOrUpdateProperty(LexiconIds.LL_120.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         secondEnd.AddOrUpdateProperty(LexiconIds.LL_111.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), "", null);
-        secondEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), PropertyKinds.Ordered.ToInvariantString(), null);
+        secondEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.OrderingProperty, LexiconIds.LL_10C.GetLexiconItem(), "Ordered", null);
         secondEnd.AddOrUpdateProperty(ModelReaderOriented.Properties.VisibilityProperty, LexiconIds.LL_10E.GetLexiconItem(), VisibilityKinds.Public.ToInvariantString(), null);
         elements.Add(new IntermediateReference(secondEnd.Identifier, (Identifier)LexiconIds.LL_12C.GetLexiconItem(), LexiconIds.LL_113.GetLexiconItem()));
         elements.Add(new IntermediateReference(secondEnd.Identifier, (Identifier)LexiconIds.LL_12C.GetLexiconItem(), LexiconIds.LL_14C.GetLexiconItem()));
@@ -336,10 +336,10 @@ public sealed class LostAndFound : IModelInjection
         foreach (AllUmlTypes umlType in new[] { AllUmlTypes.Package,
                                     AllUmlTypes.Model,
                                     AllUmlTypes.Profile,
-                                    AllUmlTypes.AssociationEnd,
+                                    AllUmlTypes.Property,
                                     AllUmlTypes.Class,
                                     AllUmlTypes.Association,
-                                    AllUmlTypes.ClassDiagram,
+                                    AllUmlTypes.ea_Diagram,
         })
         { surrogates[umlType] = objects.Single(io => io.GetUmlType() == umlType && io.GetPropertyValue(LexiconIds.LL_151.GetLexiconItem(), LexiconIds.LL_152.GetLexiconItem(), null) == LexiconIds.LL_153.GetLexiconItem()); }
     }

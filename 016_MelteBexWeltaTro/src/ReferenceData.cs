@@ -8,6 +8,15 @@ namespace MelteBex.WeltaTro;
 public sealed class ReferenceData : IModelInjection
 {
     /// <summary>
+    /// Reference groups of the XMI-style model: stereotype applications and value/child links.
+    /// </summary>
+    public enum XmiGroupNames
+    {
+        realizes,
+        generalizes
+    }
+
+    /// <summary>
     /// Built eagerly like the technology package; one shared instance holds the reference data
     /// model.
     /// </summary>
@@ -66,4 +75,9 @@ public sealed class ReferenceData : IModelInjection
         _identifiers = new HashSet<Identifier>(Elements.OfType<IIntermediateObject>()
             .Select(iup => iup.Identifier));
     }
+}
+
+public static class XmiGroupNamesExtension
+{
+    public static string ToStringFast(this ReferenceData.XmiGroupNames groupName) => groupName.ToString();
 }

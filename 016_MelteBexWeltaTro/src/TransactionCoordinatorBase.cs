@@ -316,7 +316,7 @@ namespace MelteBex.WeltaTro
                 var references = newReferencesLookup[newObject.Identifier].ToList();
                 lock (_syncRoot)
                 {
-                    retval.AddToCollection(new ElementWriteTask(TaskType.AddObject, newObject.Identifier, newObject.MetaInfo, newObject, references, owner));
+                    retval.AddToCollection(new ElementWriteTask(TaskType.Create, newObject.Identifier, newObject.MetaInfo, newObject, references, owner));
                 }
             });
 
@@ -401,7 +401,7 @@ namespace MelteBex.WeltaTro
                 var references = removedReferencesLookup[removedObject.Identifier].ToList();
                 lock (_syncRoot)
                 {
-                    retval.AddToCollection(new ElementWriteTask(TaskType.RemoveProperty, removedObject.Identifier, removedObject.MetaInfo, removedObject, references, owner));
+                    retval.AddToCollection(new ElementWriteTask(TaskType.Delete, removedObject.Identifier, removedObject.MetaInfo, removedObject, references, owner));
                 }
             });
 
@@ -425,7 +425,7 @@ namespace MelteBex.WeltaTro
                 
                 lock (_syncRoot)
                 {
-                    retval.AddToCollection(new ElementWriteTask(TaskType.UpdateReferenceWithoutValue, updatedSource, updatedObject.MetaInfo, updatedObject,
+                    retval.AddToCollection(new ElementWriteTask(TaskType.ForceUpdate, updatedSource, updatedObject.MetaInfo, updatedObject,
                         new [] { ownerReference }, ownerReference.Target));
                 }
             });
@@ -452,7 +452,7 @@ namespace MelteBex.WeltaTro
             HashSet<IntermediateReference> currentReferences, IIntermediateObject oldObject,
             HashSet<IntermediateReference> oldReferences, Identifier ownerOfOldObject)
         {
-            yield return new PropertyWriteTask(TaskType.ChangeProperty, updatedObject.Identifier, updatedObject.MetaInfo, modifiedProperties,
+            yield return new PropertyWriteTask(TaskType.Update, updatedObject.Identifier, updatedObject.MetaInfo, modifiedProperties,
                 references, ownerOfUpdatedObject);
         }
         
@@ -550,7 +550,7 @@ namespace MelteBex.WeltaTro
 
         public IEnumerable<IWriteTask> GetUnchangedTask(IIntermediateObject updatedObject, List<IntermediateReference> references, Identifier ownerOfUpdatedObject)
         {
-            yield return new ElementWriteTask(TaskType.UpdateReference, updatedObject.Identifier, updatedObject.MetaInfo, updatedObject, references, ownerOfUpdatedObject);
+            yield return new ElementWriteTask(TaskType.Unchanged, updatedObject.Identifier, updatedObject.MetaInfo, updatedObject, references, ownerOfUpdatedObject);
         }
     }
 }

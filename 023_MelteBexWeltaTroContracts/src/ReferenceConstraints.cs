@@ -69,5 +69,20 @@ namespace MelteBex.WeltaTro.Contracts
         /// Forced update during syncing
         /// </summary>
         RequiredForUpdate = 512,
+
+        // Names used by the WeltaTro core (016) for the flags above.
+        None = IndependentExistence,
+        IsChildOfSource = ExistentialExistence,
+        IsParentOfTarget = ReverseExistentialExistence,
+        SingleTarget = SingleReference,
+        Containment = IsParentOfTarget,
+        Imported = IsChildOfSource,
+        AllConstraints = 1023,
+        NoDependants = AllConstraints & ~(ReverseExistentialExistence | ReverseUpdate | ReverseIntegralFeature | ReverseImpact),
+        NoHarvestingAndNoDependants = NoDependants & ~IntegralFeature,
+        Unique = SingleReference,
+        Aggregation = IntegralFeature,
+        Composition = ExistentialExistence,
+        IsAggregation = Aggregation,
     }
 }

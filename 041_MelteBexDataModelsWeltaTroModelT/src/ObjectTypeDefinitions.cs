@@ -22,11 +22,11 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
         private Dictionary<T, ISpecificTypeDefinition<T>> _typeMap = new Dictionary<T, ISpecificTypeDefinition<T>>();
         private Dictionary<string, TypeDefinition<T>> _typeDefinitions;
 
-        protected ObjectTypeDefinitions(Assembly assembly, string fallbackNamespace, T noneType, params string[] ignoreTypes)
+        protected ObjectTypeDefinitions(Assembly assembly, string model, T unknownType, params string[] defaultRootTypeNames)
         {
-            _ignoreTypes = ignoreTypes;
-            _noneType = noneType;
-            _fallbackNamespace = fallbackNamespace;
+            _ignoreTypes = defaultRootTypeNames;
+            _noneType = unknownType;
+            _fallbackNamespace = model;
             var type = typeof(T);
             _enumMapping = Enum.GetNames(type).ToDictionary(key => key, value => (T)Enum.Parse(type, value));
             LoadTypeDefinitions(assembly);

@@ -28,18 +28,18 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             return modelType switch
             {
                 ModelType.Uml => (T)(object)typeName.MapToUmlType(),
-                ModelType.SysMLv2 => (T)(object)typeName.MapToSysMLType(),
+                ModelType.SysML => (T)(object)typeName.MapToSysMLType(),
                 _ => default
             };
         }
 
         /// <summary>
-        /// Returns null for UNKNOWN_TYPE and None, so callers can tell "no type" from a known type
+        /// Returns null for Unknown and None, so callers can tell "no type" from a known type
         /// that has no specific interface.
         /// </summary>
         public static Type? GetMySysMLInterfaceType(this AllSysMLTypes sysMLType)
         {
-            if (sysMLType == AllSysMLTypes.UNKNOWN_TYPE || sysMLType == AllSysMLTypes.None) return null;
+            if (sysMLType == AllSysMLTypes.Unknown || sysMLType == AllSysMLTypes.None) return null;
 
             // A known type without its own registered interface falls back to IMySysMLElement
             // rather than null.
@@ -47,17 +47,16 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
         }
 
         /// <summary>
-        /// Returns null for UNKNOWN_TYPE and None; any other value always yields an interface type.
+        /// Returns null for Unknown and None; any other value always yields an interface type.
         /// </summary>
         public static Type? GetMyUmlInterfaceType(this AllUmlTypes umlType)
         {
-            if (umlType == AllUmlTypes.UNKNOWN_TYPE || umlType == AllUmlTypes.None) return null;
+            if (umlType == AllUmlTypes.Unknown || umlType == AllUmlTypes.None) return null;
             // These cases take precedence over the registered definitions, so Operation resolves
             // to IMyOpaqueAction and Package to IMyNamedElement whatever the definitions say.
             return umlType switch
             {
-                AllUmlTypes.Class => typeof(IMyClassifier),
-                AllUmlTypes.NamedElement => typeof(IMyNamedElement),
+                AllUmlTypes.Class => typeof(MelteBex.DataModels.MyUml.Uml2.Classes.IMyClassifier),
 
                 AllUmlTypes.OpaqueAction => typeof(IMyOpaqueAction),
                 AllUmlTypes.Operation => typeof(IMyOpaqueAction),
@@ -66,7 +65,7 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             };
         }
         /// <summary>
-        /// Maps an interface type back to its enum value, returning UNKNOWN_TYPE for null or when
+        /// Maps an interface type back to its enum value, returning Unknown for null or when
         /// nothing matches.
         /// </summary>
         public static AllUmlTypes GetMyUmlType(this Type? myUmlInterfaceType)
@@ -74,14 +73,14 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             // The type name is tried first; the definitions are searched only if the name does not
             // map.
             AllUmlTypes? umlType = myUmlInterfaceType?.Name.MapToUmlType();
-            if (umlType is null || umlType == AllUmlTypes.UNKNOWN_TYPE)
+            if (umlType is null or AllUmlTypes.Unknown or AllUmlTypes.None)
             {
                 // Takes the first definition whose interface type equals the given type, so if
                 // several definitions share one interface, dictionary order decides.
                 umlType = ((System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, ISpecificTypeDefinition<AllUmlTypes>>>)ModelTypeDefinitions.Uml.TypeDefinitions).FirstOrDefault(item => ((ITypeDefinition)item.Value).InterfaceType == myUmlInterfaceType).Value?.Type;
             }
 
-            return umlType ?? AllUmlTypes.UNKNOWN_TYPE;
+            return umlType ?? AllUmlTypes.Unknown;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             : base(
                 assembly: typeof(IMySysMLElement).Assembly,
                 model: "MySysML",
-                unknownType: AllSysMLTypes.UNKNOWN_TYPE,
+                unknownType: AllSysMLTypes.Unknown,
                 defaultRootTypeNames: new[] { "IModelObject" })
         {
         }

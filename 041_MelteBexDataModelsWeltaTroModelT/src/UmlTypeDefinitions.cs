@@ -26,7 +26,7 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             : base(
                 assembly: typeof(IMyUmlElement).Assembly,
                 model: "MyUml",
-                unknownType: AllUmlTypes.UNKNOWN_TYPE,
+                unknownType: AllUmlTypes.Unknown,
                 defaultRootTypeNames: new[] { "IModelObject" })
         {
         }
@@ -62,8 +62,7 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
         public static bool IsActivityGroup(AllUmlTypes umlType)
         {
             return umlType is
-                (AllUmlTypes.ActivityGroup or AllUmlTypes.InformationFlow or AllUmlTypes.Partition
-                or AllUmlTypes.PartitionUsage or AllUmlTypes.Swimlane
+                (AllUmlTypes.InformationFlow or AllUmlTypes.ActivityPartition
                 or AllUmlTypes.InterruptibleActivityRegion or AllUmlTypes.StructuredActivityNode);
         }
 

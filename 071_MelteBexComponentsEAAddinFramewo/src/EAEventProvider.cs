@@ -153,7 +153,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Addin
             // All three flags must be set at once; any one missing means no ready notification for
             // this state change. Each qualifying call raises AddinReadyForUse again, so
             // subscribers may see it more than once.
-            if (state.HasFlag(ProxyState.DbWasAccessed) && state.HasFlag(ProxyState.AddInReadyForUse) && state.HasFlag(ProxyState.IsLoggedIn))
+            if (state.HasFlag(ProxyState.AddinConnected) && state.HasFlag(ProxyState.ProxyRepoConnected) && state.HasFlag(ProxyState.ToolRepoPresent))
             {
                 Logger.LogDebug("AddinReadyForUse");
                 OnAddinReadyForUse();

@@ -28,7 +28,7 @@ public class EAEventReceiver : EAEventProvider, IAddinBase, IEAEvents
   public EAEventReceiver(ILoggerFactory loggerFactory) : base(loggerFactory)
   {
     logger = LoggerFactory.CreateLogger<EAEventReceiver>();
-    MessageResponder = new MessageResponder(Messaging.v202503.Constants.ServerName);
+    MessageResponder = new MessageResponder(Constants.ServerName);
     MessageResponder.HandleRequest += MessageResponder_HandleRequest;
     // The watchdog starts right away with a period equal to its first delay. Ticks before a
     // connection are harmless because of the zero check.
@@ -150,7 +150,7 @@ public class EAEventReceiver : EAEventProvider, IAddinBase, IEAEvents
 
     // Only a plain item list is sorted and cleaned here. Other menu types are returned exactly as
     // the subclass built them.
-    if (retval.Type == MenuItemType.None)
+    if (retval.Type == MenuItemType.List)
     {
       retval.Items.SortAndClean();
       logger.LogDebug($"Adding Parts {retval.Items.Count}");

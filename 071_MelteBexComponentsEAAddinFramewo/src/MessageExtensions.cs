@@ -170,8 +170,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Addin
          {
             // IndexOf returns -1 when the marker is missing, so the +1 gives 0 and the whole entry
             // is kept; otherwise everything up to and including the first marker is dropped. For
-            // example, "2¢Beta" becomes "Beta".
-            var indexDelimiter = item.IndexOf("¢") + 1;
+            // example, "002:Beta" becomes "Beta".
+            var indexDelimiter = item.IndexOf(":") + 1;
             items.Add(item.Substring(indexDelimiter));
          }
       }

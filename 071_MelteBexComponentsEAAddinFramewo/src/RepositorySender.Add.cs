@@ -50,7 +50,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeAttribute
+        NewObjType = ObjectType.otAttribute
       });
 
       return answer;
@@ -86,7 +86,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeConnector
+        NewObjType = ObjectType.otConnector
       });
 
       return answer;
@@ -122,7 +122,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeDiagram
+        NewObjType = ObjectType.otDiagram
       });
 
       return answer;
@@ -157,7 +157,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeElement
+        NewObjType = ObjectType.otElement
       });
 
       return answer;
@@ -192,7 +192,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeMethod
+        NewObjType = ObjectType.otMethod
       });
 
       return answer;
@@ -228,7 +228,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypePackage
+        NewObjType = ObjectType.otPackage
       });
 
       return answer;
@@ -263,7 +263,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeParameter
+        NewObjType = ObjectType.otParameter
       });
 
       return answer;
@@ -299,7 +299,7 @@ public partial class RepositorySender
         ParentObjType = parentObj,
         Name = name,
         Type = type,
-        NewObjType = ObjectType.ObjtypeTaggedvalue
+        NewObjType = ObjectType.otTaggedValue
       });
 
       return answer;

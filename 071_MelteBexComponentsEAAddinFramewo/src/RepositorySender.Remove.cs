@@ -1,6 +1,7 @@
 using MelteBex.Components.EAAddinFramework.v202503.Contracts;
 using MelteBex.Components.EAAddinFramework.v202503.Contracts.Types;
 using MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository;
+using Attribute = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Attribute;
 
 namespace MelteBex.Components.EAAddinFramework.v202503.Addin;
 

@@ -2,6 +2,8 @@ using MelteBex.Components.EAAddinFramework.v202503.Contracts;
 using MelteBex.Components.EAAddinFramework.v202503.Contracts.Types;
 using MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository;
 using MelteBex.Components.Messaging.v202503.Contracts;
+using Attribute = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Attribute;
+using Guid = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Guid;
 
 namespace MelteBex.Components.EAAddinFramework.v202503.Addin;
 

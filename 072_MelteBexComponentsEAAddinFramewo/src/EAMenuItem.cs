@@ -166,13 +166,13 @@ public class EAMenuItem : IDisposable
                 {
                     if (ParentItem is null)
                     {
-                        rtf.Result.Type = MenuItemType.Root;
+                        rtf.Result.Type = MenuItemType.RootEntry;
                         rtf.Result.Items.Add(DisplayName);
                     }
                     else
                     {
-                        rtf.Result.Type = MenuItemType.Normal;
-                        rtf.Result.Items.Add(ItemIndex + "_" + DisplayName);
+                        rtf.Result.Type = MenuItemType.List;
+                        rtf.Result.Items.Add(ItemIndex + ":" + DisplayName);
                     }
                 }
             }

@@ -2,6 +2,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types
 {
     public interface IIdentifiableObj : ITypedObject
     {
+        bool IsEmpty { get; }
         string Guid { get; }
     }
 
@@ -75,12 +76,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types
         }
     }
 
-    public interface ITypedObject
-    {
-        ObjectType ObjType { get; }
-    }
-
-    public interface INamedElement
+    public interface INamedElement : IEAIdObj
     {
         string Name { get; }
     }

@@ -30,6 +30,7 @@ using Method = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Meth
 using OutputTab = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repository.OutputTab;
 using ID = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.ID;
 using ObjectType = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.ObjectType;
+using EAComBase = MelteBex.Components.EAAddinFramework.Proxy.EAComBase;
 #region
 class RepositoryRequestHandler : IRepository
 {
@@ -299,7 +300,7 @@ class RepositoryRequestHandler : IRepository
         while (dia != null && dia.DiagramGUID != lastDiagramGuid)
         {
             _EA?.Repository?.CloseDiagram(dia.DiagramID);
-            itms.Items.Add(new GuidItem() { Guid = dia.DiagramGUID, ObjType = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.ObjectType.Diagram });
+            itms.Items.Add(new GuidItem() { Guid = dia.DiagramGUID, ObjType = MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.ObjectType.otDiagram });
 
             lastDiagramGuid = dia.DiagramGUID;
 
@@ -437,7 +438,7 @@ class RepositoryRequestHandler : IRepository
 
         switch (prm.ParentObjType)
         {
-            case ObjectType.Package:
+            case ObjectType.otPackage:
                 {
                     var pak = _EA?.Repository?.GetPackageByGuid(prm.ParentGuid);
                     if (pak != null)
@@ -445,46 +446,46 @@ class RepositoryRequestHandler : IRepository
                         if (pak.Element != null)
                         {
                             // We use the Update in the Object (Element) Update!
-                            res = Pipe.ConverterExtensions.Update(pak.Element, prm.TaggedValues);
+                            res = Pipe.ConverterExtensions.Update(pak.Element, prm.TaggedValues, null);
                         }
                     }
                 }
                 break;
-            case ObjectType.Attribute:
+            case ObjectType.otAttribute:
                 {
                     var att = _EA?.Repository?.GetAttributeByGuid(prm.ParentGuid);
                     if (att != null)
                     {
-                        res = Pipe.ConverterExtensions.Update(att, prm.TaggedValues);
+                        res = Pipe.ConverterExtensions.Update(att, prm.TaggedValues, null);
                     }
                 }
                 break;
-            case ObjectType.Element:
+            case ObjectType.otElement:
                 {
                     var ele = _EA?.Repository?.GetElementByGuid(prm.ParentGuid);
                     if (ele != null)
                     {
-                        res = Pipe.ConverterExtensions.Update(ele, prm.TaggedValues);
+                        res = Pipe.ConverterExtensions.Update(ele, prm.TaggedValues, null);
                     }
                 }
 
                 break;
-            case ObjectType.Method:
+            case ObjectType.otMethod:
                 {
                     var met = _EA?.Repository?.GetMethodByGuid(prm.ParentGuid);
                     if (met != null)
                     {
-                        res = Pipe.ConverterExtensions.Update(met, prm.TaggedValues);
+                        res = Pipe.ConverterExtensions.Update(met, prm.TaggedValues, null);
                     }
                 }
                 break;
 
-            case ObjectType.Connector:
+            case ObjectType.otConnector:
                 {
                     var con = _EA?.Repository?.GetConnectorByGuid(prm.ParentGuid);
                     if (con != null)
                     {
-                        res = Pipe.ConverterExtensions.Update(con, prm.TaggedValues);
+                        res = Pipe.ConverterExtensions.Update(con, prm.TaggedValues, null);
                     }
                 }
                 break;
@@ -496,7 +497,7 @@ class RepositoryRequestHandler : IRepository
     public bool Update_Parameters(ParametersUpdate prm)
     {
         var met = _EA?.Repository?.GetMethodByGuid(prm.ParentGuid);
-        return Pipe.ConverterExtensions.Update(met, prm.Parameters);
+        return Pipe.ConverterExtensions.Update(met, prm.Parameters, null);
     }
 
     public GuidItem Add_New(Add prm)
@@ -577,23 +578,23 @@ class RepositoryRequestHandler : IRepository
 
         switch (prm)
         {
-            case ObjectType.Diagram:
+            case ObjectType.otDiagram:
                 o = _EA?.Repository.GetDiagramByID(prn);
                 break;
-            case ObjectType.Connector:
+            case ObjectType.otConnector:
                 o = _EA?.Repository.GetConnectorByID(prn);
                 break;
-            case ObjectType.Element:
+            case ObjectType.otElement:
                 o = _EA?.Repository.GetElementByID(prn);
                 break;
-            case ObjectType.Model:
-            case ObjectType.Package:
+            case ObjectType.otModel:
+            case ObjectType.otPackage:
                 o = _EA?.Repository.GetPackageByID(prn);
                 break;
-            case ObjectType.Attribute:
+            case ObjectType.otAttribute:
                 o = _EA?.Repository.GetAttributeByID(prn);
                 break;
-            case ObjectType.Method:
+            case ObjectType.otMethod:
                 o = _EA?.Repository.GetMethodByID(prn);
                 break;
             default:
@@ -616,23 +617,23 @@ class RepositoryRequestHandler : IRepository
 
         switch (prm)
         {
-            case ObjectType.Diagram:
+            case ObjectType.otDiagram:
                 o = _EA?.Repository.GetDiagramByGuid(prn);
                 break;
-            case ObjectType.Connector:
+            case ObjectType.otConnector:
                 o = _EA?.Repository.GetConnectorByGuid(prn);
                 break;
-            case ObjectType.Element:
+            case ObjectType.otElement:
                 o = _EA?.Repository.GetElementByGuid(prn);
                 break;
-            case ObjectType.Model:
-            case ObjectType.Package:
+            case ObjectType.otModel:
+            case ObjectType.otPackage:
                 o = _EA?.Repository.GetPackageByGuid(prn);
                 break;
-            case ObjectType.Attribute:
+            case ObjectType.otAttribute:
                 o = _EA?.Repository.GetAttributeByGuid(prn);
                 break;
-            case ObjectType.Method:
+            case ObjectType.otMethod:
                 o = _EA?.Repository.GetMethodByGuid(prn);
                 break;
             default:

@@ -1,4 +1,3 @@
-using MelteBex.DataModels.MyUml.Contracts;
 
 namespace MelteBex.WeltaTro.Converters;
 

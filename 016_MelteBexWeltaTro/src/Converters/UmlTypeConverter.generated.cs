@@ -1,4 +1,3 @@
-using MelteBex.WeltaTro.Contracts.Model;
 using MelteBex.WeltaTro.Converters;
 namespace MelteBex.WeltaTro.Converters
 {

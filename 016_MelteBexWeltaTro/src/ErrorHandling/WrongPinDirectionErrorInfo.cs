@@ -11,6 +11,11 @@ namespace MelteBex.WeltaTro.ErrorHandling
     [ErrorInfo("Wrong pin direction", "Encountered direction of pin is incorrect.")]
     public sealed class WrongPinDirectionErrorInfo : ErrorInfo
     {
+        public WrongPinDirectionErrorInfo(string parameterName, string expectedDirection, string pinDirection, string pinName)
+            : base(string.Format(Resources.WrongPinDirection, parameterName, expectedDirection, pinDirection, pinName), Category.Warning, ErrorCode.WrongPinDirection | ErrorCode.Converter)
+        {
+        }
+
         /// <see cref="object.Equals(object)"/>
         public override bool Equals(object obj)
         {

@@ -19,8 +19,8 @@ namespace MelteBex.WeltaTro.Extensions
 
             // For a unique group, a new reference replaces any earlier one with the same source
             // and group name instead of adding a second.
-            if ((intermediateReference.Constraints & IntermediateReferenceConstraints.Unique) ==
-                  IntermediateReferenceConstraints.Unique)
+            if ((intermediateReference.Constraints & ReferenceConstraints.Unique) ==
+                  ReferenceConstraints.Unique)
             {
                 referenceList.RemoveAll(iup => iup.Source == source && iup.GroupName == groupName);
             }

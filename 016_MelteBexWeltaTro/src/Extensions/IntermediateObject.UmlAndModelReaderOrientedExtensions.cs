@@ -46,7 +46,7 @@ namespace MelteBex.WeltaTro.Extensions
             var modelObjectTypeString = metaInfo.GetModelObjectTypeString();
             // Any string not in AllUmlTypes is reported as "fail" rather than passed through, so
             // callers always get either a known type name or "fail".
-            return modelObjectTypeString.DoesAllUmlTypesContain() ? modelObjectTypeString : "fail";
+            return MyUmlTypeExtension.DoesAllUmlTypesContain(modelObjectTypeString) ? modelObjectTypeString : "fail";
         }
 
         public static void SetUmlType(this MetaInfoBuilder metaInfoBuilder, AllUmlTypes umlType)
@@ -57,7 +57,7 @@ namespace MelteBex.WeltaTro.Extensions
         public static void SetUmlType(this MetaInfoBuilder metaInfoBuilder, string umlType)
         {
             // Unknown type names are stored as "fail", never as the raw input.
-            var type = umlType.DoesAllUmlTypesContain() ? umlType : "fail";
+            var type = MyUmlTypeExtension.DoesAllUmlTypesContain(umlType) ? umlType : "fail";
             metaInfoBuilder.SetUmlTypeInternal(type);
         }
 
@@ -169,7 +169,7 @@ namespace MelteBex.WeltaTro.Extensions
             // A null or empty type maps to the _null member instead of being parsed.
             if (string.IsNullOrEmpty(objType))
             {
-                return AllSysMLTypes._null;
+                return AllSysMLTypes.None;
             }
 
             // At most one of the two prefixes is removed; the rest of the string must match a
@@ -200,7 +200,7 @@ namespace MelteBex.WeltaTro.Extensions
         public static bool ConvertToMyUmlInstanceOf(this IntermediateObjectBuilder io, string umlTypeString)
         {
             // Returns false and leaves the builder untouched for an unknown type name.
-            if (!umlTypeString.DoesAllUmlTypesContain())
+            if (!MyUmlTypeExtension.DoesAllUmlTypesContain(umlTypeString))
             {
                 return false;
             }
@@ -247,9 +247,9 @@ namespace MelteBex.WeltaTro.Extensions
             // stereotype tag. Union removes duplicates, so the primary one appears once, and null
             // or empty names are dropped.
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
-                    ReferenceData.Instance.realizes.ToStringFast())
+                    ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Select(iup => iup?.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionValueKey, MintLikeStructureMetaInfoProperties.DescriptionNameKey))
+                .Select(iup => iup?.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath))
                 .Union(new[] { intermediateObject.GetTagValue(MessageParameters.stpKey) }).Where(ior => !string.IsNullOrEmpty(ior)).ToList();
             return allStereotypes;
         }
@@ -257,9 +257,9 @@ namespace MelteBex.WeltaTro.Extensions
         public static bool HasStereotype(this IReadOnlyIntermediateObject intermediateObject, IModelReader sourceRepository, string name)
         {
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
-                    ReferenceData.Instance.realizes.ToStringFast())
+                    ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionValueKey, MintLikeStructureMetaInfoProperties.DescriptionNameKey, "")
+                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath, "")
                         .Equals(name));
             // The null check in the Where already removes nulls, so this is true when at least one
             // realized stereotype has a matching name.
@@ -272,8 +272,8 @@ namespace MelteBex.WeltaTro.Extensions
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
                     ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionValueKey,
-                        MintLikeStructureMetaInfoProperties.DescriptionReferenceKey, "")
+                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionReferenceKey,
+                        MintLikeStructureMetaInfoProperties.InformationPath, "")
                     .Equals(fqName));
             return allStereotypes.Any(iup => iup is {});
         }
@@ -299,7 +299,7 @@ namespace MelteBex.WeltaTro.Extensions
             var stereotypeData = sourceRepository?.GetOwnedObjects(stereotypeId)!;
             // Only the owned properties of the stereotype become tagged values; other owned
             // elements and null entries are skipped.
-            foreach (var ion in stereotypeData.Where(ior => ior is { } && ior.GetUmlType() == AllUmlTypes.XMI_property))
+            foreach (var ion in stereotypeData.Where(ior => ior is { } && ior.GetUmlType() == AllUmlTypes.Property))
             {
 
                 objectToApplyTo.AddTaggedValue(ion);
@@ -507,7 +507,7 @@ namespace MelteBex.WeltaTro.Extensions
 
             // The type and origin are set on the builder after it is handed to the object, so the
             // returned object reflects them only if it keeps that same builder.
-            mib.SetUmlType(AllUmlTypes.XMI_stereotype);
+            mib.SetUmlType(AllUmlTypes.Stereotype);
             mib.SetCreatedByConversion();
             return stereotypeObject;
         }
@@ -530,7 +530,7 @@ namespace MelteBex.WeltaTro.Extensions
                 var valueSpecificationId =
                     GuidGenerator.GetGuid((string)futureOwnerIdentifier, referenceGroupName);
 
-                var valueSpecificationObject = AllUmlTypes.XMI_literalString.CreateObject(valueSpecificationId,
+                var valueSpecificationObject = AllUmlTypes.LiteralString.CreateObject(valueSpecificationId,
                     string.Empty, metaInfoTagsToAdd);
 
                 valueSpecificationObject.AddOrUpdateProperty(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey,
@@ -615,7 +615,7 @@ namespace MelteBex.WeltaTro.Extensions
             {
                 // Picks the first owned object whose UML type is a value specification; others are
                 // ignored.
-                var valueObject = sourceRepository.GetOwnedObjects(objectIdentifier).Where(fup => fup.GetUmlType().IsValueSpecification()).FirstOrDefault();
+                var valueObject = sourceRepository.GetOwnedObjects(objectIdentifier).Where(fup => UmlTypeDefinitions.IsValueSpecification(fup.GetUmlType())).FirstOrDefault();
                 return valueObject?.GetPropertyValue(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey, MintLikeStructureMetaInfoProperties.ValueSpecificationBagName, defaultValue) ?? defaultValue;
             }
             return "";
@@ -777,7 +777,7 @@ namespace MelteBex.WeltaTro.Extensions
                 modelView.AddReference(inRef.Source, inRef.GroupName, newIdentifier);
                 // An aggregation in-reference keeps its old edge as well as gaining the new one;
                 // only plain references are removed from the old target.
-                if (!inRef.Constraints.HasFlag(ReferenceContraints.IsAggregation))
+                if (!inRef.Constraints.HasFlag(ReferenceConstraints.IsAggregation))
                 {
                     modelView.DeleteReference(inRef.Source, inRef.GroupName, inRef.Target);
                 }

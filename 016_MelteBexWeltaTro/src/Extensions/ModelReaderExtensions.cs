@@ -190,7 +190,7 @@ public static class ModelReaderExtensions
                         .Where(reference => toAnalyze.Contains(reference.Target))
                         .Select(reference => reference.Target)
                         .Concat(modelReader.GetInReferences(currentId)
-                        .Where(reference => (reference.Constraints & (ReferenceTypes.Aggregation | ReferenceTypes.Composition)) != 0)
+                        .Where(reference => (reference.Constraints & (ReferenceConstraints.Aggregation | ReferenceConstraints.Composition)) != 0)
                         .Where(reference => toAnalyze.Contains(reference.Source))
                         .Select(reference => reference.Source)
                         );

@@ -4,6 +4,7 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.MetaData.Facade;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
+using MelteBex.WeltaTro.Facades;
 
 namespace MelteBex.WeltaTro.Facade
 {

@@ -1,8 +1,6 @@
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Extensions;
-using MelteBex.WeltaTro.SpecialPackages;
-using MelteBex.WeltaTro.SpecialPackages.Exporter;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;

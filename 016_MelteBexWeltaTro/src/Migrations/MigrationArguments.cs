@@ -5,6 +5,9 @@ namespace MelteBex.WeltaTro.Migrations
 {
     public partial class MigrationArguments
     {
+        private const string UmlTypeInfoTag = "UmlType";
+        private const string UmlTypeAlternative = WeltaTroMetaInfoTags.MODEL_OBJECT_TYPE;
+
         /// <summary>
         /// UmlType comes from the primary tag, falling back to the alternative tag when the first
         /// returns null.

@@ -4,7 +4,6 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Contracts.TypeFilters;
 
 namespace MelteBex.WeltaTro.Migrations
 {

@@ -5,7 +5,6 @@ namespace MelteBex.WeltaTro.Migrations
 
     using MelteBex.DataModels.MyUml;
     using MelteBex.DataModels.WeltaTro.MetaData;
-    using MelteBex.WeltaTro.ChangeEvents;
     using MelteBex.WeltaTro.Contracts;
     using MelteBex.WeltaTro.Contracts.ModelReaders;
 

@@ -3,9 +3,7 @@ using System.Text.RegularExpressions;
 using System.Linq;
 using System.Collections.Generic;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Utils;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.ModelTyping;
 
 namespace MelteBex.WeltaTro.Migrations
 {

@@ -39,7 +39,7 @@ public class FilteredView : IModelView
 		_allowedIds = new HashSet<Identifier>();
 		// The filter is initialised from the wrapped view before it is stored, so it is ready
 		// before any lookup runs.
-		filter.InitBySource(_modelView);
+		filter.RemoveLocked(_modelView);
 		_filter = filter;
 	}
 
@@ -73,7 +73,7 @@ public class FilteredView : IModelView
 			if (SharedViewFilter.ElementIds.Contains(id))
 			{
 				return SharedViewFilter.Type
-					== FilterType.Allowlist
+					== ViewFilterType.WhiteList
 						? RegisterAllowedIds(notAllowedIds)
 						: RegisterForbiddenIds(notAllowedIds);
 			}
@@ -81,7 +81,7 @@ public class FilteredView : IModelView
 
 		// No id in the chain is listed, so an allow-list hides the element and a deny-list shows
 		// it. The whole chain is cached with that result.
-		return SharedViewFilter.Type == FilterType.Allowlist
+		return SharedViewFilter.Type == ViewFilterType.WhiteList
 			? RegisterForbiddenIds(notAllowedIds)
 			: RegisterAllowedIds(notAllowedIds);
 	}
@@ -241,6 +241,19 @@ public class FilteredView : IModelView
     {
         return _modelView.CreateNewObject(metaInfo, identifier);
     }
+
+    public IDictionary<Identifier, Identifier> CopyObjects(Identifier targetIdentifier, params Identifier[] identifiers)
+    {
+        return _modelView.CopyObjects(targetIdentifier, identifiers);
+    }
+
+    public void Save(IWriteAdapter writeAdapter, SaveOptions saveOptions) => _modelView.Save(writeAdapter, saveOptions);
+
+    public void Save(IWriteAdapter writeAdapter) => _modelView.Save(writeAdapter);
+
+    public void Save(SaveOptions saveOptions) => _modelView.Save(saveOptions);
+
+    public void Save() => _modelView.Save();
 
 	/// <inheritdoc/>
 	public ObjectId GetOid(Identifier identifier)

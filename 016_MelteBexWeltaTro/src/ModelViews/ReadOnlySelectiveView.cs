@@ -5,9 +5,7 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.IOAdapter;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Contracts.ModelVisitor;
 using MelteBex.WeltaTro.Contracts.ObjectStore;
 using Microsoft.Extensions.Logging;
 
@@ -267,7 +265,7 @@ namespace MelteBex.WeltaTro.ModelViews
 
         public virtual IEnumerable<Identifier> GetOwned(Identifier ownerId)
         {
-            return GetInReferences(ownerId, ManagedReferenceConstants.REFTYPE_OWNERREF).Select(e => e.Source);
+            return GetInReferences(ownerId, Consts.IN_OUT_REF_NAME).Select(e => e.Source);
         }
 
         public virtual Identifier GetOwner(Identifier child)

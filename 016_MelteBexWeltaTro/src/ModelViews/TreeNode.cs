@@ -98,7 +98,7 @@ namespace MelteBex.WeltaTro.ModelViews
 		///     returns the corresponding references if not modified by intent
 		/// </summary>
 		public IEnumerable<IntermediateReference> CurrentReferences =>
-			newReferences ?? (CorrespondingObject as ModelEntry)?.References ?? [];
+			(IEnumerable<IntermediateReference>)newReferences ?? (CorrespondingObject as ModelEntry)?.References ?? [];
 
 		/// <summary>
 		///     Removes a reference from the node

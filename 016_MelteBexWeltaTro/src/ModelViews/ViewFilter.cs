@@ -34,10 +34,11 @@ namespace MelteBex.WeltaTro.ModelViews
 
 		public bool IsAllowed(Identifier elementId)
 		{
-			// Only WhiteList has an arm; any other filter type makes the switch expression throw.
+			// Exclusive is the inverse of WhiteList; any other value makes the switch expression throw.
 			return Type switch
 			{
-				ViewFilterType.WhiteList => ElementIds.Contains(elementId)
+				ViewFilterType.WhiteList => ElementIds.Contains(elementId),
+				ViewFilterType.Exclusive => !ElementIds.Contains(elementId)
 			};
 		}
 

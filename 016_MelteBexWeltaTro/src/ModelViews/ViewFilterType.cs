@@ -8,6 +8,10 @@ namespace MelteBex.WeltaTro.ModelViews
 		/// <summary>
 		/// Whitelists elements if set.
 		/// </summary>
-		WhiteList
+		WhiteList,
+		/// <summary>
+		/// Excludes the listed elements.
+		/// </summary>
+		Exclusive
 	}
 }

@@ -508,7 +508,7 @@ namespace MelteBex.WeltaTro.Tools
                   // Default values are looked up by the old version's UML type. An unknown type
                   // gives no definitions, so missing values stay null.
                   var uml = io1.GetUmlType();
-                  var properties = uml == AllUmlTypes.unknown
+                  var properties = uml == AllUmlTypes.Unknown
                      ? null
                      : ModelTypeDefinitions.Uml.GetPropertyDefinitions(uml.ToStringFast(), true);
 

@@ -28,5 +28,16 @@ public enum Category
     /// <summary>
     ///     Fatal error.
     /// </summary>
-    Fatal
+    Fatal,
+
+    /// <summary>
+    ///     Kinds by origin (after the severities, so the default Info filter keeps them).
+    /// </summary>
+    Reader,
+    Writer,
+    Model,
+    Semantic,
+    Repository,
+    Conflict,
+    Diagnostics
 }

@@ -81,6 +81,7 @@ public class AddinStartupConfiguration
     }
 }
 
-public enum ContextType { Publish, Import, Revert }
+/// <summary>Export (the add-in frontend's name) is the packager's Publish.</summary>
+public enum ContextType { Publish, Import, Revert, ListPackage, EaTreePackage, ContextTreeDiagram, Export = Publish }
 
-public enum AddinStartupMode { Index, Configuration, Packages, Specifications, Revisions, Violations, ExportManifest, IsQeaFile }
+public enum AddinStartupMode { Index, Configuration, Packages, Specifications, Revisions, Violations, ExportManifest, IsQeaFile, Dashboard, PackageExplorer, SpecificationEditor, RevisionDetails }

@@ -6,6 +6,6 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repositor
     {
         public string ParentGuid { get; set; }
             
-        public IEnumerable<Parameter> Parameters { get; set; }
+        public IEnumerable<Parameter> Parameters { get; set; } = new List<Parameter>();
     }
 }

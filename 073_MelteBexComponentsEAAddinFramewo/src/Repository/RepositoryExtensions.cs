@@ -13,7 +13,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Repositor
     {
         public static bool PutDiagramImageToFile(this IRepository repository, string guid, string fileName, bool exportAsWmf = false)
         {
-            return PutDiagramImageToFile(repository, guid, fileName, exportAsWmf);
+            return repository.PutDiagramImageToFile(new DiagramImg { Guid = guid, FileName = fileName, ExportAsWmf = exportAsWmf });
         }
 
         /// <summary>

@@ -11,6 +11,10 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using EAComBase = MelteBex.Components.EAAddinFramework.Proxy.EAComBase;
+using ObjectType = EA.ObjectType;
+using File = System.IO.File;
+using MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe;
 
 namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
 {
@@ -41,7 +45,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
             _eventSender = prm;
             RepositoryUpdated += EAProxyBase_RepositoryUpdated;
-            UpdateProxyState(ProxyState.Unknown);
+            UpdateProxyState(ProxyState.Starting);
             _messaging = new RepositoryRequestHandler(this);
         }
 
@@ -56,7 +60,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
             try
             {
                 RepositoryUpdated += EAProxyBase_RepositoryUpdated;
-                UpdateProxyState(ProxyState.Unknown);
+                UpdateProxyState(ProxyState.Starting);
                 _addinFullPath = addinFullPath;
                 _addinDisplayName = addinDisplayName;
                 _logId = addinDisplayName + " [Proxy]";
@@ -151,16 +155,16 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
 
         private void EAProxyBase_RepositoryUpdated(object sender, EventArgs e)
         {
-            AddProxyState(ProxyState.HasAttachedRepository);
+            AddProxyState(ProxyState.ToolRepoPresent);
         }
 
 
         private void UpdateProxyState()
         {
-            UpdateProxyState(ProxyState.Unknown);
+            UpdateProxyState(ProxyState.Starting);
             if (Repository != null)
             {
-                AddProxyState(ProxyState.HasAttachedRepository);
+                AddProxyState(ProxyState.ToolRepoPresent);
             }
         }
 
@@ -206,7 +210,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                 // Subscribed only after a successful connect. If StartAndConnect throws, no
                 // handler is attached and no automatic restart follows.
                 _eventSender.MessageRequester.ConnectionIssue += MessageRequester_ConnectionIssue;
-                AddProxyState(ProxyState.HasConnectedToAddin);
+                AddProxyState(ProxyState.AddinConnected);
                 // The repository address is shared right away, so an add-in restarted mid-session
                 // gets the connection again.
                 StartRepositoryConnection();
@@ -226,7 +230,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
             _eventSender.MessageRequester.ConnectionIssue -= MessageRequester_ConnectionIssue;
             // Unknown here means a restart is already under way, so a second start of the add-in
             // process is not launched.
-            if (State == ProxyState.Unknown)
+            if (State == ProxyState.Starting)
             {
                 return; // we already are restarting
             }
@@ -268,7 +272,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                 _eventSender?.RepoConnection(connectionInfo);
                 // This flag is added even when no sender exists, because the null-conditional call
                 // above just skips the send.
-                AddProxyState(ProxyState.HasSharedAddress);
+                AddProxyState(ProxyState.ProxyRepoConnected);
                 return connectionInfo;
             }
             finally
@@ -315,13 +319,13 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                 return baseResult;
             }
 
-            if (result.Type == MenuItemType.Static)
+            if (result.Type == MenuItemType.RootEntry)
             {
                 // A static menu is a single item, so only the first entry is returned.
                 return result.Items.FirstOrDefault();
             }
 
-            if (result.Type == MenuItemType.Dynamic)
+            if (result.Type == MenuItemType.List)
             {
                 return result.Items.ToArray();
             }
@@ -426,7 +430,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                     {
                         return;
                     }
-                    _eventSender.EA_OnContextItemChanged(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType });
+                    _eventSender.EA_OnContextItemChanged(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType.ToPipe() });
                 }
             , nameof(EA_OnContextItemChanged));
         }
@@ -441,7 +445,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                     {
                         // The add-in's answer overrides the base result. The base value counts
                         // only when there is no sender or the call fails.
-                        retVal = _eventSender.EA_OnContextItemDoubleClicked(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType });
+                        retVal = _eventSender.EA_OnContextItemDoubleClicked(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType.ToPipe() });
                     }
                 }
             , nameof(EA_OnContextItemDoubleClicked));
@@ -458,7 +462,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
                     {
                         return;
                     }
-                    _eventSender.EA_OnNotifyContextItemModified(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType });
+                    _eventSender.EA_OnNotifyContextItemModified(new ContextItem { Identifier = Identifier.Create(guid), ObjectType = objectType.ToPipe() });
                 }
             , nameof(EA_OnNotifyContextItemModified));
         }

@@ -52,7 +52,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (propUpd.ParentObjType)
                 {
-                    case Contracts.Types.ObjectType.Attribute:
+                    case Contracts.Types.ObjectType.otAttribute:
                         // The looked-up object goes straight into UpdateProperty, which returns
                         // false for a null target, so an unknown Guid gives false rather than an
                         // exception at this point.
@@ -60,12 +60,12 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                         if (att.UpdateProperty(propUpd.Property, propUpd.Value))
                             return att.Update();
                         break;
-                    case Contracts.Types.ObjectType.Element:
+                    case Contracts.Types.ObjectType.otElement:
                         var elem = repo.GetElementByGuid(propUpd.Guid);
                         if (elem.UpdateProperty(propUpd.Property, propUpd.Value))
                             return elem.Update();
                         break;
-                    case Contracts.Types.ObjectType.Diagram:
+                    case Contracts.Types.ObjectType.otDiagram:
                         // GetDiagramByGuid returns an untyped object, so it is cast here. A result
                         // that is not a Diagram becomes null and makes UpdateProperty return
                         // false.
@@ -73,17 +73,17 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                         if (diag.UpdateProperty(propUpd.Property, propUpd.Value))
                             return diag.Update();
                         break;
-                    case Contracts.Types.ObjectType.Package:
+                    case Contracts.Types.ObjectType.otPackage:
                         var pack = repo.GetPackageByGuid(propUpd.Guid);
                         if (pack.UpdateProperty(propUpd.Property, propUpd.Value))
                             return pack.Update();
                         break;
-                    case Contracts.Types.ObjectType.Method:
+                    case Contracts.Types.ObjectType.otMethod:
                         var meth = repo.GetMethodByGuid(propUpd.Guid);
                         if (meth.UpdateProperty(propUpd.Property, propUpd.Value))
                             return meth.Update();
                         break;
-                    case Contracts.Types.ObjectType.Connector:
+                    case Contracts.Types.ObjectType.otConnector:
                         var conn = repo.GetConnectorByGuid(propUpd.Guid);
                         if (conn.UpdateProperty(propUpd.Property, propUpd.Value))
                             return conn.Update();
@@ -185,15 +185,15 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.ParentObjType)
                 {
-                    case Contracts.Types.ObjectType.Element:
+                    case Contracts.Types.ObjectType.otElement:
                         return AddToElement(newItem, repo.GetElementByGuid(newItem.ParentGuid));
-                    case Contracts.Types.ObjectType.Package:
+                    case Contracts.Types.ObjectType.otPackage:
                         return AddToPackage(newItem, repo.GetPackageByGuid(newItem.ParentGuid));
-                    case Contracts.Types.ObjectType.Method:
+                    case Contracts.Types.ObjectType.otMethod:
                         return AddToMethod(newItem, repo.GetMethodByGuid(newItem.ParentGuid));
-                    case Contracts.Types.ObjectType.Attribute:
+                    case Contracts.Types.ObjectType.otAttribute:
                         return AddToAttribute(newItem, repo.GetAttributeByGuid(newItem.ParentGuid));
-                    case Contracts.Types.ObjectType.Connector:
+                    case Contracts.Types.ObjectType.otConnector:
                         return AddToConnector(newItem, repo.GetConnectorByGuid(newItem.ParentGuid));
                     default:
                         break;
@@ -213,22 +213,22 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.NewObjType)
                 {
-                    case Contracts.Types.ObjectType.Element:
+                    case Contracts.Types.ObjectType.otElement:
                         result = parent.Elements.Add<Element>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Diagram:
+                    case Contracts.Types.ObjectType.otDiagram:
                         result = parent.Diagrams.Add<Diagram>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Connector:
+                    case Contracts.Types.ObjectType.otConnector:
                         result = parent.Connectors.Add<Connector>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Attribute:
+                    case Contracts.Types.ObjectType.otAttribute:
                         result = parent.Attributes.Add<EA.Attribute>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Method:
+                    case Contracts.Types.ObjectType.otMethod:
                         result = parent.Methods.Add<Method>(newItem); 
                         break;
-                    case Contracts.Types.ObjectType.TaggedValue:
+                    case Contracts.Types.ObjectType.otTaggedValue:
                         result = parent.TaggedValues.Add<TaggedValue>(newItem);
                         break;
                     default:
@@ -253,18 +253,18 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.NewObjType)
                 {
-                    case Contracts.Types.ObjectType.Element:
+                    case Contracts.Types.ObjectType.otElement:
                         result = parent.Elements.Add<Element>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Package:
+                    case Contracts.Types.ObjectType.otPackage:
                         result = parent.Packages.Add<Package>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Diagram:
+                    case Contracts.Types.ObjectType.otDiagram:
                         result = parent.Diagrams.Add<Diagram>(newItem);
                         break;
                     // Tagged values are not held by the package itself. The request is passed on
                     // to the package's own Element, and the element, not the package, is saved.
-                    case Contracts.Types.ObjectType.TaggedValue:
+                    case Contracts.Types.ObjectType.otTaggedValue:
                         return AddToElement(newItem, parent.Element);
                     default:
                         break;
@@ -288,10 +288,10 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.NewObjType)
                 {
-                    case Contracts.Types.ObjectType.TaggedValue:
-                        result = parent.TaggedValues.Add<TaggedValue>(newItem);
+                    case Contracts.Types.ObjectType.otTaggedValue:
+                        result = parent.TaggedValues.Add<MethodTag>(newItem);
                         break;
-                    case Contracts.Types.ObjectType.Parameter:
+                    case Contracts.Types.ObjectType.otParameter:
                         result = parent.Parameters.Add<Parameter>(newItem);
                         break;
                     default:
@@ -315,8 +315,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.NewObjType)
                 {
-                    case Contracts.Types.ObjectType.TaggedValue:
-                        result = parent.TaggedValues.Add<TaggedValue>(newItem);
+                    case Contracts.Types.ObjectType.otTaggedValue:
+                        result = parent.TaggedValues.Add<AttributeTag>(newItem);
                         break;
                     default:
                         break;
@@ -339,8 +339,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
             {
                 switch (newItem.NewObjType)
                 {
-                    case Contracts.Types.ObjectType.TaggedValue:
-                        result = parent.TaggedValues.Add<TaggedValue>(newItem);
+                    case Contracts.Types.ObjectType.otTaggedValue:
+                        result = parent.TaggedValues.Add<ConnectorTag>(newItem);
                         break;
                     default:
                         break;
@@ -1169,7 +1169,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     Name = tag.Name,
                     Notes = tag.Notes,
                     Value = tag.Value,
-                    ObjType = Contracts.Types.ObjectType.TaggedValue
+                    ObjType = Contracts.Types.ObjectType.otTaggedValue
                 };
             }
             return new Contracts.Types.TaggedValue();
@@ -1187,7 +1187,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     Name = tag.Name,
                     Notes = tag.Notes,
                     Value = tag.Value,
-                    ObjType = Contracts.Types.ObjectType.MethodTag
+                    ObjType = Contracts.Types.ObjectType.otMethodTag
                 };
             }
             return new Contracts.Types.TaggedValue();
@@ -1205,7 +1205,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     Name = tag.Name,
                     Notes = tag.Notes,
                     Value = tag.Value,
-                    ObjType = Contracts.Types.ObjectType.AttributeTag
+                    ObjType = Contracts.Types.ObjectType.otAttributeTag
                 };
             }
             return new Contracts.Types.TaggedValue();
@@ -1223,7 +1223,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     Name = tag.Name,
                     Notes = tag.Notes,
                     Value = tag.Value,
-                    ObjType = Contracts.Types.ObjectType.ConnectorTag
+                    ObjType = Contracts.Types.ObjectType.otConnectorTag
                 };
             }
             return new Contracts.Types.TaggedValue();
@@ -1242,7 +1242,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     FQName = tag.FQName,
                     Name = tag.Tag,
                     Value = tag.Value,
-                    ObjType = Contracts.Types.ObjectType.ParameterTag
+                    ObjType = Contracts.Types.ObjectType.otParamTag
                 };
             }
             return new Contracts.Types.TaggedValue();
