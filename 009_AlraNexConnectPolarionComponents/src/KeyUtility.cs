@@ -257,8 +257,8 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
 
       int countOfDelimiter = key.AsSpan().Count("/".AsSpan());
 
-      // A key with no slash is returned whole only for IdPart.Key.
-      if (countOfDelimiter == 0 && idPart == IdPart.Key) return key;
+      // A key with no slash is returned whole only for IdPart.First.
+      if (countOfDelimiter == 0 && idPart == IdPart.First) return key;
       if (countOfDelimiter == 0) return string.Empty;
 
       // Empty entries are removed, so doubled or trailing slashes do not shift the part indexes.
@@ -266,11 +266,11 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
 
       switch (idPart)
       {
-        case IdPart.Key:
-        case IdPart.Project:
-        case IdPart.ProjectItem:
-        case IdPart.Location:
-        case IdPart.Document:
+        case IdPart.First:
+        case IdPart.Second:
+        case IdPart.Third:
+        case IdPart.Fourth:
+        case IdPart.Fifth:
           return GetValueByEnum(splittedId, idPart);
 
         default:

@@ -120,12 +120,12 @@ public partial class PolarionRestClient
                 var loadProjectEnumResult = await this.LoadListPagedAsync<EnumItem>(loadProjectEnumsRequest, cancellationToken).ConfigureAwait(false);
                 // A project with no enumerations of its own answers 404; that is treated as no
                 // project enums rather than an error.
-                if (!loadProjectEnumResult.IsSuccess && loadProjectEnumResult.StatusCode != HttpStatusCode.NotFound)
+                if (!loadProjectEnumResult.IsSuccess && loadProjectEnumResult.StatusCode != (int)HttpStatusCode.NotFound)
                 {
                     _logger.Info($"GetAllEnumerationOptionsAsync({projectId}) - error loading project enums: {loadProjectEnumResult.ErrorMessage} (StatusCode: {loadProjectEnumResult.StatusCode})");
                     // Only a server error escapes as an exception; any other failure just leaves
                     // project enums out of the result.
-                    if (loadProjectEnumResult.StatusCode == HttpStatusCode.InternalServerError)
+                    if (loadProjectEnumResult.StatusCode == (int)HttpStatusCode.InternalServerError)
                     {
                         throw new ApiConnectorException(loadProjectEnumResult.ErrorMessage);
                     }

@@ -12,156 +12,70 @@ namespace AlraNex.Connect.Polarion.Components.RestApi;
 
 public partial class PolarionRestClient
 {
+    // State of one GetProjectWorkitemTypesAndEnumsAsync run, shared by its loaders in
+    // PolarionRestClient.6.cs and .7.cs; _typesLock lets one run use it at a time.
+    private readonly Nito.AsyncEx.AsyncLock _typesLock = new();
+    private IConnectorProgress connectorProgress;
+    private string projectId;
+    private CancellationToken cancellationToken;
+    private Dictionary<string, RestWorkItemType> typeDictionary;
+    private Nito.AsyncEx.AsyncManualResetEvent typesLoadedEvent;
+    private Channel<(string, RestWorkItemTypeField)> boundedChannel;
+    private ConnectorProgressScope globalScope;
+    private Stopwatch sw;
+
     /// <summary>
-    /// Loads the project's work item types and, in parallel, the field definitions that feed an
-    /// enum option loader over a bounded channel. Returns the types keyed by id and the loader's
-    /// options by name; on failure the dictionary part is null.
+    /// Loads the project's work item types and, in parallel, their fields of every definition
+    /// level; enum fields go over a bounded channel to the enum option loader, which fills their
+    /// options. Returns the types and the options by enum name; on failure the dictionary part is
+    /// null.
     /// </summary>
-    public async Task<(OperationResultList<RestWorkItemType> WorkItemTypes, IReadOnlyDictionary<string, EnumOption[]> EnumOptions)>
+    public async Task<(OperationResultList<RestWorkItemType>, IReadOnlyDictionary<string, EnumOption[]>)>
         GetProjectWorkitemTypesAndEnumsAsync(string projectId, IConnectorProgress? connectorProgress, CancellationToken cancellationToken=default)
     {
         _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - entering...");
         ArgumentException.ThrowIfNullOrEmpty(projectId);
 
-        connectorProgress ??= new ConnectorProgress(null);
-        // The scope is sized for 6 steps, but only the project lookup advances it here.
-        using var globalScope = connectorProgress.CreateScope("Types and Enums", 6);
-        var sw = Stopwatch.StartNew();
-        // Set once the type configuration has loaded; the field listing waits on it so it starts
-        // only after the types exist.
-        var typesLoadedEvent = new Nito.AsyncEx.AsyncManualResetEvent();
+        using var runLock = await _typesLock.LockAsync(cancellationToken).ConfigureAwait(false);
+        this.connectorProgress = connectorProgress ?? new ConnectorProgress(null);
+        this.projectId = projectId;
+        this.cancellationToken = cancellationToken;
+        // One step for the project lookup and one for each of the five loaders.
+        using var scope = this.connectorProgress.CreateScope("Types and Enums", 6);
+        globalScope = scope;
+        sw = Stopwatch.StartNew();
+        typesLoadedEvent = new Nito.AsyncEx.AsyncManualResetEvent();
+        typeDictionary = new Dictionary<string, RestWorkItemType>();
+        // Capacity 4 with Wait mode makes producers pause while the enum loader is busy.
+        boundedChannel = Channel.CreateBounded<(string, RestWorkItemTypeField)>(new BoundedChannelOptions(4) { FullMode = BoundedChannelFullMode.Wait });
         try
         {
             // The project is checked first so a missing or unreachable project ends the call
             // before any parallel work starts.
-            var projectResult = await GetProjectByIdAsync(projectId).ConfigureAwait(false);
+            var projectResult = await GetProjectByIdAsync(projectId, cancellationToken).ConfigureAwait(false);
             if (!projectResult.IsSuccess)
             {
                 return (OperationResultList<RestWorkItemType>.Error(projectResult, nameof(GetProjectWorkitemTypesAndEnumsAsync)), null!);
             }
             globalScope.IncreaseProgress(1);
 
-            var typeDictionary = new Dictionary<string, RestWorkItemType>();
-            // Capacity 4 with Wait mode makes producers pause while the enum loader is busy, so
-            // field definitions never pile up in memory.
-            var boundedChannel = Channel.CreateBounded<(string TypeId, RestWorkItemTypeField Field)>(new BoundedChannelOptions(4) { FullMode = BoundedChannelFullMode.Wait });
+            // All enumerations are loaded before the first enum field is read from the channel.
             var enumOptionLoader = new RestEnumOptionLoader(this, projectId, boundedChannel.Reader);
-            // The consumer starts before any producer writes, otherwise the first four writes
-            // would fill the channel and block.
-            var loadingEnumTask = Task.Run(enumOptionLoader.LoadProjectEnumOptionsAsync);
-
-
-            // Each producer returns silently on a failed load, so a missing field group only
-            // leaves its entries out of the enum result.
-            var task1 = Task.Run(async () =>
+            var loadingEnumTask = Task.Run(async () =>
             {
-                var flurlRequest = await GetFlurlRequestAsync(cancellationToken, RestFieldSelector.FIELDS_CUSTOMFIELD, ["projects", projectId, "fields", "workitems", "~"]).ConfigureAwait(false);
-                var result = await LoadCustomFieldsAsync(flurlRequest, cancellationToken).ConfigureAwait(false);
-                if (!result.IsSuccess)
-                {
-                    return;
-                }
-                var item = result.Item;
-                await boundedChannel.Writer.WriteAsync(("Global", new RestWorkItemTypeField(item.Attributes.Label, item.Attributes.Description, item.Attributes.Dataformat.GetRestWorkItemTypeFieldDataFormat(),
-                    item.Attributes.Dataformat.PlainText, item.Attributes.Dataformat.Multiline, item.Attributes.Dataformat.Subject, null)), cancellationToken).ConfigureAwait(false);
+                await enumOptionLoader.LoadEnumsAsync(cancellationToken).ConfigureAwait(false);
+                await enumOptionLoader.FillEnumOptionsAsync(cancellationToken).ConfigureAwait(false);
             }, cancellationToken);
 
-            // This task is not awaited; if it fails the event is never set, and the field listing
-            // task waits on it indefinitely.
-            _ = Task.Run(async () =>
-            {
-                var result = await GetWorkitemTypeFieldsConfigurationAsync(projectId);
-                if (!result.IsSuccess)
-                {
-                    return;
-                }
-                // Replaces the empty dictionary; if this task never gets here, an empty type list
-                // is returned.
-                typeDictionary = result.Items.ToDictionary(t => t.Id, t => t);
-                typesLoadedEvent.Set();
-            });
-            var task3 = Task.Run(async () =>
-            {
-                await typesLoadedEvent.WaitAsync().ConfigureAwait(false);
-                // Eight identical requests run concurrently, each writing every field it finds, so
-                // the consumer can receive the same field up to eight times.
-                var tasks = Enumerable.Range(0, 8).Select(async _ =>
-                {
-                    var flurlRequest = await GetFlurlRequestAsync(cancellationToken, ["data", "attributes.datetime", "visible_in", "URL"], ["fields"]).ConfigureAwait(false);
-                    var fieldResult = await this.LoadListPagedAsync<RestCustomFieldType>(flurlRequest, cancellationToken).ConfigureAwait(false);
-                    if (!fieldResult.IsSuccess)
-                    {
-                        return;
-                    }
-                    foreach (var fieldItem in fieldResult.Items)
-                    {
-                        if (fieldItem.Id.StartsWith(Constants.CUSTOMFIELD_KEY_WORKITEM))
-                        {
-                            await boundedChannel.Writer.WriteAsync(
-                                (Constants.CUSTOMFIELD_KEY_WORKITEM,
-                                new RestWorkItemTypeField(fieldItem.Attributes.Name, fieldItem.Attributes.Description, RestWorkItemTypeFieldDataFormat.None,
-                                false, false, false, null)), cancellationToken).ConfigureAwait(false);
-                        }
-                        // Fields with no linked work item types are only written under the work
-                        // item key, if they match it, and are skipped otherwise.
-                        if (fieldItem.Relationships?.WorkItemTypes?.Data == null)
-                        {
-                            continue;
-                        }
-                        foreach (var data in (fieldItem.Relationships?.WorkItemTypes?.Data).EmptyIfNull())
-                        {
-                            if (data.Id == null)
-                            {
-                                continue;
-                            }
-                            // Each linked type gets its own entry, keyed by project and type id.
-                            var workitemFieldKey = KeyUtility.CreateKey(projectId, data.Id);
-                            await boundedChannel.Writer.WriteAsync(
-                               (workitemFieldKey,
-                               new RestWorkItemTypeField(fieldItem.Attributes.Name, fieldItem.Attributes.Description, RestWorkItemTypeFieldDataFormat.None,
-                               false, false, false, null)), cancellationToken).ConfigureAwait(false);
-                        }
-                    }
-                }).ToArray();
-                await Task.WhenAll(tasks).ConfigureAwait(false);
-            }, cancellationToken);
-            var task4 = Task.Run(async () =>
-            {
-                var flurlRequest = await GetFlurlRequestAsync(cancellationToken, RestFieldSelector.FIELDS_HEADINGFIELD, ["projects", projectId, "fields", "headings"]).ConfigureAwait(false);
-                var result = await LoadCustomFieldsAsync(flurlRequest, cancellationToken).ConfigureAwait(false);
-                if (!result.IsSuccess)
-                {
-                    return;
-                }
-                var item = result.Item;
-                await boundedChannel.Writer.WriteAsync((Constants.CUSTOMFIELD_KEY_WORKITEM_HEADING,
-                    new RestWorkItemTypeField(item.Attributes.Label, item.Attributes.Description,
-                    item.Attributes.Dataformat.GetRestWorkItemTypeFieldDataFormat(), false, false, false, null)), cancellationToken).ConfigureAwait(false);
-            }, cancellationToken);
-            var task5 = Task.Run(async () =>
-            {
-                var flurlRequest = await GetFlurlRequestAsync(cancellationToken, RestFieldSelector.FIELDS_LINKEDWORKITEMFIELD, ["projects", projectId, "fields", "linkedworkitems"]).ConfigureAwait(false);
-                var result = await LoadCustomFieldsAsync(flurlRequest, cancellationToken).ConfigureAwait(false);
-                if (!result.IsSuccess)
-                {
-                    return;
-                }
-                var item = result.Item;
-                await boundedChannel.Writer.WriteAsync((Constants.CUSTOMFIELD_KEY_WORKITEM_LINKEDFIELD,
-                    new RestWorkItemTypeField(item.Attributes.Label, item.Attributes.Description,
-                    item.Attributes.Dataformat.GetRestWorkItemTypeFieldDataFormat(), false, false, false, null)), cancellationToken).ConfigureAwait(false);
-            }, cancellationToken);
-            // The channel may be completed only after every producer that writes to it has
-            // finished; the type loader is not among these.
-            await Task.WhenAll(task1, task3, task4, task5).ConfigureAwait(false);
+            await Task.WhenAll(LoadTypesAndFieldsAsync(), LoadGlobalFieldsAsync(), LoadGlobalTypeFieldsAsync(),
+                LoadProjectFieldsAsync(), LoadWorkItemTypeFieldsAsync()).ConfigureAwait(false);
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - custom fields loaded. ({sw.Elapsed.TotalSeconds:0.0} s)");
-            // Completing the writer lets the enum loader's reader drain and finish, so the await
-            // below can return.
+            // Completing the writer lets the enum loader's reader drain and finish.
             boundedChannel.Writer.Complete();
             await loadingEnumTask.ConfigureAwait(false);
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - enum data loaded and fields updated. ({sw.Elapsed.TotalSeconds:0.0} s)");
 
-            return (OperationResultList<RestWorkItemType>.Success(typeDictionary.Values.ToArray()), enumOptionLoader.AllEnumOptionsByName);
+            return (OperationResultList<RestWorkItemType>.Success(typeDictionary.Values.ToArray(), nameof(GetProjectWorkitemTypesAndEnumsAsync)), enumOptionLoader.AllEnumOptionsByName);
         }
         catch (Exception ex) when (ex is not OperationCanceledException)
         {
@@ -170,7 +84,30 @@ public partial class PolarionRestClient
         }
         finally
         {
+            boundedChannel.Writer.TryComplete();
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - exit. ({sw.Elapsed.TotalSeconds:0.0} s)");
+        }
+    }
+
+    /// <summary>
+    /// Adds the global fields of one work item type (GlobalType level) to it; a failed load only
+    /// leaves them out.
+    /// </summary>
+    private async ValueTask LoadGlobalFieldsOfTypeAsync(RestWorkItemType type, CancellationToken ct)
+    {
+        var request = await GetFlurlRequestAsync(cancellationToken, RestFieldSelector.FIELDS_CUSTOMFIELDS_ALL, "customfields", "workitems", type.Id).ConfigureAwait(false);
+        var result = await LoadCustomFieldsAsync(request, cancellationToken).ConfigureAwait(false);
+        if (!result.IsSuccess)
+        {
+            return;
+        }
+        foreach (var customField in result.Item!.Attributes.Fields)
+        {
+            var field = type.AddField(customField, MetadataDefinitionLevel.GlobalType);
+            if (field.IsEnum)
+            {
+                await boundedChannel.Writer.WriteAsync((type.Id, field), cancellationToken).ConfigureAwait(false);
+            }
         }
     }
 

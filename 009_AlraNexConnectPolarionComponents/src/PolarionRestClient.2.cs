@@ -9,7 +9,6 @@ using System.Text.Json.Serialization;
 using CommunityToolkit.HighPerformance;
 using Flurl.Http;
 using Flurl.Http.Content;
-using MelteBex.Utils;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Common.RestApi.ApiCall;

@@ -6,7 +6,6 @@ using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Common.RestApi.ApiCall;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
-using AlraNex.Connect.Polarion.Components.RestApi.Client.Extensions;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using NLog;

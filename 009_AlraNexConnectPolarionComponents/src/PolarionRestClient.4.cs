@@ -4,7 +4,6 @@ using Flurl.Http.Content;
 using HtmlAgilityPack;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Common.RestApi.ApiCall;
-using AlraNex.Connect.Import.Polarion.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;

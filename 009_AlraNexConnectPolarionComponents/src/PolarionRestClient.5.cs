@@ -250,10 +250,10 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         /// <summary>
         /// Appends the query-parameters and the path segments to the base-address.
         /// </summary>
-        private async Task<IFlurlRequest> GetFlurlRequestAsync(CancellationToken cancellationToken, IEnumerable<string> queryParams, params string[] pathSegments)
+        private async Task<IFlurlRequest> GetFlurlRequestAsync(CancellationToken cancellationToken, IEnumerable<string> customFields, params string[] pathSegments)
         {
             var flurlRequest = (await GetRequestFromUrlAsync(null, cancellationToken).ConfigureAwait(false))
-                .SetQueryParams(queryParams)
+                .SetQueryParams(customFields)
                 .AppendPathSegments(pathSegments);
             return flurlRequest;
         }

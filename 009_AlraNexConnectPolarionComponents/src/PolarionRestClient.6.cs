@@ -8,7 +8,6 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
     using AlraNex.Connect.Common.Authentication;
     using AlraNex.Connect.Common.Connector.Contract;
     using AlraNex.Connect.Common.Net;
-    using AlraNex.Connect.Common.Net.Json;
     using AlraNex.Connect.Polarion.Components.RestApi.Model;
     using Microsoft.Extensions.Caching.Memory;
     using Nito.AsyncEx;

@@ -31,7 +31,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                      var resultProjectPerType = await LoadCustomFieldsAsync(urlProjectPerTtype, cancellationToken).ConfigureAwait(false);
                      // An Empty result means the type has no custom fields; it is not logged and
                      // still counts as progress below.
-                     if (!resultProjectPerType.IsSuccess && resultProjectPerType.State != OperationResultState.Empty)
+                     if (!resultProjectPerType.IsSuccess && resultProjectPerType.State != OperationResultState.NotFound)
                      {
                         _logger.Error($"GetProjectWorkitemTypesAsync({projectId}) - error loading project specific custom fields per type: {resultProjectPerType.ErrorMessage}");
                         // On a real error the type is skipped without increasing the scope's

@@ -9,7 +9,6 @@ using Flurl;
 using Flurl.Http;
 using AlraNex.Connect.Common;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Common.ExceptionHandling;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
@@ -85,6 +84,7 @@ public partial class PolarionRestClient : IPolarionRestClient
         }
     }
 
+#if POLARION_READ_FROM_JSON // same member as in PolarionRestClient.5.cs, which its callers use
     /// <summary>
     /// Reads a {"data": ...} envelope. Missing data yields a success result carrying null, not an
     /// error.
@@ -102,4 +102,5 @@ public partial class PolarionRestClient : IPolarionRestClient
             return OperationResultItem<T>.Error(ex, nameof(ReadFromResponseAsync));
         }
     }
+#endif
 }

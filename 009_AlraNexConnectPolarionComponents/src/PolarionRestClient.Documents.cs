@@ -54,7 +54,7 @@ public partial class PolarionRestClient
 
                     // Any status not handled by the switch (for example 404 or 500) is reported as
                     // Failed.
-                    var executeWorkflowResult = ExecuteWorkflowResult.Failed;
+                    var executeWorkflowResult = ExecuteWorkflowResult.Error;
 
                     switch (response.ResponseMessage.StatusCode)
                     {
@@ -70,7 +70,7 @@ public partial class PolarionRestClient
                         // Permission denied: Authorization succeeded, but action denied by workflow guards or role requirement
                         case HttpStatusCode.Forbidden:
 
-                            executeWorkflowResult = ExecuteWorkflowResult.ActionNotValid;
+                            executeWorkflowResult = ExecuteWorkflowResult.Forbidden;
                             break;
                     }
 
@@ -78,7 +78,7 @@ public partial class PolarionRestClient
                 }
             }
 
-            return OperationResultItem<ExecuteWorkflowResult>.Success(ExecuteWorkflowResult.Success, nameof(ExecuteDocumentWorkflowAsync));
+            return OperationResultItem<ExecuteWorkflowResult>.Success(ExecuteWorkflowResult.Executed, nameof(ExecuteDocumentWorkflowAsync));
         }
         catch (Exception ex) when (ex is not OperationCanceledException)
         {

@@ -1,6 +1,5 @@
 using Flurl;
 using Flurl.Http;
-using AlraNex.Connect.Common.ApiConnector.Const;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
@@ -252,7 +251,7 @@ public partial class PolarionRestClient
             relationship.Type = PolarionTypes.Linkedworkitems;
             relationship.Attributes.Role = linkRole;
             relationship.Attributes.Revision = revision;
-            relationship.Relationships.WorkItem.Data.Id = parentKey;
+            relationship.Relationships.WorkItem.Data.Id = (string)parentKey;
             relationship.Relationships.WorkItem.Data.Type = PolarionTypes.Workitems;
 
             // The endpoint takes a "data" array. Here it always holds exactly one relationship.

@@ -1,4 +1,3 @@
-using AlraNex.Connect.Common.Services.TypeConvert;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 

@@ -84,5 +84,17 @@ namespace MelteBex.WeltaTro.Contracts
         Aggregation = IntegralFeature,
         Composition = ExistentialExistence,
         IsAggregation = Aggregation,
+
+        // Names used by the MMS JSON writer (076): owned = the source is owned by the target
+        // (owner references); shallow/unordered follow no further references.
+        Owned = IsChildOfSource,
+        Shallow = None,
+        Unordered = None,
+
+        // Names used by the EA database writer (021) for its diff views: all references, and the
+        // outgoing (containment) and incoming (imported) ones.
+        All = AllConstraints,
+        Public = Containment,
+        Private = Imported,
     }
 }

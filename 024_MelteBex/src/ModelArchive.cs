@@ -24,7 +24,7 @@ class ModelArchive : IDisposable
     private string textFileName = string.Empty;
 
     private static readonly Logger logger = LogManager.GetCurrentClassLogger();
-    private Regex regexInclude = new Regex("INCLUDE_HREF_PATTERN");
+    private Regex regexInclude = new Regex(@"^(.+?)#(.+)$");
 
     public ModelArchive(string filename)
     {
@@ -173,7 +173,7 @@ class ModelArchive : IDisposable
                     var content = stream.ReadToEnd();
 
                     //add fragment wrapper to allow including of multiple files in one include element
-                    content = content.Insert(content.IndexOf("<include") + 2, "magicdraw_adapter_fragment");
+                    content = content.Insert(content.IndexOf("<include"), "<magicdraw_adapter_fragment>");
                     // The closing tag matches the inserted name, so the text parses as a single
                     // root.
                     content = content + "</magicdraw_adapter_fragment>";

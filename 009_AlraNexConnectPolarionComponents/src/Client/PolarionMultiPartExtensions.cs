@@ -7,16 +7,10 @@ using Flurl.Http.Testing;
 using NLog;
 using CommunityToolkit.HighPerformance.Buffers;
 
-using AlraNex.Connect.Common.ApiConnector.Client;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Common.Exceptions;
-using AlraNex.Connect.Common.Grammar;
-using AlraNex.Connect.Common.Helper;
 using AlraNex.Connect.Common.Settings;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Common.Connect.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.SmartFormatters;
 using System.Text.Encodings.Web;
 
 namespace AlraNex.Connect.Polarion.Components.RestApi.Client

@@ -1,6 +1,5 @@
 using NLog;
 
-using AlraNex.Connect.Common.Constant;
 using AlraNex.Connect.Common.Settings;
 
 namespace AlraNex.Connect.Polarion.Components.RestApi.Contract;

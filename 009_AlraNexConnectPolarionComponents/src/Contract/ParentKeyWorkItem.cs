@@ -4,13 +4,10 @@ using System.Text.Json.Serialization;
 using Flurl.Http;
 using Nito.AsyncEx;
 
-using AlraNex.Connect.Common.Constant;
-using AlraNex.Connect.Common.Extension;
 using AlraNex.Connect.Common.Settings;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.SmartFormatters;
 
 namespace AlraNex.Connect.Polarion.Components.RestApi.Contract
 {

@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 
-using AlraNex.Connect.Common.Constants;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 
 namespace AlraNex.Connect.Polarion.Components.RestApi.Model;

@@ -16,11 +16,15 @@ namespace MelteBex.WeltaTro.Converters
     /// </summary>
     public abstract class ConverterBase : ModelReaderBase
     {
-        private readonly IModelReader _sourceRepository;
+        private IModelReader _sourceRepository;
 
+        /// <summary>
+        /// Converters built with the parameterless constructor set it in their own constructor.
+        /// </summary>
         protected IModelReader SourceRepository
         {
             get { return _sourceRepository; }
+            set { _sourceRepository = value; }
         }
 
         private readonly ConversionOptions _options;
@@ -30,6 +34,11 @@ namespace MelteBex.WeltaTro.Converters
         /// </summary>
         protected ConverterBase(IModelReader modelReader)
             :this(modelReader, ConversionOptions.DefaultOptions)
+        {
+        }
+
+        protected ConverterBase()
+            : this(null, ConversionOptions.DefaultOptions)
         {
         }
 

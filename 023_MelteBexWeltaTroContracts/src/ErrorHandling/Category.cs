@@ -39,5 +39,26 @@ public enum Category
     Semantic,
     Repository,
     Conflict,
-    Diagnostics
+    Diagnostics,
+
+    /// <summary>
+    ///     Names the EA database reader (021) gives the categories above.
+    /// </summary>
+    FatalError = Fatal,
+    Minor = Info,
+    DataError = Error,
+    Parsing = Error,
+    ParsingError = Error,
+    Conversion = Error,
+    AttributeValueError = Error,
+    BrokenIntermediateObject = Error,
+    BusinessLogicBlockingParsing = Error,
+    ModelReader = Reader,
+    IntermediateReference = Reader,
+    IntermediateType = Reader,
+    EaToOur = Reader,
+    Connector = Reader,
+    InconsistentModelContent = Model,
+    UnexpectedModelContent = Model,
+    ApplicationPrivate = Diagnostics
 }

@@ -114,5 +114,7 @@ namespace MelteBex.DataModels.NoMagicXmi
         Realization = 96,
         Generalization = 97,
         Dependency = 98,
+        Actor = 99,
+        InformationItem = 100,
     }
 }

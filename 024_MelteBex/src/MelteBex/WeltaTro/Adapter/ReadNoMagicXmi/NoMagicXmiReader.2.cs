@@ -8,6 +8,7 @@ using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Contracts.ObjectStore;
 using MelteBex.WeltaTro.ErrorHandling;
 using NLog;
 
@@ -34,7 +35,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
         private static readonly XName MagicDrawIdAttributeName;
         private static readonly XName ProfileElementName;
         private static readonly XName CustomizationProfileElementName;
-        private static readonly Logger Log = LogManager.GetCurrentClassLogger();
+        private static readonly Logger Log = NLog.LogManager.GetCurrentClassLogger();
 
         private readonly string projectFilePath;
 
@@ -46,6 +47,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
         private readonly object syncRoot = new object();
 
         public bool IgnoreDiagrams { get; set; }
+
+        public override ModelMetadata Metadata => new("NoMagic XMI", projectFilePath, true);
 
         public NoMagicXmiReader(string projectFilePath)
         {

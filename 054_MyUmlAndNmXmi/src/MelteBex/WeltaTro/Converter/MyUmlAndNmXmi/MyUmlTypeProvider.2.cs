@@ -14,13 +14,12 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi;
 
 public static class MyUmlTypeProvider
 {
-    private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+    private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();
 
     public static void AddMyUmlProperties(this IntermediateObjectBuilder objectBuilder)
     {
-        // The null-forgiving operator assumes the profile version tag was set earlier; a missing
-        // tag is not checked here.
-        string infoTag = objectBuilder.MetaInfo.GetInfoTag(InfoTags.MyUmlVersion)!;
+        // The definitions are looked up by the UML type set just before (MapUmlTypes).
+        string infoTag = objectBuilder.MetaInfo.GetUmlTypeString();
         foreach (ValuePropertyDefinition property in MyUmlDefinition.GetPropertyDefinitions(infoTag, true))
         {
             // Existing properties are overwritten with profile defaults, so run this before
@@ -59,7 +58,7 @@ public static class MyUmlTypeProvider
                             }
                         case AllNmXmiTypes.InformationFlow:
                             {
-                                umlType = AllUmlTypes.TimeSignal;
+                                umlType = AllUmlTypes.InformationFlow;
                                 break;
                             }
                         case AllNmXmiTypes.InformationItem:

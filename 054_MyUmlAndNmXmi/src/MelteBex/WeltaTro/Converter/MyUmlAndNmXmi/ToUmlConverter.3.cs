@@ -72,7 +72,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi
             // text, and to StateChartDiagram otherwise.
             var isStructureDiagram = type.StartsWith("StructureDiagram");
             newMyUmlObject.MetaInfo.AddOrUpdateInfoTag("DiagramKind",
-                (isStructureDiagram ? DiagramTypes.StructureDiagram : DiagramTypes.StateChartDiagram).ToInvariantString());
+                (isStructureDiagram ? DiagramTypes.CompositeStructure : DiagramTypes.Statechart).ToInvariantString());
 
             if (isStructureDiagram)
             {

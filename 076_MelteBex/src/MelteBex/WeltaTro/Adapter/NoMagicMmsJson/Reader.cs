@@ -6,6 +6,7 @@ using MelteBex.WeltaTro.Adapter.NoMagicMmsJson.Repository;
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
+using MelteBex.WeltaTro.Contracts.ObjectStore;
 
 using NLog;
 
@@ -22,6 +23,8 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
     /// </summary>
     public class Reader : ReaderBase
     {
+        public override ModelMetadata Metadata => new("NoMagic MMS JSON", (_mmsJson as FileStream)?.Name ?? "", true);
+
         /// <summary>
         /// Initializes a new instance of the Reader class.
         /// </summary>
@@ -283,7 +286,7 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
         }
 
         // private members and internal logger
-        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();
 
         private MmsRepository _mmsRepository;
 

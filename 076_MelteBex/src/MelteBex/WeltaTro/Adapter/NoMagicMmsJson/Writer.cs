@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
 {
     public class Writer : IWriteAdapter
     {
-        private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
+        private static readonly Logger _logger = NLog.LogManager.GetCurrentClassLogger();
         private readonly Func<IModelReader, IModelReader> _opposingConverterFactory;
         private IModelReader _sourceView;
         private readonly Identifier _sourceRootIdentifier;

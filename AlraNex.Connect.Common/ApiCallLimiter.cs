@@ -1,5 +1,5 @@
-// Part of the shared connector library AlraNex.Connect.Common, which is missing from the code:
-// only the members this Jama client uses. Move to the shared library once it exists.
+// Shared connector library AlraNex.Connect.Common (missing from the code, written from its callers):
+// only the members the connectors use.
 using System.Net.Http;
 using NLog;
 
