@@ -19,7 +19,7 @@ internal static class PropertyValueHelper
         mmsName = PropertyNameMapper.MapPropertyName(propertyDefinition.BagName, bagName);
         if (!string.IsNullOrEmpty(mmsName))
         {
-            propertyValue =  intermediateOwner.GetPropertyValue(mmsName);
+            propertyValue =  intermediateOwner.GetPropertyValue(mmsName, MelteBex.WeltaTro.Adapter.NoMagicMmsJson.PropertyMapping.ReferenceKey);
             // MMS jsonization uses uppercase values where the rest of the frame work uses lower case
             if (_namesToConvertBack.Contains(mmsName))
             {

@@ -9,7 +9,7 @@ using NLog;
 
 internal static class UmlTypeExtensions
 {
-	private static readonly Logger log = LogManager.GetCurrentClassLogger();
+	private static readonly Logger log = NLog.LogManager.GetCurrentClassLogger();
 
 	/// <summary>
 	/// Intermediate Element handling and setting the MyUMLInstance of Intermediate element to UmlType 

@@ -1332,6 +1332,7 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 			}
 		}
 
+		[JSInvokable]
 		public async Task OpenNewSessionDialog()
 		{
 			try { await ManageDialog(Dialog.NewSession, true); }

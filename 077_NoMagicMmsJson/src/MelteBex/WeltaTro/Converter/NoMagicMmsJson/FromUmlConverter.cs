@@ -11,7 +11,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Definitions;
 using MelteBex.WeltaTro.Contracts.Exceptions;
 using NLog;
-using MelteBex.WeltaTro.Adapter.NoMagicMmsJson.Model;
 
 namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 {
@@ -26,7 +25,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
              _metaPropertyClassTypes = [AllUmlTypes.UmlAttribute, AllUmlTypes.UmlOperation, AllUmlTypes.UmlParameter, AllUmlTypes.UmlConstraint, AllUmlTypes.UmlTag];
         }
 
-        private static readonly Logger log = LogManager.GetCurrentClassLogger();
+        private static readonly Logger log = NLog.LogManager.GetCurrentClassLogger();
         private readonly ModelPropertyValidator _isolatedConditionalElementConverter;
 
         private static List<AllUmlTypes> _pathIgnoreTheseTypes;

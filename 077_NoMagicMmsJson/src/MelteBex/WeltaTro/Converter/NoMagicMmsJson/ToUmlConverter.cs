@@ -50,7 +50,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 			return ConvertToIntermediateObjects(intermediateObject);
 		}
 
-		private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+		private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();
 		private bool m_TypeSupportCheckEnabled;
 		private bool m_PropertySupportCheckEnabled;
 		/// <summary>

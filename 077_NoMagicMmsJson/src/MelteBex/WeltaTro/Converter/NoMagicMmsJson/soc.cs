@@ -1,8 +1,6 @@
 using MelteBex.DataModels.MyUml;
-using MelteBex.DataModels.MyUml.Extensions;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Logging;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Extensions;
 using System;
@@ -10,12 +8,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using MelteBex.WeltaTro.Adapter.NoMagicMmsJson;
-using MelteBex.WeltaTro.Adapter.NoMagicMmsJson.Extensions;
-using MelteBex.WeltaTro.Adapter.NoMagicMmsJson.Tools;
-using NLog.Fluent;
 
-namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
-{
     internal partial class
         ModelPropertyValidator
     {
@@ -69,4 +62,3 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
             }
         }
     }
-}
