@@ -448,8 +448,11 @@ namespace AlraNex.GitIntegration
 
             // Output and error events arrive on separate threads. The shared static lock keeps
             // appends to sb from mixing, and lines stay in arrival order.
+            // Null data only marks the end of a stream; appended, it could land before the other
+            // stream's lines and shift the status columns callers read from the start.
             void processOutputLine(object _, DataReceivedEventArgs e)
             {
+                if (e.Data is null) return;
                 lock (s_syncObj)
                 {
                     sb.AppendLine(e.Data);
@@ -458,6 +461,7 @@ namespace AlraNex.GitIntegration
 
             void onError(object _, DataReceivedEventArgs e)
             {
+                if (e.Data is null) return;
                 lock (s_syncObj)
                 {
                     sb.AppendLine(e.Data);
@@ -479,8 +483,7 @@ namespace AlraNex.GitIntegration
                 process.WaitForExit();
 
                 var exitCode = process.ExitCode;
-                // Removes trailing "\r" and "\n", including the empty lines appended when each
-                // stream closes with null data.
+                // Removes the trailing "\r" and "\n" of the last line.
                 var processOutput = sb.ToString().TrimEnd(Environment.NewLine.ToCharArray());
                 var rv = new GitCommandStatus(exitCode, processOutput);
                 if (processOutput.Length > 0)

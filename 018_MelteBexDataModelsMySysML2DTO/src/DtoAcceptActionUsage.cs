@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.NewAPI.Metamodel.Tools;
-using MelteBex.NewAPI.Plugin.Model;
-using MelteBex.WeltaTro.Base.Model;
 using MelteBex.WeltaTro.Contracts;
 
 namespace MelteBex.DataModels.MySysML2.DTO

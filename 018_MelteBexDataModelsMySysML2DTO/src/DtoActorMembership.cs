@@ -506,8 +506,8 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		/// VisibilityKind, whichever member that is. Readers cannot tell "not given" apart from
 		/// that member.
 		/// </summary>
-		private MelteBex.DataModels.MySysML2.DTO.VisibilityKind visibility;
-		public MelteBex.DataModels.MySysML2.DTO.VisibilityKind Visibility
+		private MelteBex.DataModels.MySysML2.VisibilityKind visibility;
+		public MelteBex.DataModels.MySysML2.VisibilityKind Visibility
 		{
 			get
 			{

@@ -1,4 +1,3 @@
-using MelteBex.Tooling.GenerationTool.Generators.DTO;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using MelteBex.WeltaTro.Environments.Util;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.DataModels.MetaModelIds;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
 
 namespace MelteBex.DataModels.MySysML2.DTO

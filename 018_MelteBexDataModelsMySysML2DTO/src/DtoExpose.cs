@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.DataModels.MySysML2.Base;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

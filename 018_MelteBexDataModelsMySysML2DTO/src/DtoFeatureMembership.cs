@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.MySysML2.Util;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

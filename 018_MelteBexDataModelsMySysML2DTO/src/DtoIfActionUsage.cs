@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
-using MelteBex.DataModels.Mapping;
-using MelteBex.WeltaTro.ModelAdapter;
 namespace MelteBex.DataModels.MySysML2.DTO;
 public class DtoIfActionUsage : IDtoBase
 {

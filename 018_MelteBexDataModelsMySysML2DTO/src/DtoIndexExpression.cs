@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelteBex.Core;
-using MySysML2WebApiClient.Model;
 
 namespace MelteBex.DataModels.MySysML2.DTO;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.WeltaTro.ModelTyping;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {
@@ -18,7 +17,6 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		/// query runs again on every read.
 		/// </summary>
 		IEnumerable<Identity> _RelatedElement = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.RelatedElement, SysMLv2.RelatedElement)]
 		public IEnumerable<Identity> RelatedElement { get { return _RelatedElement;} set {_RelatedElement = value;} }
 		
 		IEnumerable<Identity> _Target = Enumerable.Empty<Identity>();
@@ -26,101 +24,76 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		/// Target and Source are tagged with the general Element type, unlike RelatedElement,
 		/// though all three hold Identity values.
 		/// </summary>
-		[WeltaTroProperty((int)SysMLv2.Properties.Target, SysMLv2.Element)]
 		public IEnumerable<Identity> Target { get { return _Target;} set {_Target = value;} }
 		
 		IEnumerable<Identity> _Source = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.Source, SysMLv2.Element)]
 		public IEnumerable<Identity> Source { get { return _Source;} set {_Source = value;} }
 		
 		/// <summary>
 		/// Single-valued references have no initializer and keep the Identity default until
 		/// assigned.
 		/// </summary>
-		[WeltaTroProperty((int)SysMLv2.Properties.OwningRelatedElement, SysMLv2.RelatedElement)]
 		public Identity OwningRelatedElement { get; set; }
 		
 		IEnumerable<Identity> _OwnedRelatedElement = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.OwnedRelatedElement, SysMLv2.RelatedElement)]
 		public IEnumerable<Identity> OwnedRelatedElement { get { return _OwnedRelatedElement;} set {_OwnedRelatedElement = value;} }
 		
 		/// <summary>
 		/// Flags are false until set.
 		/// </summary>
-		[WeltaTroProperty((int)SysMLv2.Properties.IsImplied, SysMLv2.Boolean)]
 		public bool IsImplied { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.OwningMembership, SysMLv2.Membership)]
 		public Identity OwningMembership { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.OwningRelationship, SysMLv2.Relationship)]
 		public Identity OwningRelationship { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.OwningNamespace, SysMLv2.Namespace)]
 		public Identity OwningNamespace { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.ElementId, SysMLv2.ElementId)]
 		public string ElementId { get; set; }
 		
 		IEnumerable<Identity> _OwnedRelationship = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.OwnedRelationship, SysMLv2.Relationship)]
 		public IEnumerable<Identity> OwnedRelationship { get { return _OwnedRelationship;} set {_OwnedRelationship = value;} }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.Owner, SysMLv2.Element)]
 		public Identity Owner { get; set; }
 		
 		IEnumerable<Identity> _OwnedElement = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.OwnedElement, SysMLv2.Element)]
 		public IEnumerable<Identity> OwnedElement { get { return _OwnedElement;} set {_OwnedElement = value;} }
 		
 		IEnumerable<Identity> _Documentation = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.Documentation, SysMLv2.Documentation)]
 		public IEnumerable<Identity> Documentation { get { return _Documentation;} set {_Documentation = value;} }
 		
 		IEnumerable<Identity> _OwnedAnnotation = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.OwnedAnnotation, SysMLv2.Annotation)]
 		public IEnumerable<Identity> OwnedAnnotation { get { return _OwnedAnnotation;} set {_OwnedAnnotation = value;} }
 		
 		IEnumerable<Identity> _TextualRepresentation = Enumerable.Empty<Identity>();
-		[WeltaTroProperty((int)SysMLv2.Properties.TextualRepresentation, SysMLv2.TextualRepresentation)]
 		public IEnumerable<Identity> TextualRepresentation { get { return _TextualRepresentation;} set {_TextualRepresentation = value;} }
 		
 		/// <summary>
 		/// AliasIds holds plain strings, not Identity references.
 		/// </summary>
 		IEnumerable<string> _AliasIds = Enumerable.Empty<string>();
-		[WeltaTroProperty((int)SysMLv2.Properties.AliasIds, SysMLv2.String)]
 		public IEnumerable<string> AliasIds { get { return _AliasIds;} set {_AliasIds = value;} }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.DeclaredShortName, SysMLv2.String)]
 		public string DeclaredShortName { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.DeclaredName, SysMLv2.String)]
 		public string DeclaredName { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.ShortName, SysMLv2.String)]
 		public string ShortName { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.Name, SysMLv2.String)]
 		public string Name { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.QualifiedName, SysMLv2.String)]
 		public string QualifiedName { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.IsImpliedIncluded, SysMLv2.Boolean)]
 		public bool IsImpliedIncluded { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.IsLibraryElement, SysMLv2.Boolean)]
 		public bool IsLibraryElement { get; set; }
 		
 		/// <summary>
 		/// These are the two ends of the intersection: the type being intersected and the type that
 		/// intersects it. Both are tagged as Type.
 		/// </summary>
-		[WeltaTroProperty((int)SysMLv2.Properties.TypeIntersected, SysMLv2.Type)]
 		public Identity TypeIntersected { get; set; }
 		
-		[WeltaTroProperty((int)SysMLv2.Properties.IntersectingType, SysMLv2.Type)]
 		public Identity IntersectingType { get; set; }
 		
 	}

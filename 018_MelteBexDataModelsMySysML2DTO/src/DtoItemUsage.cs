@@ -9,12 +9,12 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The OccurrenceDefinitions that define this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OccurrenceDefinition  { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OccurrenceDefinition  { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The individual Definition of this Usage, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity IndividualDefinition { get; set; }
+        public Identity IndividualDefinition { get; set; }
 
         /// <summary>
         /// Whether this Usage represents an individual.
@@ -39,177 +39,177 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The variant Usages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Variant { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Variant { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The VariantMemberships that connect this Usage to its variant
         /// Usages.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> VariantMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> VariantMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// If this Usage is the nestedUsage of any Definitions, then this
         /// opposite property gives the single such Definition. Otherwise, it is
         /// empty.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningDefinition { get; set; }
+        public Identity OwningDefinition { get; set; }
 
         /// <summary>
         /// If this Usage is a nested Usage of another Usage, then this
         /// opposite property gives the single containing owningUsage. Otherwise,
         /// it is empty.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningUsage { get; set; }
+        public Identity OwningUsage { get; set; }
 
         /// <summary>
         /// The Definitions that type this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Definition { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Definition { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Usages that are features of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Usage { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Usage { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Usages of this Usage that are directed.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> DirectedUsage { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> DirectedUsage { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested Usages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedUsage { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedUsage { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ReferenceUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedReference { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedReference { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested AttributeUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedAttribute { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedAttribute { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested EnumerationUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedEnumeration { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedEnumeration { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested OccurrenceUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedOccurrence { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedOccurrence { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ItemUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedItem { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedItem { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested PartUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedPart { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedPart { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested PortUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedPort { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedPort { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ConnectionUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedConnection { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedConnection { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested FlowUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedFlow { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedFlow { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested InterfaceUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedInterface { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedInterface { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested AllocationUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedAllocation { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedAllocation { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ActionUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedAction { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedAction { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested StateUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedState { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedState { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested TransitionUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedTransition { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedTransition { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested CalculationUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedCalculation { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedCalculation { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ConstraintUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedConstraint { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedConstraint { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested RequirementUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedRequirement { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedRequirement { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ConcernUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedConcern { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedConcern { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested CaseUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedCase { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedCase { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested AnalysisCaseUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedAnalysisCase { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedAnalysisCase { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested VerificationCaseUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedVerificationCase { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedVerificationCase { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested UseCaseUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedUseCase { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedUseCase { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ViewUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedView { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedView { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested ViewpointUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedViewpoint { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedViewpoint { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested RenderingUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedRendering { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedRendering { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Nested MetadataUsages of this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> NestedMetadata { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> NestedMetadata { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Whether this Usage is a variation.
@@ -219,7 +219,7 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Type that owns this Feature, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningType { get; set; }
+        public Identity OwningType { get; set; }
 
         /// <summary>
         /// Whether the values of this Feature are unique.
@@ -234,22 +234,22 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Types of this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Type { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Type { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Redefinitions owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedRedefinition { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedRedefinition { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Subsettings owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedSubsetting { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedSubsetting { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The FeatureMembership that owns this Feature, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningFeatureMembership { get; set; }
+        public Identity OwningFeatureMembership { get; set; }
 
         /// <summary>
         /// Whether this Feature is composite.
@@ -264,22 +264,22 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Type that owns this Feature as an end Feature, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity EndOwningType { get; set; }
+        public Identity EndOwningType { get; set; }
 
         /// <summary>
         /// The Typings owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedTyping { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedTyping { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Types that feature this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> FeaturingType { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> FeaturingType { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The TypeFeaturings owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedTypeFeaturing { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedTypeFeaturing { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Whether this Feature is derived from other values.
@@ -289,17 +289,17 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Features chained together to form this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> ChainingFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> ChainingFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the FeatureInvertings owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedFeatureInverting { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedFeatureInverting { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the FeatureChainings owned by this Feature.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedFeatureChaining { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedFeatureChaining { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Whether this Feature represents a portion.
@@ -320,17 +320,17 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The ReferenceSubsetting owned by this Feature.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwnedReferenceSubsetting { get; set; }
+        public Identity OwnedReferenceSubsetting { get; set; }
 
         /// <summary>
         /// The target Feature of this Feature.
         /// </summary>
-        public MelteBex.WeltaTro.Identity FeatureTarget { get; set; }
+        public Identity FeatureTarget { get; set; }
 
         /// <summary>
         /// The cross Feature of this Feature, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity CrossFeature { get; set; }
+        public Identity CrossFeature { get; set; }
 
         /// <summary>
         /// The direction of this Feature.
@@ -340,37 +340,37 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The CrossSubsetting owned by this Feature.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwnedCrossSubsetting { get; set; }
+        public Identity OwnedCrossSubsetting { get; set; }
 
         /// <summary>
         /// All the Specializations owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedSpecialization { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedSpecialization { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The FeatureMemberships owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedFeatureMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedFeatureMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Features of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Feature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Feature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Features owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The input Features of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Input { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Input { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The output Features of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Output { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Output { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Whether a Type is abstract.
@@ -380,17 +380,17 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// All the Memberships inherited by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> InheritedMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> InheritedMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The end Features of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> EndFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> EndFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The end Features owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedEndFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedEndFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Whether this Type is sufficient.
@@ -400,7 +400,7 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Conjugator owned by this Type, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwnedConjugator { get; set; }
+        public Identity OwnedConjugator { get; set; }
 
         /// <summary>
         /// Whether this Type is conjugated.
@@ -410,102 +410,102 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The Features inherited by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> InheritedFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> InheritedFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Multiplicity of this Type, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity Multiplicity { get; set; }
+        public Identity Multiplicity { get; set; }
 
         /// <summary>
         /// The Types whose union defines this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> UnioningType { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> UnioningType { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Intersectings owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedIntersecting { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedIntersecting { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Types whose intersection defines this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> IntersectingType { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> IntersectingType { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Unionings owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedUnioning { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedUnioning { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Disjoinings owned by this type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedDisjoining { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedDisjoining { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the FeatureMemberships of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> FeatureMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> FeatureMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Types whose difference defines this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> DifferencingType { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> DifferencingType { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Differencings owned by this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedDifferencing { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedDifferencing { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the directed Features of this Type.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> DirectedFeature { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> DirectedFeature { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the Memberships of this Namespace.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Membership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Membership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the Imports owned by this Namespace.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedImport { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedImport { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The members of this Namespace.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Member { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Member { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The members owned by this Namespace.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedMember { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedMember { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Memberships owned by this Namespace.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the Memberships imported to this Namespace through Imports.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> ImportedMembership { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> ImportedMembership { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Membership that owns this Element, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningMembership { get; set; }
+        public Identity OwningMembership { get; set; }
 
         /// <summary>
         /// The Relationship that owns this Element, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningRelationship { get; set; }
+        public Identity OwningRelationship { get; set; }
 
         /// <summary>
         /// The Namespace that owns this Element, if any.
         /// </summary>
-        public MelteBex.WeltaTro.Identity OwningNamespace { get; set; }
+        public Identity OwningNamespace { get; set; }
 
         /// <summary>
         /// The identifier of this Element. It should be a globally unique
@@ -516,33 +516,33 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// All the Relationships owned by this Element.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedRelationship { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedRelationship { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Element of which this Element is a direct owner.
         /// </summary>
-        public MelteBex.WeltaTro.Identity Owner { get; set; }
+        public Identity Owner { get; set; }
 
         /// <summary>
         /// All the Elements directly owned by this Element.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedElement { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedElement { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// All the documentation Comments of this Element.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> Documentation { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> Documentation { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// The Annotations owned by this Element.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> OwnedAnnotation { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> OwnedAnnotation { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Any textual representations of this Element, not including
         /// documentation.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> TextualRepresentation { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> TextualRepresentation { get; set; } = Enumerable.Empty<Identity>();
 
         /// <summary>
         /// Further identifiers of this Element.
@@ -587,6 +587,6 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// <summary>
         /// The ItemDefinitions that define this Usage.
         /// </summary>
-        public IEnumerable<MelteBex.WeltaTro.Identity> ItemDefinition { get; set; } = Enumerable.Empty<MelteBex.WeltaTro.Identity>();
+        public IEnumerable<Identity> ItemDefinition { get; set; } = Enumerable.Empty<Identity>();
     }
 }

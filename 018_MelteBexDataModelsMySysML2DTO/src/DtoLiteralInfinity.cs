@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Serialization;
-using MelteBex.WeltaTro.Contracts.Core;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
 using MelteBex.WeltaTro.Contracts;
-using Identity = MelteBex.WeltaTro.Contracts.Identity;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

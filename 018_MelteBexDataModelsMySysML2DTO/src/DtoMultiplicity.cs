@@ -1,4 +1,3 @@
-using MelteBex.ModelTyping;
 using System;
 using System.Collections.Generic;
 using System.Linq;

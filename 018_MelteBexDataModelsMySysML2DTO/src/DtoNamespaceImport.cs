@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
-using MelteBex.WeltaTro.Contracts.Api.Data.Dtos;
-using MelteBex.WeltaTro.Contracts.Api.Data.References;
-using MelteBex.WeltaTro.Contracts.Api.Model;
-using MelteBex.WeltaTro.Contracts.Api.Model.MetaData;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

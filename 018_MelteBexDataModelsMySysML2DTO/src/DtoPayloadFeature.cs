@@ -1,8 +1,6 @@
-using MelteBex.ModelTyping;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.DataModels.MySysML2.DTO.Support;
 namespace MelteBex.DataModels.MySysML2.DTO
 {
     /// <summary>
@@ -16,7 +14,7 @@ namespace MelteBex.DataModels.MySysML2.DTO
     public class DtoPayloadFeature : IDtoBase
     {
 		// property: OwningType
-		public MelteBex.ModelTyping.Identity OwningType { get; set; }
+		public Identity OwningType { get; set; }
 		
 		
 		// property: IsUnique
@@ -28,13 +26,13 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: Type
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> type = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> type = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Every collection property below follows this shape: a backing field that starts as
 		/// Enumerable.Empty, plus a plain getter and setter. Comments on this property cover the
 		/// whole pattern.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Type
+		public System.Collections.Generic.IEnumerable<Identity> Type
 		{
 		   // Returns the stored sequence itself, not a snapshot. A caller that casts it back to a
 		   // mutable collection changes this record's state.
@@ -46,24 +44,24 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		   set { type = value; }
 		}
 		// property: OwnedRedefinition
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedRedefinition = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> ownedRedefinition = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Holds only the identities; the referenced elements must be resolved elsewhere.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedRedefinition
+		public System.Collections.Generic.IEnumerable<Identity> OwnedRedefinition
 		{
 		   get { return ownedRedefinition; }
 		   set { ownedRedefinition = value; }
 		}
 		// property: OwnedSubsetting
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedSubsetting = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedSubsetting
+		private System.Collections.Generic.IEnumerable<Identity> ownedSubsetting = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedSubsetting
 		{
 		   get { return ownedSubsetting; }
 		   set { ownedSubsetting = value; }
 		}
 		// property: OwningFeatureMembership
-		public MelteBex.ModelTyping.Identity OwningFeatureMembership { get; set; }
+		public Identity OwningFeatureMembership { get; set; }
 		
 		
 		// property: IsComposite
@@ -75,33 +73,33 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: EndOwningType
-		public MelteBex.ModelTyping.Identity EndOwningType { get; set; }
+		public Identity EndOwningType { get; set; }
 		
 		
 		// property: OwnedTyping
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedTyping = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> ownedTyping = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Kept separate from Type. Nothing here ensures that each owned typing's target also
 		/// appears in Type, so both must be filled.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedTyping
+		public System.Collections.Generic.IEnumerable<Identity> OwnedTyping
 		{
 		   get { return ownedTyping; }
 		   set { ownedTyping = value; }
 		}
 		// property: FeaturingType
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> featuringType = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> featuringType = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Set independently of OwnedTypeFeaturing below. Neither one is derived from the other.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> FeaturingType
+		public System.Collections.Generic.IEnumerable<Identity> FeaturingType
 		{
 		   get { return featuringType; }
 		   set { featuringType = value; }
 		}
 		// property: OwnedTypeFeaturing
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedTypeFeaturing = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedTypeFeaturing
+		private System.Collections.Generic.IEnumerable<Identity> ownedTypeFeaturing = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedTypeFeaturing
 		{
 		   get { return ownedTypeFeaturing; }
 		   set { ownedTypeFeaturing = value; }
@@ -111,27 +109,27 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: ChainingFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> chainingFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> chainingFeature = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// The order of the chain is whatever order the assigned sequence yields. The record
 		/// neither sorts nor removes duplicates, so callers that rely on order must assign an
 		/// ordered sequence.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ChainingFeature
+		public System.Collections.Generic.IEnumerable<Identity> ChainingFeature
 		{
 		   get { return chainingFeature; }
 		   set { chainingFeature = value; }
 		}
 		// property: OwnedFeatureInverting
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedFeatureInverting = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedFeatureInverting
+		private System.Collections.Generic.IEnumerable<Identity> ownedFeatureInverting = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedFeatureInverting
 		{
 		   get { return ownedFeatureInverting; }
 		   set { ownedFeatureInverting = value; }
 		}
 		// property: OwnedFeatureChaining
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedFeatureChaining = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedFeatureChaining
+		private System.Collections.Generic.IEnumerable<Identity> ownedFeatureChaining = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedFeatureChaining
 		{
 		   get { return ownedFeatureChaining; }
 		   set { ownedFeatureChaining = value; }
@@ -149,75 +147,75 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: OwnedReferenceSubsetting
-		public MelteBex.ModelTyping.Identity OwnedReferenceSubsetting { get; set; }
+		public Identity OwnedReferenceSubsetting { get; set; }
 		
 		
 		// property: FeatureTarget
-		public MelteBex.ModelTyping.Identity FeatureTarget { get; set; }
+		public Identity FeatureTarget { get; set; }
 		
 		
 		// property: CrossFeature
-		public MelteBex.ModelTyping.Identity CrossFeature { get; set; }
+		public Identity CrossFeature { get; set; }
 		
 		
 		// property: Direction
-		public MelteBex.ModelTyping.FeatureDirectionKind Direction { get; set; }
+		public FeatureDirectionKind Direction { get; set; }
 		
 		
 		// property: OwnedCrossSubsetting
-		public MelteBex.ModelTyping.Identity OwnedCrossSubsetting { get; set; }
+		public Identity OwnedCrossSubsetting { get; set; }
 		
 		
 		// property: OwnedSpecialization
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedSpecialization = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> ownedSpecialization = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Holds owned specializations of any kind, while OwnedRedefinition, OwnedSubsetting and
 		/// OwnedTyping are stored separately. An identity may appear in several of these lists, and
 		/// nothing removes the overlap.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedSpecialization
+		public System.Collections.Generic.IEnumerable<Identity> OwnedSpecialization
 		{
 		   get { return ownedSpecialization; }
 		   set { ownedSpecialization = value; }
 		}
 		// property: OwnedFeatureMembership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedFeatureMembership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedFeatureMembership
+		private System.Collections.Generic.IEnumerable<Identity> ownedFeatureMembership = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedFeatureMembership
 		{
 		   get { return ownedFeatureMembership; }
 		   set { ownedFeatureMembership = value; }
 		}
 		// property: Feature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> feature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> feature = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Feature and OwnedFeature are independent lists. Filling one does not populate the other.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Feature
+		public System.Collections.Generic.IEnumerable<Identity> Feature
 		{
 		   get { return feature; }
 		   set { feature = value; }
 		}
 		// property: OwnedFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedFeature
+		private System.Collections.Generic.IEnumerable<Identity> ownedFeature = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedFeature
 		{
 		   get { return ownedFeature; }
 		   set { ownedFeature = value; }
 		}
 		// property: Input
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> input = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> input = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Input and Output are separate from Direction and DirectedFeature. Changing Direction
 		/// does not move identities between these lists.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Input
+		public System.Collections.Generic.IEnumerable<Identity> Input
 		{
 		   get { return input; }
 		   set { input = value; }
 		}
 		// property: Output
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> output = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Output
+		private System.Collections.Generic.IEnumerable<Identity> output = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> Output
 		{
 		   get { return output; }
 		   set { output = value; }
@@ -227,26 +225,26 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: InheritedMembership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> inheritedMembership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> inheritedMembership = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Inherited entries are stored as given; nothing here computes them from the
 		/// specializations.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> InheritedMembership
+		public System.Collections.Generic.IEnumerable<Identity> InheritedMembership
 		{
 		   get { return inheritedMembership; }
 		   set { inheritedMembership = value; }
 		}
 		// property: EndFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> endFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> EndFeature
+		private System.Collections.Generic.IEnumerable<Identity> endFeature = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> EndFeature
 		{
 		   get { return endFeature; }
 		   set { endFeature = value; }
 		}
 		// property: OwnedEndFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedEndFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedEndFeature
+		private System.Collections.Generic.IEnumerable<Identity> ownedEndFeature = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedEndFeature
 		{
 		   get { return ownedEndFeature; }
 		   set { ownedEndFeature = value; }
@@ -256,7 +254,7 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: OwnedConjugator
-		public MelteBex.ModelTyping.Identity OwnedConjugator { get; set; }
+		public Identity OwnedConjugator { get; set; }
 		
 		
 		// property: IsConjugated
@@ -264,150 +262,150 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: InheritedFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> inheritedFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> inheritedFeature = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Like InheritedMembership, this is a stored value, so it can drift from the rest of the
 		/// record if only one side is updated.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> InheritedFeature
+		public System.Collections.Generic.IEnumerable<Identity> InheritedFeature
 		{
 		   get { return inheritedFeature; }
 		   set { inheritedFeature = value; }
 		}
 		// property: Multiplicity
-		public MelteBex.ModelTyping.Identity Multiplicity { get; set; }
+		public Identity Multiplicity { get; set; }
 		
 		
 		// property: UnioningType
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> unioningType = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> unioningType = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// The set-operation lists (unioning, intersecting, differencing) each keep their owned
 		/// relationships and their target types in separate properties. Both halves need to be
 		/// assigned.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> UnioningType
+		public System.Collections.Generic.IEnumerable<Identity> UnioningType
 		{
 		   get { return unioningType; }
 		   set { unioningType = value; }
 		}
 		// property: OwnedIntersecting
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedIntersecting = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedIntersecting
+		private System.Collections.Generic.IEnumerable<Identity> ownedIntersecting = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedIntersecting
 		{
 		   get { return ownedIntersecting; }
 		   set { ownedIntersecting = value; }
 		}
 		// property: IntersectingType
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> intersectingType = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> IntersectingType
+		private System.Collections.Generic.IEnumerable<Identity> intersectingType = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> IntersectingType
 		{
 		   get { return intersectingType; }
 		   set { intersectingType = value; }
 		}
 		// property: OwnedUnioning
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedUnioning = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedUnioning
+		private System.Collections.Generic.IEnumerable<Identity> ownedUnioning = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedUnioning
 		{
 		   get { return ownedUnioning; }
 		   set { ownedUnioning = value; }
 		}
 		// property: OwnedDisjoining
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedDisjoining = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedDisjoining
+		private System.Collections.Generic.IEnumerable<Identity> ownedDisjoining = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedDisjoining
 		{
 		   get { return ownedDisjoining; }
 		   set { ownedDisjoining = value; }
 		}
 		// property: FeatureMembership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> featureMembership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> FeatureMembership
+		private System.Collections.Generic.IEnumerable<Identity> featureMembership = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> FeatureMembership
 		{
 		   get { return featureMembership; }
 		   set { featureMembership = value; }
 		}
 		// property: DifferencingType
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> differencingType = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> differencingType = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// The order of differencing types is kept only as far as the assigned sequence keeps it.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> DifferencingType
+		public System.Collections.Generic.IEnumerable<Identity> DifferencingType
 		{
 		   get { return differencingType; }
 		   set { differencingType = value; }
 		}
 		// property: OwnedDifferencing
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedDifferencing = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedDifferencing
+		private System.Collections.Generic.IEnumerable<Identity> ownedDifferencing = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedDifferencing
 		{
 		   get { return ownedDifferencing; }
 		   set { ownedDifferencing = value; }
 		}
 		// property: DirectedFeature
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> directedFeature = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> DirectedFeature
+		private System.Collections.Generic.IEnumerable<Identity> directedFeature = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> DirectedFeature
 		{
 		   get { return directedFeature; }
 		   set { directedFeature = value; }
 		}
 		// property: Membership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> membership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> membership = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Membership, OwnedMembership and ImportedMembership are stored separately. The record
 		/// does not check that the owned and imported lists together make up Membership.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Membership
+		public System.Collections.Generic.IEnumerable<Identity> Membership
 		{
 		   get { return membership; }
 		   set { membership = value; }
 		}
 		// property: OwnedImport
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedImport = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedImport
+		private System.Collections.Generic.IEnumerable<Identity> ownedImport = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedImport
 		{
 		   get { return ownedImport; }
 		   set { ownedImport = value; }
 		}
 		// property: Member
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> member = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> member = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Member is independent of OwnedMember and of the membership lists above.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Member
+		public System.Collections.Generic.IEnumerable<Identity> Member
 		{
 		   get { return member; }
 		   set { member = value; }
 		}
 		// property: OwnedMember
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedMember = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedMember
+		private System.Collections.Generic.IEnumerable<Identity> ownedMember = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedMember
 		{
 		   get { return ownedMember; }
 		   set { ownedMember = value; }
 		}
 		// property: OwnedMembership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedMembership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedMembership
+		private System.Collections.Generic.IEnumerable<Identity> ownedMembership = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedMembership
 		{
 		   get { return ownedMembership; }
 		   set { ownedMembership = value; }
 		}
 		// property: ImportedMembership
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> importedMembership = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ImportedMembership
+		private System.Collections.Generic.IEnumerable<Identity> importedMembership = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> ImportedMembership
 		{
 		   get { return importedMembership; }
 		   set { importedMembership = value; }
 		}
 		// property: OwningMembership
-		public MelteBex.ModelTyping.Identity OwningMembership { get; set; }
+		public Identity OwningMembership { get; set; }
 		
 		
 		// property: OwningRelationship
-		public MelteBex.ModelTyping.Identity OwningRelationship { get; set; }
+		public Identity OwningRelationship { get; set; }
 		
 		
 		// property: OwningNamespace
-		public MelteBex.ModelTyping.Identity OwningNamespace { get; set; }
+		public Identity OwningNamespace { get; set; }
 		
 		
 		// property: ElementId
@@ -415,47 +413,47 @@ namespace MelteBex.DataModels.MySysML2.DTO
 		
 		
 		// property: OwnedRelationship
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedRelationship = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> ownedRelationship = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// OwnedRelationship and OwnedElement are separate lists with no link between them.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedRelationship
+		public System.Collections.Generic.IEnumerable<Identity> OwnedRelationship
 		{
 		   get { return ownedRelationship; }
 		   set { ownedRelationship = value; }
 		}
 		// property: Owner
-		public MelteBex.ModelTyping.Identity Owner { get; set; }
+		public Identity Owner { get; set; }
 		
 		
 		// property: OwnedElement
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedElement = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedElement
+		private System.Collections.Generic.IEnumerable<Identity> ownedElement = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedElement
 		{
 		   get { return ownedElement; }
 		   set { ownedElement = value; }
 		}
 		// property: Documentation
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> documentation = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
+		private System.Collections.Generic.IEnumerable<Identity> documentation = System.Linq.Enumerable.Empty<Identity>();
 		/// <summary>
 		/// Documentation, OwnedAnnotation and TextualRepresentation hold identities of separate
 		/// elements, not the text itself.
 		/// </summary>
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> Documentation
+		public System.Collections.Generic.IEnumerable<Identity> Documentation
 		{
 		   get { return documentation; }
 		   set { documentation = value; }
 		}
 		// property: OwnedAnnotation
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> ownedAnnotation = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> OwnedAnnotation
+		private System.Collections.Generic.IEnumerable<Identity> ownedAnnotation = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> OwnedAnnotation
 		{
 		   get { return ownedAnnotation; }
 		   set { ownedAnnotation = value; }
 		}
 		// property: TextualRepresentation
-		private System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> textualRepresentation = System.Linq.Enumerable.Empty<MelteBex.ModelTyping.Identity>();
-		public System.Collections.Generic.IEnumerable<MelteBex.ModelTyping.Identity> TextualRepresentation
+		private System.Collections.Generic.IEnumerable<Identity> textualRepresentation = System.Linq.Enumerable.Empty<Identity>();
+		public System.Collections.Generic.IEnumerable<Identity> TextualRepresentation
 		{
 		   get { return textualRepresentation; }
 		   set { textualRepresentation = value; }

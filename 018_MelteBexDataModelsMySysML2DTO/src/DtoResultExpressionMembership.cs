@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.MySysML2;
-using MelteBex.DataModels.MySysML2.ModelTyping;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {   public class DtoResultExpressionMembership : IDtoBase

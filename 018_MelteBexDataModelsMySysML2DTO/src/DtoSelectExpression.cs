@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.Json.Serialization;
 using MelteBex.DataModels.MySysML2.DTO;
-using MelteBex.WeltaTro.ModelTyping;
 using Microsoft.Extensions.Logging;
 
 namespace MelteBex.DataModels.MySysML2.DTO

@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.DataModels.WeltaTro.MetaData.Adapter;
-using MelteBex.WeltaTro.ModelTypingBase;
-using static MelteBex.DataModels.WeltaTro.MetaData.Adapter.DataMappingExtension;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -1,4 +1,3 @@
-using MelteBex.DataModels.WeltaTro.ModelTyping.Common;
 namespace MelteBex.DataModels.MySysML2.DTO;
 
 /// <summary>

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.WeltaTro.ModelTyping;
-using MelteBex.WeltaTro.ModelTyping.Interactions;
 using Microsoft.Extensions.Logging;
 using Nito.AsyncEx;
 using WeltaTroContracts = MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro;
-using MelteBex.WeltaTro.ModelTyping.Basics;
-using MelteBex.WeltaTro.ModelTyping.Predefined;
-using MelteBex.WeltaTro.Triggering;
 
 
 namespace MelteBex.DataModels.MySysML2.DTO

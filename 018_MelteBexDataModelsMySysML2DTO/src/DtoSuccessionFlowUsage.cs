@@ -104,11 +104,11 @@ namespace MelteBex.DataModels.MySysML2.DTO
             
         /// <summary>
         /// This field has no initializer, so it starts at the zero value of
-        /// Kerml.FeatureDirectionKind. That is whichever member is declared as zero, or an unnamed
+        /// FeatureDirectionKind. That is whichever member is declared as zero, or an unnamed
         /// zero if none is. A DTO whose Direction was never set cannot be told apart from one
         /// explicitly set to that zero member.
         /// </summary>
-        private Kerml.FeatureDirectionKind direction;
+        private FeatureDirectionKind direction;
             
         private Identity ownedCrossSubsetting;
             
@@ -320,10 +320,10 @@ namespace MelteBex.DataModels.MySysML2.DTO
         private bool isIndividual;
             
         /// <summary>
-        /// Like direction, this field starts at the zero value of Kerml.PortionKind, so "never set"
+        /// Like direction, this field starts at the zero value of PortionKind, so "never set"
         /// and "set to the zero member" look the same to a reader.
         /// </summary>
-        private Kerml.PortionKind portionKind;
+        private PortionKind portionKind;
             
         /// <summary>
         /// Every collection setter stores the reference it is given, without copying, filtering or
@@ -813,7 +813,7 @@ namespace MelteBex.DataModels.MySysML2.DTO
         /// Direction is stored as assigned. Nothing here checks it against Input, Output or
         /// DirectedFeature.
         /// </summary>
-        public Kerml.FeatureDirectionKind Direction
+        public FeatureDirectionKind Direction
         {
             get
             {
@@ -2125,10 +2125,10 @@ namespace MelteBex.DataModels.MySysML2.DTO
         }
         
         /// <summary>
-        /// PortionKind returns the zero member of Kerml.PortionKind until assigned, so readers
+        /// PortionKind returns the zero member of PortionKind until assigned, so readers
         /// cannot rely on it to tell whether the sender supplied a value.
         /// </summary>
-        public Kerml.PortionKind PortionKind
+        public PortionKind PortionKind
         {
             get
             {

@@ -4,7 +4,6 @@ using MelteBex.WeltaTro;
 
 using System.Linq;
 using MelteBex.DataModels.MySysML2;
-using MelteBex.DataModels.MySysML2.Metadata.Classes;
 using MelteBex.DataModels.MySysML2.DTO;
 using System.Collections;
 

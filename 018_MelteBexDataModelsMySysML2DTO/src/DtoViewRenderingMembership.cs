@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelteBex.WeltaTro.DataModels.Foundation.KerML.Expressions;
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -43,7 +43,7 @@ public class GitIntegrationTests
       var theirModel = Path.Combine(theirs, "model.qeax");
       Assert.True(git.IsUpToDate(theirModel).IsUpToDate);
 
-      File.WriteAllText(model, "v2");
+      File.WriteAllText(model, "version 2");
       git.Commit(model, "second");
       git.Push(model);
 
@@ -51,7 +51,7 @@ public class GitIntegrationTests
       Assert.True(check.IsSuccess);
       Assert.False(check.IsUpToDate);
       var upstream = git.GetLastCommittedVersion(theirModel, true);
-      Assert.Equal("v2", File.ReadAllText(upstream.FilePath));
+      Assert.Equal("version 2", File.ReadAllText(upstream.FilePath));
       Assert.Equal("v1", File.ReadAllText(git.GetLastCommittedVersion(theirModel).FilePath));
    }
 }

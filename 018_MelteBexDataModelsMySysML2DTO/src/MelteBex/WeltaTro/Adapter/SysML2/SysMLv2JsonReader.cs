@@ -94,8 +94,8 @@ public partial class SysMLv2JsonReader : ReaderBase
         {
             null => string.Empty,
             Identity id => GetId(id),
-            IEnumerable<string> stringList => string.Join(";", stringList),
-            IEnumerable<Identity> idList => string.Join(";", idList.Select(GetId)),
+            IEnumerable<string> stringList => stringList.ToStringWithDelimiters(),
+            IEnumerable<Identity> idList => idList.Select(GetId).ToStringWithDelimiters(),
             _ => attributeValue.ToInvariantString()
         };
 

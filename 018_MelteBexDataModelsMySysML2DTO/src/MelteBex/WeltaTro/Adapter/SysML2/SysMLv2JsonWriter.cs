@@ -49,8 +49,8 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
         {
             // The same version on both sides means no changes, so no file is written or touched.
             if (from == to) return new HashSet<Identifier>();
-            var maybeNewFrom = from == repository.EmptyModel ? null : new ReadOnlySelectiveView(repository, from);
-            var newTo = new ReadOnlySelectiveView(repository, to);
+            var maybeNewFrom = from == repository.EmptyModel ? null : new ReadOnlySelectiveView(repository, from, ReferenceConstraints.AllConstraints);
+            var newTo = new ReadOnlySelectiveView(repository, to, ReferenceConstraints.AllConstraints);
 
             // Only full saves go through: any starting version other than the empty model asks for
             // a delta, which throws before anything is written.
@@ -98,7 +98,7 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
 
             // The type is looked up under a qualified name, so "PartUsage" becomes
             // "SysML::PartUsage". A null here drops the object from the output.
-            var dto = DtoFactory.CreateInstance("SysML::" + sysMLTypeString);
+            var dto = DtoFactory.CreateInstance("Dto" + sysMLTypeString);
             if (dto is null) return null;
 
             // Cache these outside the property loop
@@ -107,7 +107,7 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
 
             foreach (PropertyInfo prop in properties)
             {
-                var sysMLProperty = umtObject.GetProperty(prop.Name);
+                var sysMLProperty = umtObject.PropertyBag.FirstOrDefault(p => p.Name == prop.Name);
 
                 // Properties the object lacks or leaves without a value keep the DTO's default.
                 if (sysMLProperty.Name == null || sysMLProperty.Value == null) continue;

@@ -157,7 +157,7 @@ public static class SysmlStreamReadWrite
 
             // Scenario 1: Top-level array of objects, each { "IDtoType": { fields } }
             // Extract the inner object that contains discriminator property IDtoType.
-            if (doc.TryGetProperty("IDtoType", out var innerProperty)) { doc = innerProperty; }
+            if (doc.TryGetProperty("IDtoType", out var innerProperty) && innerProperty.ValueKind == JsonValueKind.Object) { doc = innerProperty; }
 
             // Primary Check: Does it have the SysML Discriminator Property?
             if (!doc.TryGetProperty("IDtoType", out var lTypeProperty))
@@ -221,14 +221,14 @@ public static class SysmlStreamReadWrite
         /// consistent with each other.
         /// </summary>
         private string StripPrefix(string name) =>
-            name.StartsWith("IDto") ? name.Substring(3) : name;
+            name.StartsWith("Dto") ? name.Substring(3) : name;
 
         private static void WriteObjectWithElementId(Utf8JsonWriter writer, string typeName, JsonElement root)
         {
             writer.WriteStartObject();
             // typeName is written before the copied fields, so it always comes first in the
             // object.
-            writer.WriteString("typeName", typeName);
+            writer.WriteString("IDtoType", typeName);
             foreach (JsonProperty prop in root.EnumerateObject())
             {
                 prop.WriteTo(writer);
