@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using System.Data;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.WeltaTro.MetaData;

@@ -44,8 +44,8 @@ internal interface ITableCacheWriter
 {
   string ProviderName { get; }
   MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory.ISqlFactory SqlFactory { get; }
-  void CacheTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, RecordStoreReader reader);
-  void RestoreTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, RecordStoreReader reader);
+  void CacheTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, MelteBex.WeltaTro.Adapter.ReadEaDB.IEaDbReader reader);
+  void RestoreTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, MelteBex.WeltaTro.Adapter.ReadEaDB.IEaDbReader reader);
 }
 
 internal interface IHasIdentifier

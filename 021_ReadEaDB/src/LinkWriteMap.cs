@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Adapters;
 using System.Data;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Contracts;

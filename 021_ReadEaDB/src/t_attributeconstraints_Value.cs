@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Adapters;
 using System.Collections.Generic;
 using System.Data;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
@@ -39,6 +40,8 @@ internal record struct ConstraintKey : ElementKey2
 internal struct ConstraintRecord : IConstraintRecord
 {
     public string Id { get; set; }
+
+    string IConstraintRecord.Value => Id;
 
     public string attributeName;
 

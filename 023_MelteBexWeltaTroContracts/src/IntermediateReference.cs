@@ -231,6 +231,8 @@ public class IntermediateReference : IEquatable<IntermediateReference>, ICompara
         /// </summary>
         private static readonly Dictionary<string, ReferenceConstraints> _defaults = new()
         {
+            // Ownership (the views' parent link): one owner, so setting it moves the element.
+            { "~Owning", ReferenceConstraints.SingleTarget },
             { DefaultProfile.US_AGGREGATION, ReferenceConstraints.ExistentialExistence | ReferenceConstraints.Update | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature },
             { DefaultProfile.US_ALLOC, ReferenceConstraints.SingleReference },
             { DefaultProfile.US_ANCHOR, ReferenceConstraints.ReverseUpdate | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature | ReferenceConstraints.RequiredForUpdate },

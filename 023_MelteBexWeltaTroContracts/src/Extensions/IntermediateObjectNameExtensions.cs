@@ -21,6 +21,11 @@ namespace MelteBex.WeltaTro.Contracts.Extensions
             return obj.GetPropertyValue(name, string.Empty, defaultValue);
         }
 
+        public static string GetPropertyValue(this IReadOnlyIntermediateObject obj, string name)
+        {
+            return obj.GetPropertyValue(name, string.Empty);
+        }
+
         public static T GetPropertyValue<T>(this IReadOnlyIntermediateObject obj, string name)
         {
             return obj.GetPropertyValue<T>(name, string.Empty);

@@ -421,7 +421,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             // The buffer may be longer than the shortcut signature, which has 15 bytes. Take(16)
             // can therefore never equal ShortcutHeader, so this branch matches only if the
             // signature length and HeaderLength agree.
-            if (header.Take(HeaderLength).SequenceEqual(ShortcutHeader))
+            if (header.Take(ShortcutHeader.Length).SequenceEqual(ShortcutHeader))
             {
                 StreamReader reader = new StreamReader(stream);
 
@@ -624,8 +624,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             else if (isQea || isQeax)
             {
                 connectionInfotmp = TranslateFilepath(connectionInfotmp, connectionString);
-                connectionInfotmp.ProviderName = "System.Data.OleDb";
-                connectionInfotmp.ConnectionString = "Provider=QOLEDB.6.40.x64.v3;Data Source=" + connectionInfotmp.FileNameAsDataSource() + ";Driver=QODBC.x64.bin;QEFileType=21;";
+                // qea and qeax are SQLite files, opened with System.Data.SQLite (CreateSqliteConnection).
+                connectionInfotmp.ProviderName = PROVIDERNAME_SQLITE;
+                connectionInfotmp.ConnectionString = "Data Source=" + connectionInfotmp.FileNameAsDataSource();
             }
             else
             {
@@ -928,7 +929,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 CheckForInvalidCharacters(fileInfo.DirectoryName, Path.GetInvalidPathChars(), "Path");
                 CheckForInvalidCharacters(fileInfo.Name, Path.GetInvalidFileNameChars(), "File name");
 
-                if (FileTypeRegex.IsMatch(fileInfo.FullName))
+                if (!FileTypeRegex.IsMatch(fileInfo.FullName))
                 {
                     throw new NotSupportedException("Unsupported file. Currently supported filetypes are: 'eap', 'eapx', 'qea', 'qeax', 'feap', and 'lqea'.");
                 }

@@ -21,13 +21,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
     /// Base for readers that load a repository database into the model store through one table
     /// reader per table. All table readers share the single SqlFactory built in the constructor.
     /// </summary>
-    public abstract class EaDbReaderBase : ReaderBase
+    public abstract class EaDbReaderBase : ReaderBase, IEaDbReader
     {
-        private static readonly Logger Log = LogManager.GetCurrentClassLogger();
+        private static readonly Logger Log = NLog.LogManager.GetCurrentClassLogger();
         private List<Identifier> _cachedRootElementIdentifiers;
         private bool _disposed;
 
-        protected ISqlFactory SqlFactory;
+        public ISqlFactory SqlFactory { get; protected set; }
 
         protected internal readonly PackagesTableReader PackageTableReader;
         protected internal readonly StereotypesTableReader StereotypesTableReader;
@@ -199,7 +199,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             VirtualObjects.SetFlag(builder, TaggedValueReading.FlagIntroduced);
             builder.SetUmlType(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Comment);
             builder.AddOrUpdateInfoTag(TaggedValueReading.EaType, AllEaTypes.Note.ToInvariantString());
-            elementBuilder.AddTaggedValue(TaggedValueReading.VirtualObjectContent, content);
+            elementBuilder.AddTag(TaggedValueReading.VirtualObjectContent, content);
 
             // reference
             AddIntermediateReference(new IntermediateReference(elementBuilder.Identifier, parent, TaggedValueReading.Children));
@@ -223,6 +223,65 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             return ModelStore.AddOrUpdate(intermediateObject);
         }
 
+        /// <summary>
+        /// Records an error of a row of <paramref name="tableName"/> read from <paramref name="dataSource"/>.
+        /// </summary>
+        internal void AddError(Identifier identifier, IErrorInfo errorInfo, string dataSource, string tableName)
+        {
+            AddError(identifier, errorInfo);
+            Log.Warn("{0} in {1} of {2}: {3}", identifier?.Id, tableName, dataSource, errorInfo.ErrorMessage);
+        }
+
+        // The table readers name adding an object or a reference in several ways; all of them add or
+        // update the object (result: false when it was already stored) or add the reference.
+        internal void AddErrorToSequence(Identifier identifier, IErrorInfo errorInfo, string dataSource, string tableName) => AddError(identifier, errorInfo, dataSource, tableName);
+        internal void AddReferenceError(Identifier identifier, IErrorInfo errorInfo, string dataSource, string tableName) => AddError(identifier, errorInfo, dataSource, tableName);
+        internal bool AddIntermediateObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool AddIntermediateObjectAsync(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool AddIntermediateObjectToModel(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool AddModelElement(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool AddObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool StoreIntermediateObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool SubmitIntermediateObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool PutObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool InsertIntoModelStore(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool TryAddObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool TryAddEntry(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal bool TryAddModelStoreObject(IIntermediateObject o) => AddIntermediateObjectOrUpdate(o);
+        internal IIntermediateObject GetFromModelStore(Identifier identifier) => GetIntermediateObject(identifier);
+        internal void AddReference(IntermediateReference r) => AddIntermediateReference(r);
+        internal void RegisterReference(IntermediateReference r) => AddIntermediateReference(r);
+        internal void RegisterReferenceCached(IntermediateReference r) => AddIntermediateReference(r);
+        internal void UpsertIntermediateReference(IntermediateReference r) => AddIntermediateReference(r);
+        internal void SubmitIntermediateReference(IntermediateReference r) => AddIntermediateReference(r);
+        internal void AddIntermediateReferenceAsync(IntermediateReference r) => AddIntermediateReference(r);
+        internal void InsertIntoReferenceStore(IntermediateReference r) => AddIntermediateReference(r);
+
+        /// <summary>
+        /// Whether the database has the table (or view); a failing query counts as absent.
+        /// </summary>
+        public bool IsTablePresent(string tableName)
+        {
+            try
+            {
+                using var command = SqlFactory.DbConnection.CreateCommand();
+                command.CommandText = SqlFactory.ProvideSqlStatement(SqlStatements.CheckTablePresenceSafe, false);
+                var parameter = command.CreateParameter();
+                parameter.ParameterName = "@TableName";
+                parameter.Value = tableName;
+                command.Parameters.Add(parameter);
+                return Convert.ToInt64(command.ExecuteScalar(), System.Globalization.CultureInfo.InvariantCulture) > 0;
+            }
+            catch (DbException)
+            {
+                return false;
+            }
+        }
+
+        public string ReadBinaryData(System.Data.IDataReader reader, int ordinal) => DocumentTableReader.ReadBinaryData(reader, ordinal);
+
+        public byte[] ReadBinaryDataRaw(System.Data.IDataReader reader, int ordinal) => DocumentTableReader.ReadBinaryDataRaw(reader, ordinal);
+
         internal void AddIntermediateReference(IntermediateReference intermediateReference)
         {
             // A reference with a null or empty end is logged with a placeholder for the missing
@@ -237,7 +296,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             var isValid = true;
             // For a RemovePairSymmetric reference, only one outgoing reference per group name is
             // kept for a source. The first one stored wins and any later one is dropped.
-            if (intermediateReference.Constraints.HasFlag(Constraint.RemovePairSymmetric))
+            if (intermediateReference.Constraints.HasFlag(ReferenceConstraints.SingleReference))
             {
                 var symmetricPair = ModelStore.OutEdges(intermediateReference.Source)
                     .FirstOrDefault(x => x.GroupName == intermediateReference.GroupName);

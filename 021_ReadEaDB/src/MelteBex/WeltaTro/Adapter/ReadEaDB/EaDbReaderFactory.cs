@@ -3,16 +3,18 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB;
 public class EaDbReaderFactory
 {
     /// <summary>
-    /// Each factory method returns a new reader over the given provider name and connection.
+    /// Each factory method returns a new reader over the given provider name and connection. The reader
+    /// built here is EaDbWholeModelReader (UML and SysML parts together); the part readers of the
+    /// other generation (WholeModelReader, UmlModelReader, SysMlModelReader) are not built.
     /// </summary>
     public static IEaDbReader WholeModel(string provider, DbConnection dbConnection)
     {
-        return new WholeModelReader(provider, dbConnection);
+        return new EaDbWholeModelReader(provider, dbConnection);
     }
 
     public static IEaDbReader UmlModel(string provider, DbConnection dbConnection)
     {
-        return new UmlModelReader(provider, dbConnection);
+        return new EaDbWholeModelReader(provider, dbConnection);
     }
 
     /// <summary>
@@ -20,6 +22,6 @@ public class EaDbReaderFactory
     /// </summary>
     public static IEaDbReader SysMLModel(string provider, DbConnection dbConnection)
     {
-        return new SysMlModelReader(provider, dbConnection);
+        return new EaDbWholeModelReader(provider, dbConnection);
     }
 }

@@ -145,7 +145,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
 
             // Resolution runs single-threaded, after all reads, in this fixed order.
             // AddVirtualObjects comes last so it sees the fully linked cache.
-            PackageTableReader.PostForceReadPackages(tableData, this);
+            PackageTableReader.ResolveParentIdTriggers(tableData, this);
             StereotypesTableReader.ResolveIdToGuidReferencesUsingCache(tableData, this);
             ObjectsTableReader.ResolveIdToGuidReferencesUsingCache(tableData, this);
             ObjectTagsTableReader.ResolveIdToGuidReferencesUsingCache(tableData, this);

@@ -91,7 +91,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                     // An element to be created that already has a stored identifier becomes a
                     // change request against that identifier, carrying the element's property bag,
                     // references and owner guid.
-                    var taskReplacement = new PropertyWriteTask(TaskType.ChangeRequested, umlIdentifier, task.MetaInfo, task.IntermediateObject.PropertyBag, task.IntermediateReferences, task.IntermediateObjectOwnerGuid);
+                    var taskReplacement = new PropertyWriteTask(TaskType.Update, umlIdentifier, task.MetaInfo, task.IntermediateObject.PropertyBag, task.IntermediateReferences, task.IntermediateObjectOwnerGuid);
                     updateTasks.Add(taskReplacement);
                     // The task is removed only after its replacement has been added to the update
                     // set.
@@ -113,7 +113,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 {
                     // Property updates keep their properties and references but get an empty owner
                     // guid.
-                    var taskReplacement = new PropertyWriteTask(TaskType.ChangeRequested, umlIdentifier, task.MetaInfo, task.IntermediateProperties, task.IntermediateReferences, Identifier.Empty);
+                    var taskReplacement = new PropertyWriteTask(TaskType.Update, umlIdentifier, task.MetaInfo, task.IntermediateProperties, task.IntermediateReferences, Identifier.Empty);
                     updateTasks.Add(taskReplacement);
                     updateTasks.Remove(task);
                 }
@@ -131,7 +131,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 // delete task with the record's Ugid as identifier.
                 foreach (var record in fixer.GetValues(key))
                 {
-                    var replacementTask = new ElementWriteTask(TaskType.DeleteRequested, Identifier.Create(record.Ugid),
+                    var replacementTask = new ElementWriteTask(TaskType.Delete, Identifier.Create(record.Value),
                         elementTask.MetaInfo, elementTask.IntermediateObject, elementTask.IntermediateReferences,
                         elementTask.IntermediateObjectOwnerGuid);
 

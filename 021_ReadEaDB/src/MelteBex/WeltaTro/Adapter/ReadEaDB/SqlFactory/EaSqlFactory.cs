@@ -153,5 +153,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
     t_objectsysml,
     t_elementsysml,
     t_propsysml,
+    t_xref_FindTableEntriesWhichHaveReferenceTo,
+    t_xref_TaggedValuesSupport,
+    UpdateTableReader_Notes,
+    UpdateTableReader_ScanAnyTable,
   }
 }

@@ -851,7 +851,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			// default type means commands run without it.
 			if (Transaction != null)
 			{
-				if (Transaction.Type != default(TransactionType))
+				if (Transaction.Type != default(EaDbTransaction.TransactionType))
 				{
 					retVal.Transaction = Transaction.DbTransaction;
 				}
@@ -875,7 +875,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 
 			if (Transaction != null)
 			{
-				if (Transaction.Type != default(TransactionType))
+				if (Transaction.Type != default(EaDbTransaction.TransactionType))
 				{
 					retVal.Transaction = Transaction.DbTransaction;
 				}
@@ -924,6 +924,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 		/// </summary>
 		public ResolveValue ResolveDbIdsForOwnerGuid(string guid, EaTable table, bool nullRetValExpected)
 		{
+			// Callers name tables by their marker members (Object, Package...); the statements are keyed by the t_* tables.
+			table = table switch
+			{
+				EaTable.Object => EaTable.t_object, EaTable.Package => EaTable.t_package, EaTable.Diagram => EaTable.t_diagram,
+				EaTable.Connector => EaTable.t_connector, EaTable.Attribute => EaTable.t_attribute, EaTable.Operation => EaTable.t_operation,
+				_ => table
+			};
 			ResolveValue retVal;
 			if (TryGetCachedResolveValue(guid, table, out retVal))
 			{
@@ -1047,8 +1054,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			{
 				return SqlStatementDictionary[statement];
 			}
-			return this.EaDbFilter.AppendFilter(statement, SqlStatementDictionary[statement]);
+			// The table reads keep their condition in a "WHERE {0}" slot; reading all rows fills it
+			// with 1=1. Other {0} slots (guid lookups) are left to their callers.
+			return this.EaDbFilter.AppendFilter(statement, WhereSlot.Replace(SqlStatementDictionary[statement], "WHERE 1=1"));
 		}
+
+		private static readonly System.Text.RegularExpressions.Regex WhereSlot = new System.Text.RegularExpressions.Regex(@"\bWHERE\s+\{0\}", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
 		public abstract string EscapeReservedKeyWord(string columnName, string tableName = "");
 

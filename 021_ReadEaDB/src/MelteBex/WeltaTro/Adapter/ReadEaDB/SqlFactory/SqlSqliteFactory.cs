@@ -45,7 +45,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
             SqlStatementDictionary[SqlStatements.t_xref_TaggedValuesSupport] =
                 $@"SELECT COUNT(*) FROM t_xref WHERE Name = 'TaggedValuesSupport' AND (Behavior = '{EscapeReservedKeyWord("useEnumeration_Ref000")}' OR Behavior = '{EscapeReservedKeyWord("useEnumeration_Ref004")}')";
 
-            SqlStatementDictionary[SqlStatements.t_attribute_GetGuidById] = $"SELECT TOP 1 Object_ID FROM {EscapeReservedKeyWord("t_attribute")} WHERE ea_guid = @param1";
+            SqlStatementDictionary[SqlStatements.t_attribute_GetGuidById] = $"SELECT Object_ID FROM {EscapeReservedKeyWord("t_attribute")} WHERE ea_guid = @param1 LIMIT 1";
             SqlStatementDictionary[SqlStatements.GetObjectIdByPackageGuid] = IntermediateTypes.GetObjectIdByPackageGuidSqlite;
             SqlStatementDictionary[SqlStatements.ObjectRequiresTableReader] = "SELECT o.* FROM t_object o WHERE EXISTS (SELECT 0 FROM t_connector connectors WHERE (o.Object_ID = connectors.Start_Object_ID or o.Object_ID = connectors.End_Object_ID) AND connectors.Connector_Type = 'Package') or EXISTS (SELECT 0 FROM t_diagramobjects dobjects WHERE o.Object_ID = dobjects.Object_ID AND EXISTS(SELECT 0 FROM t_diagramlinks dlinks WHERE dlinks.DiagramID = dobjects.Diagram_ID AND dlinks.ConnectorID in (SELECT connectors2.Connector_ID FROM t_connector connectors2 WHERE (o.Object_ID = connectors2.Start_Object_ID or o.Object_ID = connectors2.End_Object_ID))))";
             // Counts only tables; the Safe variant below also counts views.
@@ -64,8 +64,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 
         public override string EscapeEaDbCondition(EaDbCondition condition, string tableName = "")
         {
-            // The condition column is returned in single quotes.
-            return "'" + condition.Column + "'";
+            // The condition column is quoted as an identifier, so it compares the column's value.
+            return EscapeReservedKeyWord(condition.Column, tableName);
         }
 
         /// <summary>

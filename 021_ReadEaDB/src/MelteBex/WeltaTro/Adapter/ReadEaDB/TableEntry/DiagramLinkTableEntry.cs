@@ -9,6 +9,9 @@ public sealed class DiagramLinkTableEntry : MelteBex.WeltaTro.Adapter.ReadEaDB.T
   internal int SourceKey = -1;
   internal int TargetKey = -1;
   internal int LinkKey = -1;
+  /// <summary>SourceKey is the link's own id, TargetKey its diagram, LinkKey its connector.</summary>
+  internal int DiagramId => TargetKey;
+  internal int ObjectId => LinkKey;
   internal DiagramLinkTableEntry(MelteBex.DataModels.WeltaTro.MetaData.Identifier guid)
   : base(guid)
   {

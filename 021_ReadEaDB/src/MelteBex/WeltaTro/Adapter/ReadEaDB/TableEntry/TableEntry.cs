@@ -53,6 +53,9 @@ internal sealed class StereotypeEntry : TableEntryBase
 
 internal sealed class ConstraintEntry : TableEntryBase
 {
+    /// <summary>The connector (t_connectorconstraint.ConnectorID) the constraint belongs to.</summary>
+    internal int ObjectId = UNDEFINED_ID;
+
     public ConstraintEntry(Identifier id) : base(id) { }
 }
 

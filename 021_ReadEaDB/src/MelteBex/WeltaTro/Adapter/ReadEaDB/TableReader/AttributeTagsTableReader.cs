@@ -63,7 +63,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 						}
 						else
 						{
-							IReadOnlyIntermediateObject readOnlyIntermediateObject = LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchAttributeTag);
+							IReadOnlyIntermediateObject readOnlyIntermediateObject = LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Property);
 							reader.AddReference(new IntermediateReference(current.Identifier, readOnlyIntermediateObject.Identifier, "ref_property"));
 							// The target id was set but has no match in the old table, so this is
 							// reported as missing, not as unset.
@@ -72,7 +72,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 					}
 					else
 					{
-						reader.AddReference(new IntermediateReference(current.Identifier, LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchAttributeTag).Identifier, "ref_property"));
+						reader.AddReference(new IntermediateReference(current.Identifier, LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Property).Identifier, "ref_property"));
 						reader.AddError(current.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "ref_property", "e", ErrorCode.EaDb | ErrorCode.Reader), base.SqlFactory.DbConnection.DataSource, TableName);
 					}
 				}
@@ -90,27 +90,27 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 			}
 			base.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
 			{
-				string guid = dataReader["<guid column>"].ToInvariantString();
+				string guid = dataReader["ea_guid"].ToInvariantString();
 				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);
 				MetaInfoBuilder metaInfo = builder.MetaInfo;
 				ReaderExtensions.SetEaTable(metaInfo, DataModels.EaDb.EaTable.t_attributetag);
-				ReaderExtensions.AddPropertyFromColumn(builder, "<property column c>", dataReader);
-				ReaderExtensions.AddPropertyFromColumn(builder, "<property column a>", dataReader);
-				ReaderExtensions.AddPropertyFromColumn(builder, "<property column b>", dataReader);
-				string elementIdText = dataReader["<element id column>"].ToInvariantString();
-				string propertyIdText = dataReader["<property id column>"].ToInvariantString();
+				ReaderExtensions.AddPropertyFromColumn(builder, "Property", dataReader);
+				ReaderExtensions.AddPropertyFromColumn(builder, "VALUE", dataReader);
+				ReaderExtensions.AddPropertyFromColumn(builder, "NOTES", dataReader);
+				string elementIdText = dataReader["ElementID"].ToInvariantString();
+				string propertyIdText = dataReader["PropertyID"].ToInvariantString();
 				int propertyId;
 				// A row with a non-integer id is reported and skipped entirely. No entry and no
 				// intermediate object is created for it.
 				if (!int.TryParse(propertyIdText, out propertyId))
 				{
-					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<property id column>", propertyIdText, typeof(int), Category.Connector));
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("PropertyID", propertyIdText, typeof(int), Category.Connector));
 					return;
 				}
 				int elementId;
 				if (!int.TryParse(elementIdText, out elementId))
 				{
-					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<element id column>", elementIdText, typeof(int), Category.Connector));
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("ElementID", elementIdText, typeof(int), Category.Connector));
 					return;
 				}
 				MetaInfoExtension.CalculateEaType(metaInfo);

@@ -103,21 +103,22 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
             SqlFactory.ExecuteQueryReadingFunc(attributeTableSql, dataReader =>
             {
-                string id = dataReader["Guid"].ToInvariantString();
+                string id = dataReader["ea_guid"].ToInvariantString();
                 string idStr = dataReader["ID"].ToInvariantString();
-                string styleExId = dataReader["StyleEx_ID"].ToInvariantString();
+                string styleExId = dataReader.Column("StyleEx_ID");
                 string classIdStr = dataReader["Object_ID"].ToInvariantString();
                 // Unlike constraints, attributes take their identifier directly from the Guid
                 // column.
                 Identifier identifier = (Identifier)id;
 
-                MetaInfoBuilder metaInfoBuilder = new IntermediateObjectBuilder(identifier)
+                var objectBuilder = new IntermediateObjectBuilder(identifier);
+                MetaInfoBuilder metaInfoBuilder = objectBuilder
                     .WithOwnerId(dataReader)
-                    .WithAlias(dataReader["Alias"].ToInvariantString())
+                    .WithAlias(dataReader.Column("Alias"))
                     .WithName(dataReader["Name"].ToInvariantString())
                     .WithEaGuid(id)
                     .WithEaObjectId(idStr)
-                    .WithCategory(dataReader["Category"].ToInvariantString())
+                    .WithCategory(dataReader.Column("Category"))
                     .WithStereotype(dataReader["Stereotype"].ToInvariantString())
                     .MetaInfo
                     .WithTable(EaTable.t_attribute)
@@ -167,7 +168,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     guidAttributeIdMap.Add(identifier, idStrInt);
                 }
 
-                reader.AddModelElement(metaInfoBuilder.ToIntermediateObject());
+                reader.AddModelElement(objectBuilder.ToIntermediateObject());
             });
         }
     }

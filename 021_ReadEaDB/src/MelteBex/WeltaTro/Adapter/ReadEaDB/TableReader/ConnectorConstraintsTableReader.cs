@@ -44,10 +44,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 			}
 			this.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
 			{
-				string objectIdText = dataReader["<object id column>"].ToInvariantString();
-				string constraint = dataReader["<constraint column>"].ToInvariantString();
-				string constraintType = dataReader["<constraint type column>"].ToInvariantString();
-				string info = dataReader["<info column>"].ToInvariantString();
+				string objectIdText = dataReader["ConnectorID"].ToInvariantString();
+				string constraint = dataReader["Constraint"].ToInvariantString();
+				string constraintType = dataReader["ConstraintType"].ToInvariantString();
+				string info = dataReader["Notes"].ToInvariantString();
 				// A row without constraint text has no seed for a guid. It is reported under a
 				// synthetic "<object id:type>" key and skipped.
 				if (string.IsNullOrEmpty(constraint))
@@ -62,17 +62,17 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);
 				MetaInfoBuilder metaInfo = builder.MetaInfo;
 				ReaderExtensions.SetEaTable(metaInfo, DataModels.EaDb.EaTable.t_connectorconstraint);
-				metaInfo.AddOrUpdateInfoTag("<info column>", info);
-				ReaderExtensions.AddProperty(builder, "<object id column>", objectIdText);
-				ReaderExtensions.AddProperty(builder, "<constraint type column>", constraintType);
-				ReaderExtensions.AddPropertyFromColumn(builder, "<property column>", dataReader);
-				ReaderExtensions.AddProperty(builder, "<info column>", info);
+				metaInfo.AddOrUpdateInfoTag("Notes", info);
+				ReaderExtensions.AddProperty(builder, "ConnectorID", objectIdText);
+				ReaderExtensions.AddProperty(builder, "ConstraintType", constraintType);
+				ReaderExtensions.AddPropertyFromColumn(builder, "Constraint", dataReader);
+				ReaderExtensions.AddProperty(builder, "Notes", info);
 				int parsedObjectId;
 				// Properties are added before this check, but the builder is discarded if the id
 				// is not an integer, so none of this row's data is kept.
 				if (!int.TryParse(objectIdText, out parsedObjectId))
 				{
-					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("<object id column>", objectIdText, typeof(int), Category.Connector));
+					reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", objectIdText, typeof(int), Category.Connector));
 					return;
 				}
 				MetaInfoExtension.CalculateEaType(metaInfo);
@@ -145,10 +145,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 					return entry2.Identifier;
 				}
 				reader.AddError(entry.Identifier, new MissingReferenceErrorInfo(Category.Connector, "constraint", entry.ObjectId.ToInvariantString()), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
-				return LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchConnector).Identifier;
+				return LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Connector).Identifier;
 			}
 			reader.AddError(entry.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "constraint", "constraint", ErrorCode.EaDb | ErrorCode.Reader), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
-			return LostAndFound.Instance.GetSurrogate(DataModels.EaDb.EaLostAndFounds.NoSuchConnector).Identifier;
+			return LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Connector).Identifier;
 		}
 
 		public ConnectorConstraintsTableReader(ISqlFactory sqlFactory)

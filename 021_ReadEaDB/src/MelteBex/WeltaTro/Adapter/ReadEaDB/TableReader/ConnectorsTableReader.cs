@@ -74,7 +74,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             {
                 if (!objects.TryGetValue(connectorsTableEntry.EaSourceObjectId, out var source))
                 {
-                    IIntermediateObject errorSubstituteSource = LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                    IIntermediateObject errorSubstituteSource = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                     reader.AddReference(
                         new IntermediateReference(
                             connectorsTableEntry.Identifier,
@@ -94,7 +94,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             }
             else
             {
-                IIntermediateObject errorSubstituteSource = LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                IIntermediateObject errorSubstituteSource = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                 reader.AddReference(
                     new IntermediateReference(
                         connectorsTableEntry.Identifier,
@@ -136,7 +136,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                 else
                 {
                     IIntermediateObject errorSubstituteSourceDeclared =
-                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                     reader.AddReference(
                         new IntermediateReference(
                             connectorsTableEntry.Identifier,
@@ -151,7 +151,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             else
             {
                 IIntermediateObject errorSubstituteSourceDeclared =
-                    LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                    LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                 reader.AddReference(
                     new IntermediateReference(
                         connectorsTableEntry.Identifier,
@@ -177,7 +177,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                 else
                 {
                     IIntermediateObject errorSubstituteTargetDeclared =
-                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                     reader.AddReference(
                         new IntermediateReference(
                             connectorsTableEntry.Identifier,
@@ -192,7 +192,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             else
             {
                 IIntermediateObject errorSubstituteTargetDeclared =
-                    LostAndFound.Instance.GetSurrogate(AllUmlTypes.PseudoState);
+                    LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
                 reader.AddReference(
                     new IntermediateReference(
                         connectorsTableEntry.Identifier,
@@ -272,7 +272,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
         // are not added to the dictionaries and produce no model element.
         SqlFactory.ExecuteQueryReadingFunc(sql, idr =>
         {
-            var id = idr["Connector_ID"].ToInvariantString();
+            var id = idr["ea_guid"].ToInvariantString();
             var connectorType = idr["Connector_Type"].ToInvariantString();
             var builder = new IntermediateObjectBuilder((Identifier)id);
 
@@ -296,15 +296,15 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             builder.UpdateDefaultProperty("Column_02", idr);
             builder.UpdateDefaultProperty("Column_03", idr);
 
-            var rawCommonProperties = idr["Properties"].ToInvariantString();
-            var linkValue = idr["Link_ID"].ToInvariantString();
+            var rawCommonProperties = idr.Column("Properties");
+            var linkValue = idr.Column("Link_ID");
 
             builder.UpdateDefaultProperty("CustomProperties", idr);
             builder.UpdateDefaultProperty("Column_04", idr);
             builder.UpdateDefaultProperty("Column_05", idr);
             builder.UpdateDefaultProperty("Column_06", idr);
 
-            var direction = idr["Connector_Direction"].ToInvariantString();
+            var direction = idr["Direction"].ToInvariantString();
 
             builder.UpdateDefaultProperty("Column_07", idr);
             builder.UpdateDefaultProperty("Column_08", idr);
@@ -327,7 +327,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                 builder.UpdateDefaultProperty(commonProperty.Item1, commonProperty.Item2);
             }
 
-            var rawCustomProperties = idr["CustomProperties"].ToInvariantString();
+            var rawCustomProperties = idr.Column("CustomProperties");
             var customProperties = CustomPropertyParser.ParsePropertyField(rawCustomProperties, "CustomProperties", false);
             foreach (var customProperty in customProperties)
             {
@@ -336,42 +336,42 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
 
             // Connector_Key becomes the dictionary key. A second row with the same value makes
             // Dictionary.Add throw, which ends the query.
-            var connectorIdValue = idr["Connector_Key"].ToInvariantString();
+            var connectorIdValue = idr["Connector_ID"].ToInvariantString();
             if (!int.TryParse(connectorIdValue, out int connectorId))
             {
                 reader.AddError(builder.Identifier,
-                    new UnexpectedTypeReadErrorInfo("Connector_Key", connectorIdValue, typeof(int),
+                    new UnexpectedTypeReadErrorInfo("Connector_ID", connectorIdValue, typeof(int),
                         Category.Error));
 
                 return;
             }
 
-            var startObjectValue = idr["Start_Object"].ToInvariantString();
+            var startObjectValue = idr["Start_Object_ID"].ToInvariantString();
             if (!int.TryParse(startObjectValue, out int startObjectId))
             {
                 reader.AddError(builder.Identifier,
-                    new UnexpectedTypeReadErrorInfo("Start_Object", startObjectValue, typeof(int),
+                    new UnexpectedTypeReadErrorInfo("Start_Object_ID", startObjectValue, typeof(int),
                         Category.Error));
 
                 return;
             }
 
-            var endObjectValue = idr["End_Object"].ToInvariantString();
+            var endObjectValue = idr["End_Object_ID"].ToInvariantString();
             if (!int.TryParse(endObjectValue, out int endObjectId))
             {
                 reader.AddError(builder.Identifier,
-                    new UnexpectedTypeReadErrorInfo("End_Object", endObjectValue, typeof(int),
+                    new UnexpectedTypeReadErrorInfo("End_Object_ID", endObjectValue, typeof(int),
                         Category.Error));
                 return;
             }
 
             // This value is only used in the ConnectorLink check below and is passed on to the
             // table entry.
-            var diagramIdValue = idr["Source_AssociationClass"].ToInvariantString();
+            var diagramIdValue = idr["DiagramID"].ToInvariantString();
             if (!int.TryParse(diagramIdValue, out int diagramId))
             {
                 reader.AddError(builder.Identifier,
-                    new UnexpectedTypeReadErrorInfo("Source_AssociationClass", diagramIdValue, typeof(int),
+                    new UnexpectedTypeReadErrorInfo("DiagramID", diagramIdValue, typeof(int),
                         Category.Error));
                 return;
             }
@@ -391,7 +391,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             builder.UpdateDefaultProperty("SourceIsNavigable", idr);
             builder.UpdateDefaultProperty("Column_28", idr);
 
-            var beginStyle = idr["Connector_BeginStyle"].ToInvariantString();
+            var beginStyle = idr["SourceStyle"].ToInvariantString();
             builder.UpdateDefaultProperty("Connector_BeginStyle", beginStyle);
 
             builder.UpdateDefaultProperty("Column_29", idr);
@@ -408,7 +408,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             builder.UpdateDefaultProperty("Column_40", idr);
             builder.UpdateDefaultProperty("DestIsNavigable", idr);
 
-            var endStyle = idr["Connector_EndStyle"].ToInvariantString();
+            var endStyle = idr["DestStyle"].ToInvariantString();
             builder.UpdateDefaultProperty("Connector_EndStyle", endStyle);
 
             builder.UpdateDefaultProperty("Column_41", idr);
@@ -503,7 +503,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
             // Target_AssociationClass as the linked connector id. Otherwise the id stays -1 and is
             // skipped during resolution.
             if (diagramId == 0 && connectorType == "ConnectorLink" &&
-                int.TryParse(idr["Target_AssociationClass"].ToInvariantString(), out int linkedConnectorId))
+                int.TryParse(idr.Column("Target_AssociationClass"), out int linkedConnectorId))
             {
                 targetPartBoxId = linkedConnectorId;
             }

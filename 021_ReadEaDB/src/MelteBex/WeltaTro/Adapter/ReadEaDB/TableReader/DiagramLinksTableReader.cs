@@ -118,7 +118,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             int previousDiagramObjectId = -1;
             SqlFactory.ExecuteQueryReadingFunc(sql, delegate(IDataReader dataReader)
             {
-                var id = dataReader[SqlStatements.t_diagramlinks_column_DiagramLinkID].ToInvariantString();
+                var id = dataReader["Instance_ID"].ToInvariantString();
                 // The identifier comes from the table name and the raw id text, so the same row
                 // gets the same identifier on every read.
                 var intermediateObjectBuilder = new IntermediateObjectBuilder((Identifier)GuidGenerator.GetGuid(new string[2]
@@ -129,29 +129,29 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 var metaInfo = intermediateObjectBuilder.MetaInfo;
                 metaInfo.SetEaTable(EaTable.t_diagramlinks);
-                intermediateObjectBuilder.SetStringValue("t_diagramlinks.DiagramLinkID", dataReader);
+                intermediateObjectBuilder.SetStringValue("t_diagramlinks.Instance_ID", dataReader);
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.DiagramID", dataReader);
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.ConnectorID", dataReader);
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.Geometry", dataReader);
-                string value = dataReader[SqlStatements.t_diagramlinks_column_DiagramObjectID].ToInvariantString();
-                string value2 = dataReader[SqlStatements.t_diagramlinks_column_ConnectorID].ToInvariantString();
+                string value = dataReader["DiagramID"].ToInvariantString();
+                string value2 = dataReader["ConnectorID"].ToInvariantString();
                 // A row with a non-integer id, DiagramObjectID or ConnectorID is reported and
                 // skipped. It gets neither a cache entry nor a model object.
                 if (!int.TryParse(id, out var result))
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_DiagramLinkID, id, typeof(int), Category.ParsingError));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", id, typeof(int), Category.ParsingError));
                     return;
                 }
 
                 if (!int.TryParse(value, out var result2))
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_DiagramObjectID, value, typeof(int), Category.ParsingError));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", value, typeof(int), Category.ParsingError));
                     return;
                 }
 
                 if (!int.TryParse(value2, out var result3))
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(SqlStatements.t_diagramlinks_column_ConnectorID, value2, typeof(int), Category.ParsingError));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", value2, typeof(int), Category.ParsingError));
                     return;
                 }
 

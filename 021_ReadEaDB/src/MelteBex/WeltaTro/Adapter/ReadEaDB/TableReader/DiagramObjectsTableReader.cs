@@ -63,7 +63,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 // This provisional identifier is derived only from the row Id. The resolve step
                 // replaces it with one derived from the diagram and object identifiers.
-                var logicalContainer = new IntermediateObjectBuilder((Identifier)GuidGenerator.GetGuid(new[] { Constants.Diagram, diagramId }));
+                var logicalContainer = new IntermediateObjectBuilder((Identifier)GuidGenerator.GetGuid(new[] { Constants.Diagram, diagramId, sqlReader[Constants.OffsetY].ToInvariantString() }));
                 var metaInfo = logicalContainer.MetaInfo;
                 metaInfo.PutEaTable(EaTable.t_diagramobjects);
 
@@ -224,7 +224,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
          
                 var data = new t_diagramobjectsCacheEntry(logicalContainer.Identifier, idInt, offsetX, offsetY, logicalNameValue);
                 // Add throws on a duplicate Id, so each row Id must be unique within one read.
-                modelStore.Add(idInt, data);
+                modelStore.Add(offsetY, data);
                 reader.InsertIntoModelStore(logicalContainer.ToIntermediateObject());
             });
         }

@@ -116,7 +116,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 }
                 else
                 {
-                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.BasicModelContent);
+                    var surrogate = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.RegisterReference(
                         new IntermediateReference(diagramTableEntry.Identifier, surrogate.Identifier, "diagram.owner"));
                 }
@@ -196,7 +196,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     var iobj = new IntermediateObjectBuilder((Identifier)guid);
                     var diagramId = reader2[@"Diagram_ID"].ToInvariantString();
                     var owner = reader2[@"Package_ID"].ToInvariantString();
-                    var swimlaneStyleText = reader2[@"SwimlaneStyle"].ToInvariantString();
+                    var swimlaneStyleText = reader2[@"ParentID"].ToInvariantString();
                     var styleEx = reader2[@"StyleEx"].ToInvariantString();
                     // Drops the first "MDGView=...;" section from StyleEx, including its
                     // semicolon; e.g. "A=1;MDGView=x;B=2;" becomes "A=1;B=2;". Without a closing
@@ -236,7 +236,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     iobj.AddPropertyValue(@"Header2", reader2);
                     iobj.AddPropertyValue(@"CreatedDate", reader2);
                     iobj.AddPropertyValue(@"ModifiedDate", reader2);
-                    iobj.AddPropertyValue(@"SwimlaneStyle", swimlaneStyleText);
+                    iobj.AddPropertyValue(@"ParentID", swimlaneStyleText);
                     iobj.AddPropertyValue(@"HTMLPath", reader2);
                     iobj.AddPropertyValue(@"TPos", reader2);
 
@@ -278,7 +278,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         reader.AddError(
                             iobj.Identifier,
                             new UnexpectedTypeReadErrorInfo(
-                                @"SwimlaneStyle",
+                                @"ParentID",
                                 swimlaneStyleText,
                                 typeof(int),
                                 Category.ApplicationPrivate));

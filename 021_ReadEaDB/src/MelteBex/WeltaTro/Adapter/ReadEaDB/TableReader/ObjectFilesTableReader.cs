@@ -8,7 +8,6 @@ using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.States;
 using MelteBex.WeltaTro.ErrorHandling;
 using MelteBex.WeltaTro.ModelReaders;
 
@@ -146,12 +145,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 reader.AddError(objectEntry.Identifier, new MissingReferenceErrorInfo(Category.Warning, EaObjectFilesTableEntry.Classifier, objectEntry.Object_ID.ToInvariantString()), SqlFactory.DbConnection.DataSource, EaTable.t_objectfiles.ToInvariantString());
                 // Orphans are attached to the shared lost-and-found Owner surrogate, so the
                 // reference is still created.
-                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Owner).Identifier;
+                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
             }
 
             // Reached for Object_ID 0 or -1. This also falls back to the surrogate owner.
             reader.AddError(objectEntry.Identifier, new ReferenceNotSetErrorInfo(Category.Warning, EaObjectFilesTableEntry.Classifier, EaObjectFilesTableEntry.Object_ID_COLNAME, ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, EaTable.t_objectfiles.ToInvariantString());
-            return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Owner).Identifier;
+            return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
         }
     }
 }

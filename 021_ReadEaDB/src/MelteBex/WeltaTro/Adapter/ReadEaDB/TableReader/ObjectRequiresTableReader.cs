@@ -73,15 +73,15 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             void ReadIntermediateObject(IDataReader dataReader)
             {
                 var id = dataReader[EaDbFields.EaObject.EaGuid].ToInvariantString();
-                var supplierGuid = dataReader[EaDbFields.EaConnector.SupplierGuid].ToInvariantString();
+                var supplierGuid = dataReader.Column(EaDbFields.EaConnector.SupplierGuid);
                 var requiredConnectorId = dataReader[AdditionalEaDbFields.EaGuid].ToInvariantString();
-                var clientGuid = dataReader[EaDbFields.EaConnector.ClientGuid].ToInvariantString();
+                var clientGuid = dataReader.Column(EaDbFields.EaConnector.ClientGuid);
                 var name = dataReader[EaDbFields.EaObject.Name].ToInvariantString();
                 var objectType = dataReader[EaDbFields.EaConnector.ObjectType].ToInvariantString();
-                var connectorOrder = dataReader["ConnectorOrder"].ToInvariantString();
+                var connectorOrder = dataReader.Column("ConnectorOrder");
                 var status = dataReader[EaDbFields.EaObjectRequire.Status].ToInvariantString();
-                var notes = dataReader[EaDbFields.EaObjectRequire.Notes].ToInvariantString();
-                var priority = dataReader[EaDbFields.EaObjectRequire.Priority].ToInvariantString();
+                var notes = dataReader.Column(EaDbFields.EaObjectRequire.Notes);
+                var priority = dataReader.Column(EaDbFields.EaObjectRequire.Priority);
 
                 // The identifier is derived from the row guid together with the client and
                 // supplier guids, so identical requirement rows on different connectors still get
@@ -181,7 +181,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                     // An owner id that is set but unknown is reported, and the row is linked to
                     // the shared placeholder element so that it is not left unattached.
-                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.IUmlElement).Identifier;
+                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
                 }
             }
             else
@@ -193,7 +193,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         SqlFactory.DbConnection.DataSource,
                         EaTable.t_objectrequires.ToInvariantString());
 
-                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.IUmlElement).Identifier;
+                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
             }
         }
 

@@ -161,7 +161,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                     // An owner id that is set but unknown is reported, and the scenario is linked
                     // to the shared placeholder element instead.
-                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.IUmlElement).Identifier;
+                    return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
                 }
             }
             else
@@ -173,7 +173,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         SqlFactory.DbConnection.DataSource,
                         EaTable.t_object.ToInvariantString());
 
-                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.IUmlElement).Identifier;
+                return LostAndFound.Instance.GetSurrogate(AllUmlTypes.Element).Identifier;
             }
         }
 

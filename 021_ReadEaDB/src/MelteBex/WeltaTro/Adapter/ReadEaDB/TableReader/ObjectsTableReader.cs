@@ -74,10 +74,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             var objectEntryList = objectEntries.Values.ToList();
             foreach (ObjectEntry objectEntry in objectEntryList)
             {
-                // Only package rows whose note was read as a number leave this at -1's
-                // alternative. If that parse fails, the value becomes 0, which still passes this
-                // test. Every other row skips container resolution.
-                if (objectEntry.XrefPackageId != -1)
+                // Every row read with a package id (0 when Package_ID did not parse, -2 for an
+                // unsupported type) gets its container resolved; XrefPackageId was set for
+                // Package rows only, which left every other element without an owner.
+                if (objectEntry.PackageId != -1)
                 {
                     Identifier referenceValue = null;
                     var isRootModel = false;
@@ -329,7 +329,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // every other key loses its first two characters, so each key needs at least two
                 // characters. For example, pairs ("xxA","1") and ("xxB","2") become "A=1;B=2;". A
                 // single key with an empty value is kept as the bare trimmed key.
-                var keyValuePairs = AttributeStringParser.Split(reader1["object"].ToString(), string.Empty, true);
+                var keyValuePairs = AttributeStringParser.Split(reader1["StyleEx"].ToString(), string.Empty, true);
                 var obj = string.Empty;
 
                 var styleExValue = -1;
@@ -438,7 +438,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 // A metaclass GUID is linked directly as an identifier, without checking that the
                 // element exists.
-                var metaclassGuid = reader1["model_metaclass_guid"].ToInvariantString();
+                var metaclassGuid = reader1["Classifier_guid"].ToInvariantString();
                 if (!string.IsNullOrEmpty(metaclassGuid))
                 {
                     reader.AddIntermediateReference(new IntermediateReference(result.Identifier, (Identifier)metaclassGuid, MetaInfoTag.MeansMetaclassOf));

@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
 using MelteBex.WeltaTro.Contracts;
@@ -24,7 +25,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         /// </summary>
         public void ReadAllTableEntries(TableCache tableCache, EaDbReaderBase reader)
         {
-            var nativeType2GuidMapping = new Dictionary<Contracts.Identifier, int>();
+            var nativeType2GuidMapping = new Dictionary<Identifier, int>();
             var id2OperationParamsEntryMap = new Dictionary<int, OperationParamsEntry>();
 
             ReadAllTableEntries(id2OperationParamsEntryMap, nativeType2GuidMapping, reader);
@@ -88,7 +89,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         /// maps identifiers back to that counter. For example, the third accepted row gets key 2 in
         /// both maps.
         /// </summary>
-        private void ReadAllTableEntries(IDictionary<int, OperationParamsEntry> nativeType2GuidMapping, IDictionary<Contracts.Identifier, int> guid2NativeTypeMapping,
+        private void ReadAllTableEntries(IDictionary<int, OperationParamsEntry> nativeType2GuidMapping, IDictionary<Identifier, int> guid2NativeTypeMapping,
             EaDbReaderBase reader, string sqlRestriction = null)
         {
             var sql = SqlFactory.ProvideSqlStatement(SqlStatements.t_operationparams, string.IsNullOrEmpty(sqlRestriction));

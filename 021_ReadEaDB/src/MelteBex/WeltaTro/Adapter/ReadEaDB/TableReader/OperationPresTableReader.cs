@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
 using MelteBex.WeltaTro.Contracts;

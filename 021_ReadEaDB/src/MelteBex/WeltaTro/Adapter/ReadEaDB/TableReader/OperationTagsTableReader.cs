@@ -6,18 +6,10 @@ using System.Collections.Generic;
 using System.Data;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Utilities;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Common;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.IntermediateObject;
-using MelteBex.WeltaTro.Contracts.Metamodel;
-using MelteBex.WeltaTro.Contracts.MetaInfo;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.ModelReaders;
 using MelteBex.DataModels.MyUml.Uml2;
-using CompiledMetamodel = MelteBex.DataModels.MyUml.Uml2.CompiledMetamodel;
-using Profile = MelteBex.DataModels.MyUml.Uml2.Profile;
 
 namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 {
@@ -85,7 +77,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         // OperationTag surrogate. This keeps the ElementRel reference present, and
                         // the missing id is recorded as an error.
                         IIntermediateObject surrogateIntermediateObject =
-                            LostAndFound.Instance.GetSurrogate(AllUmlTypes.OperationTag);
+                            LostAndFound.Instance.GetSurrogate(AllUmlTypes.Operation);
 
                         reader.UpsertIntermediateReference(
                             new IntermediateReference(
@@ -106,7 +98,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 else
                 {
                     IIntermediateObject surrogateIntermediateObject =
-                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.OperationTag);
+                        LostAndFound.Instance.GetSurrogate(AllUmlTypes.Operation);
 
                     reader.UpsertIntermediateReference(
                         new IntermediateReference(

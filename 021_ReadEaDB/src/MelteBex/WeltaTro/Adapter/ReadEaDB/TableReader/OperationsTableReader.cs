@@ -7,17 +7,9 @@ using System.Data;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Utilities;
-using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Common;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.IntermediateObject;
-using MelteBex.WeltaTro.Contracts.Metamodel;
-using MelteBex.WeltaTro.Contracts.MetaInfo;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.ModelReaders;
-using CompiledMetamodel = MelteBex.DataModels.MyUml.Uml2.CompiledMetamodel;
-using Profile = MelteBex.DataModels.MyUml.Uml2.Profile;
 
 namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 {

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class PackagesTableReader : TableReaderBase, ITableReader
     {
-        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();
         
         internal PackagesTableReader(ISqlFactory sqlFactory) : base( EaTable.t_package.ToInvariantString(), sqlFactory)
         {
@@ -49,7 +49,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     // An unknown parent id still gets a parent reference, pointing at a surrogate
                     // package, so the child is not left without an owner; the error records the id
                     // that was missing.
-                    var missingParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.UmlPackage);
+                    var missingParent = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Package);
                     reader.AddIntermediateReference(new IntermediateReference(packageInfo.Identifier, missingParent.Identifier, XmlNames.attr_ParentID)); 
                     reader.AddError(packageInfo.Identifier, new MissingReferenceErrorInfo(XmlNames.attr_ParentID, packageInfo.ParentId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);  
                     continue; 

@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using System;
 using System.Collections.Generic;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Extentions;
@@ -7,7 +8,6 @@ using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Controller.AdapterCallback;
 using MelteBex.WeltaTro.ErrorHandling;
 
 // ReSharper disable RawStringCanBeSimplified
@@ -58,13 +58,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // The identifier uses the normalized form of the guid, while the dictionary below
                 // is keyed by the raw string. Two spellings of one guid would therefore get
                 // separate dictionary entries.
-                var objBuider = new IntermediateObjectBuilder(new Identifier(EaGuidExtensions.NormalizeGuidKey(objIdentifier)));
+                var objBuider = new IntermediateObjectBuilder(Identifier.Create(EaGuidExtensions.NormalizeGuidKey(objIdentifier)));
                 var metaInfo = objBuider.MetaInfo;
                 metaInfo.AddSourceName(EaTable.t_requiretypes);
-                objBuider["ea_guid"] = objIdentifier;
-                objBuider["notes"] = notes;
-                objBuider["RequireTypeName"] = requireTypeName;
-                objBuider["title"] = title;
+                objBuider.Put("ea_guid", objIdentifier);
+                objBuider.Put("notes", notes);
+                objBuider.Put("RequireTypeName", requireTypeName);
+                objBuider.Put("title", title);
                 metaInfo.AddOrUpdateInfoTag(MetaInformationAddOn.Source_ID, AllEaTypes.ReferenceData.ToInvariantString());
                 var tableEntry = new RequireTypesTableEntry(objBuider.Identifier);
                 // The first row with a given ea_guid wins. Later duplicates are reported as errors

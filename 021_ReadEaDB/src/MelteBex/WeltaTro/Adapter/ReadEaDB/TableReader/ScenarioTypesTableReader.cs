@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using System;
 using System.Collections.Generic;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Extentions;
@@ -7,7 +8,6 @@ using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Controller.AdapterCallback;
 using MelteBex.WeltaTro.ErrorHandling;
 
 // ReSharper disable RawStringCanBeSimplified
@@ -60,13 +60,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 // This uses NormalizeGuid, while the other readers use NormalizeGuidKey, so
                 // identifiers built here follow that method's rules.
-                var objBuider = new IntermediateObjectBuilder(new Identifier(EaGuidExtensions.NormalizeGuid(objIdentifier)));
+                var objBuider = new IntermediateObjectBuilder(Identifier.Create(EaGuidExtensions.NormalizeGuid(objIdentifier)));
                 var metaInfo = objBuider.MetaInfo;
                 metaInfo.AddSourceName(EaTable.t_scenariotypes);
-                objBuider["ea_guid"] = objIdentifier;
-                objBuider["owner"] = ownerGuid;
-                objBuider["scope"] = metaScope;
-                objBuider["title"] = metaName;
+                objBuider.Put("ea_guid", objIdentifier);
+                objBuider.Put("owner", ownerGuid);
+                objBuider.Put("scope", metaScope);
+                objBuider.Put("title", metaName);
 
                 metaInfo.AddOrUpdateInfoTag(MetaInformationAddOn.Source_ID, AllEaTypes.ReferenceData.ToInvariantString());
 

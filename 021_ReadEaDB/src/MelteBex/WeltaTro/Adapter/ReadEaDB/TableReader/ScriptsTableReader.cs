@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Extentions;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
@@ -5,7 +6,6 @@ using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Controller.AdapterCallback;
 using MelteBex.WeltaTro.ErrorHandling;
 
 // ReSharper disable RawStringCanBeSimplified
@@ -45,14 +45,14 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // get distinct identifiers. Content is excluded, so rows differing only in content
                 // collide.
                 var scriptGuid = GuidGenerator.GetGuid(new[] { objIdentifier, scriptName, openingText, notes, "Script" });
-                var objBuider = new IntermediateObjectBuilder(new Identifier(scriptGuid));
+                var objBuider = new IntermediateObjectBuilder(Identifier.Create(scriptGuid));
                 var metaInfo = objBuider.MetaInfo;
                 metaInfo.AddSourceName(EaTable.t_script);
-                objBuider["ea_guid"] = objIdentifier;
-                objBuider["ScriptName"] = scriptName;
-                objBuider["OpeningText"] = openingText;
-                objBuider["Notes"] = notes;
-                objBuider["Content"] = content;
+                objBuider.Put("ea_guid", objIdentifier);
+                objBuider.Put("ScriptName", scriptName);
+                objBuider.Put("OpeningText", openingText);
+                objBuider.Put("Notes", notes);
+                objBuider.Put("Content", content);
                 metaInfo.AddOrUpdateInfoTag(MetaInformationAddOn.Source_ID, AllEaTypes.ReferenceData.ToInvariantString());
                 // The reference is added before the object, so it is recorded even when the object
                 // is later rejected as a duplicate.

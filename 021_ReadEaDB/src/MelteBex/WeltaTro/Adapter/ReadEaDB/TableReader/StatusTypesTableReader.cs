@@ -1,3 +1,4 @@
+using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using System;
 using System.Collections.Generic;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Extentions;
@@ -7,7 +8,6 @@ using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Controller.AdapterCallback;
 using MelteBex.WeltaTro.ErrorHandling;
 
 // ReSharper disable RawStringCanBeSimplified
@@ -57,11 +57,11 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // The guid is generated case-insensitively from the status text plus the fixed
                 // "Status" suffix, so statuses differing only in case map to one identifier.
                 var guid = GuidGenerator.GetCaseInsensitiveGuid(new[] { objIdentifier, "Status" });
-                var objBuider = new IntermediateObjectBuilder(new Identifier(guid));
+                var objBuider = new IntermediateObjectBuilder(Identifier.Create(guid));
                 var metaInfo = objBuider.MetaInfo;
                 metaInfo.AddSourceName(EaTable.t_statustypes);
-                objBuider["status"] = objIdentifier;
-                objBuider["description"] = description;
+                objBuider.Put("status", objIdentifier);
+                objBuider.Put("description", description);
                 metaInfo.AddOrUpdateInfoTag(MetaInformationAddOn.Source_ID, AllEaTypes.ReferenceData.ToInvariantString());
 
                 var tableEntry = new StatusTypesTableEntry(objBuider.Identifier);

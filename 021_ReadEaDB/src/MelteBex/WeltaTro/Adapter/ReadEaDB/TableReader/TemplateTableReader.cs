@@ -16,6 +16,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class TemplateTableReader : ITableReader
     {
+        // t_template columns.
+        private const string cLibraryType = "TemplateID", cType = "TemplateType", cName = "TemplateName", cTemplate = "Template";
+
         public TemplateTableReader(ISqlFactory sqlFactory)
         {
             SqlFactory = sqlFactory;

@@ -17,6 +17,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class TrxTypesTableReader : ITableReader
     {
+        // t_trxtypes columns.
+        private const string cSubject = "Description", cName = "TRX", RowkeyString = "TRX_ID";
+
         public TrxTypesTableReader(ISqlFactory sqlFactory)
         {
             SqlFactory = sqlFactory;

@@ -16,6 +16,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class UsysTableReader : ITableReader
     {
+        private const string cType = MetaInfoTag.CalculatedEaType;
+
         public UsysTableReader(ISqlFactory sqlFactory)
         {
             SqlFactory = sqlFactory;
@@ -40,7 +42,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             var settings = new Dictionary<string, string>();
             SqlFactory.ExecuteQueryReadingFunc(sqlString, dbReader =>
             {
-                string key = dbReader["Key"].ToInvariantString();
+                string key = dbReader["Property"].ToInvariantString();
                 string value = dbReader["Value"].ToInvariantString();
                 
                 // Indexer assignment lets a later row with the same key overwrite an earlier one

@@ -18,7 +18,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader;
 /// </summary>
 public sealed class XRefsTableReader : ITableReader
 {
-    private static readonly ILogger Logger = LogManager.GetCurrentClassLogger();
+    private static readonly ILogger Logger = NLog.LogManager.GetCurrentClassLogger();
 
     internal XRefsTableReader(ISqlFactory sqlFactory)
     {
@@ -89,7 +89,7 @@ public sealed class XRefsTableReader : ITableReader
             var name = xref.Name;
             if (name == Resources.XrefNameAttribute)
             {
-                conBuilder = tableCache.GetEntry<AttributeEntry>(xref.ClientId);
+                conBuilder = tableCache.GetEntry<AttributeTableEntry>(xref.ClientId);
             }
             else if (name == Resources.XrefNameExtendedConnector1 || name == Resources.XrefNameExtendedConnector2 || name == Resources.XrefNameExtendedConnector3)
             {

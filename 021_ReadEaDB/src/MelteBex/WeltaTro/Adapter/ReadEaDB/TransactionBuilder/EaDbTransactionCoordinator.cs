@@ -17,6 +17,9 @@ public class EaDbTransactionCoordinator : TransactionCoordinatorBase
 
     private readonly EaDbWriterBase _writer;
 
+    /// <summary>Namespace:Name of the property that only marks a rename.</summary>
+    private const string NameChangeHelperPath = "sys.Attribute:NameChangeHelper";
+
     public EaDbTransactionCoordinator(IModelReader fromModel, IModelReader toModel, EaDbWriterBase writer) : base(fromModel, toModel)
     {
         _writer = writer;
