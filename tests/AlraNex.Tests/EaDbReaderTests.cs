@@ -1,0 +1,51 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
+using Xunit;
+
+namespace AlraNex.Tests;
+
+public class EaDbReaderTests
+{
+   internal const string RootGuid = "{11111111-1111-1111-1111-111111111111}";
+   internal const string ClassGuid = "{22222222-2222-2222-2222-222222222222}";
+   internal const string SubGuid = "{33333333-3333-3333-3333-333333333333}";
+   internal const string InnerGuid = "{44444444-4444-4444-4444-444444444444}";
+
+   /// <summary>A .qeax from the shipped empty template with a root package, a sub package and two classes.</summary>
+   internal static string CreateModel(string className = "MyClass")
+   {
+      var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.qeax");
+      File.Copy(Path.Combine(System.AppContext.BaseDirectory, "EABase.qea"), path);
+      using var connection = new SQLiteConnection($"Data Source={path}");
+      connection.Open();
+      using var command = connection.CreateCommand();
+      command.CommandText = $"""
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, '{RootGuid}');
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Sub', 1, '{SubGuid}');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Class', '{className}', 1, '{ClassGuid}', NULL);
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (2, 'Package', 'Sub', 1, '{SubGuid}', '2');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (3, 'Class', 'Inner', 2, '{InnerGuid}', NULL);
+         """;
+      command.ExecuteNonQuery();
+      return path;
+   }
+
+   [Fact]
+   public void QeaxFileIsReadWithItsPackageTree()
+   {
+      var info = EaDbConnectionProvider.ResolveConnectionString(CreateModel(), false);
+      Assert.Equal("System.Data.Sqlite", info.ProviderName);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+
+      var root = Assert.Single(reader.GetRootIdentifiers());
+      Assert.Equal(Identifier.Create(RootGuid), root);
+      Assert.Equal(new[] { ClassGuid, SubGuid }.Order(), reader.GetOwned(root).Select(id => id.Id).Order());
+      Assert.Equal(InnerGuid, Assert.Single(reader.GetOwned(Identifier.Create(SubGuid))).Id);
+      Assert.Equal("MyClass", reader.GetObject(Identifier.Create(ClassGuid)).GetProperty("Name", "").Value);
+      Assert.Empty(reader.GetModelErrors());
+   }
+}
