@@ -39,7 +39,7 @@ public static class DiagramGenerator
         string id = GuidGenerator.GetGuid((string)package.Identifier, package.Name);
         var diagram = package.OwningFacade.CreateNewModelObject<IMyDiagram>(package.Identifier, id);
         diagram.Name = package.Name;
-        diagram.DiagramType = DiagramTypes.Class;
+        diagram.DiagramType = DiagramTypes.Logical;
         if (includeNotes) diagram.AddOrUpdateTaggedValue(DiagramGeneratorHelper.kEYHIDEVALIDATIONSETTINGS, "applicationType=SOLUTION_DESCRIPTION;");
         diagram.AddOrUpdateTaggedValue(DiagramGeneratorHelper.kEYUPSHOWPACKAGELABEL, "0");
         diagram.ShowDetails = false;

@@ -10,17 +10,13 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.DataModels.MyUml.Uml2.StateMachines;
-using MelteBex.DataModels.MyUml.Uml2.TypesBasic;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.MetaData.Facade;
-using MelteBex.DataModels.WeltaTro.MetaData.Modelling;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Contracts.Properties;
 using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade.Exceptions;
-using MelteBex.WeltaTro.Facade.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -104,7 +100,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             // the same kind may be overwritten.
             if (namedProperty.InternalIntermediateObject.GetProperty(WeltaTroCommonConstClasses.PropInfoTag,
                     WeltaTroCommonConstClasses.PropExtensionElementType) != null)
-                if (namedProperty.PropertyKind != PropertyKinds.NotDefined && namedProperty.PropertyKind != propertyKind)
+                if (namedProperty.PropertyKind != PropertyKinds.None && namedProperty.PropertyKind != propertyKind)
                     throw new InvalidPropertyValueException(WeltaTroCommonConstClasses.PropInfoTag,
                         namedProperty.PropertyKind.ToInvariantString(), propertyKind.ToInvariantString(),
                         namedProperty.InternalIntermediateObject.Identifier,
@@ -187,7 +183,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         /// <param name="property">new part property</param>
         public static void AddPart(this IMyClassifier classifier, IMyProperty property)
         {
-            AssignProperty(classifier, property, PropertyKinds.Part);
+            AssignProperty(classifier, property, PropertyKinds.StructuredProperty);
         }
 
         /// <summary>
@@ -637,7 +633,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             if (mermaidDiagram == null)
                 throw new FacadeElementException(
                     "The associated diagram is not resolvable.", umlConnector.InternalIntermediateObject.Identifier, umlConnector.InternalIntermediateObject.MetaInfo);
-            if (mermaidDiagram.DiagramType != DiagramTypes.InteractionDiagram)
+            if (mermaidDiagram.DiagramType != DiagramTypes.Sequence)
                 throw new FacadeElementException(
                     "Cannot attach message according to the specified connector. The associated diagram must be a sequence diagram.", umlConnector.InternalIntermediateObject.Identifier, umlConnector.InternalIntermediateObject.MetaInfo);
 
@@ -677,7 +673,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 WeltaTroCommonConstClasses.MessageExtensionElementType);
             metaInfoBuilder.AddOrUpdateInfoTag("",
                 WeltaTroCommonConstClasses.MessageExtensionElementType);
-            metaInfoBuilder.SetUmlType(AllUmlTypes.MyMessage);
+            metaInfoBuilder.SetUmlType(AllUmlTypes.Message);
 
             // object transformation
             IIntermediateObject intermediateMessage = objectBuilder.ToIntermediateObject();
@@ -722,7 +718,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 throw new FacadeElementException(
                     "Failed to retrieve associated diagram.", curConnector.InternalIntermediateObject.Identifier, curConnector.InternalIntermediateObject.MetaInfo);
 
-            if (mermaidDiagram.DiagramType != DiagramTypes.InteractionDiagram)
+            if (mermaidDiagram.DiagramType != DiagramTypes.Sequence)
                 throw new FacadeElementException(
                     "May only position connectors for sequence diagrams.", curConnector.InternalIntermediateObject.Identifier, curConnector.InternalIntermediateObject.MetaInfo);
 
@@ -811,7 +807,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         private static IEnumerable<ConnectorMemoryInfo> GetConnectorsWitHReferences(this IMyDiagram diagram, IModelView intermediateRepository)
         {
             var myDiagram = diagram.AsSpecificUmlType<MyDiagram>();
-            if (myDiagram.DiagramType != DiagramTypes.InteractionDiagram)
+            if (myDiagram.DiagramType != DiagramTypes.Sequence)
                 throw new FacadeElementException("May only position connectors for sequence diagrams",
                     myDiagram.Identifier, myDiagram.InternalIntermediateObject.MetaInfo);
 
@@ -933,7 +929,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         public static void AdjustVerticalPositions(this IMyDiagram diagram, IModelView intermediateRepository)
         {
             var myDiagram = diagram.AsSpecificUmlType<MyDiagram>();
-            if (myDiagram.DiagramType != DiagramTypes.InteractionDiagram)
+            if (myDiagram.DiagramType != DiagramTypes.Sequence)
                 throw new FacadeElementException("May only position connectors for sequence diagrams", myDiagram.Identifier, myDiagram.InternalIntermediateObject.MetaInfo);
 
             // Connectors ascending by midpoint, nodes from top to bottom (descending top), so
@@ -946,7 +942,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 var umlType = ((IMyUmlElement)relevantGraphNode.Element).UmlTypeNoRemapping;
                 // Only properties, lifelines and packages act as containers whose connectors must
                 // stay inside.
-                if (umlType != AllUmlTypes.MyProperty && umlType != AllUmlTypes.MyLifeline && umlType != AllUmlTypes.MyPackage)
+                if (umlType != AllUmlTypes.Property && umlType != AllUmlTypes.Lifeline && umlType != AllUmlTypes.Package)
                     continue;
 
                 SetCommentPosition(diagram, relevantGraphNode, false);
@@ -1186,7 +1182,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         private static void ReverseIterativeDiagramDefault(this IMyDiagram diagram, bool iterative, IModelView intermediateRepository)
         {
             var myDiagram = diagram.AsSpecificUmlType<MyDiagram>();
-            if (myDiagram.DiagramType != DiagramTypes.InteractionDiagram)
+            if (myDiagram.DiagramType != DiagramTypes.Sequence)
                 throw new FacadeElementException("May only position connectors for sequence diagrams",
                     myDiagram.Identifier, myDiagram.InternalIntermediateObject.MetaInfo);
 
@@ -1228,7 +1224,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             {
                 long height = item.Top - item.Bottom;
                 var itemType = ((IMyUmlElement)item.Element).UmlTypeNoRemapping;
-                if (itemType is AllUmlTypes.MyProperty or AllUmlTypes.MyLifeline or AllUmlTypes.MyPackage)
+                if (itemType is AllUmlTypes.Property or AllUmlTypes.Lifeline or AllUmlTypes.Package)
                 {
                     SetCommentPosition(diagram, item, iterative);
 
@@ -1343,7 +1339,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 previousWasSelfMessage = isSelfMessage;
                 ((IMyUmlElement)relevImpor).AddOrUpdateTaggedValue("", isSelfMessage ? (currentPosition - SelfMessageOffset).ToInvariantString() : position);
 
-                if (((IMyUmlElement)connectedElements[0]).UmlTypeNoRemapping == AllUmlTypes.MyGate)
+                if (((IMyUmlElement)connectedElements[0]).UmlTypeNoRemapping == AllUmlTypes.Gate)
                 {
                     var sourceNode = graphicalElems[0];
                     long halfHeight = (sourceNode.Top - sourceNode.Bottom) / 2L;
@@ -1351,7 +1347,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     sourceNode.Bottom = currentPosition - halfHeight;
                 }
 
-                if (((IMyUmlElement)connectedElements[1]).UmlTypeNoRemapping == AllUmlTypes.MyGate)
+                if (((IMyUmlElement)connectedElements[1]).UmlTypeNoRemapping == AllUmlTypes.Gate)
                 {
                     var targetNode = graphicalElems[1];
                     long halfHeight = (targetNode.Top - targetNode.Bottom) / 2L;

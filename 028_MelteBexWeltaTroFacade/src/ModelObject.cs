@@ -54,7 +54,7 @@ public abstract class ModelObject : IModelObject, IComparable
     /// <summary>
     /// Children are the elements whose parent link points here, resolved through the facade.
     /// </summary>
-    public IEnumerable<IModelObject> ChildObjects => Repository.GetInReferences(IntermediateObject, nameof(IModelObject.ParentObject)).Select((identifier) => GetModelObject(identifier));
+    public IEnumerable<IModelObject> ChildObjects => Repository.GetOwned(Identifier).Select((identifier) => GetModelObject(identifier));
     public Identifier Identifier { get => identifier; private set => identifier = value; }
 
     public ModelObject(IIntermediateObject intermediateObject, IWeltaTroFacade facade)

@@ -52,15 +52,10 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
         public static Type? GetMyUmlInterfaceType(this AllUmlTypes umlType)
         {
             if (umlType == AllUmlTypes.Unknown || umlType == AllUmlTypes.None) return null;
-            // These cases take precedence over the registered definitions, so Operation resolves
-            // to IMyOpaqueAction and Package to IMyNamedElement whatever the definitions say.
+            // The registered definitions decide; a type without one falls back to IMyNamedElement.
             return umlType switch
             {
-                AllUmlTypes.Class => typeof(MelteBex.DataModels.MyUml.Uml2.Classes.IMyClassifier),
-
                 AllUmlTypes.OpaqueAction => typeof(IMyOpaqueAction),
-                AllUmlTypes.Operation => typeof(IMyOpaqueAction),
-                AllUmlTypes.Package => typeof(IMyNamedElement),
                 _ => ModelTypeDefinitions.Uml.GetInterfaceType(umlType) ?? (typeof(IMyNamedElement))
             };
         }

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using MelteBex.DataModels.MySysML2;
-    using MelteBex.Model;
-    using MelteBex.Model.Association1;
     using MelteBex.WeltaTro.Contracts;
     using MelteBex.WeltaTro.Contracts.Extensions;
     using MelteBex.DataModels.WeltaTro.MetaData;

@@ -3,8 +3,6 @@ using System.Diagnostics.CodeAnalysis;
     using System;
     using System.Linq;
     using MelteBex.DataModels.MySysML2;
-    using MelteBex.Model;
-    using MelteBex.Model.Association1;
     using MelteBex.WeltaTro.Contracts;
     using MelteBex.WeltaTro.Contracts.Extensions;
     using MelteBex.DataModels.WeltaTro.MetaData;

@@ -3,23 +3,14 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using MelteBex.DataModels.Action;
-using MelteBex.DataModels.Action.Extensions;
 using MelteBex.DataModels.MySysML2;
-using MelteBex.DataModels.MySysML2.Extensions;
-using MelteBex.DataModels.MVs;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.DataModels.WeltaTro.ModelDelta;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
-using MelteBex.DataModels.WeltaTro.Query;
-using MelteBex.DataModels.WeltaTro.XmlSerializer;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro;
-using MelteBex.WeltaTro.Contracts.Interfaces;
 using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade.MySysML;
 

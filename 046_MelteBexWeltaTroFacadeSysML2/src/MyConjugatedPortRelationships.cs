@@ -13,6 +13,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
     {
       // Null unless the owning type is a conjugated port definition.
       get => OwningType as IMyConjugatedPortDefinition;
+      set => OwningRelatedElement = value;
     }
 
     /// <summary>
@@ -31,11 +32,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
     {
       // SingleOrDefault throws when more than one target is a type.
       get => Target.OfType<IMyType>().SingleOrDefault();
+      set => Target = new[] { value };
     }
 
     public IMyType ConjugatedType
     {
       get => Source.OfType<IMyType>().SingleOrDefault();
+      set => Source = new[] { value };
     }
 
     public IMyType OwningType

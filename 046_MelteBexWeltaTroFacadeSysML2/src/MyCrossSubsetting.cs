@@ -19,6 +19,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return this.SubsettedFeature;
             }
+            set => this.SubsettedFeature = value;
         }
 
         public IMyFeature CrossingFeature

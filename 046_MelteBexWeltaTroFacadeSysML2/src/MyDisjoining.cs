@@ -20,6 +20,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return this.Source.OfType<IMyType>().SingleOrDefault();
             }
+            set => this.Source = new[] { value };
         }
 
         public IMyType DisjoiningType
@@ -28,6 +29,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return this.Target.OfType<IMyType>().SingleOrDefault();
             }
+            set => this.Target = new[] { value };
         }
 
         /// <summary>

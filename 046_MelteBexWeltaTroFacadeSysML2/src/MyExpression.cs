@@ -106,7 +106,7 @@ public class MyExpression : MyStep, IMyExpression
     		return OwnedSpecialization.All(r => r.IsImplied) && OwnedFeature.All(f =>
 			{
     			FeatureDirectionKind direction = DirectionOf(f);
-    			if ((direction != FeatureDirectionKind.@in && f != Result) || !f.OwnedFeature.IsEmpty())
+    			if ((direction != FeatureDirectionKind.In && f != Result) || !f.OwnedFeature.IsEmpty())
     			{
     				if (f.OwningFeatureMembership is IMyResultExpressionMembership)
     				{

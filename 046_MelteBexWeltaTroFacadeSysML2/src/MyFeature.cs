@@ -6,7 +6,6 @@ using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 using MelteBex.WeltaTro.Facade.MySysML;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
@@ -59,7 +58,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 				// Keeps only the most specific types: any type that another listed type
 				// specializes is dropped, so with types A and B where B specializes A, only B
 				// remains.
-				return types.Reject(type => types.Exist(other => (other != type) && other.Specializes(type)));
+				return types.Reject(type => types.Exists(other => (other != type) && other.Specializes(type)));
 			}
 		}
 		

@@ -3,22 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.MySysML2;
-using MelteBex.AlraNex;
-using MelteBex.AlraNex.Adapter;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Adapter;
-using MelteBex.WeltaTro.Contracts.Converters;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.ChangesetTracking;
-using MelteBex.WeltaTro.Contracts.DataAccess;
-using MelteBex.WeltaTro.Facade.Contract.Services;
-using MelteBex.WeltaTro.Contracts.Facade;
-using MetaData = MelteBex.DataModels.WeltaTro.MetaData.Proxies;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using OrSpecialInitialize = MelteBex.ModelTyping.Operations.Or;
-using SpecialInitializeThisOperation = MelteBex.ModelTyping.Operations.This;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
-using MelteBex.WeltaTro.Facade.SysML;
 using MelteBex.DataModels.MySysML2;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
@@ -121,7 +109,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			// Existing references are always deleted first, so assigning null clears the targets
 			// rather than leaving them unchanged.
 			set{
-				base.DeleteReference(nfd.ldx(31296));
+				base.DeleteReference(nfd.ldx(31296), null);
 				if(value == null)
 				{
 					return;
@@ -138,7 +126,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			get{ return  base.GetOutReferences<IMySysMLElement>(nfd.ldx(31367)); }
 			set{
 				// Same replace-all rule as Target: null clears every source reference.
-				base.DeleteReference(nfd.ldx(31450));
+				base.DeleteReference(nfd.ldx(31450), null);
 				if(value == null)
 				{
 					return;

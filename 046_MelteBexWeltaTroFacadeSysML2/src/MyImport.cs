@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
@@ -57,6 +59,9 @@ public class MyImport : MyRelationship, IMyImport
 
 	///	<inheritdoc/>
 	public IMySysMLElement ImportedElement => null;
+
+	/// <summary>A plain import brings in nothing; namespace and membership imports say what they import.</summary>
+	public IEnumerable<IMyMembership> ImportedMemberships(IEnumerable<IMyNamespace> Excluded) => Enumerable.Empty<IMyMembership>();
 
 
 }

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Generic.Extensions;
 using MelteBex.DataModels.MySysML2;
-using MelteBex.WeltaTro.Facade.MySysML.Extensions;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {
@@ -126,6 +124,7 @@ public class MyMembership:MyRelationship, IMyMembership
 	{
 		// Only the first target counts; an empty Target gives null.
 		get { return Target.FirstOrDefault();}
+		set { Target = new[] { value };}
 	}	
 	
 	public IMyNamespace MembershipOwningNamespace
@@ -173,7 +172,7 @@ public class MyMembership:MyRelationship, IMyMembership
 	public VisibilityKind Visibility
 	{
 		// An unset visibility reads as private.
-		get { return IntermediateObject.GetPropertyValue<VisibilityKind>(SysMLPropertyEnum.oa5ff457a72a4af2fa18f6c9bcad4e26.ToString(), SysMLPropertyEnum.oa5ff457a72a4af2fa18f6c9bcad4e26.ToDescriptionString(), VisibilityKind.@private);}
+		get { return IntermediateObject.GetPropertyValue<VisibilityKind>(SysMLPropertyEnum.oa5ff457a72a4af2fa18f6c9bcad4e26.ToString(), SysMLPropertyEnum.oa5ff457a72a4af2fa18f6c9bcad4e26.ToDescriptionString(), VisibilityKind.Private);}
 		// The setter writes under a different property key than the getter reads.
 		set { IntermediateObject = IntermediateObject.AddOrUpdateProperty(SysMLPropertyEnum.ob5fd3d4db4a45bc999fe2878c9a543b.ToString(), SysMLPropertyEnum.ob5fd3d4db4a45bc999fe2878c9a543b.ToDescriptionString(), value.ToInvariantString());}
 	}	
@@ -240,6 +239,16 @@ public partial class MyMetadataAccessExpression:MyExpression, IMyMetadataAccessE
 	public bool ModelLevelEvaluable(IEnumerable<IMyFeature> Visited)
 	{
 		return true;
+	}
+
+	/// <summary>
+	/// The metadata feature of the referenced element whose metaclass is the element's own kind; null when the
+	/// model holds none.
+	/// </summary>
+	public IMyMetadataFeature MetaclassFeature()
+	{
+		var kind = ReferencedElement?.SysMLType.ToString();
+		return ReferencedElement?.OwnedElement.OfType<IMyMetadataFeature>().FirstOrDefault(feature => feature.Metaclass?.Name == kind);
 	}
 
 	public IEnumerable<IMySysMLElement> Evaluate(IMySysMLElement Target)

@@ -135,25 +135,34 @@ namespace MelteBex.WeltaTro.Facade.SysML2
          */
         public  IMyMembership ResolveLocal (String Name)
         {
+            // A root namespace resolves in global scope; otherwise the own memberships come first,
+            // then the containing namespaces outwards.
+            if (OwningNamespace == null)
+            {
+                return ResolveGlobal(Name);
+            }
+            return Membership.FirstOrDefault(it => it.MemberShortName == Name || it.MemberName == Name)
+                ?? OwningNamespace.ResolveLocal(Name);
+        }
+
+        /**
+         * <p>Resolve a qualified name in global scope, i.e. starting at the outermost namespace
+         * that contains this one.</p>
+         */
+        public  IMyMembership ResolveGlobal (String QualifiedName)
+        {
+            IMyNamespace Root = this;
+            while (Root.OwningNamespace != null)
+            {
+                Root = Root.OwningNamespace;
+            }
             var Qualification = QualificationOf (QualifiedName);
             var UnqualifiedName = UnqualifiedNameOf (QualifiedName);
             if (Qualification == null)
             {
-                return ResolveLocal(UnqualifiedName);
+                return Root.Membership.FirstOrDefault(it => it.MemberShortName == UnqualifiedName || it.MemberName == UnqualifiedName);
             }
-            else if (Qualification == "$")
-            {
-                return ResolveGlobal(UnqualifiedName);
-            }
-            
-            var Result = Resolve (Qualification);
-            if (Result != null
-                && Result.MemberElement.OclIsKindOf<IMyNamespace>())
-            {
-                return Result.MemberElement.OclAsType<IMyNamespace>().ResolveVisible (UnqualifiedName);
-            }
-            
-            return null;
+            return (ResolveGlobal(Qualification)?.MemberElement as IMyNamespace)?.ResolveVisible(UnqualifiedName);
         }
         
 

@@ -23,7 +23,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             get => GetOutReferences<IMySysMLElement>("__target");
             set
             {
-                DeleteReference("__target");
+                DeleteReference("__target", null);
                 if (value == null)
                 {
                     return;
@@ -44,7 +44,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             get => GetOutReferences<IMySysMLElement>("__source");
             set
             {
-                DeleteReference("__source");
+                DeleteReference("__source", null);
                 if (value == null)
                 {
                     return;
@@ -90,7 +90,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             if (OwningRelationship != null || OwningRelatedElement == null)
             {
-                return this.Path();
+                return base.Path();
             }
 
             // The last segment is this relationship's position among its owner's owned

@@ -14,6 +14,6 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         /// Hides the base method with new, so a caller typed as the base class gets the base
         /// result, not Return.
         /// </summary>
-        public new FeatureDirectionKind ParameterDirection() => FeatureDirectionKind.Return;
+        public new FeatureDirectionKind ParameterDirection() => FeatureDirectionKind.Out;
     }
 }

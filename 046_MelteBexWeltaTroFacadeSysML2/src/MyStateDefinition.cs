@@ -52,7 +52,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 				// inheritance is not found here. Memberships whose Action is null or not an action
 				// usage are skipped, and if several are marked entry the first in membership order
 				// wins; none gives null.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.entry).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Entry).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// Same lookup as EntryAction but for the do kind; "@do" is needed because do is a
 				// C# keyword. No match, or a membership without an action usage, yields null.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.@do).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Do).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// Same lookup for the exit kind. Several exit memberships resolve to the first in
 				// OwnedMembership order, and an empty list gives null.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.exit).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Exit).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 

@@ -69,7 +69,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// Searches only memberships owned by this usage, not its definition's; the first
 				// entry membership with an action usage wins, otherwise null.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.entry).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Entry).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// "@do" escapes the C# keyword. The first do membership carrying an action usage
 				// is returned, or null if there is none.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.@do).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Do).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// First exit membership with an action usage, or null; duplicates beyond the first
 				// are ignored.
-				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.exit).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
+				return OwnedMembership.OfType<IMyStateSubactionMembership>().Where(_ => _.Kind == StateSubactionKind.Exit).Select(_ => _.Action).OfType<IMyActionUsage>().FirstOrDefault();
 			}
 		}
 

@@ -7,7 +7,6 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {
@@ -76,7 +75,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 // Ownership lives in the store's parent link, so the owning relationship is
                 // whatever parent object can be viewed as a relationship.
-                return this.ParentObject.AsType<IMyRelationship>();
+                return this.ParentObject.OclAsType<IMyRelationship>();
             }
             set
             {
@@ -137,6 +136,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             get
             {
                 return this.ChildObjects.OfType<IMyRelationship>();
+            }
+            set
+            {
+                foreach (var relationship in value)
+                    relationship.OwningRelatedElement = this;
             }
         }
         

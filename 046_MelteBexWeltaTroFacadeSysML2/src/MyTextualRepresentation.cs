@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {

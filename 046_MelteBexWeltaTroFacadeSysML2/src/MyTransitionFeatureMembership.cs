@@ -3,7 +3,6 @@ using System;
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {

@@ -52,7 +52,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return OwnedFeatureMembership
                     .OfType<IMyTransitionFeatureMembership>()
-                    .Where(x => x.Kind == TransitionFeatureKind.guard)
+                    .Where(x => x.Kind == TransitionFeatureKind.Guard)
                     .Select(x => x.TransitionFeature)
                     .OfType<IMyExpression>();
             }
@@ -64,7 +64,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return OwnedFeatureMembership
                     .OfType<IMyTransitionFeatureMembership>()
-                    .Where(x => x.Kind == TransitionFeatureKind.guard)
+                    .Where(x => x.Kind == TransitionFeatureKind.Guard)
                     .Select(x => x.TransitionFeature)
                     .OfType<IMyAcceptActionUsage>();
             }
@@ -76,7 +76,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return OwnedFeatureMembership
                     .OfType<IMyTransitionFeatureMembership>()
-                    .Where(x => x.Kind == TransitionFeatureKind.guard)
+                    .Where(x => x.Kind == TransitionFeatureKind.Guard)
                     .Select(x => x.TransitionFeature)
                     .OfType<IMyAcceptActionUsage>();
             }

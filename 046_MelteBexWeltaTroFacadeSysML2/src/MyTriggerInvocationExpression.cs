@@ -38,7 +38,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             // Time and when triggers pick their own function type, and any other kind falls
             // through to the signal one, so a new trigger kind is treated as a signal.
-            return ResolveGlobal(Kind == TriggerKind.time ? "TimeTriggerInvocationExpressionFunction.instantiatedType" : Kind == TriggerKind.when ? "WhenTriggerInvocationExpressionFunction.instantiatedType" : "SignalTriggerInvocationExpressionFunction.instantiatedType").MemberElement as IMyType;
+            return ResolveGlobal(Kind == TriggerKind.At ? "TimeTriggerInvocationExpressionFunction.instantiatedType" : Kind == TriggerKind.When ? "WhenTriggerInvocationExpressionFunction.instantiatedType" : "SignalTriggerInvocationExpressionFunction.instantiatedType").MemberElement as IMyType;
         }
     }
 }

@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 using MelteBex.WeltaTro.Facade.MySysML;
 using System;
 using System.Collections.Generic;
@@ -207,13 +206,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             // type reads as Output here. InOut, and any other kind, passes through unchanged.
             if ((!IsConjugated ? 0 : 1) != 0)
             {
-                if (t == FeatureDirectionKind.Input)
+                if (t == FeatureDirectionKind.In)
                 {
-                    return FeatureDirectionKind.Output;
+                    return FeatureDirectionKind.Out;
                 }
-                if (t == FeatureDirectionKind.Output)
+                if (t == FeatureDirectionKind.Out)
                 {
-                    return FeatureDirectionKind.Input;
+                    return FeatureDirectionKind.In;
                 }
             }
             return t;
@@ -409,13 +408,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             FeatureDirectionKind r = DirectionOf(ckt);
             // InOut counts as both an input and an output.
-            return r == FeatureDirectionKind.Input || r == FeatureDirectionKind.InOut;
+            return r == FeatureDirectionKind.In || r == FeatureDirectionKind.Inout;
         }
 
         private bool IsOutputDirection(IMyFeature ckt)
         {
             FeatureDirectionKind r = DirectionOf(ckt);
-            return r == FeatureDirectionKind.Output || r == FeatureDirectionKind.InOut;
+            return r == FeatureDirectionKind.Out || r == FeatureDirectionKind.Inout;
         }
 
         private readonly IEnumerable<IMyType> differencingType;

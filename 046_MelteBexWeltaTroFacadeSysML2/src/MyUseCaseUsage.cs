@@ -3,7 +3,6 @@ using System.Linq;
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 using MelteBex.WeltaTro.Facade.MySysML;
 
 namespace MelteBex.WeltaTro.Facade.SysML2

@@ -30,7 +30,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange
 
         public MyDiagram(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
-		public override AllUmlTypes UmlType => AllUmlTypes.Diagram;
+		public override AllUmlTypes UmlType => AllUmlTypes.ea_Diagram;
 
 		/// <summary>
 		/// The default size when nothing is stored is 800 by 1100.

@@ -69,7 +69,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange
         {
         }
 
-        public override AllUmlTypes UmlType => AllUmlTypes.CcDiGraphEdge;
+        public override AllUmlTypes UmlType => AllUmlTypes.ea_DiagramLink;
         
         #region Specific properties
 

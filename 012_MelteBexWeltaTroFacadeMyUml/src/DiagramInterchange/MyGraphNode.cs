@@ -46,7 +46,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange
         {
         }
 
-        public override AllUmlTypes UmlType => AllUmlTypes.CcDiGraphNode;
+        public override AllUmlTypes UmlType => AllUmlTypes.ea_DiagramObject;
         
         #region Specific properties
 

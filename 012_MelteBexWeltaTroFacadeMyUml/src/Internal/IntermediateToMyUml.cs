@@ -181,7 +181,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Internal
 			AllUmlTypes umlType = intermediateObjectBuilder.GetUmlType();
 			// Model roots get an extra property and tag regardless of what is already set, since
 			// AddOrUpdate overwrites.
-			if (umlType == AllUmlTypes.MyModel)
+			if (umlType == AllUmlTypes.Model)
 			{
 				intermediateObjectBuilder.AddOrUpdateProperty(global::ire.war(20800), global::ire.war(20819), global::ire.war(20612));
 				intermediateObjectBuilder.AddOrUpdateTag(global::ire.war(20626), string.Empty);

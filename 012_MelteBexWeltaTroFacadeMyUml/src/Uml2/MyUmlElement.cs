@@ -13,7 +13,6 @@ using MelteBex.WeltaTro.Common;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Extensions;
-using MelteBex.WeltaTro.Facade.Contract;
 using MelteBex.WeltaTro.Facade.Exceptions;
 using MelteBex.WeltaTro.Facade.MyUml.ProfilesApplication;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -26,7 +25,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2
 {
 	internal class MyUmlElement : ModelObject, IMyUmlElement, IConnectable
 	{
-		public override ModelType ModelType => ModelType.MyUml;
+		public override ModelType ModelType => ModelType.Uml;
 		/// <summary>
 		/// Subclasses may override this to remap the type. UmlTypeNoRemapping below is non-virtual
 		/// and always returns the raw type.
@@ -416,22 +415,22 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2
 		{
 			var count = GetTagsByName(name).Count();
 			if (count == 0)
-				return TaggedValueAvailabilityTypes.NotAvailable;
+				return TaggedValueAvailabilityTypes.No;
 			if (count == 1)
-				return TaggedValueAvailabilityTypes.Available;
+				return TaggedValueAvailabilityTypes.Once;
 
-			return TaggedValueAvailabilityTypes.PropertyNotAvailable;
+			return TaggedValueAvailabilityTypes.MultipleTimes;
 		}
 
 		public TaggedValueAvailabilityTypes HasTaggedValue(string name, string profileName)
 		{
 			var count = GetTagsByName(name, profileName).Count();
 			if (count == 0)
-				return TaggedValueAvailabilityTypes.NotAvailable;
+				return TaggedValueAvailabilityTypes.No;
 			if (count == 1)
-				return TaggedValueAvailabilityTypes.Available;
+				return TaggedValueAvailabilityTypes.Once;
 
-			return TaggedValueAvailabilityTypes.PropertyNotAvailable;
+			return TaggedValueAvailabilityTypes.MultipleTimes;
 		}
 
 		private IEnumerable<IIntermediateTag> GetTagsByName(string name)

@@ -6,9 +6,6 @@ using MelteBex.DataModels.MyUml.Uml2.Actions;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

@@ -10,9 +10,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ManagingTraceability;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

@@ -5,8 +5,6 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

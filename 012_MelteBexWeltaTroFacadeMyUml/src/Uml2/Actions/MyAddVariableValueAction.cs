@@ -7,7 +7,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

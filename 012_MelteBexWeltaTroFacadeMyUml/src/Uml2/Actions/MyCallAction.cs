@@ -6,7 +6,6 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

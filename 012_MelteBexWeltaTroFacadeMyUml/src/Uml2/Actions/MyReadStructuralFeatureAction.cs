@@ -3,7 +3,6 @@ using MelteBex.DataModels.MyUml.Uml2.Actions;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Facade.Contract;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {
     /// <summary>

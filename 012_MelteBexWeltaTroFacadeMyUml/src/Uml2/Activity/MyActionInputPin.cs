@@ -8,7 +8,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActionInputPin)]
+	[ExportFacade(AllUmlTypes.ActionInputPin)]
 	internal class MyActionInputPin : MyInputPin, IMyActionInputPin
 	{
 		/// <inheritdoc />
@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MyActionInputPin;
+		public override AllUmlTypes UmlType => AllUmlTypes.ActionInputPin;
 
 		/// <inheritdoc />
 		public IMyAction FromAction

@@ -12,7 +12,7 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActivity)]
+	[ExportFacade(AllUmlTypes.Activity)]
 	internal class MyActivity : MyBehavior, IMyActivity
 	{
 		/// <inheritdoc />
@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MyActivity;
+		public override AllUmlTypes UmlType => AllUmlTypes.Activity;
 
 		/// <inheritdoc />
 		public bool IsReadOnly

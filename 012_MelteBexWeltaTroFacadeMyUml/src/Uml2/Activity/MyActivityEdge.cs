@@ -13,7 +13,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActivityEdge)]
+	[ExportFacade(AllUmlTypes.None)]
 	internal class MyActivityEdge : MyNamedElement, IMyActivityEdge
 	{
 		/// <inheritdoc />

@@ -6,7 +6,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActivityFinalNode)]
+	[ExportFacade(AllUmlTypes.ActivityFinalNode)]
 	internal class MyActivityFinalNode : MyFinalNode, IMyActivityFinalNode
 	{
 		/// <inheritdoc />
@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MyActivityFinalNode;
+		public override AllUmlTypes UmlType => AllUmlTypes.ActivityFinalNode;
 
     }
 }

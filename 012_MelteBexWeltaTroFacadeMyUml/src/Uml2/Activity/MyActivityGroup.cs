@@ -12,7 +12,7 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActivityGroup)]
+	[ExportFacade(AllUmlTypes.None)]
 	internal class MyActivityGroup : MyNamedElement, IMyActivityGroup
 	{
 		/// <inheritdoc />

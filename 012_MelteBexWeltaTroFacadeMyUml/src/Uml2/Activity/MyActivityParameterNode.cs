@@ -7,7 +7,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyActivityParameterNode)]
+	[ExportFacade(AllUmlTypes.ActivityParameterNode)]
 	internal class MyActivityParameterNode : MyObjectNode, IMyActivityParameterNode
 	{
 		/// <inheritdoc />
@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MyActivityParameterNode;
+		public override AllUmlTypes UmlType => AllUmlTypes.ActivityParameterNode;
 
 		/// <inheritdoc />
 		public IMyParameter Parameter

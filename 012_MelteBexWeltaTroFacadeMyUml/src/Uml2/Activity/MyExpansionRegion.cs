@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 		public ExpansionKind Mode
 		{
 			// Mode reads as List until it is set.
-			get => IntermediateObject.GetPropertyValue(nameof(Mode), nameof(Mode), ExpansionKind.List);
+			get => IntermediateObject.GetPropertyValue(nameof(Mode), nameof(Mode), ExpansionKind.Iterative);
 			set => IntermediateObject =
 				IntermediateObject.AddOrUpdateProperty(nameof(Mode), nameof(Mode), value.ToInvariantString());
 		}

@@ -11,10 +11,7 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCases;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {

@@ -5,10 +5,8 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {

@@ -69,7 +69,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         public MyAssociation(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
 
-        public override AllUmlTypes UmlType => AllUmlTypes.MetaClass_Association;
+        public override AllUmlTypes UmlType => AllUmlTypes.Association;
 
         /// <summary>
         /// Each flag setter replaces IntermediateObject with the updated copy returned by

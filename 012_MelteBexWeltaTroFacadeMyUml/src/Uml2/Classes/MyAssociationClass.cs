@@ -54,7 +54,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         public MyAssociationClass(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
 
-        public override AllUmlTypes UmlType => AllUmlTypes.MetaClass_AssociationClass;
+        public override AllUmlTypes UmlType => AllUmlTypes.AssociationClass;
 
         public bool IsActive
         {

@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     {
         public MyClass(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
 
-        public override AllUmlTypes UmlType => AllUmlTypes.MetaClass_Class;
+        public override AllUmlTypes UmlType => AllUmlTypes.Class;
 
         /// <summary>
         /// Stored under "valueKind" like the same flag in MyAssociationClass; a missing property

@@ -11,7 +11,6 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Contracts.ModelWriters;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes

@@ -81,7 +81,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         public override AllUmlTypes UmlType
         {
-            get { return AllUmlTypes.Annotation; }
+            get { return AllUmlTypes.Comment; }
         }
     }
 }

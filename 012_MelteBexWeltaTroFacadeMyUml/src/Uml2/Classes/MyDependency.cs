@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
           /// </summary>
           public override AllUmlTypes UmlType
         {
-            get { return AllUmlTypes.Relationship; }
+            get { return AllUmlTypes.Dependency; }
         }
 
           /// <summary>

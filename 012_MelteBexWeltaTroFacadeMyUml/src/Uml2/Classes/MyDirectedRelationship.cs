@@ -7,7 +7,6 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Contracts.Extensions;
 
 #nullable enable
@@ -85,5 +84,5 @@ internal class MyDirectedRelationship(IIntermediateObject intermediateObject, IW
         }
     }
 
-    public override AllUmlTypes UmlType => AllUmlTypes.DirectedRelationship;
+    public override AllUmlTypes UmlType => UmlTypeNoRemapping;
 }

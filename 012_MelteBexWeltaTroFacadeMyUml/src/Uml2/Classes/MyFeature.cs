@@ -8,7 +8,7 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using Attribute = MelteBex.DataModels.MyUml.Uml2.Attribute;
+using Attribute = MelteBex.WeltaTro.Contracts.Collections.PropertyName;
 
 #nullable enable
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

@@ -10,7 +10,7 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using Attribute = MelteBex.DataModels.MyUml.Uml2.Attribute;
+using Attribute = MelteBex.WeltaTro.Contracts.Collections.PropertyName;
 
 #nullable enable
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

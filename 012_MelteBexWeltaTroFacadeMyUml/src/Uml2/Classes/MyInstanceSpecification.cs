@@ -11,7 +11,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments;
-using Attribute = MelteBex.DataModels.MyUml.Uml2.Attribute;
 
 #nullable enable
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

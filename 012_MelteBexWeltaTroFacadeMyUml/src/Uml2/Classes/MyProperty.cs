@@ -6,7 +6,6 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;

@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
-using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
 using MelteBex.WeltaTro.Contracts;
 using System.Collections.Generic;
 using System.Linq;

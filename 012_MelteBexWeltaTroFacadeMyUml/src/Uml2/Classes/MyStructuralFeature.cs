@@ -11,7 +11,7 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyStructuralFeature)]
+	[ExportFacade(AllUmlTypes.None)]
 	internal class MyStructuralFeature : MyFeature, IMyStructuralFeature
 	{
 		/// <inheritdoc />

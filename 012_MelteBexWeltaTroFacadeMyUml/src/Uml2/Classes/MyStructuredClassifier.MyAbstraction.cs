@@ -3,7 +3,6 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;
@@ -18,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyAbstraction; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.Abstraction; } }
 
         /// <summary>
         /// Mapping is optional, so a missing reference reads as null.
@@ -33,7 +32,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             {
                 // The expression is referenced rather than owned, so setting a new one does not
                 // delete the old one.
-                AddReference(nameof(AllUmlReferenceKinds.MyAbstraction_Mapping), value);
+                AddReference("Mapping", value);
             }
         }
     }

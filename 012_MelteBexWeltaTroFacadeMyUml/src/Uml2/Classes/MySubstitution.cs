@@ -7,7 +7,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MySubstitution)]
+	[ExportFacade(AllUmlTypes.Substitution)]
 	internal class MySubstitution : MyRealization, IMySubstitution
 	{
 		/// <inheritdoc />
@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MySubstitution;
+		public override AllUmlTypes UmlType => AllUmlTypes.Substitution;
 
 		/// <inheritdoc />
 		public IMyClassifier Contract

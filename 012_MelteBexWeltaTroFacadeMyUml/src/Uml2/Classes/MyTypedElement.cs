@@ -9,7 +9,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyTypedElement)]
+	[ExportFacade(AllUmlTypes.None)]
 	internal class MyTypedElement : MyNamedElement, IMyTypedElement
 	{
 		/// <inheritdoc />

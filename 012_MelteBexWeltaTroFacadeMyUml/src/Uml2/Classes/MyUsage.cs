@@ -6,7 +6,7 @@ using MelteBex.WeltaTro.Facade.Executor;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 {
     /// <inheritdoc />
-	[ExportFacade(AllUmlTypes.MyUsage)]
+	[ExportFacade(AllUmlTypes.Usage)]
 	internal class MyUsage : MyDependency, IMyUsage
 	{
 		/// <inheritdoc />
@@ -15,6 +15,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         }
 
 		/// <inheritdoc />
-		public override AllUmlTypes UmlType => AllUmlTypes.MyUsage;
+		public override AllUmlTypes UmlType => AllUmlTypes.Usage;
 	}
 }

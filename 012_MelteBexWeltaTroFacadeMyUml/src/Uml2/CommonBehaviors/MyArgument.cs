@@ -8,7 +8,6 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -32,7 +31,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 			set => throw new NotImplementedException("AH Here!");
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlArgument;
+		public override AllUmlTypes UmlType => AllUmlTypes.Argument;
 
 		public IMyParameter Parameter
 		{

@@ -3,7 +3,6 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
@@ -20,6 +19,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MySignal; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.Signal; } }
     }
 }

@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 
@@ -15,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MySignalEvent; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.SignalEvent; } }
 
         public IMySignal Signal
         {
@@ -29,7 +28,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             {
                 // The reference is added under the enum member name, as in the other reference
                 // setters.
-                AddReference(nameof(AllUmlReferenceKinds.MySignalEvent_Signal), value);
+                AddReference("Signal", value);
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Linq;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -45,7 +44,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeConstraint; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.TimeConstraint; } }
 
         public bool FirstEvent
         {

@@ -3,7 +3,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -18,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeEvent; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.TimeEvent; } }
 
         /// <summary>
         /// Defaults to false when the property was never stored.
@@ -44,7 +43,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             }
             set
             {
-                AddReference(nameof(AllUmlReferenceKinds.MyTimeEvent_TimeProviderProperty), value);
+                AddReference("TimeProviderProperty", value);
             }
         }
         public IMyTimeExpression When

@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -46,6 +45,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeInterval; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.TimeInterval; } }
     }
 }

@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
@@ -17,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTimeObservation; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.TimeObservation; } }
 
         /// <summary>
         /// Stored as an invariant string and read back as a bool, defaulting to false when absent.
@@ -45,7 +44,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             {
                 // The reference kind named in the setter must match the "Event" name read by the
                 // getter.
-                AddReference(nameof(AllUmlReferenceKinds.MyTimeObservation_Event), value);
+                AddReference("Event", value);
             }
         }
     }

@@ -1,7 +1,6 @@
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.WeltaTro.Common.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using Microsoft.Extensions.Logging;
@@ -18,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
         {
         }
         
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.MyTrigger; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.Trigger; } }
 
         public IMyEvent Event
         {
@@ -32,7 +31,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             {
                 // The event is referenced, not owned, so deleting the trigger does not go through
                 // this setter.
-                AddReference(nameof(AllUmlReferenceKinds.MyTrigger_Event), value);
+                AddReference("Event", value);
             }
         }
     }

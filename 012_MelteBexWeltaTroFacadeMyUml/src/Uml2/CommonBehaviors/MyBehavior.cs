@@ -11,7 +11,6 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.BuiltInQueries;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -32,7 +31,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 			get => IntermediateObject.GetPropertyValue(UMP.Uml2.CommonBehaviors.IsReentrant, UMP.Uml2.MetaValues.True, ignoreNonExistentProperty:true);
 			// The returned object has to be assigned back to IntermediateObject to keep the
 			// change.
-			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.IsReentrant, UMP.Uml2.MetaValues.True, value.ToInvariantString());
+			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.IsReentrant, value.ToInvariantString());
 		}
 
 		/// <summary>

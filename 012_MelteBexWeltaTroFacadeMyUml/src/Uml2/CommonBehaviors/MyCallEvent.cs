@@ -7,7 +7,6 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -19,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlCallEvent;
+		public override AllUmlTypes UmlType => AllUmlTypes.CallEvent;
 
 		public IMyOperation Operation
 		{

@@ -9,7 +9,6 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -21,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlChangeEvent;
+		public override AllUmlTypes UmlType => AllUmlTypes.ChangeEvent;
 
 		public IMyValueSpecification ChangeExpression
 		{

@@ -8,7 +8,6 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -19,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlDuration;
+		public override AllUmlTypes UmlType => AllUmlTypes.Duration;
 
 		/// <summary>
 		/// The text comes from the owned expression and is null when there is none.

@@ -10,7 +10,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -22,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlDurationConstraint;
+		public override AllUmlTypes UmlType => AllUmlTypes.DurationConstraint;
 
 		public IMyDurationInterval Specification
 		{
@@ -57,14 +56,14 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{
 			// Reads false when not stored.
 			get => IntermediateObject.GetPropertyValue(UMP.Uml2.CommonBehaviors.FirstEvent, UMP.Uml2.MetaValues.False);
-			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.FirstEvent, UMP.Uml2.MetaValues.False, value.ToInvariantString());
+			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.FirstEvent, value.ToInvariantString());
 		}
 
 		public bool SecondEvent
 		{
 			// Reads false when not stored, independent of FirstEvent.
 			get => IntermediateObject.GetPropertyValue(UMP.Uml2.CommonBehaviors.SecondEvent, UMP.Uml2.MetaValues.False);
-			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.SecondEvent, UMP.Uml2.MetaValues.False, value.ToInvariantString());
+			set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.CommonBehaviors.SecondEvent, value.ToInvariantString());
 		}
 	}
 }

@@ -1,9 +1,6 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -40,6 +37,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_duration_durationinterval;
+		public override AllUmlTypes UmlType => AllUmlTypes.DurationInterval;
 	}
 }

@@ -1,11 +1,8 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -20,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_observation_durationobservation;
+		public override AllUmlTypes UmlType => AllUmlTypes.DurationObservation;
 		/// <summary>
 		/// Stored as invariant text under "first"; a missing property reads as false.
 		/// </summary>

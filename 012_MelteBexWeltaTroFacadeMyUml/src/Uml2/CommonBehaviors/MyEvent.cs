@@ -1,8 +1,6 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {

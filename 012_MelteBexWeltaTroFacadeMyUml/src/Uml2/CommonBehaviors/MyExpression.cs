@@ -1,10 +1,7 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -38,7 +35,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_expression;
+		public override AllUmlTypes UmlType => AllUmlTypes.Expression;
 		public string Symbol { get => IntermediateObject.GetPropertyValue("symbol", "string", string.Empty); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("symbol", "string", value.ToInvariantString()); }
 		/// <summary>
 		/// Every owned value specification counts as an operand; other owned elements are skipped.

@@ -1,9 +1,6 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -43,7 +40,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_duration_interval;
+		public override AllUmlTypes UmlType => AllUmlTypes.Interval;
 		public IMyValueSpecification Max { get => GetSingleReference<IMyValueSpecification>("max"); set => AddReference("max", value); }
 		public IMyValueSpecification Min { get => GetSingleReference<IMyValueSpecification>("min"); set => AddReference("min", value); }
 	}

@@ -1,11 +1,8 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 using System;
 using System.Linq;
 
@@ -53,6 +50,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_feature_structuralfeature_constraint_intervalconstraint;
+		public override AllUmlTypes UmlType => AllUmlTypes.IntervalConstraint;
 	}
 }

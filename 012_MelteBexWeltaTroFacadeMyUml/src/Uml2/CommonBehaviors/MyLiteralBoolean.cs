@@ -1,10 +1,7 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
@@ -19,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		{ 
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.modelelement_behaviorelement_valuespecification_literalspecification_literalboolean;
+		public override AllUmlTypes UmlType => AllUmlTypes.LiteralBoolean;
 		/// <summary>
 		/// Kept as invariant text under "value"; a missing property reads as false.
 		/// </summary>

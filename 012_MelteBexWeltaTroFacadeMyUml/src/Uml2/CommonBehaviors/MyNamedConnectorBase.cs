@@ -1,13 +1,10 @@
-using MelteBex.DataModels.MyUml.UmlConstants;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
-using MelteBex.DataModels.MyUml.Uml2.Diagrams;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
 using System.Collections.Generic;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors

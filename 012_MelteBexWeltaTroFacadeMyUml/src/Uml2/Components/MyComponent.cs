@@ -11,7 +11,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 {
@@ -22,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlComponent;
+		public override AllUmlTypes UmlType => AllUmlTypes.Component;
 
 		public bool IsIndirectlyInstantiated
 		{
@@ -31,7 +30,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 			get => IntermediateObject.GetPropertyValue(UMP.Uml2.MetaProperties.IsIndirectlyInstantiated, UMP.Uml2.MetaValues.False, ignoreNonExistentProperty:true);
             // The object is replaced with the one AddOrUpdateProperty returns, so the setter has
             // to assign it back or the change is lost.
-            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.IsIndirectlyInstantiated, UMP.Uml2.MetaValues.False, value.ToInvariantString());
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.IsIndirectlyInstantiated, value.ToInvariantString());
 		}
 
 		/// <summary>

@@ -11,7 +11,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 {
@@ -25,7 +24,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlComponentRealization;
+		public override AllUmlTypes UmlType => AllUmlTypes.ComponentRealization;
 
 		public IMyComponent Abstraction
 		{

@@ -10,7 +10,6 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
-using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 {
@@ -21,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 		{
 		}
 
-		public override AllUmlTypes UmlType => AllUmlTypes.UmlConnector;
+		public override AllUmlTypes UmlType => AllUmlTypes.Connector;
 
 		public ConnectorKind Kind
 		{
@@ -29,13 +28,13 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Components
 			get => IntermediateObject.GetPropertyValue<ConnectorKind>(UMP.Uml2.MetaProperties.Kind, UMP.Uml2.MetaValues.ConnectorKind.Assembly);
             // The result is assigned back to IntermediateObject because the update hands back the
             // object to keep.
-            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.Kind, UMP.Uml2.MetaValues.ConnectorKind.Assembly, value.ToInvariantString());
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.Kind, value.ToInvariantString());
 		}
 
 		public bool IsStatic
 		{
 			get => IntermediateObject.GetPropertyValue(UMP.Uml2.MetaProperties.IsStatic, UMP.Uml2.MetaValues.False);
-            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.IsStatic, UMP.Uml2.MetaValues.False, value.ToInvariantString());
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty(UMP.Uml2.MetaProperties.IsStatic, value.ToInvariantString());
 		}
 
 		/// <summary>

@@ -78,8 +78,8 @@ internal class MyPort : MyProperty, IMyPort
     /// elements.
     /// </summary>
     public IEnumerable<IMyInterface> ProvidedInterfaces => OwnedElements
-                                                                   .Where(cue => cue.UmlTypeNoRemapping == AllUmlTypes.ProvidedInterface)
-                                                                   .OfType<IMyTypedElement>()
+                                                                   .OfType<IMyProperty>()
+                                                                   .Where(cue => cue.PropertyKind == PropertyKinds.ProvidedInterface)
                                                                    .Select(cue => cue.Type)
                                                                    .OfType<IMyInterface>();
 
@@ -87,8 +87,8 @@ internal class MyPort : MyProperty, IMyPort
     /// Works the same way as the provided interfaces, using the required-interface tag instead.
     /// </summary>
     public IEnumerable<IMyInterface> RequiredInterfaces => OwnedElements
-                                                                   .Where(cue => cue.UmlTypeNoRemapping == AllUmlTypes.RequiredInterface)
-                                                                   .OfType<IMyTypedElement>()
+                                                                   .OfType<IMyProperty>()
+                                                                   .Where(cue => cue.PropertyKind == PropertyKinds.RequiredInterface)
                                                                    .Select(cue => cue.Type)
                                                                    .OfType<IMyInterface>();
 

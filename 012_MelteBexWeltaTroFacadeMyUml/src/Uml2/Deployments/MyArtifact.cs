@@ -3,10 +3,10 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System.Collections.Generic;
 using System.Linq;
+using MelteBex.WeltaTro.Contracts.Extensions;
 
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
         public MyArtifact(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
 
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_ARTIFACT;
+        public override AllUmlTypes UmlType => AllUmlTypes.Artifact;
         #endregion
 
         #region IMyArtifact Members

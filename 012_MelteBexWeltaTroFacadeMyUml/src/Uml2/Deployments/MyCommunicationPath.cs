@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 
@@ -15,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     {
         public MyCommunicationPath(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_COMMUNICATIONPATH;
+        public override AllUmlTypes UmlType => AllUmlTypes.CommunicationPath;
         #endregion
     }
 }

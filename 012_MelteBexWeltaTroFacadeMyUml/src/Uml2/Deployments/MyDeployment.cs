@@ -5,7 +5,6 @@ using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System;
 using System.Collections.Generic;
@@ -29,7 +28,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
 
 
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_DEPLOYMENT;
+        public override AllUmlTypes UmlType => AllUmlTypes.Deployment;
         #endregion
 
         #region IMyDeployment Members

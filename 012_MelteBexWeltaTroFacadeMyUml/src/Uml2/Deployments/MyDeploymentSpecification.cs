@@ -2,7 +2,7 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+using MelteBex.WeltaTro.Contracts.Extensions;
 
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     {
         public MyDeploymentSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_DEPLOYMENTSPECIFICATION;
+        public override AllUmlTypes UmlType => AllUmlTypes.DeploymentSpecification;
         #endregion
 
         #region IMyDeploymentSpecification Members

@@ -3,7 +3,6 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.InformationFlows
 
         #endregion
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_INFORMATIONFLOW;
+        public override AllUmlTypes UmlType => AllUmlTypes.InformationFlow;
         #endregion
 
         public IEnumerable<IMyClassifier> ConveyedClassifiers => GetOutReferences<IMyClassifier>("lconveyingClassifiers");

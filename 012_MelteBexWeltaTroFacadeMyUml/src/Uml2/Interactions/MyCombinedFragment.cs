@@ -3,8 +3,8 @@ using System.Linq;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
 {
@@ -20,14 +20,14 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         /// <summary>
         /// Die Property FacadeTypeName kapselt die einzelnen Facades und liefert den spezifischen UmlType
         /// </summary>
-        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.UMT_COMBINEDFRAGMENT; } }
+        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.CombinedFragment; } }
         #endregion
         public InteractionOperatorKind InteractionOperator
         {
             get
             {
                 // An item without a stored operator reads as OP_ALT.
-                return IntermediateObject.GetPropertyValue(ClassificationPropertyNames.PropInteractionOperator, ClassificationPropertyNames.PropNameFacadeClassification, InteractionOperatorKind.OP_ALT);
+                return IntermediateObject.GetPropertyValue(ClassificationPropertyNames.PropInteractionOperator, ClassificationPropertyNames.PropNameFacadeClassification, InteractionOperatorKind.Alt);
             }
             set
             {

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         /// <summary>
         /// Die Property FacadeTypeName kapselt die einzelnen Facades und liefert den spezifischen UmlType
         /// </summary>
-        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.UMT_GATE; } }
+        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Gate; } }
         #endregion
     }
 }

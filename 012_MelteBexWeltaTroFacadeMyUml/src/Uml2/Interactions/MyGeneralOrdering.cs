@@ -18,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
 		/// <summary>
 		/// Die Property FacadeTypeName kapselt die einzelnen Facades und liefert den spezifischen UmlType
 		/// </summary>
-		public override AllUmlTypes UmlType { get { return AllUmlTypes.UMT_GENERALORDERING; } }
+		public override AllUmlTypes UmlType { get { return AllUmlTypes.GeneralOrdering; } }
 		#endregion
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelteBex.DataModels.MyUml.BuiltInRelations;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro.Contracts;
@@ -18,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         /// <summary>
         /// Die Property FacadeTypeName kapselt die einzelnen Facades und liefert den spezifischen UmlType
         /// </summary>
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.UMT_INTERACTIONOPERAND; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.InteractionOperand; } }
         #endregion
 
         public IEnumerable<MelteBex.DataModels.MyUml.Uml2.Interactions.IMyInteractionFragment> Fragments

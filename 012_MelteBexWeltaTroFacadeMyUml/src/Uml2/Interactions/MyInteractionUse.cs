@@ -7,8 +7,8 @@ using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
 {
@@ -24,7 +24,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         /// <summary>
         /// Die Property FacadeTypeName kapselt die einzelnen Facades und liefert den spezifischen UmlType
         /// </summary>
-        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.UMT_INTERACTIONUSE; } }
+        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.InteractionUse; } }
         /// <summary>
         /// Setting this also updates the stored flag, so the link and HasCompositeDiagram stay in
         /// step.

@@ -1,10 +1,8 @@
-using MelteBex.DataModels.MyUml.BuiltInRelations;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
@@ -17,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
     {
         #region Overrides of MyNamedElement
 
-        public override AllUmlTypes UmlType { get { return AllUmlTypes.UMT_LIFELINE; } }
+        public override AllUmlTypes UmlType { get { return AllUmlTypes.Lifeline; } }
 
         #endregion
 

@@ -8,7 +8,6 @@ using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
 using MelteBex.WeltaTro.Contracts.Extensions;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +21,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
     /// </summary>
     internal class MyMessage : MyNamedElement, IMyMessage, IMyMessageExt
     {
+        // Connector tags naming the message's operation or signal signature.
+        private const string AA_MessageOperation = "MessageOperation";
+        private const string AA_MessageSignal = "MessageSignal";
+
         public IMyConnector Connector
         {
             get
@@ -103,7 +106,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         #endregion
 
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_MESSAGE;
+        public override AllUmlTypes UmlType => AllUmlTypes.Message;
         #endregion
 
         #region IMyMessage Members
@@ -112,7 +115,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         /// </summary>
         public MessageSorts MessageSort
         {
-            get => IntermediateObject.GetPropertyValue("msgType", "mtKind", MessageSorts.MT_SYNCH);
+            get => IntermediateObject.GetPropertyValue("msgType", "mtKind", MessageSorts.SynchCall);
             // The property setter returns an updated object, which must be stored back.
             set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("msgType", "mtKind", value.ToInvariantString());
         }

@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using System.Collections.Generic;
 
 
@@ -16,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         public MyOccurrenceSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
 
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_OCCURRENCE_SPECIFICATION;
+        public override AllUmlTypes UmlType => AllUmlTypes.OccurrenceSpecification;
         #endregion
 
         #region IMyOccurrenceSpecification Members

@@ -4,7 +4,6 @@ using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
-using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System;
 using System.Linq;
@@ -24,7 +23,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         #endregion
 
         #region IMyUmlElement Members
-        public override AllUmlTypes UmlType => AllUmlTypes.EN_STATE_INVARIANT;
+        public override AllUmlTypes UmlType => AllUmlTypes.StateInvariant;
         #endregion
 
         #region IMyStateInvariant Members

@@ -7,10 +7,10 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Profiles;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.Exceptions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
 {
@@ -51,11 +51,11 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
             switch (tags.Count)
             {
                 case var tag when tag > 1:
-                    return TaggedValueAvailabilityTypes.Ambiguous;
+                    return TaggedValueAvailabilityTypes.MultipleTimes;
                 case var tag when tag <= 0:
                     return TaggedValueAvailabilityTypes.No;
                 default:
-                    return TaggedValueAvailabilityTypes.Yes;
+                    return TaggedValueAvailabilityTypes.Once;
             }
         }
         #region Overrides of MyStereotype
@@ -114,7 +114,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
         public MyStereotype(IIntermediateObject intermediateObject, IWeltaTroFacade model) : base(intermediateObject, model) { }
         #region Overrides of MyClass
 
-        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.UMT_PROFILESTEREOTYPE; } }
+        public override MelteBex.DataModels.MyUml.Uml2.AllUmlTypes UmlType { get { return MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Stereotype; } }
 
         #endregion
 

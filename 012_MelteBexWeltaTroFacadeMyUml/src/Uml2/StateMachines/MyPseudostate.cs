@@ -32,8 +32,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines {
                 // The wrapped object is replaced by the call's result, so the update is kept only
                 // through this reassignment.
                 base.IntermediateObject = base.IntermediateObject.AddOrUpdateProperty(
-                    WeltaTro.MetaData.DefaultPropertyNames.PropertyGroups.BEHAVIOR.ToString(),
                     WeltaTro.MetaData.DefaultPropertyNames.Properties.KIND.ToString(),
+                    WeltaTro.MetaData.DefaultPropertyNames.PropertyGroups.BEHAVIOR.ToString(),
                     value.ToInvariantString());
             }
         }

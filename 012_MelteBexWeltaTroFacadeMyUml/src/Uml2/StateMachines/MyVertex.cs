@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines
         /// Finds the nearest owning state machine; for a vertex inside a submachine this is the
         /// submachine, not the outer machine.
         /// </summary>
-        public IMyStateMachine StateMachine { get { return BuiltInQueries.OwnershipQueries.GetFirstAncestorOfType<IMyStateMachine>(this); } }
+        public IMyStateMachine StateMachine { get { return this.GetFirstAncestorOfType<IMyStateMachine>(); } }
 
     }
 }

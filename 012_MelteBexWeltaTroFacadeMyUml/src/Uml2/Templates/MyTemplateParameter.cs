@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
         /// <see cref="IMyUmlElement.UmlType"/>
         public override AllUmlTypes UmlType {
             get {
-                return AllUmlTypes.TemplParameter;
+                return AllUmlTypes.TemplateParameter;
             }
         }
 

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
         /// <see cref="IMyUmlElement.UmlType"/>
         public override AllUmlTypes UmlType {
             get {
-                return AllUmlTypes.TemplParamSubstitution;
+                return AllUmlTypes.TemplateParameterSubstitution;
             }
         }
 

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
         public override AllUmlTypes UmlType {
             // Always reports UcActor, whatever the wrapped object holds.
             get {
-                return AllUmlTypes.UcActor;
+                return AllUmlTypes.Actor;
             }
         }
         #endregion Properties

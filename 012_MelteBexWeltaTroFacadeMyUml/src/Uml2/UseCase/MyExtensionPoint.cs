@@ -18,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
         /// <see cref="IMyUmlElement.UmlType"/>
         public override AllUmlTypes UmlType {
             get {
-                return AllUmlTypes.UcExtensionPoint;
+                return AllUmlTypes.ExtensionPoint;
             }
         }
 

@@ -54,8 +54,8 @@ internal sealed class IntermediateToFacadeObject : IIntermediateToFacade
         // rather than returning null.
         return ((IReadOnlyIntermediateObject)intermediateObject).ModelType switch
         {
-            ModelType.MyUml => FastUmlActivator.Activate(intermediateObject, weltaTroFacade),
-            ModelType.MySysML => FastSysMLActivator.Activate(intermediateObject, weltaTroFacade),
+            ModelType.Uml => FastUmlActivator.Activate(intermediateObject, weltaTroFacade),
+            ModelType.SysML => FastSysMLActivator.Activate(intermediateObject, weltaTroFacade),
             _ => throw new FacadeElementException("Facade was not able to map the Interface to its implementation due to wrong model type.", ((IReadOnlyIntermediateObject)intermediateObject).Identifier, intermediateObject.MetaInfo),
         };
     }
@@ -66,8 +66,8 @@ internal sealed class IntermediateToFacadeObject : IIntermediateToFacade
         // Unlike CreateFacadeObject, an unknown model type yields null here instead of throwing.
         return modelObject.ModelType switch
         {
-            ModelType.MyUml => MyUmlTypeFactory.GetMyUmlInstanceType(modelObject),
-            ModelType.MySysML => MySysMLTypeFactory.GetSysMLInstanceType(modelObject),
+            ModelType.Uml => MyUmlTypeFactory.GetMyUmlInstanceType(modelObject),
+            ModelType.SysML => MySysMLTypeFactory.GetSysMLInstanceType(modelObject),
             _ => null,
         };
     }
@@ -129,7 +129,7 @@ internal sealed class IntermediateToFacadeObject : IIntermediateToFacade
         var newIntermediateObject = intermediateObject.ToBuilder();
         var uml = ModelTypeDefinitions.Uml;
         // Base class properties are included, so inherited properties also receive their defaults.
-        IEnumerable<IValuePropertyDefinition> propertyDefinitions = uml.GetPropertyDefinitions(myUmlType.Name, withBaseProperties: true);
+        IEnumerable<IValuePropertyDefinition> propertyDefinitions = uml.GetPropertyDefinitions(myUmlType.Name, onlyWithDefaultValues: true);
 
         foreach (IValuePropertyDefinition propertyDefinition in propertyDefinitions)
         {

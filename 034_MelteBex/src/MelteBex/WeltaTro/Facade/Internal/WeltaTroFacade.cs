@@ -51,7 +51,7 @@ internal sealed class WeltaTroFacade : WeltaTroFacadeBase
     }
 
     /// <inheritdoc />
-    public override T? GetModelObject<T>(Identifier id) where T : class
+    public override T? GetModelObject<T>(Identifier id) where T : default
     {
         // The cast throws if the object exists but does not implement T.
         return (T?)GetModelObject(id);
@@ -79,7 +79,7 @@ internal sealed class WeltaTroFacade : WeltaTroFacadeBase
         // Without a proposed identifier a new GUID in braces format is used, for example
         // "{xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx}".
         var theProposedGuid = (string?)proposedId ?? Guid.NewGuid().ToString("B");
-        var intermediateObject = ModelView.CreateNewObject(metaInfo, proposedId: (Identifier)theProposedGuid);
+        var intermediateObject = ModelView.CreateNewObject(metaInfo, (Identifier)theProposedGuid);
         // Defaults are applied before the object is added to the view, so the stored object
         // already carries them.
         intermediateObject = FacadeObjectFactory.ProvideDefaultProperties(intermediateObject, ofType);
@@ -98,7 +98,7 @@ internal sealed class WeltaTroFacade : WeltaTroFacadeBase
             // ignored for it.
             if (ofType == typeof(IMyModel))
             {
-                ModelView.AddReference((Identifier)theProposedGuid, "Owner");
+                ModelView.AddReference((Identifier)theProposedGuid, "~Owning", (Identifier)null);
             }
             else if (!string.IsNullOrEmpty((string?)ownerId))
             {
@@ -125,7 +125,7 @@ internal sealed class WeltaTroFacade : WeltaTroFacadeBase
 
     /// <inheritdoc />
     /// <exception cref="ArgumentException">The type is not an interface.</exception>
-    public override T? CreateNewModelObject<T>(Identifier? ownerId, Identifier? proposedId = null) where T : class
+    public override T? CreateNewModelObject<T>(Identifier? ownerId, Identifier? proposedId = null) where T : default
     {
         var typeOfT = typeof(T);
         if (!typeOfT.IsInterface)

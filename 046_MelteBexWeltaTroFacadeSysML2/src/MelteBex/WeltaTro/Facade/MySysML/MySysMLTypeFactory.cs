@@ -212,7 +212,7 @@ namespace MelteBex.WeltaTro.Facade.MySysML
         private static readonly Func<Type, Type> FastTypeMap = FastTypeMapper.GetMap(_interface2ImplementationTypeMapping);
 
         /// <inheritdoc/>
-        public AllSysMLTypes NoneFacadeType => AllSysMLTypes.AllSysMLTypesNone;
+        public AllSysMLTypes NoneFacadeType => AllSysMLTypes.None;
 
         /// <summary>
         /// GetSysMLInstanceType returns the instance type for the given object.
