@@ -841,6 +841,11 @@ namespace MelteBex.DataModels.MyUml.Uml2
         /// <summary>
         /// Represents class MelteBex.DataModels.MyUml.Uml2.Actions.CallAction
         /// </summary>
-        CallAction
+        CallAction,
+        /// <summary>
+        /// Tag definition (stereotype) and tag definition value read from a UML profile (047 EaProfileReader)
+        /// </summary>
+        AstahTagDefinition,
+        AstahTagDefinitionValue
     }
 }

@@ -197,7 +197,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaProfile
         {
             var file = new MdgFile();
 
-            await file.LoadAsync(profile.IsFilePathEmpty ? profile.InlineText : profile.FilePath, validateOnLoad: false).ConfigureAwait(false);
+            await file.LoadAsync(profile.IsFilePathEmpty ? profile.InlineText : profile.FilePath, includeProfiles: false).ConfigureAwait(false);
 
             // The first profile loaded for an Id wins whatever its version. loadedProfiles is
             // never cleared, so calling LoadProfilesIntoStore again re-reads every source but adds

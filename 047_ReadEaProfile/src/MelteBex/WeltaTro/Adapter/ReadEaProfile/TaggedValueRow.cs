@@ -29,7 +29,7 @@ public class TaggedValueRow
 	public static TaggedValueRow CreateFromDataRow(XElement rowElement)
 	{
 		var taggedValueRow = new TaggedValueRow();
-		var cells = rowElement.Elements("th:Cell");
+		var cells = rowElement.Elements().Where(elem => elem.Name.LocalName == "Cell");
 		taggedValueRow.Name = cells.FirstOrDefault(elem => elem.GetAttributeValue("type") == "string")
 			?.GetAttributeValue("content") ?? "";
 		taggedValueRow.Description = cells.FirstOrDefault(elem => elem.GetAttributeValue("type") == "text")
