@@ -2,7 +2,11 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
+using MelteBex.WeltaTro.Converter.MyUmlAndEa;
+using MelteBex.WeltaTro.Facade;
 using Xunit;
 
 namespace AlraNex.Tests;
@@ -47,5 +51,23 @@ public class EaDbReaderTests
       Assert.Equal(InnerGuid, Assert.Single(reader.GetOwned(Identifier.Create(SubGuid))).Id);
       Assert.Equal("MyClass", reader.GetObject(Identifier.Create(ClassGuid)).GetProperty("Name", "").Value);
       Assert.Empty(reader.GetModelErrors());
+   }
+
+   [Fact]
+   public void EaModelLoadsIntoTheUmlFacade()
+   {
+      // The chain the backend uses to load an EA file: reader, EA-to-UML converter, repository, facade.
+      var info = EaDbConnectionProvider.ResolveConnectionString(CreateModel(), false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+      var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var view = repository.GetView(repository.Read(new ToUmlConverter(reader)));
+      var facade = WeltaTroFacadeFactory.CreateFacade(view, false);
+
+      var model = Assert.IsAssignableFrom<IMyModel>(Assert.Single(facade.GetRootModelObjects()));
+      Assert.Equal("Model", model.Name);
+      var inner = Assert.IsAssignableFrom<IMyClass>(facade.GetModelObject(Identifier.Create(InnerGuid)));
+      Assert.Equal("Model.Sub.Inner", inner.QualifiedName);
+      Assert.IsAssignableFrom<IMyPackage>(facade.GetModelObject(Identifier.Create(SubGuid)));
    }
 }

@@ -9,35 +9,28 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa;
 /// </summary>
 public class EaConverterFactory
 {
-	public static ConverterBase EaDbToSysML(IModelReader sourceRepository)
-	{
-		return new SysMLv2ElementConverter(sourceRepository);
-	}
 	public static ConverterBase EaDbToUml(IModelReader sourceRepository, ConversionOptions options)
 	{
-		return new EaDbToUmlConverter(sourceRepository, options);
+		return new ToUmlConverter(sourceRepository, options);
 	}
 	/// <summary>
 	/// Overload without options; the converter's own constructor decides the option defaults.
 	/// </summary>
 	public static ConverterBase EaDbToUml(IModelReader sourceRepository)
 	{
-		return new EaDbToUmlConverter(sourceRepository);
-	}
-	public static ConverterBase SysMLToEaDb(IModelReader sourceRepository)
-	{
-		return new SysMLToEaDbConverter(sourceRepository);
+		return new ToUmlConverter(sourceRepository);
 	}
 	public static ConverterBase UmlToEaDb(IModelReader sourceRepository)
 	{
-		return new UmlToEaDbConverter(sourceRepository);
+		return new ToEaDbConverter(sourceRepository);
 	}
+	/// <summary>The SysML v2 half of the whole model is not built (its converters are left out), so this reads UML.</summary>
 	public static ConverterBase EaDbToWholeModel(IModelReader sourceRepository)
 	{
-		return new EaModelConverter(sourceRepository);
+		return new ToUmlConverter(sourceRepository);
 	}
 	public static ConverterBase WholeModelToEaDb(IModelReader sourceRepository)
 	{
-		return new ModelTypeConverter(sourceRepository);
+		return new ToEaDbConverter(sourceRepository);
 	}
 }

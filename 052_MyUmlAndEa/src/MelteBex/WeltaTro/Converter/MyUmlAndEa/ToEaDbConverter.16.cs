@@ -10,7 +10,6 @@ using MelteBex.WeltaTro.Converter.MyUmlAndEa.Conversion;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa.Extensions;
 using MelteBex.WeltaTro.Converters;
 using MelteBex.WeltaTro.Notifications;
-using EaProperty = MelteBex.DataModels.EaDb.Property;
 #pragma warning disable 612
 #pragma warning disable 618
 

@@ -32,7 +32,6 @@ public class ConversionDataBase<T>
     private EaTable table;
     private AllEaTypes type;
     private string objectType;
-    private PropertyStore context;
 
     private readonly List<IntermediateReference> convertedReferences = new List<IntermediateReference>();
     private List<IntermediateReference> outReferences = new List<IntermediateReference>();
@@ -48,7 +47,6 @@ public class ConversionDataBase<T>
         this.table = default;
         this.objectType = string.Empty;
         this.type = default;
-        Context = new PropertyStore();
     }
 
     public Identifier Identifier => this.Original.Identifier;
@@ -72,7 +70,6 @@ public class ConversionDataBase<T>
     public List<IntermediateReference> OutReferences { get => outReferences; set => outReferences = value; }
 
     public List<IntermediateReference> InReferences { get => inReferences; set => inReferences = value; }
-    internal PropertyStore Context { get => context; set => context = value; }
     public bool DoYieldBreak
     {
         get => doYieldBreak;

@@ -38,19 +38,5 @@ public class ToEaDBConversionData : ConversionDataBase<AllUmlTypes>
         }
         SubType = _sep0_1;
     }
-
-    /// <summary>
-    /// Empty or null values are dropped rather than stored; the key is the camel-cased form of the
-    /// name.
-    /// </summary>
-    internal void SetPdataEntry(string name, string value)
-    {
-        if (string.IsNullOrEmpty(value))
-        {
-            return;
-        }
-
-        Context[StringExtensions2.ToCamelCaseName(name)] = value;
-    }
 }
 #pragma warning restore CS0649

@@ -8,12 +8,9 @@ using System.Text.RegularExpressions;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
-using MelteBex.WeltaTro.Common.Shared;
-using MelteBex.WeltaTro.Common.Shared.Diagnostics;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Converters;
 
-using FeatureKind = MelteBex.DataModels.WeltaTro.ModelTyping.FeatureModel.FeatureKind;
 #pragma warning disable CS0649
 
 /// <summary>
@@ -22,6 +19,10 @@ using FeatureKind = MelteBex.DataModels.WeltaTro.ModelTyping.FeatureModel.Featur
 /// </summary>
 public class ToUmlConversionData : ConversionDataBase<AllUmlTypes>
 {
+    public ToUmlConversionData(IIntermediateObject originalObject, ConversionOptions options) : base(originalObject, options)
+    {
+    }
+
     /// <summary>Timelines found in properties for a certain part property node.</summary>
     public MatchCollection TimeLinePartitions { get; set; }
 

@@ -7,6 +7,7 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Extensions;
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using Microsoft.Extensions.Logging;
 
 namespace MelteBex.WeltaTro.Converter.MyUmlAndEa.Extensions;
@@ -34,38 +35,6 @@ public static class IntermediateObjectEaExtensions
         return identifiers.Select(item => EA_ALIASID_PREFIX + item.Id).ToStringWithDelimiters();
     }
 
-    internal static string? GetCustomPropertyValue(IEnumerable<IIntermediateObject> xrefEntries, string name, string? defaultValue)
-    {
-        var value = defaultValue;
-        // Only the cross-reference entry whose Extended_Properties is "Element" carries element
-        // custom properties; entries for other kinds are skipped.
-        var entry = xrefEntries.FirstOrDefault(static entry => entry?["Extended_Properties"] == "Element");
-        if (entry != null)
-        {
-            // A missing Custom_Properties value is parsed as empty, so no match is found and the
-            // default is returned.
-            foreach (Match match in PropertyStore.ParsePattern.Matches(entry["Custom_Properties"] ?? string.Empty))
-            {
-                // The name comparison is ordinal and case sensitive, and the first match wins.
-                if (match.Groups["propertyName"].Value == name)
-                {
-                    value = match.Groups["propertyValue"].Value;
-                    break;
-                }
-            }
-        }
-        return value;
-    }
-
-    internal static string? GetCustomPropertyValue(this Identifier id, string name, string? defaultValue, IModelReader repository)
-    {
-        // Cross-reference rows point at the element, so they are found as incoming references and
-        // then loaded as objects.
-        var xrefEntries = repository.GetInReferences(id, "EA.EXT_Element")
-            .Select(r => repository.GetObject(r.Source)).ToList();
-        return GetCustomPropertyValue(xrefEntries, name, defaultValue);
-    }
-
     internal static string GetXrefType(this EaTable eaTable)
     {
         return eaTable switch
@@ -84,8 +53,8 @@ public static class IntermediateObjectEaExtensions
         // Here the tag name is matched against the TagValue column and the result is read from
         // Value, unlike the unqualified lookup below.
         var taggedValue = repository.GetOwnedObjects(identifier).FirstOrDefault(ownedObject => ownedObject.IsTaggedValue() &&
-            (ownedObject["TagValue"] ?? "").Equals(tagName, comparisonFlag));
-        return taggedValue?["Value"];
+            (ownedObject.GetPropertyValue("TagValue") ?? "").Equals(tagName, comparisonFlag));
+        return taggedValue?.GetPropertyValue("Value");
     }
 
     internal static string? GetTaggedValueByUnqualifiedName(this Identifier identifier, IModelReader repository, string tagName, StringComparison comparisonFlag = StringComparison.Ordinal)
@@ -93,8 +62,8 @@ public static class IntermediateObjectEaExtensions
         // The profile and stereotype qualifier is stripped from Property before comparing, so a
         // qualified tag still matches its bare name; the value is read from PropertyType.
         var taggedValue = repository.GetOwnedObjects(identifier).FirstOrDefault(ownedObject => ownedObject.IsTaggedValue() &&
-            IntermediateTag.ProfileAndStereotypeNameWithTvSeparatorRegex.Replace(ownedObject["Property"] ?? "", "").Equals(tagName, comparisonFlag));
-        return taggedValue?["PropertyType"];
+            IntermediateTag.ProfileAndStereotypeNameWithTvSeparatorRegex.Replace(ownedObject.GetPropertyValue("Property") ?? "", "").Equals(tagName, comparisonFlag));
+        return taggedValue?.GetPropertyValue("PropertyType");
     }
 
     internal static bool IsTaggedValue(this IReadOnlyIntermediateObject intermediateObject)
@@ -110,19 +79,19 @@ public static class IntermediateObjectEaExtensions
 
     internal static bool IsConnectorEnd(this IReadOnlyIntermediateObject intermediateObject)
     {
-        // The comparison ignores case, and a missing info tag simply gives false.
-        return "EA.ConnectorEnd".Equals(intermediateObject.MetaInfo.GetInfoTag(IntermediateTags.INFOTAG_CSHARP_TYPE), StringComparison.OrdinalIgnoreCase);
+        // The EA reader types a connector end row as ConnectorEnd.
+        return intermediateObject.GetEaType() == AllEaTypes.ConnectorEnd;
     }
 
     internal static bool IsActivityParameter(this IReadOnlyIntermediateObject intermediateObject, IModelReader repository)
     {
-        if (intermediateObject.GetUmlType() == AllUmlTypes.uml_Parameter)
+        if (intermediateObject.GetUmlType() == AllUmlTypes.Parameter)
         {
             var owner = repository.GetOwnerObject(intermediateObject.Identifier);
             if (owner == null)
                 return false;
             return
-                owner.GetUmlType() == AllUmlTypes.uml_Activity;
+                owner.GetUmlType() == AllUmlTypes.Activity;
         }
         else
         {
@@ -146,27 +115,27 @@ public static class IntermediateObjectEaExtensions
     {
         if (intermediateObject == null)
             return false;
-        return intermediateObject.GetUmlType() == AllUmlTypes.uml_Message;
+        return intermediateObject.GetUmlType() == AllUmlTypes.Message;
     }
 
     internal static bool IsEvent(this IReadOnlyIntermediateObject? intermediateObject)
     {
         var type = intermediateObject?.GetUmlType();
-        return type is (AllUmlTypes.uml_ChangeEvent or AllUmlTypes.uml_SignalEvent or AllUmlTypes.uml_TimeEvent or AllUmlTypes.uml_CallEvent);
+        return type is (AllUmlTypes.ChangeEvent or AllUmlTypes.SignalEvent or AllUmlTypes.TimeEvent or AllUmlTypes.CallEvent);
     }
 
     internal static bool IsClause(this IReadOnlyIntermediateObject intermediateObject)
     {
         if (intermediateObject == null)
             return false;
-        return intermediateObject.GetUmlType() == AllUmlTypes.uml_Clause;
+        return intermediateObject.GetUmlType() == AllUmlTypes.Clause;
     }
 
     internal static bool IsDiagram(this IReadOnlyIntermediateObject? intermediateObject)
     {
         // Either the UML type or the tool type marks a diagram; a null object yields false on both
         // sides.
-        return intermediateObject?.GetUmlType() == AllUmlTypes.uml_Diagram || intermediateObject?.GetEaType() == AllEaTypes.t_diagram;
+        return intermediateObject?.GetUmlType() == AllUmlTypes.ea_Diagram || intermediateObject?.GetEaType() == AllEaTypes.t_diagram;
     }
 
     internal static IIntermediateObject? GetFirstOwnedDiagram(this IReadOnlyIntermediateObject? intermediateObject, IModelReader repository)
@@ -181,10 +150,10 @@ public static class IntermediateObjectEaExtensions
     /// </summary>
     public static AllEaTypes GetEaType(this IReadOnlyIntermediateObject intermediateObject)
     {
-        var eaTypeString = intermediateObject.MetaInfo.GetInfoTag(IntermediateTags.INFOTAG_EATYPE);
+        var eaTypeString = intermediateObject.MetaInfo.GetInfoTag(MetaInfoTag.CalculatedEaType);
         if (string.IsNullOrEmpty(eaTypeString))
         {
-            _logger.LogDebug("Intermediate object with id {id} and MetaInfo {metaInfo} does not have info tag " + IntermediateTags.INFOTAG_EATYPE, intermediateObject.Identifier, intermediateObject.MetaInfo.ToString());
+            _logger.LogDebug("Intermediate object with id {id} and MetaInfo {metaInfo} does not have info tag " + MetaInfoTag.CalculatedEaType, intermediateObject.Identifier, intermediateObject.MetaInfo.ToString());
             return default;
         }
         try
@@ -210,7 +179,7 @@ public static class IntermediateObjectEaExtensions
     /// </summary>
     public static EaTable GetEaTable(this IReadOnlyMetaInfo metaInfo)
     {
-        var eaTableString = metaInfo.GetInfoTag(IntermediateTags.INFOTAG_EATABLE);
+        var eaTableString = metaInfo.GetInfoTag(MetaInfoTag.TableName);
         if (string.IsNullOrEmpty(eaTableString))
         {
             _logger.LogDebug("MetaInfo '{metaInfo}' does not have the InfoTag for EA table", metaInfo.ToString());
@@ -232,7 +201,7 @@ public static class IntermediateObjectEaExtensions
     /// </summary>
     public static EaTable GetEaTable(this IReadOnlyIntermediateObject intermediateObject)
     {
-        var eaTableString = intermediateObject.MetaInfo.GetInfoTag(IntermediateTags.INFOTAG_EATABLE);
+        var eaTableString = intermediateObject.MetaInfo.GetInfoTag(MetaInfoTag.TableName);
         if (string.IsNullOrEmpty(eaTableString))
         {
             _logger.LogDebug("Intermediate object with id {id} and MetaInfo {metaInfo} does not have the InfoTag for EA table",
