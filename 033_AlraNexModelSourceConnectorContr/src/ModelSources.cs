@@ -13,6 +13,23 @@ public enum ModelSources : ulong
     SysMl2 = 1ul << 6,
     Empty = 1ul << 7,
     Invalid = 1ul << 8,
+    Oid = 1ul << 9,
+    /// <summary>
+    /// Whole EA repository (EA-specific data, not just UML): EaFileConnectionService reads and
+    /// writes it only when this flag is allowed, otherwise only the UML part.
+    /// </summary>
+    EaRepository = 1ul << 10,
+
+    // Names used by the model sources (043) for the flags above.
+    EaDatabase = EaDbms,
+    Database = EaDbms,
+    EaShortcut = EaDbms,
+    EmptyModel = Empty,
+    Json = SysMl2,
+    XmiFile = RawUmM,
+    MagicDrawFile = Mdxml,
+    AlraNexComponent = Mpms,
+    Unknown = Invalid,
 
     #region Special Options
 

@@ -40,14 +40,14 @@ public static class MergeEntryExtensions
     /// <param name="constraints">The reference constraints to reverse.</param>
     /// <returns>The reversed reference constraints.</returns>
     public static ReferenceConstraints Reversed(this ReferenceConstraints constraints) => constraints ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.SET) ? (ReferenceConstraints.SET | ReferenceConstraints.UNDEFINED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.UNDEFINED) ? (ReferenceConstraints.SET | ReferenceConstraints.UNDEFINED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.EXCLUSIVE_OWNER) ? (ReferenceConstraints.EXCLUSIVE_OWNER | ReferenceConstraints.SHARED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.SHARED) ? (ReferenceConstraints.EXCLUSIVE_OWNER | ReferenceConstraints.SHARED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.ORDERED) ? (ReferenceConstraints.ORDERED | ReferenceConstraints.UNORDERED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.UNORDERED) ? (ReferenceConstraints.ORDERED | ReferenceConstraints.UNORDERED) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.COMPRISING) ? (ReferenceConstraints.COMPRISING | ReferenceConstraints.INSIGNIFICANT) : ReferenceConstraints.NONE) ^
-        (Utils.HasFlagFast(constraints, ReferenceConstraints.INSIGNIFICANT) ? (ReferenceConstraints.COMPRISING | ReferenceConstraints.INSIGNIFICANT) : ReferenceConstraints.NONE);
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.ExistentialExistence) ? (ReferenceConstraints.ExistentialExistence | ReferenceConstraints.ReverseExistentialExistence) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.ReverseExistentialExistence) ? (ReferenceConstraints.ExistentialExistence | ReferenceConstraints.ReverseExistentialExistence) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.Update) ? (ReferenceConstraints.Update | ReferenceConstraints.ReverseUpdate) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.ReverseUpdate) ? (ReferenceConstraints.Update | ReferenceConstraints.ReverseUpdate) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.IntegralFeature) ? (ReferenceConstraints.IntegralFeature | ReferenceConstraints.ReverseIntegralFeature) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.ReverseIntegralFeature) ? (ReferenceConstraints.IntegralFeature | ReferenceConstraints.ReverseIntegralFeature) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.Impact) ? (ReferenceConstraints.Impact | ReferenceConstraints.ReverseImpact) : ReferenceConstraints.None) ^
+        (Utils.HasFlagFast(constraints, ReferenceConstraints.ReverseImpact) ? (ReferenceConstraints.Impact | ReferenceConstraints.ReverseImpact) : ReferenceConstraints.None);
 
     /// <summary>
     /// Calculates the new resulting merge state, including user overrides.

@@ -7,6 +7,14 @@ namespace AlraNex.DiffAndMerge.DataContracts
         /// </summary>
         NothingToMerge = 0x00,
         MergeSucceeded,
-        MergeFailed
+        MergeFailed,
+        Aborted,
+        Success = MergeSucceeded,
+        Successful = MergeSucceeded,
+        Merge_done = MergeSucceeded,
+        Failure = MergeFailed,
+        Error = MergeFailed,
+        Fatal = MergeFailed,
+        Abort = Aborted
     }
 }

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Path;
 
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
@@ -41,7 +39,7 @@ namespace AlraNex.DiffAndMerge.DataContracts.Context
         public void Clear()
         {
             diffEntries?.Clear();
-            modelDataCollection?.Clear();
+            modelDataCollection?.Reset();
             mergeDecisionOverrides?.Clear();
         }
 

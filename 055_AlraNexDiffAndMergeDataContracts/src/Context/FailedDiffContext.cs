@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Path;
 
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;

@@ -6,7 +6,6 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Service;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 namespace AlraNex.DiffAndMerge.DataContracts.Context
 {

@@ -4,7 +4,6 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Service;
 
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 namespace AlraNex.DiffAndMerge.DataContracts.Context
 {

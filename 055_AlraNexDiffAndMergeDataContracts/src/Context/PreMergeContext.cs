@@ -1,4 +1,3 @@
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;

@@ -3,7 +3,6 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.MyUml.Uml2.Actions;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
-using MelteBex.DataModels.MyUml.Uml2.StructuredClassifiers;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 
 namespace AlraNex.DiffAndMerge.DataContracts.Extensions

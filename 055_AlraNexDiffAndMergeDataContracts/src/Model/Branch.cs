@@ -7,6 +7,18 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model
     [Flags]
     public enum Branch
     {
+        // Role names used by callers: Left/Theirs = A, Right/Mine = B, Common = A and B (the A-B
+        // diff), Target/Output/Wd = the merged model.
+        // Declared first so that ToString keeps giving the names below.
+        Left = A,
+        Right = B,
+        Common = Both,
+        Theirs = A,
+        Mine = B,
+        Target = Merged,
+        Output = Merged,
+        Wd = Merged,
+
         /// <summary>
         /// None
         /// </summary>

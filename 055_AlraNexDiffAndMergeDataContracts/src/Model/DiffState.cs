@@ -8,6 +8,8 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model
     [Flags]
     public enum DiffState
     {
+        // Caller name for Unmodified; declared first so that ToString keeps giving Unmodified.
+        Identical = 2,
         /// <summary>
         /// Starts at 0x01, so default(DiffState) is 0 and matches no named state.
         /// </summary>

@@ -1,4 +1,3 @@
-using MelteBex.DataModels.MyUml.Uml2.StructuredClassifiers;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Service;

@@ -154,7 +154,7 @@ public class MergeEntry
 		foreach (PropertyIdentifier id in propertyIds)
 		{
 			IPropertyMergeEntry prop;
-			if (id.Type == PropertyIdentifier.PropertyType.Property)
+			if (id.Type == PropertyType.Property)
 			{
 				prop = new PropertyMergeEntry();
 			}
@@ -203,7 +203,7 @@ public class MergeEntry
 		sb.AppendLine("Conflicts:");
 		foreach (var con in this.Conflicts)
 		{
-			sb.AppendLine(con.DisplayString());
+			sb.AppendLine(con.ToString());
 		}
 
 		sb.AppendLine("DiffEntry:");

@@ -177,6 +177,6 @@ public class ResolutionEntry
     {
         // HasFlag with the combined value requires both Delete and Nullify to be set. The
         // dependency must also already carry a Resolution.
-        return this.IndirectDependencies.AllBranches().Where(d => d.Constraints.HasFlag(ReferenceConstraints.Delete | ReferenceConstraints.Nullify) && d.Resolution != null);
+        return this.IndirectDependencies.AllBranches().Where(d => d.Constraints.HasFlag(ReferenceConstraints.EntangledExistence) && d.Resolution != null);
     }
 }

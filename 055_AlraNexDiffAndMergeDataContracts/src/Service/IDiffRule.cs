@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MelteBex.WeltaTro.Contracts.Path;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 

@@ -1,11 +1,9 @@
 using System;
 
-using MelteBex.WeltaTro.Contracts.Path;
 
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Context;
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 namespace AlraNex.DiffAndMerge.DataContracts.Service
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ModelDataCollection = MelteBex.WeltaTro.Contracts.ModelDataCollection;
 
 using MelteBex.DataModels.WeltaTro.MetaData;
 

@@ -10,7 +10,7 @@ using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.Definitions;
 using MelteBex.WeltaTro.Contracts;
 
-namespace AlraNex.DiffAndMerge.DataContracts.Utils;
+namespace AlraNex.DiffAndMerge.DataContracts;
 
 public static class Utils
 {
@@ -244,4 +244,15 @@ public static class Utils
     /// <returns></returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static bool HasFlagFast(this DiffState diffState, DiffState flag) => (diffState & flag) == flag;
+
+    /// <summary>True when the state shares at least one flag with <paramref name="states"/>.</summary>
+    public static bool IsOneOf(this DiffState diffState, DiffState states) => (diffState & states) != 0;
+
+    /// <inheritdoc cref="IsOneOf"/>
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static bool IsOneOfFast(this DiffState diffState, DiffState states) => (diffState & states) != 0;
+
+    /// <summary>True when the constraints share at least one flag with <paramref name="flags"/>.</summary>
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public static bool IsOneOfFast(this ReferenceConstraints constraints, ReferenceConstraints flags) => (constraints & flags) != 0;
 }

@@ -14,7 +14,7 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model.Branches
         /// Strict mapping: None gives Unknown, but Merged or any unlisted flag combination throws
         /// SwitchExpressionException. Use CorrespondingUsage when a fallback is wanted instead.
         /// </summary>
-        public static MergeState ToMergeState(this Branches.Branch branch)
+        public static MergeState ToMergeState(this Branch branch)
         {
             switch (branch)
             {
