@@ -15,6 +15,10 @@ namespace MelteBex.WeltaTro.Contracts
     [Serializable]
     public sealed class MetaInfo : IEquatable<MetaInfo>, IReadOnlyMetaInfo
     {
+        /// <summary>Property namespace of converted values, and the group name of ownership references.</summary>
+        public const string ValueType = "MySysML";
+        public const string IsOwnedBy = "owner";
+
         /// <summary>
         /// Must stay sorted by ordinal key order with unique keys; lookups and Equals depend on it.
         /// </summary>

@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 {
     /// <summary>
     /// Typed view of one element in the model store; every property reads or writes the underlying
-    /// intermediate object under the "sysml.MySysML2" namespace.
+    /// intermediate object by the SysML type definitions' names under the "MySysML" namespace.
     /// </summary>
     public class MySysMLElement : ModelObject, IMySysMLElement
     {
@@ -27,7 +27,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
                 // qualified name comes from the stored property, or null if none is stored.
                 if (this.ParentObject == null)
                 {
-                    return this.IntermediateObject.GetPropertyValue("sysml.MySysML2", "qualifiedName", null);
+                    return this.IntermediateObject.GetPropertyValue("QualifiedName", "MySysML", null);
                 }
                 
                 if (this.OwningNamespace == null)
@@ -91,11 +91,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 // Alias ids are the one list property; an absent value reads as an empty sequence
                 // rather than null.
-                return this.IntermediateObject.GetPropertyValue("sysml.MySysML2", "aliasIds", Enumerable.Empty<string>());
+                return this.IntermediateObject.GetPropertyValue("AliasIds", "MySysML", Enumerable.Empty<string>());
             }
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("sysml.MySysML2", "aliasIds", value);
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("AliasIds", "MySysML", value);
             }
         }
         
@@ -201,7 +201,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
                 // library namespace; otherwise only a root element can carry the stored flag.
                 if (this.LibraryNamespace() == null)
                 {
-                    return this.ParentObject == null && this.IntermediateObject.GetPropertyValue<bool>("sysml.MySysML2", "isLibraryElement", false);
+                    return this.ParentObject == null && this.IntermediateObject.GetPropertyValue<bool>("IsLibraryElement", "MySysML", false);
                 }
                 else
                 {
@@ -214,13 +214,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         { 
             get
             {
-                return this.IntermediateObject.GetPropertyValue("sysml.MySysML2", "elementId", null);
+                return this.IntermediateObject.GetPropertyValue("ElementId", "MySysML", null);
             }
             set
             {
                 // Values are stored as invariant strings so that comparison and merge see the same
                 // text whatever the culture.
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("sysml.MySysML2", "elementId", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("ElementId", "MySysML", value.ToInvariantString());
             }
         }
         
@@ -252,11 +252,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         { 
             get
             {
-                return this.IntermediateObject.GetPropertyValue("sysml.MySysML2", "shortName", null);
+                return this.IntermediateObject.GetPropertyValue("DeclaredShortName", "MySysML", null);
             }
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("sysml.MySysML2", "shortName", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("DeclaredShortName", "MySysML", value.ToInvariantString());
             }
         }
         
@@ -264,11 +264,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         { 
             get
             {
-                return this.IntermediateObject.GetPropertyValue("sysml.MySysML2", "declaredName", null);
+                return this.IntermediateObject.GetPropertyValue("DeclaredName", "MySysML", null);
             }
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("sysml.MySysML2", "declaredName", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("DeclaredName", "MySysML", value.ToInvariantString());
             }
         }
         
@@ -291,11 +291,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         { 
             get
             {
-                return this.IntermediateObject.GetPropertyValue<bool>("sysml.MySysML2", "impliedIncluded", false);
+                return this.IntermediateObject.GetPropertyValue<bool>("IsImpliedIncluded", "MySysML", false);
             }
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("sysml.MySysML2", "impliedIncluded", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("IsImpliedIncluded", "MySysML", value.ToInvariantString());
             }
         }
         

@@ -120,7 +120,9 @@ namespace MelteBex.WeltaTro.ModelViews
       if (modelEntry is null)
         return;
 
-      lookup.Add(modelEntry.OwnerReference);
+      // The stored owner reference ("owner") is indexed under the view's own ownership group.
+      var owner = modelEntry.OwnerReference;
+      lookup.Add(owner == null ? null : new IntermediateReference(owner.Source, owner.Target, "~Owning"));
       foreach (var rootRef in modelEntry.References)
       {
         lookup.Add(rootRef);

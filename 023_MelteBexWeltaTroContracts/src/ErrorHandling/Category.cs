@@ -60,5 +60,6 @@ public enum Category
     Connector = Reader,
     InconsistentModelContent = Model,
     UnexpectedModelContent = Model,
+    ConsistencyCheck = Model,
     ApplicationPrivate = Diagnostics
 }

@@ -114,6 +114,8 @@ public partial class FromSysMLConverter : ConverterBase
         return new ReadOnlyListView<IIntermediateElement>(result);
     }
 
+    private static object? GetValueForRole(string name, Type facadeType, object modelObject) => PropertyEnumerableAccessor.GetGetter(facadeType, name)(modelObject);
+
     private void SetValue(IntermediateObjectBuilder builder, string name, object? newValue)
     {
         try

@@ -28,10 +28,10 @@ namespace MelteBex.WeltaTro.Converter.SysML2
 
         private IEnumerable<IIntermediateElement> SimplyCopyData(IIntermediateObject intermediateObject)
         {
-            // The result starts with the element's existing out references under the target key,
+            // The result starts with the element's existing out references under the owner key,
             // then gets the converted object and the new source and target references appended in
             // that order.
-            var outReferences = new List<IIntermediateElement>(SourceRepository.GetOutReferences(intermediateObject.Identifier, ElementPropertyNames.TargetKey));
+            var outReferences = new List<IIntermediateElement>(SourceRepository.GetOutReferences(intermediateObject.Identifier, MetaInfo.IsOwnedBy));
 
             var type = intermediateObject.GetSysMLTypeString();
             var builder = new IntermediateObjectBuilder(intermediateObject.MetaInfo.ToBuilder(), intermediateObject.Identifier);
@@ -65,8 +65,9 @@ namespace MelteBex.WeltaTro.Converter.SysML2
 
         private void AddTypedReferenceProperty(IIntermediateObject intermediateObject, string propertyName, List<IIntermediateElement> outReferences)
         {
+            // The reader keeps references as ids under "ID"; the facade reads them as "__source"/"__target".
             // If the property is absent, the empty default means no references and no errors.
-            IEnumerable<string> projectedReferences = intermediateObject.GetPropertyValue<IEnumerable<string>>(propertyName, nd.MySysML, Array.Empty<string>());
+            IEnumerable<string> projectedReferences = intermediateObject.GetPropertyValue(propertyName, "ID", Enumerable.Empty<string>());
             foreach (var item in projectedReferences)
             {
                 // Each stored string is turned into an identifier before lookup.
@@ -76,7 +77,7 @@ namespace MelteBex.WeltaTro.Converter.SysML2
                 // returned.
                 if (SourceRepository.GetObject(identifier) != null)
                 {
-                    outReferences.Add(new IntermediateReference(intermediateObject.Identifier, identifier, propertyName));
+                    outReferences.Add(new IntermediateReference(intermediateObject.Identifier, identifier, "__" + propertyName.ToLowerInvariant()));
                 }
                 else
                 {
