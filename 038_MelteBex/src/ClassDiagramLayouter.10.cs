@@ -9,7 +9,6 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 #pragma warning disable CS8618, CS8625, CA1861, CS0168, CS0219, CA1416, CA2201, CS8602, CA1829
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {
-    private static readonly Regex NamePattern;
 
     internal XElement CreateClassShape()
     {
@@ -256,7 +255,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 settings.BoldFlags[index] ? ResourceStrings.GetResourceString(4816) : ResourceStrings.GetResourceString(4809),
                 settings.UnderlineFlags[index] ? ResourceStrings.GetResourceString(4829) : ResourceStrings.GetResourceString(4809),
                 decoration,
-                settings.Details[index]);
+                settings.BodyPostFixes[index]);
             parent.Add(new XElement(DiagramGenerator.SvgNs + ResourceStrings.GetResourceString(4900),
                 new XAttribute(ResourceStrings.GetResourceString(4897), x),
                 new XAttribute(ResourceStrings.GetResourceString(4899), y + line * 20),

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
-using MelteBex.Components.EAShapeScript2Svg.EaShapeScript;
 using MelteBex.Components.EAShapeScript2Svg.Exceptions;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.Components.Uml2Svg.Extensions;
@@ -15,7 +14,6 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
     private static readonly Regex ValuePattern = new Regex(ResourceStrings.GetResourceString(5022), RegexOptions.Compiled);
     internal static readonly int FlagCount = Enum.GetValues(typeof(VisibilityKinds)).Length;
     private static readonly Regex NamePattern = new Regex(ResourceStrings.GetResourceString(5092), RegexOptions.Compiled);
-    private readonly Dictionary<string, List<ErrorEntry>> errorEntries;
 
     /// <summary>
     /// Creates the XHTML summary of the collected errors, or null when there are none.
@@ -24,11 +22,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
     {
         List<XElement> errorBodyList = new List<XElement>();
         XElement summary = null;
-        if (errorEntries.Count > 0 || BoundsTracker.ElementConverter.ErrorList.Count > 0)
+        if (errorEntries.Count > 0 || BoundsTracker.ElementConverter.ErrorsByName.Count > 0)
         {
             // Union compares key/list pairs, and List compares by reference. A key present in both
             // sources therefore yields two separate groups of rows.
-            foreach (var item in errorEntries.Union(BoundsTracker.ElementConverter.ErrorList))
+            foreach (var item in errorEntries.Union(BoundsTracker.ElementConverter.ErrorsByName))
             {
                 string key = item.Key;
                 foreach (var error in item.Value)

@@ -22,7 +22,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         IMyTemplateableElement element = graphNode.Element as IMyTemplateableElement;
         if (element != null)
         {
-            if (CurrentDiagram.DiagramType != DiagramTypes.uml_PackageDiagram)
+            if (CurrentDiagram.DiagramType != DiagramTypes.Package)
             {
                 {
                     IMyTemplateSignature templateSignature = element.TemplateSignature;
@@ -85,9 +85,9 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                         // These three calls mark the box's top-left, top-right and bottom-right
                         // corners in absolute coordinates. This lets the tracked bounds grow to
                         // include the part that sticks out above the node.
-                        BoundsTracker.MoveCursor(nodeLeft + paddingLeft, nodeTop + paddingTop);
-                        BoundsTracker.MoveCursor(nodeLeft + paddingLeft + templateWidth, nodeTop + paddingTop);
-                        BoundsTracker.MoveCursor(nodeLeft + paddingLeft + templateWidth, nodeTop + paddingTop + width);
+                        BoundsTracker.UpdateBounds(nodeLeft + paddingLeft, nodeTop + paddingTop);
+                        BoundsTracker.UpdateBounds(nodeLeft + paddingLeft + templateWidth, nodeTop + paddingTop);
+                        BoundsTracker.UpdateBounds(nodeLeft + paddingLeft + templateWidth, nodeTop + paddingTop + width);
                     }
                 }
             }
@@ -115,19 +115,19 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             if(sourceNode.Left() < foundNode.Left())
             {
                 sourceConnectorType = GeometryHelpers.Side.Start;
-                targetConnectorType = (sourceNode.Top() + sourceNode.Height() / 2 < foundNode.Top() + foundNode.Height() / 2) ? GeometryHelpers.Side.Top : GeometryHelpers.Side.Bottom;
+                targetConnectorType = (sourceNode.Top() + sourceNode.Height() / 2 < foundNode.Top() + foundNode.Height() / 2) ? GeometryHelpers.Side.End : GeometryHelpers.Side.Edge;
             }
             else if (sourceNode.Right() > foundNode.Right())
             {
                 sourceConnectorType = GeometryHelpers.Side.Center;
-                targetConnectorType = (sourceNode.Top() + sourceNode.Height() / 2 < foundNode.Top() + foundNode.Height() / 2) ? GeometryHelpers.Side.Top : GeometryHelpers.Side.Bottom;
+                targetConnectorType = (sourceNode.Top() + sourceNode.Height() / 2 < foundNode.Top() + foundNode.Height() / 2) ? GeometryHelpers.Side.End : GeometryHelpers.Side.Edge;
             }
             else
             {
                 // The nodes overlap horizontally, so the source attaches above or below and the
                 // target attaches left or right.
-                sourceConnectorType = (sourceNode.Top() < foundNode.Top()) ? GeometryHelpers.Side.Top : GeometryHelpers.Side.Bottom;
-                targetConnectorType = (sourceNode.Left() + sourceNode.Width() / 2 < foundNode.Left() + foundNode.Width() / 2) ? GeometryHelpers.Side.Left : GeometryHelpers.Side.Right;
+                sourceConnectorType = (sourceNode.Top() < foundNode.Top()) ? GeometryHelpers.Side.End : GeometryHelpers.Side.Edge;
+                targetConnectorType = (sourceNode.Left() + sourceNode.Width() / 2 < foundNode.Left() + foundNode.Width() / 2) ? GeometryHelpers.Side.Start : GeometryHelpers.Side.Center;
             }
         }
         else

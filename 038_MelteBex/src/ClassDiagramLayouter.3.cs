@@ -11,7 +11,6 @@ using MelteBex.DataModels.MyUml.ProfilesApplication;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.DataModels.MyUml.Uml2.Actions;
-using MelteBex.DataModels.MyUml.Uml2.ActivityPartitions;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
@@ -38,7 +37,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                 List<XAttribute> attributes = BuildAttributes(vml);
                 // A null template result skips all drawing and bounds tracking, and the method
                 // returns null.
-                XElement svgElement = BoundsTracker.Template.gat(vml, attributes, CurrentDiagram);
+                XElement svgElement = BoundsTracker.Template.RenderGraphNode(vml, attributes, CurrentDiagram);
                 if ( svgElement != null ) {
                     UmlEaSpecifics.AttributeSpec dbNubernation = BoundsTracker.FindShape(matcher.Classifier);
                     // Either stereotype adds the " inactive" class and changes how the node label
@@ -77,7 +76,6 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 if ( matcher.Classifier is IMyProperty iMyProperty ) {
                                     switch ( ((IMyPropertyExt) iMyProperty).PropertyKind ) {
                                         case PropertyKinds.Port:
-                                        case PropertyKinds.PortIoProperty:
                                             isPortOrStateflowOr = true;
                                             break;
                                     }
@@ -99,7 +97,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 // only the stored offsets.
                                 bool isRelative = internalAttributeX == 0 && internalAttributeY == 0;
 
-                                if ( CurrentDiagram.DiagramType == DiagramTypes.SequenceDiagram ) {
+                                if ( CurrentDiagram.DiagramType == DiagramTypes.Sequence ) {
                                     // In sequence diagrams the label is offset from the lifeline's
                                     // top rather than the node's.
                                     internalAttributeY += vml.LifeLineTop();
@@ -178,7 +176,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                         internalAttributeX += internalLabelHeight + 1;
                                         internalAttributeY += isPortOrStateflowOr ? 
                                             internalLabelWidth-20 :
-                                            (CurrentDiagram.DiagramType == DiagramTypes.SequenceDiagram) ? internalLabelWidth/2 : internalLabelWidth - vml.Height();
+                                            (CurrentDiagram.DiagramType == DiagramTypes.Sequence) ? internalLabelWidth/2 : internalLabelWidth - vml.Height();
                                     }
                                 }
 
@@ -189,7 +187,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     new XAttribute("class", "label"),
                                     new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "foreignObject",
                                         new XAttribute("class", "label"), new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div",
-                                            new XAttribute("class", "divLabel"), vml.XLabelString<IMyGraphNode>())));
+                                            new XAttribute("class", "divLabel"), vml.XLabelString())));
 
                                 // Both corners of the label go into the tracked area in diagram
                                 // coordinates, so labels outside the node still enlarge the drawn
@@ -223,7 +221,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     new XAttribute("transform", string.Format("translate({0}, {1}){2}", att1per, att2per, transform2)),
                                     new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "foreignObject",
                                         new XAttribute("class", "detail"), new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div",
-                                            new XAttribute("class", "divDetail"), vml.XLabelString<IMyGraphNode>())));
+                                            new XAttribute("class", "divDetail"), vml.XLabelString())));
 
                                 BoundsTracker.UpdateBounds(vml.Left() + att1per, vml.Top() + att2per);
                                 BoundsTracker.UpdateBounds(vml.Left() + att1per + att3per, vml.Top() + att2per + att4per);
@@ -290,7 +288,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         if ( useCase != null && extensionPointsElement != null ) {
                             // Ordinal sorting keeps the order independent of culture, as with the
                             // other lists here.
-                            List<string> extensionPoints = (from x in useCase.ExtensionPoints select x.ExtensionPointName).OrderBy(x => x, StringComparer.Ordinal).ToList();
+                            List<string> extensionPoints = (from x in useCase.ExtensionPoints select x.Name).OrderBy(x => x, StringComparer.Ordinal).ToList();
 
                             if ( extensionPoints.Count > 0 ) {
                                 extensionPointsElement.Add(new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "header", "Extension Points"));
@@ -311,7 +309,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                         #region Children XD-Codes
 
-                        ICommonalities.IDiagramOwner diagramOwner = matcher.Classifier as ICommonalities.IDiagramOwner;
+                        MelteBex.DataModels.MyUml.Uml2.ICommonalities.IDiagramOwner diagramOwner = matcher.Classifier as MelteBex.DataModels.MyUml.Uml2.ICommonalities.IDiagramOwner;
                         if ( diagramOwner != null && diagramOwner.HasCompositeDiagram && diagramOwner.CompositeDiagram != null ) {
                             string diagramId = ((IModelObject) diagramOwner.CompositeDiagram).Identifier.Id;
 
@@ -322,7 +320,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 XElement drillTarget = svgElement.Descendants().FirstOrDefault(x => x.Name.LocalName == "rect");
 
                                 if ( drillTarget != null && !string.IsNullOrEmpty(diagramId) ) {
-                                    var drillMode = vml.GetTaggedValueByName("DrillMode").Select(tv => tv.TagValue).FirstOrDefault();
+                                    var drillMode = vml.GetTaggedValueByName("DrillMode").Select(tv => tv.Value).FirstOrDefault();
 
                                     // A ModelNotNavigable attribute forces the first mode below,
                                     // whatever the DrillMode tag says.
@@ -366,7 +364,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                          && ((IMyUmlElement) matcher.Classifier).UmlType != (AllUmlTypes) 94
                                          && !attributes.Exists(DelegateCache.Instance.IsStereotypeAttribute) ) {
                                         long iconX = vml.Width() - 25L;
-                                        long iconY = CurrentDiagram.DiagramType == DiagramTypes.SequenceDiagram ? vml.LifeLineElementHeight() - 8 : vml.Height() - 15L;
+                                        long iconY = CurrentDiagram.DiagramType == DiagramTypes.Sequence ? vml.LifeLineElementHeight() - 8 : vml.Height() - 15L;
 
                                         // This type moves the icon 10 left and 8 up from the
                                         // lower-right corner.
@@ -432,11 +430,11 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                             for ( int index = 0 ; index < regions.Count ; index++ ) {
                                 IMyRegion myRegion = regions[index];
-                                string name = myRegion.Name;
+                                string name = ((IMyNamedElement) myRegion).Name;
                                 int fontSize;
                                 // If the tag is missing or not an integer, fontSize stays 0, and
                                 // the next region starts at the same top.
-                                int.TryParse(myRegion.GetTaggedValueByName("FontSizeInt").Select(tv => tv.TagValue).FirstOrDefault(), out fontSize);
+                                int.TryParse(((IMyNamedElement) myRegion).GetTaggedValueByName("FontSizeInt").Select(tv => tv.Value).FirstOrDefault(), out fontSize);
                                 // Every region after the first gets a separator. The first gets
                                 // one only when its top is nonzero and the node has no
                                 // ExpandAsWhole attribute.
@@ -472,7 +470,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                             // Ports are listed only when POST/PRE is not a visible compartment.
                             // Ports whose Kind is None are never listed.
                             if ( !visibleCompartments.Any(vp => vp == "POST/PRE") ) {
-                                IEnumerable<IMyPort> ports = ((IMyUmlElement) matcher.Classifier).OwnedElements.OfType<IMyPort>().Where(myPort => myPort.Kind != FmProperties.None);
+                                IEnumerable<IMyPort> ports = ((IMyUmlElement) matcher.Classifier).OwnedElements.OfType<IMyPort>().Where(myPort => ((IMyPropertyExt) myPort).PropertyKind != PropertyKinds.None);
 
                                 if ( ports.Any() ) {
                                     portsSection = CreateListSection("In-/Outputs", (from myPort in ports select myPort.Name).OrderBy(DelegateCache.Instance.KeepText, StringComparer.Ordinal), "portsdefinition");
@@ -485,7 +483,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         }
                         #region BehaviorOwner
 
-                        ICommonalities.IBehaviorOwner iBehaviorOwner = matcher.Classifier as ICommonalities.IBehaviorOwner;
+                        MelteBex.DataModels.MyUml.Uml2.ICommonalities.IBehaviorOwner iBehaviorOwner = matcher.Classifier as MelteBex.DataModels.MyUml.Uml2.ICommonalities.IBehaviorOwner;
                         if ( iBehaviorOwner != null ) {
                             var behaviorsPlaceholder = FindDescendantByName(svgElement, "Note2");
                             if ( behaviorsPlaceholder != null ) {
@@ -496,8 +494,8 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     behaviorsSection = CreateListSection("Behaviors", myBehaviors
                                         .Select(myBehavior => new
                                             {
-                                                label = myBehavior.Kind == BehaviorKind.Action ? string.Concat(myBehavior.Name, " [action]") : string.Concat(myBehavior.Name, " [procedure]"),
-                                                id = myBehavior.Kind == BehaviorKind.Action ? ((IActionCollectionProperty) myBehavior).ModelObjectType : ((IProcedureCollectionProperty) myBehavior).ModelObjectType
+                                                label = myBehavior is IMyActivity ? string.Concat(myBehavior.Name, " [action]") : string.Concat(myBehavior.Name, " [procedure]"),
+                                                id = ((IModelObject) myBehavior).Identifier.Id
                                             })
                                         .OrderBy(x => x.label, StringComparer.Ordinal)
                                         .Select(x => new XElement("a", new XAttribute("link", x.id), x.label)), "behaviorsdefinition");
@@ -544,7 +542,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         #endregion
                         #region Uml2Svg For FunctionMockup XD-Codes
 
-                        renderer.awm(vml, svgElement);
+                        renderer.RenderLifeline(vml, svgElement);
                         // FmcConnection wins over FmcBlock, so a node with both never gets block
                         // compartments.
                         if ( ((IMyUmlElement) matcher.Classifier).HasStereotype("FmcConnection", null, StringComparison.Ordinal) )
@@ -594,7 +592,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                             result = wrapper;
 
-                            if ( CurrentDiagram.DiagramType == DiagramTypes.SequenceDiagram ) {
+                            if ( CurrentDiagram.DiagramType == DiagramTypes.Sequence ) {
                                 // AddFirst puts the lifeline rect first, so it is painted beneath
                                 // the script shape.
                                 result.AddFirst(new XElement("rect",
@@ -644,7 +642,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
         } catch ( Exception oex ) {
             // The error is logged with the graph node's id and rethrown, so callers still see the
             // failure.
-            yys.LogError(oex, "uju({id})", ((IModelObject) vml).Identifier.Id);
+            Logger.LogError(oex, "uju({id})", ((IModelObject) vml).Identifier.Id);
             throw;
         }
         return result;

@@ -152,11 +152,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         }
 
         // The frame is moved only when this node actually grew.
-        if (BoundsTracker.Bounds is not null
+        if (BoundsTracker.LargestNode is not null
             && (previousRight != node.Right || previousBottom != node.Bottom))
         {
-            var marginRight = BoundsTracker.Bounds.Right - previousRight;
-            var marginBottom = BoundsTracker.Bounds.Bottom - previousBottom;
+            var marginRight = BoundsTracker.LargestNode.Right - previousRight;
+            var marginBottom = BoundsTracker.LargestNode.Bottom - previousBottom;
             // Keeps the frame's existing gap to the right of the node; if the frame did not extend
             // past the node, a 37-unit gap is used instead. Example: frame Right 500, old node
             // Right 450, new Right 520 gives a frame Right of 570.
@@ -171,21 +171,21 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 marginBottom = -37L;
             }
 
-            BoundsTracker.Bounds.Right = marginRight + node.Right;
-            BoundsTracker.Bounds.Bottom = marginBottom + node.Bottom;
-            BoundsTracker.Extend(
-                CoordinateExtensions.Right(BoundsTracker.Bounds),
-                CoordinateExtensions.Bottom(BoundsTracker.Bounds));
+            BoundsTracker.LargestNode.Right = marginRight + node.Right;
+            BoundsTracker.LargestNode.Bottom = marginBottom + node.Bottom;
+            BoundsTracker.UpdateBounds(
+                CoordinateExtensions.Right(BoundsTracker.LargestNode),
+                CoordinateExtensions.Bottom(BoundsTracker.LargestNode));
 
-            var frame = BoundsTracker.Frame?
+            var frame = BoundsTracker.CurrentElement?
                 .Elements(ResourceStrings.GetResourceString(25267))
                 .FirstOrDefault(DelegateCache.Instance.HasStateAttribute);
-            frame?.Attribute(ResourceStrings.GetResourceString(25230))?.SetValue(CoordinateExtensions.Width(BoundsTracker.Bounds));
-            frame?.Attribute(ResourceStrings.GetResourceString(25236))?.SetValue(CoordinateExtensions.Height(BoundsTracker.Bounds));
+            frame?.Attribute(ResourceStrings.GetResourceString(25230))?.SetValue(CoordinateExtensions.Width(BoundsTracker.LargestNode));
+            frame?.Attribute(ResourceStrings.GetResourceString(25236))?.SetValue(CoordinateExtensions.Height(BoundsTracker.LargestNode));
         }
 
         // This runs even when nothing grew, so the bounds always cover the node.
-        BoundsTracker.Extend(CoordinateExtensions.Right(node), CoordinateExtensions.Bottom(node));
+        BoundsTracker.UpdateBounds(CoordinateExtensions.Right(node), CoordinateExtensions.Bottom(node));
     }
 
     private void RefreshNameLabel(XElement parent, IMyGraphNode node)

@@ -6,9 +6,7 @@ using System.Linq;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.ProfilesApplication;
 using MelteBex.DataModels.MyUml.Uml2;
-using MelteBex.DataModels.MyUml.Uml2.Kernel;
 using MelteBex.Components.Uml2Svg.Extensions;
-using MelteBex.Components.Uml2Svg.Svg.Extensions;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {

@@ -8,10 +8,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase {
-	/// <summary>
-	/// Must be at least 7, because the visibility filter indexes slots 1 to 6.
-	/// </summary>
-	internal static readonly int FlagCount;
 
     /// <summary>
     /// Fills the attribute compartment of a classifier shape and merges it into the named
@@ -59,7 +55,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase {
                 if (hidden[1] && attribute.Visibility == VisibilityKinds.Public) {
                     return false;
                 }
-                if (hidden[6] && IsInherited(attribute)) {
+                if (hidden[6] && attribute.Visibility == VisibilityKinds.Package) {
                     return false;
                 }
                 return true;
@@ -68,7 +64,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase {
             var attributes = FilterByTaggedValue(node, ResourceStrings.GetResourceString(26352), visibleAttributes).OfType<IMyProperty>();
             // Ordinal order puts a null stereotype before any name, so unstereotyped attributes
             // come first and get no heading.
-            var groups = attributes.GroupBy(attribute => attribute.Stereotype).OrderBy(group => group.Key, StringComparer.Ordinal).ToList();
+            var groups = attributes.GroupBy(attribute => attribute.Stereotype?.Name).OrderBy(group => group.Key, StringComparer.Ordinal).ToList();
             // With no attributes left, attributeBlock stays null.
             if (groups.Any()) {
                 attributeBlock = new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(26319), new XAttribute(ResourceStrings.GetResourceString(26315), ResourceStrings.GetResourceString(26321)));

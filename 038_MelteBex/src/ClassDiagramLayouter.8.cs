@@ -13,7 +13,6 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {
-    internal static readonly int FlagCount;
 
     private void AppendOperations(XElement diagramPart, IMyGraphNode node, bool showSelective)
     {
@@ -55,7 +54,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                 // GroupBy keeps a null category as its own group. The ordinal comparer sorts null
                 // before any string, so uncategorized operations come first and get no header.
-                List<IGrouping<string, IMyOperation>> categorizedOperations = filteredOperations.GroupBy(o => o.Category() as String).OrderBy(grp => grp.Key, StringComparer.Ordinal).ToList();
+                List<IGrouping<string, IMyOperation>> categorizedOperations = filteredOperations.GroupBy(o => o.GetTaggedValueByName("OPERATION_CATEGORY_STATE").Select(t => t.Value).FirstOrDefault()).OrderBy(grp => grp.Key, StringComparer.Ordinal).ToList();
                 // When every operation is filtered out, classifierTemp stays null and the marker
                 // is removed rather than replaced.
                 if (categorizedOperations.Any())
@@ -160,11 +159,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             }
             else if (shownParameters == ResourceStrings.GetResourceString(6865))
             {
-                parameterAddon = string.Join(@", ", paramOwner.OwnedParameters.Select(p => p.ParameterNTypeString()));
+                parameterAddon = string.Join(@", ", paramOwner.OwnedParameters.Select(p => p.Name + StringLookup.Lookup(32208) + p.TypeString()));
             }
             else if (shownParameters == ResourceStrings.GetResourceString(6867))
             {
-                parameterAddon = string.Join(@", ", paramOwner.OwnedParameters.Select(p => p.ParameterNTypeDescription()));
+                parameterAddon = string.Join(@", ", paramOwner.OwnedParameters.Select(p => p.Name + StringLookup.Lookup(28229) + p.TypeString() + (p.Direction is ParameterDirectionKinds.Out or ParameterDirectionKinds.Return ? StringLookup.Lookup(28224) : "")));
             }
             else
             {

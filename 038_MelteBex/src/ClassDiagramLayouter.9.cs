@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using MelteBex.Components.EAShapeScript2Svg;
-using MelteBex.Components.EAShapeScript2Svg.Generator;
+using SvgGenerator = MelteBex.Components.EAShapeScript2Svg.Generator.SvgGenerator;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.Components.Uml2Svg.Extensions;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
@@ -14,7 +14,6 @@ using SkiaSharp;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {
-    private readonly Dictionary<string, List<EaShapeScript.ErrorEntry>> errorEntries = new();
 
     /// <summary>Returns the shape script for the stereotype of the node, or null if not applicable.</summary>
     private ShapeScriptSvg? RenderStereotypeShape(IMyGraphNode node, UmlEaSpecifics.AttributeSpec? settings)
@@ -22,11 +21,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         ShapeScriptSvg? svg = null;
 
         var element = node.Element;
-        var stereotypeShapeScript = element.GetStereotypeShapeScript(_shapeScriptSource);
+        var stereotypeShapeScript = element.GetStereotypeShapeScript(Logger);
         // When there is no script or it is empty, nothing is drawn and null is returned.
         if (stereotypeShapeScript != null && !string.IsNullOrEmpty(stereotypeShapeScript.Script))
         {
-            var eaShapeScript = new EaShapeScript(_schemaMetaModel);
+            var eaShapeScript = new EaShapeScript(LoggerFactory);
             var isScriptInvalid = eaShapeScript.Read(stereotypeShapeScript.Script) == false;
 
             if (!isScriptInvalid)
@@ -58,10 +57,10 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                 // The boolean tells the generator whether the fill came from the script or the
                 // node. A font size of zero or less becomes 10.
-                var shapeScriptGenerator = new SvgGenerator(eaShapeScript, node, new ShapeScriptDrawingParameters(fillColor, fontColor, lineColor, lineWidth, fillColorDec != -1, fontName, fontSize > 0 ? fontSize : 10, isBold, isItalic, isUnderline), _schemaMetaModel);
+                var shapeScriptGenerator = new SvgGenerator(eaShapeScript, node, new ShapeScriptDrawingParameters(fillColor, fontColor, lineColor, lineWidth, fillColorDec != -1, fontName, fontSize > 0 ? fontSize : 10, isBold, isItalic, isUnderline), LoggerFactory);
                 // A component element on a component diagram is drawn only 15 units high, whatever
                 // the node height.
-                var height = CurrentDiagram.DiagramType == DiagramTypes.Component && element.UmlType == UmlTypes.UmlComponent ? 15 : node.Height();
+                var height = CurrentDiagram.DiagramType == DiagramTypes.Component && element.UmlType == AllUmlTypes.Component ? 15 : node.Height();
 
                 svg = shapeScriptGenerator.Generate(node.Width(), height);
             }
@@ -124,11 +123,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         if (BoundsTracker.ExcludedElementIds.Count > 2)
             return null;
 
-        var diagramGenerator = new DiagramGenerator(_schemaMetaModel, BoundsTracker.EnableShapeScripts, BoundsTracker.ExcludedElementIds, null);
+        var diagramGenerator = new DiagramGenerator(LoggerFactory, BoundsTracker.EnableShapeScripts, BoundsTracker.ExcludedElementIds, null);
         var xDocument = diagramGenerator.Generate(node.OwningFacade.GetModelObject((Identifier)id) as IMyDiagram);
 
         var root = xDocument.Root!;
-        var svg = root.Descendants().FirstOrDefault(x => x.Name == DiagramGenerator.Svg + Constants.ElementSvg);
+        var svg = root.Descendants().FirstOrDefault(x => x.Name == DiagramGenerator.SvgNs + Constants.ElementSvg);
         if (svg != null)
         {
             // This centres the embedded canvas in the node. For example, a node 200 wide and a
@@ -138,7 +137,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             var y = diagramGenerator.OriginY - 1d;
             // The svg element must already carry a transform attribute, because its value is
             // overwritten and not created.
-            svg.Attribute($"{DiagramGenerator.SvgNamespace}{Constants.SvgTransform}").SetValue($"translate({x.ToValidSvgDecimal()},{y.ToValidSvgDecimal()})");
+            svg.Attribute(Constants.SvgTransform).SetValue($"translate({x.ToValidSvgDecimal()},{y.ToValidSvgDecimal()})");
         }
 
         var metadata = root.Descendants().FirstOrDefault(x => x.Name == DiagramGenerator.XHtmlNs + Constants.ElementMetadata);
@@ -167,21 +166,21 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
         // This replaces any existing style on the diagram so that it matches the class size kept
         // by the tracker.
-        diagram.SetAttributeValue("style", $"width: {specifics.ClassInfo.Width}px; height: {specifics.ClassInfo.Height}px");
+        diagram.SetAttributeValue("style", $"width: {specifics.ClassInfo.LineColor}px; height: {specifics.ClassInfo.TextColor}px");
         metadataContainerElement.Add(
             new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(6292),
-                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(6294), specifics.ClassInfo.BackgroundColor, (specifics.ClassInfo.FontSize * 0.8).ToValidSvgDecimal())),
-                specifics.ClassInfo.Title)
+                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(6294), specifics.ClassInfo.FillColor, (specifics.ClassInfo.FontSize * 0.8).ToValidSvgDecimal())),
+                specifics.ClassInfo.Name)
         );
 
         if (specifics.Attributes.Count > 0)
         {
             var subContainer = new XElement(DiagramGenerator.XHtmlNs + "div",
-            new XAttribute("style", string.Format(ResourceStrings.GetResourceString(6445), specifics.ClassInfo.BackgroundColor))
+            new XAttribute("style", string.Format(ResourceStrings.GetResourceString(6445), specifics.ClassInfo.FillColor))
                 );
 
             // Attributes, like operations below, are emitted by Order and not in list order.
-            foreach (var attribute in specifics.Attributes.OrderBy(x => x.Order))
+            foreach (var attribute in specifics.Attributes.OrderBy(x => x.SortOrder))
             {
                 var color = string.IsNullOrEmpty(attribute.FillColor) ? 16777215.DecimalColorToHex() : attribute.FillColor;
                 var textColor = string.IsNullOrEmpty(attribute.LineColor) ? "#000000" : attribute.LineColor;
@@ -205,10 +204,10 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         if (specifics.Operations.Count > 0)
         {
             var operationContainer = new XElement(DiagramGenerator.XHtmlNs + "div",
-                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(7686), specifics.ClassInfo.BackgroundColor, specifics.ClassInfo.Width))
+                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(7686), specifics.ClassInfo.FillColor, specifics.ClassInfo.LineColor))
             );
 
-            foreach (var operation in specifics.Operations.OrderBy(x => x.Order))
+            foreach (var operation in specifics.Operations.OrderBy(x => x.SortOrder))
             {
                 var textColor = string.IsNullOrEmpty(operation.LineColor) ? "#000000" : operation.LineColor;
                 var textSize = operation.TextSize;
@@ -243,7 +242,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
             // First() throws unless a package is among the diagram's ancestors. The first package
             // in the order GetAncestors returns is used.
-            var package = BuiltInQueries.OwnershipQueries.GetAncestors(CurrentDiagram).OfType<IMyPackage>().First();
+            var package = GetAncestors(CurrentDiagram).OfType<IMyPackage>().First();
             var titleValue = package.Name;
             var stereotypeValue = package.GetStereotypeName();
 
@@ -257,7 +256,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             // is 80.
             string translateX = (30d - BoundsTracker.OriginX).ToValidSvgDecimal();
             string translateY = (30d - BoundsTracker.OriginY).ToValidSvgDecimal();
-            element = new XElement(DiagramGenerator.Svg + Constants.ElementG,
+            element = new XElement(DiagramGenerator.SvgNs + Constants.ElementG,
                 new XAttribute(ResourceStrings.GetResourceString(8036), CurrentDiagram.Cx),
                 new XAttribute(Constants.SvgHeight, 65),
                 new XAttribute(Constants.SvgTransform, $"translate({translateX},{translateY})"),

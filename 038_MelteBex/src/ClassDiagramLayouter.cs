@@ -1,7 +1,5 @@
 using MelteBex.Components.EAShapeScript2Svg;
 using MelteBex.Components.Uml2Svg;
-using MelteBex.DataModels.MyUml.Model;
-using MelteBex.DataModels.MyUml.Profiles;
 using Microsoft.Extensions.Logging;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -9,11 +7,7 @@ using System.Text.RegularExpressions;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {
-    public static readonly string DefaultLabel;
-    private static readonly Regex ValuePattern;
     private readonly LifelineSvgConverter renderer;
-    internal static readonly int FlagCount;
-    private static readonly Regex NamePattern;
     /// <summary>
     /// Each key maps to a list, so several script errors can be kept under one key.
     /// </summary>

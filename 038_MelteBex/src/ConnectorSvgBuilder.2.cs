@@ -6,14 +6,11 @@ using MelteBex.Components.Uml2Svg;
 using MelteBex.Components.Uml2Svg.Extensions;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
-using MelteBex.DataModels.MyUml.Extensions;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
-using MelteBex.DataModels.MyUml.Uml2.ILiterals;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.DataModels.WeltaTro.MetaData.Attributes;
 using SkiaSharp;
 
 internal partial class ConnectorSvgBuilder : DiagramConverterBase
@@ -191,7 +188,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 long top = y + marginTop;
                 BoundsTracker.UpdateBounds(left, top);
                 BoundsTracker.UpdateBounds(left + width, top + height);
-                var direction = vertical ? Direction.Vertical : Direction.Horizontal;
+                var direction = vertical ? Direction.Two : Direction.One;
                 return new XElement("g",
                     new XAttribute("text-anchor", string.Format("{0},{1}", left, top)),
                     new XAttribute("direction", string.Format("{0}", direction)),
@@ -212,7 +209,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         string stereoName = string.IsNullOrEmpty(st) ? null : $"«{st}»";
         if (name is null && stereoName is null) return;
         var content = cnt.GetSubPropValues(isStart ? "stt_start_role" : "stt_end_role");
-        if (content.GetValue(nameof(UmlTag.style), "svg") == "hide") return;
+        if (content.GetValue("style", "svg") == "hide") return;
         var margin = content.GetValueInt("margin-top");
         var marginY = content.GetValueInt("margin-bottom");
         var color = content.GetValueInt("width");
@@ -308,13 +305,13 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     {
         var value2 = lin.Element;
         var text =
-            value2.GetTaggedValueByName("DirectionLabelOffsetX").Select(tv => tv.Content).FirstOrDefault();
+            value2.GetTaggedValueByName("DirectionLabelOffsetX").Select(tv => tv.Value).FirstOrDefault();
         var text2 =
-            value2.GetTaggedValueByName("DirectionLabelOffsetY").Select(tv => tv.Content).FirstOrDefault();
+            value2.GetTaggedValueByName("DirectionLabelOffsetY").Select(tv => tv.Value).FirstOrDefault();
         var text3 =
-            value2.GetTaggedValueByName("SourceEndPointOffsetX").Select(tv => tv.Content).FirstOrDefault();
+            value2.GetTaggedValueByName("SourceEndPointOffsetX").Select(tv => tv.Value).FirstOrDefault();
         var text4 =
-            value2.GetTaggedValueByName("SourceEndPointOffsetY").Select(tv => tv.Content).FirstOrDefault();
+            value2.GetTaggedValueByName("SourceEndPointOffsetY").Select(tv => tv.Value).FirstOrDefault();
 
         var num = text is not null ? long.Parse(text) : 0L;
         var num2 = text2 is not null ? -long.Parse(text2) : 0L;
@@ -340,7 +337,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // The condition expressions of all flows are joined with commas, giving empty text for no
         // flows. The anchor is shifted 10 left and 10 down.
         return BuildLabelElement(
-            string.Join(",", inFlows.SelectMany(q => q.GetConditionExpressions())),
+            string.Join(",", inFlows.SelectMany(q => q.GetStereotypeNames())),
             dayGreen, cnt, strtX - 10, strtY + 10, false);
     }
 }

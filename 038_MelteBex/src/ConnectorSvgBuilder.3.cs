@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.Xml.Linq;
 using MelteBex.Components.ConfigurationStore;
-using MelteBex.Components.ConfigurationStore.Interface;
 using MelteBex.Components.EAShapeScript2Svg;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.Components.Uml2Svg.Extensions;

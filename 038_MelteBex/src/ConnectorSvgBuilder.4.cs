@@ -157,8 +157,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
             // Both corners go into the bounds so the whole table fits. The corner is truncated
             // before the size is added.
-            BoundsTracker.Expand((long)num, (long)num2);
-            BoundsTracker.Expand((long)num + labelWidth, (long)num2 + labelHeight);
+            BoundsTracker.UpdateBounds((long)num, (long)num2);
+            BoundsTracker.UpdateBounds((long)num + labelWidth, (long)num2 + labelHeight);
             pathAttributes.Add(new XAttribute("point",
                 string.Format(CultureInfo.InvariantCulture, "{0} {1}",
                     CoordinateExtensions.ToValidSvgDecimal(num),

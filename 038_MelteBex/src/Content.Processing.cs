@@ -65,11 +65,11 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             var messageSort = connectorMessage.MessageSort;
             // Call sorts change only the arrow cap. Signal and reply sorts change both colour and
             // cap. All other sorts keep the defaults set above.
-            if (messageSort == MessageSorts.synchCall || messageSort == MessageSorts.asynchCall)
+            if (messageSort == MessageSorts.SynchCall || messageSort == MessageSorts.AsynchCall)
             {
                 lineCap = ResourceStrings.GetResourceString(28655);
             }
-            else if (messageSort == MessageSorts.asynchSignal || messageSort == MessageSorts.reply)
+            else if (messageSort == MessageSorts.AsynchSignal || messageSort == MessageSorts.Reply)
             {
                 lineColorRGB = ResourceStrings.GetResourceString(28656);
                 lineCap = ResourceStrings.GetResourceString(28655);
@@ -200,7 +200,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             labelPrefix = ResourceStrings.GetResourceString(27896);
         }
         // This reports the final position, after any self-loop shift.
-        BoundsTracker.NextLineCommentPositionPossibility(labelX, labelY);
+        BoundsTracker.UpdateBounds(labelX, labelY);
 
         return new XElement(ResourceStrings.GetResourceString(27850), new XAttribute(ResourceStrings.GetResourceString(27863), labelPrefix), new XAttribute(ResourceStrings.GetResourceString(27869), ResourceStrings.GetResourceString(27867)),
             new XAttribute(ResourceStrings.GetResourceString(27945), string.Format(ResourceStrings.GetResourceString(27955), labelX, labelY)),

@@ -1,12 +1,10 @@
 using MelteBex.Components.ConfigurationStore;
 using MelteBex.Components.EAShapeScript2Svg;
-using MelteBex.Components.EAShapeScript2Svg.EaShapeScript;
-using MelteBex.Components.EAShapeScript2Svg.Generator;
+using SvgGenerator = MelteBex.Components.EAShapeScript2Svg.Generator.SvgGenerator;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.Components.Uml2Svg.Extensions;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
-using MelteBex.DataModels.MyUml.ExtensionMethods;
 using Microsoft.Extensions.Logging;
 using SkiaSharp;
 using System;
@@ -182,7 +180,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
     private ShapeScriptSvg CreateShapeScriptSvg(IMyGraphEdge edge, double width, double height, int strokeThickness, int strokeColor)
     {
-        var stereotypeShapeScript = edge.Element.GetStereotypeShapeScript(StereotypeShapeScriptName);
+        var stereotypeShapeScript = edge.Element.GetStereotypeShapeScript(Logger);
         ShapeScriptSvg groupElement = null;
         // Returns null when the edge has no shape script or when reading it fails.
         if (!String.IsNullOrEmpty(stereotypeShapeScript?.Script))

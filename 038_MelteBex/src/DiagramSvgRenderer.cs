@@ -274,7 +274,7 @@ internal class DiagramSvgRenderer
         // compiled template, and the first one compiled wins.
         string returnValue = $"{string.Join(",", element.Attributes().OrderBy(static x => x.Name.ToString(), StringComparer.Ordinal).Select(static x => $"{x.Name}:{x.Value}"))}";
 
-        if (diagramType == DiagramTypes.Aggregated.ToString())
+        if (diagramType == "Aggregated")
         {
             // Only aggregated diagrams add the section name, so equal stubs from different
             // sections stay apart. A null namespace appends nothing.

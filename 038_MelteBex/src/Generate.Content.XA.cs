@@ -1,3 +1,4 @@
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -610,7 +611,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
             // The bounds grow 20 below the node, e.g. a bottom of 300 extends to 300 + 20 = 320.
             // This happens even if a later check replaces the list.
-            BoundsTracker.Extend(CoordinateExtensions.Left(node), CoordinateExtensions.Bottom(node) + 20L);
+            BoundsTracker.UpdateBounds(CoordinateExtensions.Left(node), CoordinateExtensions.Bottom(node) + 20L);
         }
 
         if (ContentExtensions.GetStereotypeMetafileTV(node.Element) != null)
@@ -623,7 +624,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             };
         }
 
-        var activeNode = BoundsTracker.ActiveNode;
+        var activeNode = BoundsTracker.LargestNode;
         var activeNodeId = activeNode == null ? null : ((IModelObject)activeNode).Identifier.Id;
         // With no active node the id is null. A node whose element has UmlType 10 is never
         // replaced here.

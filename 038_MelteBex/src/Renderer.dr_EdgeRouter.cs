@@ -1,3 +1,4 @@
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +21,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
     public XElement BuildConnectorSvg(IMyGraphEdge edge)
     {
-        if (CurrentDiagram.DiagramType == DiagramTypes.UseCaseDiagram && edge.Element is IMyConnector)
+        if (CurrentDiagram.DiagramType == DiagramTypes.UseCase && edge.Element is IMyConnector)
         {
             return null;
         }
@@ -142,13 +143,13 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         List<Tuple<long, long>> points;
         // Object-diagram connector properties keep their stored waypoints. Every other edge is
         // routed from the two nodes and the line and label properties.
-        if ((((IMyUmlElement)edge).Owner as IMyDiagram).DiagramType == DiagramTypes.ObjectDiagram && umlType == AllUmlTypes.UmlConnectorProperty)
+        if ((((IMyUmlElement)edge).Owner as IMyDiagram).DiagramType == DiagramTypes.Object && umlType == AllUmlTypes.Connector)
         {
             points = ReadEdgeWaypoints(edge);
         }
         else
         {
-            points = usg(edge, sourceNode, targetNode, lineProperties, labelProperties);
+            points = ComputeConnectorRoute(edge, sourceNode, targetNode, lineProperties, labelProperties);
         }
 
         // At least two points are needed for a segment. The code below indexes points[1] and
@@ -220,7 +221,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             sourceMarker = ResourceStrings.GetResourceString(18294);
             switch (umlType)
             {
-                case AllUmlTypes.UmlAssociation:
+                case AllUmlTypes.Association:
                     sourceAggregated = sourceEnd != null && sourceEnd.AggregationKind != AggregationKinds.None;
                     targetAggregated = targetEnd != null && targetEnd.AggregationKind != AggregationKinds.None;
 
@@ -266,28 +267,28 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
                     break;
 
-                case AllUmlTypes.UmlExtend:
-                case AllUmlTypes.UmlInclude:
+                case AllUmlTypes.Extend:
+                case AllUmlTypes.Include:
                     targetMarker = ResourceStrings.GetResourceString(18266);
                     lineStyle = ResourceStrings.GetResourceString(18303);
                     break;
 
-                case AllUmlTypes.UmlExtensionPoint:
+                case AllUmlTypes.ExtensionPoint:
                     targetMarker = ResourceStrings.GetResourceString(18266);
                     sourceMarker = "";
                     break;
 
-                case AllUmlTypes.UmlAbstraction:
-                case AllUmlTypes.UmlDependency:
-                case AllUmlTypes.UmlDeployment:
-                case AllUmlTypes.UmlConnectorEnd:
-                case AllUmlTypes.UmlManifestation:
-                case AllUmlTypes.UmlCollaborationOccurrence:
-                case AllUmlTypes.UmlState:
+                case AllUmlTypes.Abstraction:
+                case AllUmlTypes.Dependency:
+                case AllUmlTypes.Deployment:
+                case AllUmlTypes.ConnectorEnd:
+                case AllUmlTypes.Manifestation:
+                case AllUmlTypes.CollaborationUse:
+                case AllUmlTypes.State:
                     lineStyle = ResourceStrings.GetResourceString(18303);
                     break;
 
-                case AllUmlTypes.UmlUsage:
+                case AllUmlTypes.Usage:
                     if (((IMyUmlElement)element).HasStereotype(ResourceStrings.GetResourceString(18351), StringComparison.InvariantCultureIgnoreCase)
                       || ((IMyUmlElement)element).HasStereotype(ResourceStrings.GetResourceString(18352), StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -307,11 +308,11 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                     lineStyle = ResourceStrings.GetResourceString(18303);
                     break;
 
-                case AllUmlTypes.UmlInformationFlow:
-                case AllUmlTypes.UmlRealization:
-                case AllUmlTypes.UmlInterfaceRealization:
+                case AllUmlTypes.InformationFlow:
+                case AllUmlTypes.Realization:
+                case AllUmlTypes.InterfaceRealization:
                     // On a use case diagram these relationship types are not drawn at all.
-                    if (CurrentDiagram.DiagramType == DiagramTypes.UseCaseDiagram)
+                    if (CurrentDiagram.DiagramType == DiagramTypes.UseCase)
                     {
                         return null;
                     }
@@ -338,7 +339,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
             var sourceDirected = false;
             var targetDirected = false;
-            ContextExtensions.GetConnectionDirection(connection, ref sourceDirected, ref targetDirected);
+            ContextExtensions.GetConnectionDirection(connection, out sourceDirected, out targetDirected);
             // A target marker survives only if that end is directed or still carries the default
             // marker, and never for a connection end. So aggregation and stereotype markers are
             // also cleared on an undirected end.
@@ -559,7 +560,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 // Flows are matched by reference identity against the end element, so only flows
                 // conveying that exact element get the target arrow.
                 var targetFlows = abstractions.Where(flow =>
-                  flow.ConveyedElements.Any(conveyed => ReferenceEquals(conveyed, endElement))).ToArray();
+                  flow.ConveyedClassifiers.Any(conveyed => ReferenceEquals(conveyed, endElement))).ToArray();
                 if (targetFlows.Length > 0)
                 {
                     CalculateLabelAnchor(points, out long anchorX, out long anchorY, true);
@@ -577,7 +578,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 }
 
                 var sourceFlows = abstractions.Where(flow =>
-                  flow.ConveyedElements.Any(conveyed => ReferenceEquals(conveyed, startElement))).ToArray();
+                  flow.ConveyedClassifiers.Any(conveyed => ReferenceEquals(conveyed, startElement))).ToArray();
                 if (sourceFlows.Length > 0)
                 {
                     CalculateLabelAnchor(points, out long anchorX, out long anchorY, false);
@@ -602,13 +603,13 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 PlaceEdgeLabel(sourceNode, targetNode, points, lineMode, labelMode, out long labelX,
                   out long labelY);
 
-                var labelClass = umlType == AllUmlTypes.UmlCommunicationPath
+                var labelClass = umlType == AllUmlTypes.CommunicationPath
                   ? ResourceStrings.GetResourceString(17614)
                   : ResourceStrings.GetResourceString(17649);
                 labels = new XElement(ResourceStrings.GetResourceString(17641),
                   new XAttribute(ResourceStrings.GetResourceString(17643), labelClass));
 
-                if ((((IMyUmlElement)edge).Owner as IMyDiagram).DiagramType == DiagramTypes.ObjectDiagram && umlType == AllUmlTypes.UmlConnectorProperty)
+                if ((((IMyUmlElement)edge).Owner as IMyDiagram).DiagramType == DiagramTypes.Object && umlType == AllUmlTypes.Connector)
                 {
                     var startX = points[0].Item1;
                     var startY = points[0].Item2;
@@ -637,14 +638,14 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                         var nameY = labelY;
                         // Communication path names sit 9 units left and 6 units above the last
                         // point instead of at the label anchor.
-                        if (umlType == AllUmlTypes.UmlCommunicationPath)
+                        if (umlType == AllUmlTypes.CommunicationPath)
                         {
                             var lastPoint = points.Last();
                             nameX = lastPoint.Item1 - 9;
                             nameY = lastPoint.Item2 - 6;
                         }
 
-                        var namePropertyKey = umlType == AllUmlTypes.UmlCommunicationPath
+                        var namePropertyKey = umlType == AllUmlTypes.CommunicationPath
                           ? ResourceStrings.GetResourceString(17780)
                           : ResourceStrings.GetResourceString(17768);
                         var nameProperties = labelProperties.GetSubPropValues(namePropertyKey);

@@ -235,7 +235,7 @@ public class DiagramGenerator
 
         // calculate a main element
         LargestNode = null;
-        if (ContentExtensions.GetPropertyValue(Diagram, "SpecificationSubject", "AssignedStereotype") == "MgsdSystemBlock")
+        if (ContentExtensions.GetPropertyValue(Diagram, "SpecificationSubject.AssignedStereotype", null) == "MgsdSystemBlock")
         {
             // A node replaces the current pick only if it is strictly larger in both width and
             // height. Example: 100x50 then 200x40 keeps the first.
@@ -283,7 +283,7 @@ public class DiagramGenerator
 
         IEnumerable<IMyGraphEdge> graphEdges = diagramIn.GraphEdges;
         List<IMyConnector> connectors;
-        if (Diagram.DiagramType == DiagramTypes.UseCaseDiagram)
+        if (Diagram.DiagramType == DiagramTypes.UseCase)
         {
             // Only use case diagrams get extra connector elements. Edges are ordered by their
             // EAMappingConn value, and OrderBy is stable, so equal values keep edge order.
@@ -319,9 +319,8 @@ public class DiagramGenerator
             new XAttribute("height", CanvasHeight),
             renderedDiagram,
             styleSheet,
-            new XElement("style",
-                new XAttribute("type", "text/css"),
-                new XAttribute("data-style", $"g:hover > rect {{ outline: 1px dotted red; outline-offset: {this.OriginX.ToValidSvgDecimal()}px {this.OriginY.ToValidSvgDecimal()}px; }}"),
+            new XElement("g",
+                new XAttribute("transform", $"translate({this.OriginX.ToValidSvgDecimal()}, {this.OriginY.ToValidSvgDecimal()})"),
                 classShape,
                 compartmentShape,
                 header,

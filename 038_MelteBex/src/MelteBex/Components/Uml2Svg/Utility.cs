@@ -2,7 +2,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
-using MelteBex.DataModels.MyUml.Uml2.UseCases;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,16 +45,16 @@ public static class Utility
                         // the "Property" template and an empty kind.
                         if ((typedElement = element as IMyTypedElement) != null && typedElement.Type != null)
                         {
-                            if (((IMyUmlElement)typedElement.Type).UmlType == AllUmlTypes.Actors)
+                            if (((IMyUmlElement)typedElement.Type).UmlType == AllUmlTypes.Actor)
                             {
-                                templateUmlType = AllUmlTypes.Actors.ToString();
+                                templateUmlType = AllUmlTypes.Actor.ToString();
                             }
                             break;
                         }
                         IMyInstanceSpecification instanceSpecification;
-                        if ((instanceSpecification = element as IMyInstanceSpecification) != null && instanceSpecification.Classifiers.Any((IMyClassifier classifier) => ((IMyUmlElement)classifier).UmlType == AllUmlTypes.Actors))
+                        if ((instanceSpecification = element as IMyInstanceSpecification) != null && instanceSpecification.Classifiers.Any((IMyClassifier classifier) => ((IMyUmlElement)classifier).UmlType == AllUmlTypes.Actor))
                         {
-                            templateUmlType = AllUmlTypes.Actors.ToString();
+                            templateUmlType = AllUmlTypes.Actor.ToString();
                             break;
                         }
                         if (((IMyUmlElement)element).HasStereotype("actor", StringComparison.OrdinalIgnoreCase))
@@ -72,7 +71,7 @@ public static class Utility
                         }
                         // On a requirements diagram the template becomes Class even when a
                         // stereotype set kind above, so kind is still returned.
-                        if (diagramType == DiagramTypes.RequirementsDiagram)
+                        if (diagramType == DiagramTypes.Custom)
                         {
                             templateUmlType = AllUmlTypes.Class.ToString();
                         }
@@ -92,12 +91,12 @@ public static class Utility
                             templateUmlType = "user_story";
                             break;
                         }
-                        else if (diagramType == DiagramTypes.RequirementsDiagram)
+                        else if (diagramType == DiagramTypes.Custom)
                         {
                             templateUmlType = AllUmlTypes.Class.ToString();
                             break;
                         }
-                        else if (diagramType == DiagramTypes.UseCaseDiagram)
+                        else if (diagramType == DiagramTypes.UseCase)
                         {
                             templateUmlType = "actor";
                             break;
@@ -157,7 +156,7 @@ public static class Utility
                 case AllUmlTypes.Dependency:
                 case AllUmlTypes.Generalization:
                 case AllUmlTypes.Realization:
-                    if (diagramType == DiagramTypes.RequirementsDiagram)
+                    if (diagramType == DiagramTypes.Custom)
                     {
                         templateUmlType = AllUmlTypes.Class.ToString();
                     }
@@ -185,14 +184,14 @@ public static class Utility
                         {
                             kind = "soap";
                         }
-                        else if (element is IMyLifeline lifeline && ((IClassifierRepresenter)lifeline).Represents != null && ((IMyUmlElement)((IClassifierRepresenter)lifeline).Represents).UmlType == AllUmlTypes.Actors)
+                        else if (element is IMyLifeline lifeline && ((IClassifierRepresenter)lifeline).Represents != null && ((IMyUmlElement)((IClassifierRepresenter)lifeline).Represents).UmlType == AllUmlTypes.Actor)
                         {
-                            templateUmlType = AllUmlTypes.Actors.ToString();
+                            templateUmlType = AllUmlTypes.Actor.ToString();
                         }
                         break;
                     }
-                case AllUmlTypes.Action:
-                    if (diagramType == DiagramTypes.RequirementsDiagram)
+                case AllUmlTypes.OpaqueAction:
+                    if (diagramType == DiagramTypes.Custom)
                     {
                         templateUmlType = AllUmlTypes.Class.ToString();
                         kind = "procedural script";

@@ -33,8 +33,8 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             if (element.UmlType == AllUmlTypes.Dependency || element.UmlType == AllUmlTypes.Parameter)
             {
                 // Show also the owner's name if not 100% intuitive.
-                if (diagramType == DiagramTypes.ActivityDiagram ||
-                    diagramType == DiagramTypes.SequenceDiagram)
+                if (diagramType == DiagramTypes.Activity ||
+                    diagramType == DiagramTypes.Sequence)
                 {
                     // The owner prefix is added only when the element lives outside the diagram's
                     // owner and the diagram asks to highlight imports.
@@ -174,7 +174,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                 // without spaces.
                 if (!typeShown && element is IClassifierRepresenter classifierRepresenter)
                 {
-                    IMyClassifier? represented = classifierRepresenter.Represents;
+                    IMyNamedElement? represented = classifierRepresenter.Represents;
                     if (represented != null && !string.IsNullOrWhiteSpace(represented.Name))
                     {
                         buffer.Append(':').Append(represented.Name);

@@ -5,18 +5,11 @@ using System.Xml.Linq;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.DataModels.MyUml.Uml2.UseCases;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Components;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
-using MelteBex.DataModels.MyUml.Uml2.InternalStructures;
-using MelteBex.DataModels.MyUml.Uml2.MetaModelling;
-using MelteBex.DataModels.MyUml.Uml2.Constructs;
-using MelteBex.DataModels.MyUml.Uml2.MinimalComposites.ModelElementsPackages;
-using MelteBex.DataModels.MyUml.Uml2.ModelManagement;
-using MelteBex.Transformation.Uml2Svg.Generators;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.MyUml.Uml2.StateMachines;
 using MelteBex.DataModels.WeltaTro.MetaData;
@@ -175,7 +168,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
 
                 var propertyGroups = graphNode.Element.OwnedElements.OfType<IMyProperty>()
                     .Where(property => !hiddenVisibilities[(int)property.Visibility])
-                    .GroupBy(property => property.Stereotype?.Trim())
+                    .GroupBy(property => property.Stereotype?.Name.Trim())
                     .OrderBy(group => group.Key, StringComparer.Ordinal)
                     .ToList();
                 if (propertyGroups.Count > 0)
@@ -215,7 +208,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             return enumerationLiterals;
         }
 
-        public static string DecimalColorToHex(int decimalColor)
+        public static string DecimalColorToHex(this int decimalColor)
         {
             // The value is laid out as eight hex digits, and their first three byte pairs are
             // emitted in reverse. For 0x11223344 this gives "332211", so the lowest byte never

@@ -4,7 +4,6 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
-using MelteBex.DataModels.MyUml.Uml2.Profile;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -189,9 +188,6 @@ public static partial class ContentExtensions
                     case AllUmlTypes.Artifact:
                         stereotypeText = AppendIfAny("«artifact»", "|", stereotypeNames);
                         break;
-                    case AllUmlTypes.Database:
-                        stereotypeText = AppendIfAny("«database»", "|", stereotypeNames);
-                        break;
 
                     case AllUmlTypes.Duration:
                         stereotypeText = stereotypeNames;
@@ -207,19 +203,6 @@ public static partial class ContentExtensions
                         // The mode's enum name in lowercase, without guillemets, comes before any
                         // stereotypes.
                         stereotypeText = AppendIfAny(mode.ToString().ToLower(), "|", stereotypeNames);
-                        break;
-                    case AllUmlTypes.Diagram:
-                        var owner = graphNode.Owner as IDiagram;
-                        // Only activity diagrams get a label; other diagram types give an empty
-                        // string.
-                        if (owner.DiagramType == DiagramTypes.Activity)
-                        {
-                            stereotypeText = AppendIfAny("«activity»", "|", stereotypeNames);
-                        }
-
-                        break;
-                    case AllUmlTypes.DestructorOperation:
-                        stereotypeText = AppendIfAny("«destroy»", "|", stereotypeNames);
                         break;
                     case AllUmlTypes.Device:
                         // Adds "block" without guillemets only when the element lacks a block
@@ -242,7 +225,7 @@ public static partial class ContentExtensions
                     case AllUmlTypes.Profile:
                         stereotypeText = AppendIfAny("«profile»", "|", stereotypeNames);
                         break;
-                    case AllUmlTypes.OpaqueBehaviour:
+                    case AllUmlTypes.OpaqueBehavior:
                         stereotypeText = AppendIfAny("«opaqueBehaviour»", "|", stereotypeNames);
                         break;
                     case AllUmlTypes.Property:

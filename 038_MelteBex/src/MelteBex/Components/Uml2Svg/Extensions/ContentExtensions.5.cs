@@ -20,14 +20,14 @@ public static partial class ContentExtensions
         {
             // Elements marked PartWithPort are left out of the list.
             var children = graphNode.Element.OwnedElements.Where(child =>
-                child is not IMyMultiplicityElement { PartWithPort: true }).ToList();
+                child is not MelteBex.DataModels.MyUml.Uml2.CompositeStructure.IMyConnectorEnd { PartWithPort: not null }).ToList();
             // No children gives an empty string rather than an empty list.
             if (children.Count > 0)
             {
                 sb.Append("<ul>");
                 // Sorting by type and then by ordinal name keeps the output stable between runs.
-                foreach (var child in children.OrderBy(e => e.ElementType()).
-                             ThenBy(e => e.Name, StringComparer.Ordinal))
+                foreach (var child in children.OrderBy(e => e.UmlType).
+                             ThenBy(e => (e as IMyNamedElement)?.Name, StringComparer.Ordinal))
                 {
                     // The cast throws if a child is not a named element.
                     IMyNamedElement namedChild = (IMyNamedElement)child;
@@ -49,7 +49,7 @@ public static partial class ContentExtensions
     /// The low byte is red, then green, then blue, so 255 gives pure red (255, 0, 0) and 0xFF0000
     /// gives pure blue.
     /// </summary>
-    public static SKColor ColorFromEaInt(int colorInt)
+    public static SKColor ColorFromEaInt(this int colorInt)
     {
         var r = (byte)(colorInt & 0xFF);
         var g = (byte)((colorInt >> 8) & 0xFF);

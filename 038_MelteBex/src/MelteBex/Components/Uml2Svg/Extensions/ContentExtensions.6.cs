@@ -97,7 +97,7 @@ public static partial class ContentExtensions
                 .Select(a => a.Value).FirstOrDefault();
             if (!string.IsNullOrEmpty(imact))
             {
-                text = graphNode.OwningFacade.GetModelObject((Identifier)imact) as IMyNamedElement;
+                text = graphNode.OwningFacade.GetModelObject((Identifier)imact) as IMyClass;
             }
         }
         String image = string.Empty;
@@ -287,12 +287,12 @@ public static partial class ContentExtensions
 
     public static IEnumerable<string> GetStereotypeNames(this IMyUmlElement element, StereotypeChoice stereotypeChoice = StereotypeChoice.All)
     {
-        return element.Stereotypes.GetStereotypeNames();
+        return element.Stereotypes.Select(stereotype => stereotype.Name);
     }
 
     public static string? CreatedDate(this IMyUmlElement element)
     {
-        return ContextExtensions.CreatedDate(element);
+        return ContextExtensions.CreatedDate((IMyNamedElement)element);
     }
     public static string? CreatedDate(this IMyNamedElement element)
     {
@@ -306,7 +306,7 @@ public static partial class ContentExtensions
 
     public static string? ModifiedDate(this IMyUmlElement element)
     {
-        return ContextExtensions.ModifiedDate(element);
+        return ContextExtensions.ModifiedDate((IMyNamedElement)element);
     }
     public static string? ModifiedDate(this IMyNamedElement element)
     {

@@ -40,8 +40,8 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             // Names equal to the plain stereotype text are skipped even when only EaSpecifics is
             // chosen, so that text is never yielded twice.
             foreach (var stereotype in element.Stereotypes.Where(s =>
-                (stereotypeChoice.HasFlag(StereotypeChoice.NonEaSpecifics) && !s.HasStereotypeCategory(EaStereotypeCategories)) ||
-                (stereotypeChoice.HasFlag(StereotypeChoice.EaSpecifics) && s.HasStereotypeCategory(EaStereotypeCategories))
+                (stereotypeChoice.HasFlag(StereotypeChoice.NonEaSpecifics) && !s.QualifiedName.StartsWith("EA")) ||
+                (stereotypeChoice.HasFlag(StereotypeChoice.EaSpecifics) && s.QualifiedName.StartsWith("EA"))
                 ).Select(s => s.Name).Where(s => !string.IsNullOrEmpty(s) && s != stereotypeString))
             {
                 yield return stereotype;

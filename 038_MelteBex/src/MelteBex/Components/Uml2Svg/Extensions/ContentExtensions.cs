@@ -28,7 +28,7 @@ public static partial class ContentExtensions
     /// The separator is wrapped in an array to use the Split(string[], StringSplitOptions)
     /// overload.
     /// </summary>
-    private static readonly string[] PropertySeparators = { PropertyConstants.ApSeparatorChar.AsString() };
+    private static readonly string[] PropertySeparators = { PropertyConstants.ApSeparatorChar.ToString() };
 
     public static List<string> StereotypesNotVisible = new()
     {
@@ -229,7 +229,7 @@ public static partial class ContentExtensions
         return new Dictionary<string, string>();
     }
     
-    public static int GetValueInt(this Dictionary<string, string> values, string name, int defaultValue)
+    public static int GetValueInt(this Dictionary<string, string> values, string name, int defaultValue = 0)
     {
         // Unlike GetSubPropValues, values must not be null here. A value that int.TryParse
         // rejects, such as "40px", gives the default.

@@ -138,7 +138,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             }
 
             var diagram = graphNode.Owner as IMyDiagram;
-            if (diagram != null && diagram.DiagramType == DiagramTypes.UseCase)
+            if (diagram != null && diagram.DiagramType == DiagramTypes.Sequence)
             {
                 var lifeline = graphNode.Element.Incomings.OfType<IMyConnector>().FirstOrDefault(n => n.OwnedElements.OfType<IMyMessage>().FirstOrDefault(m => m.MessageSort == MessageSorts.CreateMessage) != null);
                 if (lifeline != null)
@@ -170,9 +170,9 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             // carries a create or delete message.
             var xCoordinate = defaultValue;
             var diagram = graphNode.Owner as IMyDiagram;
-            if (diagram != null && diagram.DiagramType == DiagramTypes.UseCase)
+            if (diagram != null && diagram.DiagramType == DiagramTypes.Sequence)
             {
-                ICommonalities.IConnectable connectable = graphNode.Element;
+                MelteBex.DataModels.MyUml.Uml2.ICommonalities.IConnectable connectable = graphNode.Element;
                 if (connectable != null)
                 {
                     var lifeline = connectable.Incomings.OfType<IMyConnector>().FirstOrDefault(c => c.OwnedElements.OfType<IMyMessage>().Any(m => m.MessageSort == MessageSorts.CreateMessage || m.MessageSort == MessageSorts.DeleteMessage));
@@ -224,7 +224,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             }
 
             var diagram = graphNode.Owner as IMyDiagram;
-            if (diagram != null && diagram.DiagramType == DiagramTypes.UseCase)
+            if (diagram != null && diagram.DiagramType == DiagramTypes.Sequence)
             {
                 // On use case diagrams the label moves with the lifeline head.
                 offset += graphNode.LifeLineTop();
@@ -282,11 +282,11 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                     // including a square one, into Left or Right.
                     if (graphNode.Height() > graphNode.Width())
                     {
-                        return graphNode.Top < topLevel.Top ? GeometryHelpers.Side.Bottom : GeometryHelpers.Side.Top;
+                        return graphNode.Top < topLevel.Top ? GeometryHelpers.Side.Edge : GeometryHelpers.Side.End;
                     }
                     else
                     {
-                        return graphNode.Left < topLevel.Left ? GeometryHelpers.Side.Right : GeometryHelpers.Side.Left;
+                        return graphNode.Left < topLevel.Left ? GeometryHelpers.Side.Center : GeometryHelpers.Side.Start;
                     }
                 }
             }
