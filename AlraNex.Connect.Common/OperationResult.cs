@@ -98,6 +98,9 @@ namespace AlraNex.Connect.Common.Net
             return (httpException.Message, httpException.StatusCode);
         }
 
+        /// <summary>The operations that led to this result (for error logs).</summary>
+        public IEnumerable<string> GetCallerStack() => string.IsNullOrEmpty(OperationName) ? Array.Empty<string>() : new[] { OperationName };
+
         public override string ToString() => IsSuccess ? $"{OperationName}: {State}" : $"{OperationName}: {State} {StatusCode} {ErrorMessage}";
     }
 

@@ -25,7 +25,7 @@ public class Writer : ApiWriter<int>
         // so nothing is removed.
         var tasks = _serverSettings.IsObsoleteItemsEnabled
             ? writeTasks
-            : writeTasks.Where(x => x.CommandType is not TaskType.EaDelete); // ignore removement
+            : writeTasks.Where(x => x.CommandType is not TaskType.Delete); // ignore removement
         if (!tasks.Any())
         {
             _logger.Info("No tasks to write found");

@@ -1,4 +1,3 @@
-using AlraNex.Connect.Common.Connector.Logging;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Reader;
@@ -15,17 +14,14 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ObjectStore;
-using MelteBex.DataModels.MyUml.MetaInfo;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.Contracts.ModelWriters;
 using MelteBex.DataModels.WeltaTro.MetaData;
-using MelteBex.DataModels.WeltaTro.Reference;
 
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem.WorkItemRelationships;
+using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem.WorkItemRelationships;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Common.Connector.Contract;
 
@@ -179,7 +175,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                 {
                     switch (fieldValue.ItemTypeField.FieldType)
                     {
-                        case FieldDataTypes.Rtype:
+                        case FieldDataTypes.Lookup:
                             if (fieldValue.Value is ILookupValue<string, EnumOption> enumValue)
                             {
 		                        AddProperty(item, fieldValue.ItemTypeField.Id ,enumValue.Value.Name);
@@ -190,7 +186,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                             }
 
                             break;
-                        case FieldDataTypes.MultipleEnum:
+                        case FieldDataTypes.LookupList:
                             if (fieldValue.Value is IEnumerable<ILookupValue<string, EnumOption>> enumTypeValues
                             && fieldValue.ItemTypeField is RestPolarionLookupField)
                             {
@@ -207,7 +203,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                             }
                             break;
 
-                        case FieldDataTypes.Date:
+                        case FieldDataTypes.ItemDateTime:
                             if (fieldValue.Value is DateTime dateTime)
                             {
                                 // MinValue, like the default in the DateOnly and TimeOnly cases,
@@ -222,7 +218,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                             }
                             break;
 
-                        case FieldDataTypes.DateOnly:
+                        case FieldDataTypes.Date:
                             if (fieldValue.Value is DateOnly dateValue)
                             {
                                 if (dateValue != default)
@@ -231,7 +227,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                                 }
                             }
                             break;
-                        case FieldDataTypes.TimeOnly:
+                        case FieldDataTypes.Time:
                             if (fieldValue.Value is TimeOnly timeValue)
                             {
                                 if (timeValue != default)
@@ -240,7 +236,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                                 }
                             }
                             break;
-                        case FieldDataTypes.Html:
+                        case FieldDataTypes.Xhtml:
 	                        // HTML is stored as it is, without AddProperty, so a non-string value
 	                        // adds nothing rather than an empty string.
 	                        if (fieldValue.Value is string xDoc)
@@ -259,7 +255,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
                             }
                             break;
 
-                        case FieldDataTypes.Text:
+                        case FieldDataTypes.ItemText:
                             if (fieldValue.Value is string value)
                             {
 	                            AddProperty(item, fieldValue.ItemTypeField.Id,value);
@@ -378,7 +374,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
 				IntermediateReference edite =new IntermediateReference(
 					source:reference.SourceGuid ?? GetInternalEaGuid(reference.SourceId) ?? CreateGuid(reference.SourceId),
 					target: reference.TargetGuid ?? GetInternalEaGuid(reference.TargetId) ?? CreateGuid(reference.TargetId),
-					type: reference.Name
+					groupName: reference.Name
                 );
 
                 ModelStore.AddReference(edite);

@@ -16,7 +16,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter
         {
             // Deletions are dropped unless an obsolete-items location is configured, because that
             // setting is what enables them.
-            var tasks = !_serverSettings.IsObsoleteItemsEnabled ? writeTasks.Where(t => t.CommandType != TaskType.delete) : writeTasks;            
+            var tasks = !_serverSettings.IsObsoleteItemsEnabled ? writeTasks.Where(t => t.CommandType != TaskType.Delete) : writeTasks;            
             if (!tasks.Any())
             {
                 _logger.Info("No tasks to write found");

@@ -27,6 +27,12 @@ namespace AlraNex.Connect.Common.ApiConnector
     {
         public ApiConnectorException(string message) : base(message) { }
         public ApiConnectorException(string message, Exception innerException) : base(message, innerException) { }
+
+        /// <summary>An error with a help page that explains it.</summary>
+        public ApiConnectorException(string message, Uri helpLink) : base(message)
+        {
+            HelpLink = helpLink.ToString();
+        }
     }
 }
 

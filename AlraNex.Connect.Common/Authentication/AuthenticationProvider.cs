@@ -84,7 +84,7 @@ namespace AlraNex.Connect.Common.Authentication.Providers
             FlurlHttp.Clients.GetOrAdd(RestClientId);
         }
 
-        public Task<IOpenApiConfiguration> GetOpenApiConfigurationAsync(CancellationToken cancellationToken = default) =>
+        public virtual Task<IOpenApiConfiguration> GetOpenApiConfigurationAsync(CancellationToken cancellationToken = default) =>
             Task.FromResult<IOpenApiConfiguration>(new OpenApiConfiguration
             {
                 BasePath = ApiUrl,

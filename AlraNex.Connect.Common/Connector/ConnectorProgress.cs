@@ -29,6 +29,8 @@ namespace AlraNex.Connect.Common.Connector.Contract
         string Message { get; }
         ConnectorProgressScope CreateScope(string name, int steps = 0, bool showDetail = true);
         Task PauseAsync(CancellationToken cancellationToken = default);
+        /// <summary>Counts one of the run's steps as done.</summary>
+        void StepDone();
     }
 
     public interface IConnectorProgressScope : IDisposable
@@ -64,9 +66,25 @@ namespace AlraNex.Connect.Common.Connector.Contract
 
         public static ConnectorProgress Empty() => new(null);
 
+        private int _stepsDone;
+
         public bool IsSuccess { get; }
-        public int TotalSteps { get; }
+        public int TotalSteps { get; private set; }
         public string Message { get; }
+        public int StepsDone => _stepsDone;
+
+        public void StepDone()
+        {
+            int done = Interlocked.Increment(ref _stepsDone);
+            _progressBar?.SetProgress("Loading", done, Math.Max(done, TotalSteps));
+        }
+
+        /// <summary>Sets how many steps the run has.</summary>
+        public Task SetTotalCountAsync(int totalSteps)
+        {
+            TotalSteps = totalSteps;
+            return Task.CompletedTask;
+        }
 
         public ConnectorProgressScope CreateScope(string name, int steps = 0, bool showDetail = true) =>
             new(LogManager.GetCurrentClassLogger(), name, steps, showDetail ? _progressBar : null, _progressBar);
@@ -108,6 +126,8 @@ namespace AlraNex.Connect.Common.Connector.Contract
         public void IncreaseProgress(long count = 1) => ScopeDetail.IncrementProgress(count);
 
         public void SetProgress(long current, long total) => ScopeDetail.SetProgress(current, total);
+
+        public void Advance(long current, long total) => ScopeDetail.SetProgress(current, total);
 
         public Task PauseAsync(CancellationToken cancellationToken = default) =>
             _pauseSource?.WaitWhilePausedAsync(cancellationToken) ?? Task.CompletedTask;

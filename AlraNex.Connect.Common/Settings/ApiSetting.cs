@@ -20,6 +20,12 @@ namespace AlraNex.Connect.Common.Settings
     /// What every connector needs: the server id of the synchronized root, the EA model and the
     /// diagram image folder, and how many tasks may run at once.
     /// </summary>
+    public enum SortOrderNonEAItems
+    {
+        Append,
+        Start
+    }
+
     public interface IApiSetting
     {
         string ExternalId { get; }
@@ -28,6 +34,11 @@ namespace AlraNex.Connect.Common.Settings
         string DiagramFileExtension { get; }
         int MaxConcurrentTasks { get; }
         bool IsObsoleteItemsEnabled { get; }
+        /// <summary>Name of the server item that holds the items deleted in EA.</summary>
+        string ObsoleteItemsName { get; }
+        AlraNex.Connect.Common.ApiConnector.Sorting.SortOptions SortOptions { get; }
+        /// <summary>Where server items that do not come from EA go among their sorted siblings.</summary>
+        SortOrderNonEAItems SortOrderOfNonEaItems { get; }
         void WriteSettingsToLog();
     }
 }
@@ -56,6 +67,9 @@ namespace AlraNex.Connect.Common.ApiConnector.Settings
         public bool Is32bitEA { get; set; }
         public bool UseSuspectedFlagOnConnectors { get; set; }
         public virtual bool IsObsoleteItemsEnabled => false;
+        public string ObsoleteItemsName { get; set; } = string.Empty;
+        public AlraNex.Connect.Common.ApiConnector.Sorting.SortOptions SortOptions { get; set; } = new();
+        public SortOrderNonEAItems SortOrderOfNonEaItems { get; set; }
 
         /// <summary>
         /// A copy of these settings (the same values, nested objects shared) as the derived type.

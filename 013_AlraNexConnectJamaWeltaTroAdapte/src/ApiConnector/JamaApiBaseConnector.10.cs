@@ -1,9 +1,7 @@
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Jama.Components.OpenApi.Apis;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Project;
 using Nito.AsyncEx;
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Http.Headers;

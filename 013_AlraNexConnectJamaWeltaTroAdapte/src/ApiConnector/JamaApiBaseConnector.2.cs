@@ -11,16 +11,10 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Jama.Common.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
-using AlraNex.Connect.Jama.Components.OpenApi.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Contracts;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Extensions;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Model;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.WeltaTro.Models;
 using Nito.AsyncEx;
 using Newtonsoft.Json;
 using NLog;
@@ -57,6 +51,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
+#if OTHER_VERSION
     protected async Task ResolveRelationTargetAndSourceAsync(CancellationToken cancellationToken = default)
     {
         foreach (var relation in
@@ -96,7 +91,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             Dataset.UpdateRelation(new JamaItemRelation(Dataset, relation.Index, sourceItem, ItemRelationDirection.SourceIsElement));
         }
     }
+#endif
 
+#if OTHER_VERSION
     public override async ValueTask LoadItemsByProjectIdAndRootIdAsync(int projectId, int rootId,
         ConcurrentDictionary<int, IItem<int>> result, ConnectorProgressScope scope, CancellationToken cancellationToken = default)
     {
@@ -134,7 +131,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             _logger.Info($"LoadItemsByProjectIdAndRootIdAsync({projectId}, {rootId}) - load range {range.Item1}->{range.Item2}, added: {countKnownChildren} item(s) - exit ({stopWatch.Elapsed.TotalSeconds:0.00}s).");
         });
     }
+#endif
 
+#if OTHER_VERSION
     public async ValueTask LoadLookupValuesByProjectIdAsync(int projectSeasonId,
         ConcurrentDictionary<int, IDictionary<int, ILookupValue<int, PickListOption>>> lookupValues,
         ConnectorProgressScope scope, CancellationToken cancellationToken = default)
@@ -187,4 +186,5 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                 }
             });
     }
+#endif
 }

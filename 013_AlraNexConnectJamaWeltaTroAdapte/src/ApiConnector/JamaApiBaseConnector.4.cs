@@ -10,15 +10,8 @@ using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Description;
-using AlraNex.Connect.Common.ApiConnector.GetItem;
-using AlraNex.Connect.Common.ApiConnector.GetItem.Models;
 using AlraNex.Connect.Common.ApiConnector.Models;
-using AlraNex.Connect.Common.ApiConnector.TypeImport;
-using AlraNex.Connect.Common.Configuration;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Mapping;
-using AlraNex.Connect.Common.Mapping.Contracts;
-using AlraNex.Connect.Common.Mapping.MappingData;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
@@ -26,10 +19,7 @@ using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Description;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Filter;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.OpenApiExtensions;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Utils;
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using Newtonsoft.Json;
@@ -81,7 +71,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
             switch (itemField.FieldType)
             {
-                case Common.ApiConnector.Contracts.FieldDataTypes.LookupUser:
+                case Common.ApiConnector.Contracts.FieldDataTypes.User:
                     await _userLoadedEvent.WaitAsync(cancellationToken).ConfigureAwait(false);
                     // A value that is not a number or not a known user is kept as it came from the
                     // server instead of being dropped.
@@ -94,7 +84,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                         connectorItem.AddFieldValue(itemField.Name, field.Value);
                     }
                     break;
-                case Common.ApiConnector.Contracts.FieldDataTypes.LookupMultiList:
+                case Common.ApiConnector.Contracts.FieldDataTypes.LookupList:
                     await _lookupTypesLoadedEvent.WaitAsync(cancellationToken).ConfigureAwait(false);
                     // When the lookup type is not loaded, the field is left out entirely rather
                     // than written as raw ids.
@@ -131,7 +121,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                         connectorItem.AddFieldValue(itemField.Name, value.ToString());
                     }
                     break;
-                case Common.ApiConnector.Contracts.FieldDataTypes.LookupSingleList:
+                case Common.ApiConnector.Contracts.FieldDataTypes.Lookup:
                     await _lookupTypesLoadedEvent.WaitAsync(cancellationToken).ConfigureAwait(false);
                     if (_lookupTypeOptionsByTypeId.TryGetValue(itemField.LookupTypeId, out IDictionary<int, ILookupValue<int, PickListOption>>? lookupSingleList))
                     {
@@ -184,6 +174,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return connectorItem;
     }
 
+#if OTHER_VERSION
     /// <summary>
     /// Writes one changed item back to the server and records its outcome; items not held in the
     /// local cache are skipped without a result.
@@ -355,4 +346,5 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             _logger.Info($"ExecuteUpdateTaskAsync({apiId}) - exit ({sw.Elapsed.TotalSeconds:0.00}s).");
         }
     }
+#endif
 }

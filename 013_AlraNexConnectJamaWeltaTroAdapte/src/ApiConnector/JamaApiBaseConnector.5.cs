@@ -2,9 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Common.ApiConnector.Settings.Contract;
 using AlraNex.Connect.Common.Connector.Contract;
-using MelteBex.Utilities.DependencyInjection.Contract;
 using Nito.AsyncEx;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,15 +17,11 @@ using Flurl.Http;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.UserSettings;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using AlraNex.Connect.Common.ApiConnector.Attributes;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Settings;
-using AlraNex.Connect.Common.Authentication.Settings.Contract;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 
@@ -61,11 +55,11 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                 await _connectorProgress.SetTotalCountAsync((int)totalCount).ConfigureAwait(false);
                 
                 // read lookup types, users, item types, relations, releases and items from Jama
-                var readLookupTypesTask = ReadAllLookupTypesAsync(RootId, cancellationToken);
-                var readProjectsUsersTask = ReadAllProjectUsersAsync(RootId, cancellationToken);
+                var readLookupTypesTask = LoadLookupTypesListAsync(RootId, cancellationToken);
+                var readProjectsUsersTask = LoadAllProjectUsersAsync(RootId, cancellationToken);
                 var readItemTypeTask = ReadAllItemTypesAsync(RootId, cancellationToken);
                 var relationRuleSetsTask = ReadRelationRuleSetsAsync(cancellationToken);
-                var readProjectTask = ReadProjectAsync(RootId, loadMode, cancellationToken);
+                var readProjectTask = ReadProjectAsync(RootId, cancellationToken);
                 var readRelationTypesTask = ReadRelationTypesAsync(RootId, cancellationToken);
                 var readRelationsTask = ReadRelationsAsync(RootId, cancellationToken);
                 var readReleasesTask = ReadReleasesByProjectIdAsync(RootId, cancellationToken);
@@ -82,7 +76,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
             }
         }
         
-        public async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool throwOnError = false)
+        protected override async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool throwOnError = false)
         {
             // Id 0 is never requested and yields null.
             if (id == 0) return null;
@@ -93,7 +87,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                 var itemDataWrapper = await LoadJamaItemByIdAsync(id, cancellationToken);
                 if (itemDataWrapper?.Data != null)
                 {
-                    var jamaItem = await MapItemDataToJamaItemAsync(itemDataWrapper.Data, cancellationToken).ConfigureAwait(false);
+                    var jamaItem = await CreateJamaItemAsync(itemDataWrapper.Data, cancellationToken).ConfigureAwait(false);
                     itemApi = jamaItem;
                     // Both caches are updated together so lookups by id and by key stay
                     // consistent.

@@ -12,7 +12,6 @@ using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.WeltaTro.Adapter.Configuration;
 using NLog;
 
 namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
@@ -123,7 +122,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
             // The CORE type is mandatory, because its fields, keyed by label, are handed to every
             // JamaItemType. ToDictionary throws if two CORE fields share a label.
-            var coreItemType = itemTypes.FirstOrDefault(x => x.Key == JamaApiBaseConnectorConst.CoreKey);
+            var coreItemType = itemTypes.FirstOrDefault(x => x.TypeKey == "CORE");
             if (coreItemType == null)
             {
                 _logger.Warn("ItemType 'CORE' not found, stop processing!");
@@ -170,6 +169,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
+#if OTHER_VERSION
     private async Task<IImmutableDictionary<int, ILookupType<int, PickListOption>>> ReadAllLookupValuesAsync(int projectId, CancellationToken cancellationToken)
     {
         _logger.Info($"ReadAllLookupValuesAsync({projectId}) - entering...");
@@ -250,4 +250,5 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return lookupTypeBuilder.ToImmutableDictionary();
     }
+#endif
 }

@@ -160,7 +160,7 @@ public abstract partial class JamaApiBaseConnector
             while (nextLoadingPageExists)
             {
                 var userWrapper = await LoadAllUsersAsync(
-                        projectId, Offset: nextStartIndex, cancellationToken)
+                        projectId, nextStartIndex, cancellationToken)
                         .ConfigureAwait(false);
 
                 // This overload also reports paging progress, based on the count of users

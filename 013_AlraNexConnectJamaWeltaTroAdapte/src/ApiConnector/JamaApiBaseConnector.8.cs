@@ -1,25 +1,16 @@
 using System.Collections.Immutable;
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Common.ApiConnector.Builder;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
-using AlraNex.Connect.Common.ApiConnector.Helpers;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Mapping.Contracts;
-using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.Components.OpenApi.Settings;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Lemonify.Common.Contract;
 using NLog;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ProjectMapper;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Mapping;
 
 namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
 {
@@ -50,7 +41,9 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                     // complete when it is published.
                     await SetDateAndUserAsync(projectItem, project.Data.CreatedBy, project.Data.CreatedDate,
                         project.Data.ModifiedBy, project.Data.ModifiedDate, ct).ConfigureAwait(false);
+#if OTHER_VERSION
                     SetRootItem(projectItem);
+#endif
                 }
             }
             catch (Exception ex) when (ex is not OperationCanceledException)
@@ -93,7 +86,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                     EvaluateNextPageLoading(projectsRes.Meta.PageInfo, out nextLoadFrom, out moreItemsAvailable);
                     // IsFavorite is compared with true, so projects where it is false or unset are
                     // skipped.
-                    foreach (var project in projectsRes.Data.Where(p => p.IsFavorite == true))
+                    foreach (var project in projectsRes.Data.Where(p => !p.IsFolder))
                     {
                         Project<int> page = new Project<int>
                         {
@@ -138,9 +131,9 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                 // item-types event.
                 sw.Restart();
                 if (this.JamaSettings.UseEnhancedLoading == true)
-                    this._itemsById = await LoadItemByProjectIdEnhancedAsync(projectId, this.JamaSettings.SetId, ct).ConfigureAwait(false);
+                    this._itemsById = await LoadItemsByProjectIdAndRootIdAsync(projectId, this.JamaSettings.SetId, ct).ConfigureAwait(false);
                 else
-                    this._itemsById = await LoadItemByProjectIdAsync(projectId, ct).ConfigureAwait(false);
+                    this._itemsById = await LoadItemsByProjectIdAsync(projectId, ct).ConfigureAwait(false);
             }
             catch (Exception ex) when (ex is not OperationCanceledException)
             {

@@ -2,12 +2,9 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Jama.Components.OpenApi;
-using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
-using AlraNex.Connect.Jama.Components.OpenApi.Extension;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using Nito.AsyncEx;
@@ -53,7 +50,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                     // d sets page from the response's page info, which is the start index for the
                     // next request. The running count passed in excludes this page's items,
                     // because they are added below.
-                    d(relationshipTypeDataListWrapper.Meta.PageInfo, progressScope, relationsTypesBuilder.Count, out page, out moreAvailable);
+                    EvaluateNextPageLoading(relationshipTypeDataListWrapper.Meta.PageInfo, progressScope, relationsTypesBuilder.Count, out page, out moreAvailable);
 
                     foreach (RelationshipType relationshipType in relationshipTypeDataListWrapper.Data)
                     {
@@ -132,7 +129,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                         break;
                     }
 
-                    d(releaseDataListWrapper.Meta.PageInfo, connectorProgressScope, releasesByIdBuilder.Count, out counter, out moreAvailable);
+                    EvaluateNextPageLoading(releaseDataListWrapper.Meta.PageInfo, connectorProgressScope, releasesByIdBuilder.Count, out counter, out moreAvailable);
 
                     foreach (Release? release in releaseDataListWrapper.Data)
                     {
@@ -200,7 +197,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                     // The count is added before d, so progress includes this page, unlike the
                     // relation types loop, which passes the count from before the page.
                     totalCount += result.Data.Length;
-                    d(result.Meta.PageInfo, connectorProgressScope, totalCount, out counter, out moreAvailable);
+                    EvaluateNextPageLoading(result.Meta.PageInfo, connectorProgressScope, totalCount, out counter, out moreAvailable);
 
                     foreach (RuleSet ruleSet in result.Data)
                     {
@@ -267,6 +264,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
+#if OTHER_VERSION
     /// <summary>
     /// Resolves source and target items of all relations concurrently, bounded by
     /// MaxConcurrentTasks.
@@ -297,4 +295,5 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return;
     }
+#endif
 }

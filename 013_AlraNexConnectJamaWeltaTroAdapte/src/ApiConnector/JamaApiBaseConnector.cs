@@ -12,15 +12,9 @@ using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Extensions;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Sorting;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Helpers;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Internationalization.Properties;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer.Models.Extensions;
 using Nito.AsyncEx;
 using MelteBex.WeltaTro.Contracts;
 using ProgressScope = AlraNex.Connect.Common.Connector.Contract.ConnectorProgressScope;
@@ -123,6 +117,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     protected abstract Task<MelteBex.Components.Jama.OpenApi.Model.AbstractRestResponse> DeleteJamaItemLinkByIdAsync(int linkId, int itemId, CancellationToken token);
     protected abstract Task<Item[]> GetJamaItemsByParentIdAsync(int projectId, int? parentId, CancellationToken token);
 
+#if OTHER_VERSION
     protected override async Task<IConnectorProgress> LoadAndPrepareDataAsync(string rootEAGuid, uint readerSteps = 0, CancellationToken cancellationToken = default)
     {
 
@@ -182,6 +177,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return new ConnectorProgress(true, totalSteps, "Item loading finished successfully");
     }
+#endif
 
     protected override Task<IItem<int>?> LoadItemByKeyAsync(string key, CancellationToken cancellationToken)
     {
@@ -194,6 +190,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return Task.FromResult<IItem<int>?>(null);
     }
 
+#if OTHER_VERSION
     protected override async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool throwException = true)
     {
         try
@@ -223,7 +220,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
         return null;
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadItemsByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadItemsByProjectIdAsync)}({projectId})");
@@ -371,7 +370,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         _itemsLoadedEvent.Set();
         progressScope.Dispose();
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Builds the set of items to load, keyed by item id, or by a running counter when composite
     /// ids are used. The project is placed at key 0 when a sync folder id matches the external id
@@ -482,7 +483,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return itemsDict.ToImmutableDictionary(x => x.Key, x => (IItem<int>)x.Value);
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadReleasesByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadReleasesByProjectIdAsync)}");
@@ -514,7 +517,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             evaluateLoadingInProgress(result.Meta.PageInfo, ListContentType.FixVersion, releasesFlat += result.Data.Length, out skipIndex, out loadNextPage);
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadRelationRuleSetsAsync(CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationRuleSetsAsync)}");
@@ -564,9 +569,11 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         // configured project rule sets exactly.
         _ruleSetsLoaded = extractedRuleSets == CurrentReader.ApiSettings.ProjectRuleSets.Count;
     }
+#endif
 
   
 
+#if OTHER_VERSION
     internal async Task<JamaItem> CreateJamaItemAsync(IItemData itemData, CancellationToken token)
     {
        
@@ -575,8 +582,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         loadingRelatedItemsSubScope?.Dispose();
         return jamaItem;
     }
+#endif
    
 
+#if OTHER_VERSION
     protected async Task ReadAllProjectUsersAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllProjectUsersAsync)}");
@@ -591,7 +600,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             progressScope.ScopeDetail.IncrementProgress(userWrapper.Data.Length);
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadAllLookupTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllLookupTypesAsync)}");
@@ -608,7 +619,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             _lookupTypesLoadedEvent.Set();
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadAllItemTypesAsync(int projectId, CancellationToken cancellationToken = default)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllItemTypesAsync)}");
@@ -626,7 +639,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
  
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ReadRelationTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationTypesAsync)}");
@@ -643,7 +658,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             _relationTypesLoadedEvent.Set();
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task<IProject<int>[]?> ReadProjectsAsync(CancellationToken cancellationToken)
     {
         var projects = new List<IProject<int>>();
@@ -679,8 +696,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return projects.ToArray();
     }
+#endif
 
 
+#if OTHER_VERSION
     protected async Task ReadProjectAsync(int projectId, string? rootEaGuid, CancellationToken cancellationToken)
     {
         var job = async (JamaApiBaseConnector a) =>
@@ -712,6 +731,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             return response;
         });
     }
+#endif
 
     public static void EvaluateNextPageLoading(IPageInfo pageInfo, out int skip, out bool loadNextPage)
     {
@@ -729,12 +749,13 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         loadNextPage = totalLoadedCount < pageInfo.TotalResults && pageInfo.ResultCount > 0;
     }
 
-    private void EvaluateLoadingInProgress(IPageInfo pageInfo, ProgressScope progressScope, int extractedReleases, out int skipIndex, out bool loadNextPage)
+    private void EvaluateNextPageLoading(IPageInfo pageInfo, ProgressScope progressScope, int extractedReleases, out int skipIndex, out bool loadNextPage)
     {
         EvaluateNextPageLoading(pageInfo, out skipIndex, out loadNextPage);
         progressScope.ScopeDetail.SetProgress(extractedReleases, pageInfo.TotalResults);
     }
 
+#if OTHER_VERSION
     protected async Task SetDateAndUserAsync(IItemUserAndDate<int> itemUserAndDate, int createdById, DateTime createdOn, int modifiedById, DateTime modifiedOn, CancellationToken cancellationToken)
     {
         var createdBy = await CurrentReader.Data.Users.GetElementAsync(createdById.ToString(), cancellationToken);
@@ -747,8 +768,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         itemUserAndDate.Modified.SetValues(modifiedDateTime, modifiedBy);
     }
+#endif
 
 
+#if OTHER_VERSION
     /// <summary>
     /// Processes a create task and invokes the appropriate API call to create an item.
     /// </summary>
@@ -798,7 +821,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return jamaItemWrapper.Id;
     }
+#endif
 
+#if OTHER_VERSION
     protected bool ResetStateOnUndelete(JamaItem existingItem, int newParentId, JamaFieldValueHandler jamaFieldHandler, Dictionary<string, object> fieldValues)
     {
         // Applies only to an item moved out of the obsolete folder whose Status is exactly
@@ -816,7 +841,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return false;
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task ExecuteUpdateTaskAsync(int id, MelteBex.WeltaTro.Adapters.IPropertyWriteTask updateTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.WritingScope($"{ProtocolContext.EndpointUrl}/{nameof(ExecuteUpdateTaskAsync)}");
@@ -882,14 +909,18 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             return;
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task ExecuteDeleteTaskAsync(IWriteTask deleteTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.BuildLocalScope($"{ProtocolContext.EndpointUrl}/{nameof(ExecuteDeleteTaskAsync)}({deleteTask.EaGuid})");
         await ExecuteDeleteAsync(deleteTask.EaGuid, readerData, cancellationToken);
         progressScope.ScopeDetail.IncrementProgress(1);
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task ExecuteDeleteAsync(string eaGuid, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         // The guid must be present in the map, or the indexer throws. Deleting an item that is
@@ -957,6 +988,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             await ModifyJamaItemAsync(id, itemData.Fields.Name, fieldValues, cancellationToken);
         }
     }
+#endif
 
     protected RequestLocation GetRequestLocation(string ownerGuid, IReaderData<int> readerData)
     {
@@ -995,6 +1027,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return new RequestLocation(requestParent);
     }
 
+#if OTHER_VERSION
     protected async Task<JamaItem> CreateJamaItemAsync(IDictionary<string, string> propertyValues, string eaGuid, string parentEaGuid, string jamaItemType, string eaType, int position, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         var fieldValues = new Dictionary<string, object>();
@@ -1119,7 +1152,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return jamaItem;
     }
+#endif
 
+#if OTHER_VERSION
     protected SyncResult EvaluateApiException(ApiException ex)
     {
         if (ex.ErrorCode == HTTP_STATUS_UNAUTHORIZED)
@@ -1136,4 +1171,5 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         return SyncResult.ThrowException;
     }
+#endif
 }

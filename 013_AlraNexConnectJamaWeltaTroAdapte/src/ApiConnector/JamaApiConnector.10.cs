@@ -5,14 +5,10 @@ using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Common.ApiConnector.Configuration;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Configuration;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Contracts.Json;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
 
@@ -21,6 +17,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 public partial class JamaApiConnector : JamaApiBaseConnector
 {
 	#region readers
+#if OTHER_VERSION
 	private async Task<ProjectDataListWrapper> ReadProjectPageAsync(CancellationToken cancellationToken, int startIndex = 0)
 	{
 		var organizations = await _callLimiter.ExecuteAsync(() => ReadProjectsAsync(startIndex, PAGESIZE, cancellationToken), cancellationToken);
@@ -29,7 +26,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		await SerializeToJsonFileAsync(organizations, $"projects_page{startIndex}");
 		return organizations;
 	}
+#endif
 
+#if OTHER_VERSION
 	private async Task<ApiListResult<RuleSet>> ReadRulesetPageAsync(int rulesetId, CancellationToken cancellationToken)
 	{
 		// Unlike the other readers, this call goes straight to the REST client and not through
@@ -38,24 +37,29 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		await SerializeToJsonFileAsync(rulesets, $"relationshipRuleSets_{rulesetId}", false, true);
 		return rulesets;
 	}
+#endif
 
+#if OTHER_VERSION
 	private async Task<RelationshipTypeDataListWrapper> ReadRelationTypePageAsync(CancellationToken cancellationToken, int startIndex, int relationshipRuleSetsId)
 	{
 		var relationshipTypes = await _callLimiter.ExecuteAsync(() => ReadRelationshipTypesAsync(startIndex, PAGESIZE, true, cancellationToken), cancellationToken);
 		await SerializeToJsonFileAsync(relationshipTypes, $"relationshipTypes_{relationshipRuleSetsId}_page{startIndex}");
 		return relationshipTypes;
 	}
+#endif
 
+#if OTHER_VERSION
 	private async Task<ReleaseDataListWrapper> ReadReleasePageAsync(CancellationToken cancellationToken, int partId, int startIndex = 0)
 	{
 		var releases = await _callLimiter.ExecuteAsync(() => ReadReleasesAsync(partId, startIndex, PAGESIZE, cancellationToken), cancellationToken);
 		await SerializeToJsonFileAsync(releases, $"releases_{partId}_{startIndex}");
 		return releases;
 	}
+#endif
 
 	#endregion
 
-	private async Task ReadRelationsAsync(int take, CancellationToken cancellationToken)
+	protected override async Task ReadRelationsAsync(int take, CancellationToken cancellationToken)
 	{
 		var stopwatch = Stopwatch.StartNew();
 		_logger.Info($"ReadRelationsAsync({take}) - entering...");
@@ -64,10 +68,10 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 			// Relation types must be loaded first, since the reader resolves each relation's type
 			// through _relationTypesById.
 			await _relationTypesLoadedEvent.WaitAsync(cancellationToken).ConfigureAwait(false);
-			var relationReader = new JamaRelationReader(this, _jamaRestClient, take, _relationTypesById, _connectorProgress);
+			var relationReader = new Adapter(this, _jamaRestClient, take, _relationTypesById, _connectorProgress);
 			// The reader also receives the items-loaded event, so it can wait for items before it
 			// reads their relations.
-			await relationReader.ReadAsync(cancellationToken, _itemsLoadedEvent).ConfigureAwait(false);
+			await relationReader.LoadRelationsAsync(cancellationToken, _itemsLoadedEvent).ConfigureAwait(false);
 			// An immutable set, so it can be read safely after the relations-loaded event is set.
 			_relations = relationReader.Relations.ToImmutableHashSet<IItemRelation<int>>();
 		}

@@ -5,20 +5,12 @@ using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication.Api;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Mapping;
-using AlraNex.Connect.Common.Utils;
-using AlraNex.Connect.Common.Utils.Exceptions;
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Exceptions;
-using AlraNex.Connect.Jama.WeltaTro.Model;
-using MelteBex.Common.Logging;
-using MelteBex.ToolIntegration;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Model;
 using MelteBex.WeltaTro.Extensions;
 using Newtonsoft.Json;
 using System;
@@ -36,6 +28,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 
 public partial class JamaApiConnector : JamaApiBaseConnector
 {
+#if OTHER_VERSION
 	private async Task SetEaHyperlink(
 		IReaderData<int> reader,
 		ConnectorProgressScope progress,
@@ -75,7 +68,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 			}
 		}
 	}
+#endif
 
+#if OTHER_VERSION
 	protected override async Task<bool> CreateEALinkAsync(int itemId, string eaGuid, CancellationToken token)
 	{
 		// An empty model guid produces no link and no API call.
@@ -94,7 +89,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		response.EnsureSuccessStatusCode();
 		return true;
 	}
+#endif
 
+#if OTHER_VERSION
 	public override async Task<IReadOnlyDictionary<string, IItemType<int>>> GetItemTypesAsync(CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -129,7 +126,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
 		return ret;
 	}
+#endif
 
+#if OTHER_VERSION
 	public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -167,6 +166,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		// case-insensitively.
 		return new Result<HashSet<string>>(prefixedRuleNames, prefixedRuleNames.Any());
 	}
+#endif
 
 	internal void AddItemToCaches(JamaItem item)
 	{
@@ -176,6 +176,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		_itemsByKey = _itemsByKey.SetItem(item.Key, item);
 	}
 
+#if OTHER_VERSION
 	protected override async Task<Item[]> GetJamaItemsByParentIdAsync(int projectId, int? parentId, CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -209,7 +210,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 			.ToArray();
 		return n;
 	}
+#endif
 
+#if OTHER_VERSION
 	protected override async Task ReadRelationsAsync(int projectId, CancellationToken token)
 	{
 		JamaItem ToJamaItem(int id) => _itemsById.TryGetValue(id, out var v) ? v as JamaItem : null;
@@ -271,6 +274,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		await SaveConnectionsCacheAsync(connectionsCache);
 		_relationConnectionCache.UpdateCache(_sourceRelations);
 	}
+#endif
 
 	public override void ClearModels()
 	{

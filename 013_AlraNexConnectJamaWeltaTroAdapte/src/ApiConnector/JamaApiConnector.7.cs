@@ -1,20 +1,15 @@
 using System.Collections.Immutable;
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Common.ApiConnector._internal.CentralCache;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
-using AlraNex.Connect.Jama.Components.OpenApi.Common;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
-using AlraNex.Connect.Jama.WeltaTro.Adapter.Helper;
 
-using MelteBex.Support;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 
@@ -27,7 +22,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     /// <inheritdoc />
     /// <param name="ea_guid">ea_guid to locate node</param>
     /// <param name="cancellationToken">cancellationToken</param>
-    public async Task<int> FindItemExternalIdByGuidAsync(string ea_guid, bool onErrorThrow = false, CancellationToken cancellationToken = default)
+    public override async Task<int> FindItemExternalIdByGuidAsync(string ea_guid, CancellationToken cancellationToken, bool onErrorThrow = false)
     {
         // An ea_guid that cannot be parsed gives 0 without any service call.
         if (!ReferenceTargetExternalGuid.TryParse(ea_guid, out var eaGuid, out var projectId, out var itemId))
@@ -58,7 +53,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
                     {
                         // Only an item whose id matches the looked-up item's id is kept; any other
                         // outcome falls through to the warning below.
-                        var filteredData = result.Data.Where(n => n.Id == itemDetailResult.Data.Id)
+                        var filteredData = result.Data.Where(n => n.Id == itemDetailResult.Item!.Id)
                             .ToArray();
 
                         if (filteredData.Length == 1)
@@ -80,7 +75,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
             var data = result.Data.FirstOrDefault();
             // write data to json file
+#if OTHER_VERSION
             await SerializeToJsonFileAsync(data?.Id, $"{jamaProjectId}_workitemUri_{eaGuid}");
+#endif
             // No match returns 0, so callers must read 0 as "not found" and not as a valid item
             // id.
             return data?.Id ?? default;
@@ -102,7 +99,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     ///     Get all link roles that are available for this project
     /// </summary>
     /// <param name="cancellationToken"></param>
-    public async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken cancellationToken = default)
+    public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken cancellationToken = default)
     {
         try
         {
@@ -119,6 +116,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
     }
 
+#if OTHER_VERSION
     /// <summary>
     ///     caching enabled mechanism to load and include referenced semantic connectors to make sure all needed information are loaded for further processing.
     ///     e.g. in case of connector selection in WeltaTro, the connector of the referenced RootNode has to be loaded.
@@ -148,7 +146,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return referencedApiConnector;
     }
+#endif
 
+#if OTHER_VERSION
     public async Task<IProjectComponent<int>[]> GetProjectComponentSetAsync(int setId, int filterParentId, CancellationToken cancellationToken = default)
     {
         // Item types are loaded only while the cache is empty; after that, later calls with
@@ -185,7 +185,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         // The result is sorted by type display name, not by the order the service returned.
         return rTypes.OrderBy(n => n.Type).ToArray();
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Loads all ItemTypes asynchronously and provides them in a dictionary indexed by their Name
     /// </summary>
@@ -199,7 +201,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return _itemTypesByName;
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<Item[]> GetJamaItemsByParentIdAsync(int setId, int? parentId, CancellationToken cancellationToken)
     {
         var items = new List<Item>();
@@ -234,4 +238,5 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return items.ToArray();
     }
+#endif
 }

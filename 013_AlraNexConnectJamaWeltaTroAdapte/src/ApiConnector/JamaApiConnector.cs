@@ -6,12 +6,9 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Mapping.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
-using AlraNex.Connect.Jama.Components.OpenApi.Model.Jama;
-using AlraNex.Connect.Jama.Components.OpenApi.Model.TypedPatch;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
 using MelteBex.Components.Jama.OpenApi.Model;
@@ -67,6 +64,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     private readonly HashSet<string> _resolveLastParentIdsForGuids = [];
     private          HashSet<string> _relationshipSourceGuids      = [];
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default)
     {
@@ -97,7 +95,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return validationResult;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task SyncWriteTasksAsync(PreparedWriteTasks preparedTasks, IReaderData<int> readerData, CancellationToken cancellationToken = default)
     {
@@ -135,7 +135,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             }
         }
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Every task whose target parent guid is neither a known parent id nor the guid of another
     /// task in the batch gets ownerGuid as its owner. Tasks whose parent is known keep their owner.
@@ -150,7 +152,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             writeTask.IntermediateObjectOwnerGuid = (Identifier)intermediateObjectOwnerGuid;
         }
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task SyncSortAndHierarchyAsync(CancellationToken token = default)
     {
@@ -162,14 +166,18 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         await SyncNodesToTreeLocationEndpointAsync(base36Sorter, rootNodes, token);
         await SyncNodesToTreeLocationEndpointAsync(base36Sorter, rootNodes, token, true);
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<int> readerData, CancellationToken token)
     {
         // Tasks without a known parent are attached to the project itself.
         RemovePreviousParentIds(tasks, readerData.ParentIds, ProjectIdString);
     }
+#endif
 
+#if OTHER_VERSION
     private async Task OnTargetHasDifferentParent(IWriteTask writeTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         // we need to move the write task target to the new parent
@@ -181,7 +189,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         _ = await RemoveReferenceAsync(writeTaskTarget.Id, newParentId, _relationToRootTypeId, cancellationToken);
         _ = await RemoveReferenceAsync(writeTaskTarget.Id, previousParentId, _relationToRootTypeId, cancellationToken);
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<Models.JamaItem> GetExistingRelationTypeAsync(IReaderData<int> readerData, string targetIdString, CancellationToken token)
     {
         var targetId = GetIdFromString(targetIdString);
@@ -213,7 +223,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         var rootItem = items[0];
         return rootItem;
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<bool> IsCorrectRelationTypeAlreadySetAsync(Models.JamaItem rootItem, Models.JamaItem target, string groupName, List<(JamaRelation, string)> errors)
     {
         var groupType = await FindTypeByNameAsync(groupName, CancellationToken.None);
@@ -228,7 +240,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         var previousRelation = await GetExistingRelationTypeAsync(await _jamaApiReader.GetDataAsync(), rootItem.Id.ToString(), CancellationToken.None);
         return previousRelation is not null && previousRelation.expectedNumberOfRelations == groupType!.Id;
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task<CreateRelationState> CreateJamaRelationAsync(JamaRelation relation, string groupName, int relationshipTypeId)
     {
         var relationshipType = new PostObject.Relationship(relation);
@@ -328,7 +342,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
                 return new (false, statusCode, "");
         }
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Validates the relation between two Jama items and the specified relationship type.
     /// </summary>
@@ -357,7 +373,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         // is never returned to the caller.
         return (true, new (false, -1, ""));
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task<bool> RemoveReferenceAsync(int sourceId, int targetId, int relationshipTypeId, CancellationToken token)
     {
         // The writer lock covers both the lookup in _relations and the removal from it, so no
@@ -399,7 +417,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             mutex.Dispose();
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ProjectDataWrapper> LoadProjectByIdAsync(int projectId, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{projectId}")
@@ -421,7 +441,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<RelationshipTypeDataListWrapper> LoadRelationShipTypesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -444,7 +466,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<UserDataListWrapper> LoadAllUsersAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -467,7 +491,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ItemTypeDataListWrapper> LoadAllItemTypesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -490,7 +516,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<PickListDataListWrapper?> LoadAllLookupsAsync(int project, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -513,7 +541,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<PickListOptionDataListWrapper?> LoadLookupValuesByIdAsync(int lookupId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -538,7 +568,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ReleaseDataListWrapper> LoadReleasesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -561,7 +593,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ApiListResult<RuleSet>> LoadRelationRuleSetsAsync(int skipIndex, CancellationToken token)
     {
         var request = ProjectsConfigurationEndpoint
@@ -583,7 +617,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             throw;
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ItemDataListWrapper> LoadItemsByProjectIdAsync(int projectId, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -608,7 +644,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ApiListResult<ItemData>> LoadItemChildrenBySequenceAsync(int projectId, string sequence, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -633,7 +671,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             throw;
         }
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task<int> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {
@@ -649,7 +689,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             ? GetIdFromString(id)
             : default;
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ItemDataListWrapper> LoadItemsByItemIdAsync(int projectId, int itemId, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}/items/{itemId}/children")
@@ -673,7 +715,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ProjectDataListWrapper> LoadProjectsAsync(int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint()
@@ -695,7 +739,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ItemDataWrapper> LoadJamaItemByIdAsync(int id, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/items/{id}")
@@ -715,7 +761,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<ApiListResult<LinkData>> LoadJamaItemLinksByIdAsync(int id, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -737,7 +785,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             throw;
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<CreatedResponse> CreateJamaItemLinkByIdAsync(int id, string url, string description, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -759,7 +809,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             throw;
         }
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<AbstractRestResponse?> DeleteJamaItemLinkByIdAsync(int linkId, int itemId, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -783,7 +835,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
 
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<(SyncResult, string)> PushDescriptionAsync(string ownerGuid, string description, int id, int? workItemId, CancellationToken token)
     {
         // here we need to load the jama item to get the description and check if we need to update the item
@@ -801,7 +855,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             ? (SyncResult.Success, (string)null)
             : (SyncResult.Failed, $"Error updating description, ref Id: {requestId}, errors: {errors}");
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task CalculateStatisticsForSortingAsync(PreparedWriteTasks preparedTasks, IReaderData<int> readerData, CancellationToken token)
     {
@@ -830,7 +886,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         _logger?.OnDebug(OutputLinesFormat.MessageInformationSecondary(), "All RelationToRootParents set.");
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task<SyncResult> UpdateDescriptionAsync(int id, string description, string ownerGuid, IReaderData<int> readerData, Models.JamaItem workItem = null, CancellationToken token = default)
     {
         // Check if we have an ItemUpdate from Jama, write is much more expansive.
@@ -852,7 +910,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return result;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task UpdateSortPositionAsync(TreeLocationRequest treeLocationRequest, CancellationToken token)
     {
@@ -935,6 +995,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             mutex?.Dispose();
         }
     }
+#endif
 
     /// <inheritdoc />
     public override Task<IProject<int>[]> GetProjectsAsync(CancellationToken token)
@@ -942,6 +1003,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         return ReadProjectsAsync(token);
     }
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task<IProjectComponent<int>[]> GetProjectComponentsAsync(int projectId, CancellationToken token = default)
     {
@@ -954,7 +1016,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return requirements;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public async Task<IProjectComponent<int>[]> GetComponentSetsAsync(int projectId, int componentId, CancellationToken token = default)
     {
@@ -1033,7 +1097,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return result;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task<IReadOnlyDictionary<int, HashSet<string>>> GetLookupFieldsWithValuesAsync(CancellationToken cancellationToken)
     {
@@ -1042,7 +1108,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         mutex?.Dispose();
         return rv;
     }
+#endif
 
+#if OTHER_VERSION
     [SuppressMessage("Maintainability", "CS8625", Justification = "We do not want to touch the ItemType signature.")]
     protected override Task<IItemType<int>> CreateItemTypeAsync(int projectId, int itemTypeId, CancellationToken token)
     {
@@ -1051,7 +1119,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             Id = itemTypeId
         });
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task<IApiConnector<int>> GetApiConnectorAsync(int projectId, CancellationToken token)
     {
         var connectorSettings = JamaApiSetting.From(_jamaApiConnector.JamaServerSettings, projectId);
@@ -1083,4 +1153,5 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return abstractJamaApiConnector;
     }
+#endif
 }

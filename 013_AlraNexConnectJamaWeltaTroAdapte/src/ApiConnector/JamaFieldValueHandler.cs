@@ -1,5 +1,4 @@
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
-using AlraNex.Connect.Jama.Components.OpenApi.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
@@ -63,7 +62,7 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
         propertyValue ??= "";
         switch (field.FieldType)
         {
-            case FieldDataTypes.USER:
+            case FieldDataTypes.User:
                 {
                     // Users are matched by full name, ignoring case. The first match wins when
                     // names are duplicated. If nothing matches, the field is left out of the
@@ -78,7 +77,7 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
 
                     break;
                 }
-            case FieldDataTypes.PICK_LIST:
+            case FieldDataTypes.Lookup:
                 if (_lookupTypeOptionsByTypeId.TryGetValue(field.LookupTypeId, out var options1))
                 {
                     // Pick list names are matched exactly and are case-sensitive. An empty value
@@ -107,7 +106,7 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
                 }
 
                 break;
-            case FieldDataTypes.PICK_LIST_MULTI:
+            case FieldDataTypes.LookupList:
                 if (_lookupTypeOptionsByTypeId.TryGetValue(field.LookupTypeId, out var options))
                 {
                     var ids = new List<int>();
@@ -189,7 +188,7 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
                 {
                     switch (field.FieldType)
                     {
-                        case FieldDataTypes.DATE:
+                        case FieldDataTypes.Date:
                         {
                             // The date is parsed with the invariant culture and converted to UTC
                             // before formatting. For example, an input with a +02:00 offset at
@@ -205,7 +204,7 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
 
                             break;
                         }
-                        case FieldDataTypes.BOOLEAN:
+                        case FieldDataTypes.Boolean:
                         {
                             // An unparsable boolean omits the field. A valid one is sent as the
                             // JSON text "true" or "false".
@@ -260,8 +259,8 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
     {
         switch (field.FieldType)
         {
-            case FieldDataTypes.TEXT_SINGLELINE:
-            case FieldDataTypes.TEXT_MULTILINE:
+            case FieldDataTypes.String:
+            case FieldDataTypes.Text:
                 {
                     // A required text field other than ea_guid gets only a warning here. The base
                     // class still sets its default value.

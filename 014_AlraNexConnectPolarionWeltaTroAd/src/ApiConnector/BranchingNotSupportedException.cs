@@ -2,7 +2,6 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Properties;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Protocol;
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 {

@@ -2,17 +2,14 @@ using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using HtmlAgilityPack;
 using AlraNex.Connect.Common.ApiConnector;
-using AlraNex.Connect.Common.ApiConnector.CacheEntries;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Description;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Polarion.Components;
-using AlraNex.Connect.Polarion.Components.Common.Settings.Law;
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
-using AlraNex.Connect.Polarion.Components.RestApi.Contracts;
-using AlraNex.Connect.Polarion.Components.RestApi.Controller;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
+using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
@@ -24,8 +21,6 @@ using Common.Authentication.Contracts;
 using Common.RestApi.ApiCall;
 using Nito.AsyncEx;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Polarion.Components.RestApi.IntermediateModel;
-using AlraNex.Connect.Polarion.Components.RestApi.VersionReader;
 
 #endregion
 

@@ -16,7 +16,6 @@ using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Tracker;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
 
@@ -30,7 +29,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 		/// failure the error is logged and the exception rethrown, and the exit timing is logged
 		/// either way.
 		/// </summary>
-		public async Task ReadItemsByProjectIdAsync(string projectId, string? documentTypeFilter, CancellationToken cancellationToken)
+		protected override async Task ReadItemsByProjectIdAsync(string projectId, string? documentTypeFilter, CancellationToken cancellationToken)
 		{
 			Stopwatch stopwatch = Stopwatch.StartNew();
 
@@ -39,20 +38,20 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 				_logger.Info($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - entering...");
 				ImmutableDictionary<string, IItem<string>>.Builder tmpItemsById = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
 				ImmutableDictionary<string, IItem<string>>.Builder tmpItemsByKey = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
-				var project = await CreatePolarionProject(projectId, documentTypeFilter, cancellationToken).ConfigureAwait(false);
+				var project = await LoadProjectAndTypesAsync(projectId, documentTypeFilter, cancellationToken).ConfigureAwait(false);
 
 				if (_documentConfiguration.IsConfigured) // load document
 				{
 					using (ConnectorProgressScope scope = _connectorProgress.CreateScope("Load Document", steps: 2))
 					{
-						OperationResultItem<RestDocumentHierarchy> rd = await _polarionRestConnection.GetWorkItemsByDocumentAsync(projectId, _documentConfiguration, scope, cancellationToken);
+						OperationResultItem<RestDocumentHierarchy> rd = await _polarionRestClient.GetWorkItemsByDocumentAsync(projectId, _documentConfiguration, scope, cancellationToken);
 
 						if (!rd.IsSuccess)
 						{
 							// A server error here gets a dedicated message that asks the user to
 							// open and save the document. Other failures are logged with the
 							// caller stack.
-							if (rd.StatusCode == HttpStatusCode.InternalServerError)
+							if (rd.StatusCode == (int)HttpStatusCode.InternalServerError)
 							{
 								throw new ApiConnectorException($"Cannot load document '{_documentConfiguration.LocationDocument}'.\nTo resolve this issue please open and save the document in Polarion.", new Uri("https://help.example/Polarion/frequently-asked-questions/#why-does-my-document-export-fail-with-message-cannot-load-document"));
 							}
@@ -60,25 +59,25 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 							throw new ApiConnectorException($"Cannot load document '{_documentConfiguration.LocationDocument}' - {rd.ErrorMessage} ({rd.StatusCode})");
 						}
 
-						_polarionDocumentHierarchy = rd.Item;
+						_documentHierarchy = rd.Item;
 					}
 
 					// Branched documents are rejected only when exporting. Reading them is still
 					// allowed.
-					if (_isExport && _polarionDocumentHierarchy.Document.IsBranched)
+					if (_isExport && _documentHierarchy.Document.IsBranched)
 					{
 						throw new BranchingNotSupportedException(_documentConfiguration);
 					}
 
-					_logger.Info($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - document {_polarionDocumentHierarchy.AllItems.Count} workItem(s) loaded from server ({stopwatch.Elapsed.TotalSeconds:0.00}s).");
+					_logger.Info($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - document {_documentHierarchy.AllItems.Count} workItem(s) loaded from server ({stopwatch.Elapsed.TotalSeconds:0.00}s).");
 
 					await PauseExecutionAsync(cancellationToken);
 
-					using (ConnectorProgressScope scope = _connectorProgress.CreateScope("Prepare Items", steps: _polarionDocumentHierarchy.AllItems.Count))
+					using (ConnectorProgressScope scope = _connectorProgress.CreateScope("Prepare Items", steps: _documentHierarchy.AllItems.Count))
 					{
 						RestPolarionItem? titleHeading = null;
 
-						foreach (RestHierarchyItemRead item in _polarionDocumentHierarchy.AllItems)
+						foreach (RestHierarchyItemRead item in _documentHierarchy.AllItems)
 						{
 							// An entry without a work item is reported as an item failure and
 							// counted as progress instead of stopping the load.
@@ -98,7 +97,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 							}
 
 							RestPolarionItem restItem = new(item.ProjectId, _baseUri, this, _parentLinkRoleId);
-							await restItem.ReadRestFieldValuesAsync(item.PolarionWorkItem, _polarionRestConnection, _polarionSettings.MaxDiagramWidth, cancellationToken);
+							await restItem.ReadRestFieldValuesAsync(item.PolarionWorkItem, _polarionRestClient, _polarionSettings.MaxDiagramWidth, cancellationToken);
 							await ReadEnumOptionsAsync(item.ProjectId, restItem, cancellationToken);
 							restItem.IsInRecycleBin = item.IsDeleted;
 							// The document position becomes the sort value, so items keep their
@@ -113,7 +112,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 							// The item is only remembered as the title heading if it is the
 							// hierarchy's first heading node. If no item matches, null is passed
 							// on.
-							if (_polarionDocumentHierarchy.FirstHeadingNode != null && _polarionDocumentHierarchy.FirstHeadingNode == item)
+							if (_documentHierarchy.FirstHeadingNode != null && _documentHierarchy.FirstHeadingNode == item)
 							{
 								titleHeading = restItem;
 							}
@@ -136,7 +135,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 						ParallelOptions parallelOptions = new() { CancellationToken = cancellationToken };
 						// Runs only after the indexes are final, so every parallel worker sees the
 						// complete item set. Cancellation stops the remaining iterations.
-						Parallel.ForEach(_itemsByKey.Values.OfType<RestPolarionItem>(), parallelOptions, ReadRestFieldValues);
+						Parallel.ForEach(_itemsByKey.Values.OfType<RestPolarionItem>(), parallelOptions, SetParentFromDocumentHierarchy);
 					}
 				}
 				else // load all workitems
@@ -146,8 +145,8 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 					// Zero steps, because the item count is unknown until the load returns.
 					using (ConnectorProgressScope scope = _connectorProgress.CreateScope("Load Items", steps: 0))
 					{
-						var workitemsRead = await _polarionRestConnection.GetWorkItemsByProjectIdAsync(projectId, scope, cancellationToken);
-						if (workitemsRead.State == OperationResultState.Failure)
+						var workitemsRead = await _polarionRestClient.GetWorkItemsByProjectIdAsync(projectId, scope, cancellationToken);
+						if (workitemsRead.State == OperationResultState.Error)
 						{
 							throw new ApiConnectorException($"Error loading workitems for project '{projectId}': {workitemsRead.ErrorMessage} ({workitemsRead.StatusCode})");
 						}
@@ -172,7 +171,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 							// the cache.
 							await GetCachedWorkItemTypeAsync(workItem.Attributes.Type, cancellationToken);
 							RestPolarionItem restItem = new(projectId, _baseUri, this, _parentLinkRoleId);
-							await restItem.ReadRestFieldValuesAsync(workItem, _polarionRestConnection, _polarionSettings.MaxDiagramWidth, cancellationToken);
+							await restItem.ReadRestFieldValuesAsync(workItem, _polarionRestClient, _polarionSettings.MaxDiagramWidth, cancellationToken);
 							await ReadEnumOptionsAsync(projectId, restItem, cancellationToken);
 							tmpItemsById[restItem.Id] = restItem;
 							tmpItemsByKey[restItem.Key] = restItem;

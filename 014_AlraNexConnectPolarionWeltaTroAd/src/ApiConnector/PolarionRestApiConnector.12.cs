@@ -12,16 +12,10 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Converters;
-using AlraNex.Connect.Common.DataAccess;
-using AlraNex.Connect.Common.Exceptions;
 using AlraNex.Connect.Common.Net;
-using AlraNex.Connect.Common.Numbering;
 using AlraNex.Connect.Common.Settings;
 using AlraNex.Connect.Polarion.Components;
-using AlraNex.Connect.Polarion.Components.Config.Api;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
-using AlraNex.Connect.Polarion.Components.RestApi.Client.Xsd;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
@@ -38,6 +32,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     /// </summary>
     public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     {
+#if OTHER_VERSION
         /// <summary>
         /// Reads work items from Polarion backend (REST-API implementation).
         /// </summary>
@@ -72,7 +67,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 await _artifactProvider.UpdateIdAsync(polarionItem.Identifier.Id, polarionItem.Parent?.Identifier.Id, polarionItem.Key, cancellationToken);
             }
         }
+#endif
 
+#if OTHER_VERSION
         /// <summary>
         /// Reads work items from Polarion backend (REST-API implementation).
         /// </summary>
@@ -104,6 +101,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 AddSyncResult(new SyncItemResult<string>(polarionItem.Id, polarionItem.Identifier.Id, polarionItem.Name, itemType.Name, SyncOperation.Write, SyncResult.OK));
             }
         }
+#endif
 
         /// <summary>
         /// Puts a new parent to the object_under_test in Polarion
@@ -113,7 +111,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         /// <returns></returns>
         async Task<bool> SetNewParentAsync(KeyWorkItem parentSourceId, KeyWorkItem sourceItemId, CancellationToken cancellationToken)
         {
-            var result = await _executionCore.SetWorkitemParentAsync(parentSourceId, sourceItemId, _parentLinkRoleId, cancellationToken);
+            var result = await _polarionRestClient.SetWorkitemParentAsync(parentSourceId, sourceItemId, _parentLinkRoleId, cancellationToken);
 
             // A warning result counts as success, so only a non-warning failure is logged and
             // reported as false.
@@ -162,7 +160,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 throw new ApiConnectorException($"Target workitem with key '{targetKey}' not found.");
 
             var keyLink = new KeyLink(sourceKey, targetKey, roleId);
-            var result = await _executionCore.RemoveLinkAsync(keyLink, cancellationToken);
+            var result = await _polarionRestClient.RemoveLinkAsync(keyLink, cancellationToken);
             // A warning result counts as success here, the same as when setting a parent.
             if (!result.IsSuccess && result.State != OperationResultState.Warning)
             {
@@ -196,12 +194,12 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 // a trailing space.
                 titleValue = itemType + " " + titleValue;
 
-                var requestContent = _itemRequestBuilder.AddPatch("workitems", key);
+                var requestContent = _patchItems.CreatePatch("workitems", key);
                 requestContent.AddAttributeValue("Title", titleValue);
                 _logger.Info($"Updating title of Item '{key}'");
                 // This patch is not given the cancellation token, so it cannot be cancelled once
                 // it has started.
-                await _executionCore.PatchWorkItemAsync(key, requestContent);
+                await _polarionRestClient.PatchWorkItemAsync(key, requestContent);
 
                 _logger.Debug($"Changed name of item {itemId} to '{titleValue}'.");
             }

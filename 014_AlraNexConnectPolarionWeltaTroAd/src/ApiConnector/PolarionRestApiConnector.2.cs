@@ -19,7 +19,6 @@ using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;
-using AlraNex.Connect.Polarion.WeltaTro.Adapter.Common;
 using MelteBex.WeltaTro.Adapters;
 using WorkItem = AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
 using MelteBex.WeltaTro;
@@ -46,7 +45,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     request.AddAttributeValue(field.Id, fieldValue);
                     isSet = true;
                     break;
-                case FieldDataTypes.Text:
+                case FieldDataTypes.Xhtml:
                     // A field type named "text" is sent as plain text. Every other type name is
                     // passed on unchanged as the content type.
                     Description description = field.FieldTypeName == "text"
@@ -56,7 +55,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     request.AddAttributeValue(field.Id, description);
                     break;
                 case FieldDataTypes.Lookup:
-                case FieldDataTypes.MultiSelect:
+                case FieldDataTypes.LookupList:
                     // Lookup and multi-select fields need their option list to turn display names
                     // into ids.
                     if (field is not RestPolarionLookupField lookupField)
@@ -164,7 +163,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     }
 
                     break;
-                case FieldDataTypes.DateTime:
+                case FieldDataTypes.Datetime:
                     if (DateTime.TryParse(fieldValue, CultureInfo.InvariantCulture, out DateTime dateTime))
                     {
                         request.AddAttributeValue(field.Id, dateTime);
@@ -214,6 +213,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             return isSet;
         }
 
+#if OTHER_VERSION
         protected override async Task ExecuteUpdateTaskAsync(string externalId, IPropertyWriteTask updateTask,
             IReaderData<string> readerData, CancellationToken token)
         {
@@ -264,6 +264,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 _logger.Warn("PatchWorkItemAsync - Nothing to item update: " + externalId + " " + (list.Any() ? ": " + string.Join(", ", list) : ""));
             }
         }
+#endif
 
         private bool SetFieldValue(ItemRequest request, string fieldName, string value, IItemField<string> field, List<string> messages, RestPolarionItem item)
         {
@@ -371,6 +372,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
     #endregion
 
+#if OTHER_VERSION
     protected override async Task ExecuteDeleteTaskAsync(IWriteTask deleteTask, IReaderData<string> readerData, CancellationToken token)
     {
         // The indexer throws when the class was never mapped to an external id.
@@ -381,15 +383,19 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
         _logger.Info($"    .      Done");
     }
+#endif
 
+#if OTHER_VERSION
     protected async Task<bool> SetNewParentAsync(KeyWorkItem childKey, KeyWorkItem parentKey,
         CancellationToken token)
     {
         await _restPolarionApi.PostParentLinkAsync(childKey, parentKey, token);
         return true;
     }
+#endif
 
 
+#if OTHER_VERSION
         public override async Task ExecuteDiagramImageUpdateAsync(IWriteTask task, IReaderData<string> readerData, CancellationToken token)
         {
             var externalId = readerData.InternalToExternalIds[task.Clazz.UniqueId];
@@ -416,7 +422,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
             _logger.Info($"    .      Done");
         }
+#endif
 
+#if OTHER_VERSION
         private async Task<AttachmentItem?> GetAttachmentByTitleAsync(KeyWorkItem key, string title, CancellationToken token)
         {
             SortedDictionary<string, AttachmentItem> attachments = await _restPolarionApi.AttachmentsGetAllByWorkItemIdAsync(key, token);
@@ -425,6 +433,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             // is returned.
             return attachments.FirstOrDefault(attachment => title.StartsWith(attachment.Value.Title)).Value;
         }
+#endif
 
         private static (int, int) GetImageSize(string path)
         {
@@ -464,6 +473,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             return externalId;
         }
 
+#if OTHER_VERSION
         public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<string> readerData,
             CancellationToken cancellationToken)
         {
@@ -533,7 +543,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 }
             }
         }
+#endif
 
+#if OTHER_VERSION
         private async Task<bool> CreateRoleLinkAsync(KeyWorkItem sourceKey, KeyWorkItem targetKey, string role, CancellationToken token)
         {
             KeyWorkItem source = sourceKey;
@@ -554,7 +566,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             _logger.Warn("unsupported link type: " + role + " from: " + sourceKey + " to: " + targetKey);
             return false;
         }
+#endif
 
+#if OTHER_VERSION
         /// <summary>
         /// key: project/system/TL-42
         /// </summary>
@@ -566,13 +580,17 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             string id = key.Substring(index + 1);
             return await _restPolarionApi.GetWorkItemByIdAsync(id, token);
         }
+#endif
 
+#if OTHER_VERSION
         private async Task<WorkItem> GetWorkItemAsync(KeyWorkItem key, CancellationToken token)
         {
             WorkItem workItem = await _restPolarionApi.GetWorkItemByKeyAsync(key, token);
             return workItem;
         }
+#endif
 
+#if OTHER_VERSION
         protected override async Task<bool> CreateEALinkAsync(string itemKey, string eaGuid, CancellationToken cancellationToken)
         {
             // The indexer throws when the current project has no configuration entry.
@@ -598,12 +616,16 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             // Both 200 and 204 count as success for this patch.
             return statusCode == HttpStatusCode.OK || statusCode == HttpStatusCode.NoContent;
         }
+#endif
 
+#if OTHER_VERSION
         public override Task SyncSortAndHierarchyAsync(CancellationToken token = default)
         {
             return this.ep.SyncSortOrderAndHierarchyAsync(true, token);
         }
+#endif
 
+#if OTHER_VERSION
         private async Task AddInitialTasksAsync(string projectId, IEnumerable<WorkItem> workItems, IReaderData<string> readerData,
             List<IWriteTask> tasks, bool stopOnIgnored, CancellationToken token)
         {
@@ -634,7 +656,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 tasks.AddRange(enumerable);
             }
         }
+#endif
 
+#if OTHER_VERSION
         private async Task<RestPolarionItem> CreateRestPolarionItemAsync(string projectId, WorkItem workItem, CancellationToken token)
         {
             workItem.TryGetValue("key", out string? key);
@@ -649,6 +673,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             // The item key is prefixed with the project id, for example "proj/TL-42".
             return new RestPolarionItem($"{projectId}/{key}", workItem, list, role, roles);
         }
+#endif
 
         public static Description ValueToText(string value, string fieldTypeName) =>
             new Description
@@ -657,6 +682,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 Type = fieldTypeName,
             };
 
+#if OTHER_VERSION
         private async Task UpdateDiagramSizeAsync(string imagePath, KeyWorkItem key, string diagramType)
         {
             (int, int) size = GetImageSize(imagePath);
@@ -667,7 +693,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             itemRequest.AddAttributeValue(Api.EA_GUID, text);
             await _restPolarionApi.PatchWorkItemAsync(itemRequest);
         }
+#endif
 
+#if OTHER_VERSION
         protected override Task ReadEnumOptionsAsync(string projectId, IPolarionItem polarionItem,
             CancellationToken cancellationToken)
         {
@@ -683,5 +711,6 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
             return Task.CompletedTask;
         }
+#endif
     }
 }

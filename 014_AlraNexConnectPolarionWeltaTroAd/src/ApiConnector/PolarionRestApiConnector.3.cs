@@ -46,6 +46,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
       return null;
     }
 
+#if OTHER_VERSION
     /// <summary>
     /// Generic method to connect to polarion.
     /// </summary>
@@ -61,7 +62,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
       _logger.Info($"Found {_toPolarionRestApi.EnumOptions.Count} enum options.");
       StaticStatisticCollector.SetValue("EnumOptions.Count", _toPolarionRestApi.EnumOptions.Count);
     }
+#endif
 
+#if OTHER_VERSION
     public override async Task<IReadOnlyDictionary<string, IItemType<string>>> GetItemTypesAsync(CancellationToken cancellationToken)
     {
       var types = await _toPolarionRestApi.GetWorkItemTypesAsync(cancellationToken);
@@ -77,11 +80,13 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
       return types.ToDictionary(static v => v.Id);
     }
+#endif
 
     public override Task<IProjectComponent<string>[]> GetProjectComponentsAsync(string projectId,
       CancellationToken cancellationToken = default)
       => Task.FromResult(Array.Empty<IProjectComponent<string>>());
 
+#if OTHER_VERSION
     public override async Task<IReadOnlyDictionary<string, HashSet<string>>> GetLookupFieldsWithValuesAsync(
       CancellationToken cancellationToken)
     {
@@ -94,7 +99,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
           .ToHashSet()
       );
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<IItemType<string>?> ReadItemTypeByIdAsync(string id, CancellationToken token)
     {
       // The link-role pseudo type is created locally and is not requested from the server.
@@ -110,7 +117,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
       return type;
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<RestPolarionProject> GetSourceAndTargetWorkItemForRestAsync(string componentPath, string? projectIdFromFileName = null,
       CancellationToken cancellationToken = default)
     {
@@ -124,7 +133,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
       return source;
     }
+#endif
 
+#if OTHER_VERSION
     public override async Task LoadReferencedWorkitemsAsync(IWorkItemSource source, string projectId, string? integrationName = null, CancellationToken cancellationToken = default)
     {
       var logMessageId = $"{nameof(PolarionRestApiConnector)}.{nameof(LoadReferencedWorkitemsAsync)}(source, {projectId}";
@@ -206,10 +217,11 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         processProgress.ReleaseConnectorMutex();
       }
     }
+#endif
 
     private void SetParentFromDocumentHierarchy(RestPolarionItem item, ParallelLoopState loopState)
     {
-      if (ev.TryGetItemByKey(item.PolarionKey, out var hierarchyItem))
+      if (_documentHierarchy.TryGetItemByKey(item.PolarionKey, out var hierarchyItem))
       {
         // An item with no parent in the document hierarchy is attached to RootItem.
         if (hierarchyItem.Parent == null)

@@ -2,17 +2,12 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Common.Authentication.Settings;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
-using AlraNex.Connect.Polarion.Components.RestApi.LinkedWorkitems;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Projects;
-using AlraNex.Connect.Polarion.Components.RestApi.QueryWorkItems;
-using AlraNex.Connect.Polarion.Components.RestApi.Shared;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
@@ -23,6 +18,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 
 public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 {
+#if OTHER_VERSION
     /// <summary>
     /// Moves each overwritten work item into the configured target document. Items whose guid, key
     /// or hierarchy entry cannot be resolved are recorded as errors and skipped, so one bad item
@@ -109,7 +105,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             }
         }
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Both dictionaries are replaced together under the lock. Readers therefore never see an item
     /// in one map and missing from the other.
@@ -122,14 +120,15 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             _itemsByKey = _itemsByKey.SetItem(item.Key, item);
         }
     }
+#endif
 
     /// <summary>
     /// Checks that the server answers and fits the reading page size to its limits before any data
     /// is read.
     /// </summary>
-    public override async Task ConnectAsync(CancellationToken cancellationToken)
+    public async Task ConnectAsync(CancellationToken cancellationToken)
     {
-        var opResultMetadata = await en.GetServerMetadataAsync(cancellationToken: cancellationToken);
+        var opResultMetadata = await _polarionRestClient.GetServerMetadataAsync(cancellationToken);
         // The progress step is counted whether or not the connection succeeds.
         _connectorProgress.StepDone();
 
@@ -163,7 +162,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         {
             // A NotFound here means the metadata endpoint does not exist, which this code reports
             // as a server too old for the REST interface.
-            if (opResultMetadata.StatusCode == HttpStatusCode.NotFound)
+            if (opResultMetadata.StatusCode == (int)HttpStatusCode.NotFound)
             {
                 _logger.Error(
                     $"Polarion Rest API requires at least Polarion server V25.12 or newer, stop sync.");
@@ -179,6 +178,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         }
     }
 
+#if OTHER_VERSION
     /// <summary>
     /// Returns false only when the item already carries exactly this link. Otherwise it writes the
     /// link and returns true, including when the item is not a RestPolarionItem and nothing is
@@ -231,16 +231,17 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         }
         return true;
     }
+#endif
 
     /// <summary>
     /// Looks up the type by exact id among the project's types and attaches all general fields to
     /// it.
     /// </summary>
-    public override async Task<IItemType<string>> LoadWorkitemTypeAsync(string workItemTypeName,
+    public async Task<IItemType<string>> LoadWorkitemTypeAsync(string workItemTypeName,
         string projectId, CancellationToken cancellationToken)
     {
         //first load workitem type details
-        var opResultWorkitemTypes = await en.GetProjectWorkitemTypesAsync(projectId,
+        var opResultWorkitemTypes = await _polarionRestClient.GetProjectWorkitemTypesAsync(projectId,
             _connectorProgress, cancellationToken);
 
         if (!opResultWorkitemTypes.IsSuccess)

@@ -8,7 +8,6 @@ using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Credentials;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Credential;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -20,7 +19,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
     {
         // Serialises creation per rootId, so concurrent callers for the same project build one
         // connector instead of racing; the cache is re-checked under the lock.
-        using var _ = await _apiConnectorLock.WaitAsync(rootId, cancellationToken).ConfigureAwait(false);
+        using var _ = await _getApiConnectorLock.LockAsync(cancellationToken).ConfigureAwait(false);
 
         if (TryGetApiConnector(rootId, out IApiConnector<string>? result))
         {
@@ -30,13 +29,13 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
         _logger.Info($"GetApiConnectorAsync({rootId}) - get external api connector for rootId...");
         // Cloned so the per-project ExternalId and empty DocumentSetting do not alter this
         // connector's own settings.
-        var rootSetting = _settings.Clone<PolarionRestApiSetting>();
+        var rootSetting = ((PolarionRestApiSetting)_settings).Clone<PolarionRestApiSetting>();
         rootSetting.ExternalId = rootId.ToString();
         rootSetting.DocumentSetting = new DocumentConfiguration();
         var rootApiConnector = (PolarionRestApiConnector)_rootApiConnector;
         var rootConnector =
             new PolarionRestApiConnector(rootSetting,
-                                         _authenticationProvider,
+                                         (IAuthenticationProvider)_authenticationProvider,
                                          null,
                                          rootSetting.ObsoleteItemsName,
                                          rootApiConnector,
@@ -46,7 +45,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
         // Project info is loaded before the connector is cached, so other callers only ever get a
         // connector that finished loading; if loading throws, nothing is cached and the next call
         // retries.
-        await rootConnector.LoadProjectInfoAsync(rootId, null, cancellationToken);
+        await rootConnector.LoadProjectAndTypesAsync(rootId, null, cancellationToken);
         TryAddApiConnector(rootId, rootConnector);
         return rootConnector;
     }
@@ -57,8 +56,8 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
         // string rather than an error.
         if (_documentConfiguration.IsConfigured)
         {
-            var result = await _polarionApi.GetDocumentAsync(itemId, _documentConfiguration, cancellationToken);
-            if (result.State == AlraNex.Connect.Common.Net.OperationResultState.Succeeded)
+            var result = await _polarionRestClient.GetDocumentAsync(itemId, _documentConfiguration, cancellationToken);
+            if (result.State == AlraNex.Connect.Common.Net.OperationResultState.Success)
             {
                 return result.Item?.Attributes.Title ?? string.Empty;
             }
@@ -70,7 +69,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
     public async Task<AttachmentItem?> GetDiagramAttachmentAsync(Components.RestApi.Contract.KeyWorkItem keyWorkItem, string diagramGuid, CancellationToken cancellationToken)
     {
         AttachmentItem? result = null;
-        var attachmentsResult = await _polarionApi.GetAttachmentsByWorkItemAsync(keyWorkItem, cancellationToken);
+        var attachmentsResult = await _polarionRestClient.GetAttachmentsByWorkItemAsync(keyWorkItem, cancellationToken);
         // The first attachment whose diagram GUID matches exactly (ordinal, case-sensitive) wins;
         // null means none matched.
         foreach (var attachment in attachmentsResult.Items)
@@ -124,28 +123,28 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<Components.
 
     public async Task<IReadOnlyDictionary<string, IItemType<string>>> LoadItemTypesAsync(CancellationToken cancellationToken)
     {
-        await _typeRepository.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
-        return _typeRepository.ItemTypesByName;
+        await _polarionTypeBuilder.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
+        return _polarionTypeBuilder.ItemTypesByName;
     }
 
     public async Task<IReadOnlyDictionary<string, HashSet<string>>> LoadOptionIdsByFieldIdsAsync(CancellationToken cancellationToken)
     {
         // Types are loaded only once; LoadItemTypesAsync instead reloads on every call.
-        if (_typeRepository.TypesLoaded == false)
+        if (_polarionTypeBuilder.TypesLoaded == false)
         {
-            await _typeRepository.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
+            await _polarionTypeBuilder.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
         }
 
-        var enumOptions = await _polarionApi.GetAllEnumerationOptionsAsync(RootId, cancellationToken).ConfigureAwait(false);
+        var enumOptions = await _polarionRestClient.GetAllEnumerationOptionsAsync(RootId, cancellationToken).ConfigureAwait(false);
         // Each field id maps to the set of its option ids, so duplicate option ids collapse into
         // one entry.
         return enumOptions.Item.ToDictionary(item => item.Key, item => item.Value.Select(option => option.Id).ToHashSet());
     }
 
-    public async Task<IProject<string>[]> GetProjectsAsync(CancellationToken cancellationToken)
+    public override async Task<IProject<string>[]> GetProjectsAsync(CancellationToken cancellationToken)
     {
         var projects = new List<IProject<string>>();
-        var projectsResult = await _polarionApi.GetProjectsAsync(cancellationToken);
+        var projectsResult = await _polarionRestClient.GetProjectsAsync(cancellationToken);
         foreach (var project in projectsResult.Items)
         {
             var projectInfo = new PolarionProjectInfo

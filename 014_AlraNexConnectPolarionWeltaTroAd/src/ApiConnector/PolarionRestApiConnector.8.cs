@@ -15,7 +15,6 @@ using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
-using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Polarion;
 using MelteBex.WeltaTro.Contracts;
 using Document = AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
 using EnumOption = AlraNex.Connect.Polarion.Components.RestApi.Model.EnumOption;
@@ -37,12 +36,12 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         /// <remarks>This method retrieves user information from the remote source and adds each user to the
         /// user directory. Errors while reading the users are logged.</remarks>
         /// <param name="user">The user to load. Used for informational purposes only.</param>
-        protected override async Task LoadAllUsersAsync(string user, CancellationToken cancellationToken)
+        protected async Task LoadAllUsersAsync(string user, CancellationToken cancellationToken)
         {
             _logger.Info($"LoadAllUsersAsync('{user}') - entering...");
             try
             {
-                var users = await _polarionRestApi.GetUsersAsync(cancellationToken).ConfigureAwait(false);
+                var users = await _polarionRestClient.GetUsersAsync(cancellationToken).ConfigureAwait(false);
 
                 if (users.State == OperationResultState.Error)
                 {
@@ -68,12 +67,12 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         #endregion
 
         #region async overridable methods
-        protected override async Task<IItem<string>> GetWorkitemByIdAsync(
+        protected override async Task<IItem<string>?> LoadItemByIdAsync(
             string id,
             CancellationToken cancellationToken,
             bool throwError = true)
         {
-            var restResult = await _polarionRestApi
+            var restResult = await _polarionRestClient
                 .GetWorkItemByIdAsync(RootId, id, null, cancellationToken);
             switch (restResult.State)
             {
@@ -88,17 +87,19 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
                     return null;
                 default:
-                    if (IsSupportedWorkItemType(restResult.Item))
+                    if (IgnoreWorkItem(restResult.Item))
                     {
                         var polarionItem =
                             new RestPolarionItem(RootId, _baseUri, this, _parentLinkRoleId);
                         await polarionItem.ReadRestFieldValuesAsync(
                                 restResult.Item,
-                                _polarionRestApi,
+                                _polarionRestClient,
                                 _polarionSettings.MaxDiagramWidth,
                                 cancellationToken);
                         await ReadEnumOptionsAsync(RootId, polarionItem, cancellationToken);
+#if OTHER_VERSION
                         await ReadAttachmentsAsync(polarionItem, cancellationToken);
+#endif
                         return polarionItem;
                     }
 
@@ -106,12 +107,11 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             }
         }
 
-        protected override async Task<IItem<string>> GetWorkitemByKeyAsync(
+        protected override async Task<IItem<string>?> LoadItemByKeyAsync(
             string key,
-            CancellationToken cancellationToken,
-            bool throwError = true)
+            CancellationToken cancellationToken)
         {
-            var restResult = await _polarionRestApi
+            var restResult = await _polarionRestClient
                 .GetWorkItemByKeyAsync((KeyWorkItem)key, null, cancellationToken);
             switch (restResult.State)
             {
@@ -121,17 +121,19 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     throw new ApiConnectorException(
                         $"Error loading workitem for key '{key}': {restResult.ErrorMessage} ({restResult.StatusCode})");
                 default:
-                    if (IsSupportedWorkItemType(restResult.Item))
+                    if (IgnoreWorkItem(restResult.Item))
                     {
                         var polarionItem =
-                            new RestPolarionItem(RootId, _baseUri, this, _parentLinkRoleId);
+                            new RestPolarionItem(((KeyWorkItem)key).ProjectId, _baseUri, this, _parentLinkRoleId);
                         await polarionItem.ReadRestFieldValuesAsync(
                                 restResult.Item,
-                                _polarionRestApi,
+                                _polarionRestClient,
                                 _polarionSettings.MaxDiagramWidth,
                                 cancellationToken);
                         await ReadEnumOptionsAsync(RootId, polarionItem, cancellationToken);
+#if OTHER_VERSION
                         await ReadAttachmentsAsync(polarionItem, cancellationToken);
+#endif
                         return polarionItem;
                     }
 
@@ -139,6 +141,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             }
         }
 
+#if OTHER_VERSION
         protected override async Task HandleOverwriteItemsAsync(
             IReaderData<string> reader,
             List<IWriteTask> writeTasks,
@@ -167,7 +170,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 }
 
                 var document =
-                    await _polarionRestApi.GetDocumentAsync(RootId, _documentConfiguration, cancellationToken);
+                    await _polarionRestClient.GetDocumentAsync(RootId, _documentConfiguration, cancellationToken);
                 if (!document.IsSuccess)
                 {
                     throw new ApiConnectorException($"Cannot load document '{_documentConfiguration}'");
@@ -180,7 +183,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     return;
                 }
 
-                var linkRoles = await _polarionRestApi.GetLinkRolesAsync(RootId, cancellationToken);
+                var linkRoles = await _polarionRestClient.GetLinkRolesAsync(RootId, cancellationToken);
                 if (!linkRoles.IsSuccess)
                 {
                     throw new ApiConnectorException($"Cannot load link roles for project '{RootId}'");
@@ -209,7 +212,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                         }
 
                         IKeyWorkItem keyWorkItem = item;
-                        var workItemResult = await _polarionRestApi.GetWorkItemByKeyAsync(
+                        var workItemResult = await _polarionRestClient.GetWorkItemByKeyAsync(
                                 $"{keyWorkItem.ProjectId}/{keyWorkItem.WorkitemId}",
                                 null,
                                 token)
@@ -224,7 +227,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                             return;
                         }
 
-                        var hierarchyItemResult = await _polarionRestApi.GetWorkItemFromDocumentAsync(
+                        var hierarchyItemResult = await _polarionRestClient.GetWorkItemFromDocumentAsync(
                                 RootId,
                                 workItemResult.Item.Id,
                                 token)
@@ -252,6 +255,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 _logger.Info("HandleOverwriteItemsAsync() - exit.");
             }
         }
+#endif
         #endregion
     }
 }

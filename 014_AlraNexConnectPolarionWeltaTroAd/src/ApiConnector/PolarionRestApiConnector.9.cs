@@ -17,7 +17,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         var loadScope = _connectorProgress.CreateScope("Project", 1);
         try
         {
-            var projectItem = await en.GetProjectByIdAsync(projectId, cancellationToken)
+            var projectItem = await _polarionRestClient.GetProjectByIdAsync(projectId, cancellationToken)
                 .ConfigureAwait(false);
             switch (projectItem.State)
             {
@@ -63,7 +63,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
                 var documentScope = _connectorProgress.CreateScope("Document", 1);
                 try
                 {
-                    var documentResult = await en.GetDocumentAsync(projectId, _documentConfiguration, cancellationToken)
+                    var documentResult = await _polarionRestClient.GetDocumentAsync(projectId, _documentConfiguration, cancellationToken)
                         .ConfigureAwait(false);
                     // Progress advances once the request returns, before its state is checked.
                     documentScope.IncreaseProgress();
@@ -109,12 +109,12 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
                             if (_isExport && !string.IsNullOrEmpty(_documentConfiguration.Collection))
                             {
-                                var collectionResources = await en
+                                var collectionResources = await _polarionRestClient
                                     .GetDocumentsByCollectionAsync(_documentConfiguration.Collection, cancellationToken);
                                 if (collectionResources.State == OperationResultState.Success)
                                 {
                                     var resource = collectionResources.Items.FirstOrDefault(
-                                        v => v.Id == _documentConfiguration.LocationDocument);
+                                        v => v.Key == _documentConfiguration.GetDocumentKey(projectId));
                                     // Export needs the document at HEAD within its collection. A
                                     // document missing from the collection listing fails the same
                                     // way as one pinned to a revision. If the collection query
@@ -140,10 +140,10 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             // Types are loaded after the project and document checks, so a missing project or
             // document fails before this request is made. The dictionaries are copied from ew only
             // after the load completes.
-            await ew.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
-            _itemTypesById = ew.ItemTypesById;
-            _itemTypesByName = ew.ItemTypesByName;
-            _generalFieldsByNames = ew.GeneralFieldsByNames;
+            await _polarionTypeBuilder.LoadAllTypesAsync(cancellationToken).ConfigureAwait(false);
+            _itemTypesById = _polarionTypeBuilder.ItemTypesById;
+            _itemTypesByName = _polarionTypeBuilder.ItemTypesByName;
+            _generalFieldsByNames = _polarionTypeBuilder.GeneralFieldsByNames;
 
             // Non-null here, because the inactive branch throws before this point.
             return project!;
@@ -153,6 +153,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             loadScope?.Dispose();
         }
     }
+#if OTHER_VERSION
     public new async Task<IItem<string>?> GetItemAsync(string id, CancellationToken cancellationToken)
     {
         RestPolarionItem? item = null;
@@ -161,7 +162,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         {
             var id1 = id;
             var workItemResponse =
-                await en.GetWorkItemByKeyAsync(id1!, cancellationToken: cancellationToken);
+                await _polarionRestClient.GetWorkItemByKeyAsync(id1!, cancellationToken: cancellationToken);
             if (workItemResponse.IsSuccess)
             {
                 // A successful fetch of an unrequested type returns null, the same as NotFound.
@@ -187,6 +188,8 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return value;
     }
+#endif
+#if OTHER_VERSION
     public new async Task ResolveReferences(string projectId, string creator, CancellationToken cancellationToken)
     {
         var unresolvedItems = AllItems
@@ -211,7 +214,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
                 // The outer cancellationToken is passed here rather than the loop's own token.
                 // Cancelling the outer token still cancels the loop, because the loop receives it
                 // through parallelOptions.
-                var targetItemResult = await en.GetWorkItemByKeyAsync(targetKey, cancellationToken: cancellationToken);
+                var targetItemResult = await _polarionRestClient.GetWorkItemByKeyAsync(targetKey, cancellationToken: cancellationToken);
 
                 // A failed fetch or an item of an unrequested type is skipped without an
                 // exception, unlike GetItemAsync, which throws on errors other than NotFound.
@@ -231,4 +234,5 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         // StepDone runs only when the loop completes; an exception or cancellation skips it.
         _connectorProgress.StepDone();
     }
+#endif
 }

@@ -5,14 +5,14 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Net;
+using AlraNex.Connect.Common.ApiConnector.Writer;
+using IProgress = AlraNex.Connect.Common.Connector.Contract.ConnectorProgressScope;
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.WeltaTro.Adapter.Extensions;
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Adapters;
-using Polarion.Adapter.Repository;
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 
@@ -23,7 +23,7 @@ public partial class PolarionRestApiConnector
     /// deletes, and last the EA link refresh. Any failed batch throws, and the phases after it do
     /// not run.
     /// </summary>
-    public async Task SyncWriteTasksAsync(SyncWriteTaskList tasks, Repository repository, CancellationToken cancellationToken) 
+    public override async Task SyncWriteTasksAsync(PreparedWriteTasks tasks, IReaderData<string> repository, CancellationToken cancellationToken) 
     {
         Stopwatch stopwatch = Stopwatch.StartNew();
         try
@@ -40,15 +40,17 @@ public partial class PolarionRestApiConnector
             // ExecuteCreateTaskAsync and ExecuteUpdateTaskAsync collect items into these buffers,
             // and each buffer is sent as one batch. Resetting them keeps items from an earlier run
             // out of this run's batches.
-            _createItems.Reset();
-            _updateItems.Reset();
-            _propertyReader.UpdateReaderData(RootItem.Key, repository, tasks, false);
+            _postItems.Reset();
+            _patchItems.Reset();
+            _polarionRestSortAndHierarchyService.UpdateReaderData(RootItem.Key, repository, tasks, false);
 
             // Progress reporting is paused while the property reader synchronizes.
             await _connectorProgress.PauseAsync(cancellationToken);
-            await _propertyReader.StartSynchronizationAsync(RootItem.Key, cancellationToken);
+            await _polarionRestSortAndHierarchyService.StartSynchronizationAsync(RootItem.Key, cancellationToken);
 
+#if OTHER_VERSION
             await _SyncClassesAsync(tasks.UpdateTasks, repository, cancellationToken);
+#endif
 
             List<IPropertyWriteTask> updateTasks =
                 tasks.UpdateTasks.OfType<IPropertyWriteTask>().ToList();
@@ -59,7 +61,7 @@ public partial class PolarionRestApiConnector
             // Union removes tasks that appear in both lists, so a diagram listed as both created
             // and updated is rendered once.
             List<IWriteTask> diagramTasks =
-                tasks.CreateTasks.Union(tasks.UpdateTasks).Where(e => e.CommandType == TaskType.DiagramImageUpdate).ToList();
+                tasks.CreateTasks.Union(tasks.UpdateTasks).Where(IsDiagramTask).ToList();
             using IProgress diagramProgress =
                 _connectorProgress.CreateScope("Diagram", diagramTasks.Count);
             using IProgress ealinkProgress = _connectorProgress.CreateScope("EA Links", ItemsWhichNeedEalinkUpdate.Count());
@@ -72,7 +74,7 @@ public partial class PolarionRestApiConnector
                 // to creation.
                 if (_polarionSettings.DocumentSetting.IsConfigured)
                 {
-                    OperationResultList<WorkItem> itemsInSameEaGuid = await _workitemConnector
+                    OperationResultList<WorkItem> itemsInSameEaGuid = await _polarionRestClient
                                                                           .GetWorkItemsByEAGuidListAsync(
                                                                                RootId,
                                                                                tasks.CreateTasks.Select(e =>
@@ -86,10 +88,10 @@ public partial class PolarionRestApiConnector
                                                                     tasks.CreateTasks.Select(e =>
                                                                          e.IntermediateObjectGuid.Id)));
 
-                    var duplicates = _workitemConnector.CheckWorkItemsForSameEaGuids(itemsInSameEaGuid.Items);
+                    (WorkItem[] items, WorkItem[] duplicates) duplicates = _polarionRestClient.CheckWorkItemsForSameEaGuids(itemsInSameEaGuid.Items);
                     // Each ea_guid found on more than one work item is reported once, with all of
                     // its work item ids and a query that finds them.
-                    foreach (var group in duplicates.duplicates.GroupBy(e => e.Key))
+                    foreach (var group in duplicates.duplicates.GroupBy(e => e.EA_Guid ?? string.Empty))
                     {
                         AddSyncResult(new SyncItemResult<string>(
                                           group.Key,
@@ -130,12 +132,12 @@ public partial class PolarionRestApiConnector
                     {
                         // An item with no internal id mapping, or with no entry in _itemsByKey,
                         // keeps its create task.
-                        if (!repository.ExternalToInternalIds.TryGetValue(workItem.Key, out string internalId))
+                        if (!repository.ExternalToInternalIds.TryGetValue((string)workItem.Key, out string internalId))
                         {
                             continue;
                         }
 
-                        if (!_itemsByKey.TryGetValue(workItem.Key, out var item))
+                        if (!_itemsByKey.TryGetValue((string)workItem.Key, out var item))
                         {
                             continue;
                         }
@@ -166,8 +168,8 @@ public partial class PolarionRestApiConnector
 
 
                 // All work items collected by the create tasks are posted in one batch.
-                OperationResultList<WorkItem> createResult = await _workitemConnector.PostWorkItemsAsync(RootId,
-                                                                  _createItems,
+                OperationResultList<WorkItem> createResult = await _polarionRestClient.PostWorkItemsAsync(RootId,
+                                                                  _postItems,
                                                                   createProgress,
                                                                   cancellationToken);
 
@@ -213,8 +215,8 @@ public partial class PolarionRestApiConnector
 
             // Every collected update is sent in one patch batch. An empty buffer still goes
             // through this call.
-            OperationResultList<WorkItem> updateResult = await _workitemConnector.PatchWorkItemsAsync(RootId,
-                                                              _updateItems,
+            OperationResultList<WorkItem> updateResult = await _polarionRestClient.PatchWorkItemsAsync(RootId,
+                                                              _patchItems,
                                                               updateProgress,
                                                               cancellationToken);
             if (!updateResult.IsSuccess)
@@ -251,7 +253,9 @@ public partial class PolarionRestApiConnector
             diagramProgress.Dispose();
 
             // Classes are synced for the delete tasks before any delete runs.
+#if OTHER_VERSION
             await _SyncClassesAsync(tasks.DeleteTasks, repository, cancellationToken);
+#endif
             
             foreach(var task in tasks.DeleteTasks)
             {

@@ -1,4 +1,3 @@
-using CodeGenerator.Polarion;
 using HtmlAgilityPack;
 using AlraNex.Connect.Common;
 using AlraNex.Connect.Common.ApiConnector;
@@ -7,29 +6,20 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
-using AlraNex.Connect.Common.Extension;
-using AlraNex.Connect.Common.Filters;
-using AlraNex.Connect.Common.Threading;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
-using AlraNex.Connect.Polarion.Components.RestApi.ModuleTypes;
-using AlraNex.Connect.Polarion.Components.RestApi.Queries;
-using AlraNex.Connect.Polarion.Components.RestApi.WorkItems;
-using AlraNex.Connect.Polarion.Components.Shared.Extensions;
+using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
+using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using Nito.AsyncEx;
 using AlraNex.Connect.Polarion.Components.Documents;
+using AlraNex.Connect.Polarion.Components.Models;
 using System.Buffers;
-using AlraNex.Connect.Common.AccessManager.Exception;
-using AlraNex.Connect.Polarion.Components.RestApi.Exceptions;
-using AlraNex.Connect.Polarion.Components.RestApi.Tests;
 using System.Linq;
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
@@ -51,7 +41,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     private readonly bool ShowMessagesInAdapter = true;
 
     private readonly HashSet<KeyWorkItem> _redirectedWorkItemIds = [];
+#if OTHER_VERSION
     private readonly LockProvider<string> _lockProvider = new();
+#endif
     private readonly AsyncLock _exportLock = new();
 
     public PolarionRestApiConnector(
@@ -124,6 +116,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         _patchItems = new ItemPatchContainer();
     }
 
+#if OTHER_VERSION
     /// <summary>
     /// Check whether an item type exists on the server and create it if not. Additionally, store the item type in the connector itself.
     /// </summary>
@@ -225,7 +218,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return itemType;
     }
+#endif
 
+#if OTHER_VERSION
     /// <summary>
     /// Validate whether the user credentials exist and the user has the right access.
     /// </summary>
@@ -246,7 +241,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return new ValidationResult(true);
     }
+#endif
 
+#if OTHER_VERSION
     protected override async Task ReadItemsByProjectIdAsync(string projectId, string rootEaGuid, CancellationToken cancellationToken)
     {
         // In project mode the root is a project and there is no root document to resolve, so the
@@ -325,7 +322,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             _logger.Trace("No listener for event OnReadItemsCompleted");
         }
     }
+#endif
 
+#if OTHER_VERSION
     private async Task ReadInternalReferenceMapItemFieldsAsync(string projectId, CancellationToken token)
     {
         IEnumerable<string> fields = await _polarionRestClient.GetAllInternalReferenceMapItemFieldAsync(projectId, Id, token);
@@ -333,7 +332,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         foreach (string field in fields)
             base.InternalReferenceMapItemFields.Add(field);
     }
+#endif
 
+#if OTHER_VERSION
     private async Task ReadMappingDataItemKeysAsync(string projectId, string location, CancellationToken token)
     {
         // Backslashes are escaped before quotes, so the backslash added in front of each quote is
@@ -344,7 +345,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         foreach (WorkItem item in await _polarionRestClient.GetSearchWorkItemsAsync(request, token))
             _mappingDataItemKeys.Add(item.Key);
     }
+#endif
 
+#if OTHER_VERSION
     private async Task<IItem<string>?> ReloadItemAsync(string id, CancellationToken token)
     {
         IItem<string> item = await LoadItemByIdAsync(id, token);
@@ -413,7 +416,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return default;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     protected override async Task<IItem<string>> LoadItemByIdAsync(string id, CancellationToken token, bool throwException = true)
     {
@@ -502,7 +507,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return default;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     protected override async Task<IItem<string>?> LoadItemByKeyAsync(string key, CancellationToken token)
     {
@@ -538,7 +545,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return null;
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     protected override async Task<IItemType<string>?> CreateItemTypeAsync(string rootId, string itemTypeId, CancellationToken token)
     {
@@ -616,6 +625,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         // entry with the type the builder creates.
         return _itemTypesById[itemTypeId] = await _polarionTypeBuilder.CreatePolarionTypeAsync(moduleProperty, token);
     }
+#endif
 
     /// <summary>
     /// A work item counts as valid only with a project id, an item id and an attribute id; each
@@ -649,6 +659,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         return true;
     }
 
+#if OTHER_VERSION
     protected override async Task<string?> GetLocationDocumentTitle(string projectId, CancellationToken cancellationToken)
     {
         string title = string.Empty;
@@ -704,14 +715,18 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return title;
     }
+#endif
 
+#if OTHER_VERSION
     public override async Task<string?> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {
         string? result = await _polarionRestClient.GetExternalIdAsync(referenceTargetGuid, token);
 
         return result;
     }
+#endif
 
+#if OTHER_VERSION
     public override async Task<IProject<string>[]> GetProjectsAsync(CancellationToken token = default)
     {
         HashSet<string> projectList = await _polarionRestClient.GetProjectsAsync(token);
@@ -723,7 +738,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return result.ToArray();
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc />
     public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken token)
     {
@@ -746,7 +763,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
         return new Result<HashSet<string>>(links);
     }
+#endif
 
+#if OTHER_VERSION
     /// <inheritdoc/>
     public override async Task SyncWriteTasksAsync(PreparedWriteTasks preparedTasks, IReaderData<string> readerData, CancellationToken token = default)
     {
@@ -771,6 +790,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             await _documentHierarchy.CreateMissingModulesAsync(DocumentModule.ExportParts, ModuleFolder, projectLocationDocument, token);
         }
     }
+#endif
 
     /// <inheritdoc />
     protected override Task<string> ExecuteCreateTaskAsync(IWriteTask task, IReaderData<string> readerData, CancellationToken token)
@@ -792,7 +812,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         List<string> syncResults = new List<string>();
 
         // The key property is left out because the server assigns the work item key.
-        SetWorkItemProperties(request, intermediate.PropertyBag.Where(p => p.Name != IntermediatePropertyTools.PolarionKey), itemType, syncResults);
+        SetWorkItemProperties(request, intermediate.PropertyBag.Where(p => p.Name != nameof(NativeField.id)), itemType, syncResults);
 
         foreach (string result in syncResults)
         {
@@ -869,7 +889,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         }
 
         _logger.Trace($"update field: id:{request.Key}, field:{propertyName} value:{propertyValue}");
-        result = i(request, propertyName, propertyValue, itemField, syncResults, existingItem);
+        result = SetFieldValue(request, propertyName, propertyValue, itemField, syncResults, existingItem);
 
         return result;
     }

@@ -1,15 +1,12 @@
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
-using AlraNex.Connect.Common.Authentication.Contract;
 using AlraNex.Connect.Common.Connector;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Net;
-using AlraNex.Connect.Common.Utils;
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.Models;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
-using AlraNex.Connect.Polarion.Components.RestApi.Extensions;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
@@ -123,23 +120,23 @@ public class PolarionRestTypeBuilder : IPolarionTypeBuilder<string>
                switch (fieldEnum)
                {
                   // These fields are skipped and never added to the shared field catalogue.
-                  case NativeField.Comments:
-                  case NativeField.Id:
-                  case NativeField.Links:
-                  case NativeField.Project:
-                  case NativeField.RequirementsDoc:
-                  case NativeField.Structure:
+                  case NativeField.comments:
+                  case NativeField.id:
+                  case NativeField.linkedWorkItems:
+                  case NativeField.project:
+                  case NativeField.module:
+                  case NativeField.hyperlinks:
                      continue;
 
-                  case NativeField.Attachments:
-                     var attachmentsField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemAttachment, MetadataDefinitionLevel.WorkItemType);
+                  case NativeField.attachments:
+                     var attachmentsField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemAttachment, MetadataDefinitionLevel.Global);
                      generalFields.Add(fieldName, attachmentsField);
                      break;
 
-                  case NativeField.CreatedBy:
-                  case NativeField.Priority:
-                  case NativeField.ResolvedBy:
-                  case NativeField.Severity:
+                  case NativeField.status:
+                  case NativeField.priority:
+                  case NativeField.resolution:
+                  case NativeField.severity:
                      // If the lookup type has no entry in the enumeration options, the field is
                      // still added, but with no values.
                      var lookupField = new RestPolarionLookupField(fieldName);
@@ -159,37 +156,37 @@ public class PolarionRestTypeBuilder : IPolarionTypeBuilder<string>
                      generalFields.Add(fieldName, lookupField);
                      break;
 
-                  case NativeField.Created:
-                  case NativeField.Title:
-                  case NativeField.Updated:
-                  case NativeField.Resolved:
-                  case NativeField.Uri:
+                  case NativeField.created:
+                  case NativeField.title:
+                  case NativeField.updated:
+                  case NativeField.author:
+                  case NativeField.assignee:
                      // The variable is named boolField, but this branch creates string-typed
                      // fields; the data type argument decides the type.
-                     var boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemString, MetadataDefinitionLevel.WorkItemType);
+                     var boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemString, MetadataDefinitionLevel.Global);
                      generalFields.Add(fieldName, boolField);
                      break;
-                  case NativeField.IsClosed:
-                  case NativeField.IsResolved:
-                  case NativeField.IsSuspect:
-                  case NativeField.IsUpdated:
-                  case NativeField.Archive:
-                     boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemBoolean, MetadataDefinitionLevel.WorkItemType);
+                  case NativeField.initialEstimate:
+                  case NativeField.remainingEstimate:
+                  case NativeField.timeSpent:
+                  case NativeField.timePoint:
+                  case NativeField.planningConstraints:
+                     boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemBoolean, MetadataDefinitionLevel.Global);
                      generalFields.Add(fieldName, boolField);
                      break;
 
-                  case NativeField.DueDate:
-                  case NativeField.PlannedStart:
-                     var dateField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemDateTime, MetadataDefinitionLevel.WorkItemType);
+                  case NativeField.dueDate:
+                  case NativeField.plannedStart:
+                     var dateField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemDateTime, MetadataDefinitionLevel.Global);
                      generalFields.Add(fieldName, dateField);
                      break;
 
-                  case NativeField.Description:
-                  case NativeField.Outline:
-                  case NativeField.Name:
-                  case NativeField.PlainDescription:
-                  case NativeField.WorkItemType:
-                     var textField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemText, MetadataDefinitionLevel.WorkItemType);
+                  case NativeField.description:
+                  case NativeField.outlineNumber:
+                  case NativeField.plannedEnd:
+                  case NativeField.categories:
+                  case NativeField.type:
+                     var textField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemText, MetadataDefinitionLevel.Global);
                      generalFields.Add(fieldName, textField);
                      break;
 

@@ -132,6 +132,12 @@ public class Project
     public int? ModifiedBy { get; set; }
     public Dictionary<string, object> Fields { get; set; }
     public string Type { get; set; }
+
+    /// <summary>The project's name and description (its "name" and "description" fields).</summary>
+    [JsonIgnore]
+    public string Name => Fields != null && Fields.TryGetValue("name", out object name) ? name?.ToString() : null;
+    [JsonIgnore]
+    public string Description => Fields != null && Fields.TryGetValue("description", out object description) ? description?.ToString() : null;
 }
 
 public class ItemType

@@ -55,7 +55,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models
                     ReadOnly = coreField?.VarReadOnly ?? field.VarReadOnly,
                     Synchronize = field.Synchronize,
                     ReadOnlyAllowApiOverwrite = field.ReadOnlyAllowApiOverwrite,
-                    LookupTypeId = field.PickList
+                    LookupTypeId = field.PickList ?? 0
                 };
 
                 // Must come after construction: SetName fills both Name and ServerName, stripping
@@ -73,11 +73,14 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models
                     switch (field.FieldType)
                     {
                         case ItemTypeField.FieldTypeEnum.TEXT:
-                            newField.FieldType = FieldDataTypes.STRING;
+                            newField.FieldType = FieldDataTypes.String;
                             break;
 
                         case ItemTypeField.FieldTypeEnum.RICHTEXT:
-                            newField.FieldType = FieldDataTypes.RICHTEXT;
+                            newField.FieldType = FieldDataTypes.RichText;
+                            break;
+                        case ItemTypeField.FieldTypeEnum.MULTI_LOOKUP:
+                            newField.FieldType = FieldDataTypes.LookupList;
                             break;
                         case ItemTypeField.FieldTypeEnum.NAMES:
                         case ItemTypeField.FieldTypeEnum.INDEX:

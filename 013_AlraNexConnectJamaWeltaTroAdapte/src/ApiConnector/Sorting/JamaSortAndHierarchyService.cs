@@ -186,7 +186,7 @@ public class JamaSortAndHierarchyService(
             // Recursion runs over the model children only, so unmanaged items are never descended
             // into. Sibling subtrees run concurrently, up to the configured task limit.
             await Parallel.ForEachAsync(sortedChildren,
-                                        _connectorProgress.ExtendedProgressBar.GetParallelOptions(_apiConnector.Settings.MaxConcurrentTasks),
+                                        new ParallelOptions { MaxDegreeOfParallelism = _apiConnector.Settings.MaxConcurrentTasks, CancellationToken = cancellationToken },
                                         async (child, cancelationToken) => await SetSortOrderAndParentsByItemIdAsync(child.Id, updateTarget, cancellationToken, progressScope))
                               .ConfigureAwait(false);
         }

@@ -6,7 +6,7 @@ using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
+using static AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;
 using MelteBex.WeltaTro.Contracts.Adapters;
@@ -275,7 +275,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
             {
                 switch (item.TaskTypeState)
                 {
-                    case TaskType.Link:
+                    case TaskType.Unchanged:
                         // A link is marked external only when the read-side item exists and is an
                         // external reference.
                         if (itemRead != null && itemRead.IsExternalReference)

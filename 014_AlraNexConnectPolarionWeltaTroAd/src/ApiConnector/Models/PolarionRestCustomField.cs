@@ -11,7 +11,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 [DebuggerDisplay("Id: {Id}, Name: {Name}, FieldType: {FieldType}, IsCustomField: {IsCustomField}")]
 public class RestPolarionItemField : ItemField<string>, IPolarionRestCustomField
 {
-    private MetadataDefinitionLevel _definitionLevel = MetadataDefinitionLevel.System;
+    private MetadataDefinitionLevel _definitionLevel = MetadataDefinitionLevel.Global;
     private readonly PolarionFieldSubType _fieldSubType;
     /// <summary>
     /// Builds a field from an id and a server type alone; the id serves as name, label and server
@@ -308,7 +308,7 @@ public class RestPolarionLookupField : ItemLookupField<string, EnumOption>, IPol
     /// </summary>
     private RestPolarionLookupField()
     {
-        _definitionLevel = MetadataDefinitionLevel.System;
+        _definitionLevel = MetadataDefinitionLevel.Global;
         FieldType = FieldDataTypes.Lookup;
         FieldSubType = PolarionFieldSubType.None;
     }
@@ -337,7 +337,7 @@ public class RestPolarionLookupField : ItemLookupField<string, EnumOption>, IPol
         Id = systemFieldId;
         Key = systemFieldId.ToString();
         // Fields built from a system id alone are treated as base system definitions.
-        _definitionLevel = MetadataDefinitionLevel.BaseSystem;
+        _definitionLevel = MetadataDefinitionLevel.Global;
 
         LookupType = new PolarionLookupType<EnumOption>
         {

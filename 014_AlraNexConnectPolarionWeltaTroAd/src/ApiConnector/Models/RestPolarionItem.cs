@@ -15,12 +15,11 @@ using AlraNex.Connect.Common.ApiConnector.Extensions;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components;
-using AlraNex.Connect.Polarion.Components.IconRendering;
 using AlraNex.Connect.Polarion.Components.Models;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
+using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
@@ -35,7 +34,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 
 		private HashSet<KeyWorkItem> _parentKeys;
 
-		protected static readonly Logger _logger = LogManager.GetCurrentClassLogger();
+		protected static readonly Logger _logger = NLog.LogManager.GetCurrentClassLogger();
 
 		private List<ItemKey> _branchedFromStack;
 
@@ -308,7 +307,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 				bool hasRelationship = apiWorkItem.Relationships.AdditionalData.ContainsKey(((IItemApi<string>)field).Id);
 				switch (field.FieldType)
 				{
-					case FieldDataTypes.CreateAction:
+					case FieldDataTypes.Unknown:
 						break;
 					case FieldDataTypes.Integer:
 						{
@@ -324,7 +323,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 							AddFieldValue(((IItemApi<string>)field).Key, doubleValue);
 							break;
 						}
-					case FieldDataTypes.Boolean:
+					case FieldDataTypes.Lookup:
 						// This lookup case stores an entry even when nothing is set, so the field
 						// value always exists with a null lookup.
 						if (!hasCustomValue && !hasRelationship)
@@ -354,7 +353,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 								// matches the lookup options.
 								if (KeyUtility.IsMultipartKey(relatedId))
 								{
-									string itemId = KeyUtility.ExtractPartFromKey(IdPart.ItemId, relatedId);
+									string itemId = KeyUtility.ExtractPartFromKey(IdPart.Second, relatedId);
 									SetLookupValue(field, itemId);
 								}
 								else
@@ -369,7 +368,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 						}
 
 						break;
-					case FieldDataTypes.EnumOneToMany:
+					case FieldDataTypes.LookupList:
 						{
 							List<string> list = new List<string>();
 							if (!hasCustomValue && !hasRelationship)
@@ -418,7 +417,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 							SetLookupValues(field, list);
 							break;
 						}
-					case FieldDataTypes.Date:
+					case FieldDataTypes.Datetime:
 						{
 							if (value.ValueKind == JsonValueKind.Undefined)
 							{
@@ -436,7 +435,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 
 							break;
 						}
-					case FieldDataTypes.DateOnly:
+					case FieldDataTypes.Date:
 						{
 							if (value.ValueKind == JsonValueKind.Undefined)
 							{
@@ -481,7 +480,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 
 							break;
 						}
-					case FieldDataTypes.TimeOnly:
+					case FieldDataTypes.Time:
 						{
 							if (value.ValueKind == JsonValueKind.Undefined)
 							{
@@ -503,7 +502,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 
 							break;
 						}
-					case FieldDataTypes.Bool:
+					case FieldDataTypes.Boolean:
 						{
 							bool? boolValue = ((value.ValueKind != JsonValueKind.Undefined) ? new bool?(value.GetBoolean()) : (bool?)(polarionRestCustomField?.DefaultValue));
 							// A missing value with no usable bool default ends up as true.
@@ -523,7 +522,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 							AddFieldValue(((IItemApi<string>)field).Key, boolValue ?? true);
 							break;
 						}
-					case FieldDataTypes.Text:
+					case FieldDataTypes.Xhtml:
 						{
 							if (value.ValueKind == JsonValueKind.Undefined)
 							{
@@ -614,72 +613,72 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 				switch (nativeField)
 				{
 					// These native fields are recognised but deliberately store no value.
-					case NativeField.AttachedTo:
-					case NativeField.DueDate:
-					case NativeField.Planned:
-					case NativeField.ProductId:
-					case NativeField.Rating:
-					case NativeField.RecurringPattern:
-					case NativeField.Url:
+					case NativeField.module:
+					case NativeField.dueDate:
+					case NativeField.planningConstraints:
+					case NativeField.type:
+					case NativeField.description:
+					case NativeField.outlineNumber:
+					case NativeField.hyperlinks:
 						break;
-					case NativeField.AssignedTo:
+					case NativeField.assignee:
 						AddFieldValue(name, apiWorkItem.Relationships.Assignee.Data?.FirstOrDefault()?.Id ?? string.Empty);
 						break;
-					case NativeField.Author:
+					case NativeField.author:
 						AddFieldValue(name, apiWorkItem.Relationships.Author.Data.Id);
 						break;
-					case NativeField.Category:
+					case NativeField.categories:
 						AddFieldValue(name, apiWorkItem.Relationships.Categories);
 						break;
-					case NativeField.Comment:
+					case NativeField.comments:
 						AddFieldValue(name, apiWorkItem.Comments);
 						break;
-					case NativeField.Created:
+					case NativeField.created:
 						AddFieldValue(name, apiWorkItem.Attributes.Created);
 						break;
-					case NativeField.Identifier:
+					case NativeField.id:
 						AddFieldValue(name, apiWorkItem.Attributes.Id);
 						break;
-					case NativeField.InitialEstimate:
+					case NativeField.initialEstimate:
 						AddFieldValue(name, apiWorkItem.Attributes.InitialEstimate);
 						break;
-					case NativeField.EndPlanned:
+					case NativeField.plannedEnd:
 						AddFieldValue(name, apiWorkItem.Attributes.PlannedEnd);
 						break;
-					case NativeField.StartPlanned:
+					case NativeField.plannedStart:
 						AddFieldValue(name, apiWorkItem.Attributes.PlannedStart);
 						break;
-					case NativeField.RemainingEstimate:
+					case NativeField.remainingEstimate:
 						AddFieldValue(name, apiWorkItem.Attributes.RemainingEstimate);
 						break;
-					case NativeField.Project:
+					case NativeField.project:
 						AddFieldValue(name, apiWorkItem.Relationships.Project);
 						break;
-					case NativeField.TimeSpent:
+					case NativeField.timeSpent:
 						AddFieldValue(name, apiWorkItem.Attributes.TimeSpent);
 						break;
-					case NativeField.Title:
+					case NativeField.title:
 						AddFieldValue(name, apiWorkItem.Attributes.Title);
 						break;
-					case NativeField.Updated:
+					case NativeField.updated:
 						AddFieldValue(name, apiWorkItem.Attributes.Updated);
 						break;
 					// These native fields are stored with a null value so the field entry exists.
-					case NativeField.Approvals:
-					case NativeField.DueDateNotificationStatus:
-					case NativeField.Watch:
+					case NativeField.attachments:
+					case NativeField.linkedWorkItems:
+					case NativeField.timePoint:
 						AddFieldValue(name, (object)null);
 						break;
-					case NativeField.Priority:
+					case NativeField.priority:
 						SetLookupValue(nativeItemField, apiWorkItem.Attributes.Priority);
 						break;
-					case NativeField.Resolution:
+					case NativeField.resolution:
 						SetLookupValue(nativeItemField, apiWorkItem.Attributes.Resolution);
 						break;
-					case NativeField.Severity:
+					case NativeField.severity:
 						SetLookupValue(nativeItemField, apiWorkItem.Attributes.Severity);
 						break;
-					case NativeField.Status:
+					case NativeField.status:
 						SetLookupValue(nativeItemField, apiWorkItem.Attributes.Status);
 						break;
 					default:
@@ -718,7 +717,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 						continue;
 					}
 
-					RestPolarionRelation restPolarionRelation = new RestPolarionRelation(workitemLink.Link.Source, workitemLink.Link.Target, isHierarchy: false, workitemLink.Link.Role);
+					RestPolarionRelation restPolarionRelation = new RestPolarionRelation(workitemLink.Link.Source, workitemLink.Link.Target, false, workitemLink.Link.Role);
 					AddRelation(restPolarionRelation);
 				}
 			}

@@ -39,7 +39,7 @@ public class RestPolarionProject : ItemBase<string>, IIntermediateObjectItem
 
     public override string ApiType { get; } = API_TYPE;
 
-    public override string Key { get; }
+    public override string Key { get; set; }
 
     public override string SortValue => Name;
     public override string DisplayName => Name;

@@ -34,11 +34,11 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort
 			// The order of these steps matters. The full composite key must be saved before Id is
 			// cut down to its local part, otherwise the composite key is lost.
 			PolarionKey = Id;
-			Id = KeyUtility.ExtractPartFromKey(IdPart.LocalId, Id);
+			Id = KeyUtility.ExtractPartFromKey(IdPart.Second, Id);
 			PolarionParentKey = ParentId;
 			// A parent key that is not multipart is kept as it is. Only a composite parent key is
 			// reduced to its local id, after the full value has been saved in PolarionParentKey.
-			ParentId = KeyUtility.IsMultipartKey(ParentId) ? KeyUtility.ExtractPartFromKey(IdPart.LocalId, ParentId) : ParentId;
+			ParentId = KeyUtility.IsMultipartKey(ParentId) ? KeyUtility.ExtractPartFromKey(IdPart.Second, ParentId) : ParentId;
 		}
 
 		#endregion

@@ -59,7 +59,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
       {
         itemToSort.PolarionKey = restItem.Key;
         itemToSort.PolarionParentKey = restItem.Parent?.Key ?? string.Empty;
-        itemToSort.DocumentKey = restPolarionItem.AttachedToDocument!;
+        itemToSort.DocumentKey = (string)restPolarionItem.AttachedToDocument!;
       }
     }
     return itemToSort;
@@ -112,10 +112,10 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
     {
       internalItem.ParentIdChanged = true;
       internalItem.PreviousParentId = KeyUtility.IsMultipartKey(currentParentKey)
-        ? KeyUtility.ExtractPartFromKey(IdPart.ServerProject, currentParentKey)
+        ? KeyUtility.ExtractPartFromKey(IdPart.Second, currentParentKey)
         : currentParentKey;
       internalItem.ParentId = KeyUtility.IsMultipartKey(newParentKey)
-        ? KeyUtility.ExtractPartFromKey(IdPart.ServerProject, newParentKey)
+        ? KeyUtility.ExtractPartFromKey(IdPart.Second, newParentKey)
         : newParentKey;
       internalItem.PolarionParentKey = newParentKey;
     }
@@ -143,7 +143,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
     {
       foreach (Components.RestApi.Model.WorkItem workitem in workitems)
       {
-        if (_readerData.ExternalToInternalIds.TryGetValue(workitem.Key, out var guid)
+        if (_readerData.ExternalToInternalIds.TryGetValue((string)workitem.Key, out var guid)
             && _allInternalItems.TryGetValue(guid, out RestPolarionItemToSort? itemSort))
         {
           itemSort.Id = workitem.Attributes.Id;
@@ -277,7 +277,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
 
         switch (restDocument.State)
         {
-          case OperationResultState.NotExisting:
+          case OperationResultState.NotFound:
             _logger.Warn($"StartSynchronizationAsync({externalRootId}) - document '{documentConfiguration.LocationDocument}' not found.");
             _polarionConnector.AddSyncResult(new SyncItemResult<string>(_readerData.RootEAGuid, "Document",
               $"Create document - Document '{documentConfiguration.LocationDocument}' not found, stop processing.",
@@ -316,7 +316,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
           await _polarionClient.ExecuteDocumentWorkflowAsync(_polarionConnector.RootId, documentConfiguration, documentConfiguration.WorkflowConfiguration.WorkflowActionStartId);
         EvaluateWfResult(executeWorkflowResult, externalRootId!, documentConfiguration, restDocument.Item);
 
-        if (executeWorkflowResult.Item != ExecuteWorkflowResult.Success)
+        if (executeWorkflowResult.Item != ExecuteWorkflowResult.Executed)
         {
           _logger.Warn($"StartSynchronizationAsync({externalRootId}) - cannot start document worklflow (result state: {executeWorkflowResult.Item}).");
           _polarionConnector.AddSyncResult(new SyncItemResult<string>(_readerData.RootEAGuid, "Document",
@@ -442,7 +442,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
 
         switch (restDocument.State)
         {
-          case OperationResultState.NotExisting:
+          case OperationResultState.NotFound:
             _logger.Warn($"SetSortOrderAndParentsByItemIdAsync({externalRootId}, {updateTarget}) - document '{documentConfiguration.LocationDocument}' not found.");
             _polarionConnector.AddSyncResult(new SyncItemResult<string>(_readerData.RootEAGuid, "Document",
               $"Create document - Document '{documentConfiguration.LocationDocument}' not found, stop processing.",
@@ -590,14 +590,14 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
     // an error. The messages name the start action ID, even when the end action was evaluated.
     switch (executeWorkflowResult.Item)
     {
-      case ExecuteWorkflowResult.FailedRemark:
+      case ExecuteWorkflowResult.ActionNotFound:
         _logger.Warn($"EvaluateWfResult({externalRootId}) - document workflow action id '{documentConfiguration.WorkflowConfiguration.WorkflowActionStartId}' not found ({executeWorkflowResult.Item}, document state: {document.Attributes.Status}, '{executeWorkflowResult.ErrorMessage}')");
         _polarionConnector.AddSyncResult(new SyncItemResult<string>(_readerData.RootEAGuid, "Document",
           $"Create document - Document workflow action id '{documentConfiguration.WorkflowConfiguration.WorkflowActionStartId}' not found. (current state: {document.Attributes.Status})",
           SyncOperation.Write, SyncResult.Error));
         break;
 
-      case ExecuteWorkflowResult.FailedUnknown:
+      case ExecuteWorkflowResult.Error:
         _logger.Warn($"EvaluateWfResult({externalRootId}) - document workflow did not execute successfull ({executeWorkflowResult.Item}, document state: {document.Attributes.Status}, '{executeWorkflowResult.ErrorMessage}')");
         _polarionConnector.AddSyncResult(new SyncItemResult<string>(_readerData.RootEAGuid, "Document",
           $"Create document - error '{executeWorkflowResult.Item}' on executing document workflow: '{executeWorkflowResult.ErrorMessage}' (document state: {document.Attributes.Status})",
@@ -611,7 +611,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
           SyncOperation.Write, SyncResult.Error));
         break;
 
-      case ExecuteWorkflowResult.Success:
+      case ExecuteWorkflowResult.Executed:
         break;
     }
   }
