@@ -14,7 +14,8 @@ namespace AlraNex.Connect.Common.Authentication
         Bearer,
         HttpBasic,
         OAuth,
-        OAuth2
+        // The add-ins offer OAuth 2 client credentials under this name; the clients handle it as OAuth.
+        OAuth2 = OAuth
     }
 }
 

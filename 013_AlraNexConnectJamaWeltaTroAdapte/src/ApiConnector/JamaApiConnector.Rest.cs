@@ -225,7 +225,7 @@ public partial class JamaApiConnector
                 if (_itemsById.TryGetValue(fromId, out IItem<int>? source) && source.Relations.OfType<JamaItemRelation>().Any(r => r.TargetId == toId && r.RelationshipTypeName == relationType.Name))
                     continue;
                 ApiResponse response = await _jamaRestClient.CreateRelationshipAsync(fromId, toId, relationType.Id, token).ConfigureAwait(false);
-                if (!response.Ok)
+                if (!(response.Meta?.Id > 0))
                     AddSyncResult(new SyncItemResult<int>(fromId.ToString(), reference.GroupName, $"Cannot create relationship to '{toId}': {response.Meta?.Status}", SyncOperation.Create, SyncResult.Error));
             }
         }

@@ -401,8 +401,8 @@ public class JamaRestApiClient : IJamaRestApiClient
 
         var requestBody = new
         {
-            fromId = fromId,
-            toId = toId,
+            fromItem = fromId,
+            toItem = toId,
             relationshipType = relationTypeId
         };
 
