@@ -70,7 +70,7 @@ namespace MelteBex.WeltaTro.Converter.Polarion
         {
             var newObject = new IntermediateObjectBuilder(id);
             newObject.ConvertToMyUmlInstanceOf(umlType);
-            newObject.AddOrUpdateProperty("Name", "MyUml", name, null);
+            newObject.AddOrUpdateProperty("Name", MappingConverterBase.UmlNamespace, name, null);
             if (setCreatedByConversion)
             {
                 // This marker lets the reverse conversion tell objects created by this conversion

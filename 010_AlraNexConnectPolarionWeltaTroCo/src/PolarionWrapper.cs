@@ -7,7 +7,6 @@ using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Reader;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Polarion.Components;
-using AlraNex.Connect.Polarion.WeltaTro.Converter;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapter.ReadEaProfile;
@@ -71,4 +70,11 @@ public abstract class PolarionWrapper(
     }
 
     protected abstract ApiReader<string> CreateApiReader();
+
+    protected override IModelReader CreateModelReader() => CreateApiReader();
+
+    protected override IModelReader CreateToUmlConverter(IModelReader serverReader) =>
+        new ToUmlConverter(serverReader, _mappingString, _isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, false, _cancellationToken);
+
+    protected override IModelReader CreateFromUmlConverter(IModelReader umlReader) => TransferToWeltaTroFormat(umlReader);
 }

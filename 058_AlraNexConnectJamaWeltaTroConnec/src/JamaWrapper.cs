@@ -2,6 +2,7 @@ using System.Threading;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+using AlraNex.Connect.Jama.WeltaTro.Adapter;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 using AlraNex.Connect.Jama.WeltaTro.Converter;
 using MelteBex.DataModels.MyUml.ProfilesApplication;
@@ -65,6 +66,13 @@ public class JamaWrapper : ExternalWrapper<int>
     protected override void GeneratePureChangeView()
     {
     }
+
+    protected override IModelReader CreateModelReader() => new Reader(_jamaApiConnector, _trackerPackageGuid!, _cancellationToken);
+
+    protected override IModelReader CreateToUmlConverter(IModelReader serverReader) =>
+        new ToUmlConverter(serverReader, _mappingString, _isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, cancellationToken: _cancellationToken);
+
+    protected override IModelReader CreateFromUmlConverter(IModelReader umlReader) => GetModelReaderConvertFromUml(umlReader);
 
     private IModelReader GetModelReaderConvertFromUml(IModelReader modelReader)
     {

@@ -44,7 +44,7 @@ namespace AlraNex.Connect.Common.ApiConnector.Reader
         public override string ToString() => $"{Name}: {SourceId} ({SourceGuid}) -> {TargetId} ({TargetGuid})";
     }
 
-    public abstract class ApiReader<T> : ReaderBase, IReaderData<T> where T : notnull
+    public abstract class ApiReader<T> : ReaderBase, IReaderData<T>, IAdapterReader<T> where T : notnull
     {
         protected static readonly Logger _logger = NLog.LogManager.GetCurrentClassLogger();
         protected readonly IApiConnector<T> _apiConnector;
@@ -77,6 +77,8 @@ namespace AlraNex.Connect.Common.ApiConnector.Reader
         public IDictionary<T, string> ExternalToInternalIds => _externalToInternal ??= new ConcurrentDictionary<T, string>(_externalToEaIds);
 
         public override long ApproximateElementCount => ModelStore.ElementCount;
+
+        public T GetExternalId(string internalId) => InternalToExternalIds.TryGetValue(internalId, out T? id) ? id : default!;
 
         public override void AdviseObjectChange(Identifier identifier)
         {
