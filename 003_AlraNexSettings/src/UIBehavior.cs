@@ -9,9 +9,9 @@ namespace AlraNex.Settings
     public class UIBehavior
     {
         /// <summary>
-        /// Starts at Category.Critical; every other flag here starts false.
+        /// Starts at Category.Fatal; every other flag here starts false.
         /// </summary>
-        private Category _minimumReportedIntegrityViolationCategory = Category.Critical;
+        private Category _minimumReportedIntegrityViolationCategory = Category.Fatal;
         private bool _hideNewVersionAvailableButton = false;
         private bool _allowOfflineFloatingLicenses = false;
         private bool _hideDiagrams = false;

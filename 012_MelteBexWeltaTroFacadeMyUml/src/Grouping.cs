@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
 	public static class Grouping
 	{
-		public static Boolean IsGroup(IModelObject modelObject)
+		public static Boolean IsGroup(this IModelObject modelObject)
 		{
 			var myElement = modelObject as IMyUmlElement;
 			// A null argument or a non-MyUml model object is never a group.

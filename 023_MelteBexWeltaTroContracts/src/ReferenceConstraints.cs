@@ -96,5 +96,15 @@ namespace MelteBex.WeltaTro.Contracts
         All = AllConstraints,
         Public = Containment,
         Private = Imported,
+
+        // Names used by the diff and merge engine (027): strong = the source needs the target,
+        // cascade = the target needs the source, weak = a source update needs the target;
+        // association members and directed relations are the feature and impact links.
+        Strong = ExistentialExistence,
+        Cascade = ReverseExistentialExistence,
+        Entangled = EntangledExistence,
+        Weak = Update,
+        AssociationMember = IntegralFeature,
+        DirectedRelation = Impact,
     }
 }

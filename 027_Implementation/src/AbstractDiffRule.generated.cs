@@ -35,7 +35,7 @@ internal class TransitionDiffRule : AbstractDiffRule<IMyTransition>
 		AddPropertyDiff(nameof(IMyTransition.Behavior),o => o.Behavior);
 		// Triggers is a collection, so it is registered with diffAsModelObject set to false, like
 		// the other multi-valued properties in these rules. Single references use the default.
-		AddPropertyDiff(nameof(IMyTransition.Triggers),o => o.Triggers,  diffAsModelObject: false);
+		AddPropertyDiff(nameof(IMyTransition.Triggers),o => o.Triggers,  preserveOrder: false);
 	}
 }
 
@@ -80,7 +80,7 @@ internal class UmlElementDiffRule : AbstractDiffRule<IMyUmlElement>
 		AddPropertyDiff(nameof(IMyUmlElement.Stereotype),o => o?.Stereotype?.Name);
 		// The stereotypes are projected to their names, so each entry is compared as a plain
 		// string. A null collection gives null instead of an empty sequence.
-		AddPropertyDiff(nameof(IMyUmlElement.Stereotypes),o => o?.Stereotypes?.Select(s => s.Name),  diffAsModelObject: false);
+		AddPropertyDiff(nameof(IMyUmlElement.Stereotypes),o => o?.Stereotypes?.Select(s => s.Name),  preserveOrder: false);
 		// Ownership links are left out of the property diff on every element this rule covers.
 		IgnoreProperty(nameof(IMyUmlElement.OwnedElements),"Handled by structure");
 		IgnoreProperty(nameof(IMyUmlElement.Owner),"Handled by structure");
@@ -92,8 +92,8 @@ internal class UseCaseDiffRule : AbstractDiffRule<IMyUseCase>
 	public UseCaseDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory)
 	{
 		IgnoreProperty(nameof(IMyUseCase.ExtensionPoints),"No reason defined");
-		AddPropertyDiff(nameof(IMyUseCase.ExtendRelationships),o => o.ExtendRelationships,  diffAsModelObject: false);
-		AddPropertyDiff(nameof(IMyUseCase.IncludeRelationships),o => o.IncludeRelationships,  diffAsModelObject: false);
+		AddPropertyDiff(nameof(IMyUseCase.ExtendRelationships),o => o.ExtendRelationships,  preserveOrder: false);
+		AddPropertyDiff(nameof(IMyUseCase.IncludeRelationships),o => o.IncludeRelationships,  preserveOrder: false);
 	}
 }
 
@@ -133,8 +133,8 @@ internal sealed class VertexDiffRule : AbstractDiffRule<IMyVertex>
 	{
 		// Vertices compare their connected transitions, while TransitionDiffRule compares Source
 		// and Target. This means both ends of a link are covered.
-		AddPropertyDiff(nameof(IMyVertex.Outgoings),o => o.Outgoings,  diffAsModelObject: false);
-		AddPropertyDiff(nameof(IMyVertex.Incomings),o => o.Incomings,  diffAsModelObject: false);
+		AddPropertyDiff(nameof(IMyVertex.Outgoings),o => o.Outgoings,  preserveOrder: false);
+		AddPropertyDiff(nameof(IMyVertex.Incomings),o => o.Incomings,  preserveOrder: false);
 		AddPropertyDiff(nameof(IMyVertex.StateMachine),o => o.StateMachine);
 	}
 }

@@ -9,7 +9,7 @@ internal class ArtifactDiffRule : AbstractDiffRule<IMyArtifact>
     {
         AddPropertyDiff("FileName", x => x.FileName);
         // Manifestation order is ignored, so reordering alone is not reported as a change.
-        AddPropertyDiff("Manifestations", x => x.Manifestations, orderInfluences: false);
+        AddPropertyDiff("Manifestations", x => x.Manifestations, preserveOrder: false);
         // Nested artifacts are left out of the comparison entirely.
         IgnoreProperty("NestedArtifacts", "Found during test");
     }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.Implementation.Rules.Diff;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
-using MelteBex.WeltaTro.Common.Contracts.Diagnostics.BuildingBlocks;
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.Extensions.Logging;
 

@@ -16,7 +16,7 @@ internal class CommentDiffRule : AbstractDiffRule<IMyComment>
         // Each check returns the node that the next check must receive, so the result is
         // reassigned rather than discarded; dropping an assignment would lose whatever the earlier
         // check returned.
-        parent = CheckPropertySaveEnumerableIMyNamedElement(parent, "AnnotatedElements", leftElement, rightElement, obj => obj.AnnotatedElements, information);
+        parent = CheckPropertySave<MelteBex.DataModels.MyUml.Uml2.IMyUmlElement>(parent, "AnnotatedElements", leftElement, rightElement, obj => obj.AnnotatedElements, information);
         // Body is compared as a single value, while the annotated elements above go through the
         // helper for collections of named elements.
         parent = this.CheckPropertySave(parent, "Body", leftElement, rightElement, obj => obj.Body, information);

@@ -11,8 +11,8 @@ internal class InteractionUseDiffRule : AbstractDiffRule<IMyInteractionUse>
     public InteractionUseDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory) {
         // Arguments and ActualGates are flagged not relevant, unlike the return value and RefersTo
         // entries below.
-        AddPropertyDiff(nameof(IMyInteractionUse.Arguments), x => x.Arguments, isRelevant: false);
-        AddPropertyDiff(nameof(IMyInteractionUse.ActualGates), x => x.ActualGates, isRelevant: false);
+        AddPropertyDiff(nameof(IMyInteractionUse.Arguments), x => x.Arguments, preserveOrder: false);
+        AddPropertyDiff(nameof(IMyInteractionUse.ActualGates), x => x.ActualGates, preserveOrder: false);
         AddPropertyDiff(nameof(IMyInteractionUse.ReturnValue), x => x.ReturnValue);
         AddPropertyDiff(nameof(IMyInteractionUse.ReturnValueRecipient), x => x.ReturnValueRecipient);
         AddPropertyDiff(nameof(IMyInteractionUse.RefersTo), x => x.RefersTo);

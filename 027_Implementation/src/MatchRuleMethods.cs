@@ -20,9 +20,9 @@ internal class CollectionDiffRule<TMatchRuleParameter, TResult>(
 	{
 		var errorMessage = $"Error with property '{propertyIdentifier}' in rule '{typeof(TMatchRuleParameter).FullName}'. Value is null.";
 		this.logger.LogError(errorMessage);
-		informationEntries.Add(new InformationEntry(State: InformationState.Warning, Name, parent, errorMessage));
+		informationEntries.Add(new InformationEntry(state: InformationState.Warning, Name, parent, errorMessage));
 
-		return parent.AddProperty(propertyIdentifier, DiffState.DiffIsNotAvailable);
+		return parent.AddProperty(propertyIdentifier, DiffState.Unknown);
 	}
 
 	protected bool TryGetNonNull(IEnumerable<TResult>? value, out IEnumerable<TResult>? result)		
@@ -97,10 +97,10 @@ internal class CollectionDiffRule<TMatchRuleParameter, TResult>(
 		
 	if (HasChanges(left, right))
 	{
-		return parent.AddProperty(propertyIdentifier, DiffState.PropertiesAreChanged);
+		return parent.AddProperty(propertyIdentifier, DiffState.Modified);
 	}
 
-	return parent.AddProperty(propertyIdentifier, DiffState.Unchanged);
+	return parent.AddProperty(propertyIdentifier, DiffState.Unmodified);
   }
 	
   /// <summary>
@@ -160,16 +160,16 @@ internal class ModelObjectDiffRule<TMatchRuleParameter, TRuleParameter> : Collec
 	{
 		// Each nested diff starts from a fresh unchanged item with no properties, so its findings
 		// stay out of the parent entry.
-		var checkResult = rule.Diff(new DiffEntryItem(parent.Branch, parent.Element, DiffState.Unchanged, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty), left[identifier], right[identifier], informationEntries)!;
+		var checkResult = rule.Diff(new DiffEntryItem(parent.Branch, parent.Element, DiffState.Unmodified, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty), left[identifier], right[identifier], informationEntries)!;
 		// Properties marked not available are ignored; the first real change stops the loop and
 		// marks the whole list as modified.
-		if (checkResult.Properties.Any(a => a.Value != DiffState.DiffIsNotAvailable && a.Value != DiffState.Unchanged))
+		if (checkResult.Properties.Any(a => a.Value != DiffState.Unknown && a.Value != DiffState.Unmodified))
 		{
 			return parent.AddProperty(propertyIdentifier, DiffState.Modified);
 		}
 	}
 
-	return parent.AddProperty(propertyIdentifier, DiffState.Unchanged);
+	return parent.AddProperty(propertyIdentifier, DiffState.Unmodified);
   }
   
 };

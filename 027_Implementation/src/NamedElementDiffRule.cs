@@ -63,7 +63,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                 foreach (var taggedValue in (losing ?? winning).OwnedTaggedValues.Where(DiffPropertyOfInterest))
                 {
                     var propId = new PropertyIdentifier(taggedValue.Name, taggedValue.Id, PropertyType.Property);
-                    diffItem = diffItem.AddProperty(propId, losing == null ? DiffState.Add : DiffState.Remove);
+                    diffItem = diffItem.AddProperty(propId, losing == null ? DiffState.New : DiffState.Removed);
                 }
 
                 return diffItem;
@@ -89,7 +89,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                         var propId = new PropertyIdentifier(winningTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
                         // Every matched tag gets an entry: Diff if Value or Documentation differs,
                         // otherwise Identical.
-                        diffItem = diffItem.AddProperty(propId, losingTaggedValue.Value != winningTaggedValue.Value || losingTaggedValue.Documentation != winningTaggedValue.Documentation ? DiffState.Diff : DiffState.Identical);
+                        diffItem = diffItem.AddProperty(propId, losingTaggedValue.Value != winningTaggedValue.Value || losingTaggedValue.Documentation != winningTaggedValue.Documentation ? DiffState.Modified : DiffState.Identical);
                     }
 
                     losingHasNext = losingEnumerator.MoveNext();
@@ -100,7 +100,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                     if (losingTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
                     {
                         var propId = new PropertyIdentifier(losingTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
-                        diffItem = diffItem.AddProperty(propId, DiffState.Remove);
+                        diffItem = diffItem.AddProperty(propId, DiffState.Removed);
                     }
 
                     losingHasNext = losingEnumerator.MoveNext();
@@ -110,7 +110,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                     if (winningTaggedValue != null && DiffPropertyOfInterest(winningTaggedValue))
                     {
                         var propId = new PropertyIdentifier(winningTaggedValue.Name, winningTaggedValue.Id, PropertyType.Property);
-                        diffItem = diffItem.AddProperty(propId, DiffState.Add);
+                        diffItem = diffItem.AddProperty(propId, DiffState.New);
                     }
 
                     winningHasNext = winningEnumerator.MoveNext();
@@ -122,7 +122,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
             // Entries added before the exception stay in the returned item.
             const string msg = "Error with tagged value diff rule.";
             logger.LogWarning(e, msg);
-            errors.Add(new InformationEntry(InformationState.Failure, msg, diffItem, e));
+            errors.Add(new InformationEntry(InformationState.Error, msg, diffItem, e));
         }
 
         return diffItem;

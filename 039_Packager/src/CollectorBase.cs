@@ -4,25 +4,25 @@ using System.Linq;
 using AlraNex.Packager.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 
-internal sealed class ModelExportException : PackagerException
+internal sealed class ModelRepositoryException : PackagerException
 {
     internal IIntermediateRepository Repository { get; }
     internal IModelView ModelView { get; }
 
-    internal ModelExportException(IIntermediateRepository repository, IModelView model)
+    internal ModelRepositoryException(IIntermediateRepository repository, IModelView model)
     {
         Repository = repository;
         ModelView = model;
     }
 
-    internal ModelExportException(string message, IIntermediateRepository repository, IModelView model)
+    internal ModelRepositoryException(string message, IIntermediateRepository repository, IModelView model)
         : base(message)
     {
         Repository = repository;
         ModelView = model;
     }
 
-    internal ModelExportException(string message, Exception inner, IIntermediateRepository repository, IModelView model)
+    internal ModelRepositoryException(string message, Exception inner, IIntermediateRepository repository, IModelView model)
         : base(message, inner)
     {
         Repository = repository;

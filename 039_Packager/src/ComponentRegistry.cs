@@ -9,16 +9,16 @@ using AlraNex.Packager.Metadata;
 /// <summary>
 /// Stores all metadata individually. It contains multiple <see cref="ComponentMetadata"/>.
 /// </summary>
-internal class ComponentRegistry
+internal class ComponentSet
 {
     private Dictionary<string, ComponentMetadata> _items;
 
-    public ComponentRegistry()
+    public ComponentSet()
     {
         _items = new Dictionary<string, ComponentMetadata>();
     }
 
-    internal void SetModelPackage(PackageMetadata modelPackageMetadata)
+    internal void AddModelPackageMetadata(PackageMetadata modelPackageMetadata)
     {
         if(modelPackageMetadata == null){return;}
         
@@ -26,7 +26,7 @@ internal class ComponentRegistry
         component.ModelPackageMetadata = modelPackageMetadata;
     }
 
-    internal void SetBasePackage(PackageMetadata basePackageMetadata)
+    internal void AddBasePackageMetadata(PackageMetadata basePackageMetadata)
     {
         if(basePackageMetadata == null){return;}
         
@@ -43,7 +43,7 @@ internal class ComponentRegistry
     /// <summary> 
     /// Combined component metadata packages from base
     /// </summary>
-    internal IEnumerable<PackageMetadata> GetBasePackages()
+    internal IEnumerable<PackageMetadata> ListBasePackages()
     {
         // Components that hold only model or repository data are skipped.
         return _items.Select(item => item.Value.BasePackageMetadata)
@@ -54,7 +54,7 @@ internal class ComponentRegistry
     /// Each call adds another occurrence, while the primary package and path are overwritten, so
     /// the last call wins. Registering the same pair twice records it twice.
     /// </summary>
-    internal void SetRepositoryPackage(PackageMetadata repositoryPackageMetadata, RepositoryPath repositoryPath)
+    internal void AddRepositoryPackageMetadata(PackageMetadata repositoryPackageMetadata, RepositoryPath repositoryPath)
     {
         if (repositoryPackageMetadata != null)
         {
@@ -92,7 +92,7 @@ internal class ComponentRegistry
     /// <summary> 
     /// Combined component metadata packages from repository
     /// </summary>
-    internal IEnumerable<PackageMetadata> GetRepositoryPackages()
+    internal IEnumerable<PackageMetadata> ListRepositoryPackages()
     {
         // Packages marked Unreadable are left out, as well as components with no repository
         // package.
@@ -100,7 +100,7 @@ internal class ComponentRegistry
             repoPkg != null && !(repoPkg.Status.Equals(PackageMetadata.PackageStatus.Unreadable)));
     }
 
-    internal ComponentRegistry FilterByIds(IEnumerable<string> specifiedPackageGuids)
+    internal ComponentSet GetComponentsForIds(IEnumerable<string> specifiedPackageGuids)
     {
         return CreateRegistry(SelectByIds(specifiedPackageGuids));
     }
@@ -117,13 +117,13 @@ internal class ComponentRegistry
     /// </summary>
     internal ComponentMetadata GetComponent(PackageMetadata packageMetadata)
     {
-        return packageMetadata is null ? null : GetOrAddComponent(packageMetadata.Guid);
+        return packageMetadata is null ? null : GetComponent(packageMetadata.Guid);
     }
 
     /// <summary>
     /// Creates the component on first use, so every lookup adds an entry and HasAny turns true.
     /// </summary>
-    internal ComponentMetadata GetOrAddComponent(string guid)
+    internal ComponentMetadata GetComponent(string guid)
     {
         if (!_items.ContainsKey(guid))
         {
@@ -133,12 +133,12 @@ internal class ComponentRegistry
         return _items[guid];
     }
 
-    internal IEnumerable<ComponentMetadata> GetAllComponents()
+    internal IEnumerable<ComponentMetadata> GetComponents()
     {
         return _items.Values;
     }
 
-    internal ComponentRegistry Filter(Func<ComponentMetadata, bool> condition)
+    internal ComponentSet Filter(Func<ComponentMetadata, bool> condition)
     {
         var components = _items.Values.Where(condition);
         return CreateRegistry(components);
@@ -148,13 +148,13 @@ internal class ComponentRegistry
     /// Rebuilds the registry through the setters in model, base, repository order, so the base rule
     /// sees the model first. The copy shares the metadata objects with this registry.
     /// </summary>
-    private ComponentRegistry CreateRegistry(IEnumerable<ComponentMetadata> components)
+    private ComponentSet CreateRegistry(IEnumerable<ComponentMetadata> components)
     {
-        var filteredCollection = new ComponentRegistry();
+        var filteredCollection = new ComponentSet();
         foreach (var component in components)
         {
-            filteredCollection.SetModelPackage(component.ModelPackageMetadata);
-            filteredCollection.SetBasePackage(component.BasePackageMetadata);
+            filteredCollection.AddModelPackageMetadata(component.ModelPackageMetadata);
+            filteredCollection.AddBasePackageMetadata(component.BasePackageMetadata);
             // SetModelPackage and SetBasePackage already keyed the component by guid; a repository
             // package under another guid would go to a separate entry.
             filteredCollection.SetRepositoryData(component.RepositoryPackageMetadata, component.RepositoryPath, component.RepositoryOccurrences);
@@ -163,12 +163,12 @@ internal class ComponentRegistry
         return filteredCollection;
     }
 
-    internal bool HasAny()
+    internal bool AnyComponentsStored()
     {
         return _items.Any();
     }
 
-    public string ToLogText()
+    public string Describe()
     {
         var sb = new StringBuilder();
         sb.AppendLine("Combined Metadata content:");

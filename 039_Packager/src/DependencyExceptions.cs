@@ -4,7 +4,7 @@ using AlraNex.Packager;
 using AlraNex.Packager.Exceptions;
 using AlraNex.Packager.Metadata;
 
-internal sealed class DependencyResult : NamedPackagerException
+internal sealed class InvalidPackageMetadataException : NamedPackagerException
 {
     /// <summary>
     /// Hides the base string Name with the dependency list; through the base type Name still
@@ -12,24 +12,24 @@ internal sealed class DependencyResult : NamedPackagerException
     /// </summary>
     internal new IEnumerable<PackageDependency> Name { get; private set; }
 
-    internal DependencyKind Kind { get; private set; }
+    internal eInvalidity Kind { get; private set; }
 
-    internal DependencyResult(string name, DependencyKind kind, IEnumerable<PackageDependency> dependencies) : base(name)
+    internal InvalidPackageMetadataException(string name, eInvalidity kind, IEnumerable<PackageDependency> dependencies) : base(name)
     {
         Name = dependencies;
         Kind = kind;
     }
 
-    internal enum DependencyKind
+    internal enum eInvalidity
     {
-        First = 0,
-        Second = 1,
-        Third = 2,
-        Fourth = 3,
+        EmptyTarget = 0,
+        EmptySource = 1,
+        InvalidRule = 2,
+        IllegalMetadata = 3,
     }
 }
 
-internal sealed class PackageMetadataBundle : NamedPackagerException
+internal sealed class PackageNotInstalledException : NamedPackagerException
 {
     private readonly PackageMetadata[] packages;
 
@@ -38,7 +38,7 @@ internal sealed class PackageMetadataBundle : NamedPackagerException
     /// </summary>
     internal new PackageMetadata[] Name => this.packages;
 
-    internal PackageMetadataBundle(string name, PackageMetadata[] packages) : base(name)
+    internal PackageNotInstalledException(string name, PackageMetadata[] packages) : base(name)
     {
         this.packages = packages;
     }

@@ -30,7 +30,9 @@ internal partial class DependencyIndex
     private static bool IsUseCaseOrBehavior(IReadOnlyIntermediateObject intermediateObject)
     {
         var umlType = intermediateObject.MetaInfo.GetUmlType();
-        return umlType is AllUmlTypes.UseCase or AllUmlTypes.Behavior;
+        // AllUmlTypes has no abstract Behavior: its concrete kinds are listed.
+        return umlType is AllUmlTypes.UseCase or AllUmlTypes.Activity or AllUmlTypes.StateMachine or AllUmlTypes.ProtocolStateMachine
+            or AllUmlTypes.Interaction or AllUmlTypes.OpaqueBehavior or AllUmlTypes.FunctionBehavior;
     }
 
     /// <summary>
@@ -100,6 +102,14 @@ internal partial class DependencyIndex
     internal Dictionary<Identifier, HashSet<IntermediateReference>> GetReferencesByTarget(Identifier intermediateObjectIdentifier)
     {
         return GetExternalReferences(intermediateObjectIdentifier, new HashSet<Identifier>(_model.GetAllIdentifiers(intermediateObjectIdentifier)));
+    }
+
+    /// <summary>
+    /// References from the given identifiers to elements outside them, grouped by the target's submodel root.
+    /// </summary>
+    private Dictionary<Identifier, HashSet<IntermediateReference>> GetExternalReferences(Identifier intermediateObjectIdentifier, HashSet<Identifier> allIdentifiers)
+    {
+        return GetReferences(allIdentifiers, id => _model.GetOutReferences(id), reference => reference.Target);
     }
 
     internal IEnumerable<Identifier> GetGroupMembers(Identifier intermediateObjectIdentifier)

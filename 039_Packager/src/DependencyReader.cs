@@ -18,7 +18,7 @@ internal sealed class DependencyReader
 		List<PackageDependency> list = new List<PackageDependency>();
 		// Only classes carrying the dependency stereotype count; the match is ordinal and
 		// case-sensitive.
-		IEnumerable<IMyClass> enumerable = ownerPkg.OwnedElements.Where((IMyNamedElement myElement) => myElement.HasStereotype("MPMS Dependency", StringComparison.Ordinal)).OfType<IMyClass>();
+		IEnumerable<IMyClass> enumerable = ownerPkg.OwnedElements.OfType<IMyNamedElement>().Where((IMyNamedElement myElement) => myElement.HasStereotype("MPMS Dependency", StringComparison.Ordinal)).OfType<IMyClass>();
 		foreach (IMyClass depClass in enumerable)
 		{
 			PackageDependency packageDependency = CreateDependency(depClass, pkgGuid);

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MelteBex.WeltaTro.Contracts;
 
-internal sealed class IntermediateReferenceMap : NamedPackagerException
+internal sealed class PackageValidationException : NamedPackagerException
 {
     /// <summary>
     /// Hides the base string Name; code that reaches this object through the base type still reads
@@ -9,7 +9,7 @@ internal sealed class IntermediateReferenceMap : NamedPackagerException
     /// </summary>
     internal new IEnumerable<KeyValuePair<Identifier, HashSet<IntermediateReference>>> Name { get; private set; }
 
-    internal IntermediateReferenceMap(string path, IEnumerable<KeyValuePair<Identifier, HashSet<IntermediateReference>>> cyclicDependency) : base(path)
+    internal PackageValidationException(string path, IEnumerable<KeyValuePair<Identifier, HashSet<IntermediateReference>>> cyclicDependency) : base(path)
     {
         Name = cyclicDependency;
     }

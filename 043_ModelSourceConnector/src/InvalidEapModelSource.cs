@@ -19,7 +19,7 @@ internal class InvalidEapModelSource : ModelSourceBase
     ModelSourceInfo.VisibleInUI = false;
     // The failure is reported through this result and through CanEstablishConnection, not through
     // ValidateConnection.
-    ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.Exception;
+    ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.EapxNoLongerSupported;
     ModelSourceInfo.ModelSourceFlag = ModelSources.Unknown;
   }
 

@@ -18,7 +18,7 @@ internal class InvalidModelSource : ModelSourceBase
     ModelSourceInfo.TypeDescription = "Invalid Model";
     ModelSourceInfo.VisibleInUI = false;
     // Both flags are set together, so checks for either reason see this source as failing.
-    ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.NotAllowed | ModelSourceValidationResult.ConnectionNotEstablishable;
+    ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.UnknownModelType;
     ModelSourceInfo.ModelSourceFlag = ModelSources.Unknown;
   }
 

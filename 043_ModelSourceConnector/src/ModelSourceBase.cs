@@ -47,7 +47,7 @@ internal abstract class ModelSourceBase : IModelSourceValidator
         ModelSourceInfo.ConnectionDetails = connectionDetails;
         // A result other than Unknown is kept as it is. A second call with another string updates
         // the details but does not re-evaluate them, and skips the cloud check too.
-        if (ModelSourceInfo.ModelSourceValidationResult != ModelSourceValidationResult.Unknown)
+        if (ModelSourceInfo.ModelSourceValidationResult != ModelSourceValidationResult.Success)
         {
             return;
         }
@@ -57,11 +57,11 @@ internal abstract class ModelSourceBase : IModelSourceValidator
             // string gets ErrorInvalidConnectionString.
             if (connectionDetails.IsFile && !connectionDetails.FileExists)
             {
-                ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.ErrorFileNoExit;
+                ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.FileDoesNotExist;
             }
             else
             {
-                ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.ErrorInvalidConnectionString;
+                ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.InvalidConnectionString;
             }
         }
 
@@ -69,7 +69,7 @@ internal abstract class ModelSourceBase : IModelSourceValidator
         // above.
         if (connectionDetails.IsCloud)
         {
-            ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.SourceIsCloud;
+            ModelSourceInfo.ModelSourceValidationResult = ModelSourceValidationResult.CloudConnectionNotAllowed;
         }
     }
 

@@ -35,8 +35,8 @@ internal static class ModelSourceHelpers
 
         return connectionInfo.IsFile
             && !connectionInfo.IsDatabase
-            && (connectionInfo.EaFileType == EaFileType.ServerEap64 ||
-                connectionInfo.EaFileType == EaFileType.ServerEapx64);
+            && (connectionInfo.EaFileType == EaFileType.Qea ||
+                connectionInfo.EaFileType == EaFileType.Qeax);
     }
 
     /// <summary>

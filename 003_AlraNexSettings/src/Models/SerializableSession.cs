@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
-using AlraNex.Backend.DataContracts.Exports;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.ModelSourceConnector.Contract;
 
@@ -62,20 +61,20 @@ namespace AlraNex.Settings.Models
             {
                 Alias = session.Base.Alias,
                 ConnectionString = session.Base.ConnectionString,
-                ModelType = session.Base.ModelSchema
+                ModelType = session.Base.Type.Id
             };
             // A takes Theirs and B takes Mine; each ModelSchema is stored as ModelType.
             A = new Config()
             {
                 Alias = session.Theirs.Alias,
                 ConnectionString = session.Theirs.ConnectionString,
-                ModelType = session.Theirs.ModelSchema
+                ModelType = session.Theirs.Type.Id
             };
             B = new Config()
             {
                 Alias = session.Mine.Alias,
                 ConnectionString = session.Mine.ConnectionString,
-                ModelType = session.Mine.ModelSchema
+                ModelType = session.Mine.Type.Id
             };
             IsThreeWaySession = session.IsThreeWaySession;
         }

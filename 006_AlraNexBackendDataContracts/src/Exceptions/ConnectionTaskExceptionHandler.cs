@@ -108,7 +108,7 @@ namespace AlraNex.Backend.DataContracts.Exceptions
         {
             try
             {
-                var connectionInfo = EaDbConnectionProvider.ResolveConnectionString(connectionString, modelReadOnly: true);
+                var connectionInfo = EaDbConnectionProvider.ResolveConnectionString(connectionString, true);
                 // Only file-based models can be LFS pointers.
                 if (!connectionInfo.IsFile)
                 {

@@ -2,7 +2,6 @@ using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Result;
 using MelteBex.WeltaTro.Contracts;
 
 namespace AlraNex.Backend.DataContracts.Interfaces;

@@ -9,7 +9,20 @@ namespace AlraNex.Backend.DataContracts.Models
 		Diff,
 		AutoMerge,
 		VisualMerge,
-		CherryPickMerge
+		CherryPickMerge,
+		ExpGit,
+		DetectConflicts,
+		/// <summary>No mode given: the session dialog is shown.</summary>
+		Unknown,
+		// Names the desktop start (069, 061), the backend (022) and the UI (070, 064) use.
+		None = Unknown,
+		GUI = Regular,
+		StartDiffWithOptionalConfig = Diff,
+		Compare = Diff,
+		MergeAutoNoGui = AutoMerge,
+		Merge = AutoMerge,
+		MergeVisualGui = VisualMerge,
+		MergeCherryPickGui = CherryPickMerge
 	}
 
 	public enum SessionState
@@ -28,7 +41,23 @@ namespace AlraNex.Backend.DataContracts.Models
 		MergeRunning = 8,
 		MergeFinished,
 		OutputFileDownloaded,
-		Error = 1024
+		SessionDestroyed,
+		Error = 1024,
+		// Names the backend (022 UserSessionManager, SessionHelper) and the UI (070) use; the UI
+		// tests ranges (loading: Validating up to Loaded; loaded: Loaded up to Cleanup/DiagnosticsDone).
+		ModelLoading = LoadingModels,
+		Validating = LoadingModels,
+		WaitingForDiffAlgorithm = DiffRunning,
+		WaitingForPreMergeAlgorithm = PreMergeRunning,
+		WaitingForConflictsToCompute = TreeCaching,
+		ConflictsResolution = DiffFinished,
+		Loaded = DiffFinished,
+		ValidatingConflicts = ValidationRunning,
+		WaitingForMergeAlgorithm = MergeRunning,
+		OutputFileReady = MergeFinished,
+		SessionComplete = OutputFileDownloaded,
+		Cleanup = SessionDestroyed,
+		DiagnosticsDone = SessionDestroyed
 	}
 
 	public enum VersionControlSystem
@@ -59,6 +88,9 @@ namespace AlraNex.Backend.DataContracts.Models
 		Any = 0,
 		Desktop = 1,
 		Web = 2,
-		Automation = 4
+		Automation = 4,
+		Enterprise = 8,
+		/// <summary>The desktop start (069) names the desktop edition so.</summary>
+		DesktopFull = Desktop
 	}
 }

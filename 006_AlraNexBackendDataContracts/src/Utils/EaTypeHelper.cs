@@ -41,7 +41,7 @@ namespace AlraNex.Backend.DataContracts.Utils
         {
             if (element == null)
             {
-                return AllUmlTypes.UmlUnknown;
+                return AllUmlTypes.Unknown;
             }
 
             // Reads the type without remapping. A null element gives UmlUnknown.

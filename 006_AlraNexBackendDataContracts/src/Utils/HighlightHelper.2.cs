@@ -3,7 +3,7 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 
 namespace AlraNex.Backend.DataContracts.Utils;
 
-using Utils = AlraNex.DiffAndMerge.DataContracts.Utils.Utils;
+using Utils = AlraNex.DiffAndMerge.DataContracts.Utils;
 
 public static class HighlightHelper
 {

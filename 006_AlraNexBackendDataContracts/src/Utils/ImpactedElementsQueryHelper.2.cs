@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using AlraNex.DiffAndMerge.DataContracts;
 using System.Linq.Expressions;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Properties;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 
 namespace AlraNex.Backend.DataContracts.Utils

@@ -245,6 +245,9 @@ public static class Utils
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static bool HasFlagFast(this DiffState diffState, DiffState flag) => (diffState & flag) == flag;
 
+    /// <inheritdoc cref="HasFlagFast(DiffState, DiffState)"/>
+    public static bool HasState(this DiffState diffState, DiffState flag) => (diffState & flag) == flag;
+
     /// <summary>True when the state shares at least one flag with <paramref name="states"/>.</summary>
     public static bool IsOneOf(this DiffState diffState, DiffState states) => (diffState & states) != 0;
 

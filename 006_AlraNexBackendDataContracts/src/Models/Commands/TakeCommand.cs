@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.DataContracts.Models.Commands

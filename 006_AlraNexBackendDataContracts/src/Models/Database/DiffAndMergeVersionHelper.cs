@@ -1,4 +1,5 @@
 using System;
+using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.DataContracts.Models.Database

@@ -127,7 +127,7 @@ public abstract class ChangeVmBase
         if (branch != Branch.Base
             && mergeEntry.DiffState[branch] == DiffState.Unmodified
             && mergeEntry.IsBranchModified(branch))
-            return DiffState.LayoutModification;
+            return DiffState.Modified; // 055 has no LayoutModification state
 
         return mergeEntry.DiffState[branch];
     }

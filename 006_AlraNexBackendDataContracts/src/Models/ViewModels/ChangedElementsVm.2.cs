@@ -7,7 +7,6 @@ using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Factory;
@@ -20,7 +19,7 @@ using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
 using MelteBex.WeltaTro.Facade.MyUml;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using DiffUtils = AlraNex.DiffAndMerge.DataContracts.Utils.Utils;
+using DiffUtils = AlraNex.DiffAndMerge.DataContracts.Utils;
 
 namespace AlraNex.Backend.DataContracts.Models.ViewModels
 {

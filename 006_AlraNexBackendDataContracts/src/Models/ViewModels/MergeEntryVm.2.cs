@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 
 namespace AlraNex.Backend.DataContracts.Models.ViewModels;
 

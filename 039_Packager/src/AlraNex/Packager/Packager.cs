@@ -47,6 +47,7 @@ namespace AlraNex.Packager
 		private readonly Microsoft.Extensions.Logging.ILogger Logger;
 		private readonly ILoggerFactory LoggerFactory;
 		private readonly IAllowedModelSourceResolver ModelSourceResolver;
+		private readonly AlraNex.Backend.DataContracts.Interfaces.IModelLoading ModelLoading;
 		private ConnectionInfo ModelConnectionInfo;
 		private string ModelConnectionString;
 		private ModelData ModelData;
@@ -117,6 +118,20 @@ namespace AlraNex.Packager
 			ModelSourceResolver = serviceProvider.GetRequiredService<IAllowedModelSourceResolver>();
 			LoggerFactory = serviceProvider.GetRequiredService<ILoggerFactory>();
 			Logger = LoggerFactory.CreateLogger<Packager>();
+			this.injectedRepository = repository;
+			ModelLoading = new WeltaTroFactoryHelper(ModelSourceResolver, LoggerFactory);
+
+			SetModelConnection(connectionString, repository);
+		}
+
+		/// <summary>
+		/// As the add-in backend (065) creates it: the model is loaded and saved through modelLoading.
+		/// </summary>
+		public Packager(ILoggerFactory loggerFactory, string connectionString, AlraNex.Backend.DataContracts.Interfaces.IModelLoading modelLoading, IIntermediateRepository repository)
+		{
+			LoggerFactory = loggerFactory;
+			Logger = LoggerFactory.CreateLogger<Packager>();
+			ModelLoading = modelLoading;
 			this.injectedRepository = repository;
 
 			SetModelConnection(connectionString, repository);
@@ -410,7 +425,7 @@ namespace AlraNex.Packager
 		{
 			var hasLogged0 = false;
 			ModelData modelData = null;
-			var connectionHelper = new WeltaTroFactoryHelper(ModelSourceResolver, LoggerFactory);
+			var connectionHelper = ModelLoading;
 
 			// Log the number of save steps once
 			SaveProgressHandler progressHandler = (_, _, maxSteps) =>
@@ -425,8 +440,8 @@ namespace AlraNex.Packager
 			{
 				// This opens the model exclusively and applies the in-memory changes on top of
 				// LastLoadedRevisionId, the revision the data was last read or saved at.
-				modelData = connectionHelper.UpdateUmlFactory(ModelData, LastLoadedRevisionId, ModelConnectionString,
-					ConnectionMode.Exclusive);
+				modelData = connectionHelper.UpdateFactory(ModelData, LastLoadedRevisionId, ModelConnectionString,
+					ConnectionMode.ReadWrite);
 
 				var saveOptions = new SaveOptions { OnSaveProgress = progressHandler };
 
@@ -442,8 +457,8 @@ namespace AlraNex.Packager
 			{
 				// writing failed, restore data
 				Logger.LogWarning(ex, "Overflow exception when writing, undoing changes to the model...");
-				var modelDataForRestore = connectionHelper.GetUmlFacadeFactory(ModelConnectionString, null,
-					ReadOptions.Default, ConnectionMode.Exclusive, injectedRepository);
+				var modelDataForRestore = connectionHelper.GetFactory(ModelConnectionString,
+					ConnectionMode.ReadWrite, injectedRepository);
 				try
 				{
 					modelDataForRestore.Repository.Save(modelDataForRestore.BaseId, modelData.BaseId,
@@ -550,15 +565,15 @@ namespace AlraNex.Packager
 				info.ExistsInModel = !componentIsReadOnly;
 				if (!(this.IsToBeAdded(package) || this.IsToBeUpdated(package)) && !componentIsReadOnly)
 				{
-					info.DiffState = DiffState.Unchanged;
+					info.DiffState = DiffState.Unmodified;
 				}
 				else if (componentIsReadOnly)
 				{
-					info.DiffState = DiffState.WouldBeCreated;
+					info.DiffState = DiffState.New;
 				}
 				else
 				{
-					info.DiffState = DiffState.WouldBeUpdated;
+					info.DiffState = DiffState.Modified;
 				}
 
 				if (info.ExistsInModel)
@@ -1449,7 +1464,7 @@ namespace AlraNex.Packager
 		{
 			this.ModelConnectionString = connectionString;
 			this.ModelConnectionInfo =
-				EaDbConnectionProvider.ResolveConnectionString(this.ModelConnectionString, createEAFileIfMissing: false);
+				EaDbConnectionProvider.ResolveConnectionString(this.ModelConnectionString);
 			if (this.ModelConnectionInfo.IsCloud)
 			{
 				throw new ArgumentException("Connections to cloud server are not supported.", "Packager");
@@ -1482,7 +1497,7 @@ namespace AlraNex.Packager
 		{
 			// This reads the model over a read-only connection that is closed right after
 			// initialization. Later writes open their own exclusive connection in Save.
-			this.ModelData = new WeltaTroFactoryHelper(this.ModelSourceResolver, this.LoggerFactory).GetUmlFacadeFactory(this.ModelConnectionString, null, ReadOptions.Default, ConnectionMode.ReadOnly, injectedRepository);
+			this.ModelData = this.ModelLoading.GetFactory(this.ModelConnectionString, ConnectionMode.ReadOnly, injectedRepository);
 
 			this.Repository = new ModelRepository(this.LoggerFactory, this.ModelData.Repository, this.ModelData.WeltaTroFacade,
 				this.MpmsRepositoryConfiguration);

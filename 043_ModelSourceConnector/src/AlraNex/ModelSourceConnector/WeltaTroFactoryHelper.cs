@@ -1,4 +1,5 @@
 using Microsoft.Extensions.Logging;
+using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
 using AlraNex.ModelSourceConnector.Contract;
@@ -18,7 +19,7 @@ namespace AlraNex.ModelSourceConnector;
 /// He supports all valid connection strings that works with Alranex!
 /// <para>If you want to get the model's <see cref="ModelSourceInfo"/> use  <see cref="ModelSourceFactory"/> class</para>
 /// </summary>
-public sealed class WeltaTroFactoryHelper : IDisposable
+public sealed class WeltaTroFactoryHelper : IDisposable, IModelLoading
 {
     private readonly ILogger _logger;
     private readonly ILoggerFactory _loggerFactory;
@@ -194,6 +195,12 @@ public sealed class WeltaTroFactoryHelper : IDisposable
             throw;
         }
     }
+
+    ModelData IModelLoading.GetFactory(string connectionString, ConnectionMode mode, IIntermediateRepository repository)
+        => GetUmlFacadeFactory(connectionString, null, ReadOptions.Default, mode, repository);
+
+    ModelData IModelLoading.UpdateFactory(ModelData readModelData, ObjectId readObjectId, string connectionString, ConnectionMode mode)
+        => UpdateUmlFactory(readModelData, readObjectId, connectionString, mode);
 
     /// <summary>
     /// clears and sets the Original to null 

@@ -3,13 +3,8 @@ using System.Linq;
 using System.Reflection;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
-using AlraNex.DiffAndMerge.DataContracts.Filtering;
-using AlraNex.DiffAndMerge.DataContracts.ListComparer;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
-using AlraNex.DiffAndMerge.DataContracts.Options;
-using AlraNex.DiffAndMerge.DataContracts.Reporting;
-using AlraNex.DiffAndMerge.DataContracts.Settings;
 using Microsoft.Extensions.Logging;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
@@ -44,7 +39,7 @@ public static class BulkMerger
         HashSet<Identifier>
             mergedObjects = new HashSet<Identifier>();
 
-        MelteBex.WeltaTro.Facade.IWeltaTroFacade outputLayer = modelData[Branch.OutputLayer].WeltaTroFacade;
+        MelteBex.WeltaTro.Facade.IWeltaTroFacade outputLayer = modelData[Branch.Output].WeltaTroFacade;
 
         foreach (MergeEntry mergeEntry in entries.Where(e => !notMergedElements.Contains(e.Guid)))
         {
@@ -169,13 +164,13 @@ public static class BulkMerger
             MergeState resultingMergeState = propertyMergeEntry.ResultingMergeState;
 
             // Global defers to the entry-wide merge choice.
-            if(resultingMergeState == MergeState.Global)
+            if(resultingMergeState == MergeState.Unknown)
                 resultingMergeState = mergeEntry.GetGlobalMergeInfo();
             switch (resultingMergeState)
             {
-                case MergeState.UseParallel:
-                case MergeState.UseLeft:
-                case MergeState.UseRight:
+                case MergeState.UseBoth:
+                case MergeState.UseA:
+                case MergeState.UseB:
                     {
                         IIntermediateObject column = modelData[resultingMergeState.CorrespondingBranch()].WeltaTroFacade.ModelView.GetObject(mergeEntry.Guid);
                         switch (propertyMergeEntry.Id.Type)
@@ -213,9 +208,9 @@ public static class BulkMerger
                         }
                         break;
                     }
-                case MergeState.UseCustom:
-                case MergeState.UseOriginal:
-                case MergeState.UseUserDefined:
+                case MergeState.UserSupplied:
+                case MergeState.UseAB:
+                case MergeState.UseBA:
                     {
                         switch (propertyMergeEntry.Id.Type)
                         {

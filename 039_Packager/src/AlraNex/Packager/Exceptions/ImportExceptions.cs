@@ -58,11 +58,11 @@ internal sealed class PackageReadException : PackagerException
 /// <summary>
 /// Exception for a package file that is missing.
 /// </summary>
-internal sealed class MissingPackageFileException : PackagerException
+internal sealed class PackageSpecNotFoundException : PackagerException
 {
     private readonly FileInfo file;
 
-    internal MissingPackageFileException(FileInfo file)
+    internal PackageSpecNotFoundException(FileInfo file)
     {
         this.file = file;
     }

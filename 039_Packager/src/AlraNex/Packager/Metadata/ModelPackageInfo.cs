@@ -20,6 +20,7 @@ namespace AlraNex.Packager.Metadata
 		[DataMember]
 		private readonly ImmutableSortedSet<IdentifierObjectIdPair> _packagePairs;
 
+		internal IEnumerable<KeyValuePair<Identifier, ObjectId>> EaPackageAttributeVersions => KeyValuePairs;
 		internal IEnumerable<KeyValuePair<Identifier, ObjectId>> KeyValuePairs => _packagePairs.Select(kvp => new KeyValuePair<Identifier, ObjectId>(kvp.Identifier, kvp.ObjectId));
 
 		public bool Equals(ModelPackageInfo other)
@@ -68,12 +69,12 @@ namespace AlraNex.Packager.Metadata
 
 		public static bool operator ==(ModelPackageInfo left, ModelPackageInfo right)
 		{
-			return System.Equals(left, right);
+			return object.Equals(left, right);
 		}
 
 		public static bool operator !=(ModelPackageInfo left, ModelPackageInfo right)
 		{
-			return !System.Equals(left, right);
+			return !object.Equals(left, right);
 		}
 
 		internal ModelPackageInfo()

@@ -3,7 +3,7 @@ using AlraNex.Packager.Repositories.Model;
 using MelteBex.DataModels.MyUml.Factory;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
-using MelteBex.WeltaTro.Facades;
+using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ namespace AlraNex.Packager.Spec
 
 		private static readonly string DefaultSpecStoreGuid = "{5BEEF931-53C8-4FE3-A607-71FACADE381B}";
 
-		public static ModelSpecs GetOrCreate(ILoggerFactory loggerFactory, IWeltaTroFactory factory, string defaultName, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static ModelSpecs GetOrCreate(ILoggerFactory loggerFactory, IWeltaTroFacade factory, string defaultName, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
 			return GetOrCreate(loggerFactory, factory, DefaultSpecStoreGuid, defaultName, namingStrategy);
 		}
@@ -29,9 +29,9 @@ namespace AlraNex.Packager.Spec
 		/// Returns null when the GUID is taken by an element that is not a package, or the wrapper
 		/// is invalid.
 		/// </summary>
-		public static ModelSpecs GetOrCreate(ILoggerFactory loggerFactory, IWeltaTroFactory factory, string specStoreGuid, string defaultName, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static ModelSpecs GetOrCreate(ILoggerFactory loggerFactory, IWeltaTroFacade factory, string specStoreGuid, string defaultName, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
-			IModelObject modelObject = factory.GetModelObjectByGuid(specStoreGuid);
+			var modelObject = factory.GetModelObject(specStoreGuid);
 			if (modelObject == null)
 			{
 				// The store is created as a root model named after defaultName only when nothing
@@ -54,7 +54,7 @@ namespace AlraNex.Packager.Spec
 			return modelSpecs;
 		}
 
-		public static ModelSpecs Get(ILoggerFactory loggerFactory, IWeltaTroFactory factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static ModelSpecs Get(ILoggerFactory loggerFactory, IWeltaTroFacade factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
 			return Get(loggerFactory, factory, DefaultSpecStoreGuid, namingStrategy);
 		}
@@ -63,9 +63,9 @@ namespace AlraNex.Packager.Spec
 		/// Unlike GetOrCreate, never creates the store; a missing or non-package element yields
 		/// null without logging.
 		/// </summary>
-		public static ModelSpecs Get(ILoggerFactory loggerFactory, IWeltaTroFactory factory, string specStoreGuid, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static ModelSpecs Get(ILoggerFactory loggerFactory, IWeltaTroFacade factory, string specStoreGuid, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
-			if (!(factory.GetModelObjectByGuid(specStoreGuid) is IMyPackage element))
+			if (!(factory.GetModelObject(specStoreGuid) is IMyPackage element))
 			{
 				return null;
 			}
@@ -77,7 +77,7 @@ namespace AlraNex.Packager.Spec
 			return modelSpecs;
 		}
 
-		public ModelSpecs(ILoggerFactory loggerFactory, IMyPackage container, IWeltaTroFactory factory, SpecNamingStrategy namingStrategy)
+		public ModelSpecs(ILoggerFactory loggerFactory, IMyPackage container, IWeltaTroFacade factory, SpecNamingStrategy namingStrategy)
 			: base(loggerFactory, container, factory)
 		{
 			this.namingStrategy = namingStrategy;
@@ -89,7 +89,7 @@ namespace AlraNex.Packager.Spec
 		/// </summary>
 		public PackageSpec CreatePackage(string packageGuid)
 		{
-			PackageSpec packageSpec = PackageSpec.Create(loggerFactory, Factory, ModelPackage.Guid, packageGuid, namingStrategy);
+			PackageSpec packageSpec = PackageSpec.Create(loggerFactory, Factory, ModelPackage.Identifier.Id, packageGuid, namingStrategy);
 			packageSpec.SetName(packageGuid);
 			return packageSpec;
 		}
@@ -133,7 +133,7 @@ namespace AlraNex.Packager.Spec
 				}
 				else
 				{
-					LoggerExtensions.LogWarning(logger, $"Unknown element under specs found: {element.Name} ({element.Guid}). Ignoring");
+					LoggerExtensions.LogWarning(logger, $"Unknown element under specs found: {element.Name} ({element.Identifier.Id}). Ignoring");
 				}
 			}
 			return list;

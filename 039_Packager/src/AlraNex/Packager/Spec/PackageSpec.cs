@@ -5,7 +5,7 @@ using AlraNex.Packager.Spec.Serializer;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Facades;
+using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace AlraNex.Packager.Spec
 	{
 		private readonly SpecNamingStrategy namingStrategy;
 
-		public static PackageSpec Get(ILoggerFactory loggerFactory, IWeltaTroFactory factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static PackageSpec Get(ILoggerFactory loggerFactory, IWeltaTroFacade factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
 			ILogger<PackageSpec> logger = loggerFactory.CreateLogger<PackageSpec>();
 			// Looks one level below the roots first, then at the roots; SingleOrDefault throws if
@@ -41,7 +41,7 @@ namespace AlraNex.Packager.Spec
 						logger.LogTrace("Candidates where:");
 						foreach (IMyNamedElement item in enumerable)
 						{
-							logger.LogTrace($"- {item.Guid} {item.Name}");
+							logger.LogTrace($"- {item.Identifier.Id} {item.Name}");
 						}
 					}
 					return null;
@@ -55,7 +55,7 @@ namespace AlraNex.Packager.Spec
 			return packageSpec;
 		}
 
-		public static PackageSpec Create(ILoggerFactory loggerFactory, IWeltaTroFactory factory, string ownerGuid, string proposedPackageGuid, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public static PackageSpec Create(ILoggerFactory loggerFactory, IWeltaTroFacade factory, string ownerGuid, string proposedPackageGuid, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 		{
 			// The spec package GUID is derived from the proposed package GUID, so the same input
 			// gives the same element GUID.
@@ -66,7 +66,7 @@ namespace AlraNex.Packager.Spec
 			return new PackageSpec(loggerFactory, myPackage, factory, namingStrategy);
 		}
 
-		public PackageSpec(ILoggerFactory loggerFactory, IMyPackage element, IWeltaTroFactory factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
+		public PackageSpec(ILoggerFactory loggerFactory, IMyPackage element, IWeltaTroFacade factory, SpecNamingStrategy namingStrategy = SpecNamingStrategy.NameAndGuid)
 			: base(loggerFactory, element, factory)
 		{
 			this.namingStrategy = namingStrategy;
@@ -179,7 +179,7 @@ namespace AlraNex.Packager.Spec
 			// materialized once.
 			if (!enumerable.Any())
 			{
-				enumerable = m.b(ModelPackage).ToArray();
+				enumerable = PackageExtensions.GetLinkedDependencies(ModelPackage).ToArray();
 			}
 			return enumerable;
 		}

@@ -1,5 +1,5 @@
 using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.WeltaTro.Facades;
+using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace AlraNex.Packager.Spec
 
 		protected ILoggerFactory loggerFactory;
 
-		protected readonly IWeltaTroFactory Factory;
+		protected readonly IWeltaTroFacade Factory;
 
 		public readonly IMyPackage ModelPackage;
 
@@ -37,7 +37,7 @@ namespace AlraNex.Packager.Spec
 			}
 		}
 
-		protected SpecBase(ILoggerFactory loggerFactory, IMyPackage element, IWeltaTroFactory factory)
+		protected SpecBase(ILoggerFactory loggerFactory, IMyPackage element, IWeltaTroFacade factory)
 		{
 			logger = loggerFactory.CreateLogger<SpecBase>();
 			this.loggerFactory = loggerFactory;
@@ -47,7 +47,7 @@ namespace AlraNex.Packager.Spec
 			// keeps them as its own tagged values.
 			if (element.Owner == null)
 			{
-				SettingsElement = element.OwnedElements.FirstOrDefault((IMyNamedElement m) => m.HasStereotype("MPMS Configuration", StringComparison.Ordinal));
+				SettingsElement = element.OwnedElements.OfType<IMyNamedElement>().FirstOrDefault((IMyNamedElement m) => m.HasStereotype("MPMS Configuration", StringComparison.Ordinal));
 			}
 			else
 			{
@@ -79,7 +79,7 @@ namespace AlraNex.Packager.Spec
 			// write.
 			if (SettingsElement == null)
 			{
-				SettingsElement = Factory.CreateNewModelObject<IMyPackage>(ModelPackage.Guid);
+				SettingsElement = Factory.CreateNewModelObject<IMyPackage>(ModelPackage.Identifier);
 				SettingsElement.Name = "Configuration";
 				SettingsElement.AddStereotype("MPMS Configuration");
 			}

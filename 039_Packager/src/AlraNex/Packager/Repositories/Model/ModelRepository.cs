@@ -1,7 +1,6 @@
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
 using AlraNex.Packager.Exceptions;
-using AlraNex.Packager.ExportImport;
 using AlraNex.Packager.Metadata;
 using AlraNex.Packager.ModelLocation;
 using AlraNex.Packager.Spec;
@@ -348,7 +347,7 @@ public sealed partial class ModelRepository
         {
             var modelElement = cleanedView.GetObject(umlPackageId);
             // Only UML packages lose the flag; other element kinds keep their tags.
-            if (modelElement.GetUmlType() == MyUmlClass.MyPackage)
+            if (modelElement.GetUmlType() == AllUmlTypes.Package)
             {
                 var flags = modelElement.GetTagValue("EA Specifics 1.0::Flags", "");
 
@@ -377,7 +376,7 @@ public sealed partial class ModelRepository
         foreach (var umlPackageId in cleanedView.GetAllIdentifiers(modelElement))
         {
             var modelElementWithId = cleanedView.GetObject(umlPackageId);
-            if (modelElementWithId.GetUmlType() == MyUmlClass.MyPackage)
+            if (modelElementWithId.GetUmlType() == AllUmlTypes.Package)
             {
                 var flags = modelElementWithId.GetTagValue("EA Specifics 1.0::Flags", "");
 
@@ -1180,7 +1179,7 @@ public sealed partial class ModelRepository
         foreach (var toBeFlagged in view.GetAllIdentifiers((Identifier)"{4F8FAB47-ED6D-4E2B-966A-D9414EAA3727}"))
         {
             var modelElement = view.GetObject(toBeFlagged);
-            if (modelElement.GetUmlType() == MyUmlClass.MyPackage)
+            if (modelElement.GetUmlType() == AllUmlTypes.Package)
             {
                 var flags = modelElement.GetTagValue("EA Specifics 1.0::Flags", "");
 
@@ -1189,7 +1188,7 @@ public sealed partial class ModelRepository
                 if (flags.Contains("ReadOnly=1;") == false)
                 {
                     _log.LogDebug("Adding read-only flag to package '{0}'", toBeFlagged);
-                    _ = view.AddObject(modelElement.AddOrUpdateTag("EA Specifics 1.0::Flags",
+                    view.AddObject(modelElement.AddOrUpdateTag("EA Specifics 1.0::Flags",
                         $"{flags}ReadOnly=1;"));
                 }
             }
@@ -1238,7 +1237,7 @@ public sealed partial class ModelRepository
                 continue;
             }
 
-            status = missing ? PackageMetadata.PackageStatus.MissingFragment : PackageMetadata.PackageStatus.Ok;
+            status = missing ? PackageMetadata.PackageStatus.Incomplete : PackageMetadata.PackageStatus.Ok;
         }
 
         // Rebuilds through GenerateMetadata only on a status change. That replaces the store entry
@@ -1488,7 +1487,7 @@ public sealed partial class ModelRepository
 
         IObject packageObject = new ModelEntry(
             new IntermediateObject(new MetaInfo(), (Identifier)guid2));
-        _ = IntermediateRepository.AddObject(packageObject);
+        IntermediateRepository.AddObject(packageObject);
 
         var packageComponents = packageEntry.Dependencies.Select(c => c.Target).ToList();
         foreach (var packageModelElement in packageComponents)
@@ -1518,16 +1517,16 @@ public sealed partial class ModelRepository
                 .WithOwnerReference(new IntermediateReference(entry.Object.Identifier,
                     (Identifier)guid2, "Owner"));
 
-            _ = IntermediateRepository.AddObject(newModelEntry);
+            IntermediateRepository.AddObject(newModelEntry);
 
             // WithObject yields a new container object, which is stored again after each root.
             packageObject = ((ModelEntry)packageObject).WithObject(newModelEntry.ObjectId);
-            _ = IntermediateRepository.AddObject(packageObject);
+            IntermediateRepository.AddObject(packageObject);
         }
 
         var commitEntry =
             new CommitEntry(packageObject.ObjectId, new ModelMetadata("Exported by LegacyPackager", "The only source", true));
-        _ = IntermediateRepository.AddObject(commitEntry);
+        IntermediateRepository.AddObject(commitEntry);
 
         // Scratch view on the new commit. All writes below land there, not in the source model.
         var intermediateModelView =
@@ -1535,10 +1534,10 @@ public sealed partial class ModelRepository
         _log.LogDebug("Created scratch view. Building model export.");
 
         var toAdd = sourceView.GetObject(ReferenceData.Instance.Root);
-        _ = intermediateModelView.AddObject(toAdd);
+        intermediateModelView.AddObject(toAdd);
 
         // Detached so that reference data becomes a root of the scratch model.
-        _ = intermediateModelView.AddReference(ReferenceData.Instance.Root, "Owner", (Identifier)null);
+        intermediateModelView.AddReference(ReferenceData.Instance.Root, "Owner", (Identifier)null);
 
         var facade = WeltaTroFacade;
         var copiedIdentifiers = new HashSet<Identifier>();
@@ -1597,8 +1596,8 @@ public sealed partial class ModelRepository
                         !rootIdentifiers.Any(b => b.Id == a.Identifier.Id)))
         {
             var intermediateObject = sourceView.GetObject(stereotype.Identifier);
-            _ = intermediateModelView.AddObject(intermediateObject);
-            _ = intermediateModelView.AddReference(stereotype.Identifier, "Owner",
+            intermediateModelView.AddObject(intermediateObject);
+            intermediateModelView.AddReference(stereotype.Identifier, "Owner",
                 ReferenceData.Instance.Root);
         }
 
@@ -1785,18 +1784,18 @@ public sealed partial class ModelRepository
             // are added.
             foreach (var ia in allAffected.OfType<IIntermediateObject>())
             {
-                _ = intermediateModelView.AddObject(ia);
+                intermediateModelView.AddObject(ia);
             }
 
             foreach (var reference in allAffected.OfType<IntermediateReference>())
             {
-                _ = intermediateModelView.AddReference(reference.Source,
+                intermediateModelView.AddReference(reference.Source,
                     reference.GroupName, reference.Target);
             }
 
             foreach (var trackedOwner in trackedOwners)
             {
-                _ = intermediateModelView.AddReference(trackedOwner, "Owner", (Identifier)owners[trackedOwner].Item2);
+                intermediateModelView.AddReference(trackedOwner, "Owner", (Identifier)owners[trackedOwner].Item2);
             }
         }
 
@@ -1845,7 +1844,7 @@ public sealed partial class ModelRepository
         {
             // Children with a stub are not descended into; uint.MaxValue leaves the depth
             // practically unlimited.
-            return i.Traverse(a => originalModel.GetChildren(a).Where(b => !b.HasStub()), uint.MaxValue);
+            return i.Traverse(a => originalModel.GetOwnedObjects(a.Identifier).Where(b => !b.HasStub()), uint.MaxValue);
         }
     }
 

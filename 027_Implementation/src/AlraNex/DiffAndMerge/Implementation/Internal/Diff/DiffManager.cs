@@ -221,7 +221,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 							continue;
 						}
 
-						if (diffEntryItems[branch][identifier].DiffState.HasState(DiffState.DiffRelation)) {
+						if (diffEntryItems[branch][identifier].DiffState.HasState(DiffState.SubElementModified)) {
 							continue;
 						}
 
@@ -259,14 +259,14 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 								// ignore groups
 								if (!relationEntryItem.Element.IsGroup()) {
 									// When the related element has changed, the entry is set to be a relation difference
-									if (relationEntryItem.DiffState.IsOneOf(DiffState.DiffRelation | DiffState.DiffProperty |
-											DiffState.Moved | DiffState.Added) &&
-										!diffEntryItem.DiffState.IsOneOf(DiffState.NotExisting | DiffState.OnlyLeft |
-											DiffState.DiffRelation | DiffState.DiffProperty | DiffState.Moved | DiffState.Added) &&
+									if (relationEntryItem.DiffState.IsOneOf(DiffState.SubElementModified | DiffState.Modified |
+											DiffState.Moved | DiffState.New) &&
+										!diffEntryItem.DiffState.IsOneOf(DiffState.Nonexistence | DiffState.Removed |
+											DiffState.SubElementModified | DiffState.Modified | DiffState.Moved | DiffState.New) &&
 										!(diffEntryItem.Element is IMyGraphEdge) && !(diffEntryItem.Element is IMyGraphNode)) {
 										// The new item is written back so later passes and
 										// DriveBase see it. Each change forces another pass.
-										diffEntryItems[branch][identifier] = diffEntryItem.WithDiffState(DiffState.DiffRelation);
+										diffEntryItems[branch][identifier] = diffEntryItem.WithDiffState(DiffState.SubElementModified);
 										++diffCount;
 									}
 								}
@@ -290,20 +290,20 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 									continue;
 								}
 
-								if (!relationEntryItem.DiffState.HasState(DiffState.OnlyLeft)) {
+								if (!relationEntryItem.DiffState.HasState(DiffState.Removed)) {
 									continue;
 								}
 
 								DiffEntryItem diffEntryItem2 = diffEntryItems[subBranch][identifier];
 
-								if (diffEntryItem2.DiffState.IsOneOf(DiffState.NotExisting | DiffState.OnlyLeft |
-										DiffState.DiffRelation | DiffState.DiffProperty | DiffState.Moved | DiffState.Added) ||
+								if (diffEntryItem2.DiffState.IsOneOf(DiffState.Nonexistence | DiffState.Removed |
+										DiffState.SubElementModified | DiffState.Modified | DiffState.Moved | DiffState.New) ||
 									diffEntryItem.Element is IMyGraphEdge ||
 									diffEntryItem.Element is IMyGraphNode) {
 									continue;
 								}
 
-								diffEntryItems[subBranch][identifier] = diffEntryItem2.WithDiffState(DiffState.DiffRelation);
+								diffEntryItems[subBranch][identifier] = diffEntryItem2.WithDiffState(DiffState.SubElementModified);
 								++diffCount;
 							}
 						}
@@ -337,6 +337,23 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 			if (!identifierAdditionalElementIds.Contains(additionalElementId)) {
 				identifierAdditionalElementIds.Add(additionalElementId);
 			}
+		}
+
+		/// <summary>
+		/// The variants of an element in one branch (see <see cref="DiffEntry.Variants"/>): the Id of
+		/// its version there, none when the branch lacks it. Read once per branch and identifier.
+		/// </summary>
+		private IEnumerable<string> GetAdditionalElementIds(TinyKeyValueList<Dictionary<Identifier, List<string>>> additionalElementIds,
+			ModelData modelData, Branch branch, Identifier identifier) {
+			if (!additionalElementIds[branch].TryGetValue(identifier, out var ids)) {
+				var version = modelData?.FilteredView?.GetObject(identifier);
+				if (version == null) {
+					return Enumerable.Empty<string>();
+				}
+				AddAdditionalElementId(additionalElementIds, branch, identifier, version.Identifier.Id);
+				ids = additionalElementIds[branch][identifier];
+			}
+			return ids;
 		}
 
 		private void GenerateDiffEntries(IDiffContext context, ModelDataCollection modelDataCollection,
@@ -401,11 +418,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 				new DiffEntryItem(leftBranch, right, DiffState.Identical, null);
 
 			if (left == null && right == null) {
-				return diffEntryItem.WithDiffState(DiffState.NotExisting);
+				return diffEntryItem.WithDiffState(DiffState.Nonexistence);
 			}
 
 			if (right == null) {
-				return diffEntryItem.WithDiffState(DiffState.OnlyLeft);
+				return diffEntryItem.WithDiffState(DiffState.Removed);
 			}
 
 			var modelObject = left ?? right;
@@ -424,22 +441,22 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 						elementIdentifier, diffRule.GetType().FullName);
 
 					logger.LogTrace(exc, "Exception identifying element.");
-					context.Information.Add(new InformationEntry(InformationState.Information, message, diffEntryItem,
+					context.Information.Add(new InformationEntry(InformationState.Info, message, diffEntryItem,
 						new DiffRuleException(message, elementIdentifier, new MetaInfo(), exc)));
 				}
 			}
 
 			if (left == null) {
-				return diffEntryItem.WithDiffState(DiffState.Added);
+				return diffEntryItem.WithDiffState(DiffState.New);
 			}
 
 			// Any property state other than DiffRelation, Identical, Unknown or Unknown|Identical
 			// counts as a property change.
-			if (diffEntryItem.Properties.Values.Any(state => state != DiffState.DiffRelation &&
+			if (diffEntryItem.Properties.Values.Any(state => state != DiffState.SubElementModified &&
 				    state != DiffState.Identical && state != DiffState.Unknown &&
 				    state != (DiffState.Unknown | DiffState.Identical))) {
 				diffEntryItem = diffEntryItem.WithDiffState(
-					(diffEntryItem.DiffState | DiffState.DiffProperty) & ~DiffState.Identical);
+					(diffEntryItem.DiffState | DiffState.Modified) & ~DiffState.Identical);
 			}
 
 			// Here modelObject is left, so the parents of the two versions are compared. A Moved

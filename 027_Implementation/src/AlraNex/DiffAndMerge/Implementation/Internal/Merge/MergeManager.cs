@@ -6,17 +6,12 @@ using System.Linq;
 using System.Threading.Tasks.Dataflow;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
-using AlraNex.DiffAndMerge.DataContracts.MergeRules;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Service;
-using AlraNex.DiffAndMerge.ModelHelper;
-using AlraNex.DiffAndMerge.Utilities;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.Interfaces;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.WeltaTro.MetaDataUtil;
 using Microsoft.Extensions.Logging;
 using SaveProgressCallback = MelteBex.WeltaTro.Contracts.SaveProgressHandler;
 
@@ -188,7 +183,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             {
                 PreMergeContext.Information.Add(new InformationEntry(InformationState.Error, "Unexpected problem", exception.ToString(), exception));
                 _debugLogger.LogError(exception, "Unexpected error happened in pre-merge.");
-                PreMergeContext.ReportProgress(progress, isError: true);
+                PreMergeContext.ReportProgress(progress, hasError: true);
                 throw;
             }
 
@@ -196,7 +191,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             // keeps the graph built so far.
             if (PreMergeContext.IsCanceled)
             {
-                PreMergeContext.Information.Add(new DataContracts.Model.InformationEntry(DataContracts.Model.InformationState.Abort, "Canceled.", null, "User canceled pre-merge."));
+                PreMergeContext.Information.Add(new DataContracts.Model.InformationEntry(DataContracts.Model.InformationState.Warning, "Canceled.", null, "User canceled pre-merge."));
                 PreMergeContext.CurrentInfo = "User canceled.";
                 PreMergeContext.ReportProgress(progress, false, true);
                 return;
@@ -290,9 +285,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             // Merge rule which is default defined with respect to diff state.
             MergeState newInfo = mergeRule.Merge(PreMergeContext, mergeEntry, renderInformation);
             // An undefined result from the rule is treated as a refusal.
-            if (newInfo == MergeState.Undefined)
+            if (newInfo == MergeState.Unknown)
             {
-                newInfo = MergeState.Refuse;
+                newInfo = MergeState.UseBase;
             }
 
             // Property merge rule (if properties deviate while the object changed in the chosen branch, use the other branch).
@@ -300,7 +295,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             foreach (var propMergeEntry in mergeEntry.PropertyMergeEntries.Values)
             {
                 var propertyMergeInfo = mergeRule.MergeProperty(PreMergeContext, propMergeEntry, mergeEntry, renderInformation);
-                if (propertyMergeInfo != MergeState.Undefined)
+                if (propertyMergeInfo != MergeState.Unknown)
                 {
                     // A property state is stored only when it differs from the entry's state. Any
                     // such difference marks the entry as changed.
@@ -314,7 +309,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
 
             // If any property deviates from the entry-level state and the element is Changed in
             // the chosen branch, the entry switches to using the other branch.
-            if (changed && mergeEntry.DiffState[newInfo.CorrespondingBranch()] == DiffState.Changed)
+            if (changed && mergeEntry.DiffState[newInfo.CorrespondingBranch()] == DiffState.Modified)
             {
                 newInfo = newInfo.CorrespondingBranch().Other().CorrespondingUsage();
             }

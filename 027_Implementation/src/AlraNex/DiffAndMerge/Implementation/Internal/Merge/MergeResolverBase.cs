@@ -85,11 +85,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
                 {
                     // Outside user mode the choice is stored as merge info, and any earlier user
                     // override is cleared.
-                    mergeEntry.UserOverride = MergeState.None;
+                    mergeEntry.UserOverride = MergeState.Unknown;
                     mergeEntry.MergeInfo = branch.CorrespondingUsage();
                 }
                 // This must follow the assignment above, because property entries are reset from
-                // UserOverride. Outside user mode they receive MergeState.None.
+                // UserOverride. Outside user mode they receive MergeState.Unknown.
                 UpdatePropertyMergeEntries(mergeEntry);
 
                 mergedEntries.Add(mergeEntry);

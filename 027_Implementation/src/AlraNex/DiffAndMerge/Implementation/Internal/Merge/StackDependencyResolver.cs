@@ -10,6 +10,7 @@ using Microsoft.Extensions.Logging;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using Identifier = MelteBex.DataModels.WeltaTro.MetaData.Identifier;
+using MetaData = MelteBex.DataModels.WeltaTro.MetaData;
 
 namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge;
 
@@ -67,7 +68,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
     {
         // Entries whose merge branch has none of the Old, My or Their bits are dropped before bulk
         // merging.
-        var notMergedElementsList = notMergedElements.Where(e => (e.GetMergeBranch() & (Branch.Old | Branch.My | Branch.Their)) != 0).ToList();
+        var notMergedElementsList = notMergedElements.Where(e => (e.GetMergeBranch() & (Branch.Base | Branch.Mine | Branch.Theirs)) != 0).ToList();
         foreach (var usageAndResult in BulkMerger.BulkMerge(_logger, _modelDataCollection, _vertexDictionary, notMergedElementsList))
         {
             if (_vertexDictionary.TryGetValue(usageAndResult.Key.Id, out var element))
@@ -101,7 +102,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                     // The user's branch is pushed only onto Added or Updated dependencies that sit
                     // on a different branch. Clearing IsResolved makes AddEntries resolve them
                     // again.
-                    if (dependency.SelectedBranch != resolutionEntry.SelectedBranch && dependency.IsInState(DiffState.Added | DiffState.Updated))
+                    if (dependency.SelectedBranch != resolutionEntry.SelectedBranch && dependency.IsInState(DiffState.New | DiffState.Modified))
                     {
                         dependency.MarkForReevaluation(resolutionEntry.SelectedBranch);
                         dependency.IsResolved = false;
@@ -146,7 +147,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                     continue;
                 }
 
-                if (!element.DiffState[element.MergedBranch].IsOneOfFast(DiffState.Added | DiffState.Updated))
+                if (!element.DiffState[element.MergedBranch].IsOneOfFast(DiffState.New | DiffState.Modified))
                 {
                     continue;
                 }
@@ -159,7 +160,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 {
                     // In automatic mode the override is cleared so that it cannot mask the
                     // MergeInfo set next.
-                    element.UserOverride = MergeState.Undefined;
+                    element.UserOverride = MergeState.Unknown;
                     element.MergeInfo = usage;
                 }
 
@@ -185,7 +186,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 }
                 else
                 {
-                    element.UserOverride = MergeState.Undefined;
+                    element.UserOverride = MergeState.Unknown;
                     element.MergeInfo = usage;
                 }
 
@@ -211,7 +212,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
             var current = toVisit.Dequeue();
             visited.Add(current);
 
-            foreach (var dep in GetDependenciesBackward(Branch.My, current).Union(GetDependenciesBackward(Branch.Their, current).Union(GetDependenciesBackward(Branch.Old, current))))
+            foreach (var dep in GetDependenciesBackward(Branch.Mine, current).Union(GetDependenciesBackward(Branch.Theirs, current).Union(GetDependenciesBackward(Branch.Base, current))))
             {
                 if (!toVisit.Contains(dep.Identifier) && !visited.Contains(dep.Identifier))
                 {
@@ -239,7 +240,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
             var current = toVisit.Dequeue();
             visited.Add(current);
 
-            foreach (var dep in GetDependenciesForward(Branch.My, current).Union(GetDependenciesForward(Branch.Their, current).Union(GetDependenciesForward(Branch.Old, current))))
+            foreach (var dep in GetDependenciesForward(Branch.Mine, current).Union(GetDependenciesForward(Branch.Theirs, current).Union(GetDependenciesForward(Branch.Base, current))))
             {
                 if (!toVisit.Contains(dep.Identifier) && !visited.Contains(dep.Identifier))
                 {
@@ -356,20 +357,20 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 _resolutionMap.TryAdd(currentResEntry.Identifier, currentResEntry);
 
                 // Unchanged elements get no dependency lists, so the closure stops at them.
-                if (currentResEntry.IsInState(DiffState.NotDifferent))
+                if (currentResEntry.IsInState(DiffState.Unmodified))
                 {
                     continue;
                 }
 
                 // Indirect dependencies are the backward references and direct ones the forward
                 // references, each taken per branch. Only the direct ones are followed further.
-                currentResEntry.IndirectDependencies.Add(Branch.My, GetDependenciesBackward(Branch.My, currentResEntry.Identifier));
-                currentResEntry.IndirectDependencies.Add(Branch.Their, GetDependenciesBackward(Branch.Their, currentResEntry.Identifier));
-                currentResEntry.IndirectDependencies.Add(Branch.Old, GetDependenciesBackward(Branch.Old, currentResEntry.Identifier));
+                currentResEntry.IndirectDependencies.Add(Branch.Mine, GetDependenciesBackward(Branch.Mine, currentResEntry.Identifier));
+                currentResEntry.IndirectDependencies.Add(Branch.Theirs, GetDependenciesBackward(Branch.Theirs, currentResEntry.Identifier));
+                currentResEntry.IndirectDependencies.Add(Branch.Base, GetDependenciesBackward(Branch.Base, currentResEntry.Identifier));
 
-                currentResEntry.DirectDependencies.Add(Branch.My, GetDependenciesForward(Branch.My, currentResEntry.Identifier));
-                currentResEntry.DirectDependencies.Add(Branch.Their, GetDependenciesForward(Branch.Their, currentResEntry.Identifier));
-                currentResEntry.DirectDependencies.Add(Branch.Old, GetDependenciesForward(Branch.Old, currentResEntry.Identifier));
+                currentResEntry.DirectDependencies.Add(Branch.Mine, GetDependenciesForward(Branch.Mine, currentResEntry.Identifier));
+                currentResEntry.DirectDependencies.Add(Branch.Theirs, GetDependenciesForward(Branch.Theirs, currentResEntry.Identifier));
+                currentResEntry.DirectDependencies.Add(Branch.Base, GetDependenciesForward(Branch.Base, currentResEntry.Identifier));
 
                 foreach (var dep in currentResEntry.DirectDependencies.AllBranches())
                 {
@@ -445,7 +446,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
 
         switch (resEntry.ResolutionState)
         {
-            case Resolution.InRecursion:
+            case Resolution.Unresolved:
                 // Dependencies are resolved first, so their final branch is known when this entry
                 // is compared with them.
                 foreach (var dependency in resEntry.DirectDependencies.AllBranches())
@@ -456,9 +457,9 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 ResolveEntangledGroups(resEntry);
                 break;
 
-            case Resolution.Satisfied:
-            case Resolution.Undefined:
-            case Resolution.Conflicted:
+            case Resolution.Unnecessary:
+            case Resolution.Overwritten:
+            case Resolution.Resolved:
                 UpdateState(resEntry, resEntry.ResolutionState);
                 break;
         }
@@ -486,7 +487,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
             if (resEntry.SelectedBranch != dependency.Resolution.SelectedBranch && IsActive(dependency.Resolution))
             {
                 // A conflict message is added only when the entry itself is already Conflicted.
-                if (resEntry.IsInState(DiffState.Conflicted))
+                if (resEntry.IsInState(DiffState.Removed))
                 {
                     resEntry.AddConflict(new ConflictEntry(Level.Error, "Dependency Removed",
                                                            $"Conflict: Dependency removed in {dependency.Resolution.SelectedBranch}, element {resEntry.State()} in {resEntry.SelectedBranch}",
@@ -494,15 +495,15 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 }
 
                 resEntry.SetMergeBranch(dependency.Resolution.SelectedBranch);
-                return Resolution.Conflicted;
+                return Resolution.Resolved;
             }
         }
 
         resEntry.SetMergeBranch(resEntry.SelectedBranch);
-        return Resolution.Conflicted;
+        return Resolution.Resolved;
     }
 
-    private bool IsActive(ResolutionEntry resEntry) => resEntry.State().IsOneOfFast(DiffState.Added | DiffState.Updated);
+    private bool IsActive(ResolutionEntry resEntry) => resEntry.State().IsOneOfFast(DiffState.New | DiffState.Modified);
 
     private void UpdateState(ResolutionEntry resEntry, Resolution resolution)
     {

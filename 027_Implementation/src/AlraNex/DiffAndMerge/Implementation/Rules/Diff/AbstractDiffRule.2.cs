@@ -4,47 +4,20 @@ using System.Collections.Immutable;
 using System.Linq;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using MelteBex.DataModels.WeltaTro.MetaData;
 using Microsoft.Extensions.Logging;
 
 namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
 {
+    using Utils = AlraNex.DiffAndMerge.DataContracts.Utils;
+
     /// <summary>
     /// The generic base does the type check once, so derived rules get typed objects and only need
     /// to list their properties through the CheckPropertySave helpers.
     /// </summary>
-    public abstract class AbstractDiffRule<T> : AbstractDiffRule where T : class
+    public abstract partial class AbstractDiffRule<T> where T : class
     {
-        protected AbstractDiffRule(ILoggerFactory loggerFactory)
-            : base(loggerFactory)
-        {
-        }
-    
-        /// <summary>
-        /// A rule declares only T, so the dispatcher matches it to objects of that interface.
-        /// </summary>
-        public override Type[] ForInterfaces => new[] { typeof(T) };
-        
-        public override DiffEntryItem Diff(DiffEntryItem newEntry, IModelObject baseObj, IModelObject branchObj, ICollection<InformationEntry> information)
-        {
-            // A non-null object of another type ends the rule without adding anything, so this
-            // rule only contributes to entries whose objects are of type T; null objects pass
-            // through to the typed overload.
-            if (baseObj != null && !(baseObj is T) || branchObj != null && !(branchObj is T))
-            {
-                return newEntry;
-            }
-            
-            newEntry = Diff(newEntry,(T)baseObj,(T)branchObj, information);
-
-            return newEntry;
-        }
-
-        public abstract DiffEntryItem Diff(DiffEntryItem newEntry, T baseObj, T branchObj,
-            ICollection<InformationEntry> information);
-
         public DiffEntryItem CheckPropertySave(DiffEntryItem entry, string propertyName, T baseObject, T branchObject,
             Func<T, IEnumerable<string>> valueReader, ICollection<InformationEntry> information)
         {
@@ -72,7 +45,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 else
                 {
                     // Property is not in base
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
             }
             catch (Exception e)
@@ -115,7 +88,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 else
                 {
                     // Property is not in base
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
             }
             catch (Exception e)
@@ -133,7 +106,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
             // Compares the referenced elements by their Guid
             return CheckPropertySave<string>(entry, propertyName, baseObject, branchObject,
-                obj => valueReader(obj)?.Guid, information);
+                obj => valueReader(obj)?.Identifier.Id, information);
         }
         
         /// <summary>
@@ -155,7 +128,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
             // Handling the case IEnumerable<IMyNamedElement> as IEnumerable<string>.
             // If the compiler chooses the wrong CheckPropertySave method, this method will do the transition
             return CheckPropertySave(entry, propertyName,baseObject,branchObject,
-                baseObj => (valueReader(baseObj) ?? Enumerable.Empty<IMyNamedElement>()).Select(x => x?.Guid),
+                baseObj => (valueReader(baseObj) ?? Enumerable.Empty<IMyNamedElement>()).Select(x => x?.Identifier.Id),
                 information);
         }
 
@@ -184,7 +157,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 else
                 {
                     // Property is not in base
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
             }
             catch (Exception e)
@@ -251,7 +224,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 else
                 {
                     // Property is not in base
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
             }
             catch (Exception e)
@@ -276,16 +249,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 }
                 else if (Equals(objA, null))
                 {
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
                 else
                 {
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Changed);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                 }
             }
             else
             {
-                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
             }
 
             return entry;
@@ -304,16 +277,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 }
                 else if (string.IsNullOrEmpty(strA))
                 {
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Added);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.New);
                 }
                 else
                 {
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Changed);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                 }
             }
             else
             {
-                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
             }
 
             return entry;
@@ -329,7 +302,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
             {
                 // The only way I could get here is from an error of an implemented DiffRule.
                 // Because the property is there, but the value of the property is null.
-                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Error);
+                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unknown);
 
                 var msg = string.Format("Error with property '{0}' in rule '{1}'. Value is null.", Utils.GetPropertyId<T>(propertyName),
                     GetType().FullName);
@@ -355,13 +328,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     {
                         IModelObject modelObject = elementBase as IModelObject;
                         if (modelObject != null)
-                            baseGuidSet.Add(modelObject.Guid);
+                            baseGuidSet.Add(modelObject.Identifier.Id);
                     }
                     foreach (var elementBranch in valueOfBranchList)
                     {
                         IModelObject modelObject = elementBranch as IModelObject;
                         if (modelObject != null)
-                            branchGuidSet.Add(modelObject.Guid);
+                            branchGuidSet.Add(modelObject.Identifier.Id);
                     }
                 
                     var removeSet = new HashSet<string>(baseGuidSet);
@@ -391,8 +364,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                         // the casts are save because it is checked above
                         for (int i = 0; i < valueOfBaseList.Count; i++)
                         {
-                            string j = ((IModelObject) valueOfBaseList[i]).Guid;
-                            string k = ((IModelObject) valueOfBranchList[i]).Guid;
+                            string j = ((IModelObject) valueOfBaseList[i]).Identifier.Id;
+                            string k = ((IModelObject) valueOfBranchList[i]).Identifier.Id;
                             if (!Equals(j,k))
                             {
                                 changed = true;
@@ -403,11 +376,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
 
                     if (changed)
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Changed);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                     }
                     else
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
                     }
                 }
                 else if (typeof(IEnumerable<double>).IsAssignableFrom(typeof(TValue)))
@@ -444,11 +417,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     }
                     if (changed)
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Changed);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                     }
                     else
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
                     }
                 }
                 else
@@ -476,11 +449,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
 
                     if (changed)
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Changed);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                     }
                     else
                     {
-                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                        entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
                     }
                 }
             }
@@ -497,7 +470,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
             {
                 // The only way I could get here is from an error of an implemented DiffRule.
                 // Because the property is there, but the value of the property is null.
-                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Error);
+                entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unknown);
 
                 var msg = string.Format("Error with property '{0}' in rule '{1}'. Value is null.", Utils.GetPropertyId<T>(propertyName),
                     GetType().FullName);
@@ -527,8 +500,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 // ToDictionary throws ArgumentException on a duplicate Guid, which is not caught
                 // in this method, so two children sharing a Guid on either side abort the whole
                 // comparison.
-                var dicA = valueOfBaseList.ToDictionary(a => a.Guid, a => a);
-                var dicB = valueOfBranchList.ToDictionary(a => a.Guid, a => a);
+                var dicA = valueOfBaseList.ToDictionary(a => a.Identifier.Id, a => a);
+                var dicB = valueOfBranchList.ToDictionary(a => a.Identifier.Id, a => a);
                 
                 var baseGuidSet = new HashSet<string>();
                 var branchGuidSet = new HashSet<string>();
@@ -536,13 +509,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 {
                     IModelObject modelObject = elementBase as IModelObject;
                     if (modelObject != null)
-                        baseGuidSet.Add(modelObject.Guid);
+                        baseGuidSet.Add(modelObject.Identifier.Id);
                 }
                 foreach (var elementBranch in valueOfBranchList)
                 {
                     IModelObject modelObject = elementBranch as IModelObject;
                     if (modelObject != null)
-                        branchGuidSet.Add(modelObject.Guid);
+                        branchGuidSet.Add(modelObject.Identifier.Id);
                 }
                 
                 var removeSet = new HashSet<string>(baseGuidSet);
@@ -574,11 +547,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     // to this entry.
                     foreach (var guid in sameSet)
                     {
-                        var entryNew = new DiffEntryItem(entry.Branch, entry.Element, DiffState.Same, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty);
+                        var entryNew = new DiffEntryItem(entry.Branch, entry.Element, DiffState.Unmodified, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty);
                         entryNew = diffRule.Diff(entryNew, dicA[guid], dicB[guid], information);
                         // Error states from a child rule are not counted as a change, so a failing
                         // child rule alone leaves the property Same.
-                        hasChanged |= entryNew.Properties.Any(a => a.Value != DiffState.Error && a.Value != DiffState.Same);
+                        hasChanged |= entryNew.Properties.Any(a => a.Value != DiffState.Unknown && a.Value != DiffState.Unmodified);
                     }
                 }
 
@@ -588,11 +561,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     // Nested changes are reported as InlineChanged rather than Changed, so the
                     // caller can tell a change inside a child from a change to the reference list
                     // itself.
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.InlineChanged);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Modified);
                 }
                 else
                 {
-                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Same);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Unmodified);
                 }
             }
             return entry;

@@ -10,7 +10,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff {
     /// <summary>A diff rule that forms the basis for the most diff rules. Makes diffing much easier.
     /// Generic. You need to supply T to make it work. Usually T is the interface when the rule was written.</summary>
     /// <typeparam name="T">The semantic meeting that the rule governs.</typeparam>
-    public abstract class AbstractDiffRule<T> : IDiffRule where T : class {
+    public abstract partial class AbstractDiffRule<T> : IDiffRule where T : class {
         /// <summary>
         /// Registration order is the order in which Diff applies the resolvers.
         /// </summary>

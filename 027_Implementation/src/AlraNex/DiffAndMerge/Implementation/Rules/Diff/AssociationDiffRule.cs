@@ -8,9 +8,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
     /// The related, source and target types and the ends are skipped as derived, so none of them is
     /// reported from here.
     /// </summary>
-    internal sealed class AssociationDiffRule : AbstractDiffRule<IMyAssociation>
+    internal sealed class AssociationDiffRule2 : AbstractDiffRule<IMyAssociation>
     {
-        public AssociationDiffRule(ILoggerFactory loggerFactory)
+        public AssociationDiffRule2(ILoggerFactory loggerFactory)
             : base(loggerFactory)
         {
             IgnoreProperty("RelatedType", "We don't diff derived properties");

@@ -8,9 +8,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
     /// Step and Parameter are skipped as derived, and the rule registers no compared properties of
     /// its own.
     /// </summary>
-    internal sealed class BehaviorDiffRule : AbstractDiffRule<IMyBehavior>
+    internal sealed class BehaviorDiffRule2 : AbstractDiffRule<IMyBehavior>
     {
-        public BehaviorDiffRule(ILoggerFactory loggerFactory)
+        public BehaviorDiffRule2(ILoggerFactory loggerFactory)
             : base(loggerFactory)
         {
             IgnoreProperty("Step", "We don't diff derived properties");

@@ -49,9 +49,9 @@ internal abstract class PropertyDiffRule2<T0, T1> : ServiceProperty,
 				PropertyIdentifier propertyId = AlraNex.DiffAndMerge.DataContracts.Utils.GetPropertyId<T0>(this.Name);
 				return this.ComparePropertyValues(entry, propertyId, this.valueSelector.Invoke(oldElement), this.valueSelector.Invoke(newElement), information);
 			} else if (oldElement != null) {
-				return entry.AddProperty(AlraNex.DiffAndMerge.DataContracts.Utils.GetPropertyId<T0>(this.Name), DiffState.DELETED);
+				return entry.AddProperty(AlraNex.DiffAndMerge.DataContracts.Utils.GetPropertyId<T0>(this.Name), DiffState.Removed);
 			} else {
-				return entry.AddProperty(AlraNex.DiffAndMerge.DataContracts.Utils.GetPropertyId<T0>(this.Name), DiffState.ADDED);
+				return entry.AddProperty(AlraNex.DiffAndMerge.DataContracts.Utils.GetPropertyId<T0>(this.Name), DiffState.New);
 			}
 		} catch (Exception ex) {
 			this.ReportError(entry, information, ex);
@@ -65,14 +65,14 @@ internal abstract class PropertyDiffRule2<T0, T1> : ServiceProperty,
 			// The new value is tested first, so two unequal values that both count as empty give
 			// DELETED rather than ADDED.
 			if (this.IsEmptyValue2(newValue)) {
-				return entry.AddProperty(propertyId, DiffState.DELETED);
+				return entry.AddProperty(propertyId, DiffState.Removed);
 			} else if (this.IsEmptyValue2(oldValue)) {
-				return entry.AddProperty(propertyId, DiffState.ADDED);
+				return entry.AddProperty(propertyId, DiffState.New);
 			} else {
-				return entry.AddProperty(propertyId, DiffState.CHANGED);
+				return entry.AddProperty(propertyId, DiffState.Modified);
 			}
 		} else {
-			return entry.AddProperty(propertyId, DiffState.UNCHANGED);
+			return entry.AddProperty(propertyId, DiffState.Unmodified);
 		}
 	}
 

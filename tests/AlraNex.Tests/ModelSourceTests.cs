@@ -1,0 +1,56 @@
+using System.IO;
+using AlraNex.ModelSourceConnector;
+using AlraNex.ModelSourceConnector.Contract;
+using MelteBex.DataModels.MySysML2;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
+using MelteBex.WeltaTro.Contracts;
+using Microsoft.Extensions.Logging.Abstractions;
+using Xunit;
+
+namespace AlraNex.Tests;
+
+public class ModelSourceTests
+{
+   private static ModelSourceFactory Factory()
+   {
+      var resolver = new AllowedModelSourceResolver();
+      resolver.Init(ModelSources.Json, ModelSources.None);
+      return new ModelSourceFactory(resolver, NullLoggerFactory.Instance);
+   }
+
+   [Fact]
+   public void SysMLv2JsonModelOpensThroughItsModelSource()
+   {
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.json");
+      File.WriteAllText(file, """
+         [ {"IDtoType":"Package","elementId":"p1","declaredName":"Root","name":"Root"},
+           {"IDtoType":"OwningMembership","elementId":"m1","owningRelatedElement":{"@id":"p1"},"membershipOwningNamespace":{"@id":"p1"},"visibility":"public"},
+           {"IDtoType":"PartDefinition","elementId":"pd1","declaredName":"Vehicle","owningRelationship":{"@id":"m1"}} ]
+         """);
+
+      var source = Factory().GetModelSourceValidator(file);
+      Assert.Equal(ModelSourceValidationResult.Success, source.ModelSourceInfo.ModelSourceValidationResult);
+      var facade = source.GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+
+      var part = Assert.IsAssignableFrom<IMySysMLElement>(facade.GetModelObject((Identifier)"pd1"));
+      Assert.Equal("Vehicle", part.DeclaredName);
+      Assert.Equal("Root", part.Owner.DeclaredName);
+      Assert.Equal((Identifier)"p1", Assert.Single(facade.GetRootModelObjects()).Identifier);
+   }
+
+   [Fact]
+   public void ConnectionStringsPickTheirModelSourceOrAreRefused()
+   {
+      var factory = Factory();
+      var folder = Directory.CreateTempSubdirectory().FullName;
+      File.WriteAllText(Path.Combine(folder, "old.eapx"), "");
+
+      Assert.Equal(ModelSourceValidationResult.EapxNoLongerSupported, factory.GetModelSourceInfo(Path.Combine(folder, "old.eapx")).ModelSourceValidationResult);
+      Assert.Equal(ModelSourceValidationResult.FileDoesNotExist, factory.GetModelSourceInfo(Path.Combine(folder, "missing.qeax")).ModelSourceValidationResult);
+      Assert.Equal(ModelSourceValidationResult.UnknownModelType, factory.GetModelSourceInfo("no model at all").ModelSourceValidationResult);
+      Assert.True(ModelSourceFactory.IsQea(Path.Combine(folder, "m.qeax")));
+      Assert.Empty(factory.GetModelSourceValidator("").GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade.GetRootModelObjects());
+   }
+}
