@@ -68,6 +68,10 @@ namespace AlraNex.Connect.Common.RestApi.ApiCall
                     _logger.Warn($"Call failed (attempt {attempt}/{_maxAttempts}), retrying in {_exceptionWait.TotalSeconds:0}s: {ex.Message}");
                     await Task.Delay(_exceptionWait, cancellationToken).ConfigureAwait(false);
                 }
+                catch (Exception ex) when (ex is Flurl.Http.FlurlHttpException { StatusCode: 429 } || ex is HttpRequestException { StatusCode: System.Net.HttpStatusCode.TooManyRequests })
+                {
+                    throw new TooManyRequestException(ex);
+                }
             }
         }
 
@@ -114,5 +118,11 @@ namespace AlraNex.Connect.Common.RestApi.ApiCall
                 _lock.Release();
             }
         }
+    }
+
+    /// <summary>The server still answered 429 (too many requests) after the last attempt.</summary>
+    public class TooManyRequestException : Exception
+    {
+        public TooManyRequestException(Exception innerException) : base("The server refused the call: too many requests.", innerException) { }
     }
 }

@@ -78,7 +78,7 @@ namespace AlraNex.Connect.Polarion.Addin
              );
 
             // Addin
-            services.AddSingleton<IAddinLicensing, ConcreteAddInLicensing>();
+            services.AddSingleton<IAddinLicensing, PolarionAddinLicensing>();
             services.AddSingleton<IFileNameProvider, PolarionFileNameProvider>();
             services.AddSingleton<INameAndLinkService, PolarionNameAndLinkService>();
             

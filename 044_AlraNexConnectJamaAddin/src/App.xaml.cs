@@ -78,7 +78,7 @@ namespace AlraNex.Connect.Jama.Addin
         ProductVersion = LicensingConstants.PRODUCT_VERSION,
         RoamMaxDays = default
       });
-      serviceCollection.AddSingleton<IAddinLicensing, AddinLicensing>();
+      serviceCollection.AddSingleton<IAddinLicensing, Licensing.AddinLicensing>();
 
       serviceCollection.AddSingleton<IFileNameProvider, JamaFileNameProvider>();
       serviceCollection.AddSingleton<INameAndLinkService, JamaNameAndLinkService>();

@@ -307,7 +307,7 @@ namespace AlraNex.Connect.Jama.Addin
         /// concurrency and page size are read from settings on every call, so changed settings
         /// apply to the next connection.
         /// </summary>
-        public JamaApiSetting GetConfigurationSettings(string externalId, int setId) => new(_pathProviderService.DiagramImagesFolder, storeDiagramsLocally: true,
+        public JamaApiSetting GetConfigurationSettings(string externalId, int setId) => new(_pathProviderService.DiagramImagesFolder, true,
             _appHelperService.EaProcessIs32bit)
         {
             ExternalId = externalId, 

@@ -69,6 +69,7 @@ namespace AlraNex.Connect.Common.ApiConnector
 
         public TId RootId { get; }
         public IApiSetting Settings => _settings;
+        public IOpenApiAuthenticationProvider AuthenticationProvider => _authenticationProvider;
         public EALinkGenerator EALinkGenerator { get; } = new();
         public IItem<TId> RootItem => _rootItem ?? throw new ApiConnectorException($"Root item of '{RootId}' is not loaded.");
         public IEnumerable<IItem<TId>> AllItems => _itemsById.Values;

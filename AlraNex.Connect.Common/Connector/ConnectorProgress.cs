@@ -11,6 +11,10 @@ namespace AlraNex.Connect.Common.Connector.Contract
     public interface IProgressBarScope
     {
         void SetProgress(string step, long value, long total);
+        /// <summary>Shows a step without a count.</summary>
+        void Update(string step);
+        /// <summary>Hides the bar (e.g. while a dialog is open).</summary>
+        void Hide();
     }
 
     public interface IExtendedProgressBarScope : IProgressBarScope

@@ -46,7 +46,7 @@ namespace AlraNex.Connect.Polarion.Addin.Polarion
             _settingsService = settingsService;
             // The client shares the same settings instance, so the page-size cap made in
             // ConnectAsync also applies to this client's later reads.
-            _polarionRestApiClient = new PolarionRestClient(_apiSetting, _authProvider, false, limiter: new PolarionApiCallLimiter(_apiSetting));
+            _polarionRestApiClient = new PolarionRestClient(_apiSetting, _authProvider, false, callLimiter: new PolarionApiCallLimiter(_apiSetting));
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace AlraNex.Connect.Polarion.Addin.Polarion
 
         public async Task<IProject<string>[]> GetProjectsAsync()
         {
-            return await _apiConnector.GetProjectsAsync();
+            return await _apiConnector.GetProjectsAsync(CancellationToken.None);
         }
 
         public async Task<List<string>> GetSpacesAsync(string projectId)

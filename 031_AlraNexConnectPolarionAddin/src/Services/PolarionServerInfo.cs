@@ -18,12 +18,12 @@ namespace AlraNex.Connect.Polarion.Addin.Services
         { }
 
         public PolarionServerInfo(
-            string serverVersion,
-            bool isValid,
-            string serverMessage,
-            bool showHelpPageLink,
-            bool useOverridenVersion,
-            ServerSetting serverSetting) : base(serverVersion, POLARION_VERSION_MIN, isValid, serverMessage, showHelpPageLink, HELPPAGE_URI, useOverridenVersion, serverSetting)
+            string version,
+            bool success,
+            string errorMessage,
+            bool showAdditionalInfo,
+            bool useOverriddenVersion,
+            ServerSetting server) : base(version, POLARION_VERSION_MIN, success, errorMessage, showAdditionalInfo, HELPPAGE_URI, useOverriddenVersion, server)
         {
         }
 

@@ -61,7 +61,7 @@ internal class PolarionServerInfoService : ServerInfoService<PolarionUserSetting
 
         // A version set by hand takes precedence over the server: when the override applies, no
         // request is made and its success, version and message are returned as they are.
-        if (this.UseOverridenServerVersion(server, out success, out version, out errorMessage))
+        if (this.UseOverridenServerVersion(server, ref success, ref version, ref errorMessage))
         {
             useOverriddenVersion = true;
             return new PolarionServerInfo(version: version, success: success, errorMessage: errorMessage, showAdditionalInfo: showAdditionalInfo, useOverriddenVersion: useOverriddenVersion, server: server);

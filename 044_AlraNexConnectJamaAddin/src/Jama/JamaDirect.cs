@@ -27,7 +27,7 @@ namespace AlraNex.Connect.Jama.Addin.Jama
         /// </summary>
         protected override async Task<IReadOnlyDictionary<string, IItemType<int>>> GetServerItemTypesAsync()
         {
-            var serverItemTypes = await _apiConnector.GetItemTypesAsync();
+            var serverItemTypes = await _apiConnector.GetItemTypesAsync(System.Threading.CancellationToken.None);
             return serverItemTypes;
         }
     }

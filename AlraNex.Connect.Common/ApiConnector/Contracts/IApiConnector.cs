@@ -13,6 +13,7 @@ namespace AlraNex.Connect.Common.ApiConnector.Contracts
     /// </summary>
     public interface IApiConnector : IDisposable
     {
+        Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default);
     }
 
     /// <summary>
@@ -45,7 +46,6 @@ namespace AlraNex.Connect.Common.ApiConnector.Contracts
         void AddDescriptionParsersByExternalId(T id, IDescriptionParser parser);
         bool TryGetDescriptionParsersByExternalId(T id, out IDescriptionParser? parser);
 
-        Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default);
         Task<IProject<T>[]> GetProjectsAsync(CancellationToken token = default);
         Task<IProjectComponent<T>[]> GetProjectComponentsAsync(T projectId, CancellationToken token = default);
         Task<IReadOnlyDictionary<string, IItemType<T>>> GetItemTypesAsync(CancellationToken cancellationToken);

@@ -165,18 +165,6 @@ namespace AlraNex.Connect.Common.ApiConnector.Contracts
         public override string ApiType => "components";
     }
 
-    /// <summary>The outcome of checking the server connection and the user's credentials.</summary>
-    public class ValidationResult
-    {
-        public ValidationResult(bool success, string? message = null)
-        {
-            Success = success;
-            Message = message;
-        }
-
-        public bool Success { get; }
-        public string? Message { get; }
-    }
 
     /// <summary>A value, or the failure that kept it from being read.</summary>
     public class Result<T>
@@ -252,5 +240,24 @@ namespace AlraNex.Connect.Common.ApiConnector.Contracts
     public class ReadGeneralResult<T> : SyncItemResult<T>
     {
         public ReadGeneralResult(string message, SyncResult result) : base(string.Empty, message, SyncOperation.Read, result) { }
+    }
+}
+
+namespace AlraNex.Connect.Common.ApiConnector
+{
+    /// <summary>The outcome of checking the server connection and the user's credentials.</summary>
+    public class ValidationResult
+    {
+        public enum ConnectionState { NotConnected, Connected }
+
+        public ValidationResult(bool success, string? message = null)
+        {
+            Success = success;
+            Message = message;
+        }
+
+        public bool Success { get; }
+        public string? Message { get; }
+        public ConnectionState State => Success ? ConnectionState.Connected : ConnectionState.NotConnected;
     }
 }

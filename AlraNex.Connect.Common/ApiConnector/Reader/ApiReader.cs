@@ -145,6 +145,8 @@ namespace AlraNex.Connect.Common.ApiConnector
 
         public string ItemKey { get; }
         public string RootEaGuid { get; }
+        public string ElementKey => ItemKey;
+        public string ElementIdentifier => RootEaGuid;
     }
 
     /// <summary>A model cannot be exported to the server.</summary>

@@ -16,12 +16,9 @@ using AlraNex.Connect.Polarion.Addin.Polarion;
 using AlraNex.Connect.Polarion.Addin.Settings;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
-using AlraNex.Connect.Polarion.Components.RestApi.Projects;
-using AlraNex.Connect.Polarion.Components.RestApi.Trackers;
-using AlraNex.Connect.Polarion.Components.RestApi.Users;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using Sharpnado.Tasks;
-using Package = MelteBex.Components.EAAddinFramework.Contracts.Types.Package;
+using Package = MelteBex.Components.EAAddinFramework.Contracts.Types.Repository.Package;
 
 namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
 {
