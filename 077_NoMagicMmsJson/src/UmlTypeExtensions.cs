@@ -28,13 +28,13 @@ internal static class UmlTypeExtensions
 				// These three names are mapped by hand because their Uml types do not share the
 				// MMS name; every other name must match an AllUmlTypes member.
 				case "Profile":
-					resultType = AllUmlTypes.UmlProfile;
+					resultType = AllUmlTypes.Profile;
 					break;
 				case "Package":
-					resultType = AllUmlTypes.UmlPackage;
+					resultType = AllUmlTypes.Package;
 					break;
 				case "Model":
-					resultType = AllUmlTypes.UmlModel;
+					resultType = AllUmlTypes.Model;
 					break;
 				default:
 				{

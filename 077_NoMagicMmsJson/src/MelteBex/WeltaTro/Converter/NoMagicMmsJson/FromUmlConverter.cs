@@ -18,11 +18,10 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
     {
         static FromUmlConverter()
         {
-            _pathIgnoreTheseTypes = [
-                AllUmlTypes.UmlClassDiagram, 
-                AllUmlTypes.UmlPackageDiagram];
-             _metaStereotypeClassTypes = [AllUmlTypes.UmlExtension, AllUmlTypes.UmlGeneralization, AllUmlTypes.UmlAssociation, AllUmlTypes.UmlDependency, AllUmlTypes.UmlDiagram, AllUmlTypes.UmlElement, AllUmlTypes.UmlModelElement, AllUmlTypes.UmlNameSpace, AllUmlTypes.UmlPropertyOfClass];
-             _metaPropertyClassTypes = [AllUmlTypes.UmlAttribute, AllUmlTypes.UmlOperation, AllUmlTypes.UmlParameter, AllUmlTypes.UmlConstraint, AllUmlTypes.UmlTag];
+            // This AllUmlTypes has no diagram, namespace or tag types, so those entries have no counterpart.
+            _pathIgnoreTheseTypes = [];
+             _metaStereotypeClassTypes = [AllUmlTypes.Extension, AllUmlTypes.Generalization, AllUmlTypes.Association, AllUmlTypes.Dependency, AllUmlTypes.Element, AllUmlTypes.Property];
+             _metaPropertyClassTypes = [AllUmlTypes.Property, AllUmlTypes.Operation, AllUmlTypes.Parameter, AllUmlTypes.Constraint];
         }
 
         private static readonly Logger log = NLog.LogManager.GetCurrentClassLogger();
@@ -108,6 +107,20 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 
             return outRefs;
 		}
+
+        /// <summary>
+        /// Writes the interface's value properties under their MMS names, the inverse of
+        /// ToUmlConverter.MapConsideringMyUmlType.
+        /// </summary>
+        private void ConvertObjectToMmsJson(IIntermediateObject io, string intf, IntermediateObjectBuilder iob, List<IIntermediateElement> outRefs)
+        {
+            foreach (ValuePropertyDefinition prop in MyUmlDefinition.GetPropertyDefinitions(intf, false))
+            {
+                var attribute = new ModelPropertyValidator.ElementAttribute(prop.Namespace, prop.BagName, PropertyNameMapper.MapPropertyName(prop.BagName, iob.GetMmsType()));
+                var value = PropertyValueHelper.GetLowerCaseValue(attribute, io);
+                if (!string.IsNullOrEmpty(attribute.MmsName) && !string.IsNullOrEmpty(value)) iob.AddOrUpdateProperty(attribute.MmsName, Adapter.NoMagicMmsJson.PropertyMapping.ReferenceKey, value);
+            }
+        }
 
         /// <summary>
         /// Null and empty parts are dropped before joining, so no doubled separators appear; ("/",

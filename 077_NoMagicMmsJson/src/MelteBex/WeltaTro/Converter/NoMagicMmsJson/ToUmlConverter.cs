@@ -90,7 +90,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 			AllUmlTypes umlType = UmlTypeExtensions.ApplyUmlType(builder);
 			// An element whose type cannot be mapped is not dropped: it falls back to Class so it
 			// still converts, and its MMS type is recorded when type checking is on.
-			if (umlType == AllUmlTypes.Undefined)
+			if (umlType == AllUmlTypes.Unknown)
 			{
 				Logger.Debug(StringTable.GetString(13946) + foundObject);
 
@@ -265,7 +265,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 			if (!string.IsNullOrEmpty(sourceId))
 			{
 				var sourceShape =
-					CreateShape(AllUmlTypes.NodeShape,
+					CreateShape(AllUmlTypes.None,
 						(Identifier)GuidGenerator.GetGuid(StringTable.GetString(12985), relation.Identifier.Id));
 				sourceShape.MetaInfo.AddOrUpdateInfoTag(StringTable.GetString(12938), StringTable.GetString(12955));
 				sourceShape.MetaInfo.AddOrUpdateInfoTag(StringTable.GetString(12958), StringTable.GetString(12955));
@@ -274,7 +274,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 				// shapes.
 				if (type == AllUmlTypes.Association || type == AllUmlTypes.Connector)
 				{
-					sourceShape.AddOrUpdateProperty(StringTable.GetString(13175), StringTable.GetString(13122), PropertyKinds.Composite.ToInvariantString());
+					sourceShape.AddOrUpdateProperty(StringTable.GetString(13175), StringTable.GetString(13122), AggregationKinds.Composite.ToInvariantString());
 				}
 
 				result.Add(sourceShape.ToIntermediateObject());
@@ -286,14 +286,14 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 
 			if (!string.IsNullOrEmpty(targetId))
 			{
-				var targetShape = CreateShape(AllUmlTypes.NodeShape,
+				var targetShape = CreateShape(AllUmlTypes.None,
 					(Identifier)GuidGenerator.GetGuid(StringTable.GetString(13118), relation.Identifier.Id));
 				targetShape.MetaInfo.AddOrUpdateInfoTag(StringTable.GetString(12938), StringTable.GetString(12955));
 				targetShape.MetaInfo.AddOrUpdateInfoTag(StringTable.GetString(12958), StringTable.GetString(12955));
 
 				if (type == AllUmlTypes.Association || type == AllUmlTypes.Connector)
 				{
-					targetShape.AddOrUpdateProperty(StringTable.GetString(13175), StringTable.GetString(13122), PropertyKinds.Composite.ToInvariantString());
+					targetShape.AddOrUpdateProperty(StringTable.GetString(13175), StringTable.GetString(13122), AggregationKinds.Composite.ToInvariantString());
 				}
 
 				// Only the target shape gets this property, which distinguishes the two ends.
@@ -518,6 +518,16 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 		}
 
 		/// <summary>
+		/// The special content's own mapping is not in the sources (its names are in the string
+		/// table); the value the caller marks handled is kept as a tag, as unmapped values are.
+		/// </summary>
+		private static void MapSpecialContent(IntermediateObjectBuilder builder, IIntermediateObject foundObject, List<IIntermediateElement> result)
+		{
+			var content = foundObject.GetPropertyValue(StringTable.GetString(10202), StringTable.GetString(9609), "");
+			if (!string.IsNullOrEmpty(content)) builder.AddOrUpdateTag(StringTable.GetString(13977) + StringTable.GetString(10202), content);
+		}
+
+		/// <summary>
 		/// Applies the reference mappings for one MyUml interface of the object. Branches are
 		/// exclusive, so only the first matching interface case runs per call.
 		/// </summary>
@@ -592,11 +602,11 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 					MapSingle(9745, 9756, true);
 					MapMulti(9905, 9879);
 					MapMulti(10092, 10111);
-					AddUmlPropToMmsName(handledProps, foundObject, Text(9936), AllUmlTypes.Classifier.ToStringFast());
+					AddUmlPropToMmsName(handledProps, foundObject, Text(9936), "Classifier");
 				}
 				else if (Is(16247))
 				{
-					AddUmlPropToMmsName(handledProps, foundObject, Text(10060), AllUmlTypes.Classifier.ToStringFast());
+					AddUmlPropToMmsName(handledProps, foundObject, Text(10060), "Classifier");
 					AddUmlPropToMmsName(handledProps, foundObject, Text(10075), Text(10022));
 				}
 				else if (Is(16178))
@@ -605,7 +615,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson
 				}
 				else if (Is(15883))
 				{
-					AddUmlPropToMmsName(handledProps, foundObject, Text(9936), AllUmlTypes.Classifier.ToStringFast());
+					AddUmlPropToMmsName(handledProps, foundObject, Text(9936), "Classifier");
 				}
 				else if (Is(14435))
 				{

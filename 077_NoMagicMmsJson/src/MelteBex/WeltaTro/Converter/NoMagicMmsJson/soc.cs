@@ -12,6 +12,23 @@ using MelteBex.WeltaTro.Adapter.NoMagicMmsJson;
     internal partial class
         ModelPropertyValidator
     {
+        /// <summary>
+        /// Builds the MMS element for a UML element from its type's rule (null for a type without
+        /// one): the MMS type as meta info and each rule property read by its UML name.
+        /// </summary>
+        internal IntermediateObjectBuilder Convert(IIntermediateObject io, List<IIntermediateElement> outRefs)
+        {
+            if (!rulesByName.TryGetValue(io.GetUmlType().ToStringFast(), out var spec)) return null;
+            var iob = new IntermediateObjectBuilder(io.Identifier);
+            iob.MetaInfo.AddOrUpdateInfoTag(PropertyMapping.IntermediateDataMagicTypeKey, spec.MmsType);
+            foreach (var attribute in spec.Properties)
+            {
+                var value = PropertyValueHelper.GetLowerCaseValue(attribute, io);
+                if (!string.IsNullOrEmpty(value)) iob.AddOrUpdateProperty(attribute.MmsName, PropertyMapping.ReferenceKey, value);
+            }
+            return iob;
+        }
+
         bool IsNotTypeAndUnreferenced(IIntermediateObject io)
         {
             // Exact negation of IsTypeOrReferenced, so the two split any element set with no
@@ -61,4 +78,9 @@ using MelteBex.WeltaTro.Adapter.NoMagicMmsJson;
                 this.MmsName = mmsName;
             }
         }
+    }
+
+    internal static class UmlRelations
+    {
+        public const string BaseClass = nameof(BaseClass);
     }

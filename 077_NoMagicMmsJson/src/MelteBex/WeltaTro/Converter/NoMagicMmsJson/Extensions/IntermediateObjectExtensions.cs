@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Converter.NoMagicMmsJson.Extensions
         {
             // Reads the server-side type from the info tag that the reader stored under the
             // MmsType key in the element's meta info.
-            return io.MetaInfo.GetInfoTag(NoMagicJsonConstants.MmsType);
+            return io.MetaInfo.GetInfoTag(Adapter.NoMagicMmsJson.PropertyMapping.IntermediateDataMagicTypeKey);
         }
     }
 }
