@@ -202,6 +202,12 @@ namespace MelteBex.WeltaTro.Raw
 				{
 					jw.WritePropertyName("_umOwner");
 					jw.WriteValue(obj.OwnerReference.Target.Id);
+					// The group enters the ObjectId; it is written when it is not the reader's default.
+					if(obj.OwnerReference.GroupName != "owner")
+					{
+						jw.WritePropertyName("_umOwnerGroup");
+						jw.WriteValue(obj.OwnerReference.GroupName);
+					}
 				}
 
 				if(obj.References.Length != 0)
@@ -260,19 +266,23 @@ namespace MelteBex.WeltaTro.Raw
 		static void storeString(ref RawReaderParams target, JsonTextReader source)
 		{
 			// Only property names the reader knows are handled; any other string value is dropped.
-			switch(target.lastPropertyName)
+			// Names are normalized: Serialize writes "_umID" (the entry's ObjectId), "_umElementType"
+			// (the element identifier) and "_umOwner".
+			switch(normalizeName(target.lastPropertyName))
 			{
 				case "name":
+				case "elementType":
 					target.lastIdentifier = valueAsString(source);
 					break;
-				// "_umID" is normalized to "id", not "value", so this case and the "name" case
-				// fall through for current files; constructModelEntry then reads lastName and
-				// lastIdentifier.
 				case "value":
+				case "id":
 					target.lastName = valueAsString(source);
 					break;
 				case "ownerId":
 					target.ownerId = new IntermediateReference((Identifier)target.lastIdentifier, (Identifier)valueAsString(source), "owner");
+					break;
+				case "_umOwnerGroup":
+					target.ownerId = new IntermediateReference(target.ownerId.Source, target.ownerId.Target, valueAsString(source));
 					break;
 				// Strings inside an "_umObject" array are child ids; the top-level "_umObject"
 				// holds objects, not strings, so it adds nothing here.
@@ -421,7 +431,7 @@ namespace MelteBex.WeltaTro.Raw
 
 					// Names are mapped back from the legacy "_um..." form written by Serialize.
 					// Create takes the name before the namespace, the reverse of the file order.
-					target.elementsList.Add(IntermediateProperty.Create(normalizeName(name), normalizeName(ns), value));
+					target.elementsList.Add(IntermediateProperty.Create(normalizeName(name), normalizeName(ns), value, values.Any() ? values.Dequeue() : null));
 
 					break;
 

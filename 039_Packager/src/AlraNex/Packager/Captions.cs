@@ -1,11 +1,14 @@
 namespace AlraNex.Packager
 {
+    // Kept out of the build: 066 (AlraNex.EAAddin.Commons) holds ContextType, the one 065/067 pass.
+#if PACKAGER_OWN_CONTEXTTYPE
     public enum ContextType
     {
         Publish,
         Import,
         Revert
     }
+#endif
 
     public enum DependencyClass
     {

@@ -1059,6 +1059,27 @@ namespace AlraNex.Packager
 			}
 		}
 
+		/// <summary>
+		/// Replaces the package content of an export by copies whose identifiers derive from the salt
+		/// and points the package spec at the new roots. Roots without an owner (models) keep their ids.
+		/// </summary>
+		private PackageExportResult AnonymizePackage(PackageExportResult packageExport, string salt)
+		{
+			IModelView view = packageExport.Repository.GetView(packageExport.ExportedModel, null);
+			var spec = Spec.PackageSpec.Get(this.LoggerFactory, MelteBex.WeltaTro.Facade.WeltaTroFacadeFactory.CreateFacade(view, false),
+				this.MpmsRepositoryConfiguration.LocationStrategy.SpecNamingStrategy);
+			List<ModelDependency> dependencies = this.Repository.GetPackageModelElements(packageExport.PackageGuid).ToList();
+			IDictionary<Identifier, Identifier> replacements = view.ReplaceObjectsBySaltedCopies(salt,
+				dependencies.Select(x => x.Target).Where(x => view.GetOwner(x) != null).ToArray());
+			spec?.UpdateLinkedElements(dependencies
+				.Select(x => new ModelDependency(replacements.TryGetValue(x.Target, out Identifier id) ? id : x.Target, x.HintName)).ToArray());
+
+			ObjectId revision = view.CurrentRevision;
+			string root = (packageExport.Repository.GetObject(revision) as MelteBex.WeltaTro.Contracts.ObjectStore.CommitEntry)?.Object.ToString();
+			return new PackageExportResult(packageExport.PackageGuid, revision, packageExport.AdditionalModelElements,
+				packageExport.PackageMetadata, packageExport.Repository, root, packageExport.LastImportedId);
+		}
+
 		private ComponentSet DefineRepositoryPaths(string[] componentIds,
 			Dictionary<string, RepositoryPath> repositoryPathOverrides)
 		{

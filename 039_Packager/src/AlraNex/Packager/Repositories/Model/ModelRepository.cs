@@ -952,6 +952,85 @@ public sealed partial class ModelRepository
         return allImports;
     }
 
+    /// <summary>
+    ///     Copies a package revision (as <see cref="ExportPackage" /> builds it) into the current model:
+    ///     reference data the model lacks, the stubs of elements the model lacks, the package roots at
+    ///     the place the location strategy picks, and the spec package below the spec store.
+    /// </summary>
+    /// <returns>Every identifier copied into the model, stubs included.</returns>
+    private HashSet<Identifier> ImportPackage(ObjectId toImport, PackageMetadata metadata)
+    {
+        var importView = IntermediateRepository.GetView(toImport, null);
+        var modelView = WeltaTroFacade.ModelView;
+        var spec = PackageSpec.Get(_loggerFactory, WeltaTroFacadeFactory.CreateFacade(importView, false), Configuration.LocationStrategy.SpecNamingStrategy)
+            ?? throw new PackagerException($"Package '{metadata}' holds no package spec.");
+        var imported = new HashSet<Identifier>();
+        _log.LogDebug("Importing package '{0}' from revision {1}.", metadata, toImport);
+
+        // The spec root must exist before the location strategy hands it out as owner.
+        Configuration.LocationStrategy.GetOrCreateSpecStore(_loggerFactory, WeltaTroFacade);
+
+        // Additive copies with the root excepted keep the model's own elements and add only the
+        // children it lacks.
+        var referenceRoot = ReferenceData.Instance.Root;
+        if (importView.GetObject(referenceRoot) is not null && modelView.GetObject(referenceRoot) is not null)
+        {
+            imported.UnionWith(importView.GetAllIdentifiers(referenceRoot).Where(c => modelView.GetObject(c) is null));
+            importView.CopyToAdditive(modelView, [referenceRoot], [referenceRoot], null, true);
+        }
+
+        // Stub holders sit in the package's "Placeholder Group" packages below its Stubs package. An
+        // element the model holds keeps its place; missing ones go to the model's placeholder groups.
+        var stubIds = PackageExtensions.GetStubIdentifiers(metadata, Configuration);
+        var holders = importView.GetObject(stubIds[0]) is null ? [] : importView.GetOwned(stubIds[0]).SelectMany(importView.GetOwned).ToList();
+        foreach (var holder in holders)
+        {
+            imported.UnionWith(importView.GetAllIdentifiers(holder).Where(c => modelView.GetObject(c) is null));
+            if (modelView.GetObject(holder) is not null)
+            {
+                importView.CopyToAdditive(modelView, [holder], [holder], null, true);
+                continue;
+            }
+
+            if (modelView.GetObject(stubIds[1]) is null)
+            {
+                WeltaTroFacade.CreateNewModelObject<IMyModel>(null, stubIds[1]).Name = PlaceholderRootName;
+            }
+
+            string groupId = GuidGenerator.GetGuid(holder.Id).Substring(1, 2);
+            var group = (Identifier)GuidGenerator.GetGuid(stubIds[1].Id, groupId, "StubHolder");
+            if (modelView.GetObject(group) is null)
+            {
+                WeltaTroFacade.CreateNewModelObject<IMyPackage>(stubIds[1], group).Name = "Placeholder Group " + groupId;
+            }
+
+            importView.CopyToAdditive(modelView, [holder], [], group, true);
+        }
+
+        var specId = (Identifier)spec.ModelPackage.Identifier.Id;
+        var roots = GetExistingIdentifiers(importView, [.. spec.ReadModelDependencies().Select(c => c.Target)]).Append(specId).ToList();
+        foreach (var root in roots)
+        {
+            // Model roots stay roots; for the rest a null answer of the strategy asks its fallback.
+            Identifier? owner = null;
+            if (importView.GetObject(root).GetUmlType() != AllUmlTypes.Model)
+            {
+                owner = Configuration.LocationStrategy.CreateStructureForPackage(WeltaTroFacade, metadata, root, spec.ModelPackage, stubIds[1].Id)
+                    ?? Configuration.LocationStrategy.CreateStructureForPackage(WeltaTroFacade, metadata, root, spec.ModelPackage, stubIds[1].Id, true);
+            }
+
+            imported.UnionWith(importView.GetAllIdentifiers(root));
+            // Dependencies are checked below, once all roots are in place.
+            importView.CopyTo(modelView, [root], [], owner, true);
+        }
+
+        // All roots excepted: nothing is copied again, only references of the copied content whose
+        // targets the model lacks are dropped.
+        var dropped = importView.CopyTo(modelView, roots, roots, null, false);
+        _log.LogDebug("Imported {0} elements, dropped references to {1} missing elements.", imported.Count, dropped.Count);
+        return imported;
+    }
+
 
 
     /// <summary>
@@ -1537,7 +1616,7 @@ public sealed partial class ModelRepository
         intermediateModelView.AddObject(toAdd);
 
         // Detached so that reference data becomes a root of the scratch model.
-        intermediateModelView.AddReference(ReferenceData.Instance.Root, "Owner", (Identifier)null);
+        intermediateModelView.AddReference(ReferenceData.Instance.Root, "~Owning", (Identifier)null);
 
         var facade = WeltaTroFacade;
         var copiedIdentifiers = new HashSet<Identifier>();
@@ -1597,7 +1676,7 @@ public sealed partial class ModelRepository
         {
             var intermediateObject = sourceView.GetObject(stereotype.Identifier);
             intermediateModelView.AddObject(intermediateObject);
-            intermediateModelView.AddReference(stereotype.Identifier, "Owner",
+            intermediateModelView.AddReference(stereotype.Identifier, "~Owning",
                 ReferenceData.Instance.Root);
         }
 
@@ -1795,11 +1874,49 @@ public sealed partial class ModelRepository
 
             foreach (var trackedOwner in trackedOwners)
             {
-                intermediateModelView.AddReference(trackedOwner, "Owner", (Identifier)owners[trackedOwner].Item2);
+                intermediateModelView.AddReference(trackedOwner, "~Owning", (Identifier)owners[trackedOwner].Item2);
             }
         }
 
         return createdModelElements;
+    }
+
+    /// <summary>
+    /// Builds the stub of one element outside the exported content: copies of the element and of its
+    /// owners up to the first one a package owns (the stub holder, returned as owner), named as
+    /// placeholders and marked as stubs, with the ownership links between them and the references
+    /// they cannot stand without; the caller stubs the targets of those in turn.
+    /// </summary>
+    private static IEnumerable<IIntermediateElement> CreateTransitiveClosureStubHolderElement(IModelView originalModel,
+        Identifier missingReference, IWeltaTroFacade originalFacade, HashSet<Identifier> exportIds, out Identifier? owner)
+    {
+        var result = new List<IIntermediateElement>();
+        owner = null;
+        var current = missingReference;
+        while (originalModel.GetObject(current) is { } element)
+        {
+            if (originalFacade.GetModelObject(current) is IMyNamedElement)
+            {
+                element = element.AddOrUpdateProperty("Name", "", MapId(element.GetPropertyValue("Name", "")));
+            }
+
+            result.Add(element.AsStub());
+            result.AddRange(originalModel.GetOutReferences(current)
+                .Where(r => r.GroupName != "~Owning" && (r.Constraints & ReferenceConstraints.IsChildOfSource) != 0));
+
+            var parent = originalModel.GetOwner(current);
+            if (parent is null || exportIds.Contains(parent) || originalModel.GetObject(parent) is not { } parentObject
+                || parentObject.GetUmlType() is AllUmlTypes.Package or AllUmlTypes.Model)
+            {
+                owner = current;
+                break;
+            }
+
+            result.Add(new IntermediateReference(current, parent, "~Owning"));
+            current = parent;
+        }
+
+        return result;
     }
 
     /// <summary>
@@ -1844,7 +1961,7 @@ public sealed partial class ModelRepository
         {
             // Children with a stub are not descended into; uint.MaxValue leaves the depth
             // practically unlimited.
-            return i.Traverse(a => originalModel.GetOwnedObjects(a.Identifier).Where(b => !b.HasStub()), uint.MaxValue);
+            return TraverseExtensions.Traverse(i, a => originalModel.GetOwnedObjects(a.Identifier).Where(b => !b.HasStub()), uint.MaxValue);
         }
     }
 
