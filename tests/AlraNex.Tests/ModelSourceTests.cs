@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using AlraNex.ModelSourceConnector;
 using AlraNex.ModelSourceConnector.Contract;
 using MelteBex.DataModels.MySysML2;
@@ -38,6 +39,30 @@ public class ModelSourceTests
       Assert.Equal("Vehicle", part.DeclaredName);
       Assert.Equal("Root", part.Owner.DeclaredName);
       Assert.Equal((Identifier)"p1", Assert.Single(facade.GetRootModelObjects()).Identifier);
+   }
+
+   [Fact]
+   public void RawModelFileWrittenFromAModelOpensAgain()
+   {
+      var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var facade = MelteBex.WeltaTro.Facade.WeltaTroFacadeFactory.CreateFacade(repository.GetView(repository.EmptyModel));
+      var model = facade.CreateNewModelObject<MelteBex.DataModels.MyUml.Uml2.Classes.IMyModel>(null);
+      model.Name = "M";
+      facade.CreateNewModelObject<MelteBex.DataModels.MyUml.Uml2.Classes.IMyClass>(model.Identifier).Name = "Car";
+
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.rawumm");
+      using (var writer = new StreamWriter(file))
+      {
+         new MelteBex.WeltaTro.Raw.ReadRawWriter().Export(repository, facade.ModelView.CurrentRevision, writer);
+      }
+
+      var resolver = new AllowedModelSourceResolver();
+      resolver.Init(ModelSources.RawUmM, ModelSources.None);
+      var source = new ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(file);
+      var read = source.GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+      var root = Assert.IsAssignableFrom<MelteBex.DataModels.MyUml.Uml2.Classes.IMyModel>(Assert.Single(read.GetRootModelObjects()));
+      Assert.Equal("M", root.Name);
+      Assert.Equal("Car", Assert.Single(root.OwnedElements.OfType<MelteBex.DataModels.MyUml.Uml2.Classes.IMyClass>()).Name);
    }
 
    [Fact]
