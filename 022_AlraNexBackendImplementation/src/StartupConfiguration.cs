@@ -104,8 +104,8 @@ namespace AlraNex.Backend.Implementation
       public StartupConfiguration(Edition edition, LicenseController licenseController = null)
       {
          _edition = edition;
-         this.AllowedModelSourcesRead = ModelSources.MSSQL | ModelSources.MMS | ModelSources.Local;
-         this.AllowedModelSourcesWrite = ModelSources.MSSQL | ModelSources.Local;
+         this.AllowedModelSourcesRead = ModelSources.EaDbms | ModelSources.Mms | ModelSources.EaFile;
+         this.AllowedModelSourcesWrite = ModelSources.EaDbms | ModelSources.EaFile;
          this.LicenseController = licenseController;
       }
 

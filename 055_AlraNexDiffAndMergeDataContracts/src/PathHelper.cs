@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using AlraNex.DiffAndMerge.DataContracts.Extensions;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 
@@ -21,6 +22,15 @@ public static class PathHelper
         // A null element gives an empty string. For element C owned by B owned by A, the owners
         // come out as C, B, A and are reversed into "/A/B/C".
         return element == null ? "" : "/" + string.Join("/", GetOwners((Identifier)element.Identifier.Id, modelData).Reverse());
+    }
+
+    /// <summary>
+    /// Gets the name path for an element, e.g. /Model/Package/Class (names read through the model's facade).
+    /// </summary>
+    public static string GetNamePath(IModelObject element, ModelData modelData)
+    {
+        return element == null ? "" : "/" + string.Join("/", GetOwners((Identifier)element.Identifier.Id, modelData).Reverse()
+            .Select(id => modelData.WeltaTroFacade.GetModelObject(id).GetSafeName()));
     }
 
     /// <summary>

@@ -47,5 +47,8 @@ namespace AlraNex.Backend.DataContracts.Utils
             // Reads the type without remapping. A null element gives UmlUnknown.
             return element.UmlTypeNoRemapping;
         }
+
+        public static AllUmlTypes GetUmlTypeByString(string typeString)
+            => System.Enum.TryParse(typeString, false, out AllUmlTypes result) ? result : default;
     }
 }

@@ -10,6 +10,7 @@ using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Properties;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
 
 namespace AlraNex.Backend.DataContracts.Utils
 {
@@ -279,12 +280,12 @@ namespace AlraNex.Backend.DataContracts.Utils
                             // Keeps the guids of the diagram nodes and edges themselves, not those
                             // of the elements they show. Symbols with no element are skipped.
                             additionalElements.UnionWith(diagram.GraphNodes
-                                                                .Where(it => it.Element != null && determinedElements.Contains(it.Element.Guid))
-                                                                .Select(it => it.Guid));
+                                                                .Where(it => it.Element != null && determinedElements.Contains(it.Element.Identifier.Id))
+                                                                .Select(it => it.Identifier.Id));
                             
                             additionalElements.UnionWith(diagram.GraphEdges
-                                                                .Where(it => it.Element != null && determinedElements.Contains(it.Element.Guid))
-                                                                .Select(it => it.Guid));
+                                                                .Where(it => it.Element != null && determinedElements.Contains(it.Element.Identifier.Id))
+                                                                .Select(it => it.Identifier.Id));
                         }
                     }
                 }
@@ -601,7 +602,7 @@ namespace AlraNex.Backend.DataContracts.Utils
         {
             foreach (var mergeEntryPropertyMergeEntry in mergeEntry.PropertyMergeEntries)
             {
-                if (mergeEntryPropertyMergeEntry.Key.Type == PropertyIdentifier.PropertyType.ElementProperty ||
+                if (mergeEntryPropertyMergeEntry.Key.Type == PropertyType.Property ||
                     !string.IsNullOrEmpty(mergeEntryPropertyMergeEntry.Key.PropertyName))
                 {
                     var diffsToCheck = mergeEntryPropertyMergeEntry.Value.DiffState[Branch.A] | mergeEntryPropertyMergeEntry.Value.DiffState[Branch.B];
@@ -623,13 +624,13 @@ namespace AlraNex.Backend.DataContracts.Utils
         {
             var diffStateA = ChangedElementsVm.GetDiffState(mergeEntry, Branch.A);
             var diffStateB = ChangedElementsVm.GetDiffState(mergeEntry, Branch.B);
-            var untransformedDiffState = ChangedElementsVm.GetDiffState(mergeEntry, Branch.Old);
+            var untransformedDiffState = ChangedElementsVm.GetDiffState(mergeEntry, Branch.Base);
 
             var allVariants = new HashSet<MergeEntry>();
             ChangedElementsVm.GetAllVariants(mergeEntry, context, allVariants);
 
             // A conflict on any variant of the element marks the element as conflicted.
-            bool hasConflict = allVariants.Where(it => it.Conflicts.Any(conflict => conflict.Level != ConflictLevel.None)).SelectMany(it => it.Conflicts).Any(it => it.Level != ConflictLevel.None);
+            bool hasConflict = allVariants.Where(it => it.Conflicts.Any(conflict => conflict.Level >= Level.Normal)).SelectMany(it => it.Conflicts).Any(it => it.Level >= Level.Normal);
 
             var result = new List<KeyValuePair<char, string>>();
             var elementNames = ChangedElementsVm.GetNames(mergeEntry, context);
@@ -756,7 +757,7 @@ namespace AlraNex.Backend.DataContracts.Utils
 
             foreach (var kv in mergeEntry.Elements) 
             {
-                if (kv.Value == null) continue;
+                if (kv.Value is not IMyNamedElement element) continue;
                 switch (kv.Key) 
                 {
                     case Branch.A: 
@@ -765,17 +766,17 @@ namespace AlraNex.Backend.DataContracts.Utils
                     {
                         // Only the first value of the author tagged value is used. Empty values
                         // are skipped.
-                        var author = kv.Value.GetTaggedValueByName("EA Specifics 1.0::Author").Select(e => e.Value).FirstOrDefault();
+                        var author = element.GetTaggedValueByName("EA Specifics 1.0::Author").Select(e => e.Value).FirstOrDefault();
                         if (!string.IsNullOrEmpty(author)) {
                             stereotypes.Add(CreatePropertyValuePair(ShortPropertyNames.Author, author));
                         }
 
-                        var alias = kv.Value.Alias;
+                        var alias = element.Alias;
                         if (!string.IsNullOrEmpty(alias)) {
                             stereotypes.Add(CreatePropertyValuePair(ShortPropertyNames.Alias, alias));
                         }
 
-                        foreach (var st in kv.Value.Stereotypes) {
+                        foreach (var st in element.Stereotypes) {
                             if (!string.IsNullOrEmpty(st.Name)) {
                                 stereotypes.Add(CreatePropertyValuePair(ShortPropertyNames.Stereotype, st.Name));
                             }

@@ -3,7 +3,6 @@ using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Contracts;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
-using AlraNex.Backend.Toolbox;
 
 namespace AlraNex.Backend.Implementation.Configuration;
 
@@ -65,7 +64,7 @@ public class ModelTypeConfiguration
 
     public ModelTypeConfiguration()
     {
-        Edition = Edition.Free;
+        Edition = Edition.Any;
         VisibleInUI = true;
         GetFileInfo = GetFileInfoImpl;
         IsApplicable = IsApplicableImpl;
@@ -80,7 +79,7 @@ public class ModelTypeConfiguration
         {
             // Only the open-to-open mode checks existence, and it checks the whole connection
             // string as a path, so a string still carrying its schema prefix fails here.
-            if (mode.HasFlag(ConnectionMode.OpenConnectionToOpen) && !File.Exists(connectionString))
+            if (mode.HasFlag(ConnectionMode.Read) && !File.Exists(connectionString))
             {
                 return new FileNotFoundException(connectionString);
             }
@@ -227,8 +226,8 @@ public class ModelTypeConfiguration
     /// The final argument is always true for the default details.
     /// </summary>
     private ConnectionDetails GetConnectionDetailsImpl(string connectionString) =>
-        new(connectionString, ProviderName, this.IsFile, this.IsDatabase, true);
+        new(connectionString, ProviderName, this.IsFile, this.IsDatabase, true, null);
 
     private string RemoveSchemaPrefixFromConnectionStringImpl(string connectionString) =>
-        StringPrefixManipulationExtension.RemoveSchemaPrefix(connectionString, Id);
+        !string.IsNullOrEmpty(Id) && connectionString?.StartsWith(Id) == true ? connectionString.Substring(Id.Length) : connectionString;
 }

@@ -1,5 +1,5 @@
 using System.Configuration;
-using MelteBex.WeltaTro.Contracts;
+using ErrorHandling = MelteBex.WeltaTro.Contracts.ErrorHandling;
 
 namespace AlraNex.Backend.Implementation.Configuration;
 
@@ -18,11 +18,11 @@ public class UIBehaviorElement : ConfigurationElement
     }
 
     /// <summary>
-    /// When the attribute is absent, reporting starts at the Utility category; the property default
+    /// When the attribute is absent, reporting starts at the Fatal category (as in 003 UIBehavior); the property default
     /// keeps the cast in the getter from ever seeing null.
     /// </summary>
     [ConfigurationProperty("minimumReportedIntegrityViolationCategory", IsRequired = false,
-        DefaultValue = ErrorHandling.Category.Utility)]
+        DefaultValue = ErrorHandling.Category.Fatal)]
     public ErrorHandling.Category MinimumReportedIntegrityViolationCategory
     {
         get => (ErrorHandling.Category)this["minimumReportedIntegrityViolationCategory"];

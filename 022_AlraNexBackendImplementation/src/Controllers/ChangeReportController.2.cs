@@ -39,8 +39,8 @@ namespace AlraNex.Backend.Implementation.Controllers
 
       public ChangeReportTask()
       {
-        ElementsQuery = new ImpactedElementsQuery {Mode = QueryMode.Branch};
-        DiagramsQuery = new ImpactedElementsQuery {Mode = QueryMode.Diagrams};
+        ElementsQuery = new ImpactedElementsQuery {Mode = QueryMode.Element};
+        DiagramsQuery = new ImpactedElementsQuery {Mode = QueryMode.Diagram};
       }
     }
 
@@ -128,7 +128,7 @@ namespace AlraNex.Backend.Implementation.Controllers
       // least one of branch A and B.
       var listOfMergeEntries = preMergeContext.MergeGraph.Vertices
                                               .Where(x => queriedDiagrams.Contains(x.Guid) || queriedElements.Contains(x.Guid))
-                                              .Where(x => x.DiffState.Values.Any(x => x != DiffState.LocalOnly) || x.PropertyMergeEntries.Values.Any(x => x.DiffState.Values.Any(x => x != DiffState.LocalOnly && x != DiffState.Unchanged)))
+                                              .Where(x => x.DiffState.Values.Any(x => x != DiffState.Nonexistence) || x.PropertyMergeEntries.Values.Any(x => x.DiffState.Values.Any(x => x != DiffState.Nonexistence && x != DiffState.Unchanged)))
                                               .Where(x => x.Elements[Branch.A] != null || x.Elements[Branch.B] != null)
                                               .ToList();
       // The first report uses -1 of -1 with the flag set, then progress restarts at step 0 of 3;

@@ -1,6 +1,8 @@
 using AlraNex.Backend.DataContracts.Models.Commands;
 using AlraNex.Backend.DataContracts.Models.Responses;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.Implementation.Controllers
 {
@@ -13,7 +15,6 @@ namespace AlraNex.Backend.Implementation.Controllers
   using AlraNex.Backend.DataContracts.Utils;
   using AlraNex.Backend.Implementation.Manager;
   using AlraNex.DiffAndMerge.DataContracts.Context;
-  using AlraNex.DiffAndMerge.DataContracts.Utils;
 
   using Microsoft.Extensions.Logging;
 
@@ -89,7 +90,7 @@ namespace AlraNex.Backend.Implementation.Controllers
       var response = new UseResponse();
       // With no branch given, only the first id decides the branch, and it is used only when that
       // entry exists in exactly one branch; otherwise the response stays empty.
-      var branch = command.Branch == Branch.Undefined ? GetSingleNonExistingBranchBasedOnDiffState(command.IdsToTakeOver.First()) : command.Branch;
+      var branch = command.Branch == Branch.None ? GetSingleNonExistingBranchBasedOnDiffState(command.IdsToTakeOver.First()) : command.Branch;
 
       //In the case just one branch is non existing, the take-over action will be executed for that branch
       if (branch == Branch.A || branch == Branch.B)
@@ -99,11 +100,11 @@ namespace AlraNex.Backend.Implementation.Controllers
           throw new Exception("No active pre-merge context exists.");
         }
 
-        var mgr = MergeManager.GetInstance(LogManager.LoggerFactory);
+        var mgr = new MergeManager(LogManager.LoggerFactory, ctx, new StackDependencyResolver());
         var syncedGuids = new HashSet<MergeEntry>();
         // The query is lazy, so syncedGuids is read when the result is enumerated, not here;
         // entries added to it during the take-over are then left out.
-        var me = mgr.UseFromBranch(ctx, command.IdsToTakeOver, syncedGuids, branch).Where(x => !syncedGuids.Contains(x)).Select(x => x.Guid);
+        var me = mgr.UseFromBranch(command.IdsToTakeOver.ToIdCollection(), syncedGuids, branch, false).Where(x => !syncedGuids.Contains(x)).Select(x => x.Guid);
         response.MergeEntriesAffected = me;
         response.Branch = branch;
       }
@@ -151,8 +152,8 @@ namespace AlraNex.Backend.Implementation.Controllers
       // If the element is created or deleted on one side, only a combined take-over is offered, so
       // element and diagram alone are both reported as not allowed.
       var isCreation = elementIsAllowed && diagramRepresentationIsAllowed && me != null &&
-                       (me.DiffState[Branch.A].IsExistentialDiffState() ||
-                        me.DiffState[Branch.B].IsExistentialDiffState());
+                       (me.DiffState[Branch.A].IsOneOf(DiffState.New | DiffState.Removed) ||
+                        me.DiffState[Branch.B].IsOneOf(DiffState.New | DiffState.Removed));
 
       IsTakeOverAllowedResponse response = new IsTakeOverAllowedResponse
                                                {
@@ -176,7 +177,7 @@ namespace AlraNex.Backend.Implementation.Controllers
     {
       if (mergeEntry != null)
       {
-        if (branch == Branch.Undefined)
+        if (branch == Branch.None)
         {
           if (DiffHelper.AtLeastOneBranchNonExistent(mergeEntry.DiffState))
           {
@@ -184,15 +185,15 @@ namespace AlraNex.Backend.Implementation.Controllers
             if (empty != default(Branch))
             {
               var target = empty.Other();
-              return target == mergeEntry.GlobalMergeInfo().CorrespondingBranch();
+              return target == mergeEntry.GetGlobalMergeInfo().CorrespondingBranch();
             }
           }
         }
         else
         {
-          return (mergeEntry.GlobalMergeInfo().CorrespondingBranch() != branch &&
-                  mergeEntry.GlobalMergeInfo() != MergeState.Undefined) ||
-                 (mergeEntry.PropertyMergeEntries.Values.Any(a => a.ResultingMergeState != branch.CorrespondingUsage() && a.ResultingMergeState != MergeState.Undefined));
+          return (mergeEntry.GetGlobalMergeInfo().CorrespondingBranch() != branch &&
+                  mergeEntry.GetGlobalMergeInfo() != MergeState.Unknown) ||
+                 (mergeEntry.PropertyMergeEntries.Values.Any(a => a.ResultingMergeState != branch.CorrespondingUsage() && a.ResultingMergeState != MergeState.Unknown));
         }
       }
 

@@ -19,7 +19,6 @@ using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.Components.Uml2Svg;
 using Microsoft.Extensions.Logging;
 
@@ -181,7 +180,7 @@ public class DiffController
         }
 
         var queryResult =
-            _filterQueryManager.GetImpactedDiagramsBySearchQuery(query, false, ImpactedDiagramsMode.None);
+            _filterQueryManager.GetImpactedDiagramsBySearchQuery(query, false, ImpactedDiagramsMode.ShowDiagramsOnly);
         // A null original entry list means no diff is loaded for the session, which is reported as
         // an exception rather than an empty page.
         if (queryResult.OriginalEntries == null)
@@ -205,7 +204,7 @@ public class DiffController
     }
 
     public ChangedVmsResponse SearchImpactedDiagrams(ImpactedElementsQuery query,
-        ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.None)
+        ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.ShowDiagramsOnly)
     {
         var queryResult = _filterQueryManager.GetImpactedDiagramsBySearchQuery(query, false, diagramsMode);
         if (queryResult.OriginalEntries == null)
@@ -242,13 +241,13 @@ public class DiffController
             var sourceInfo = BranchInfo.FromElement(mergeElement.Elements[Branch.Base]);
             // Only the source and destination branches are checked; the base branch is always the
             // origin of the move.
-            var mergedStates = mergeElement.DiffState.Where(x => x.Key == Branch.Source || x.Key == Branch.Destination);
+            var mergedStates = mergeElement.DiffState.Where(x => x.Key == Branch.A || x.Key == Branch.B);
             foreach (var mergeState in mergedStates)
             {
                 // Each branch whose state has the DeletedEqualsMoved flag gets its own entry, so
                 // an element moved on both sides yields two entries that share the base as their
                 // source.
-                if (Utils.Utils.HasFlagFast(mergeState.Value, DiffState.DeletedEqualsMoved))
+                if (mergeState.Value.HasFlagFast(DiffState.Moved))
                 {
                     var targetBranch = mergeState.Key;
                     returnValue[targetBranch] = new MovedInfo
@@ -339,7 +338,7 @@ public class DiffController
         // only entries at Conflict level count.
         if (context != null && context.IsCompleted == true && context.MergeGraph != null)
         {
-            return context.MergeGraph.Vertices.Any(a => a.Conflicts.Any(x => x.Level == Level.Conflict));
+            return context.MergeGraph.Vertices.Any(a => a.Conflicts.Any(x => x.Level >= Level.Normal));
         }
 
         return false;
@@ -515,7 +514,7 @@ public class DiffController
     {
         var viewDataManager = new ViewDataManager(_context);
         _logger.LogInformation("Starting Diff at " + DateTime.Now);
-        if (UserSessionManager.CurrentEdition == Edition.AlraNexEnterprise)
+        if (UserSessionManager.CurrentEdition == Edition.Enterprise)
         {
             LogUtils.LogSystemInfo();
         }

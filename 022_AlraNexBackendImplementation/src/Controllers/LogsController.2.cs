@@ -126,7 +126,7 @@ namespace AlraNex.Backend.Implementation.Controllers
 
             switch (UserSessionManager.CurrentEdition)
             {
-                case Edition.DektopProfessional:
+                case Edition.Desktop:
                     AddFilesFromFolder(Path.GetDirectoryName(AlraNexConfiguration.Paths.LogFilePathDesktop), "*.log", files);
                     AddFilesFromFolder(AlraNexConfiguration.Paths.LicenseDirectoryPathDesktop, "*.lic", files);
                     break;
@@ -136,8 +136,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                     AddFilesFromFolder(AlraNexConfiguration.Paths.LicenseDirectoryPathWeb, "*.lic", files);
                     break;
 
-                case Edition.NoMagicV3:
-                case Edition.NoMagicV4:
+                case Edition.Automation:
                     break;
             }
 
@@ -193,14 +192,13 @@ namespace AlraNex.Backend.Implementation.Controllers
         {
             switch (UserSessionManager.CurrentEdition)
             {
-                case Edition.DektopProfessional:
+                case Edition.Desktop:
                     return Path.GetDirectoryName(AlraNexConfiguration.Paths.LogFilePathDesktop);
 
                 case Edition.Web:
                     return AlraNexConfiguration.Paths.LogDirectoryPathWeb;
 
-                case Edition.NoMagicV3:
-                case Edition.NoMagicV4:
+                case Edition.Automation:
                 default:
                     return string.Empty;
             }

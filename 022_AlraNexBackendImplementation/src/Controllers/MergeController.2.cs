@@ -81,7 +81,7 @@ namespace AlraNex.Backend.Implementation.Controllers
 
             try
             {
-                var diffAndMergeConfigurationData = _sessionFileManager.GetActiveSessionContext().ConfigurationList.FirstOrDefault(x => x.DiffAndMergeVersion == DiffAndMergeVersion.DiffAndMergeProfessional);
+                var diffAndMergeConfigurationData = _sessionFileManager.GetActiveSessionContext().ConfigurationList.FirstOrDefault(x => x.DiffAndMergeVersion == DiffAndMergeVersion.Output);
 
                 if (diffAndMergeConfigurationData != null)
                 {
@@ -159,7 +159,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                 var mergedModelData = modelDataCollection[Branch.Merged];
                 // The merged connection is closed on every completed poll; the null checks allow a
                 // merged branch that was never opened.
-                mergedModelData?.Connection?.Close();
+                mergedModelData?.CloseConnection();
             }
 
             return new StatusResponse
@@ -206,7 +206,7 @@ namespace AlraNex.Backend.Implementation.Controllers
             try
             {
                 var modelDataCollection = _context.GetModelData();
-                var rootId = modelDataCollection[Branch.Concurrent].RootId;
+                var rootId = modelDataCollection[Branch.Theirs].RootId;
 
                 string outputPath;
                 // A file target with GenerateOutputPath gets a fresh output location; otherwise
@@ -237,7 +237,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                     rootId,
                     outputPath,
                     SessionFileManager.GetAllAllowedModelSources(Branch.Merged),
-                    ConnectionMode.WriteModify);
+                    ConnectionMode.Write);
                 // The merged branch entry is replaced so that WriteMergedModel and later status
                 // polls see the model opened for writing.
                 modelDataCollection[Branch.Merged] = mergeModelData;
@@ -357,7 +357,6 @@ namespace AlraNex.Backend.Implementation.Controllers
 
             var mergeEntryLookup = _context.GetMergeEntryLookup();
             var preMergeContext = _context.GetActivePreMergeContext();
-            var mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
 
             if (command.UseAll)
             {
@@ -373,7 +372,8 @@ namespace AlraNex.Backend.Implementation.Controllers
                 whitelist = filterResult.Whitelist;
             }
 
-            var mergeEntryGuidsAffected = mergeManager.UseFromBranch(preMergeContext, idSet, mergeEntriesAffected, command.Branch, command.UseRecursive, whitelist);
+            var mergeEntryGuidsAffected = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver())
+                .UseFromBranch(idSet.ToIdCollection(), mergeEntriesAffected, command.Branch, command.UseRecursive, whitelist?.ToIdReadOnlyCollection());
             if (mergeEntryGuidsAffected.Any())
             {
                 _context.SetHasUserChanges();

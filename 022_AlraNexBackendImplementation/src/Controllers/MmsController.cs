@@ -43,9 +43,9 @@ namespace AlraNex.Backend.Implementation.Controllers
             m_MmsVersion = mmsVersion;
 
             s_BranchTitles[Branch.Base] = "Base";
-            s_BranchTitles[Branch.Incoming] = "Theirs";
+            s_BranchTitles[Branch.Theirs] = "Theirs";
 
-            s_BranchTitles[Branch.Outgoing] = "Mine";
+            s_BranchTitles[Branch.Mine] = "Mine";
             s_BranchTitles[Branch.Target] = "Merged";
         }
 
@@ -383,8 +383,8 @@ namespace AlraNex.Backend.Implementation.Controllers
         private static readonly Branch[] s_Branches = new Branch[]
         {
             Branch.Base,
-            Branch.Incoming,
-            Branch.Outgoing
+            Branch.Theirs,
+            Branch.Mine
         };
 
         private static readonly TinyKeyValueList<string> s_BranchTitles = new TinyKeyValueList<string>(3);

@@ -82,7 +82,7 @@ namespace AlraNex.Backend.Implementation.Controllers
             {
                 var sessionContext = _sessionFileManager.GetActiveSessionContext();
                 var dbConfig = sessionContext?.ConfigurationList
-                    .FirstOrDefault(i => i.DiffAndMergeVersion == DiffAndMergeVersion.DiffAndMergeV2);
+                    .FirstOrDefault(i => i.DiffAndMergeVersion == DiffAndMergeVersion.BranchB);
                 if (dbConfig != null
                     && !string.IsNullOrWhiteSpace(dbConfig.ConnectionStringWithoutSchema))
                 {
@@ -110,7 +110,7 @@ namespace AlraNex.Backend.Implementation.Controllers
         {
             var sessionContext = _sessionFileManager.GetActiveSessionContext();
             var dbConfig = sessionContext?.ConfigurationList
-                .FirstOrDefault(i => i.DiffAndMergeVersion == DiffAndMergeVersion.DiffAndMergeV2);
+                .FirstOrDefault(i => i.DiffAndMergeVersion == DiffAndMergeVersion.BranchB);
             if (dbConfig == null)
             {
                 return fileName;

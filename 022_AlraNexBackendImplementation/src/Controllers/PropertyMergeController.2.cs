@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using AlraNex.DiffAndMerge.Implementation.Internal.Merge;
 using AlraNex.DiffAndMerge.Implementation.Utils;
 
@@ -15,6 +14,7 @@ using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation.Manager;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.Implementation.Controllers
 {
@@ -65,7 +65,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                     // Custom values are copied only when the entry's override ends up as
                     // Conflicting, which is the state used for a value the user typed; any other
                     // override keeps the stored custom values.
-                    if (propertyMergeEntry.UserOverride == MergeState.Conflicting)
+                    if (propertyMergeEntry.UserOverride == MergeState.UserSupplied)
                     {
                         propertyMergeEntry.CustomValue = propertyMergeEntryVm.CustomValue;
                         propertyMergeEntry.CustomNotesValue = propertyMergeEntryVm.CustomNotesValue;
@@ -74,8 +74,8 @@ namespace AlraNex.Backend.Implementation.Controllers
 
                 // The owning entry is re-merged even when the property id is not found, so its
                 // merged state is rebuilt after every call.
-                var mm = MergeManager.GetInstance(LogManager.LoggerFactory);
-                mm.MergeModifiedEntries(preMergeContext, new[] { mergeEntry });
+                var mm = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver());
+                mm.MergeModifiedEntries(new[] { mergeEntry }, null);
             }
         }
 
@@ -85,11 +85,11 @@ namespace AlraNex.Backend.Implementation.Controllers
         /// <param name="guid"> Element guid. </param>
         /// <param name="propertyTypes">The propertyTypes to serve.</param>
         /// <returns> Serialized string of properties. </returns>
-        public IEnumerable<PropertyMergeEntryVm> GetProperties(string guid, PropertyIdentifier.PropertyType[] propertyTypes)
+        public IEnumerable<PropertyMergeEntryVm> GetProperties(string guid, PropertyType[] propertyTypes)
         {
             // Each property is read from all four branches, so the view shows base, both sides and
             // the current merged candidate next to each other.
-            var branches = new Branch[] { Branch.Base, Branch.BranchA, Branch.BranchB, Branch.MergedCandidate };
+            var branches = new Branch[] { Branch.Base, Branch.A, Branch.B, Branch.Merged };
             var context = this._context.GetActivePreMergeContext();
             if (context != null && context.MergeGraph.VertexDictionary.TryGetValue(guid, out var mergeEntry))
             {
@@ -104,9 +104,9 @@ namespace AlraNex.Backend.Implementation.Controllers
                                     // The element is looked up by guid in each branch's model
                                     // view; when it or the property is missing in a branch, that
                                     // branch's value is null.
-                                    var modelData = context.ModelDataCollection[branch].Factory.ModelView;
+                                    var modelData = context.ModelDataCollection[branch].WeltaTroFacade.ModelView;
                                     var intermediateObject = ((IModelReader)modelData).GetObject((Identifier)guid);
-                                    return intermediateObject?.GetProperty(mp.Id.PropertyName, mp.Id.PropertyNamespace)?.Value;
+                                    return intermediateObject?.GetProperty(mp.Id.PropertyName, mp.Id.PropertyNamespace).Value;
                                 });
 
                             var propertyVm = new PropertyMergeEntryVm
@@ -114,9 +114,9 @@ namespace AlraNex.Backend.Implementation.Controllers
                                 Id = mp.Id,
                                 Values =
                                 { 
-                                    BranchA = branchStrings[Branch.BranchA],
-                                    BranchB = branchStrings[Branch.BranchB],
-                                    Merged = branchStrings[Branch.MergedCandidate],
+                                    BranchA = branchStrings[Branch.A],
+                                    BranchB = branchStrings[Branch.B],
+                                    Merged = branchStrings[Branch.Merged],
                                     Base = branchStrings[Branch.Base]
                                 },
                                 ParentElementInfo = new ParentElementInfo
@@ -137,9 +137,9 @@ namespace AlraNex.Backend.Implementation.Controllers
                             {
                                 propertyVm.HtmlPreviewValues = new PropertyMergeEntryVm.BranchValues
                                 {
-                                    BranchA = PropertiesUtil.EaText2Html(branchStrings[Branch.BranchA]),
-                                    BranchB = PropertiesUtil.EaText2Html(branchStrings[Branch.BranchB]),
-                                    Merged = PropertiesUtil.EaText2Html(branchStrings[Branch.MergedCandidate]),
+                                    BranchA = PropertiesUtil.EaText2Html(branchStrings[Branch.A]),
+                                    BranchB = PropertiesUtil.EaText2Html(branchStrings[Branch.B]),
+                                    Merged = PropertiesUtil.EaText2Html(branchStrings[Branch.Merged]),
                                     Base = PropertiesUtil.EaText2Html(branchStrings[Branch.Base])
                                 };
                             }
@@ -194,7 +194,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                     // Matches by canonical id and type; when the same id also exists as a tagged
                     // value, only the user property is changed here. Unknown ids are skipped.
                     IPropertyMergeEntry propertyMergeEntry = mergeEntry.PropertyMergeEntries
-                        .Where(keyvalue => keyvalue.Key.CanonicalId == s && keyvalue.Key.Type == PropertyIdentifier.PropertyType.UserProperty)
+                        .Where(keyvalue => keyvalue.Key.CanonicalId == s && keyvalue.Key.Type == PropertyType.Property)
                         .Select(keyvalue => keyvalue.Value)
                         .FirstOrDefault();
                     
@@ -213,7 +213,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                 {
                     // Same as the loop above, limited to tagged values.
                     IPropertyMergeEntry propertyMergeEntry = mergeEntry.PropertyMergeEntries
-                        .Where(keyvalue => keyvalue.Key.CanonicalId == s && keyvalue.Key.Type == PropertyIdentifier.PropertyType.TaggedValue)
+                        .Where(keyvalue => keyvalue.Key.CanonicalId == s && keyvalue.Key.Type == PropertyType.TaggedValue)
                         .Select(keyvalue => keyvalue.Value)
                         .FirstOrDefault();
 
@@ -226,9 +226,9 @@ namespace AlraNex.Backend.Implementation.Controllers
                 }
             }
 
-            var mm = MergeManager.GetInstance(LogManager.LoggerFactory);
+            var mm = new MergeManager(LogManager.LoggerFactory, context, new StackDependencyResolver());
             // An unknown parent guid leaves the set empty, so nothing is re-merged.
-            mm.MergeModifiedEntries(context, hashSet);
+            mm.MergeModifiedEntries(hashSet, null);
 
             // The result holds the parent guid whenever it was found, even if none of the named
             // properties matched.

@@ -39,21 +39,21 @@ namespace AlraNex.Backend.Implementation.Controllers
 
             switch( command.Command )
             {
-                case ClientPostCommand.CommandType.MarkReviewed:
-                case ClientPostCommand.CommandType.MarkUnreviewed:
+                case ClientPostCommand.CommandType.MarkAsReviewed:
+                case ClientPostCommand.CommandType.MarkAsUnreviewed:
                     // Elements is not null-checked on this path, unlike SetNewReviewList; each id
                     // goes through the single-element methods, which skip null or empty ids and
                     // flag user changes.
                     foreach( var id in command.Elements )
                     {
-                        if( command.Command == ClientPostCommand.CommandType.MarkReviewed )
+                        if( command.Command == ClientPostCommand.CommandType.MarkAsReviewed )
                             MarkReviewed( id );
-                        else if( command.Command == ClientPostCommand.CommandType.MarkUnreviewed )
+                        else if( command.Command == ClientPostCommand.CommandType.MarkAsUnreviewed )
                             MarkUnreviewed( id );
                     }
 
                     break;
-                case ClientPostCommand.CommandType.SetNewReviewList:
+                case ClientPostCommand.CommandType.ToggleReviewed:
                 {
                     // SetNewReviewList acts as a toggle: if any listed element was not yet
                     // reviewed, all listed ones are added; only when every listed element was
@@ -134,7 +134,7 @@ namespace AlraNex.Backend.Implementation.Controllers
             var fileInfo = new FileInfo( filePath );
             var session = AlraNexSession.FromXml( command.SessionXml );
 
-            if( command.SessionSaveType == SessionSaveType.Portable )
+            if( command.SessionSaveType == SessionSaveType.CompleteExport )
             {
                 var justFileName = Path.GetFileNameWithoutExtension( fileInfo.FullName );
                 if( fileInfo.DirectoryName != null )

@@ -2,7 +2,6 @@ using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.Backend.DataContracts.Utils;
-using AlraNex.Backend.DataContracts.Utils.Converter;
 using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
@@ -128,7 +127,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                 string connectionString = modelConfig.ConnectionString;
                 ModelTypeConfiguration modelTypeConfig = ModelSourceConfig.GetModelTypeConfiguration(connectionString);
                 ModelSources allowedModelSources = SessionFileManager.GetAllAllowedModelSources(modelConfig.Branch);
-                var displayedConnectionString = StringExtensions.SanitizeConnectionStringIgnoreCase(modelTypeConfig.RemoveSchemaPrefix(modelConfig.ConnectionString));
+                var displayedConnectionString = modelTypeConfig.RemoveSchemaPrefix(modelConfig.ConnectionString).SanitizeConnectionStringIgnoreCase();
                 // The check depends on both the model type and the branch's allowed sources under
                 // the current edition. A disallowed model is still added, but marked Forbidden
                 // rather than skipped.
@@ -180,7 +179,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                     Alias = "Merged",
                     ConnectionString = "",
                     OriginalConnectionString = "",
-                    DiffAndMergeVersion = DiffAndMergeVersion.MergeResult
+                    DiffAndMergeVersion = DiffAndMergeVersion.Output
                 });
             }
             else
@@ -218,23 +217,23 @@ namespace AlraNex.Backend.Implementation.Controllers
                 }
             }
 
-            // This runs only for two-way comparisons that have no EmptyModel item yet. It adds an
-            // EmptyModel item copied from the Common item's connection and provider values, so the
-            // two-way view has a base to compare against. Alias is not copied.
+            // This runs only for two-way comparisons that have no Mine (BranchB) item yet. It adds a
+            // Mine item copied from the Base item's connection and provider values, so the two-way
+            // compare runs as a three-way one whose B side equals the base. Alias is not copied.
             if (!sessionStartInfo.IsThreeWay)
             {
                 // delete emptyModels
-                if (session.ConfigurationList.All(c => c.DiffAndMergeVersion != DiffAndMergeVersion.EmptyModel))
+                if (session.ConfigurationList.All(c => c.DiffAndMergeVersion != DiffAndMergeVersion.BranchB))
                 {
-                    var oldConfig = session.ConfigurationList.Find(c => c.DiffAndMergeVersion == DiffAndMergeVersion.Common);
+                    var oldConfig = session.ConfigurationList.Find(c => c.DiffAndMergeVersion == DiffAndMergeVersion.Base);
                     if (oldConfig != null)
                     {
                         // delete EmptyModel but copy configValues
-                        session.ConfigurationList.RemoveAll(c => c.DiffAndMergeVersion == DiffAndMergeVersion.EmptyModel);
+                        session.ConfigurationList.RemoveAll(c => c.DiffAndMergeVersion == DiffAndMergeVersion.BranchB);
                         session.ConfigurationList.Add(new ConfigurationItem()
                         {
                             Title = oldConfig.Title,
-                            DiffAndMergeVersion = DiffAndMergeVersion.EmptyModel,
+                            DiffAndMergeVersion = DiffAndMergeVersion.BranchB,
                             ProviderName = oldConfig.ProviderName,
                             ConnectionString = oldConfig.ConnectionString,
                             OriginalConnectionString = oldConfig.OriginalConnectionString,

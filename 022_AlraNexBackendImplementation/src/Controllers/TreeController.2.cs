@@ -12,7 +12,6 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.ViewModels;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using Microsoft.Extensions.Logging;
 
 namespace AlraNex.Backend.Implementation.Controllers
@@ -51,13 +50,13 @@ namespace AlraNex.Backend.Implementation.Controllers
 
         private string GetBestNamePathToRoot( MergeEntryVm entry, Branch branch, ModelDataCollection collection )
         {
-            var element = collection[branch].Factory.GetModelObjectByGuid( entry.MergeEntry.Guid ) as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
+            var element = collection[branch].WeltaTroFacade.GetModelObject( entry.MergeEntry.Guid ) as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
             return PathHelper.GetNamePath( element, collection[branch] );
         }
 
         private string GetKeyPathTo( string guidA, Branch branch, ModelDataCollection collection )
         {
-            var element = collection[branch].Factory.GetModelObjectByGuid( guidA ) as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
+            var element = collection[branch].WeltaTroFacade.GetModelObject( guidA ) as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
             return PathHelper.GetGuidPath( element, collection[branch] );
         }
 
@@ -87,7 +86,7 @@ namespace AlraNex.Backend.Implementation.Controllers
             {
                 var branchesToCheck = new[]
                                       {
-                                          Branch.Base, Branch.BranchA, Branch.BranchB, Branch.Merged
+                                          Branch.Base, Branch.A, Branch.B, Branch.Merged
                                       };
 
                 // exclude non-existing branches!
@@ -219,8 +218,8 @@ namespace AlraNex.Backend.Implementation.Controllers
             var myVm       = new MergeEntryVm( modelElement, collection );
 
             var filter = _filterQuery.GetTreeWhitelist( command.ElementsQuery, command.DiagramsQuery );
-            var treeAVm      = new TreeItemVm( _filterQuery, collection, myVm, null, Branch.BranchA, filter );
-            var treeBVm      = new TreeItemVm( _filterQuery, collection, myVm, null, Branch.BranchB, filter );
+            var treeAVm      = new TreeItemVm( _filterQuery, collection, myVm, null, Branch.A, filter );
+            var treeBVm      = new TreeItemVm( _filterQuery, collection, myVm, null, Branch.B, filter );
             var treeMergedVm = new TreeItemVm( _filterQuery, collection, myVm, null, Branch.Merged, filter );
 
             // All three GetChangedProperties and GetTaggedValues calls share this set and may add

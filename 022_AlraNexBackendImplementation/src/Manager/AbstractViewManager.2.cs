@@ -5,8 +5,9 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using Microsoft.Extensions.Logging;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.Implementation.Manager
 {
@@ -106,7 +107,7 @@ namespace AlraNex.Backend.Implementation.Manager
 			if (preMergeGraph == null) return new HashSet<MergeEntry>();
 			// Distinct drops duplicate (source, added) pairs when the rule returns the same
 			// element more than once, for example through two paths.
-			List<Pair<MergeEntry, MergeEntry>> pairs = entries
+			List<(MergeEntry, MergeEntry)> pairs = entries
 				.SelectMany(a =>
 				{
 					// The rule sees the whole pre-merge graph, so it can reach elements that are
@@ -118,14 +119,14 @@ namespace AlraNex.Backend.Implementation.Manager
 					// in either branch, are pulled in; unchanged related elements stay out of the
 					// view.
 					return included
-						.Where(b => b.DiffState[Branch.Fork] != DiffState.Unmodified || b.DiffState[Branch.Join] != DiffState.Unmodified || b.IsBranchModified(Branch.Fork) || b.IsBranchModified(Branch.Join))
-						.Select(b => new Pair<MergeEntry, MergeEntry>(a, b));
+						.Where(b => b.DiffState[Branch.A] != DiffState.Unmodified || b.DiffState[Branch.B] != DiffState.Unmodified || b.IsBranchModified(Branch.A) || b.IsBranchModified(Branch.B))
+						.Select(b => (a, b));
 				})
 				.Distinct()
 				.ToList();
 			// When several sources lead to the same new entry, only the first pair adds the vertex
 			// and its edge; later pairs are skipped because the vertex already exists by then.
-			foreach (Pair<MergeEntry, MergeEntry> pair in pairs.Where(a => !graph.ContainsVertex(a.Item2)))
+			foreach ((MergeEntry, MergeEntry) pair in pairs.Where(a => !graph.ContainsVertex(a.Item2)))
 			{
 				graph.AddVertex(pair.Item2);
 				graph.AddEdge(new Edge(pair.Item1, pair.Item2));
@@ -164,9 +165,9 @@ namespace AlraNex.Backend.Implementation.Manager
 		{
 			// Any of the three branch elements may be null, for example when the element was added
 			// or deleted in one branch, hence the null-conditional checks below.
-			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement baseElement = entry.Elements[Branch.Base];
-			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement forkElement = entry.Elements[Branch.Fork];
-			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement joinElement = entry.Elements[Branch.Join];
+			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement baseElement = entry.Elements[Branch.Base] as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
+			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement forkElement = entry.Elements[Branch.A] as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
+			MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement joinElement = entry.Elements[Branch.B] as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement;
 
 			// Collects only owners this call newly added, so each owner is recursed into once;
 			// owners already in the graph are assumed to have been walked, which stops the

@@ -1,8 +1,6 @@
 using Microsoft.Extensions.Logging;
-using AlraNex.Backend.Implementation.Base;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
@@ -10,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.Implementation.Manager
 {
@@ -202,7 +202,7 @@ namespace AlraNex.Backend.Implementation.Manager
             // one side are still counted.
             foreach (Branch brach in new[] { Branch.Left, Branch.Right, Branch.Base })
             {
-                var origNamedElem = currenActivePreMergeContextMergeEntry.Elements[brach];
+                var origNamedElem = currenActivePreMergeContextMergeEntry.Elements[brach] as IMyNamedElement;
                 if (origNamedElem != null)
                 {
                     var ownedElements = origNamedElem.OwnedElements.Where(e => e != null).ToList();
@@ -239,23 +239,23 @@ namespace AlraNex.Backend.Implementation.Manager
                                 // The OR of both sides' flags; a change is counted when either
                                 // side differs from base.
                                 DiffState diffState = mergeEntry.DiffState[Branch.Left] | mergeEntry.DiffState[Branch.Right];
-                                bool aBranchChanged = (diffState & (DiffState.InModel | DiffState.DeletedLocationInDiagram | DiffState.AddedLocationInDiagram | DiffState.ModifiedLocationInDiagram | DiffState.InMyUmlModel)) != 0;
+                                bool aBranchChanged = (diffState & (DiffState.Moved | DiffState.Removed | DiffState.New | DiffState.Modified | DiffState.SubElementModified)) != 0;
                                 // For each sub-property, this takes the diff state of the side its
                                 // resulting merge state picks: Left when the result is Left,
                                 // otherwise Right.
-                                var subpropDiffState = mergeEntry.PropertyMergeEntries.Values.ToDictionary(m => m.Id, m => m.ResultingMergeState ==  MergeState.Left ? m.DiffState[Branch.Left] : m.DiffState[Branch.Right]);
+                                var subpropDiffState = mergeEntry.PropertyMergeEntries.Values.ToDictionary(m => m.Id, m => m.ResultingMergeState ==  MergeState.UseA ? m.DiffState[Branch.Left] : m.DiffState[Branch.Right]);
                                 if (diffState != DiffState.Unchanged || aBranchChanged)
                                 {
                                     // This takes the element from the winning side and falls back
                                     // to base when that side has no element, for example after a
                                     // deletion.
-                                    IMyNamedElement elementWithChange = mergeEntry.GlobalMergeInfo() == MergeState.Left
-                                        ? mergeEntry.Elements[Branch.Left]
-                                        : mergeEntry.Elements[Branch.Right];
+                                    IMyNamedElement elementWithChange = mergeEntry.GetGlobalMergeInfo() == MergeState.UseA
+                                        ? mergeEntry.Elements[Branch.Left] as IMyNamedElement
+                                        : mergeEntry.Elements[Branch.Right] as IMyNamedElement;
 
                                     if (elementWithChange == null)
                                     {
-                                        elementWithChange = mergeEntry.Elements[Branch.Base];
+                                        elementWithChange = mergeEntry.Elements[Branch.Base] as IMyNamedElement;
                                     }
                   
                                     string elementGuid = mergeEntry.Guid;
@@ -288,21 +288,21 @@ namespace AlraNex.Backend.Implementation.Manager
                                         // added. The default-pair checks catch a missing
                                         // sub-property, for which FirstOrDefault returns a pair
                                         // whose key is null.
-                                        if (!object.Equals(hideSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && hideSubProp.Value == DiffState.ModifiedLocationInDiagram)
+                                        if (!object.Equals(hideSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && hideSubProp.Value == DiffState.Modified)
                                         {
-                                            diffKind = DiffState.DeletedLocationInDiagram;
+                                            diffKind = DiffState.Removed;
                                         }
-                                        else if (!object.Equals(hideSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && hideSubProp.Value == DiffState.AddedLocationInDiagram)
+                                        else if (!object.Equals(hideSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && hideSubProp.Value == DiffState.New)
                                         {
-                                            diffKind = DiffState.AddedLocationInDiagram;
+                                            diffKind = DiffState.New;
                                         }
-                                        else if (!object.Equals(zOrderSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && zOrderSubProp.Value == DiffState.ModifiedLocationInDiagram)
+                                        else if (!object.Equals(zOrderSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && zOrderSubProp.Value == DiffState.Modified)
                                         {
                                             diffKind = DiffState.Unchanged;
                                         }
                                         else if (aBranchChanged)
                                         {
-                                            diffKind = DiffState.ModifiedLocationInDiagram;
+                                            diffKind = DiffState.Modified;
                                         }
 
                                         // An Unchanged result means nothing is recorded, which is

@@ -20,7 +20,7 @@ namespace AlraNex.Backend.Implementation.Manager
             var commonApplicationData = Path.Combine(AlraNexConfiguration.Paths.CommonApplicationData, "ExampleVendor", "AlraNex");
 
             return new[] { Branch.Base, Branch.Left, Branch.Right }
-                .ToDictionary(b => b, b => new ExampleModel(Path.Combine(commonApplicationData, "Examples", $"{b}{AlraNexConstants.DEFAULT_MODEL_EXTENSION}"), UserSessionManager.CurrentEdition == Edition.Starter));
+                .ToDictionary(b => b, b => new ExampleModel(Path.Combine(commonApplicationData, "Examples", $"{b}{AlraNexConstants.DEFAULT_MODEL_EXTENSION}"), UserSessionManager.CurrentEdition == Edition.Web));
         }
     }
 }

@@ -5,7 +5,6 @@ using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager.Settings;
 using AlraNex.Backend.Implementation.Models;
-using AlraNex.Backend.Implementation.ModelsInternal.Backup.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
@@ -134,7 +133,7 @@ public sealed class Context : IDisposable
             SessionAutoStart |= startupConfig.SessionAutoStart;
             SingleSessionOnly |= startupConfig.SingleSessionOnly;
             HideNewSessionDialog |= startupConfig.HideNewSessionDialog;
-            ShowSessionDialog |= startupConfig.Session.ShowSessionDialog;
+            ShowSessionDialog |= startupConfig.Session?.ShowSessionDialog == true;
             CherryPickMerge |= startupConfig.Session?.Mode == StartupMode.CherryPickMerge;
             CloseAfterMerge |= startupConfig.CloseAfterMerge;
             StartedFromVCS |= startupConfig.StartedFromVCS;
@@ -464,7 +463,7 @@ public sealed class Context : IDisposable
             {
                 try
                 {
-                    modelData[branch].Connection.Close();
+                    modelData[branch].CloseConnection();
                 }
                 catch (Exception e)
                 {
@@ -586,9 +585,9 @@ public sealed class Context : IDisposable
     {
         switch (mode)
         {
-            case QueryMode.Elements:
+            case QueryMode.Element:
                 return GetChangedElements();
-            case QueryMode.Diagrams:
+            case QueryMode.Diagram:
                 return GetChangedDiagrams();
             default:
                 // Only elements and diagrams are supported. Any other mode yields null, not an

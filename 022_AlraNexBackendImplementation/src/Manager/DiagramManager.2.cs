@@ -2,7 +2,6 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Factory;
@@ -12,6 +11,8 @@ using Microsoft.Extensions.Logging;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 
 namespace AlraNex.Backend.Implementation.Manager
 {
@@ -66,9 +67,9 @@ namespace AlraNex.Backend.Implementation.Manager
 			IMyDiagram diagram = null;
 			// Patch diagrams are looked up by guid in the Patch model, so diagramMergeEntry must
 			// be non-null on this path; for other branches a null entry yields the empty SVG.
-			if (branch == Branch.Patch)
+			if (branch == Branch.Merged)
 			{
-				diagram = preMergeContext.ModelDataCollection[Branch.Patch].Factory.GetModelObjectByGuid(diagramMergeEntry.Guid) as IMyDiagram;
+				diagram = preMergeContext.ModelDataCollection[Branch.Merged].WeltaTroFacade.GetModelObject(diagramMergeEntry.Guid) as IMyDiagram;
 			}
 			else if (diagramMergeEntry != null)
 			{
@@ -98,7 +99,7 @@ namespace AlraNex.Backend.Implementation.Manager
 				XDocument diagramDocument = diagramGenerator.Generate(diagram);
 
 				// Patch is rendered for viewing only and gets no diff classes.
-				if (branch != Branch.Patch)
+				if (branch != Branch.Merged)
 				{
 					AddHighlighterClasses(branch, diagramMergeEntry, diagramDocument);
 				}
@@ -162,7 +163,7 @@ namespace AlraNex.Backend.Implementation.Manager
 					allDiffStateClasses.Add(Tuple.Create(guid, diffStateClass));
 				}
 
-				IMyNamedElement umlElement = diagramMergeEntry.Elements[branch];
+				IMyNamedElement umlElement = diagramMergeEntry.Elements[branch] as IMyNamedElement;
 				if (umlElement != null)
 				{
 					foreach (IMyNamedElement ownedElement in umlElement.OwnedElements)
@@ -172,11 +173,11 @@ namespace AlraNex.Backend.Implementation.Manager
 						string elementGuidInDiagram = null;
 						if (edge != null)
 						{
-							elementGuidInDiagram = (edge.Element as IModelObject).Guid;
+							elementGuidInDiagram = edge.Element.Guid;
 						}
 						else if (node != null)
 						{
-							elementGuidInDiagram = (node.Element as IModelObject).Guid;
+							elementGuidInDiagram = node.Element.Guid;
 						}
 
 						// Owned diagram objects are highlighted under the guid of the model
@@ -185,7 +186,7 @@ namespace AlraNex.Backend.Implementation.Manager
 						// state from the loop above.
 						if (elementGuidInDiagram != null
 							&& mergeGraph.VertexDictionary.TryGetValue(ownedElement.Guid, out MergeEntry edgesMergeEntry)
-							&& edgesMergeEntry.DiffState[branch].HasFlagFast(DiffState.ElementOnDiagram))
+							&& edgesMergeEntry.DiffState[branch].HasFlagFast(DiffState.SubElementModified))
 						{
 							string edgeMergeEntryState = HighlightHelper.GetDiffStateClass(edgesMergeEntry.DiffState[branch]);
 							allDiffStateClasses.Add(Tuple.Create(elementGuidInDiagram, edgeMergeEntryState));

@@ -1,4 +1,3 @@
-using AlraNex.Backend.Implementation.Cache;
 using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.DataContracts.Exceptions;
 using AlraNex.Backend.DataContracts.Interfaces;
@@ -7,7 +6,6 @@ using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Utils;
-using AlraNex.Backend.DataContracts.Interfaces.Service;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
@@ -16,7 +14,6 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Service;
 using AlraNex.DiffAndMerge.Implementation.Internal.Diff;
 using AlraNex.DiffAndMerge.Implementation.Internal.Merge;
-using AlraNex.Packager.Service;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,20 +24,13 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using AlraNex.DiffAndMerge.DataContracts.Util;
-using AlraNex.DiffAndMerge.Implementation.Util;
-using AlraNex.DiffAndMerge.Implementation.Util.ModelData;
-using AlraNex.Backend.Implementation.Configuration.ModelSources;
-using AlraNex.Backend.Implementation.Factory;
-using AlraNex.Backend.Implementation.Utils.ModelSources;
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.ModelViews;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Adapter.ReadEaProfile;
 using MelteBex.WeltaTro.Contracts;
-using MelteBex.WeltaTro.Contracts.DataModel.MyUml;
-using MelteBex.WeltaTro.Contracts.Identity;
 using Microsoft.Extensions.Logging;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
 
@@ -62,11 +52,11 @@ namespace AlraNex.Backend.Implementation.Manager
             SessionManager = context.SessionFileManager;
 
             ILogger = context.CreateLogger<DiffAndMergeManager>();
-            SystemLogger = context.GetLogger("SystemLogger");
-            PerformanceLogger = context.GetLogger("PerformanceLogger");
+            SystemLogger = context.LoggerFactory.CreateLogger("SystemLogger");
+            PerformanceLogger = context.LoggerFactory.CreateLogger("PerformanceLogger");
         }
 
-        private IEnumerable<IGrouping<string, (Branch, IConfigurationItem)>> LoadModelsForId(IAlraNexSession session, DiffAndLoadStepExceptionQueue queue)
+        private IEnumerable<IGrouping<string, (Branch, IConfigurationItem)>> LoadModelsForId(IAlraNexSession session, ConnectionTaskExceptionHandler queue)
         {
             Context.SetHasError(false);
             if (session == null)
@@ -82,9 +72,9 @@ namespace AlraNex.Backend.Implementation.Manager
 
             IEnumerable<(Branch, IConfigurationItem)> configs = new List<(Branch, IConfigurationItem)>
             {
-                (Branch.BaseModel, session.Base),
-                (Branch.TheirsModel, session.Theirs),
-                (Branch.MineModel, session.Mine)
+                (Branch.Base, session.Base),
+                (Branch.Theirs, session.Theirs),
+                (Branch.Mine, session.Mine)
             };
             
             // Branches whose connection strings are equal form one group, so a model shared by
@@ -96,30 +86,30 @@ namespace AlraNex.Backend.Implementation.Manager
                 // Only the last branch of a group is used to label and check the shared model; the
                 // other branches of that group rely on this single result.
                 var (config, item1) = item.Last();
-                queue.Add(item1.DisplayedConnectionString, config, () => LoadNoMagicModel(item1, config, queue));
+                queue.HandleExceptionsFor(item1.DisplayedConnectionString, () => LoadNoMagicModel(item1, config, queue), config);
                 // Cancellation stops queuing further checks, but exceptions already collected are
                 // still thrown below.
-                if (queue.IsCanceled)
+                if (queue.WasCanceled)
                     break;
             }
 
-            if (queue.HasExceptions)
-                throw queue.GetSingleException();
+            if (queue.HasErrors)
+                throw queue.FlattendExceptions();
 
             return models;
         }
 
-        private void LoadNoMagicModel(IConfigurationItem userEnteredItem, Branch branch, DiffAndLoadStepExceptionQueue queue)
+        private void LoadNoMagicModel(IConfigurationItem userEnteredItem, Branch branch, ConnectionTaskExceptionHandler queue)
         {
             ModelTypeConfiguration modelTypeConfiguration = ModelSourceConfig.GetModelTypeConfiguration(userEnteredItem.ConnectionString);
             ConnectionDetails connectionDetails = modelTypeConfiguration.GetConnectionDetails(userEnteredItem.ConnectionString);
 
             if (!connectionDetails.IsValid)
-                queue.Add(connectionDetails.Error);
+                queue.AddError(connectionDetails.Error);
 
             if (connectionDetails.IsCloud)
             {
-                queue.Add(new NotSupportedException($"Cloud connections are currently not supported for Model: '{userEnteredItem.DisplayedConnectionString}'"));
+                queue.AddError(new NotSupportedException($"Cloud connections are currently not supported for Model: '{userEnteredItem.DisplayedConnectionString}'"));
                 return;
             }
 
@@ -134,10 +124,10 @@ namespace AlraNex.Backend.Implementation.Manager
             if (error == null)
                 return; // no further checks needed for possible valid configurations
 
-            if (queue.CheckSideFiles(userEnteredItem.ConnectionStringWithoutSchema, branch))
+            if (queue.CheckLfsStatus(userEnteredItem.ConnectionStringWithoutSchema, branch))
                 return; // no further checks needed - configuration is valid
 
-            queue.Add(error);
+            queue.AddError(error);
         }
 
         /// <summary>
@@ -147,7 +137,7 @@ namespace AlraNex.Backend.Implementation.Manager
         /// </summary>
         public ModelDataCollection LoadModels(IProgress<DiffAndMergeProgress> progress, CancellationToken cancellationToken = default)
         {
-            var queue = new DiffAndLoadStepExceptionQueue(Context.LoggerFactory);
+            var queue = new ConnectionTaskExceptionHandler(Context.LoggerFactory);
             Context.SetHasError(false);
             var session = SessionManager.GetActiveSessionContext();
             TinyKeyValueList<long> loadedElements = null;
@@ -196,10 +186,10 @@ namespace AlraNex.Backend.Implementation.Manager
                 var models = LoadModelsForId(session, queue);
 
                 //check for exceptions
-                if (queue.HasExceptions)
-                    throw queue.GetSingleException();
+                if (queue.HasErrors)
+                    throw queue.FlattendExceptions();
 
-                var readOptions = GetReadOptions(Branch.BaseModel);
+                var readOptions = GetReadOptions(Branch.Base);
 
                 // Profiles of all distinct models are loaded in parallel and must be complete
                 // before any model itself is read. Their progress is all counted under the base
@@ -226,7 +216,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 //The following is executed asynchronously because loading on one is possibly faster that the others.
                 foreach (var (branch, modelDataTask, connectionString) in jobs)
                 {
-                    queue.Add(connectionString, branch, () =>
+                    queue.HandleExceptionsFor(connectionString, () =>
                     {
                         // Result blocks until this model is loaded; faults surface through the
                         // queue together with the connection and branch.
@@ -235,19 +225,19 @@ namespace AlraNex.Backend.Implementation.Manager
                         // index every branch without null checks.
                         repositoryCollection[branch] = modelData ?? throw new ApplicationException($"Model data for connection '{connectionString.SanitizeConnectionStringIgnoreCase()}' was null");
                         SystemLogger.LogInformation(
-                            "Configured model for branch '{0}' with id '{1}', connection '{2}', provider '{3}', filters '{4}'",
-                            branch, modelData.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), modelData.DbProvider, string.Join(",", modelData.Filters ?? new List<Identifier>()));
-                    });
-                    if (queue.IsCanceled)
+                            "Configured model for branch '{0}' with id '{1}', connection '{2}', filters '{3}'",
+                            branch, modelData.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), string.Join(",", modelData.ViewFilter?.ElementIds ?? new HashSet<Identifier>()));
+                    }, branch);
+                    if (queue.WasCanceled)
                         return null;
                 }
                 //check for exceptions
-                if (queue.HasExceptions)
-                    throw queue.GetSingleException();
+                if (queue.HasErrors)
+                    throw queue.FlattendExceptions();
 
                 //Validate models
                 var unparsableElements = repositoryCollection.Branches
-                    .SelectMany(branch => repositoryCollection[branch].Factory.GetModelIntegrityViolations()
+                    .SelectMany(branch => repositoryCollection[branch].WeltaTroFacade.GetModelIntegrityViolations()
                     .Where(e => (int)e.Error.Category >= (int)AlraNexConfigurationSection.Instance.UIBehavior.MinimumReportedIntegrityViolationCategory)
                     .Select(e => new Violation
                     {
@@ -267,10 +257,10 @@ namespace AlraNex.Backend.Implementation.Manager
 
                 //set current model to A (for further transactions; need to happen before 'ReportProgress' is called)
                 //also, all working models are based on A.
-                var latestModelData = repositoryCollection[Branch.TheirsModel].GetNewView(Context.LoggerFactory);
+                var latestModelData = repositoryCollection[Branch.Theirs].GetNewView();
                 // The synced model is a new view over Theirs, so working changes never alter the
                 // loaded branch A data itself.
-                repositoryCollection[Branch.SyncedModel] = new ModelData(latestModelData.Repository, latestModelData.Factory, session.Filter);
+                repositoryCollection[Branch.Merged] = new ModelData(new ModelDataBuilder(latestModelData).Filtering(ViewFilter.WhiteList(session.Filter)));
 
                 PerformanceLogger.LogInformation("Load,{0}", returnStopwatch.ElapsedMilliseconds);
 
@@ -353,11 +343,11 @@ namespace AlraNex.Backend.Implementation.Manager
         public IPreMergeContext PreMerge(IDiffContext diffContext, IProgress<DiffAndMergeProgress> progressAction)
         {
             Context.SetHasError(false);
-            MergeManager mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
             MergeRuleManager mergeRuleManager = MergeRuleManager.Instance;
             PreMergeContext preMergeContext = new(diffContext, mergeRuleManager);
+            MergeManager mergeManager = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver());
             Context.SetActivePreMergeContext(preMergeContext);
-            mergeManager.PreMerge(preMergeContext, mergeRuleManager, progressAction);
+            mergeManager.PreMerge(mergeRuleManager, progressAction);
             return preMergeContext;
         }
 
@@ -377,7 +367,7 @@ namespace AlraNex.Backend.Implementation.Manager
             foreach (var config in session.ConfigurationList)
             {
                 // Outdated configurations are skipped and not checked for write access at all.
-                if (config.DiffAndMergeVersion == DiffAndMergeVersion.V3_Outdated)
+                if (config.DiffAndMergeVersion == DiffAndMergeVersion.Output)
                     continue;
                 var modelType = ModelSourceConfig.GetModelTypeConfiguration(config.ConnectionString);
                 // The schema prefix is removed before reading connection details, so file paths
@@ -403,10 +393,9 @@ namespace AlraNex.Backend.Implementation.Manager
         public bool WriteMergedModel(IPreMergeContext validatedMergeContext, ModelData model, IProgress<DiffAndMergeProgress> progress)
         {
             Context.SetHasError(false);
-            MergeManager mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
             // A model without a factory counts as nothing to write: progress is closed and false
             // is returned, without an exception.
-            if (model.Factory == null)
+            if (model.WeltaTroFacade == null)
             {
                 progress.Report(new DiffAndMergeProgress(1, 1, true));
                 return false;
@@ -417,6 +406,7 @@ namespace AlraNex.Backend.Implementation.Manager
             if (!validatedMergeContext.IsCompleted)
                 throw new ApplicationException("Validation not finished yet.");
 
+            MergeManager mergeManager = new MergeManager(LogManager.LoggerFactory, validatedMergeContext, new StackDependencyResolver());
             MergeContext mergeContext = new(validatedMergeContext);
             Context.SetActiveMergeContext(mergeContext);
             return mergeManager.Merge(mergeContext, model, progress);
@@ -428,7 +418,7 @@ namespace AlraNex.Backend.Implementation.Manager
             // long time and run several at once.
             var t = new Task(() =>
             {
-                var modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.BaseModel);
+                var modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Base);
                 WeltaTroFactoryHelper.LoadModelInternalProfiles(connectionString, selectedIdentifier, modelSources, readOptions, connectionMode, Context.GlobalRepository);
             }, TaskCreationOptions.LongRunning);
             t.Start();
@@ -439,7 +429,7 @@ namespace AlraNex.Backend.Implementation.Manager
         {
             var t = new Task<ModelData>(() =>
             {
-                var modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.BaseModel);
+                var modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Base);
                 return WeltaTroFactoryHelper.GetUmlFacadeFactory(connectionString, selectedIdentifier, modelSources, readOptions, connectionMode, Context.GlobalRepository);
             }, TaskCreationOptions.LongRunning);
             t.Start();
@@ -466,9 +456,9 @@ namespace AlraNex.Backend.Implementation.Manager
                 var modelData = Context.GetModelData();
                 // The root id is only passed on when the synced model exists; otherwise the hook
                 // gets the default value.
-                if (modelData[Branch.SyncedModel] != null)
+                if (modelData[Branch.Merged] != null)
                 {
-                    writeOutputModelArgs.ObjectId = modelData[Branch.SyncedModel].RootId;
+                    writeOutputModelArgs.ObjectId = modelData[Branch.Merged].RootId;
                 }
 
                 onWriteOutputModelAction.Invoke(writeOutputModelArgs);

@@ -45,7 +45,7 @@ namespace AlraNex.Backend.Implementation.Manager
             return mQueryResult.MatchedEntries;
         }
 
-        public HashSet<string> GetQueriedDiagrams(ImpactedElementsQuery diagramsQuery, ImpactedDiagramsMode diagramMode = ImpactedDiagramsMode.Separate)
+        public HashSet<string> GetQueriedDiagrams(ImpactedElementsQuery diagramsQuery, ImpactedDiagramsMode diagramMode = ImpactedDiagramsMode.ShowDiagramsOnly)
         {
             var mQueryResult = GetImpactedDiagramsBySearchQuery(diagramsQuery, true, diagramMode);
             return mQueryResult.MatchedEntries;
@@ -66,12 +66,12 @@ namespace AlraNex.Backend.Implementation.Manager
 
         private bool IsExcludedFromTreesOnlyBranchAChange(MergeEntry mergeEntry)
         {
-            return mw.ShowOnlyBranchA && mergeEntry.DiffState[Branch.A].HasFlag(DiffState.BranchChange);
+            return mw.ShowOnlyBranchA && mergeEntry.DiffState[Branch.A].HasFlag(DiffState.Nonexistence);
         }
 
         private bool IsFilteredForNonSharedElements(MergeEntry mergeEntry)
         {
-            return mergeEntry.Elements.Values.Any(mme => mme is IMyAssociationNavigableEnd || mme is IMyConnectorEnd or IMyNamedElement);
+            return mergeEntry.Elements.Values.Any(mme => mme is IMyConnectorEnd);
         }
 
         /// <summary>
@@ -82,8 +82,8 @@ namespace AlraNex.Backend.Implementation.Manager
         {
             elementsQuery ??= new();
             diagramsQuery ??= new();
-            elementsQuery.Mode = QueryMode.ElementAssociated;
-            diagramsQuery.Mode = QueryMode.DiagramAssociated;
+            elementsQuery.Mode = QueryMode.Element;
+            diagramsQuery.Mode = QueryMode.Diagram;
 
 
             lock (mv)
@@ -197,7 +197,7 @@ namespace AlraNex.Backend.Implementation.Manager
             ulong overallVisibility = 0;
             bool containsConnectorEnd = false;
 
-            IMyNamedElement mme = mergeEntry.Elements[branch];
+            IMyNamedElement mme = mergeEntry.Elements[branch] as IMyNamedElement;
 
             // Entries outside the tree set contribute nothing and get no count of their own, so
             // their subtree is never walked.
@@ -304,10 +304,10 @@ namespace AlraNex.Backend.Implementation.Manager
                 .Where(c => query.Keys == null || query.Keys.Count == 0 || query.Keys.Contains(c.Guid))
                 .ToList();
 
-            return EvaluateChangedEntryQueryMatches(query, entriesToSearch, determineVisibles, ImpactedDiagramsMode.Separate);
+            return EvaluateChangedEntryQueryMatches(query, entriesToSearch, determineVisibles, ImpactedDiagramsMode.ShowDiagramsOnly);
         }
 
-        public QueryResult GetImpactedDiagramsBySearchQuery(ImpactedElementsQuery query, bool determineVisibles = false, ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.Separate)
+        public QueryResult GetImpactedDiagramsBySearchQuery(ImpactedElementsQuery query, bool determineVisibles = false, ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.ShowDiagramsOnly)
         {
             var entriesToSearch = mw
                 .GetChangedDiagrams()?
@@ -317,7 +317,7 @@ namespace AlraNex.Backend.Implementation.Manager
             return EvaluateChangedEntryQueryMatches(query, entriesToSearch, determineVisibles, diagramsMode);
         }
 
-        private QueryResult EvaluateChangedEntryQueryMatches(ImpactedElementsQuery query, List<IChangeVm> entriesToSearch, bool determineVisibles = false, ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.Separate)
+        private QueryResult EvaluateChangedEntryQueryMatches(ImpactedElementsQuery query, List<IChangeVm> entriesToSearch, bool determineVisibles = false, ImpactedDiagramsMode diagramsMode = ImpactedDiagramsMode.ShowDiagramsOnly)
         {
             var mSessionFile = mx.GetActiveSessionContext();
             var mPreMergeContext = mw.GetActivePreMergeContext();
@@ -330,7 +330,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 return mQueryResult;
             }
 
-            bool mQueryForSubElements = query.Mode == QueryMode.DiagramAssociated && diagramsMode == ImpactedDiagramsMode.Together;
+            bool mQueryForSubElements = query.Mode == QueryMode.Diagram && diagramsMode == ImpactedDiagramsMode.ShowDiagramsWithImpactedElements;
             // A copy is filtered so OriginalEntries keeps the unfiltered list, including
             // graphical-only changes.
             List<IChangeVm> mSubEntriesToSearch = new List<IChangeVm>(entriesToSearch);

@@ -12,14 +12,11 @@ using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.Models.Database;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.Utils;
-using AlraNex.DiffAndMerge.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.WeltaTro.Raw;
-using MelteBex.WeltaTro.UmlTypes;
 using Microsoft.Extensions.Logging;
 using Microsoft.IO;
-using Constants = AlraNex.DiffAndMerge.DataContracts.Model.Constants;
 
 namespace AlraNex.Backend.Implementation.Manager
 {
@@ -76,8 +73,8 @@ namespace AlraNex.Backend.Implementation.Manager
             }
             else
             {
-                SetAdditionalAllowedModelSourcesRead(ModelSources.Unknown);
-                SetAdditionalAllowedModelSourcesWrite(ModelSources.Unknown);
+                SetAdditionalAllowedModelSourcesRead(ModelSources.None);
+                SetAdditionalAllowedModelSourcesWrite(ModelSources.None);
             }
         }
 
@@ -107,10 +104,10 @@ namespace AlraNex.Backend.Implementation.Manager
                     // updated with a null path and revision.
                     switch (configurationItem.DiffAndMergeVersion)
                     {
-                        case DiffAndMergeVersion.Other:
+                        case DiffAndMergeVersion.BranchA:
                             tortoiseArgs = sessionContext.TortoiseArgsOriginalFile;
                             break;
-                        case DiffAndMergeVersion.Mine:
+                        case DiffAndMergeVersion.BranchB:
                             tortoiseArgs = sessionContext.TortoiseArgsOtherFile;
                             break;
                     }
@@ -395,8 +392,8 @@ namespace AlraNex.Backend.Implementation.Manager
         {
             var session = new AlraNexSession();
             session.ConfigurationList.Add(new ConfigurationItem() { Title = "Base", DiffAndMergeVersion = DiffAndMergeVersion.Base, ProviderName = "eap", });
-            session.ConfigurationList.Add(new ConfigurationItem() { Title = "A", DiffAndMergeVersion = DiffAndMergeVersion.Other, ProviderName = "eap", });
-            session.ConfigurationList.Add(new ConfigurationItem() { Title = "B", DiffAndMergeVersion = DiffAndMergeVersion.Mine, ProviderName = "eap", });
+            session.ConfigurationList.Add(new ConfigurationItem() { Title = "A", DiffAndMergeVersion = DiffAndMergeVersion.BranchA, ProviderName = "eap", });
+            session.ConfigurationList.Add(new ConfigurationItem() { Title = "B", DiffAndMergeVersion = DiffAndMergeVersion.BranchB, ProviderName = "eap", });
             session.ConfigurationList.Add(new ConfigurationItem() { Title = "Merge Preview", DiffAndMergeVersion = DiffAndMergeVersion.Output, ProviderName = "eap", });
 
             SetActiveSessionContext(session);
@@ -404,7 +401,7 @@ namespace AlraNex.Backend.Implementation.Manager
 
         public void SaveSession(AlraNexSession sessionToSave, SessionSaveType saveType, string filePath)
         {
-            if (saveType == SessionSaveType.SingleFile)
+            if (saveType == SessionSaveType.SingleFileSession)
             {
                 // A failed single file save is only logged inside SaveSingleFileSession, so it is
                 // turned into an exception here.
@@ -456,7 +453,7 @@ namespace AlraNex.Backend.Implementation.Manager
                             },
                             new
                             {
-                                Branch = Branch.Other,
+                                Branch = Branch.Theirs,
                                 ConfigurationItem = sessionToSave.Theirs
                             },
                             new
@@ -469,7 +466,7 @@ namespace AlraNex.Backend.Implementation.Manager
                         // Each branch's model data is exported into an entry named after the
                         // item's version, e.g. Mine.rawumm.
                         var root = datacollection[i.Branch].RootId;
-                        var data = datacollection[i.Branch].GetNewView(_context.LoggerFactory);
+                        var data = datacollection[i.Branch].GetNewView();
                         ReadRawWriter w = new ReadRawWriter(null);
 
                         var zipFileName = i.ConfigurationItem.DiffAndMergeVersion.ToString() + ".rawumm";
@@ -529,8 +526,8 @@ namespace AlraNex.Backend.Implementation.Manager
             {
                 Alias = DiffAndMergeVersion.Output.ToString(),
                 DiffAndMergeVersion = DiffAndMergeVersion.Output,
-                ConnectionString = Constants.EMPTY_FILE,
-                OriginalConnectionString = Constants.EMPTY_FILE,
+                ConnectionString = string.Empty,
+                OriginalConnectionString = string.Empty,
                 ProviderName = "mqeax",
                 Title = "Output"
             });

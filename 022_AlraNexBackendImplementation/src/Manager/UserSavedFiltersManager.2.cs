@@ -251,7 +251,7 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
         // not clash with "#Modified".
         if (publicFilters != null && publicFilters.Select(x => x.Name).Contains(userSavedFilter.Name))
         {
-            return new SaveFilterStatus(SaveFilterStatus.Status.FilterNameDuplicateInPublicFilter);
+            return new SaveFilterStatus(SaveFilterStatus.Status.DuplicatedPublicFilterName);
         }
 
         // Private filters are reloaded from disk before the change, so the write below is based on
@@ -259,7 +259,7 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
         PrivateFilters = ReadPrivateFilters();
         SaveFilterStatus status = PrivateFilters.SetFilter(filterTarget, userSavedFilter);
 
-        if (status.State == SaveFilterStatus.Status.Success)
+        if (status.State == SaveFilterStatus.Status.Successful)
         {
             // The file is only rewritten when SetFilter reports success. Any other status leaves
             // it untouched.

@@ -70,8 +70,8 @@ namespace AlraNex.Backend.Implementation.Manager
             // Add additional elements (templates, template bindings, and parameters)
             var templateableEntries = EnrichGraphWithRule(result, new TemplateableElementsViewRule(), 
                 new HashSet<MergeEntry>(result.Vertices.Where(mergeEntry => mergeEntry.Elements[Branch.Base] is IMyTemplateableElement
-                                                                          || mergeEntry.Elements[Branch.BranchA] is IMyTemplateableElement
-                                                                          || mergeEntry.Elements[Branch.BranchB] is IMyTemplateableElement)),
+                                                                          || mergeEntry.Elements[Branch.A] is IMyTemplateableElement
+                                                                          || mergeEntry.Elements[Branch.B] is IMyTemplateableElement)),
                                         preMergeGraph, mergeEntriesList);
             // Bindings are looked up only for the templateable entries returned by the previous
             // pass, so this call must stay after the template pass.
@@ -81,8 +81,8 @@ namespace AlraNex.Backend.Implementation.Manager
             // The candidate set is built from result.Vertices after both template passes, so
             // parameters of templates and bindings added just above are also picked up.
             EnrichGraphWithRule(result, new ParametersViewRule(), new HashSet<MergeEntry>(result.Vertices.Where(mergeEntry => mergeEntry.Elements[Branch.Base] is IParameterOwner
-                                                                                                                         || mergeEntry.Elements[Branch.BranchA] is IParameterOwner
-                                                                                                                         || mergeEntry.Elements[Branch.BranchB] is IParameterOwner)),
+                                                                                                                         || mergeEntry.Elements[Branch.A] is IParameterOwner
+                                                                                                                         || mergeEntry.Elements[Branch.B] is IParameterOwner)),
                                   preMergeGraph, mergeEntriesList);
             // Return the viewmodel graph
 
@@ -167,9 +167,9 @@ namespace AlraNex.Backend.Implementation.Manager
                     foreach (var modelElement in modelElementVm.MergeEntry.Elements)
                     {
                         MergeEntryVm parentVm = null;
-                        if (modelElement.Value?.Owner?.Guid != null)
+                        if (modelElement.Value?.ParentObject?.Guid != null)
                         {
-                            modelElementVmLookup.TryGetValue(modelElement.Value.Owner.Guid, out parentVm);
+                            modelElementVmLookup.TryGetValue(modelElement.Value.ParentObject.Guid, out parentVm);
                         }
                         modelElementVm.Parent[modelElement.Key] = parentVm;
                     }
@@ -215,8 +215,8 @@ namespace AlraNex.Backend.Implementation.Manager
             // An entry counts only if at least one branch holds a group element and either branch
             // is modified or has a diff state other than Unchanged. The changedOwnedElements
             // argument is not used.
-            return preMergeContext.MergeGraph.Vertices.Where(entry => entry.Elements.Values.Any(element => element.IsGroup()) && (entry.IsBranchModified(Branch.BranchA) || entry.IsBranchModified(Branch.BranchB)
-                                                                                                                || entry.DiffState[Branch.BranchA] != DiffState.Unchanged || !(entry.DiffState[Branch.BranchB] == DiffState.Unchanged)));
+            return preMergeContext.MergeGraph.Vertices.Where(entry => entry.Elements.Values.Any(element => element.IsGroup()) && (entry.IsBranchModified(Branch.A) || entry.IsBranchModified(Branch.B)
+                                                                                                                || entry.DiffState[Branch.A] != DiffState.Unchanged || !(entry.DiffState[Branch.B] == DiffState.Unchanged)));
         }
 
         private IEnumerable<U> GetChangedDiagrams<U>(Func<MergeEntry, U> func)
@@ -368,14 +368,14 @@ namespace AlraNex.Backend.Implementation.Manager
                 // Diagrams present only in Base (removed in both branches) are skipped. Conflicted
                 // diagrams come first, then the list is ordered by guid, preferring the BranchA
                 // guid and falling back to BranchB when it is empty.
-                List<IChangeVm> changedDiagrams = diagrams.Where(diagram => (diagram.MergeEntry.Elements[Branch.BranchA] != null) || (diagram.MergeEntry.Elements[Branch.BranchB] != null))
+                List<IChangeVm> changedDiagrams = diagrams.Where(diagram => (diagram.MergeEntry.Elements[Branch.A] != null) || (diagram.MergeEntry.Elements[Branch.B] != null))
                                       .OrderByDescending(diagram => diagram.Conflicted).ThenBy(diagram => !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid)
                                       .Select(diagram => new ChangedDiagramVm(diagram)
                                       {
                                           ConflictedElements = GetDiagramConflictedElements(elementsOnDiagram, 
                                                                                             !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid, mergeEntriesList).Concat(diagram.ConflictedElements).Distinct().ToList(),
                                           Elements = GetDiagramElements(diagram, elementsOnDiagram),
-                                          ModifiedOwnedElements = GetDiagramAffectedElements(elementsOnDiagram, !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid, DiffState.ModifiedInBranchA | DiffState.ModifiedInBranchB), 
+                                          ModifiedOwnedElements = GetDiagramAffectedElements(elementsOnDiagram, !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid, DiffState.Modified | DiffState.SubElementModified), 
                                           AddedOwnedElements = GetDiagramAffectedElements(elementsOnDiagram, !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid, DiffState.Added),
                                           RemovedOwnedElements = GetDiagramAffectedElements(elementsOnDiagram, !string.IsNullOrEmpty(diagram.BranchAGuid) ? diagram.BranchAGuid : diagram.BranchBGuid, DiffState.Removed),
                                       }).ToList<IChangeVm>();
@@ -403,7 +403,7 @@ namespace AlraNex.Backend.Implementation.Manager
             var addedModifiedElementsGuids = GetDiagramAffectedElements(elementsOnDiagram,
                                                      string.IsNullOrEmpty(current.BranchAGuid) ? current.BranchBGuid : current.BranchAGuid,
                                                      DiffState.Added | DiffState.Removed
-                                                     | DiffState.ModifiedInBranchA | DiffState.ModifiedInBranchB).ToList();
+                                                     | DiffState.Modified | DiffState.SubElementModified).ToList();
             List<string> elementsOnDiagramGuids = current.Elements;
             var shownElements = addedModifiedElementsGuids.Concat(elementsOnDiagramGuids);
             return shownElements.Distinct().ToList();
@@ -438,7 +438,7 @@ namespace AlraNex.Backend.Implementation.Manager
             var modifiedElements = elementsOnDiagram[diagramGuid]
                                    .Select(key =>  mergeEntriesList.TryGetValue(key.Key, out var entry) ? entry : null)
                                    .Where(entry => entry != null)
-                                   .Where(entry => entry.Conflicts.Any(conflict => conflict.Level != ConflictLevel.None))
+                                   .Where(entry => entry.Conflicts.Any(conflict => conflict.Level >= Level.Normal))
                                    .Select(entry => entry.Guid);
 
             return modifiedElements;

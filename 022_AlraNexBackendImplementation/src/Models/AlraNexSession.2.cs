@@ -11,13 +11,11 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
-using AlraNex.Backend.Implementation.Helper;
 using AlraNex.Backend.Implementation.Models.Database;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;
 using AlraNex.Backend.Implementation.Configuration;
-using AlraNex.GitIntegration.Helper;
 
 namespace AlraNex.Backend.Implementation.Models
 {
@@ -58,10 +56,10 @@ namespace AlraNex.Backend.Implementation.Models
         public List<IConfigurationItem> ConfigurationList { get; set; } = new();
 
         [DataMember(Name = "Filter")]
-        public List<MelteBex.WeltaTro.Contracts.Identifier> Filter { get; set; }
+        public List<Identifier> Filter { get; set; }
 
         [DataMember(Name = "MergeDecisionOverrides")]
-        public List<KeyValuePair<MelteBex.WeltaTro.Contracts.Identifier, Branch>> MergeDecisionOverrides { get; set; }
+        public List<KeyValuePair<Identifier, Branch>> MergeDecisionOverrides { get; set; }
 
         [DataMember(Name = "OutputFileProvidedByUser")]
         public bool OutputFileProvidedByUser { get; set; } = false;
@@ -80,13 +78,13 @@ namespace AlraNex.Backend.Implementation.Models
         public IConfigurationItem Base => this.GetConfigItem(DiffAndMergeVersion.Base);
 
         [DataMember(Name = "Theirs")]
-        public IConfigurationItem Theirs => this.GetConfigItem(DiffAndMergeVersion.Theirs);
+        public IConfigurationItem Theirs => this.GetConfigItem(DiffAndMergeVersion.BranchA);
 
         [DataMember(Name = "Mine")]
-        public IConfigurationItem Mine => this.GetConfigItem(DiffAndMergeVersion.Mine);
+        public IConfigurationItem Mine => this.GetConfigItem(DiffAndMergeVersion.BranchB);
 
         [DataMember(Name = "Merged")]
-        public IConfigurationItem Merged => this.GetConfigItem(DiffAndMergeVersion.Merged);
+        public IConfigurationItem Merged => this.GetConfigItem(DiffAndMergeVersion.Output);
 
         [DataMember(Name = "Mode")]
         public StartupMode Mode { get; set; } = StartupMode.Unknown;
@@ -132,12 +130,12 @@ namespace AlraNex.Backend.Implementation.Models
         /// This takes the first Theirs item, or "A" when there is none. An empty alias is returned
         /// as it is.
         /// </summary>
-        public string AliasA => this.ConfigurationList.Where(a => a.DiffAndMergeVersion == DiffAndMergeVersion.Theirs).FirstOrDefault()?.Alias ?? "A";
+        public string AliasA => this.ConfigurationList.Where(a => a.DiffAndMergeVersion == DiffAndMergeVersion.BranchA).FirstOrDefault()?.Alias ?? "A";
 
         /// <summary>
         /// This takes the first Mine item, or "B" when there is none.
         /// </summary>
-        public string AliasB => this.ConfigurationList.Where(a => a.DiffAndMergeVersion == DiffAndMergeVersion.Mine).FirstOrDefault()?.Alias ?? "B";
+        public string AliasB => this.ConfigurationList.Where(a => a.DiffAndMergeVersion == DiffAndMergeVersion.BranchB).FirstOrDefault()?.Alias ?? "B";
 
         public IAlraNexSession UpdateFromArguments(string @base, string mine, string theirs, string output = "", string mineAlias = "", string theirsAlias = "")
         {
@@ -160,9 +158,9 @@ namespace AlraNex.Backend.Implementation.Models
             // than adding to them. The four versions get one item each, in a fixed order.
             this.ConfigurationList.Clear();
             this.AddConfigItem(DiffAndMergeVersion.Base, baseString);
-            this.AddConfigItem(DiffAndMergeVersion.Mine, mine, mineAlias);
-            this.AddConfigItem(DiffAndMergeVersion.Theirs, theirsString, theirsAlias);
-            this.AddConfigItem(DiffAndMergeVersion.Merged, output);
+            this.AddConfigItem(DiffAndMergeVersion.BranchB, mine, mineAlias);
+            this.AddConfigItem(DiffAndMergeVersion.BranchA, theirsString, theirsAlias);
+            this.AddConfigItem(DiffAndMergeVersion.Output, output);
 
             return this;
         }
@@ -255,7 +253,7 @@ namespace AlraNex.Backend.Implementation.Models
                     {
                         if (this.MergeDecisionOverrides != null)
                         {
-                            foreach (KeyValuePair<MelteBex.WeltaTro.Contracts.Identifier, Branch> kvp in this.MergeDecisionOverrides)
+                            foreach (KeyValuePair<Identifier, Branch> kvp in this.MergeDecisionOverrides)
                             {
                                 xw.WriteStartElement("MergeDecisionOverride");
 
@@ -367,7 +365,7 @@ namespace AlraNex.Backend.Implementation.Models
                     }
                 }
 
-                session.MergeDecisionOverrides = new List<KeyValuePair<MelteBex.WeltaTro.Contracts.Identifier, Branch>>();
+                session.MergeDecisionOverrides = new List<KeyValuePair<Identifier, Branch>>();
                 
                 var mergeDecisionOverridesList = doc.Root.Elements().Where(x => x.Name == "MergeDecisionOverrides")
                     .SelectMany(x => x.Descendants().Where(y => y.Name == "MergeDecisionOverride"));
@@ -382,7 +380,7 @@ namespace AlraNex.Backend.Implementation.Models
                         // dropped silently. The branch is matched ignoring case.
                         if(attrGuid != null && attrBranch != null && Enum.TryParse<Branch>(attrBranch.Value, true, out var branch))
                         {
-                            session.MergeDecisionOverrides.Add(new KeyValuePair<MelteBex.WeltaTro.Contracts.Identifier, Branch>((MelteBex.WeltaTro.Contracts.Identifier)attrGuid.Value, branch));
+                            session.MergeDecisionOverrides.Add(new KeyValuePair<Identifier, Branch>((Identifier)attrGuid.Value, branch));
                         }
                     }
                 }
@@ -403,12 +401,12 @@ namespace AlraNex.Backend.Implementation.Models
                     session.UIConfiguration = new ClientSessionUIConfiguration();
                 }
 
-                session.Filter = new List<MelteBex.WeltaTro.Contracts.Identifier>();
+                session.Filter = new List<Identifier>();
                 var filterIdentifierList = doc.Root.Elements().Where(x => x.Name == "Filter")
                     .SelectMany(x => x.Descendants().Where(y => y.Name == "string"));
                 foreach (XElement filterIdentifier in filterIdentifierList)
                 {
-                    session.Filter.Add((MelteBex.WeltaTro.Contracts.Identifier)filterIdentifier.Value);
+                    session.Filter.Add((Identifier)filterIdentifier.Value);
                 }
                 
                 session.ReviewedElements = new HashSet<string>();

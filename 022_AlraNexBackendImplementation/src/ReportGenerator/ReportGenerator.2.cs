@@ -6,7 +6,6 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Properties;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using MelteBex.Components.Uml2Svg;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.BuiltInQueries;
@@ -33,6 +32,10 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Xml.Xsl;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
+using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+using MelteBex.WeltaTro.Facade;
 
 namespace AlraNex.Backend.Implementation.ReportGenerator
 {
@@ -50,9 +53,9 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
         private HashSet<string> impactedDiagrams;
         private readonly List<MergeEntry> mergeEntriesWithChange;
-        private readonly IWeltaTroFactory modelFactoryLocal;
-        private readonly IWeltaTroFactory modelFactoryRemote;
-        private readonly IWeltaTroFactory modelFactoryCommonAncestor;
+        private readonly IWeltaTroFacade modelFactoryLocal;
+        private readonly IWeltaTroFacade modelFactoryRemote;
+        private readonly IWeltaTroFacade modelFactoryCommonAncestor;
         private readonly IPreMergeContext preMergeContext;
         private readonly MergeGraph mergeGraph;
 
@@ -132,7 +135,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 changeReportTransformer = new XslCompiledTransform();
 
-                using (var stringReader = new StringReader(withPictures ? Resources.ChangeReportWithPictures : Resources.ChangeReport))
+                using (var stringReader = new StringReader(withPictures ? Resources.ChangeReportWithPicturesXsl : Resources.ChangeReportXsl))
                 using (var xsltReader = new XmlTextReader(stringReader))
                 {
                     // The document() function is enabled and script is not, so stylesheets can
@@ -190,7 +193,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             this.log = LogManager.CreateLogger<ReportGenerator>();
             diagramManager = new DiagramManager(context);
             changeReportSchema = new XmlSchemaSet();
-            using (var stringReader = new StringReader(Resources.ChangeReportDTO))
+            using (var stringReader = new StringReader(Resources.ChangeReportXsd))
             using (var xreader = new XmlTextReader(stringReader))
             {
                 // The schema's target namespace must match the report namespace in XmlNames, or
@@ -209,9 +212,9 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             this.mergeGraph = context.GetActivePreMergeContext().MergeGraph;
 
             var modelData = context.GetModelData();
-            this.modelFactoryCommonAncestor = modelData[Branch.Ancestor].Factory;
-            this.modelFactoryLocal = modelData[Branch.Local].Factory;
-            this.modelFactoryRemote = modelData[Branch.Remote].Factory;
+            this.modelFactoryCommonAncestor = modelData[Branch.Base].WeltaTroFacade;
+            this.modelFactoryLocal = modelData[Branch.Mine].WeltaTroFacade;
+            this.modelFactoryRemote = modelData[Branch.Theirs].WeltaTroFacade;
             this.preMergeContext = preMergeContext;
         }
 
@@ -311,10 +314,10 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 // Side A is the first configuration marked Legacy and side B the first marked
                 // Current. If either is missing, CreateFileDetailsElement gets null.
-                var configurationLocal = sessionContext.ConfigurationList.FirstOrDefault(configurationItem => configurationItem.DiffAndMergeVersion == DiffAndMergeVersion.Legacy);
+                var configurationLocal = sessionContext.ConfigurationList.FirstOrDefault(configurationItem => configurationItem.DiffAndMergeVersion == DiffAndMergeVersion.BranchA);
                 report.Add(CreateFileDetailsElement(XmlNames.fileDetailsAElementName, configurationLocal));
 
-                var configurationRemote = sessionContext.ConfigurationList.FirstOrDefault(configurationItem => configurationItem.DiffAndMergeVersion == DiffAndMergeVersion.Current);
+                var configurationRemote = sessionContext.ConfigurationList.FirstOrDefault(configurationItem => configurationItem.DiffAndMergeVersion == DiffAndMergeVersion.BranchB);
                 report.Add(CreateFileDetailsElement(XmlNames.fileDetailsBElementName, configurationRemote));
             }
 
@@ -429,7 +432,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 // The remote element is preferred, so packages deleted on remote still appear
                 // under their local name.
-                var currentElement = node.Elements[Branch.Remote] ?? node.Elements[Branch.Local];
+                var currentElement = (node.Elements[Branch.Theirs] ?? node.Elements[Branch.Mine]) as IMyNamedElement;
                 var newXmlElement = new XElement(XmlNames.packageStructureElementName,
                                                  new XAttribute(XmlNames.umlTypePropertyName, currentElement.UmlType.ToString()),
                                                  new XAttribute(XmlNames.namePropertyName, currentElement.Name),
@@ -462,12 +465,12 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
         {
             log.LogDebug("PackageGroup {0}, {1}", packageGroup.Key.QualifiedName, packageGroup.Key.Guid);
 
-            var headerColumnCaptions = new Dictionary<Branch, IWeltaTroFactory>
+            var headerColumnCaptions = new Dictionary<Branch, IWeltaTroFacade>
             {
-                {Branch.Ancestor, modelFactoryCommonAncestor},
-                {Branch.Local, modelFactoryLocal},
-                {Branch.Remote, modelFactoryRemote},
-                {Branch.Merges, null}
+                {Branch.Base, modelFactoryCommonAncestor},
+                {Branch.Mine, modelFactoryLocal},
+                {Branch.Theirs, modelFactoryRemote},
+                {Branch.Merged, null}
             };
 
             XElement packageElement = new XElement(XmlNames.packageName,
@@ -526,8 +529,8 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                         new XAttribute(XmlNames.qualifiedNameOldPropertyName, reportEntry.OriginalElement?.QualifiedName ?? string.Empty),
                         new XAttribute(XmlNames.guidPropertyName, reportMergeEntryGuid),
                         new XAttribute(XmlNames.umlTypePropertyName, reportEntry.MergeEntryElement.UmlType.ToString()),
-                        new XAttribute(XmlNames.eaUmlTypePropertyName, reportEntry.MergeEntryElement.GetEaType().ToString()),
-                        new XAttribute(XmlNames.diffStatePropertyName, ChangedElementsVm.GetDiffState(reportEntry.MergeEntryMergeEntry, Branch.Remote).ToString()));
+                        new XAttribute(XmlNames.eaUmlTypePropertyName, EaTypeHelper.GetEaType(reportEntry.MergeEntryElement).ToString()),
+                        new XAttribute(XmlNames.diffStatePropertyName, ChangedElementsVm.GetDiffState(reportEntry.MergeEntryMergeEntry, Branch.Theirs).ToString()));
                     parentElementXElement.Add(changeElement);
 
                     CreateChangedPropertyList(reportEntry.MergeEntryMergeEntry, changeElement, headerColumnCaptions);
@@ -560,6 +563,18 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                         impactedDiagrams.Add(reportEntry.MergeEntryMergeEntry.Guid);
                     }
                 }
+            }
+        }
+
+        private void CreateDiagramList(ReportEntry reportEntry, XElement changeElement)
+        {
+            // The diagrams showing the element, read from the local model, else the remote one.
+            var diagramsElement = new XElement(XmlNames.diagramsName, GetDiagramsContainingElement(reportEntry)
+                .Select(guid => (modelFactoryLocal.GetModelObject(guid) ?? modelFactoryRemote.GetModelObject(guid)) as IMyDiagram)
+                .Where(diagram => diagram != null).Select(CreateDiagramEntry));
+            if (diagramsElement.HasElements)
+            {
+                changeElement.Add(diagramsElement);
             }
         }
 
@@ -598,7 +613,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 do
                 {
-                    element = element.Owner;
+                    element = element.Owner as IMyNamedElement;
                     if (element != null)
                     {
                         result = element.NameNormalized + (string.IsNullOrEmpty(result) ? string.Empty : "." + result);
@@ -663,7 +678,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
         private void CreateChangedPropertyList(MergeEntry mergeEntryWithChange,
                                                XElement changeElement,
-                                               Dictionary<Branch, IWeltaTroFactory> headerColumns)
+                                               Dictionary<Branch, IWeltaTroFacade> headerColumns)
         {
             // A property counts as changed if any branch has a state other than Nonexistence or
             // Unmodified. An element with no such property gets no changedProperties element at
@@ -679,7 +694,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                 {
                     propertyName = changedProperty.Id.PropertyName;
                 }
-                else if (changedProperty.Id.Type == PropertyIdentifier.PropertyType.Tag)
+                else if (changedProperty.Id.Type == PropertyType.TaggedValue)
                 {
                     propertyName = changedProperty.Id.Name;
                 }
@@ -699,21 +714,21 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                 // Only the remote diff state decides which values are shown. Deleted and moved
                 // entries show only the old value, new ones show only the new value, and all
                 // others show both.
-                var diffState = changedProperty.DiffState[Branch.Remote];
+                var diffState = changedProperty.DiffState[Branch.Theirs];
                 switch (diffState)
                 {
                     case DiffState.Deleted:
                     case DiffState.Moved:
-                        valueLocal = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.Local);
+                        valueLocal = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.UseB);
                         break;
 
                     case DiffState.New:
-                        valueRemote = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.Remote);
+                        valueRemote = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.UseA);
                         break;
 
                     default:
-                        valueLocal = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.Local);
-                        valueRemote = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.Remote);
+                        valueLocal = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.UseB);
+                        valueRemote = this.CalculatePropertyValue(headerColumns, mergeEntryWithChange, changedProperty, MergeState.UseA);
                         break;
                 }
 
@@ -743,7 +758,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
             if (directableNew != null)
             {
-                connectedElements = new List<IMyNamedElement> { directableNew.Source, directableNew.Target };
+                connectedElements = new[] { directableNew.Source, directableNew.Target }.OfType<IMyNamedElement>().ToList();
             }
             else if (connectionNew != null)
             {
@@ -769,7 +784,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
         }
 
 
-        private string CalculatePropertyValue(Dictionary<Branch, IWeltaTroFactory> headerColumns,
+        private string CalculatePropertyValue(Dictionary<Branch, IWeltaTroFacade> headerColumns,
                                               MergeEntry mergeEntryWithChange,
                                               IPropertyMergeEntry changedProperty,
                                               MergeState state)
@@ -777,16 +792,16 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             string val = null;
             switch (state)
             {
-                case MergeState.Local:
-                case MergeState.Remote:
-                case MergeState.CommonAncestor:
+                case MergeState.UseB:
+                case MergeState.UseA:
+                case MergeState.UseBase:
 
                     // A missing intermediate object leaves the value null, which becomes an empty
                     // string below.
                     var intermediate = headerColumns[state.CorrespondingBranch()].ModelView.GetObject(mergeEntryWithChange.Guid);
                     if (intermediate != null)
                     {
-                        if (changedProperty.Id.Type == PropertyIdentifier.PropertyType.Tag)
+                        if (changedProperty.Id.Type == PropertyType.TaggedValue)
                         {
                             // Tag values are joined with a comma and no space. An element without
                             // that tag gives an empty string.
@@ -805,14 +820,14 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                                 // "Pkg.Type.Name" becomes "Name". That name is then looked up by
                                 // reflection on the element from the branch.
                                 var propertyName = cleanupPropertyNameUmlPackage.Replace(changedProperty.Id.Name, "");
-                                IMyNamedElement element = mergeEntryWithChange.Elements[state.CorrespondingBranch()];
+                                IMyNamedElement element = mergeEntryWithChange.Elements[state.CorrespondingBranch()] as IMyNamedElement;
                                 val = GetPropertyValueStr(propertyName, element);
                             }
                         }
                     }
                     break;
 
-                case MergeState.Merged:
+                case MergeState.UserSupplied:
                     val = changedProperty.CustomValue;
                     break;
             }
@@ -900,14 +915,14 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 try
                 {
-                    DiagramGenerator svgGenerator = new DiagramGenerator(LogManager.LoggerFactory, logIssues: true);
+                    DiagramGenerator svgGenerator = new DiagramGenerator(LogManager.LoggerFactory, true);
                     XDocument diagramSvg = svgGenerator.Generate(diagram);
 
                     // Only the new picture (B) is highlighted, and only when the diagram has a
                     // merge graph entry, using the remote branch's diff states.
                     if (highlightChanges && mergeGraph.VertexDictionary.TryGetValue(diagram.Guid, out MergeEntry value))
                     {
-                        diagramManager.AddHighlighterClasses(Branch.Remote, value, diagramSvg);
+                        diagramManager.AddHighlighterClasses(Branch.Theirs, value, diagramSvg);
                     }
 
                     var source = diagramSvg.ToString();
@@ -934,8 +949,8 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
         private ImpactedDiagramEntry CreateImpactedDiagramEntry(string diagramGuid)
         {
-            var localDiagram = this.modelFactoryLocal.GetModelObjectByGuid(diagramGuid) as IMyDiagram;
-            var remoteDiagram = this.modelFactoryRemote.GetModelObjectByGuid(diagramGuid) as IMyDiagram;
+            var localDiagram = this.modelFactoryLocal.GetModelObject(diagramGuid) as IMyDiagram;
+            var remoteDiagram = this.modelFactoryRemote.GetModelObject(diagramGuid) as IMyDiagram;
             return new ImpactedDiagramEntry(localDiagram, remoteDiagram);
         }
 
@@ -1014,13 +1029,13 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                 this.MergeEntryMergeEntry = mergeEntry;
 
-                var diffState = MergeEntryMergeEntry.DiffState[Branch.Remote];
+                var diffState = MergeEntryMergeEntry.DiffState[Branch.Theirs];
                 // Deleted or moved entries are shown through their local element, because the
                 // remote one may be missing. All others use the remote element.
-                var mergeState = !diffState.HasFlagFast(DiffState.Deleted) && !diffState.HasFlagFast(DiffState.Moved) ? Branch.Remote : Branch.Local;
+                var mergeState = !diffState.HasFlagFast(DiffState.Deleted) && !diffState.HasFlagFast(DiffState.Moved) ? Branch.Theirs : Branch.Mine;
 
-                MergeEntryElement = MergeEntryMergeEntry.Elements[mergeState];
-                OriginalElement = MergeEntryMergeEntry.Elements[Branch.Local];
+                MergeEntryElement = MergeEntryMergeEntry.Elements[mergeState] as IMyNamedElement;
+                OriginalElement = MergeEntryMergeEntry.Elements[Branch.Mine] as IMyNamedElement;
                 RootElement = GetClassifier(MergeEntryElement);
                 PackageContainingElement = MergeEntryElement.GetAncestorsAndSelf().OfType<IMyPackage>().FirstOrDefault();
 

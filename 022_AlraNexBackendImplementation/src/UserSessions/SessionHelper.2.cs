@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models;
-using AlraNex.Backend.DataContracts.Models.Context;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
-using AlraNex.DiffAndMerge.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using Microsoft.Extensions.Logging;
 
@@ -74,30 +72,18 @@ namespace AlraNex.Backend.Implementation.UserSessions
 					var baseData = modelDataCollection[Branch.Base];
 					if (baseData != null)
 					{
-						var connection = baseData.Connection;
-						if (connection != null)
-						{
-							connection.Close();
-						}
+						baseData.CloseConnection();
 					}
 
-					if (modelDataCollection[Branch.Loser] != null)
+					if (modelDataCollection[Branch.Mine] != null)
 					{
-						var connection = modelDataCollection[Branch.Loser].Connection;
-						if (connection != null)
-						{
-							connection.Close();
-						}
+						modelDataCollection[Branch.Mine].CloseConnection();
 					}
 
-					var winnerData = modelDataCollection[Branch.Winner];
+					var winnerData = modelDataCollection[Branch.Theirs];
 					if (winnerData != null)
 					{
-						var connection = winnerData.Connection;
-						if (connection != null)
-						{
-							connection.Close();
-						}
+						winnerData.CloseConnection();
 					}
 				}
 				catch (Exception)

@@ -8,13 +8,10 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Configuration;
 using System.IO;
 using Microsoft.Extensions.Logging;
-using AlraNex.Backend.DataContracts.Models.Context;
 using Newtonsoft.Json;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
-using AlraNex.DiffAndMerge.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.Implementation.Contexts;
 
 namespace AlraNex.Backend.Implementation.UserSessions
 {
@@ -104,7 +101,7 @@ namespace AlraNex.Backend.Implementation.UserSessions
 		public List<ModelTypeVm> GetModelTypeVms()
 		{
 			List<ModelTypeVm> modelTypeVms = new List<ModelTypeVm>();
-			ModelSources modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Head);
+			ModelSources modelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Base);
 		    ModelSources writingModelSources = SessionFileManager.GetAllowedModelSourcesForWrite();
 
 			foreach (ModelTypeConfiguration modelTypeConfiguration in ModelSourceConfig.GetAllowedModelTypeConfigurations(modelSources, CurrentEdition))

@@ -4,8 +4,8 @@ using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.GitIntegration;
-using AlraNex.Packager.PackageFormats;
 using Microsoft.Extensions.Logging;
+using AlraNex.Packager.PackageFormats;
 
 namespace AlraNex.Backend.Implementation.Utils;
 
@@ -19,7 +19,7 @@ public static class ModelDetailsHelper
         {
             var filePath = configurationItem.GetPath();
             var connectionDetails = configurationItem.GetConnectionDetails();
-            var modelDetails = new ModelDetails(connectionDetails, UserSessionManager.CurrentEdition == Edition.Professional);
+            var modelDetails = new ModelDetails(connectionDetails, UserSessionManager.CurrentEdition == Edition.Web);
 
             var pathForTimes = AlraNexFilePath(originalFilePathInRepo, filePath);
             DetermineCommitDetails(loggerFactory, pathForTimes, revision, modelDetails);
@@ -49,7 +49,7 @@ public static class ModelDetailsHelper
                     if (entry != null)
                     {
                         modelDetails.DateModified = entry.LastWriteTime.ToString("dd.MM.yyyy HH:mm");
-                        modelDetails.FileSize = entry.Length.BytesToHumanReadable();
+                        modelDetails.FileSize = FileUtils.BytesToHumanReadable(entry.Length);
                     }
                 }
                 catch (Exception ex)
@@ -114,7 +114,7 @@ public static class ModelDetailsHelper
         if (File.Exists(pathForTimes))
         {
             modelDetails.DateModified = FileUtils.GetLastWriteTime(pathForTimes);
-            modelDetails.FileSize = (new FileInfo(pathForTimes).Length).BytesToHumanReadable();
+            modelDetails.FileSize = FileUtils.BytesToHumanReadable(new FileInfo(pathForTimes).Length);
         }
     }
 
@@ -142,7 +142,7 @@ public static class ModelDetailsHelper
             {
                 var revisionLog = gitintegration.GetRevisionLog(modelPath, true);
 
-                bool isWorkingCopy = string.IsNullOrEmpty(revision) || revision.IsGitWorkingCopySha1();
+                bool isWorkingCopy = string.IsNullOrEmpty(revision) || VersionControlSystemUtil.IsGitWorkingCopySha1(revision);
                 var lastEntry = isWorkingCopy ? revisionLog.FirstOrDefault() : revisionLog.FirstOrDefault(a => a.Sha == revision);
 
                 if (lastEntry != null)

@@ -8,7 +8,7 @@ public static class ModelFileHelper
 {
     public static ConnectionDetails? GetConnectionDetails(this IConfigurationItem configItem)
         => ModelSourceConfig.GetModelTypeConfiguration(configItem.ConnectionString)?.GetConnectionDetails.Invoke(configItem.ConnectionString)
-        ?? new ConnectionDetails(configItem.ConnectionString, configItem.ProviderName, true, false, true);
+        ?? new ConnectionDetails(configItem.ConnectionString, configItem.ProviderName, true, false, true, null);
 
     public static string? GetPath(this IConfigurationItem configItem)
     {

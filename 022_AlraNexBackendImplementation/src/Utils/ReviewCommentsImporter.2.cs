@@ -14,6 +14,7 @@ using MelteBex.WeltaTro.ModelViews;
 using Microsoft.Extensions.Logging;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
+using MelteBex.WeltaTro.Facade;
 
 namespace AlraNex.Backend.Implementation.Utils
 {
@@ -58,13 +59,13 @@ namespace AlraNex.Backend.Implementation.Utils
 
                     // get into UML
                     var mainViewId = intermediateRepository.Read(new ToUmlConverter(eaDbWholeModelReader));
-                    var store = new EaDbWriter(ci.ProviderName, conn, mdrToRead =>
+                    var store = new UmlEaDbWriter(ci.ProviderName, conn, mdrToRead =>
                         new ToEaDbConverter(mdrToRead));
                     IModelView view = new StaticView(intermediateRepository, store, mainViewId);
-                    var umf = MyUmlFacadeFactory.CreateFactory(view, false);
+                    var umf = WeltaTroFacadeFactory.CreateFacade(view, false);
 
                     // check, that all refereces  in reviewComments are available in the model. Abort otherwise
-                    var allRefsAvailable = !reviewComments.Select(rc => rc.ElementGuid).Where(modelElementGuid => umf.GetModelObjectByGuid(modelElementGuid) == null).Any();
+                    var allRefsAvailable = !reviewComments.Select(rc => rc.ElementGuid).Where(modelElementGuid => umf.GetModelObject(modelElementGuid) == null).Any();
                     // All references are checked before anything is created, so a partial import
                     // never leaves an empty review artifact behind. An empty comment list passes
                     // this check and still creates an artifact.
@@ -82,7 +83,7 @@ namespace AlraNex.Backend.Implementation.Utils
                         {
                             // A failure on one comment is logged and skipped; the remaining
                             // comments are still imported and saved.
-                            if (umf.GetModelObjectByGuid(rc.ElementGuid) != null)
+                            if (umf.GetModelObject(rc.ElementGuid) != null)
                             {
                                 IMyClass comment = CreateReviewComment(rc, artifact, umf);
                                 if (comment != null)
@@ -114,7 +115,7 @@ namespace AlraNex.Backend.Implementation.Utils
             return importedComments;
         }
 
-        private IMyArtifact CreateReviewArtifact(IWeltaTroFactory umf)
+        private IMyArtifact CreateReviewArtifact(IWeltaTroFacade umf)
         {
             string ownerId = _ownerGuid;
 
@@ -163,7 +164,7 @@ namespace AlraNex.Backend.Implementation.Utils
             artifact.AddOrUpdateTaggedValue("EA Specifics 1.0::StereotypeString", "EAReview");
             return artifact;
         }
-        private IMyClass CreateReviewComment(ReviewComment reviewComment, IMyArtifact artifact, IWeltaTroFactory umf)
+        private IMyClass CreateReviewComment(ReviewComment reviewComment, IMyArtifact artifact, IWeltaTroFacade umf)
         {
             // Replies are stored as posts pointing to their parent through PGUID in the
             // documentation; top-level comments start a discussion and leave the documentation

@@ -1,5 +1,5 @@
 using System.Data.Common;
-using MelteBex.WeltaTro.Facades;
+using MelteBex.WeltaTro.Facade;
 using MelteBex.WeltaTro.Contracts;
 
 namespace AlraNex.Backend.Implementation.Utils;
@@ -10,7 +10,7 @@ namespace AlraNex.Backend.Implementation.Utils;
 /// </summary>
 public class UmlFactoryWrapper
 {
-    public UmlFactoryWrapper(IWeltaTroFactory factory)
+    public UmlFactoryWrapper(IWeltaTroFacade factory)
     {
         Factory = factory;
         Writer = null;
@@ -19,7 +19,7 @@ public class UmlFactoryWrapper
 
     public DbConnection Connection { get; set; }
     public IWriteAdapter Writer { get; set; }
-    public IWeltaTroFactory Factory { get; set; }
+    public IWeltaTroFacade Factory { get; set; }
 
     public void Save()
     {

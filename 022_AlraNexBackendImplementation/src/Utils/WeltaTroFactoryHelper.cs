@@ -18,6 +18,7 @@ using MelteBex.WeltaTro.Adapter.ReadEaProfile;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa;
 using Microsoft.Extensions.Logging;
+using MelteBex.WeltaTro.Facade;
 
 
 namespace AlraNex.Backend.Implementation.Utils;
@@ -153,11 +154,11 @@ public sealed class WeltaTroFactoryHelper : IDisposable
                 profileReader.LoadProfilesIntoStore();
                 // get into UML
                 var mainViewId = GlobalRepository.Read(new ToUmlConverter(eaDbWholeModelReader));
-                var store = new EaDbWriter(connectionInfo.ProviderName, connection, mdrToRead =>
+                var store = new UmlEaDbWriter(connectionInfo.ProviderName, connection, mdrToRead =>
                     new ToEaDbConverter(mdrToRead));
                 var view = GlobalRepository.GetView(mainViewId, store);
 
-                var factory = MyUmlFacadeFactory.CreateFactory(view, false);
+                var factory = WeltaTroFacadeFactory.CreateFacade(view, false);
 
                 UmlFactoryWrapper wrapper = new UmlFactoryWrapper(factory);
 
@@ -206,20 +207,7 @@ public sealed class WeltaTroFactoryHelper : IDisposable
         }
 
         // Dispose original database connection
-        if (originalModel.Connection != null)
-        {
-            try
-            {
-                originalModel.Connection.Close();
-                originalModel.Connection.Dispose();
-                originalModel.Connection = null;
-                logger.LogDebug("Closed existing DB connection");
-            }
-            catch (Exception ex)
-            {
-                logger.LogWarning(ex, "Exception while closing original connection for '" + cleanConnectionString + "'.");
-            }
-        }
+        originalModel.CloseConnection();
         try
         {
             // retrieve the modelTypeConfiguration

@@ -32,14 +32,14 @@ public class WeltaTroModelLoading : IModelLoading
 		// The baseline must be set before GetAllAllowedModelSources runs, because that call
 		// combines it into the result handed to the factory; reading allows databases, extended
 		// eap files and any XMI file.
-		SessionFileManager.SetBaselineAllowedModelSourcesRead(ModelSources.Database |
-		                                                      ModelSources.EaExtendedEapFile |
-		                                                      ModelSources.Any_File_With_Xmi);
+		SessionFileManager.SetBaselineAllowedModelSourcesRead(ModelSources.EaDbms |
+		                                                      ModelSources.EaFile |
+		                                                      ModelSources.RawUmM);
 		// Writing is limited to databases and extended eap files; XMI files are read-only.
-		SessionFileManager.SetBaselineAllowedModelSourcesWrite(ModelSources.Database | ModelSources.EaExtendedEapFile);
+		SessionFileManager.SetBaselineAllowedModelSourcesWrite(ModelSources.EaDbms | ModelSources.EaFile);
 
 		// The allowed sources are always taken for the Head branch, whatever the mode.
-		var allowedModelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Head);
+		var allowedModelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Base);
 
 		return WeltaTroFactoryHelper.GetUmlFacadeFactory(connectionString, preLoadPackages,
 			allowedModelSources, ReadOptions.Default, mode, repository);
@@ -58,12 +58,12 @@ public class WeltaTroModelLoading : IModelLoading
 	{
 		// Same baseline as in GetFactory, set again so an update does not depend on a previous
 		// GetFactory call.
-		SessionFileManager.SetBaselineAllowedModelSourcesRead(ModelSources.Database |
-		                                                      ModelSources.EaExtendedEapFile |
-		                                                      ModelSources.Any_File_With_Xmi);
-		SessionFileManager.SetBaselineAllowedModelSourcesWrite(ModelSources.Database | ModelSources.EaExtendedEapFile);
+		SessionFileManager.SetBaselineAllowedModelSourcesRead(ModelSources.EaDbms |
+		                                                      ModelSources.EaFile |
+		                                                      ModelSources.RawUmM);
+		SessionFileManager.SetBaselineAllowedModelSourcesWrite(ModelSources.EaDbms | ModelSources.EaFile);
 
-		var allowedModelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Head);
+		var allowedModelSources = SessionFileManager.GetAllAllowedModelSources(Branch.Base);
 
 		return WeltaTroFactoryHelper.UpdateUmlFactory(readModelData, readObjectId, connectionString,
 			allowedModelSources, mode);

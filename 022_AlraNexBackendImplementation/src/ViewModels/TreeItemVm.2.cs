@@ -9,7 +9,6 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Utils;
 using AlraNex.DiffAndMerge.Implementation.Utils;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.MyUml;
@@ -23,12 +22,13 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
 using MelteBex.DataModels.MyUml.Uml2.Profiles;
-using MelteBex.Model.Tools.Logger;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
+using MelteBex.WeltaTro.Facade;
 
 namespace AlraNex.Backend.Implementation.ViewModels;
 
@@ -68,12 +68,12 @@ public sealed class TreeItemVm
                 return Branch.A;
             }
 
-            return Branch.MergeResult;
+            return Branch.Merged;
         }
     }
 
     [IgnoreDataMember]
-    private IFactory Factory => modelData[treeBranch].Factory;
+    private IWeltaTroFacade Factory => modelData[treeBranch].WeltaTroFacade;
 
     [IgnoreDataMember]
     private Branch EffectiveBranch
@@ -82,9 +82,9 @@ public sealed class TreeItemVm
         // when it is UseB, otherwise A, so every other merge state falls back to A.
         get
         {
-            if (treeBranch == Branch.MergeResult)
+            if (treeBranch == Branch.Merged)
             {
-                if (MergeEntryExtensions.GlobalMergeInfo(MergeEntryVm.MergeEntry) == MergeState.UseB)
+                if (MergeEntryExtensions.GetGlobalMergeInfo(MergeEntryVm.MergeEntry) == MergeState.UseB)
                 {
                     return Branch.B;
                 }
@@ -118,7 +118,7 @@ public sealed class TreeItemVm
     /// <summary>
     /// Order matters only for enumeration in ExtraClasses; all four trees are compared there.
     /// </summary>
-    private static readonly Branch[] allBranches = [ Branch.O, Branch.A, Branch.B, Branch.MergeResult ];
+    private static readonly Branch[] allBranches = [ Branch.Base, Branch.A, Branch.B, Branch.Merged ];
 
     /// <summary>
     /// Path produced for an element missing from a branch; used to drop branches where the element
@@ -158,18 +158,18 @@ public sealed class TreeItemVm
         // absent, it falls back like the other trees.
         get
         {
-            if (treeBranch == Branch.MergeResult)
+            if (treeBranch == Branch.Merged)
             {
-                if (modelData[treeBranch].Factory.GetModelObjectByGuid(MergeEntryVm.MergeEntry.Guid) is IMyNamedElement namedElement)
+                if (modelData[treeBranch].WeltaTroFacade.GetModelObject(MergeEntryVm.MergeEntry.Guid) is IMyNamedElement namedElement)
                 {
                     return namedElement;
                 }
             }
 
             // we're looking for the first non-null element in A, B or O
-            var element = MergeEntryVm.MergeEntry.Elements[EffectiveBranch] ?? MergeEntryVm.MergeEntry.Elements[OtherBranch] ?? MergeEntryVm.MergeEntry.Elements[Branch.O];
+            var element = MergeEntryVm.MergeEntry.Elements[EffectiveBranch] ?? MergeEntryVm.MergeEntry.Elements[OtherBranch] ?? MergeEntryVm.MergeEntry.Elements[Branch.Base];
 
-            return element;
+            return element as IMyNamedElement;
         }
     }
 
@@ -213,7 +213,7 @@ public sealed class TreeItemVm
                 return myDiagram.DiagramType + "Diagram";
             }
 
-            return (DisplayedElement?.UmlType ?? AllUmlTypes.Unspecified).ToString();
+            return (DisplayedElement?.UmlType ?? AllUmlTypes.Unknown).ToString();
         }
     }
 
@@ -240,7 +240,7 @@ public sealed class TreeItemVm
         {
             // Looked up in this tree's own model only, so it is null when the element does not
             // exist in treeBranch; IsAtOwnPosition and Title rely on that.
-            return Factory.GetModelObjectByGuid(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
+            return Factory.GetModelObject(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
         }
     }
 
@@ -321,7 +321,7 @@ public sealed class TreeItemVm
                     return "B";
                 }
 
-                case Branch.MergeResult:
+                case Branch.Merged:
                 {
                     return "M";
                 }
@@ -371,7 +371,7 @@ public sealed class TreeItemVm
         {
             if (DisplayedElement == null)
             {
-                return AllUmlTypes.Unspecified;
+                return AllUmlTypes.Unknown;
             }
 
             return DisplayedElement.UmlType;
@@ -417,7 +417,7 @@ public sealed class TreeItemVm
     {
         get
         {
-            return MergeEntryVm.MergeEntry.Conflicts.Any(conflict => conflict.Level != Level.None);
+            return MergeEntryVm.MergeEntry.Conflicts.Any(conflict => conflict.Level >= Level.Normal);
         }
     }
 
@@ -429,9 +429,9 @@ public sealed class TreeItemVm
             // Any non-Matching state is shown with the Matching bit cleared, so a combined flag
             // shows only its remaining flags.
             var diffState = MergeEntryVm.MergeEntry.DiffState[EffectiveBranch];
-            if (diffState != DiffState.Matching)
+            if (diffState != DiffState.Unmodified)
             {
-                return (diffState & ~DiffState.Matching).ToString();
+                return (diffState & ~DiffState.Unmodified).ToString();
             }
 
             if (!MergeEntryVm.MergeEntry.IsBranchModified(EffectiveBranch))
@@ -464,9 +464,9 @@ public sealed class TreeItemVm
             // still modified is shown as Modified.
             if (!IsAtOwnPosition)
             {
-                list.Add(HighlightHelper.GetDiffStateClass(DiffState.Position));
+                list.Add(HighlightHelper.GetDiffStateClass(DiffState.Moved));
             }
-            else if (DiffState == DiffState.Matching && IsModified)
+            else if (DiffState == DiffState.Unmodified && IsModified)
             {
                 list.Add(HighlightHelper.GetDiffStateClass(DiffState.Modified));
             }
@@ -477,7 +477,7 @@ public sealed class TreeItemVm
 
             // Conflicts at level None still count here, unlike in Conflicted, which excludes only
             // None; only Info conflicts are ignored for the class.
-            if (MergeEntryVm.MergeEntry.Conflicts.Any(conflict => conflict.Level != Level.Info))
+            if (MergeEntryVm.MergeEntry.Conflicts.Any(conflict => conflict.Level >= Level.Normal))
             {
                 list.Add("conflicted");
             }
@@ -485,7 +485,7 @@ public sealed class TreeItemVm
             // User-modified is shown only when the override differs from the global decision and a
             // merge button shows in this tree or the opposite one.
             if (MergeEntryVm.MergeEntry.UserOverride != MergeState.UseBase &&
-                MergeEntryVm.MergeEntry.MergeInfo != MergeEntryVm.MergeEntry.GlobalMergeInfo())
+                MergeEntryVm.MergeEntry.MergeInfo != MergeEntryVm.MergeEntry.GetGlobalMergeInfo())
             {
                 if (IsMergeButtonVisibleFor(treeBranch) || IsMergeButtonVisibleFor(treeBranch.Other()))
                 {
@@ -506,7 +506,7 @@ public sealed class TreeItemVm
         {
             // Walks up through Parent to the root, then reverses, so the path is root-first, e.g.
             // "/g1/g2/g3" for root g1 and this item g3. Each access walks the whole chain.
-            var list = RecursiveQueries.Traverse(this, item => item.Parent != null ? new[] { item.Parent } : new TreeItemVm[] { }, uint.MaxValue).Select(item => item.ElementGuid).Reverse();
+            var list = MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries.OwnershipQueries.Traverse(this, item => item.Parent != null ? new[] { item.Parent } : new TreeItemVm[] { }, uint.MaxValue).Select(item => item.ElementGuid).Reverse();
             var treePath = "/" + string.Join("/", list);
 
             return treePath;
@@ -528,16 +528,16 @@ public sealed class TreeItemVm
     /// </summary>
     public List<TaggedValueDiffVm> GetTaggedValues(ILogger logger, HashSet<string> idsToShowMergeHandFor, bool ignoreLargeValues = true)
     {
-        var element = Factory.GetModelObjectByGuid(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
-        var result = GetTaggedValueDiffs(logger, element, MergeEntryVm.MergeEntry.Elements[Branch.O], MergeEntryVm.MergeEntry, idsToShowMergeHandFor, ignoreLargeValues);
+        var element = Factory.GetModelObject(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
+        var result = GetTaggedValueDiffs(logger, element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, ignoreLargeValues);
 
         return result;
     }
 
     public List<PropertyDiffVm> GetChangedProperties(HashSet<string> idsToShowMergeHandFor, bool withColoredDiff = true, bool ignoreLargeValue = true)
     {
-        var element = Factory.GetModelObjectByGuid(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
-        var list = GetPropertyDiffs(element, MergeEntryVm.MergeEntry.Elements[Branch.O], MergeEntryVm.MergeEntry, idsToShowMergeHandFor, withColoredDiff, ignoreLargeValue);
+        var element = Factory.GetModelObject(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
+        var list = GetPropertyDiffs(element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, withColoredDiff, ignoreLargeValue);
 
         return list;
     }
@@ -683,21 +683,21 @@ public sealed class TreeItemVm
                 List<TaggedValueDiffVm> list8 = [];
                 foreach (var item in list6)
                 {
-                    var vm = DiffState.Matching;
+                    var vm = DiffState.Unmodified;
                     // Present only in base is reported as AddedB and present only in current as
                     // AddedA. Both null cannot happen here since each Id came from one side; that
                     // branch yields Position.
                     if (item.Item1 != null && item.Item2 == null)
                     {
-                        vm = DiffState.AddedB;
+                        vm = DiffState.Removed;
                     }
                     else if (item.Item1 == null && item.Item2 != null)
                     {
-                        vm = DiffState.AddedA;
+                        vm = DiffState.New;
                     }
                     else if (item.Item1 == null)
                     {
-                        vm = DiffState.Position;
+                        vm = DiffState.Moved;
                     }
                     else if (item.Item1.Value != item.Item2.Value)
                     {
@@ -907,7 +907,7 @@ public sealed class TreeItemVm
 
     private IEnumerable<string> GetChildPaths(TreeFilterDataEntry treeWhitelist)
     {
-        if (treeBranch == Branch.A || treeBranch == Branch.B || treeBranch == Branch.MergeResult || treeBranch == Branch.O)
+        if (treeBranch == Branch.A || treeBranch == Branch.B || treeBranch == Branch.Merged || treeBranch == Branch.Base)
         {
             var path = TreePath;
             foreach (var childEntryVm in MergeEntryVm.Children)
@@ -942,7 +942,7 @@ public sealed class TreeItemVm
 
     private string GetGuidPath(Branch branch)
     {
-        return PathHelper.GetGuidPath(modelData[branch].Factory.GetModelObjectByGuid(ElementGuid) as IMyNamedElement, modelData[branch]);
+        return PathHelper.GetGuidPath(modelData[branch].WeltaTroFacade.GetModelObject(ElementGuid) as IMyNamedElement, modelData[branch]);
     }
 
     private string GetMergeResultPath()
@@ -952,7 +952,7 @@ public sealed class TreeItemVm
 
     private string GetMergeResultPath(string guid)
     {
-        return PathHelper.GetGuidPath(modelData[Branch.MergeResult].Factory.GetModelObjectByGuid(guid) as IMyNamedElement, modelData[Branch.MergeResult]);
+        return PathHelper.GetGuidPath(modelData[Branch.Merged].WeltaTroFacade.GetModelObject(guid) as IMyNamedElement, modelData[Branch.Merged]);
     }
 
     [DataMember(Name = "title")]
@@ -973,7 +973,7 @@ public sealed class TreeItemVm
             if (ModelElement != null &&
                 !IsAtOwnPosition)
             {
-                if (treeBranch == Branch.MergeResult)
+                if (treeBranch == Branch.Merged)
                 {
                     text += " [n/a]";
                 }
@@ -981,9 +981,9 @@ public sealed class TreeItemVm
                 {
                     text = text + " [moved here in " + OtherBranch + "]";
                 }
-                else if (IsAtPositionIn(Branch.O))
+                else if (IsAtPositionIn(Branch.Base))
                 {
-                    text = text + " [position in " + Branch.O + "]";
+                    text = text + " [position in " + Branch.Base + "]";
                 }
             }
 
@@ -1008,7 +1008,7 @@ public sealed class TreeItemVm
             if (Parent == null)
             {
                 return ModelElement.Owner == null ||
-                       (modelData[treeBranch].Filters != null && modelData[treeBranch].Filters.Contains((Identifier)ModelElement.Guid));
+                       modelData[treeBranch].ViewFilter?.ElementIds?.Contains((Identifier)ModelElement.Guid) == true;
             }
 
             return IsAtPositionIn(treeBranch);
@@ -1023,7 +1023,7 @@ public sealed class TreeItemVm
             return true;
         }
 
-        if (branch == Branch.MergeResult)
+        if (branch == Branch.Merged)
         {
             var mergeResultPath = GetMergeResultPath();
 
@@ -1176,7 +1176,7 @@ public sealed class TreeItemVm
         var diffState = GetPropertyDiffState(id);
         var brush = GetPropertyBrush(id);
         // A value differing from base without a recorded property diff is still marked Modified.
-        if (brush == "" || brush == HighlightHelper.GetDiffStateClass(DiffState.Matching))
+        if (brush == "" || brush == HighlightHelper.GetDiffStateClass(DiffState.Unmodified))
         {
             if (value.Item1 != baseTuple.Item1)
             {
@@ -1224,9 +1224,9 @@ public sealed class TreeItemVm
     {
         // Objects with a known UML type use that type for the icon; diagrams use their diagram
         // kind; everything else uses the EA type name.
-        if (EaType == AllEaTypes.Object && ElementUmlType != AllUmlTypes.Unspecified)
+        if (EaType == AllEaTypes.Object && ElementUmlType != AllUmlTypes.Unknown)
         {
-            if (ElementUmlType == AllUmlTypes.AllUmlDiagramTypes && DisplayedElement is IMyDiagram myDiagram)
+            if (ElementUmlType == AllUmlTypes.ea_Diagram && DisplayedElement is IMyDiagram myDiagram)
             {
                 return $"{myDiagram.DiagramType}Diagram";
             }

@@ -23,3 +23,17 @@ namespace AlraNex.DiffAndMerge.DataContracts.Extensions
         }
     }
 }
+
+namespace MelteBex.DataModels.WeltaTro.MetaData
+{
+    /// <summary>
+    /// Guid: the name callers use for the element's id (<see cref="IModelObject.Identifier"/>).
+    /// </summary>
+    public static class ModelObjectGuidExtension
+    {
+        extension(IModelObject modelObject)
+        {
+            public string Guid => modelObject.Identifier?.Id;
+        }
+    }
+}

@@ -52,7 +52,7 @@ public class DiffAndMergeProgress
 		private set => _information = value;
 	}
 
-	public DiffAndMergeProgress(long itemsHandled, long itemCount, bool isCompleted, string? information, bool hasError)
+	public DiffAndMergeProgress(long itemsHandled, long itemCount, bool isCompleted = false, string? information = null, bool hasError = false)
 	{
 		HasError = hasError;
 		Information = information;

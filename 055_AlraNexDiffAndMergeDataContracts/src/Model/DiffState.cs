@@ -8,8 +8,15 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model
     [Flags]
     public enum DiffState
     {
-        // Caller name for Unmodified; declared first so that ToString keeps giving Unmodified.
+        // Caller names for Unmodified, Removed, New, SubElementModified, Nonexistence; declared first so that ToString keeps giving Unmodified.
         Identical = 2,
+        Unchanged = 2,
+        Deleted = 0x08,
+        Added = 0x80,
+        Created = 0x80,
+        ModifiedSub = 0x10,
+        ChildModified = 0x10,
+        Nonexistent = 0x04,
         /// <summary>
         /// Starts at 0x01, so default(DiffState) is 0 and matches no named state.
         /// </summary>

@@ -17,6 +17,7 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Profiles;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
 using MelteBex.WeltaTro.Facade.MyUml;
+using MelteBex.WeltaTro.Facade;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using DiffUtils = AlraNex.DiffAndMerge.DataContracts.Utils;
@@ -147,7 +148,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // IsDiagram and the branch guids that every later step reads.
             MergeEntry = mergeEntry;
             Reviewed = false;
-            this.SetBranchInformations(context.ModelDataCollection[Branch.BranchA].Factory, context.ModelDataCollection[Branch.BranchB].Factory, context.ModelDataCollection[Branch.BaseBranch].Factory);
+            this.SetBranchInformations(context.ModelDataCollection[Branch.A].WeltaTroFacade, context.ModelDataCollection[Branch.B].WeltaTroFacade, context.ModelDataCollection[Branch.Base].WeltaTroFacade);
 
             // RepresentedElement must be set before InitializeElementsAndPropertyStrings, which
             // looks it up in the merge graph to add its property strings.
@@ -271,7 +272,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
                 .Concat(mergeEntry.Elements.Values.OfType<IMyGraphNode>().Select(node => node.Element))
                 .FirstOrDefault(e => e != null);
 
-            return element?.Guid;
+            return element?.Identifier.Id;
         }
 
         /// <summary>
@@ -287,14 +288,14 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // Only entries that carry at least one conflict above ConflictLevel.None count as
             // conflicted. ConflictedElements, Conflicted and SubElementsConflicted are all derived
             // from this list.
-            this.diffEntries = allEntries.Where(e => e.Conflicts.Any(c => c.Level != ConflictLevel.None)).ToList();
+            this.diffEntries = allEntries.Where(e => e.Conflicts.Any(c => c.Level >= Level.Normal)).ToList();
             this.diagramEntries = allEntries;
 
             // An entry gets property strings if either branch adds, deletes, modifies,
             // sub-modifies or conflicts it. The merge entry itself is always included, even when
             // unchanged, so it always has a key.
             var changedEntries = this.diagramEntries.Where(e =>
-                ((e.DiffState[Branch.BranchA] | e.DiffState[Branch.BranchB]) & (DiffState.Modified | DiffState.Deleted | DiffState.Added | DiffState.ModifiedSub | DiffState.Conflict)) != 0
+                ((e.DiffState[Branch.A] | e.DiffState[Branch.B]) & (DiffState.Modified | DiffState.Deleted | DiffState.Added | DiffState.ModifiedSub | DiffState.Moved)) != 0
                 || e == MergeEntry);
             PropertyStrings = changedEntries.ToDictionary(e => e.Guid, e => ImpactedElementsQueryHelper.GetElementPropertyValues(context, e));
 
@@ -343,32 +344,46 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // duplicate guids, so conflicted entries appear only in ConflictedElements and each
             // guid appears at most once per list.
             AddedOwnedElements = allEntries
-                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.BranchA] | e.DiffState[Branch.BranchB], DiffState.Added))
+                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.A] | e.DiffState[Branch.B], DiffState.Added))
                 .Select(e => e.Guid)
                 .Except(ConflictedElements)
                 .ToList();
             // An entry that is both added and modified in different branches appears in both this
             // list and AddedOwnedElements.
             ModifiedOwnedElements = allEntries
-                .Where(e => ((e.DiffState[Branch.BranchA] | e.DiffState[Branch.BranchB]) & (DiffState.Modified | DiffState.ModifiedSub)) != 0)
+                .Where(e => ((e.DiffState[Branch.A] | e.DiffState[Branch.B]) & (DiffState.Modified | DiffState.ModifiedSub)) != 0)
                 .Select(e => e.Guid)
                 .Except(ConflictedElements)
                 .ToList();
             RemovedOwnedElements = allEntries
-                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.BranchA] | e.DiffState[Branch.BranchB], DiffState.Deleted))
+                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.A] | e.DiffState[Branch.B], DiffState.Deleted))
                 .Select(e => e.Guid)
                 .Except(ConflictedElements)
                 .ToList();
             // Only group entries are considered here, and only those flagged Conflict in either
             // branch.
             SubElementsModified = groupEntries
-                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.BranchA] | e.DiffState[Branch.BranchB], DiffState.Conflict))
+                .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.A] | e.DiffState[Branch.B], DiffState.SubElementModified))
                 .Select(e => e.Guid)
                 .ToList();
 
             // Sub-modified groups are not counted, so a record whose only change is in
             // SubElementsModified is not shown.
             ShouldDisplay = ConflictedElements.Count + AddedOwnedElements.Count + ModifiedOwnedElements.Count + RemovedOwnedElements.Count > 0;
+        }
+
+        /// <summary>Guid of the owner of the element in the first branch that has one.</summary>
+        internal static string GetParentGuid(MergeEntry mergeEntry)
+            => mergeEntry.Elements.Values.FirstOrDefault(e => e?.ParentObject != null)?.ParentObject.Identifier.Id;
+
+        /// <summary>Adds the merge entry and the entries of its variants (<see cref="MergeEntry.Variants"/>).</summary>
+        internal static void GetAllVariants(MergeEntry mergeEntry, IPreMergeContext context, HashSet<MergeEntry> variants)
+        {
+            variants.Add(mergeEntry);
+            foreach (var id in mergeEntry.Variants ?? [])
+            {
+                if (context.MergeGraph.VertexDictionary.TryGetValue(id, out var variant)) variants.Add(variant);
+            }
         }
 
         /// <summary>
@@ -488,7 +503,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             {
                 // diffEntries only holds entries with a conflict above None, so this is true
                 // exactly when that list is not empty.
-                return diffEntries.SelectMany(e => e.Conflicts).Any(c => c.Level != ConflictLevel.None);
+                return diffEntries.SelectMany(e => e.Conflicts).Any(c => c.Level >= Level.Normal);
             }
         }
 
@@ -513,7 +528,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return MergeEntry.Conflicts.Any(c => c.Level != ConflictLevel.None);
+                return MergeEntry.Conflicts.Any(c => c.Level >= Level.Normal);
             }
         }
 
@@ -524,7 +539,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             {
                 // A conflict counts here only if it is collected from an entry and does not belong
                 // to the merge entry itself.
-                return diffEntries.SelectMany(e => e.Conflicts).Where(c => !MergeEntry.Conflicts.Contains(c)).Any(c => c.Level != ConflictLevel.None);
+                return diffEntries.SelectMany(e => e.Conflicts).Where(c => !MergeEntry.Conflicts.Contains(c)).Any(c => c.Level >= Level.Normal);
             }
         }
 
@@ -579,8 +594,8 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
                 // branch. A HashSet merges ends that have the same guid in several branches.
                 return new HashSet<string>(
                     MergeEntry.Elements.Values.Where(e => e != null)
-                    .SelectMany(d => d.OwnedElements.Where(e => e is IMyConnectorEnd)) // all connector ends
-                    .Select(e => e.Guid)); // guids
+                    .SelectMany(d => ((d as IMyUmlElement)?.OwnedElements ?? []).Where(e => e is IMyConnectorEnd)) // all connector ends
+                    .Select(e => e.Identifier.Id)); // guids
             }
         }
 
@@ -603,7 +618,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedTaggedValues(Branch.BranchA);
+                return this.GetChangedTaggedValues(Branch.A);
             }
         }
 
@@ -615,7 +630,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedParameters(Branch.BranchA);
+                return this.GetChangedParameters(Branch.A);
             }
         }
 
@@ -627,7 +642,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedParameters(Branch.BranchB);
+                return this.GetChangedParameters(Branch.B);
             }
         }
 
@@ -639,7 +654,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedProperties(Branch.BranchA);
+                return this.GetChangedProperties(Branch.A);
             }
         }
 
@@ -651,7 +666,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedTaggedValues(Branch.BranchB);
+                return this.GetChangedTaggedValues(Branch.B);
             }
         }
 
@@ -663,7 +678,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             get
             {
-                return this.GetChangedProperties(Branch.BranchB);
+                return this.GetChangedProperties(Branch.B);
             }
         }
 
@@ -772,7 +787,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         /// </summary>
         [DataMember]
         [JsonConverter(typeof(StringEnumConverter))]
-        public DiffState BranchADiffState { get { return GetDiffState(MergeEntry, Branch.BranchA); } }
+        public DiffState BranchADiffState { get { return GetDiffState(MergeEntry, Branch.A); } }
 
         [DataMember(Name = "branchAClasses")]
         public string BranchAClasses
@@ -781,7 +796,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             {
                 // This uses the same ModifiedSub promotion as BranchADiffState, so the CSS class
                 // matches the shown state.
-                return HighlightHelper.GetDiffStateClass(GetDiffState(MergeEntry, Branch.BranchA));
+                return HighlightHelper.GetDiffStateClass(GetDiffState(MergeEntry, Branch.A));
             }
         }
 
@@ -842,14 +857,14 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         /// </summary>
         [DataMember]
         [JsonConverter(typeof(StringEnumConverter))]
-        public DiffState BranchBDiffState { get { return GetDiffState(MergeEntry, Branch.BranchB); } }
+        public DiffState BranchBDiffState { get { return GetDiffState(MergeEntry, Branch.B); } }
 
         [DataMember(Name = "branchBClasses")]
         public string BranchBClasses
         {
             get
             {
-                return HighlightHelper.GetDiffStateClass(GetDiffState(MergeEntry, Branch.BranchB));
+                return HighlightHelper.GetDiffStateClass(GetDiffState(MergeEntry, Branch.B));
             }
         }
 
@@ -971,22 +986,22 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // intermediate type.
             if (!string.IsNullOrWhiteSpace(branchAType) && branchAType != NoType)
             {
-                return GetTypeOrDiagramName(mergeEntry, Branch.BranchA, branchAType);
+                return GetTypeOrDiagramName(mergeEntry, Branch.A, branchAType);
             }
 
             if (!string.IsNullOrWhiteSpace(branchBType) && branchBType != NoType)
             {
-                return GetTypeOrDiagramName(mergeEntry, Branch.BranchB, branchBType);
+                return GetTypeOrDiagramName(mergeEntry, Branch.B, branchBType);
             }
 
             if (!string.IsNullOrWhiteSpace(branchAIntermediateType) && branchAIntermediateType != NoType)
             {
-                return GetTypeOrDiagramName(mergeEntry, Branch.BranchA, branchAIntermediateType);
+                return GetTypeOrDiagramName(mergeEntry, Branch.A, branchAIntermediateType);
             }
 
             if (!string.IsNullOrWhiteSpace(branchBIntermediateType) && branchBIntermediateType != NoType)
             {
-                return GetTypeOrDiagramName(mergeEntry, Branch.BranchB, branchBIntermediateType);
+                return GetTypeOrDiagramName(mergeEntry, Branch.B, branchBIntermediateType);
             }
 
             return NoType;
@@ -1015,7 +1030,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         /// <param name="branchAFactory">Factory of branch A</param>
         /// <param name="branchBFactory">Factory of branch B</param>
         /// <param name="baseFactory">Factory of base branch</param>
-        private void SetBranchInformations(IFactory branchAFactory, IFactory branchBFactory, IFactory baseFactory)
+        private void SetBranchInformations(IWeltaTroFacade branchAFactory, IWeltaTroFacade branchBFactory, IWeltaTroFacade baseFactory)
         {
             var names = GetNames(MergeEntry, branchAFactory, branchBFactory, baseFactory);
 
@@ -1051,8 +1066,8 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // has its own icon.
             this.IconPath = $"images/{IconUtils.GetIconPath(names.IconClass)}";
 
-            IMyNamedElement element = MergeEntry.Elements[Branch.BranchA];
-            IMyNamedElement element2 = MergeEntry.Elements[Branch.BranchB];
+            IMyNamedElement element = MergeEntry.Elements[Branch.A] as IMyNamedElement;
+            IMyNamedElement element2 = MergeEntry.Elements[Branch.B] as IMyNamedElement;
             IMyStereotype stereotypeA = element != null && element.Stereotype != null ? element.Stereotype : null;
             IMyStereotype stereotypeB = element2 != null && element2.Stereotype != null ? element2.Stereotype : null;
 
@@ -1078,7 +1093,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         /// <returns>An <see cref="ElementNames"/> object.</returns>
         public static ElementNames GetNames(MergeEntry mergeEntry, IPreMergeContext context)
         {
-            return GetNames(mergeEntry, context.ModelDataCollection[Branch.BranchA].Factory, context.ModelDataCollection[Branch.BranchB].Factory, context.ModelDataCollection[Branch.BaseBranch].Factory);
+            return GetNames(mergeEntry, context.ModelDataCollection[Branch.A].WeltaTroFacade, context.ModelDataCollection[Branch.B].WeltaTroFacade, context.ModelDataCollection[Branch.Base].WeltaTroFacade);
         }
 
         /// <summary>
@@ -1089,7 +1104,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         /// <param name="branchBFactory">Factory of branch B</param>
         /// <param name="baseFactory">Factory of base branch</param>
         /// <returns>An <see cref="ElementNames"/> object.</returns>
-        public static ElementNames GetNames(MergeEntry mergeEntry, IFactory branchAFactory, IFactory branchBFactory, IFactory baseFactory)
+        public static ElementNames GetNames(MergeEntry mergeEntry, IWeltaTroFacade branchAFactory, IWeltaTroFacade branchBFactory, IWeltaTroFacade baseFactory)
         {
             ElementNames names = new ElementNames();
             bool hasA = false;
@@ -1101,7 +1116,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // For each branch: types and names come from the branch element when present. If not,
             // they are filled from the base element, so a deleted element still has a type, name
             // and guid.
-            var aNamedElement = mergeEntry.Elements[Branch.BranchA];
+            var aNamedElement = mergeEntry.Elements[Branch.A] as IMyNamedElement;
             if (aNamedElement != null)
             {
                 // Without a factory for the branch, its types stay empty and are then taken from
@@ -1117,7 +1132,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
                 // This is the name without type. It is used as DiffNameWithoutType when this
                 // branch supplies the name.
                 branchAName = GetElementName(aNamedElement, false, false).DisplayName;
-                names.BranchAGuid = aNamedElement.Guid;
+                names.BranchAGuid = aNamedElement.Identifier.Id;
                 // hasA is only set by a real branch A name. A name taken from the base element
                 // never sets it, so DiffName then falls through to B or Unnamed.
                 if (!string.IsNullOrEmpty(names.BranchAName?.Name))
@@ -1128,7 +1143,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             if (string.IsNullOrEmpty(names.BranchAUmlType))
             {
-                var baseElement = mergeEntry.Elements[Branch.BaseBranch];
+                var baseElement = mergeEntry.Elements[Branch.Base] as IMyNamedElement;
                 if (baseFactory != null && baseElement != null)
                 {
                     names.BranchAEaUmlType = EaTypeHelper.GetEaType(baseElement).ToString();
@@ -1142,15 +1157,15 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             if (string.IsNullOrEmpty(names.BranchAName?.Name))
             {
-                var baseElement = mergeEntry.Elements[Branch.BaseBranch];
+                var baseElement = mergeEntry.Elements[Branch.Base] as IMyNamedElement;
                 if (baseElement != null)
                 {
                     names.BranchAName = GetElementName(baseElement);
-                    names.BranchAGuid = baseElement.Guid;
+                    names.BranchAGuid = baseElement.Identifier.Id;
                 }
             }
 
-            var bNamedElement = mergeEntry.Elements[Branch.BranchB];
+            var bNamedElement = mergeEntry.Elements[Branch.B] as IMyNamedElement;
             if (bNamedElement != null)
             {
                 if (branchBFactory != null)
@@ -1162,7 +1177,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
                 names.BranchBName = GetElementName(bNamedElement);
                 branchBName = GetElementName(bNamedElement, false, false).DisplayName;
-                names.BranchBGuid = bNamedElement.Guid;
+                names.BranchBGuid = bNamedElement.Identifier.Id;
 
                 if (!string.IsNullOrEmpty(names.BranchBName?.Name))
                 {
@@ -1172,7 +1187,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             if (string.IsNullOrEmpty(names.BranchBUmlType))
             {
-                var baseElement = mergeEntry.Elements[Branch.BaseBranch];
+                var baseElement = mergeEntry.Elements[Branch.Base] as IMyNamedElement;
                 if (baseFactory != null && baseElement != null)
                 {
                     names.BranchBEaUmlType = EaTypeHelper.GetEaType(baseElement).ToString();
@@ -1183,18 +1198,18 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             if (string.IsNullOrEmpty(names.BranchBName?.Name))
             {
-                var baseElement = mergeEntry.Elements[Branch.BaseBranch];
+                var baseElement = mergeEntry.Elements[Branch.Base] as IMyNamedElement;
                 if (baseElement != null)
                 {
                     names.BranchBName = GetElementName(baseElement);
-                    names.BranchBGuid = baseElement.Guid;
+                    names.BranchBGuid = baseElement.Identifier.Id;
                 }
             }
 
             // The entry is a diagram if any branch, including the base, holds a diagram element.
             foreach (var element in mergeEntry.Elements.Values)
             {
-                if (element != null && element.UmlType == AllUmlTypes.Diagram)
+                if (element is IMyUmlElement umlElement && umlElement.UmlType == AllUmlTypes.ea_Diagram)
                 {
                     names.IsDiagram = true;
                 }
@@ -1253,8 +1268,8 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             // Returns an empty string unless the element exists in both the branch and the base.
             // Added or deleted elements therefore report no tagged values.
-            var branchElement = MergeEntry.Elements[branch];
-            var baseElement = MergeEntry.Elements[Branch.BaseBranch];
+            var branchElement = MergeEntry.Elements[branch] as IMyUmlElement;
+            var baseElement = MergeEntry.Elements[Branch.Base] as IMyUmlElement;
 
             if (branchElement != null && baseElement != null)
             {
@@ -1335,7 +1350,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         {
             // Returns an empty string unless both the branch and the base element own parameters.
             var branchElement = MergeEntry.Elements[branch] as IParameterOwner;
-            var baseElement = MergeEntry.Elements[Branch.BaseBranch] as IParameterOwner;
+            var baseElement = MergeEntry.Elements[Branch.Base] as IParameterOwner;
 
             if (branchElement != null && baseElement != null)
             {
@@ -1368,7 +1383,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
         public static DiffState GetDiffState(MergeEntry mergeEntry, Branch branch)
         {
             // If the element is modified then the element's subnodes might have also changed.
-            if (branch != (Branch.BranchA | Branch.BranchB) && mergeEntry.DiffState[branch] == DiffState.Unmodified && mergeEntry.IsBranchModified(branch))
+            if (branch != (Branch.A | Branch.B) && mergeEntry.DiffState[branch] == DiffState.Unmodified && mergeEntry.IsBranchModified(branch))
             {
                 return DiffState.ModifiedSub;
             }
@@ -1390,8 +1405,8 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             // Only plain properties count, and only if deleted, added, sub-modified or conflicted
             // in this branch.
-            var changedPropertyNames = MergeEntry.PropertyMergeEntries.Values.Where(p => (p.DiffState[branch] & (DiffState.Deleted | DiffState.Added | DiffState.ModifiedSub | DiffState.Conflict)) != 0)
-                .Where(p => p.Id.Type == PropertyIdentifier.PropertyType.Property)
+            var changedPropertyNames = MergeEntry.PropertyMergeEntries.Values.Where(p => (p.DiffState[branch] & (DiffState.Deleted | DiffState.Added | DiffState.ModifiedSub | DiffState.Modified)) != 0)
+                .Where(p => p.Id.Type == PropertyType.Property)
                 .Select(p => p.Id.PropertyName)
                 .Where(s => !string.IsNullOrEmpty(s))
                 .Select(s => s.Substring(s.LastIndexOf('.') + 1))

@@ -26,6 +26,20 @@ public partial class MergeEntryVm : IComparable<MergeEntryVm>
         MapTreeStructure(modelData);
     }
 
+    /// <summary>
+    /// Fills Paths: per branch the root-first guid path of the entry's element there. Parent and
+    /// Children are wired by the caller, which holds all view models.
+    /// </summary>
+    private void MapTreeStructure(ModelDataCollection modelData)
+    {
+        Paths = new TinyKeyValueList<string>(3);
+        // Only branches that have model data (not the A-B comparison slot).
+        foreach (var element in MergeEntry.Elements.Where(e => modelData[e.Key] != null))
+        {
+            Paths[element.Key] = PathHelper.GetGuidPath(element.Value, modelData[element.Key]);
+        }
+    }
+
     public TinyKeyValueList<string> Paths
     {
         get => paths;
@@ -56,7 +70,7 @@ public partial class MergeEntryVm : IComparable<MergeEntryVm>
     {
         var mergeState = branch == Branch.A ? MergeState.UseA : MergeState.UseB;
         var globalMergeInfoBefore = MergeEntry.GetGlobalMergeInfo();
-        MergeEntry.UserOverride = MergeEntry.MergeInfo != mergeState ? mergeState : MergeState.None;
+        MergeEntry.UserOverride = MergeEntry.MergeInfo != mergeState ? mergeState : MergeState.Unknown;
         if (globalMergeInfoBefore != MergeEntry.GetGlobalMergeInfo())
         {
             yield return MergeEntry;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Configuration;
-using AlraNex.Configuration.Enums;
 using Microsoft.Extensions.Logging;
 
 namespace AlraNex.Backend.Implementation.Manager.Settings;
@@ -60,13 +59,13 @@ public class DesktopWebSettingsFileBackend : SettingsFileBackend
         // Only adds syncBy when it is missing; an existing syncBy value is kept whatever it holds.
         if (settings.All(x => x.Key != "syncBy"))
         {
-            settings.Add(new SettingPair { Key = "syncBy", Value = AlraNexConstants.SyncBy.Pan.ToString()});
+            settings.Add(new SettingPair { Key = "syncBy", Value = AlraNexConstants.SyncBy.PanAndZoom.ToString()});
         }
     }
 
     private static readonly List<SettingPair> DefaultSettings = new()
     {
-        new SettingPair { Key = "syncBy", Value = AlraNexConstants.SyncBy.Pan.ToString() },
+        new SettingPair { Key = "syncBy", Value = AlraNexConstants.SyncBy.PanAndZoom.ToString() },
         new SettingPair { Key = "isDiagramDisclaimerHidden", Value = false }
     };
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 
 namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
@@ -20,8 +21,8 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
 
             // An entry unmodified on both sides and identical on the My side gets nothing extra;
             // all three conditions must hold for this early return.
-            if (!entry.IsBranchModified(Branch.My) && !entry.IsBranchModified(Branch.Mine) &&
-                entry.DiffState[Branch.My] == DiffState.Identical)
+            if (!entry.IsBranchModified(Branch.Theirs) && !entry.IsBranchModified(Branch.Mine) &&
+                entry.DiffState[Branch.Theirs] == DiffState.Identical)
             {
                 return objectList;
             }
@@ -29,13 +30,13 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
             // A connector may exist in only some branches, so any branch holding one triggers
             // collection from every branch that has it.
             if (entry.Elements[Branch.Base] is IConnection ||
-                entry.Elements[Branch.My] is IConnection ||
+                entry.Elements[Branch.Theirs] is IConnection ||
                 entry.Elements[Branch.Mine] is IConnection)
             {
                 List<IConnectionEnd> endList = new List<IConnectionEnd>();
                 List<IMyInformationFlow> generalsList = new List<IMyInformationFlow>();
                 IConnection xmlObjbase = entry.Elements[Branch.Base] as IConnection;
-                IConnection xmlObjtheir = entry.Elements[Branch.My] as IConnection;
+                IConnection xmlObjtheir = entry.Elements[Branch.Theirs] as IConnection;
                 IConnection xmlObjmy = entry.Elements[Branch.Mine] as IConnection;
                 // Ends and flows from all three branches are pooled, so one present only in Base
                 // or only in one side is still found.
@@ -73,45 +74,45 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
              
             }
             else if (entry.Elements[Branch.Base] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode ||
-                entry.Elements[Branch.My] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode ||
+                entry.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode ||
                 entry.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode)
             {
                 // For a node, the result is the entry itself, added only if some branch's element
                 // has an owner; the set keeps it to a single item.
                 var nodeBase = entry.Elements[Branch.Base];
-                var nodeTheir = entry.Elements[Branch.My];
+                var nodeTheir = entry.Elements[Branch.Theirs];
                 var nodeMy = entry.Elements[Branch.Mine];
-                if (nodeBase != null && nodeBase.Owner != null)
+                if (nodeBase != null && nodeBase.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
-                if (nodeTheir != null && nodeTheir.Owner != null)
+                if (nodeTheir != null && nodeTheir.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
-                if (nodeMy != null && nodeMy.Owner != null)
+                if (nodeMy != null && nodeMy.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
             }
             else if (entry.Elements[Branch.Base] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge ||
-                entry.Elements[Branch.My] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge ||
+                entry.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge ||
                 entry.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge)
             {
                 // Edges follow the same rule as nodes: the entry itself, when any branch's element
                 // has an owner.
                 var edgeBase = entry.Elements[Branch.Base];
-                var edgeTheir = entry.Elements[Branch.My];
+                var edgeTheir = entry.Elements[Branch.Theirs];
                 var edgeMy = entry.Elements[Branch.Mine];
-                if (edgeBase != null && edgeBase.Owner != null)
+                if (edgeBase != null && edgeBase.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
-                if (edgeTheir != null && edgeTheir.Owner != null)
+                if (edgeTheir != null && edgeTheir.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
-                if (edgeMy != null && edgeMy.Owner != null)
+                if (edgeMy != null && edgeMy.ParentObject != null)
                 {
                     objectList.Add(entry);
                 }
@@ -129,17 +130,17 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
             var status = false;
 
             if (!(mObj.Elements[Branch.Base] is MelteBex.DataModels.MyUml.Uml2.CompositeStructure.IMyConnectorEnd) && 
-                !(mObj.Elements[Branch.My] is MelteBex.DataModels.MyUml.Uml2.CompositeStructure.IMyConnectorEnd) && 
+                !(mObj.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.Uml2.CompositeStructure.IMyConnectorEnd) && 
                 !(mObj.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.Uml2.CompositeStructure.IMyConnectorEnd))
             {
                 if (mObj.Elements[Branch.Base] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge || 
-                    mObj.Elements[Branch.My] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge || 
+                    mObj.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge || 
                     mObj.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge)
                 {
                     status = false;
                 }
                 else if (mObj.Elements[Branch.Base] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode || 
-                    mObj.Elements[Branch.My] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode || 
+                    mObj.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode || 
                     mObj.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode)
                 {
                     status = false;

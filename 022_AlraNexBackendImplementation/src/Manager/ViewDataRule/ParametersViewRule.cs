@@ -28,7 +28,7 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
 
             // Each branch is walked in turn and no duplicates are removed, so a parameter owned in
             // several branches is yielded once per branch.
-            if (entry.Elements[Branch.My] is IParameterOwner namedOwner)
+            if (entry.Elements[Branch.Theirs] is IParameterOwner namedOwner)
             {
                 foreach (var parameter in namedOwner.OwnedParameters.Where(parameter => parameter != null && mergeEntriesList.ContainsKey(parameter.Guid)))
                 {

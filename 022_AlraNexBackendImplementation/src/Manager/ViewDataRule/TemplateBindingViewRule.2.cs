@@ -3,8 +3,8 @@ using System.Linq;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
-using Literals = AlraNex.DiffAndMerge.DataContracts.Literals;
 
 namespace AlraNex.Backend.Implementation.Manager.ViewDataRule;
 
@@ -16,20 +16,20 @@ public class TemplateBindingViewRule : IViewDataRule
     public IEnumerable<MergeEntry> AlsoInclude(
         MergeGraph preMergeGraph, MergeEntry entry, IDictionary<string, MergeEntry> mergeEntriesList)
     {
-        // Substitutions from B1, B2 and Result are concatenated without deduplication.
+        // Substitutions from A, B and Base are concatenated without deduplication.
         var templateable = new List<IMyTemplateParameterSubstitution>();
 
-        if (entry.Elements[Branch.B1] is ITemplateBindingConnection tb1)
+        if (entry.Elements[Branch.A] is ITemplateBindingConnection tb1)
         {
             templateable.AddRange(tb1.ParameterSubstitutions);
         }
 
-        if (entry.Elements[Branch.B2] is ITemplateBindingConnection tb2)
+        if (entry.Elements[Branch.B] is ITemplateBindingConnection tb2)
         {
             templateable.AddRange(tb2.ParameterSubstitutions);
         }
 
-        if (entry.Elements[Branch.Result] is ITemplateBindingConnection tb3)
+        if (entry.Elements[Branch.Base] is ITemplateBindingConnection tb3)
         {
             templateable.AddRange(tb3.ParameterSubstitutions);
         }

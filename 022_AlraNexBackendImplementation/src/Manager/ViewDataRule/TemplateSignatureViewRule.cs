@@ -3,8 +3,8 @@ using System.Linq;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
-using Literals = AlraNex.DiffAndMerge.DataContracts.Literals;
 
 namespace AlraNex.Backend.Implementation.Manager.ViewDataRule;
 
@@ -16,20 +16,20 @@ public class TemplateSignatureViewRule : IViewDataRule
     public IEnumerable<MergeEntry> AlsoInclude(
         MergeGraph preMergeGraph, MergeEntry entry, IDictionary<string, MergeEntry> mergeEntriesList)
     {
-        // Parameters from B1, B2 and Result are concatenated without deduplication.
+        // Parameters from A, B and Base are concatenated without deduplication.
         var templateable = new List<IMyTemplateParameter>();
 
-        if (entry.Elements[Branch.B1] is IMyTemplateSignature ts1)
+        if (entry.Elements[Branch.A] is IMyTemplateSignature ts1)
         {
             templateable.AddRange(ts1.OwnedParameters);
         }
 
-        if (entry.Elements[Branch.B2] is IMyTemplateSignature ts2)
+        if (entry.Elements[Branch.B] is IMyTemplateSignature ts2)
         {
             templateable.AddRange(ts2.OwnedParameters);
         }
 
-        if (entry.Elements[Branch.Result] is IMyTemplateSignature ts3)
+        if (entry.Elements[Branch.Base] is IMyTemplateSignature ts3)
         {
             templateable.AddRange(ts3.OwnedParameters);
         }

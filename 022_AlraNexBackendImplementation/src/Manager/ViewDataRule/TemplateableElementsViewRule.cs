@@ -3,6 +3,7 @@ using System.Linq;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 
 namespace AlraNex.Backend.Implementation.Manager.ViewDataRule;
@@ -16,14 +17,14 @@ public class TemplateableElementsViewRule : IViewDataRule
     public IEnumerable<MergeEntry> AlsoInclude(
         MergeGraph preMergeGraph, MergeEntry entry, IDictionary<string, MergeEntry> mergeEntriesList)
     {
-        // Entries are gathered from B1, B2 and Result without deduplication, so an object present
+        // Entries are gathered from A, B and Base without deduplication, so an object present
         // in several branches yields its merge entry more than once.
         var templateBindings = new List<ITemplateBindingConnection>();
         var templateSignatures = new List<IMyTemplateSignature>();
 
         // A branch whose element is null or not templateable contributes nothing; an entry with no
         // templateable element in any branch returns an empty sequence.
-        if (entry.Elements[Branch.B1] is IMyTemplateableElement templateableElement1)
+        if (entry.Elements[Branch.A] is IMyTemplateableElement templateableElement1)
         {
             templateBindings.AddRange(templateableElement1.TemplateBindings.Cast<ITemplateBindingConnection>());
             if (templateableElement1.TemplateSignature != null)
@@ -32,7 +33,7 @@ public class TemplateableElementsViewRule : IViewDataRule
             }
         }
         
-        if (entry.Elements[Branch.B2] is IMyTemplateableElement templateableElement2)
+        if (entry.Elements[Branch.B] is IMyTemplateableElement templateableElement2)
         {
             templateBindings.AddRange(templateableElement2.TemplateBindings.Cast<ITemplateBindingConnection>());
             if (templateableElement2.TemplateSignature != null)
@@ -41,7 +42,7 @@ public class TemplateableElementsViewRule : IViewDataRule
             }
         }
         
-        if (entry.Elements[Branch.Result] is IMyTemplateableElement templateableElement4)
+        if (entry.Elements[Branch.Base] is IMyTemplateableElement templateableElement4)
         {
             templateBindings.AddRange(templateableElement4.TemplateBindings.Cast<ITemplateBindingConnection>());
             if (templateableElement4.TemplateSignature != null)
@@ -75,17 +76,17 @@ public class TemplateableElementsViewRule : IViewDataRule
     {
         var templateParameters = new List<IMyTemplateParameter>();
         
-        if (entry.Elements[Branch.B1] is IMyTemplateSignature templateSignature1)
+        if (entry.Elements[Branch.A] is IMyTemplateSignature templateSignature1)
         {
             templateParameters.AddRange(templateSignature1.OwnedParameters);
         }
         
-        if (entry.Elements[Branch.B2] is IMyTemplateSignature templateSignature2)
+        if (entry.Elements[Branch.B] is IMyTemplateSignature templateSignature2)
         {
             templateParameters.AddRange(templateSignature2.OwnedParameters);
         }
         
-        if (entry.Elements[Branch.Result] is IMyTemplateSignature templateSignature4)
+        if (entry.Elements[Branch.Base] is IMyTemplateSignature templateSignature4)
         {
             templateParameters.AddRange(templateSignature4.OwnedParameters);
         }
