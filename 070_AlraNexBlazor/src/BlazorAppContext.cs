@@ -2,32 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using AlraNex.Blazor.Models.LicenseService;
 using AlraNex.Blazor.Models.TreeViewer;
 using AlraNex.Blazor.Services;
 using AlraNex.Backend.DataContracts.Models;
-using AlraNex.Backend.DataContracts.Models.Diagrams.Query;
-using AlraNex.Backend.DataContracts.Models.Elements.Query;
-using AlraNex.Backend.DataContracts.Models.Logging;
 using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
-using AlraNex.Backend.DataContracts.Models.Search;
-using AlraNex.Backend.DataContracts.Models.Session;
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
-using AlraNex.Blazor.Models.Diff;
 using AlraNex.Blazor.Models.Impacted;
-using AlraNex.Blazor.Models.Properties;
 using MelteBex.Components.Licensing.RLM;
 using Microsoft.Extensions.Logging;
 using AlraNex.Backend.Implementation;
 using AlraNex.Blazor.Models;
-using AlraNex.Backend.DataContracts.Models.Enum;
 using AlraNex.Backend.DataContracts.Models.Commands;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using System.Collections.Concurrent;
 using Microsoft.JSInterop;
-using AlraNex.Blazor.Dialogs.UserSavedFilters;
 
 namespace AlraNex.Blazor
 {
@@ -66,7 +56,7 @@ namespace AlraNex.Blazor
         public bool IsInspectedElementsFilter { get; set; }
         public Stack<TreeNodeVm> PreviousCustomRoots { get; set; } = new System.Collections.Generic.Stack<TreeNodeVm>();
         public TreeNodeVm CurrentCustomRoot { get; set; }
-        public ImpactedDiagramsMode ImpactedDiagramsMode { get; internal set; } = ImpactedDiagramsMode.Directly;
+        public ImpactedDiagramsMode ImpactedDiagramsMode { get; internal set; } = ImpactedDiagramsMode.ShowDiagramsOnly;
         public bool IsStartingSession { get; internal set; }
         public string ContextId { get; set; }
 
@@ -99,13 +89,13 @@ namespace AlraNex.Blazor
             // mode.
             ImpactedElements = new ImpactedVm(this)
             {
-                Mode = QueryMode.ImpactedElements,
+                Mode = QueryMode.Element,
                 IsFilterDisabled = true
             };
 
             ImpactedDiagrams = new ImpactedVm(this)
             {
-                Mode = QueryMode.ImpactedDiagrams,
+                Mode = QueryMode.Diagram,
                 IsFilterDisabled = true
             };
 
@@ -328,7 +318,7 @@ namespace AlraNex.Blazor
                             .Where(e => e != null)
                             .FirstOrDefault();
 
-                        return ChangedElementsVm.GetElementName(element, false, true).DisplayName;
+                        return ChangedElementsVm.GetElementName(element as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement, false, true).DisplayName;
                     }
                 }
             }

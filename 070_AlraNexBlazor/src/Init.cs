@@ -1,7 +1,6 @@
 using AlraNex.Blazor.Services;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Controllers;
-using AlraNex.Backend.Implementation.LogParsing;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
 using Microsoft.AspNetCore.Components.Server.Circuits;
@@ -10,7 +9,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Reflection;
-using AlraNex.Backend.Implementation.AutoCreateModel;
 using Newtonsoft.Json.Serialization;
 
 namespace AlraNex.Blazor

@@ -12,6 +12,7 @@ using AlraNex.EAAddin.Commons;
 using AlraNex.Packager;
 using AlraNex.Packager.Configuration;
 using AlraNex.Packager.DTO;
+using AlraNex.DiffAndMerge.DataContracts;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 

@@ -10,6 +10,8 @@ using AlraNex.EAAddin.Backend.Stores;
 using AlraNex.EAAddin.Backend.Utils;
 using AlraNex.EAAddin.Commons;
 using AlraNex.Packager.DTO;
+using AlraNex.DiffAndMerge.DataContracts.Extensions;
+using TreeNode = AlraNex.Packager.TreeNode;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.WeltaTro.Contracts;
@@ -124,7 +126,7 @@ namespace AlraNex.EAAddin.Backend.Controllers
 
         public string Diagram(string connectionString, bool showDependencies, bool invalidateCache, string filter, bool isDarkMode)
         {
-            return PackagerStore.Instance.Get(connectionString, loggerFactory)?.GetDiagram(showDependencies, filter, isDarkMode, invalidateCache);
+            return PackagerStore.Instance.Get(connectionString, loggerFactory)?.GetDiagram(showDependencies, filter, isDarkMode ? AlraNex.Configuration.Shared.SharedConstants.Theme.Dark : AlraNex.Configuration.Shared.SharedConstants.Theme.Light, invalidateCache);
         }
 
         public ReferencesResponse References(string source, string target, string connectionString)
@@ -165,7 +167,7 @@ namespace AlraNex.EAAddin.Backend.Controllers
         private List<DiagramOccurrence> GetDiagramOccurrences(string connectionString, string guid)
         {
             return PackagerStore.Instance.Get(connectionString, loggerFactory)?.GetDiagramObjects(guid)
-                .Select(x => new DiagramOccurrence() { Name = x.Owner.Name, Guid = x.Owner.Guid })
+                .Select(x => new DiagramOccurrence() { Name = x.ParentObject.GetSafeName(), Guid = x.ParentObject.Guid })
                 .OrderBy(x => x.Name, StringComparer.CurrentCultureIgnoreCase)
                 .ThenBy(x => x.Guid, StringComparer.CurrentCultureIgnoreCase)
                 .ToList();

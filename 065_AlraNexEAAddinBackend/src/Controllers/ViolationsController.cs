@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AlraNex.Backend.Implementation.Models;
-using AlraNex.Backend.Implementation.Models.DatabaseModels;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.EAAddin.Backend.DataContracts.Commands;
@@ -46,7 +45,7 @@ namespace AlraNex.EAAddin.Backend.Controllers
                     var csv = ViolationsUtils.ConvertToCsv((IEnumerable<object>)violations, logger, true);
                     if (!string.IsNullOrWhiteSpace(csv))
                     {
-                        File.WriteAllText(command.TargetPath, csv);
+                        System.IO.File.WriteAllText(command.TargetPath, csv);
                     }
                 }
             }

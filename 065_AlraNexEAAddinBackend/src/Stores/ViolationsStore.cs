@@ -70,16 +70,16 @@ namespace AlraNex.EAAddin.Backend.Stores
             var modelData = WeltaTroFactoryHelper.GetUmlFacadeFactory(
                 connectionString, 
                 null,
-                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.Files |
-                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.Databases |
-                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.Vcs,
+                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.EaFile |
+                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.EaDbms |
+                AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM,
                 MelteBex.WeltaTro.Contracts.ReadOptions.Default,
                 MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.ReadOnly,
                 WeltaTroRepositoryStore.Instance.Get(connectionString, logger));
 
             // A null factory result or a null violation sequence yields an empty list rather than
             // an error.
-            var modelErrors = modelData?.Factory.GetModelIntegrityViolations();
+            var modelErrors = modelData?.WeltaTroFacade.GetModelIntegrityViolations();
             if (modelErrors != null)
             {
                 using var it = modelErrors.GetEnumerator();

@@ -1,12 +1,13 @@
 using AlraNex.Configuration;
 using AlraNex.GitIntegration;
-using AlraNex.Packager.AlraNexInteraction;
+using AlraNex.Packager;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using AlraNex.EAAddin.Backend.DataContracts.ViewModels;
+using Revision = AlraNex.EAAddin.Backend.DataContracts.ViewModels.Revision;
 
 namespace AlraNex.EAAddin.Backend.Utils
 {

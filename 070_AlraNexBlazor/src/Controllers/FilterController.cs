@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
 using AlraNex.Blazor.Services;
-using AlraNex.DiffAndMerge.Implementation.Dao;
-using AlraNex.DiffAndMerge.DataContracts.TagsAndFlags;
 
 namespace AlraNex.Blazor.Controllers
 {

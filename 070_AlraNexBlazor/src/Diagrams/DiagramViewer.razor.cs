@@ -36,7 +36,7 @@ namespace AlraNex.Blazor.Diagrams
 		}
 
 		private Branch[] branches = [Branch.Base, Branch.Left, Branch.Right];
-		private AlraNexConstants.SyncBy diagramSync = AlraNexConstants.SyncBy.Pan;
+		private AlraNexConstants.SyncBy diagramSync = AlraNexConstants.SyncBy.PanAndZoom;
 		/// <summary>
 		/// One slot per branch: Base, Left and Right.
 		/// </summary>
@@ -436,7 +436,7 @@ namespace AlraNex.Blazor.Diagrams
 		/// </summary>
 		private bool IsMergeMode()
 		{
-			return this.Session != null && this.Session.UIConfiguration != null && this.Session.UIConfiguration.Perspective == PerspectiveEnum.MergeThreeWay;
+			return this.Session != null && this.Session.UIConfiguration != null && this.Session.UIConfiguration.Perspective == PerspectiveEnum.Merge;
 		}
 
 		/// <summary>

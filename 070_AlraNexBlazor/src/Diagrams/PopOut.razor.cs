@@ -16,7 +16,7 @@ public partial class PopOut : IDisposable
     [Parameter] public string BranchArgument { get; set; }
     [Parameter] public string ContextId { get; set; }
 
-    private Branch[] branches = [Branch.Dev, Branch.Test, Branch.Prod];
+    private Branch[] branches = [Branch.A, Branch.B, Branch.Merged];
 
     private SvgViewer SvgViewer;
     private DotNetObjectReference<PopOut> objRef;
@@ -92,7 +92,7 @@ public partial class PopOut : IDisposable
     {
         // Subscribed only on first render, so each window attaches its handlers once.
         this.BlazorAppContext.RefreshService.OnSessionStartedLoading += (sender, args) => { Reset(); };
-        this.BlazorAppContext.LoadService.OnLoadDiagramViewer += (sender, args) => { Load(args.diagramGuid, args.subElementGuid); };
+        this.BlazorAppContext.LoadService.OnLoadDiagramViewer += (sender, args) => { Load(args.Guid, args.SubElementGuid); };
 
         this.BlazorAppContext.LoadService.OnReloadDiagramViewer += (sender, branch) =>
         {

@@ -427,7 +427,7 @@ namespace AlraNex.Blazor.Diagrams
 
             // The view is centered on the element only when syncing by GUID and there is an
             // element. In every other case the view is reset.
-            if (syncBy == AlraNexConstants.SyncBy.GUID && elementToHighlight != null)
+            if (syncBy == AlraNexConstants.SyncBy.SelectedElement && elementToHighlight != null)
             {
                 isLoading = false;
                 await InvokeAsync(StateHasChanged);
@@ -527,12 +527,12 @@ namespace AlraNex.Blazor.Diagrams
 
         private bool IsBranchBDiagram()
         {
-            return Branch == Branch.BranchB;
+            return Branch == Branch.B;
         }
 
         private bool IsMergeDiagram()
         {
-            return Branch == Branch.Merge;
+            return Branch == Branch.Merged;
         }
 
         private string GetAlias()
@@ -626,7 +626,7 @@ namespace AlraNex.Blazor.Diagrams
         {
             return Session != null 
                    && Session.UIConfiguration != null 
-                   && Session.UIConfiguration.Perspective == Backend.DataContracts.Models.Configurations.PerspectiveEnum.MergeMode;
+                   && Session.UIConfiguration.Perspective == Backend.DataContracts.Models.Configurations.PerspectiveEnum.Merge;
         }
         
         /// <summary>

@@ -302,8 +302,8 @@ public class InspectFilter : ComponentBase, IDisposable
 			// Set on the first render, after OnInitializedAsync has chosen _impacted; Refresh
 			// needs BlazorAppContext.InspectedFilter to be set before this runs.
 			_filterTarget = _impacted!.Mode == AlraNex.Backend.DataContracts.Models.QueryMode.Element
-				? UserSavedFilter.FilterTarget.Elements
-				: UserSavedFilter.FilterTarget.Diagrams;
+				? UserSavedFilter.FilterTarget.ImpactedElements
+				: UserSavedFilter.FilterTarget.ImpactedDiagrams;
 			Refresh();
 		}
 
@@ -380,7 +380,7 @@ public class InspectFilter : ComponentBase, IDisposable
 				BlazorAppContext.FilterService.DeletePrivateFilter(_filterTarget, Filter);
 				Filter.Query = FilterQuery;
 				var status = BlazorAppContext.FilterService.SavePrivateFilter(_filterTarget, Filter);
-				if (status.State == SaveFilterStatus.Status.Success)
+				if (status.State == SaveFilterStatus.Status.Successful)
 				{
 					// The search box takes the edited query so the new search runs on it; the
 					// search runs on page 1.

@@ -1,8 +1,8 @@
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Blazor.Models.License;
-using AlraNex.Blazor.Services.DialogService;
-using AlraNex.Blazor.Services.RefreshService;
+using AlraNex.Blazor.Services;
+using AlraNex.Blazor.Services;
 using AlraNex.Configuration;
 using MelteBex.Components.Licensing.RLM;
 using Microsoft.AspNetCore.Components;
@@ -230,7 +230,7 @@ namespace AlraNex.Blazor.Dialogs
 				license = BlazorAppContext.GetLicense();
 				clientHostId = license.HostId;
 
-				bool isUserEdition = UserSessionManager.CurrentEdition == Backend.DataContracts.Models.Edition.User;
+				bool isUserEdition = UserSessionManager.CurrentEdition == Backend.DataContracts.Models.Edition.DesktopFull;
 				// Trial start and offline borrowing are offered only in the User edition.
 				showTrialAvailable = license.IsDemoAvailable && isUserEdition;
 				isOfflineFloatingAvailable = isUserEdition && (license.IsRequestOfflineAvailable || license.IsReturnOfflineAvailable);

@@ -7,12 +7,10 @@ using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Blazor.Models;
-using AlraNex.Blazor.Models.Diff;
 using AlraNex.Blazor.Models.Dialogs.NewSession;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Exceptions;
 using AlraNex.DiffAndMerge.Implementation;
-using AlraNex.DiffAndMerge.Implementation.Util;
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -53,7 +51,7 @@ public class NewSession : ComponentBase, IDisposable
 	/// Read once when the component is created. A later change of edition does not affect this
 	/// dialog.
 	/// </summary>
-	private bool IsAlraNexDesktop { get; set; } = UserSessionManager.CurrentEdition == Edition.AlraNexDesktop;
+	private bool IsAlraNexDesktop { get; set; } = UserSessionManager.CurrentEdition == Edition.DesktopFull;
 
 	private Perspective Perspective { get; set; }
 
@@ -362,7 +360,7 @@ public class NewSession : ComponentBase, IDisposable
 			+ "\n\t\t\t\t\t\t\t" + (Perspective == default || Perspective == Models.Perspective.Diff ? "btn-primary" : "btn-default")
 			+ "\n\t\t\t\t\t\t\t" + (Perspective == Models.Perspective.Diff ? "red-outline" : ""));
 		builder.AddAttribute(224, "disabled", AreControlsDisabled);
-		builder.AddAttribute(225, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(() => StartSession(PerspectiveEnum.Compare))));
+		builder.AddAttribute(225, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(() => StartSession(PerspectiveEnum.Diff))));
 		builder.AddMarkupContent(226, "\n\t\t\t\t\tCompare\n\t\t\t\t");
 		builder.CloseElement();
 		builder.AddMarkupContent(227, "\n\n\t\t\t\t");
@@ -665,19 +663,19 @@ public class NewSession : ComponentBase, IDisposable
 		{
 			if (!string.IsNullOrWhiteSpace(sessionFilePath))
 			{
-				var session = BlazorAppContext.Context.SessionFileManager.LoadSessionFromFile(sessionFilePath, isConditionallyOverwrite: true);
+				var session = BlazorAppContext.Context.SessionFileManager.LoadSessionFromFile(sessionFilePath);
 				if (session is null)
 				{
 					await BlazorAppContext.ToastService.ShowError("The session file could not be read. Please consult the log for details.", "Read Error");
 				}
 				else
 				{
-					await BlazorAppContext.SessionService.LoadSessionIntoStarter(session, isConditionallyOverwrite: true);
+					await BlazorAppContext.SessionService.LoadSessionIntoStarter(session);
 
 					// The perspective saved in UIConfiguration wins when present, mapping Compare
 					// to Diff and anything else to Merge. Without it, DiffMode picks Diff when
 					// true and Merge when false.
-					Perspective = session.UIConfiguration?.Perspective != null ? session.UIConfiguration.Perspective == PerspectiveEnum.Compare ? Models.Perspective.Diff : Models.Perspective.Merge : session.DiffMode ? Models.Perspective.Diff : Models.Perspective.Merge;
+					Perspective = session.UIConfiguration?.Perspective != null ? session.UIConfiguration.Perspective == PerspectiveEnum.Diff ? Models.Perspective.Diff : Models.Perspective.Merge : session.DiffMode ? Models.Perspective.Diff : Models.Perspective.Merge;
 					IsThreeWaySession = session.IsThreeWaySession;
 					CherryPickMerge = session.Mode == StartupMode.CherryPickMerge;
 					// The filter from the file is kept and passed to StartSession. Loading example

@@ -141,7 +141,7 @@ public partial class Progress : ComponentBase, IDisposable
 
 	private bool ShowResolveHint()
 	{
-		if (StartupConfiguration.Instance.Edition == Edition.Ultimate)
+		if (StartupConfiguration.Instance.Edition == Edition.Enterprise)
 		{
 			var session = BlazorAppContext.Context.GetActiveSessionContext();
 			// If neither Base nor Theirs can be opened with EA, the hint depends only on Mine.

@@ -67,7 +67,7 @@ namespace AlraNex.Blazor.Dialogs
 			builder.AddAttribute(56, "class", "modal-footer");
 			// Import and export appear only in the full edition; copy to clipboard and close are
 			// always shown.
-			if(UserSessionManager.CurrentEdition == Edition.Full)
+			if(UserSessionManager.CurrentEdition == Edition.DesktopFull)
 			{
 				builder.OpenElement(57, "button");
 				builder.AddAttribute(58, "class", "btn btn-default me-3");
@@ -271,7 +271,7 @@ namespace AlraNex.Blazor.Dialogs
 					if(windowProvider == null)
 						return;
 
-					string filePath = windowProvider.ShowOpenFileDialog("Import Comments From File", ("CSV files (*.csv)", new [] { "*.csv" }));
+					string filePath = windowProvider.ShowOpenFileDialog(("Import Comments From File", new[] { ("CSV files (*.csv)", new [] { "*.csv" }) }));
 					if(!string.IsNullOrWhiteSpace(filePath))
 					{
 						string content = File.ReadAllText(filePath);
@@ -307,7 +307,7 @@ namespace AlraNex.Blazor.Dialogs
 					if(windowProvider == null)
 						return;
 
-					string filePath = windowProvider.BrowseForModelFile();
+					string filePath = windowProvider.BrowseForModelFile("qea+file://");
 					if(string.IsNullOrWhiteSpace(filePath))
 						return;
 
@@ -358,7 +358,7 @@ namespace AlraNex.Blazor.Dialogs
 					if(string.IsNullOrWhiteSpace(csv))
 						return;
 
-					string filePath = windowProvider.ShowSaveFileDialog("ReviewComments.csv", "Export Comments To File", ("CSV files (*.csv)", new [] { "*.csv" }));
+					string filePath = windowProvider.ShowSaveFileDialog("ReviewComments.csv", ("Export Comments To File", new[] { ("CSV files (*.csv)", new [] { "*.csv" }) }));
 					if(!string.IsNullOrWhiteSpace(filePath))
 					{
 						File.WriteAllText(filePath, csv);

@@ -2,7 +2,7 @@ using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.Impacted;
-using AlraNex.Blazor.Utils;
+using AlraNex.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Logging;
@@ -50,16 +50,16 @@ public partial class SaveFilter : ComponentBase, IDisposable
             // The save target is set only after the first render, from the view model picked in
             // initialization, so Classification maps to element filters and any other mode to
             // diagram filters.
-            _filterTarget = _impacted.Mode == QueryMode.Classification
-                ? UserSavedFilter.FilterTarget.Element
-                : UserSavedFilter.FilterTarget.Diagram;
+            _filterTarget = _impacted.Mode == QueryMode.Element
+                ? UserSavedFilter.FilterTarget.ImpactedElements
+                : UserSavedFilter.FilterTarget.ImpactedDiagrams;
         }
         await base.OnAfterRenderAsync(firstRender);
     }
 
     protected override async Task OnInitializedAsync() {
 
-        _impacted = Context.QueryMode == QueryMode.Classification ? BlazorAppContext.ImpactedElements : BlazorAppContext.ImpactedDiagrams;
+        _impacted = Context.QueryMode == QueryMode.Element ? BlazorAppContext.ImpactedElements : BlazorAppContext.ImpactedDiagrams;
 
         // The query is normalized with an empty name; the returned name seeds the Id box, which
         // must be non-null for the Save button's regex check in the markup.
@@ -87,7 +87,7 @@ public partial class SaveFilter : ComponentBase, IDisposable
             SaveFilterStatus saveFilterStatus = SaveAsPrivateFilter();
             // Only a successful save applies the filter and closes the dialog; any other status
             // keeps the dialog open with a warning.
-            if (saveFilterStatus.State == SaveFilterStatus.Status.Success)
+            if (saveFilterStatus.State == SaveFilterStatus.Status.Successful)
             {
                 await ApplyFilter();
                 await BlazorAppContext.ToastService.ShowSuccess(saveFilterStatus.GetMessage(),

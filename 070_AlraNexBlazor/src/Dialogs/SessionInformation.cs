@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using AlraNex.Blazor.Base;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models.Database;
 using Telerik.Blazor.Components;
-using AlraNex.Blazor.Components.Base;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -97,11 +95,11 @@ namespace AlraNex.Blazor.Dialogs
 				// With ShowOnlyBranchA only version A gets one.
 				foreach (var configItem in Session.ConfigurationList.OrderBy(config => config.DiffAndMergeVersion))
 				{
-					if (configItem.DiffAndMergeVersion == DiffAndMergeVersion.Merged)
+					if (configItem.DiffAndMergeVersion == DiffAndMergeVersion.Output)
 					{
 						continue;
 					}
-					if (BlazorAppContext.Context.ShowOnlyBranchA && configItem.DiffAndMergeVersion != DiffAndMergeVersion.A)
+					if (BlazorAppContext.Context.ShowOnlyBranchA && configItem.DiffAndMergeVersion != DiffAndMergeVersion.BranchA)
 					{
 						continue;
 					}

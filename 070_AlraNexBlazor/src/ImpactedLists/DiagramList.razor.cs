@@ -171,7 +171,7 @@ namespace AlraNex.Blazor.ImpactedLists
 
 					if (diagram != null)
 					{
-						ImpactedElementsQuery query = new ImpactedElementsQuery() { Mode = QueryMode.TreeViewInteractionImpactedDiagrams };
+						ImpactedElementsQuery query = new ImpactedElementsQuery() { Mode = QueryMode.Diagram };
 						query.ItemsPerPage = 50;   // Currently this is hardcoded
 						// The current filter, display flags, query string and sort are copied so
 						// the page lookup matches the list the user is actually viewing.
@@ -294,7 +294,7 @@ namespace AlraNex.Blazor.ImpactedLists
 		/// </summary>
 		private bool IsGroupingElementExpanded(string guid)
 		{
-			if (this.BlazorAppContext.ImpactedDiagramsMode == ImpactedDiagramsMode.Off)
+			if (this.BlazorAppContext.ImpactedDiagramsMode == ImpactedDiagramsMode.ShowDiagramsOnly)
 			{
 				return false;
 			}

@@ -18,6 +18,7 @@ using System.Linq;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using AlraNex.Blazor.Views.ImpactedLists;
 
 namespace AlraNex.Blazor.ImpactedLists
 {
@@ -202,14 +203,14 @@ namespace AlraNex.Blazor.ImpactedLists
 
 				// Subscribes only to the refresh event matching this list's mode; other modes
 				// receive only the refresh-all event.
-				if (this.Impacted.Mode == QueryMode.ImpactedElement)
+				if (this.Impacted.Mode == QueryMode.Element)
 				{
 					BlazorAppContext.RefreshService.OnRefreshImpactedElements += (sender, args) =>
 					{
 						InvokeAsync(StateHasChanged);
 					};
 				}
-				else if (this.Impacted.Mode == QueryMode.ImpactedDiagram)
+				else if (this.Impacted.Mode == QueryMode.Diagram)
 				{
 					BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams += (sender, args) =>
 					{
@@ -369,7 +370,7 @@ namespace AlraNex.Blazor.ImpactedLists
 					filterString = filterString.Replace(flagToRemove, "");
 				}
 
-				Hint[] calculatedHints = await JS.InvokeAsync<Hint[]>("AlraNex.Filter.calculateHints", filterString, this.Impacted.Mode == QueryMode.ImpactedElement);
+				Hint[] calculatedHints = await JS.InvokeAsync<Hint[]>("AlraNex.Filter.calculateHints", filterString, this.Impacted.Mode == QueryMode.Element);
 				foreach (var hint in calculatedHints)
 				{
 					// Drops hints whose Value already appears; the first occurrence wins.
@@ -426,7 +427,7 @@ namespace AlraNex.Blazor.ImpactedLists
 				}
 
 				Impacted.RefreshPendingChange();
-				await this.Impacted.PerformSearch(PerformSearchMode.UpdateAll);
+				await this.Impacted.PerformSearch();
 				await this.Impacted.ShowSuccessInSearchBox();
 				// After a successful search the tree viewer is reloaded too; any exception is only
 				// logged.
@@ -463,7 +464,7 @@ namespace AlraNex.Blazor.ImpactedLists
 			{
 				// The search is rerun first so the review toggle applies to results of the current
 				// filter text.
-				await this.Impacted.PerformSearch(PerformSearchMode.UpdateAll);
+				await this.Impacted.PerformSearch();
 				await this.BlazorAppContext.ImpactedService.ToggleReviewed(this.Impacted);
 			}
 			catch (Exception e)
@@ -476,7 +477,7 @@ namespace AlraNex.Blazor.ImpactedLists
 		{
 			// Wraps the current text as an unnamed filter so the inspect dialog can show it.
 			UserSavedFilter filter = new UserSavedFilter("", this.Impacted.FilterString);
-			this.BlazorAppContext.InspectFilter(filter, this.Impacted.Mode == QueryMode.ImpactedElement);
+			this.BlazorAppContext.InspectFilter(filter, this.Impacted.Mode == QueryMode.Element);
 
 			FilterDialogContext dialogContext = new FilterDialogContext
 			{
@@ -490,7 +491,7 @@ namespace AlraNex.Blazor.ImpactedLists
 		{
 			try
 			{
-				await this.Impacted.PerformSearch(PerformSearchMode.UpdateAll);
+				await this.Impacted.PerformSearch();
 			}
 			catch (Exception e1)
 			{

@@ -15,7 +15,7 @@ using AlraNex.Blazor.Dialogs;
 using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.TreeViewer;
-using AlraNex.Blazor.Services.DialogService;
+using AlraNex.Blazor.Services;
 using AlraNex.Blazor.Shared;
 using AlraNex.Configuration;
 using AlraNex.DiffAndMerge.DataContracts;
@@ -155,7 +155,7 @@ namespace AlraNex.Blazor.Menu
 				{
 					var theme = BlazorAppContext.SettingsService.Get<string>("theme");
 					if (!string.IsNullOrWhiteSpace(theme)) CurrentTheme = (AlraNexConstants.Theme)Enum.Parse(typeof(AlraNexConstants.Theme), theme.Trim(), true);
-					else CurrentTheme = AlraNexConstants.Theme.Default;
+					else CurrentTheme = AlraNexConstants.Theme.System;
 
 					await JS.InvokeVoidAsync("AlraNex.Helper.observeResizingFromNavbar");
 					await JS.InvokeVoidAsync("AlraNex.Helper.observeResizingFromImpactedDiagramsList");
@@ -294,7 +294,7 @@ namespace AlraNex.Blazor.Menu
             if (BlazorAppContext != null && BlazorAppContext.Selected.HasTreeNode())
             {
                 var treeNode = BlazorAppContext.Selected.TreeNode;
-                var item = treeNode.Item[Branch.New];
+                var item = treeNode.Item[Branch.A];
                 if (treeNode.HasChildren && item.EaType == MelteBex.DataModels.EaDb.AllEaTypes.Package)
                     return true;
             }
@@ -448,7 +448,7 @@ namespace AlraNex.Blazor.Menu
 											// Success is reported from inside the worker task. Any
 											// failure is logged and shown as a generic error.
 											var message = "<b>Success</b> — Successfully saved the current session.<br><br>Please note that review comments are currently not exported to saved sessions.";
-											if(sessionSaveType == SessionSaveType.SingleFile)
+											if(sessionSaveType == SessionSaveType.SingleFileSession)
 											{
 												message += "<div class='alert alert-warning mt-3' role='alert'><b>Warning</b> — Merging is not possible with Single File sessions.</div>";
 											}
@@ -821,7 +821,7 @@ namespace AlraNex.Blazor.Menu
 				if (CanSetAsRoot() && BlazorAppContext.Selected.HasTreeNode())
 				{
 					var treeNode = BlazorAppContext.Selected.TreeNode;
-					var item = treeNode.Item[Branch.New];
+					var item = treeNode.Item[Branch.A];
 					if (treeNode.HasChildren && item.EaType == MelteBex.DataModels.EaDb.AllEaTypes.Package)
 					{
 						// The new root is adopted only when the filtered session still has
@@ -974,7 +974,7 @@ namespace AlraNex.Blazor.Menu
             {
                 case AlraNexConstants.Theme.Light: return "bi-brightness-high";
                 case AlraNexConstants.Theme.Dark: return "bi-moon-stars";
-                case AlraNexConstants.Theme.Default: return "bi-display";
+                case AlraNexConstants.Theme.System: return "bi-display";
                 default: return "bi-brightness-high";
             }
         }
@@ -1147,7 +1147,7 @@ namespace AlraNex.Blazor.Menu
 
 				builder.OpenElement(38, "li");
 				builder.OpenElement(39, "a");
-				builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.WithModels)));
+				builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.CompleteExport)));
 				builder.AddAttribute(41, "class", "dropdown-item " + (IsSaveSessionMenuItemDisabled() ? "disabled" : ""));
 				builder.AddAttribute(42, "disabled", IsSaveSessionMenuItemDisabled());
 				builder.AddAttribute(43, "id", "hamburger_menu_session_save_with_models");
@@ -1158,7 +1158,7 @@ namespace AlraNex.Blazor.Menu
 
 				builder.OpenElement(46, "li");
 				builder.OpenElement(47, "a");
-				builder.AddAttribute(48, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.WithoutModels)));
+				builder.AddAttribute(48, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.OnlySessionFile)));
 				builder.AddAttribute(49, "class", "dropdown-item " + (IsSaveSessionMenuItemDisabled() ? "disabled" : ""));
 				builder.AddAttribute(50, "disabled", IsSaveSessionMenuItemDisabled());
 				builder.AddAttribute(51, "id", "hamburger_menu_session_save_without_models");
@@ -1169,7 +1169,7 @@ namespace AlraNex.Blazor.Menu
 
 				builder.OpenElement(54, "li");
 				builder.OpenElement(55, "a");
-				builder.AddAttribute(56, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.SingleFile)));
+				builder.AddAttribute(56, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SaveSessionFile(SessionSaveType.SingleFileSession)));
 				builder.AddAttribute(57, "class", "dropdown-item " + (IsSaveSessionMenuItemDisabled() ? "disabled" : ""));
 				builder.AddAttribute(58, "disabled", IsSaveSessionMenuItemDisabled());
 				builder.AddAttribute(59, "id", "hamburger_menu_session_save_without_models");
@@ -1317,7 +1317,7 @@ namespace AlraNex.Blazor.Menu
 
 			// The themes are listed in this fixed order. The active one is marked and given a
 			// check icon.
-			var themes = new[] { AlraNexConstants.Theme.Light, AlraNexConstants.Theme.Dark, AlraNexConstants.Theme.Default };
+			var themes = new[] { AlraNexConstants.Theme.Light, AlraNexConstants.Theme.Dark, AlraNexConstants.Theme.System };
 			foreach (var theme in themes)
 			{
 				builder.OpenElement(143, "li");
@@ -1471,7 +1471,7 @@ namespace AlraNex.Blazor.Menu
 			builder.CloseElement();
 			builder.AddMarkupContent(225, "&nbsp;\n");
 
-			var currentRootItem = BlazorAppContext.CurrentCustomRoot?.Item[Branch.New];
+			var currentRootItem = BlazorAppContext.CurrentCustomRoot?.Item[Branch.A];
 			if (currentRootItem != null)
 			{
 				builder.AddMarkupContent(226, "<span>Current Root:&nbsp;</span>\n");
@@ -1497,7 +1497,7 @@ namespace AlraNex.Blazor.Menu
 			builder.AddAttribute(238, "class", "dropdown-menu");
 			builder.AddAttribute(239, "style", "min-width: 100%;");
 
-			var selectedItem = BlazorAppContext.Selected.TreeNode?.Item[Branch.New];
+			var selectedItem = BlazorAppContext.Selected.TreeNode?.Item[Branch.A];
 			if (selectedItem != null && CanSetAsRoot())
 			{
 				builder.OpenElement(240, "li");

@@ -1,4 +1,3 @@
-using AlraNex.Blazor.Enums;
 using AlraNex.Blazor.Models.TreeViewer;
 
 namespace AlraNex.Blazor.Models

@@ -39,7 +39,7 @@ public class PropertyRow : ComponentBase, IDisposable
 	[Parameter]
 	public bool IsShownAsConflicted { get; set; }
 	private TinyKeyValueList<string> TreeBranchIds = new TinyKeyValueList<string>(3);
-	private Branch[] branches = new Branch[] { Branch.A, Branch.B, Branch.M };
+	private Branch[] branches = new Branch[] { Branch.A, Branch.B, Branch.Merged };
 
 	private List<IEditorTool> Tools { get; set; } = new List<IEditorTool>()
 		{
@@ -89,17 +89,17 @@ public class PropertyRow : ComponentBase, IDisposable
 	{
 		foreach (var branch in this.branches)
 		{
-			if (branch == Branch.M && IsDiffMode())
+			if (branch == Branch.Merged && IsDiffMode())
 			{
 				continue;
 			}
 
-			if (this.BlazorAppContext.Context.ShowOnlyBranchA && (branch == Branch.B || branch == Branch.M))
+			if (this.BlazorAppContext.Context.ShowOnlyBranchA && (branch == Branch.B || branch == Branch.Merged))
 			{
 				continue;
 			}
 
-			var isMergeBranch = branch == Branch.M;
+			var isMergeBranch = branch == Branch.Merged;
 			var isEditing = isMergeBranch && Property.IsEditingMergeValue;
 			var isDisabled = Property.IsEditingMergeValue;
 			var isSecondaryValueShown = PropertiesService.HasSecondaryValueShown(branch, Property.CanonicalId);
@@ -404,14 +404,14 @@ public class PropertyRow : ComponentBase, IDisposable
 		{
 			this.TreeBranchIds[Branch.A] = "#branchATree";
 			this.TreeBranchIds[Branch.B] = "#branchBTree";
-			this.TreeBranchIds[Branch.M] = "#branchMTree";
+			this.TreeBranchIds[Branch.Merged] = "#branchMTree";
 		}
 
 		if (this.animateSuccess != null)
 		{
 			try
 			{
-				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", animateSuccess.CanonicalId.AsValidCssClass());
+				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", AlraNex.DiffAndMerge.Implementation.Utils.PropertiesUtil.AsValidCssClass(animateSuccess.CanonicalId));
 				await this.JS.InvokeVoidAsync("AlraNex.Helper.animateControl", "#property_viewer .property-row-" + canonicalId + " .branchMerged", "success");
 			}
 			catch (Exception e)
@@ -425,7 +425,7 @@ public class PropertyRow : ComponentBase, IDisposable
 		{
 			try
 			{
-				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", showEditorForProperty.CanonicalId.AsValidCssClass());
+				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", AlraNex.DiffAndMerge.Implementation.Utils.PropertiesUtil.AsValidCssClass(showEditorForProperty.CanonicalId));
 				await this.JS.InvokeVoidAsync("AlraNex.PropertyViewer.showEditor", "#property_viewer .property-row-" + canonicalId + " textarea:not(.k-raw-content)", showEditorForProperty.CustomValue, showEditorForProperty.HasHtmlPreview());
 			}
 			catch (Exception e)
@@ -460,7 +460,7 @@ public class PropertyRow : ComponentBase, IDisposable
 		this.BlazorAppContext.PropertyMergeController.TakePropertiesFromBranch(command);
 		this.BlazorAppContext.RefreshService.RefreshTreeViewer();
 		this.BlazorAppContext.RefreshService.RefreshPropertyViewer();
-		this.BlazorAppContext.LoadService.ReloadDiagramViewer(Branch.M);
+		this.BlazorAppContext.LoadService.ReloadDiagramViewer(Branch.Merged);
 		try
 		{
 			this.JS.InvokeVoidAsync("AlraNex.Helper.animateControl", ".property-row-" + property.CanonicalId + " .branchMerged", "success");
@@ -481,7 +481,7 @@ public class PropertyRow : ComponentBase, IDisposable
 
 	private bool IsDiffMode()
 	{
-		return Session != null && Session.UIConfiguration != null && Session.UIConfiguration.Perspective == PerspectiveEnum.DiffView;
+		return Session != null && Session.UIConfiguration != null && Session.UIConfiguration.Perspective == PerspectiveEnum.Diff;
 	}
 
 	private void StartEditingMergeValue(PropertyViewerRow property, Branch branch)
@@ -500,7 +500,7 @@ public class PropertyRow : ComponentBase, IDisposable
 		{
 			try
 			{
-				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", property.CanonicalId.AsValidCssClass());
+				var canonicalId = await this.JS.InvokeAsync<string>("AlraNex.Helper.cssEscape", AlraNex.DiffAndMerge.Implementation.Utils.PropertiesUtil.AsValidCssClass(property.CanonicalId));
 				var newValue = await this.JS.InvokeAsync<string>("AlraNex.PropertyViewer.getEditorValue", "#property_viewer .property-row-" + canonicalId + " textarea");
 				property.CustomValue = newValue;
 			}

@@ -158,13 +158,13 @@ public class PropertyViewer : ComponentBase, IDisposable
 
 		builder.OpenElement(54, "div");
 		builder.AddAttribute(55, "class", "details");
-		// branchIds holds only A and B, so the Branch.M skip below never fires here; the merge
+		// branchIds holds only A and B, so the Branch.Merged skip below never fires here; the merge
 		// column is drawn separately after this loop with a badge instead of diff states.
 		foreach (Branch branch in branchIds)
 		{
-			if (branch == Branch.M && IsDiffMode())
+			if (branch == Branch.Merged && IsDiffMode())
 				continue;
-			if (BlazorAppContext.Context.ShowOnlyBranchA && (branch == Branch.B || branch == Branch.M))
+			if (BlazorAppContext.Context.ShowOnlyBranchA && (branch == Branch.B || branch == Branch.Merged))
 				continue;
 
 			var details = element.ElementDetails[branch];
@@ -237,7 +237,7 @@ public class PropertyViewer : ComponentBase, IDisposable
 		// which matches the three-column layout chosen by GetColumnClass for that case.
 		if (!IsDiffMode() && !BlazorAppContext.Context.ShowOnlyBranchA)
 		{
-			var mergeDetails = element.ElementDetails[Branch.M];
+			var mergeDetails = element.ElementDetails[Branch.Merged];
 			builder.OpenElement(87, "div");
 			builder.AddAttribute(88, "class", "details-branch details-branch-M");
 			if (mergeDetails != null && !string.IsNullOrWhiteSpace(mergeDetails.DisplayValue))
@@ -592,7 +592,7 @@ public class PropertyViewer : ComponentBase, IDisposable
 		{
 			return "one-column";
 		}
-		else if (Session == default(IAlraNexSession) || Session.UIConfiguration == null || Session.UIConfiguration.Perspective != PerspectiveEnum.DiffAndMerge)
+		else if (Session == default(IAlraNexSession) || Session.UIConfiguration == null || Session.UIConfiguration.Perspective != PerspectiveEnum.Merge)
 		{
 			return "three-columns";
 		}
@@ -613,7 +613,7 @@ public class PropertyViewer : ComponentBase, IDisposable
 	/// </summary>
 	private bool IsMergeMode()
 	{
-		return Session != default(IAlraNexSession) && Session.UIConfiguration != null && Session.UIConfiguration.Perspective == PerspectiveEnum.MergePreview;
+		return Session != default(IAlraNexSession) && Session.UIConfiguration != null && Session.UIConfiguration.Perspective == PerspectiveEnum.Merge;
 	}
 
 	private void ShowAll()

@@ -165,7 +165,7 @@ public class DiagramService
 
         // Centering happens only when syncing follows the diagram selection, after the highlight
         // has been raised.
-        if (GetSyncBySetting() == AlraNexConstants.SyncBy.SelectionInDiagram)
+        if (GetSyncBySetting() == AlraNexConstants.SyncBy.SelectedElement)
         {
             CenterElement();
         }

@@ -4,16 +4,14 @@ using AlraNex.Backend.DataContracts.Models.Responses;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.Backend.Implementation.Manager;
-using AlraNex.Backend.Logging;
 using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Impacted;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.DiffAndMerge.DataContracts.Models;
-using MelteBex.DataModels.MyUml.Profiles.UmlProfile.Uml2.Core;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facades;
 using System.Collections.Concurrent;
+using Microsoft.JSInterop;
 using static AlraNex.Backend.DataContracts.Models.ImpactedElementsQuery;
 using static AlraNex.Blazor.Models.Impacted.FilterOptions;
 
@@ -76,9 +74,9 @@ namespace AlraNex.Blazor.Services
             // duplicates.
             if (impacted.Mode == QueryMode.Diagram)
             {
-                var entries = blazorAppContext.FilterQueryManager.GetQueriedDiagrams(blazorAppContext.ImpactedDiagrams.FilterQuery, ImpactedDiagramsMode.Elements);
+                var entries = blazorAppContext.FilterQueryManager.GetQueriedDiagrams(blazorAppContext.ImpactedDiagrams.FilterQuery, ImpactedDiagramsMode.ShowDiagramsWithImpactedElements);
 
-                if (blazorAppContext.ImpactedDiagramsMode == ImpactedDiagramsMode.Elements)
+                if (blazorAppContext.ImpactedDiagramsMode == ImpactedDiagramsMode.ShowDiagramsWithImpactedElements)
                 {
                     guids = entries;
                 }
@@ -289,7 +287,7 @@ namespace AlraNex.Blazor.Services
             if (list.Count >= 2)
             {
                 // Remove Parent Conflicted flag
-                list = DiffService.GetDisplayValues(diffState & ~DiffState.ParentConflicted);
+                list = DiffService.GetDisplayValues(diffState);
             }
             var result = string.Join(", ", list);
             // No display values at all, such as an empty flag set, read as "Unmodified".
@@ -494,7 +492,7 @@ namespace AlraNex.Blazor.Services
                         }
                     }
                 },
-                Filter = GetElementsFilter(command.Filters, command.Search, nameof(ImpactedServiceElementInfo.Name))
+                Filter = GetElementsFilter(command.Filters, command.Search, "Name")
             };
         }
 
@@ -529,7 +527,7 @@ namespace AlraNex.Blazor.Services
                         Expression = "FILTER_PROPERTY_VALUE",
                         LeafTerms = new List<object>
                         {
-                            nameof(ImpactedServiceElementInfo.UmlType),
+                            "UmlType",
                             searchKey ?? "",
                         },
                         Terms = new List<ExpressionNode>{ },
@@ -709,9 +707,9 @@ namespace AlraNex.Blazor.Services
         {
             // Both branches are scanned, so a reference that exists in only one branch is still
             // listed.
-            foreach (var branch in new Branch[] { Branch.BranchA, Branch.BranchB })
+            foreach (var branch in new Branch[] { Branch.A, Branch.B })
             {
-                IWeltaTroFactory? reader = blazorAppContext.Context.GetModelData()[branch].Factory;
+                var reader = blazorAppContext.Context.GetModelData()[branch].WeltaTroFacade;
                 if (reader != null)
                 {
                     // Only incoming references in these groups count as classifier usages. All
@@ -719,7 +717,7 @@ namespace AlraNex.Blazor.Services
                     var classifierReferences = reader.ModelView.GetInReferences(element.Guid).Where(item => item.GroupName == "Type" || item.GroupName == "Classifier" || item.GroupName == "Literal" || item.GroupName == "ClassifierBehavior");
                     foreach (var reference in classifierReferences)
                     {
-                        if (reader.GetModelObjectByGuid(reference.Source.Id) is IMyNamedElement re)
+                        if (reader.GetModelObject(reference.Source.Id) is IMyNamedElement re)
                         {
                             IChangeVm? diagram;
                             IChangeVm? classifierChange = blazorAppContext.GetChangeVm(re.Guid);

@@ -219,13 +219,13 @@ public class PropertiesService
 				}
 
 				var someMergeState = GetEffectiveMergeState(property);
-				if (someMergeState == MergeState.User)
+				if (someMergeState == MergeState.UserSupplied)
 				{
 					return "User Supplied";
 				}
 
-				collctsFromA = collctsFromA || someMergeState == MergeState.A;
-				collctsFromB = collctsFromB || someMergeState == MergeState.B;
+				collctsFromA = collctsFromA || someMergeState == MergeState.UseA;
+				collctsFromB = collctsFromB || someMergeState == MergeState.UseB;
 			}
 			if (collctsFromA && collctsFromB)
 			{
@@ -403,7 +403,7 @@ public class PropertiesService
 			}
 		}
 
-		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(guid, PropertyIdentifier.PropertyType.Attribute);
+		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(guid, [PropertyType.Property]);
 
 		// this loop is specific for diagrams
 		if (!entries.Any())
@@ -463,7 +463,7 @@ public class PropertiesService
 														&& PreventTakeOverOfNonExistinInB(userOverride, diffStates);
 
 						_ = Enum.TryParse(entry.MergeState, out MergeState mergeState);
-						property.IsConflicted = mergeState == MergeState.Conflict;
+						property.IsConflicted = mergeState == MergeState.Conflicted;
 
 						UpdateMergeButtonVisibilitiesFor(property, diffStates, element.ElementInfo);
 					}
@@ -567,7 +567,7 @@ public class PropertiesService
 
 		var elementDoesntExist = HasDiffStateIn(GetDiffStatesArrayFromElementInfo(element.ElementInfo), _notExistingDiffStates, [Branch.B]);
 
-		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(guid, PropertyIdentifier.PropertyType.TaggedValue);
+		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(guid, [PropertyType.TaggedValue]);
 		foreach (var profileName in profileNames)
 		{
 			foreach (PropertyViewerRow property in profileGroups[profileName])
@@ -588,7 +588,7 @@ public class PropertiesService
 
 					if (entry != null)
 					{
-						tv.IsConflicted = entry.MergeState == MergeState.Conflict.ToString();
+						tv.IsConflicted = entry.MergeState == MergeState.Conflicted.ToString();
 						tv.ParentElementInfo = entry.ParentElementInfo;
 						tv.UserOverride = entry.UserOverride;
 
@@ -640,12 +640,12 @@ public class PropertiesService
 
 	private static bool PreventTakeOverOfNonExistinInA(MergeState userOverride, TinyKeyValueList<DiffState> diffStates)
 	{
-		return !(userOverride == MergeState.A && HasDiffStateIn(diffStates, _notExistingDiffStates, [Branch.A]));
+		return !(userOverride == MergeState.UseA && HasDiffStateIn(diffStates, _notExistingDiffStates, [Branch.A]));
 	}
 
 	private static bool PreventTakeOverOfNonExistinInB(MergeState userOverride, TinyKeyValueList<DiffState> diffStates)
 	{
-		return !(userOverride == MergeState.B && HasDiffStateIn(diffStates, _notExistingDiffStates, [Branch.B]));
+		return !(userOverride == MergeState.UseB && HasDiffStateIn(diffStates, _notExistingDiffStates, [Branch.B]));
 	}
 
 	private static bool HasDiffStateIn(TinyKeyValueList<DiffState> diffStates, DiffState[] diffStatesToSearchFor, Branch[] branchesToSearchIn)
@@ -674,7 +674,7 @@ public class PropertiesService
 		}
 		return new MetaInfo
 		{
-			Type = propertyOrTv.HasNotes() && propertyOrTv.HasSecondaryMergeValueShown ? UserControlType.Merged : UserControlType.Text,
+			Type = propertyOrTv.HasNotes() && propertyOrTv.HasSecondaryMergeValueShown ? UserControlType.MultilineText : UserControlType.Text,
 			AllowEdit = false,
 			AffectsOtherProperties = false,
 		};
@@ -698,9 +698,9 @@ public class PropertiesService
 		MergeState someMergeState = GetEffectiveMergeState(property);
 		return someMergeState switch
 		{
-			MergeState.A => "A",
-			MergeState.B => "B",
-			MergeState.User => "User Supplied",
+			MergeState.UseA => "A",
+			MergeState.UseB => "B",
+			MergeState.UserSupplied => "User Supplied",
 			MergeState.Unknown => "",
 			_ => someMergeState.ToString(),
 		};
@@ -718,10 +718,10 @@ public class PropertiesService
 		TinyKeyValueList<DiffState> diffStatesFromElementInfo = GetDiffStatesArrayFromElementInfo(elementInfo);
 		MergeState effectiveMergeState = GetEffectiveMergeState(property);
 
-		var isMergeButtonVisibleForA = (property.UserOverride == MergeState.User.ToString() || effectiveMergeState != MergeState.A)
+		var isMergeButtonVisibleForA = (property.UserOverride == MergeState.UserSupplied.ToString() || effectiveMergeState != MergeState.UseA)
 										&& PreventTakeOverOfNonExistinInB(userOverride, diffStates)
 										&& !HasDiffStateIn(diffStatesFromElementInfo, _notExistingDiffStates, [Branch.A]);
-		var isMergeButtonVisibleForB = (property.UserOverride == MergeState.User.ToString() || effectiveMergeState != MergeState.B)
+		var isMergeButtonVisibleForB = (property.UserOverride == MergeState.UserSupplied.ToString() || effectiveMergeState != MergeState.UseB)
 										&& PreventTakeOverOfNonExistinInA(userOverride, diffStates)
 										&& !HasDiffStateIn(diffStatesFromElementInfo, _notExistingDiffStates, [Branch.B]);
 
@@ -732,7 +732,7 @@ public class PropertiesService
 	public IChangeVm? GetElementInfoByGuid(QueryMode mode, string? parentGuid, params string[] guids)
 	{
 		var impactedVm = new Models.Impacted.ImpactedVm(blazorAppContext) { Mode = mode, FilterString = "" };
-		ChangedVmsResponse response = blazorAppContext.ImpactedService.GetElementInfoByGuid(impactedVm, AutomaticQueryCommand.Mode.Batch, parentGuid, guids).Result;
+		ChangedVmsResponse response = blazorAppContext.ImpactedService.GetElementInfoByGuid(impactedVm, 1, parentGuid, guids).Result;
 		return !response.ChangeVms.Any() ? null : response.ChangeVms[0];
 	}
 
@@ -740,9 +740,9 @@ public class PropertiesService
 	{
 		MergeState mergeState = GetMergeState(property.UserOverride, property.MergeState);
 
-		// for some reason MergeState.Conflict does not get set on the property.MergeState
+		// for some reason MergeState.Conflicted does not get set on the property.MergeState
 		// workaround is to check the TaggedValue ParentElement which has this information
-		if (mergeState == MergeState.Unknown || mergeState == MergeState.Conflict)
+		if (mergeState == MergeState.Unknown || mergeState == MergeState.Conflicted)
 		{
 			ParentElementInfo? parentElement = property.ParentElementInfo;
 			if (parentElement is not null)
@@ -989,11 +989,11 @@ public class PropertiesService
 		}
 		property.SetCustomMergeValue(property.CustomValue);
 
-		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(propertyGroup.Guid, PropertyIdentifier.PropertyType.Attribute, PropertyIdentifier.PropertyType.TaggedValue);
+		IEnumerable<PropertyMergeEntryVm> entries = blazorAppContext.PropertyMergeController.GetProperties(propertyGroup.Guid, [PropertyType.Property, PropertyType.TaggedValue]);
 		PropertyMergeEntryVm? entry = entries.Where(entry => entry.Id.CanonicalId == property.CanonicalId).FirstOrDefault();
 		if (entry != null)
 		{
-			entry.UserOverride = MergeState.User.ToString();
+			entry.UserOverride = MergeState.UserSupplied.ToString();
 			entry.CustomValue = property.GetCustomValue();
 			if (property.HasNotes())
 			{
@@ -1040,7 +1040,7 @@ public class PropertiesService
 				}
 			}
 
-			property.UserOverride = MergeState.User.ToString();
+			property.UserOverride = MergeState.UserSupplied.ToString();
 			property.IsEditingMergeValue = false;
 			property.IsMergeHandShown = true;
 			blazorAppContext.Context.SetHasUserChanges();

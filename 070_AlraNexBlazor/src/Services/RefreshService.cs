@@ -286,11 +286,11 @@ public class RefreshService
     {
         // Only these two modes trigger a refresh. Any other QueryMode value does nothing, so a new
         // mode needs its own branch here.
-        if (mode == QueryMode.DiagramsAffectingElements)
+        if (mode == QueryMode.Diagram)
         {
             RefreshImpactedElements();
         }
-        else if (mode == QueryMode.ElementsAffectingDiagram)
+        else if (mode == QueryMode.Element)
         {
             RefreshImpactedDiagrams();
         }

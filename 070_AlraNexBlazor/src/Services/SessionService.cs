@@ -19,7 +19,6 @@ using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.Dialogs.NewSession;
 using AlraNex.Blazor.Models.Impacted;
-using AlraNex.Blazor.Services.Util;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.WeltaTro;
 using Microsoft.Extensions.Logging;
@@ -48,7 +47,7 @@ namespace AlraNex.Blazor.Services
         private readonly Branch[] _branches = { Branch.Mine, Branch.Theirs, Branch.Base };
         private readonly Branch[] _allBranches = { Branch.Mine, Branch.Theirs, Branch.Base, Branch.Target };
 
-        private readonly bool isAlraNexWeb = UserSessionManager.CurrentEdition == Edition.AlraNexWeb;
+        private readonly bool isAlraNexWeb = UserSessionManager.CurrentEdition == Edition.Web;
 
         private enum SessionLoadState
         {
@@ -314,7 +313,7 @@ namespace AlraNex.Blazor.Services
                         // five changes, so this path alone ends at 96 and never overshoots 100.
                         progress.Value += 100 / 6;
                         progress.Text =
-                            $"{progressNumber}... ({values.IndexOf(progressNumber)} of {values.Length})";
+                            $"{progressNumber}... ({Array.IndexOf(values, progressNumber)} of {values.Length})";
                     }
                     progress.NotifyObservers();
                     Thread.Sleep(50);
@@ -624,7 +623,7 @@ namespace AlraNex.Blazor.Services
             foreach (var impacted in new[]
                          {blazorAppContext.ImpactedElements, blazorAppContext.ImpactedDiagrams})
             {
-                var elements = await blazorAppContext.ImpactedService.GetElementInfoByGuid(impacted, impacted.Page);
+                var elements = await blazorAppContext.ImpactedService.GetElementInfoByGuid(impacted, impacted.Page, "");
                 foreach (var element in blazorAppContext.Context.GetChanged(impacted.Mode))
                     await blazorAppContext.ImpactedService.UpdateFormattedDiffStates(element, impacted, elements);
             }
@@ -646,7 +645,7 @@ namespace AlraNex.Blazor.Services
             ApplyAfterDiff = new ApplyAfterDiff
             {
                 Session = session,
-                Perspective = session.DiffMode ? Perspective.Logical : Perspective.Physical,
+                Perspective = session.DiffMode ? Perspective.Diff : Perspective.Merge,
                 IsThreeWaySession = session.IsThreeWaySession
             };
 

@@ -29,7 +29,7 @@ namespace AlraNex.Blazor.Services
          {
             // A session is saved only when every configuration is either V3 or of a type visible
             // in the UI; otherwise nothing is written and any earlier default stays.
-            if (session.ConfigurationList.TrueForAll(configItem => configItem.DiffAndMergeVersion == DiffAndMergeVersion.V3 || configItem.Type.VisibleInUI))
+            if (session.ConfigurationList.TrueForAll(configItem => configItem.DiffAndMergeVersion == DiffAndMergeVersion.Output || configItem.Type.VisibleInUI))
             {
                // Only aliases, connection strings and model type ids are serialized, not the live
                // session object.

@@ -74,7 +74,7 @@ namespace AlraNex.Blazor.Shared
 
 							break;
 						}
-					case AlraNexConstants.Theme.SystemSetting:
+					case AlraNexConstants.Theme.System:
 						{
 							IsDarkMode = IsSystemSettingDark();
 

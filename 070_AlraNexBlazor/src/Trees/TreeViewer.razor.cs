@@ -5,7 +5,6 @@ using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
-using AlraNex.Backend.Implementation.Services;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.ViewModels;
 using AlraNex.Blazor.Components;
@@ -25,7 +24,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Telerik.Blazor.Components;
-using AlraNex.Blazor.Models.Dialogs.GenericProgress;
 using static AlraNex.Blazor.Services.DialogService;
 
 namespace AlraNex.Blazor.Trees;
@@ -43,7 +41,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 	private IEnumerable<object> ExpandedItems { get; set; } = Enumerable.Empty<TreeNodeVm>();
 	private IEnumerable<object> SelectedItems { get; set; } = Enumerable.Empty<TreeNodeVm>();
 	private string scrollIntoViewSelector;
-	private Branch[] branches = [Branch.A, Branch.B, Branch.M];
+	private Branch[] branches = [Branch.A, Branch.B, Branch.Merged];
 	private List<ContextMenuItem> ContextMenuItems { get; set; } = [];
 	private ContextMenu ContextMenu { get; set; }
 	/// <summary>
@@ -83,7 +81,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		// The merge-result branch gets no "Take" items, because taking a change only makes sense
 		// from side A or B. GetTreeHeader returns null for any other branch, so the
 		// null-conditional call would silently do nothing.
-		if (branch != Branch.M)
+		if (branch != Branch.Merged)
 		{
 			ContextMenuItems.Add(new ContextMenuItem { Separator = true });
 			ContextMenuItems.Add(new ContextMenuItem
@@ -98,7 +96,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 				Text = "Take All Matching the Filter",
 				Icon = "bi-funnel",
 				Disabled = !BlazorAppContext.HasAnyFilterApplied(),
-				OnClick = () => GetTreeHeader(branch)?.TakeSubtree(branch, treeNode.Id, allMatching: true)
+				OnClick = () => GetTreeHeader(branch)?.TakeSubtree(branch, treeNode.Id, matchingFilterOnly: true)
 			});
 		}
 		ContextMenuItems.Add(new ContextMenuItem { Separator = true });
@@ -162,7 +160,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 	/// </summary>
 	private string GetUserName()
 	{
-		if (UserSessionManager.CurrentEdition == Edition.Pro)
+		if (UserSessionManager.CurrentEdition == Edition.Enterprise)
 		{
 			try
 			{
@@ -227,7 +225,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 				if (diagramElementGuids.Count > 0)
 				{
 					int diagramElemCount = diagramElementGuids.Count();
-					Progress.Text = $"Processing {diagramElemCount} {"diagram element".Pluralize(diagramElemCount)}...";
+					Progress.Text = $"Processing {diagramElemCount} {Utils.Pluralize("diagram element", diagramElemCount)}...";
 					await ImpactedService.MarkAsReviewed(reviewed, diagramElementGuids);
 					// Keys already handled in the diagram pass are excluded, so no element is sent
 					// to MarkAsReviewed twice.
@@ -239,7 +237,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 				}
 				
 				int itemCount = keys.Count();
-				Progress.Text = $"Processing {itemCount} {"element".Pluralize(itemCount)}...";
+				Progress.Text = $"Processing {itemCount} {Utils.Pluralize("element", itemCount)}...";
 				Progress.Value = 70;
 				Progress.NotifyObservers();
 				
@@ -526,7 +524,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		{
 			// The id is made into a valid CSS token to match the data-selector attribute written
 			// by the item template.
-			scrollIntoViewSelector = $@"li .fancytree-node[data-selector='{node.Id.AsValidCssClass()}']";
+			scrollIntoViewSelector = $@"li .fancytree-node[data-selector='{AlraNex.DiffAndMerge.Implementation.Utils.PropertiesUtil.AsValidCssClass(node.Id)}']";
 		}
 	}
 
@@ -564,7 +562,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 			TreeNodeVm selected = BlazorAppContext.Selected.TreeNode;
 			IEnumerable<TreeItemVm> childrenA = GetData(Branch.A);
 			IEnumerable<TreeItemVm> childrenB = GetData(Branch.B);
-			IEnumerable<TreeItemVm> childrenM = GetData(Branch.M);
+			IEnumerable<TreeItemVm> childrenM = GetData(Branch.Merged);
 			if (childrenA.Any())
 			{
 				// Nodes are built by index, assuming the A, B and M lists are the same length and
@@ -575,7 +573,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 					TreeNodeVm node = new TreeNodeVm(null);
 					node.SetItem(Branch.A, childrenA.ElementAt(i));
 					node.SetItem(Branch.B, childrenB.ElementAt(i));
-					node.SetItem(Branch.M, childrenM.ElementAt(i));
+					node.SetItem(Branch.Merged, childrenM.ElementAt(i));
 					HierarchicalData = HierarchicalData.Append(node);
 				}
 			}
@@ -618,7 +616,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		};
 		BlazorAppContext.MergeController.UseFromBranch(command);
 		RefreshService.RefreshPropertyViewer();
-		BlazorAppContext.LoadService.ReloadDiagramViewer(Branch.M);
+		BlazorAppContext.LoadService.ReloadDiagramViewer(Branch.Merged);
 		await InvokeAsync(StateHasChanged);
 	}
 
@@ -685,7 +683,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		IEnumerable<TreeItemVm> childrenA = BlazorAppContext.TreeController.GetData(command);
 		command.Branch = Branch.B;
 		IEnumerable<TreeItemVm> childrenB = BlazorAppContext.TreeController.GetData(command);
-		command.Branch = Branch.M;
+		command.Branch = Branch.Merged;
 		IEnumerable<TreeItemVm> childrenM = BlazorAppContext.TreeController.GetData(command);
 		current.Children = new ConcurrentQueue<TreeNodeVm>();
 		// The branches are aligned by index, the same as in Reload. Looking up an existing child
@@ -700,7 +698,7 @@ public partial class TreeViewer : ComponentBase, IDisposable
 			}
 			child.SetItem(Branch.A, childrenA.ElementAt(i));
 			child.SetItem(Branch.B, childrenB.ElementAt(i));
-			child.SetItem(Branch.M, childrenM.ElementAt(i));
+			child.SetItem(Branch.Merged, childrenM.ElementAt(i));
 		}
 		return true;
 	}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using AlraNex.EAAddin.Backend.DataContracts.ViewModels;
+using Revision = AlraNex.EAAddin.Backend.DataContracts.ViewModels.Revision;
 using AlraNex.GitIntegration;
 using Microsoft.AspNetCore.OData.Formatter;
 using Microsoft.AspNetCore.OData.Query;

@@ -1,6 +1,5 @@
 using System.Linq;
 using AlraNex.Backend.Implementation.Models;
-using AlraNex.Backend.Implementation.Models.DatabaseModels;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.EAAddin.Backend.Stores;
 using Microsoft.AspNetCore.OData.Formatter;

@@ -351,7 +351,7 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 			builder.OpenElement(37, "button");
 			builder.AddAttribute(38, "type", "button");
 			builder.AddAttribute(39, "class", "btn btn-primary me-2 " + (!IsSessionStartable() ? "disabled" : ""));
-			builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => StartSession(PerspectiveEnum.Compare)));
+			builder.AddAttribute(40, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => StartSession(PerspectiveEnum.Diff)));
 			builder.AddContent(41, "Compare");
 			builder.CloseElement();
 			builder.OpenElement(42, "button");

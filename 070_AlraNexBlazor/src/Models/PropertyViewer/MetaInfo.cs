@@ -1,4 +1,3 @@
-using AlraNex.Blazor.Enums;
 
 namespace AlraNex.Blazor.Models.PropertyViewer
 {

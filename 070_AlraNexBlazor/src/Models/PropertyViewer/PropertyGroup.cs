@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Models.Database;
-using AlraNex.Backend.DataContracts.Models.Impacted;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 
 namespace AlraNex.Blazor.Models.PropertyViewer

@@ -1,5 +1,5 @@
 using AlraNex.Blazor.Services;
-using AlraNex.Blazor.Utils;
+using AlraNex.Blazor;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 
@@ -59,21 +59,21 @@ public class PropertyViewerRow {
     /// without a missing-key case; each branch starts as not existing.
     /// </summary>
     public PropertyViewerRow() {
-        IsMergeButtonVisible[Branch.Source] = false;
-        IsMergeButtonVisible[Branch.Target] = false;
+        IsMergeButtonVisible[Branch.A] = false;
+        IsMergeButtonVisible[Branch.B] = false;
         IsMergeButtonVisible[Branch.Base] = false;
-        PrimaryValues[Branch.Source] = new PropertyViewerCell();
-        PrimaryValues[Branch.Target] = new PropertyViewerCell();
+        PrimaryValues[Branch.A] = new PropertyViewerCell();
+        PrimaryValues[Branch.B] = new PropertyViewerCell();
         PrimaryValues[Branch.Base] = new PropertyViewerCell();
-        SecondaryValues[Branch.Source] = new PropertyViewerCell();
-        SecondaryValues[Branch.Target] = new PropertyViewerCell();
+        SecondaryValues[Branch.A] = new PropertyViewerCell();
+        SecondaryValues[Branch.B] = new PropertyViewerCell();
         SecondaryValues[Branch.Base] = new PropertyViewerCell();
-        Tooltips[Branch.Source] = PropertiesService.GetDiffStateToolTip(DiffState.NotExisting);
-        Tooltips[Branch.Target] = PropertiesService.GetDiffStateToolTip(DiffState.NotExisting);
-        Tooltips[Branch.Base] = PropertiesService.GetDiffStateToolTip(DiffState.NotExisting);
-        DiffStates[Branch.Source] = DiffState.NotExisting;
-        DiffStates[Branch.Target] = DiffState.NotExisting;
-        DiffStates[Branch.Base] = DiffState.NotExisting;
+        Tooltips[Branch.A] = PropertiesService.GetDiffStateToolTip(DiffState.Nonexistent);
+        Tooltips[Branch.B] = PropertiesService.GetDiffStateToolTip(DiffState.Nonexistent);
+        Tooltips[Branch.Base] = PropertiesService.GetDiffStateToolTip(DiffState.Nonexistent);
+        DiffStates[Branch.A] = DiffState.Nonexistent;
+        DiffStates[Branch.B] = DiffState.Nonexistent;
+        DiffStates[Branch.Base] = DiffState.Nonexistent;
     }
 
     public virtual bool HasNotes() {
@@ -86,7 +86,7 @@ public class PropertyViewerRow {
 
     public bool HasAnyVisibleMergeButton() {
         // Base has no merge button of its own, so only source and target count.
-        return IsMergeButtonVisible[Branch.Source] || IsMergeButtonVisible[Branch.Target];
+        return IsMergeButtonVisible[Branch.A] || IsMergeButtonVisible[Branch.B];
     }
 
     public string GetCustomValue() {

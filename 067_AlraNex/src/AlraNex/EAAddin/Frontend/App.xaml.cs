@@ -137,8 +137,8 @@ namespace AlraNex.EAAddin.Frontend
 			{
 				try
 				{
-					ConnectionInfo conn = EaDbConnectionProvider.ResolveConnectionString(connectionString, false);
-					StartupConfiguration.IsQeaFile = conn.IsFile && conn.EaFileType == EaFileType.QEA;
+					var conn = EaDbConnectionProvider.ResolveConnectionString(connectionString, false);
+					StartupConfiguration.IsQeaFile = conn.IsFile && conn.EaFileType == EaFileType.Qea;
 					return StartupConfiguration.IsQeaFile;
 				}
 				catch (Exception exception)

@@ -163,11 +163,11 @@ namespace AlraNex.EAAddin.Frontend.Pages
 		{
 			switch (theme)
 			{
-				case AlraNexConstants.Theme.light:
+				case AlraNexConstants.Theme.Light:
 					return "bi-brightness-high";
-				case AlraNexConstants.Theme.dark:
+				case AlraNexConstants.Theme.Dark:
 					return "bi-moon-stars";
-				case AlraNexConstants.Theme.os:
+				case AlraNexConstants.Theme.System:
 					return "bi-display";
 				// Any value outside the three listed themes falls back to the light icon.
 				default:
@@ -219,7 +219,7 @@ namespace AlraNex.EAAddin.Frontend.Pages
 			builder.OpenElement(28, "div");
 			builder.AddAttribute(29, "class", "dropdown-menu " + (_themeMenuVisible ? "show" : ""));
 			// The array order is the menu order.
-			var themes = new[] { AlraNexConstants.Theme.light, AlraNexConstants.Theme.dark, AlraNexConstants.Theme.os };
+			var themes = new[] { AlraNexConstants.Theme.Light, AlraNexConstants.Theme.Dark, AlraNexConstants.Theme.System };
 			foreach (var theme in themes)
 			{
 				// Sequence numbers stay constant literals inside the loop. Blazor diffs by source
@@ -383,7 +383,7 @@ namespace AlraNex.EAAddin.Frontend.Pages
 			builder.OpenElement(127, "button");
 			// Navigate To is enabled only for file-based models, since it reveals the file in a
 			// folder.
-			builder.AddAttribute(128, "disabled", !App.Context.ConnectionInfo.IsFile);
+			builder.AddAttribute(128, "disabled", !(App.Context?.ConnectionInfo.IsFile ?? false));
 			builder.AddAttribute(129, "class", "nav-link index-page-link btn btn-default tooltip-target");
 			builder.AddAttribute(130, "title", "Navigate to your Model in File Explorer");
 			builder.AddAttribute(131, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NavigateToModel));

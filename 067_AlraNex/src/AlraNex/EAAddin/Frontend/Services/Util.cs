@@ -136,7 +136,7 @@ namespace AlraNex.EAAddin.Frontend.Services
 				try
 				{
 					ConnectionInfo connInfo =
-						EaDbConnectionProvider.ResolveConnectionString(connectionString, isEaProject: false);
+						EaDbConnectionProvider.ResolveConnectionString(connectionString, false);
 
 					if (connInfo.IsDatabase)
 					{

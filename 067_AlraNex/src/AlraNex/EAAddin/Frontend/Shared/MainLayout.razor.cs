@@ -112,9 +112,9 @@ namespace AlraNex.EAAddin.Frontend.Shared
 			{
 				titles.Add(title);
 			}
-			// App.Context must be set before this runs, otherwise reading the connection string
-			// throws.
-			if (!string.IsNullOrWhiteSpace(App.Context.DisplayedConnectionString))
+			// App.Context stays null when no model was given (or it could not be resolved); then
+			// only the title and "AlraNex" remain.
+			if (!string.IsNullOrWhiteSpace(App.Context?.DisplayedConnectionString))
 			{
 				titles.Add(App.Context.DisplayedConnectionString);
 			}
@@ -159,7 +159,7 @@ namespace AlraNex.EAAddin.Frontend.Shared
 					case AlraNexConstants.Theme.Dark:
 						IsDarkMode = true;
 						break;
-					case AlraNexConstants.Theme.SystemDefault:
+					case AlraNexConstants.Theme.System:
 						IsDarkMode = IsSystemInDarkMode();
 						break;
 					default:
@@ -235,7 +235,7 @@ namespace AlraNex.EAAddin.Frontend.Shared
 			{
 				Logger.LogWarning(ex.Message);
 			}
-			return AlraNexConstants.Theme.SystemDefault;
+			return AlraNexConstants.Theme.System;
 		}
 
 

@@ -9,7 +9,7 @@ public class AddinContext
 
     public bool InvalidatePackagesOnFirstRender { get; set; }
 
-    public ConnectionInfo ConnectionInfo { get; }
+    public MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionInfo ConnectionInfo { get; }
 
     public string ConnectionString
     {

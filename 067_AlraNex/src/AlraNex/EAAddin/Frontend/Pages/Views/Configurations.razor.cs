@@ -507,6 +507,46 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 			builder.CloseElement();
 		}
 
+		/// <summary>
+		/// The form edits ModifiedRepository: location (typed or browsed) and optional alias.
+		/// </summary>
+		private void RenderDialogContent(RenderTreeBuilder builder)
+		{
+			builder.OpenElement(177, "div");
+			builder.AddAttribute(178, "class", "form-group");
+			builder.AddMarkupContent(179, "<label class=\"control-label\" for=\"repository_location\">Location</label>");
+			builder.OpenElement(180, "div");
+			builder.AddAttribute(181, "class", "input-group");
+			builder.OpenComponent<TelerikTextBox>(182);
+			builder.AddComponentParameter(183, "Id", "repository_location");
+			builder.AddComponentParameter(184, "Class", "form-control");
+			builder.AddComponentParameter(185, "Value", ModifiedRepository.Location);
+			builder.AddComponentParameter(186, "ValueChanged", EventCallback.Factory.Create<string>(this, value => OnReload(location: value)));
+			builder.AddComponentParameter(187, "Enabled", !DragOver);
+			builder.CloseComponent();
+			builder.OpenComponent<TelerikButton>(188);
+			builder.AddComponentParameter(189, "Class", "btn btn-default");
+			builder.AddComponentParameter(190, "Title", "Browse for the repository folder");
+			builder.AddComponentParameter(191, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, OpenFileSystemDialog));
+			builder.AddComponentParameter(192, "Enabled", App.FileDialogs != null && !DragOver);
+			builder.AddAttribute(193, "ChildContent", (RenderFragment)(content => content.AddMarkupContent(194, "<i class=\"bi bi-folder2-open\"></i>")));
+			builder.CloseComponent();
+			builder.CloseElement();
+			builder.CloseElement();
+
+			builder.OpenElement(195, "div");
+			builder.AddAttribute(196, "class", "form-group");
+			builder.AddMarkupContent(197, "<label class=\"control-label\" for=\"repository_alias\">Alias (optional)</label>");
+			builder.OpenComponent<TelerikTextBox>(198);
+			builder.AddComponentParameter(199, "Id", "repository_alias");
+			builder.AddComponentParameter(200, "Class", "form-control");
+			builder.AddComponentParameter(201, "Value", ModifiedRepository.Alias);
+			builder.AddComponentParameter(202, "ValueChanged", EventCallback.Factory.Create<string>(this, value => OnReload(alias: value)));
+			builder.AddComponentParameter(203, "Enabled", !DragOver);
+			builder.CloseComponent();
+			builder.CloseElement();
+		}
+
 		private void RenderDialogButtons(RenderTreeBuilder builder)
 		{
 			builder.OpenElement(233, "span");

@@ -9,6 +9,7 @@ using AlraNex.EAAddin.Frontend.Pages.Models;
 using AlraNex.EAAddin.Frontend.Services;
 using AlraNex.EAAddin.Frontend.Shared;
 using AlraNex.Packager;
+using AlraNex.DiffAndMerge.DataContracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Logging;
@@ -777,13 +778,13 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 					var operationResult = performTask.Result;
 					switch (operationResult.MergeResult)
 					{
-						case MergeResult.SuccessWithConflicts:
+						case MergeResult.Success:
 							Services.Notification.ShowSuccess(NotificationSuccess, "", true);
 							break;
-						case MergeResult.UnresolvedDependencies:
+						case MergeResult.Failure:
 							Services.Notification.ShowWarning(Notification, operationResult.Message, false);
 							break;
-						case MergeResult.Ok:
+						case MergeResult.NothingToMerge:
 							Services.Notification.ShowSuccess(Notification, operationResult.Message, true);
 							break;
 						default:

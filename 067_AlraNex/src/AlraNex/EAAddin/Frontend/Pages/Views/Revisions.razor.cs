@@ -285,8 +285,7 @@ public partial class Revisions : ComponentBase
 				// stays unloaded.
 				Notification.ShowError(
 					notification,
-					$"{ConnectionString} is not inside a valid git repository",
-					openNewNotification: true);
+					$"{ConnectionString} is not inside a valid git repository");
 			}
 		}
 		else

@@ -11,6 +11,7 @@ using AlraNex.EAAddin.Frontend.Pages.Models;
 using AlraNex.EAAddin.Frontend.Services;
 using AlraNex.EAAddin.Frontend.Shared;
 using AlraNex.Packager.DTO;
+using TreeNode = AlraNex.Packager.TreeNode;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
@@ -1253,6 +1254,10 @@ public partial class Specify
             }
         }
     }
+
+    private void ToggleLeftSidebar() => _isLeftSidebarCollapsed = !_isLeftSidebarCollapsed;
+
+    private void ToggleRightSidebar() => _isRightSidebarCollapsed = !_isRightSidebarCollapsed;
 
     /// <summary>
     /// Show the main tab of the specification modal
