@@ -37,4 +37,32 @@ public class WebHostTests
          host.Kill(true);
       }
    }
+
+   [Fact]
+   public async Task EaAddinFrontendStartsAndShowsItsDashboard()
+   {
+      // 067's own start, as the add-in process runs it: content root is the working directory.
+      var start = new ProcessStartInfo("dotnet", "AlraNex.EAAddin.Frontend.dll 0")
+      {
+         RedirectStandardOutput = true,
+         WorkingDirectory = AppContext.BaseDirectory
+      };
+      using var host = Process.Start(start);
+      try
+      {
+         string port = null;
+         while (port == null && await host.StandardOutput.ReadLineAsync() is { } line)
+         {
+            if (line.StartsWith("AlraNex is running on: ")) port = line["AlraNex is running on: ".Length..];
+         }
+         Assert.NotNull(port);
+
+         var page = await new HttpClient().GetStringAsync($"http://127.0.0.1:{port}/");
+         Assert.Contains("No ConnectionString provided!", page);
+      }
+      finally
+      {
+         host.Kill(true);
+      }
+   }
 }
