@@ -383,11 +383,11 @@ namespace AlraNex.Component
                             finally
                             {
                                 // Close the connection after the blazor component has been loaded to avoid critical backend errors due to invalid sqlite connections, i. e. for enterprisearchitect without hook
-                                if (outputModelData != null && outputModelData.Connection != null && !configuration.StartGui)
+                                if (outputModelData != null && !configuration.StartGui)
                                 {
                                     try
                                     {
-                                        outputModelData.Connection.Close();
+                                        outputModelData.CloseConnection();
                                     }
                                     catch (Exception ex)
                                     {

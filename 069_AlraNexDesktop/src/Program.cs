@@ -17,10 +17,12 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.DataModels.WeltaTro.MetaData;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using NLog.Extensions.Logging;
 using Branch = AlraNex.DiffAndMerge.DataContracts.Model.Branch;
+using LogManager = AlraNex.Backend.Implementation.LogManager;
 
 namespace AlraNex.Desktop;
 
