@@ -9,13 +9,14 @@ using AlraNex.Configuration;
 using AlraNex.EAAddin;
 using AlraNex.Packager;
 using AlraNex.Packager.Repositories.Model;
-using AlraNex.Packager.AlraNexInteraction;
+using AlraNex.DiffAndMerge.DataContracts;
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa;
-using MelteBex.WeltaTro.Facade.MyUml;
+using MelteBex.WeltaTro.Facade;
 using MelteBex.WeltaTro.ModelViews;
 using Microsoft.Extensions.Logging;
 using System.Data.Common;
@@ -60,12 +61,12 @@ class PackagerInteraction : IPackagerAlraNexInteraction
         // The merged model is written through a new connection that is disposed after saving.
         using (var connection = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo))
         {
-            var adapter = new EaDbWriter(connectionInfo.ProviderName, connection, m => new ToEaDbConverter(m));
+            var adapter = new UmlEaDbWriter(connectionInfo.ProviderName, connection, m => new ToEaDbConverter(m));
             var outputView = new StaticView(intRepo, adapter, destination);
             // Installed packages are marked read-only before Save, so they are not written back.
             ModelRepository.SetInstalledPackagesReadOnly(outputView);
 
-            var factory = MyUmlFacadeFactory.CreateFactory(outputView);
+            var factory = WeltaTroFacadeFactory.CreateFacade(outputView);
             factory.Save();
         }
 
@@ -85,10 +86,10 @@ class PackagerInteraction : IPackagerAlraNexInteraction
             // Base is the local model with an empty title; the original model goes into Mine.
             session.AddConfigItem(DiffAndMergeVersion.Base,
                 "oid://" + localId, String.Empty);
-            session.AddConfigItem(DiffAndMergeVersion.Mine, "oid://" + originalId, originalTitle);
-            session.AddConfigItem(DiffAndMergeVersion.Theirs, "oid://" + remoteId, remoteTitle);
+            session.AddConfigItem(DiffAndMergeVersion.BranchB, "oid://" + originalId, originalTitle);
+            session.AddConfigItem(DiffAndMergeVersion.BranchA, "oid://" + remoteId, remoteTitle);
             // The merged slot starts empty; the output id is captured in the write callback below.
-            session.AddConfigItem(DiffAndMergeVersion.Merged, String.Empty, null);
+            session.AddConfigItem(DiffAndMergeVersion.Output, String.Empty, null);
 
             // A filter is set only for a non-empty list; the session default applies otherwise.
             if (ignoreIds.Count > 0)
@@ -101,7 +102,7 @@ class PackagerInteraction : IPackagerAlraNexInteraction
             // Configure licensing
             var licenseController = new LicenseController(AlraNexConfiguration.Licensing.LicenseSettingsDesktop, loggerFactory);
 
-            var properties = new StartupConfiguration(Edition.Community, licenseController)
+            var properties = new StartupConfiguration(Edition.Desktop, licenseController)
             .WithSession(session)
             .WithUnattended(false)
             .WithRepository(intRepo)

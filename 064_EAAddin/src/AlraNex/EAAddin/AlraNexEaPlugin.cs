@@ -1390,11 +1390,11 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
         string gitConfigPath = _gitIntegration.GetGitWorkingDirectory(Repository.GetConnectionString())!;
 
         // Ensure never null
-        Settings.Default.IgnoredGitConfigs ??= [];
+        Properties.Settings.Default.IgnoredGitConfigs ??= [];
 
         // Ignored repositories are keyed by working directory. Choosing Ignore stores that path in
         // user settings, so the dialog never shows again for that repository.
-        if (Settings.Default.IgnoredGitConfigs.Contains(gitConfigPath))
+        if (Properties.Settings.Default.IgnoredGitConfigs.Contains(gitConfigPath))
         {
             return;
         }
@@ -1403,8 +1403,8 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
         // Ignore comes from the dialog's "don't show again" checkbox.
         if (userChoice == DialogResult.Ignore)
         {
-            Settings.Default.IgnoredGitConfigs.Add(gitConfigPath);
-            Settings.Default.Save();
+            Properties.Settings.Default.IgnoredGitConfigs.Add(gitConfigPath);
+            Properties.Settings.Default.Save();
         }
     }
 
@@ -1507,8 +1507,7 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
                 _aboutBox = new MelteBex.Components.AboutBox.AboutBox(Assembly.GetExecutingAssembly())
                 {
                     TopMost = true,
-                    ShowInTaskbar = true,
-                    ProductData = { ShowLLButtonIcon = true }
+                    ShowInTaskbar = true
                 };
                 _aboutBox.ShowDialog();
                 // As above, an exception from the dialog leaves the field set, which blocks any

@@ -1,6 +1,5 @@
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.EAAddin.Commons;
-using AlraNex.EAAddin.Commons.Messages;
 using AlraNex.UI.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
