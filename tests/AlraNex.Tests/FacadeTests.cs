@@ -28,4 +28,18 @@ public class FacadeTests
       Assert.Equal(package.Identifier, readBack.Owner.Identifier);
       Assert.Contains(package.OwnedElements, e => e.Identifier == car.Identifier);
    }
+
+   [Fact]
+   public void TaggedValuesAreFoundByTheirName()
+   {
+      var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var facade = WeltaTroFacadeFactory.CreateFacade(repository.GetView(repository.EmptyModel));
+      var model = facade.CreateNewModelObject<IMyModel>(null);
+      var car = facade.CreateNewModelObject<IMyClass>(model.Identifier);
+      car.AddOrUpdateTaggedValue("Weight", "1200");
+      car.AddOrUpdateTaggedValue("Colour", "red");
+
+      var found = Assert.Single(MelteBex.DataModels.MyUml.BuiltInQueries.ElementsQueries.GetTaggedValuesByName(car, "Weight", System.StringComparison.Ordinal));
+      Assert.Equal("1200", found.Value);
+   }
 }

@@ -17,7 +17,7 @@ namespace MelteBex.DataModels.MyUml.BuiltInQueries
         /// <summary>
         /// A single compiled pattern shared by all name lookups in this class.
         /// </summary>
-        private static readonly Regex regExTaggedValueName = new Regex("^[0-9a-zA-Z-\\s]+$");
+        private static readonly Regex regExTaggedValueName = new Regex("[^0-9a-zA-Z-\\s]");
         /// <summary>
         /// Stereotype names reuse the tagged value pattern instance, so changing one changes both.
         /// </summary>
