@@ -38,22 +38,6 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services {
         => throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
     }
 
-    /// <summary>Client for GrpcBridgeService</summary>
-    public partial class GrpcBridgeServiceClient : grpc::ClientBase<GrpcBridgeServiceClient>
-    {
-      public GrpcBridgeServiceClient(grpc::ChannelBase channel) : base(channel) { }
-      public GrpcBridgeServiceClient(grpc::CallInvoker callInvoker) : base(callInvoker) { }
-      protected GrpcBridgeServiceClient() : base() { }
-      protected GrpcBridgeServiceClient(ClientBaseConfiguration configuration) : base(configuration) { }
-      public virtual grpc::AsyncServerStreamingCall<ServerToClient> InitiateCommunication(InitiateMessage request, grpc::CallOptions options)
-        => CallInvoker.AsyncServerStreamingCall(__Method_InitiateCommunication, null, options, request);
-      public virtual grpc::AsyncClientStreamingCall<ClientToServer, Empty> ReportResult(grpc::CallOptions options)
-        => CallInvoker.AsyncClientStreamingCall(__Method_ReportResult, null, options);
-      public virtual grpc::AsyncClientStreamingCall<ClientToServer, Empty> ReportResultsStream(grpc::CallOptions options)
-        => CallInvoker.AsyncClientStreamingCall(__Method_ReportResultsStream, null, options);
-      protected override GrpcBridgeServiceClient NewInstance(ClientBaseConfiguration configuration) => new GrpcBridgeServiceClient(configuration);
-    }
-
     /// <summary>Creates service definition that can be registered with a server</summary>
     public static grpc::ServerServiceDefinition BindService(GrpcBridgeServiceBase serviceImpl)
     {
