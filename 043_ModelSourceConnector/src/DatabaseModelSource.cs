@@ -71,6 +71,6 @@ internal class DatabaseModelSource : ModelSourceBase
         ConnectionInfo connectionInfo = EaDbConnectionProvider.ResolveConnectionString(this.ModelSourceInfo.ConnectionDetails.ConnectionString, !mode.HasFlag(ConnectionMode.IncludeInternalProfiles));
         // The model is read with the same rule as the profiles: internal profiles only when the
         // mode includes them.
-        return new EaFileConnectionService(this.allowModelSourecInternalProfiles).GetModelData(connectionInfo, readOptions, viewFilter, intermediateRepository);
+        return new EaFileConnectionService(this.allowModelSourecInternalProfiles).GetModelData(connectionInfo, readOptions, viewFilter, intermediateRepository, mode);
     }
 }

@@ -66,7 +66,7 @@ internal class EaFileModelSource : ModelSourceBase
     public override ModelData GetUmlFacadeFactory(ViewFilter viewFilter, ReadOptions readOptions, IIntermediateRepository intermediateRepository, ConnectionMode mode)
     {
         ConnectionInfo connectionInfo = EaDbConnectionProvider.ResolveConnectionString(this.ModelSourceInfo.ConnectionDetails.ConnectionString, !mode.HasFlag(ConnectionMode.IncludeInternalProfiles));
-        return new EaFileConnectionService(this.allowModelSourecInternalProfiles).GetModelData(connectionInfo, readOptions, viewFilter, intermediateRepository);
+        return new EaFileConnectionService(this.allowModelSourecInternalProfiles).GetModelData(connectionInfo, readOptions, viewFilter, intermediateRepository, mode);
     }
 
     protected override ConnectionDetails ResolveConnectionDetails(string connectionString)

@@ -69,12 +69,13 @@ namespace AlraNex.ModelSourceConnector
       return WeltaTroFacadeFactory.CreateFacade(repository.GetView(baseId), false);
     }
 
-    public ModelData GetModelData(ConnectionInfo connectionInfo, ReadOptions options, ViewFilter viewFilter, IIntermediateRepository repository)
+    public ModelData GetModelData(ConnectionInfo connectionInfo, ReadOptions options, ViewFilter viewFilter, IIntermediateRepository repository, ConnectionMode mode = ConnectionMode.Read)
     {
       using var connection = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo);
       using var eaWholeModelReader = GetEaDbReader(connectionInfo.ProviderName, connection);
       LoadEAProfileIntoRepository(repository, eaWholeModelReader);
-      var eadbWriter = GetEaDbWriter(connectionInfo.ProviderName, connection);
+      // Only a connection that writes gets the writer; reading needs none.
+      var eadbWriter = mode.HasFlag(ConnectionMode.Write) ? GetEaDbWriter(connectionInfo.ProviderName, connection) : null;
 
       // The connection and reader are disposed when this method returns.
       var baseId = repository.Read(GetReadConverter(eaWholeModelReader), options);
