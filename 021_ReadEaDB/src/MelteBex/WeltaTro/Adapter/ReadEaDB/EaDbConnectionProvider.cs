@@ -550,7 +550,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                     throw new ResolveShortcutException(ex, connectionString);
                 }
             }
-            else if (!matchedFileDataSource)
+            else if (!matchedFileDataSource && !connectionString.Contains('='))
             {
                 try
                 {
@@ -719,7 +719,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
 
         private static ConnectionInfo TranslateDataSource(ConnectionInfo connectionInfo, string connectionString)
         {
-            Regex regex = new Regex("version/v=\\d+(\\.\\d{0,4})?");
+            Regex regex = new Regex("Provider=[^;]+");
 
             Dictionary<string, string> dictionary = ParseConnectionString(connectionInfo.ConnectionString);
 
@@ -729,9 +729,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             }
 
             string dataSource = dictionary["Data Source"];
-            // Data Source "a,b/db" gives server "a,b", database "db", port "a" and hostname "b".
-            // The first comma part is stored as the port and the second as the host. Without a
-            // comma, hostname is null and FormatConnectionPart skips it.
+            // Data Source "a,b/db" gives server "a,b", database "db", hostname "a" and port "b".
+            // Without a comma, port is null and FormatConnectionPart skips it.
             int separatorIndex = dataSource.IndexOf("/");
 
             if (separatorIndex > -1)
@@ -739,14 +738,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 dictionary.Add("server", dataSource.Substring(0, separatorIndex));
                 string[] serverParts = dictionary["server"].Split(',');
                 dictionary.Add("database", dataSource.Substring(separatorIndex + 1));
-                dictionary.Add("port", serverParts.First());
-                dictionary.Add("hostname", serverParts.Skip(1).FirstOrDefault());
+                dictionary.Add("hostname", serverParts.First());
+                dictionary.Add("port", serverParts.Skip(1).FirstOrDefault());
             }
 
-            // The match is taken against the regex version pattern, so its value has the
-            // "version/v=" form. The equality checks below against "Provider=..." strings only
-            // rewrite the connection when one of them matches exactly. Otherwise the string passes
-            // through unchanged.
+            // The connection is rewritten only when the Provider value matches one below exactly.
+            // Otherwise the string passes through unchanged.
             Match match = regex.Match(connectionString);
             if (match.Success)
             {
@@ -754,7 +751,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
 
                 if (value2 == "Provider=MariaDB.Data")
                 {
-                    connectionInfo.ProviderName = "MySql.Data.MySqlClient";
+                    connectionInfo.ProviderName = PROVIDERNAME_NATIVE_MARIADB;
                     connectionInfo.ConnectionString = FormatConnectionPart(dictionary, "port", "Port") +
                                                       FormatConnectionPart(dictionary, "hostname", "Server") +
                                                       FormatConnectionPart(dictionary, "database", "Database") +
@@ -783,7 +780,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 }
                 else if (value2 == "Provider=MySql.Data.MySqlClient")
                 {
-                    connectionInfo.ProviderName = "MySql.Data.MySqlClient";
+                    connectionInfo.ProviderName = PROVIDERNAME_NATIVE_MYSQL;
                     connectionInfo.ConnectionString = FormatConnectionPart(dictionary, "port", "Port") +
                                                       FormatConnectionPart(dictionary, "hostname", "Server") +
                                                       FormatConnectionPart(dictionary, "database", "Database") +
@@ -800,18 +797,19 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             string providerPrefix = "Provider=";
 
             int prefixIndex = connectionString.IndexOf(providerPrefix, StringComparison.OrdinalIgnoreCase);
-            // Everything before and including the first "Provider=", in any case, is dropped.
-            // Example: "x;Provider=SQLOLEDB;..." becomes "SQLOLEDB;...". Without "Provider=", the
+            // Everything before the first "Provider=", in any case, is dropped.
+            // Example: "x;Provider=SQLOLEDB;..." becomes "Provider=SQLOLEDB;...". Without "Provider=", the
             // string is kept whole.
-            connectionInfo.ConnectionString = prefixIndex >= 0 ? connectionString.Substring(prefixIndex + providerPrefix.Length) : connectionString;
+            connectionInfo.ConnectionString = prefixIndex >= 0 ? connectionString.Substring(prefixIndex) : connectionString;
             connectionInfo.ProviderName = ResolveProviderName(connectionInfo.ConnectionString);
             if (!string.IsNullOrEmpty(connectionInfo.ProviderName))
             {
                 connectionInfo.IsDatabase = true;
             }
 
-            // This is an ordinal, case-sensitive match on "File Name".
-            if (connectionInfo.ConnectionString.Contains(FileNameKeyword))
+            // A string naming a file ("File Name", ordinal and case-sensitive) keeps its form; the
+            // Data Source of any other is translated.
+            if (!connectionInfo.ConnectionString.Contains(FileNameKeyword))
             {
                 connectionInfo = TranslateDataSource(connectionInfo, connectionString);
             }
