@@ -10,7 +10,6 @@ global using PackageTableEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.P
 global using EaPackage = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.PackageInfo;
 global using t_diagramCacheEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.DiagramTableEntry;
 global using OperationEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.OperationTableEntry;
-global using ConnectorEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.ConnectorsTableEntry;
 global using ExtendedConnectorEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.ConnectorsTableEntry;
 global using GuidAndId = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.ConnectorsTableEntry;
 global using ParameterEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.OperationParamsEntry;

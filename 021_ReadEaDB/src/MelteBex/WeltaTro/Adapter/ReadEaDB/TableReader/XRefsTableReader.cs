@@ -11,6 +11,7 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using NLog;
 
 namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader;
+using ConnectorEntry = MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.ConnectorsTableEntry;
 
 /// <summary>
 /// The handling of the t_xref table is special because it doesn't contain
