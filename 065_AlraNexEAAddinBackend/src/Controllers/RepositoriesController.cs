@@ -37,7 +37,7 @@ namespace AlraNex.EAAddin.Backend.Controllers
 
                 // A path like "\foo" counts as rooted but has only a separator as its root, so it
                 // is rejected as not absolute.
-                if (!Path.IsPathRooted(command.Repository.Location) || Path.GetPathRoot(command.Repository.Location).Equals(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
+                if (!Path.IsPathRooted(command.Repository.Location) || Path.GetPathRoot(command.Repository.Location).Equals("\\", StringComparison.Ordinal))
                 {
                     return new MessageResponse { Message = $"The repository path must be absolute." };
                 }

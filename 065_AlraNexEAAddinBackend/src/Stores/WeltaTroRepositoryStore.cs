@@ -1,4 +1,5 @@
 using AlraNex.Backend.Implementation.Utils;
+using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.Extensions.Logging;
 using System;
@@ -49,8 +50,14 @@ namespace AlraNex.EAAddin.Backend.Stores
                 }
                 // GetOrAdd may run the factory more than once under contention; only one result is
                 // stored and any extra repository is not disposed.
-                return Dictionary.GetOrAdd(connectionString,
-                    key => WeltaTroFactoryHelper.CreateRepositoryWithProfiles());
+                return Dictionary.GetOrAdd(connectionString, key =>
+                {
+                    // The "MyUml" scheme injects no reference data; the packager keeps its
+                    // configuration and base path under the reference data root.
+                    var repository = WeltaTroFactoryHelper.CreateRepositoryWithProfiles();
+                    repository.ModelInjections.Add(ReferenceData.Instance);
+                    return repository;
+                });
             }
             catch (Exception ex)
             {

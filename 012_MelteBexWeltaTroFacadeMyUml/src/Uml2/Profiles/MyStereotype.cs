@@ -95,12 +95,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
             get
             {
                 var tempProperty = IntermediateObject.GetProperty(ClassificationPropertyNames.PropProfile, ClassificationPropertyNames.PropNameFacadeClassification);
-                // A property with no value gives an empty string, while an empty value falls back
-                // to the plain name.
-                if (tempProperty.Value == null)
-                {
-                    return "";
-                }
+                // A missing or empty value falls back to the plain name.
                 if (string.IsNullOrEmpty(tempProperty.Value))
                 {
                     return Name;

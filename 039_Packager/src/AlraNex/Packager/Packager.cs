@@ -1572,13 +1572,13 @@ namespace AlraNex.Packager
 		{
 			IModelObject modelObject = this.Repository.WeltaTroFacade.GetModelObject(ReferenceData.Instance.Root.Id);
 
-			// First throws when the root owns no usys_system element with that stereotype, so
-			// every base-path lookup needs one to exist.
+			// The ProjectGUID is not used for the path; a model without a usys_system element
+			// (a .qeax file) still gets the base directory.
 			_ = ((IMyUmlElement)modelObject)
 				.OwnedElements
-				.First(x => x.GetSafeName() == "usys_system" &&
+				.FirstOrDefault(x => x.GetSafeName() == "usys_system" &&
 				            x.HasStereotype("EA Specifics 1.0::usys_system", StringComparison.Ordinal))
-				.GetTaggedValueByName("ProjectGUID")
+				?.GetTaggedValueByName("ProjectGUID")
 				.FirstOrDefault();
 
 			var repo = new RepositoryPath()
