@@ -82,6 +82,6 @@ public class AddinStartupConfiguration
 }
 
 /// <summary>Export (the add-in frontend's name) is the packager's Publish.</summary>
-public enum ContextType { Publish, Import, Revert, ListPackage, EaTreePackage, ContextTreeDiagram, Export = Publish }
+public enum ContextType { Publish, Import, Revert, Export = Publish }
 
-public enum AddinStartupMode { Index, Configuration, Packages, Specifications, Revisions, Violations, ExportManifest, IsQeaFile, Dashboard, PackageExplorer, SpecificationEditor, RevisionDetails }
+public enum AddinStartupMode { Index, Configuration, Packages, Specifications, Revisions, Violations, ExportManifest, IsQeaFile }

@@ -492,7 +492,7 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
 
         if (!ModelConnectionIsValid()) return;
 
-        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.EaTreePackage);
+        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.Import);
     }
 
     internal bool CheckLicense()
@@ -559,7 +559,7 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
 
         if (!ModelConnectionIsValid()) return;
 
-        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.ListPackage);
+        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.Publish);
     }
 
     private void MenuRevertPackages_OnClick(object? sender, MenuClickEventArgs eventArgs)
@@ -580,7 +580,7 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
 
         if (!ModelConnectionIsValid()) return;
 
-        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.ContextTreeDiagram);
+        StarterHelper.ShowPackages(Repository.GetConnectionString(), ContextType.Revert);
     }
 
     private void MenuDeletePackages_OnClick(object? sender, MenuClickEventArgs eventArgs)

@@ -26,7 +26,7 @@ public class StarterHelper
       Dialog.GetMissingWebView2Dialog().ShowDialog();
       return;
     }
-    // Only configuration, package explorer and specification editor refuse .qea files; the other
+    // Only configuration, packages and specifications refuse .qea files; the other
     // modes still open.
     if (ShowDialogForQeaFiles(config.Mode) && config.IsQeaFile)
     {
@@ -161,7 +161,7 @@ public class StarterHelper
 
   public static void ShowPackages(string connectionString, ContextType contextType)
   {
-    Start(new AddinStartupConfiguration(AddinStartupMode.PackageExplorer, connectionString)
+    Start(new AddinStartupConfiguration(AddinStartupMode.Packages, connectionString)
     {
       ContextType = contextType
     });
@@ -169,7 +169,7 @@ public class StarterHelper
 
   public static void ShowSpecificationEditor(string connectionString, params Tuple<string, string>[] queryParameters)
   {
-    Start(new AddinStartupConfiguration(AddinStartupMode.SpecificationEditor, connectionString, queryParameters));
+    Start(new AddinStartupConfiguration(AddinStartupMode.Specifications, connectionString, queryParameters));
   }
 
   public static void ShowViolations(string connectionString)
@@ -179,7 +179,7 @@ public class StarterHelper
 
   public static void ShowDashboard(string connectionString)
   {
-    Start(new AddinStartupConfiguration(AddinStartupMode.Dashboard, connectionString));
+    Start(new AddinStartupConfiguration(AddinStartupMode.Index, connectionString));
   }
 
   public static void ShowRevisions(string connectionString)
@@ -203,7 +203,7 @@ public class StarterHelper
     {
       logger.LogWarning(exception, exception.Message);
     }
-    Start(new AddinStartupConfiguration(AddinStartupMode.RevisionDetails, connectionString, new Tuple<string, string>("branchName", branchName)));
+    Start(new AddinStartupConfiguration(AddinStartupMode.Revisions, connectionString, new Tuple<string, string>("branchName", branchName)));
   }
 
   /// <summary>
@@ -214,8 +214,8 @@ public class StarterHelper
     return mode switch
     {
       AddinStartupMode.Configuration
-      or AddinStartupMode.PackageExplorer
-      or AddinStartupMode.SpecificationEditor => true,
+      or AddinStartupMode.Packages
+      or AddinStartupMode.Specifications => true,
       _ => false
     };
   }
