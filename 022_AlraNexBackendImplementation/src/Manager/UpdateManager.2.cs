@@ -20,6 +20,11 @@ namespace AlraNex.Backend.Implementation.Manager
         {
 	        get
 	        {
+		        // The appSettings key "UpdateUrl" points the check at another server (e.g. 127.0.0.1).
+		        var url = MelteBex.WeltaTro.WeltaTroSettingsManager.GetSetting("UpdateUrl");
+		        if (url != null)
+			        return url;
+
 		        // Main and release builds read the public version file; all other builds read the
 		        // internal one.
 		        if (AlraNexVersion.IsMainOrRelease) 
