@@ -6,13 +6,16 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation;
-using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.ReportGenerator;
 using AlraNex.Backend.Implementation.Utils;
-using AlraNex.Configuration;
+using AlraNex.Blazor;
+using AlraNex.Blazor.Dialogs;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using UpdateServer;
 using Xunit;
@@ -39,30 +42,28 @@ public class MenuJobsTests
       context.DiffController.ChangedElements();
       context.DiffController.ChangedDiagrams();
 
-      // What the change report dialog does.
-      var controller = new ChangeReportController(context);
-      var task = controller.CreateNewChangeReportTask(new ChangeReportController.ChangeReportRequest
-      {
-         OutputDirectory = Directory.CreateTempSubdirectory().FullName,
-         ElementsQuery = new ImpactedElementsQuery { Mode = QueryMode.Element },
-         DiagramsQuery = new ImpactedElementsQuery { Mode = QueryMode.Diagram }
-      });
-      var report = new ChangeReportController.ChangeReport { Id = task.Id };
-      var progress = new Progress<DiffAndMergeProgress>();
-      controller.GenerateXml(context, context.GetActivePreMergeContext(), progress, DateTime.Now, false, task, report);
-      controller.GenerateHtml(new ReportGenerator(context), progress, DateTime.Now, false, task, report);
+      // The menu's "Generate Report..." dialog: a folder that does not exist is refused, an existing one gets the report.
+      var folder = Directory.CreateTempSubdirectory().FullName;
+      using var ui = new BunitContext();
+      ui.Services.AddSingleton(typeof(ILogger<>), typeof(NullLogger<>));
+      var dialog = ui.Render<ChangeReport>(p => p.Add(d => d.BlazorAppContext, new BlazorAppContext(NullLoggerFactory.Instance, context)));
+      dialog.Find("#change_report_folder").Change(Path.Combine(folder, "missing"));
+      dialog.Find("#change_report_generate").Click();
+      dialog.WaitForAssertion(() => Assert.Contains("is not an existing folder", dialog.Find(".alert-danger").TextContent), TimeSpan.FromSeconds(30));
+      dialog.Find("#change_report_folder").Change(folder);
+      dialog.Find("#change_report_generate").Click();
+      dialog.WaitForAssertion(() => Assert.Contains("Changes1", dialog.Find("#change_report_result").TextContent), TimeSpan.FromSeconds(30));
 
-      Assert.Equal(1, task.NumberOfChanges);
+      var report = Assert.Single(Directory.GetFiles(folder, "export_*.xml"));
       XNamespace r = "http://www.meltebex.com";
-      var element = Assert.Single(XDocument.Load(task.FileName + ".xml").Descendants(r + "element"));
+      var element = Assert.Single(XDocument.Load(report).Descendants(r + "element"));
       Assert.Equal(EaDbReaderTests.ClassGuid, element.Attribute("guid")?.Value);
       var name = Assert.Single(element.Descendants(r + "property"), p => p.Attribute("name")?.Value == "Name");
       Assert.Equal(("Car", "Auto"), (name.Attribute("oldValue")?.Value, name.Attribute("newValue")?.Value));
-      Assert.Empty(new ReportGenerator(context).Validate(task.FileName + ".xml"));
-      var html = File.ReadAllText(task.FileName + ".htm");
+      Assert.Empty(new ReportGenerator(context).Validate(report));
+      var html = File.ReadAllText(Path.ChangeExtension(report, ".htm"));
       Assert.Contains("<td>Model.Auto</td>", html);
       Assert.Contains("<td>Car</td>", html);
-      Assert.True(controller.CleanUp(task.Id));
    }
 
    [Fact]

@@ -1784,6 +1784,12 @@ namespace AlraNex.Blazor.Menu
 					content.AddComponentParameter(401, "FilterQuery", "");
 					content.CloseComponent();
 				}
+				else if (OpenedDialog == DialogService.Dialog.ChangeReport)
+				{
+					content.OpenComponent<Dialogs.ChangeReport>(403);
+					content.AddComponentParameter(404, "BlazorAppContext", BlazorAppContext);
+					content.CloseComponent();
+				}
 
 				content.CloseElement();
 			}));
