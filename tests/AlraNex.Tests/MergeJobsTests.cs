@@ -13,6 +13,10 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using Microsoft.Extensions.Logging.Abstractions;
+using AlraNex.Backend.Implementation.Utils;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
+using AlraNex.ModelSourceConnector.Contract;
+using MelteBex.WeltaTro.Contracts;
 using Xunit;
 
 namespace AlraNex.Tests;
@@ -70,11 +74,97 @@ public class MergeJobsTests
       Assert.Equal("Renamed", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
       Assert.Equal("Added", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(AddedGuid))).Name);
 
+      // Cherry-pick: the class as the base has it.
       var used = context.MergeController.UseFromBranch(new ClientPostCommand { Elements = [EaDbReaderTests.ClassGuid], Branch = Branch.Base });
       Assert.Contains(EaDbReaderTests.ClassGuid, used.MergeEntriesAffected);
       Assert.Equal("MyClass", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
 
       var validated = context.MergeController.Validate();
       Assert.True(validated.IsCompleted);
+      Assert.False(validated.HasError);
+   }
+
+   [Fact]
+   public void PropertyRenamedOnBothSidesIsAConflictTakenFromABranch()
+   {
+      var context = Start(CreateModel("MyClass"), CreateModel("Mine"), CreateModel("Theirs"));
+      Assert.True(context.DiffController.PreMerge().HasConflicts);
+      const string name = "Property_http://www.eclipse.org/uml2/5.0.0/UMLName";
+      Assert.Equal(MergeState.Conflicted.ToString(), context.PropertyMergeController.GetProperties(EaDbReaderTests.ClassGuid, [PropertyType.Property]).Single(p => p.Id.CanonicalId == name).MergeState);
+
+      var taken = context.PropertyMergeController.TakePropertiesFromBranch(new TakePropertiesCommand { ParentElementGuid = EaDbReaderTests.ClassGuid, Properties = [name], TaggedValues = [], Branch = Branch.B });
+      Assert.Equal(EaDbReaderTests.ClassGuid, Assert.Single(taken.AffectedMergeEntries));
+      Assert.Equal("Mine", ((IMyNamedElement)context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
+   }
+
+   [Fact]
+   public void ReviewMarksAreSavedWithTheSession()
+   {
+      var context = Start(CreateModel("MyClass"), CreateModel("MyClass"), CreateModel("Renamed"));
+      context.SessionFileController.MarkReviewed(EaDbReaderTests.ClassGuid);
+      var saved = ((AlraNexSession)context.SessionFileManager.GetActiveSessionContext()).GetXml();
+      Assert.Equal(EaDbReaderTests.ClassGuid, Assert.Single(AlraNexSession.FromXml(saved).ReviewedElements));
+
+      context.SessionFileController.MarkUnreviewed(EaDbReaderTests.ClassGuid);
+      Assert.Empty(context.SessionFileManager.GetActiveSessionContext().ReviewedElements);
+   }
+
+   private static readonly Identifier ModelId = Identifier.Create("{10000000-0000-0000-0000-000000000001}");
+   private static readonly Identifier CarId = Identifier.Create("{10000000-0000-0000-0000-000000000003}");
+   private static readonly Identifier RawAddedId = Identifier.Create("{10000000-0000-0000-0000-000000000004}");
+
+   private static string CreateRawModel(string carName, bool addClass = false)
+   {
+      var repository = MelteBex.WeltaTro.IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var facade = MelteBex.WeltaTro.Facade.WeltaTroFacadeFactory.CreateFacade(repository.GetView(repository.EmptyModel));
+      var model = facade.CreateNewModelObject<IMyModel>(null, ModelId);
+      model.Name = "M";
+      facade.CreateNewModelObject<IMyClass>(model.Identifier, CarId).Name = carName;
+      if (addClass) facade.CreateNewModelObject<IMyClass>(model.Identifier, RawAddedId).Name = "Added";
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.rawumm");
+      using var writer = new StreamWriter(file);
+      new MelteBex.WeltaTro.Raw.ReadRawWriter().Export(repository, facade.ModelView.CurrentRevision, writer);
+      return file;
+   }
+
+   [Fact]
+   public void CommandLineMergeWritesARawModelWithBothSidesChanges()
+   {
+      var output = Path.Combine(Directory.CreateTempSubdirectory().FullName, "merged.rawumm");
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(CreateRawModel("Car"), CreateRawModel("Car", addClass: true), CreateRawModel("Auto"), output);
+      session.Mode = StartupMode.MergeAutoNoGui;
+      var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session).WithCommandLineMode(true);
+      var context = new Context(NullLoggerFactory.Instance, configuration);
+      // The raw model sources come with the licence's options.
+      SessionFileManager.SetAdditionalAllowedModelSourcesRead(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
+      SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
+      // The CommandLineMode block of AlraNexComponent.Start after the licence check.
+      var sessionFileManager = new SessionFileManager(context);
+      var diffAndMergeManager = new DiffAndMergeManager(context);
+      SessionFileManager.SetBaselineAllowedModelSourcesRead(configuration.AllowedModelSourcesRead);
+      SessionFileManager.SetBaselineAllowedModelSourcesWrite(configuration.AllowedModelSourcesWrite);
+      sessionFileManager.SetActiveSessionContext(configuration.Session);
+      var progress = new Progress<DiffAndMergeProgress>(_ => { });
+      diffAndMergeManager.LoadModels(progress, CancellationToken.None);
+      var diffContext = diffAndMergeManager.Diff(progress);
+      diffAndMergeManager.PreMerge(diffContext, progress);
+      diffAndMergeManager.Validate(context.GetActivePreMergeContext(), progress);
+      var modelData = context.GetModelData();
+      var mergedRootId = modelData[Branch.Target].RootId;
+      var outputItem = diffAndMergeManager.PrepareOutputItem(sessionFileManager, null, out var targetRootId);
+      if (targetRootId != ObjectId.Empty) mergedRootId = targetRootId;
+      modelData[Branch.Output] = WeltaTroFactoryHelper.UpdateUmlFactory(modelData[Branch.Output], mergedRootId, outputItem.ConnectionString,
+         SessionFileManager.GetAllAllowedModelSources(Branch.Output), MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.Specific);
+      Assert.True(diffAndMergeManager.WriteMergedModel(context.GetValidatedMergeContext(), modelData[Branch.Output], progress));
+      Assert.False(context.HasError());
+
+      var resolver = new AlraNex.ModelSourceConnector.AllowedModelSourceResolver();
+      resolver.Init(ModelSources.RawUmM, ModelSources.None);
+      var read = new AlraNex.ModelSourceConnector.ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(output)
+         .GetUmlFacadeFactory(null, MelteBex.WeltaTro.Contracts.ReadOptions.Default, MelteBex.WeltaTro.IntermediateRepositoryFactory.CreateIntermediateRepository(),
+            MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.ReadOnly).WeltaTroFacade;
+      Assert.Equal("Auto", ((IMyNamedElement)read.GetModelObject(CarId)).Name);
+      Assert.Equal("Added", ((IMyNamedElement)read.GetModelObject(RawAddedId)).Name);
    }
 }
