@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.ModelSourceConnector.Contract;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.ModelReaders;
+using MelteBex.DataModels.MyUml.DiagramInterchange;
 using Xunit;
 
 namespace AlraNex.Tests;
@@ -107,6 +110,35 @@ public class MergeJobsTests
 
       context.SessionFileController.MarkUnreviewed(EaDbReaderTests.ClassGuid);
       Assert.Empty(context.SessionFileManager.GetActiveSessionContext().ReviewedElements);
+   }
+
+   internal const string DiagramGuid = "{66666666-6666-6666-6666-666666666666}";
+
+   /// <summary>A diagram in the root package showing the class at the given left edge.</summary>
+   private static string Diagram(string name, int left) =>
+      $"INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', '{name}', '{DiagramGuid}');" +
+      $"INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom, Instance_ID) VALUES (1, 1, -10, {left}, {left + 100}, -60, 1);";
+
+   private static string MergedTag(Context context, string id, string name) =>
+      ((IModelReader)context.GetModelData()[Branch.Merged].WeltaTroFacade.ModelView).GetObject(Identifier.Create(id)).Tags.Single(t => t.Name == name).Value;
+
+   [Fact]
+   public void DiagramChangesAreListedCountedAndTakenOver()
+   {
+      // Theirs renames the diagram and moves the class on it.
+      var context = Start(CreateModel("MyClass", Diagram("D", 10)), CreateModel("MyClass", Diagram("D", 10)), CreateModel("MyClass", Diagram("D2", 200)));
+
+      Assert.Equal(DiagramGuid, Assert.Single(context.GetChangedDiagrams()).Guid);
+      var diagram = Assert.IsAssignableFrom<IMyDiagram>(context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(DiagramGuid)));
+      var node = Assert.Single(diagram.GraphNodes).Identifier.Id;
+      Assert.Equal("200", MergedTag(context, node, "RectLeft"));
+      Assert.Equal(0, context.DiagramController.NumChanges(Branch.A, DiagramGuid));
+      Assert.Equal(1, context.DiagramController.NumChanges(Branch.B, DiagramGuid));
+
+      var taken = context.DiagramController.TakeOverDiagramChanges(new TakeOverDiagramChangesPostCommand { Branch = Branch.B, IdsToTakeOver = [DiagramGuid, node] });
+      Assert.Contains(node, taken.MergeEntriesAffected);
+      Assert.Equal("D", MergedTag(context, DiagramGuid, "Name"));
+      Assert.Equal("10", MergedTag(context, node, "RectLeft"));
    }
 
    private static readonly Identifier ModelId = Identifier.Create("{10000000-0000-0000-0000-000000000001}");

@@ -33,6 +33,12 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
         ["Aggregation"] = AllUmlTypes.Association, ["StateFlow"] = AllUmlTypes.Transition, ["Sequence"] = AllUmlTypes.Message,
     };
 
+    /// <summary>
+    /// References by which 021 ties a diagram to its package or element, a diagram object and a diagram link to
+    /// their diagram; in UML these own them (a package owns its diagrams, a diagram its graph nodes and edges).
+    /// </summary>
+    private static readonly string[] DiagramOwnerReferences = ["diagram.owner", Constants.EATable_Diagram, "DiagramId"];
+
     public ToUmlConverter(IModelReader sourceRepository) : this(sourceRepository, EaOptions)
     {
     }
@@ -74,13 +80,18 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
         _ => AllUmlTypes.None,
     };
 
+    public override IEnumerable<Identifier> GetOwned(Identifier ownerId) =>
+        base.GetOwned(ownerId).Concat(DiagramOwnerReferences.SelectMany(name => SourceRepository.GetInReferences(ownerId, name)).Select(reference => reference.Source));
+
     public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject intermediateObject)
     {
         var data = new ToUmlConversionData(intermediateObject, Options)
         {
             Table = intermediateObject.GetEaTable(),
             ObjectType = intermediateObject.MetaInfo.GetInfoTag(MetaInfoTag.EaType) ?? string.Empty,
-            OutReferences = SourceRepository.GetOutReferences(intermediateObject.Identifier).ToList(),
+            OutReferences = SourceRepository.GetOutReferences(intermediateObject.Identifier)
+                .Select(reference => DiagramOwnerReferences.Contains(reference.GroupName)
+                    ? new IntermediateReference(reference.Source, reference.Target, Consts.IN_OUT_REF_NAME) : reference).ToList(),
         };
         data.ModelObjectType = GetUmlType(data);
         // Rows that are no UML element pass through unchanged, as ConverterBase passes them.
@@ -91,7 +102,7 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
 
         data.New.SetUmlType(data.ModelObjectType);
         var usedColumns = new HashSet<string>();
-        foreach (var definition in MyUmlDefinition.GetPropertyDefinitions(data.ModelObjectType.ToString()))
+        foreach (var definition in MyUmlDefinition.GetUmlTypeDefinition(data.ModelObjectType)?.Properties ?? [])
         {
             var column = ColumnOf(data.Table, definition.BagName);
             var value = data.Original.GetProperty(column);
