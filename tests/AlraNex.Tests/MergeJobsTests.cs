@@ -93,7 +93,9 @@ public class MergeJobsTests
       var context = Start(CreateModel("MyClass"), CreateModel("Mine"), CreateModel("Theirs"));
       Assert.True(context.DiffController.PreMerge().HasConflicts);
       const string name = "Property_http://www.eclipse.org/uml2/5.0.0/UMLName";
-      Assert.Equal(MergeState.Conflicted.ToString(), context.PropertyMergeController.GetProperties(EaDbReaderTests.ClassGuid, [PropertyType.Property]).Single(p => p.Id.CanonicalId == name).MergeState);
+      var property = context.PropertyMergeController.GetProperties(EaDbReaderTests.ClassGuid, [PropertyType.Property]).Single(p => p.Id.CanonicalId == name);
+      Assert.Equal(MergeState.Conflicted.ToString(), property.MergeState);
+      Assert.Equal(("MyClass", "Theirs", "Mine"), (property.Values.Base, property.Values.BranchA, property.Values.BranchB));
 
       var taken = context.PropertyMergeController.TakePropertiesFromBranch(new TakePropertiesCommand { ParentElementGuid = EaDbReaderTests.ClassGuid, Properties = [name], TaggedValues = [], Branch = Branch.B });
       Assert.Equal(EaDbReaderTests.ClassGuid, Assert.Single(taken.AffectedMergeEntries));

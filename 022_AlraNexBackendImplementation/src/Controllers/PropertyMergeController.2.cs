@@ -106,7 +106,9 @@ namespace AlraNex.Backend.Implementation.Controllers
                                     // branch's value is null.
                                     var modelData = context.ModelDataCollection[branch].WeltaTroFacade.ModelView;
                                     var intermediateObject = ((IModelReader)modelData).GetObject((Identifier)guid);
-                                    return intermediateObject?.GetProperty(mp.Id.PropertyName, mp.Id.PropertyNamespace).Value;
+                                    // The facade keeps the value properties it reads by name in the empty namespace.
+                                    return intermediateObject?.GetProperty(mp.Id.PropertyName, mp.Id.PropertyNamespace).Value
+                                        ?? intermediateObject?.GetProperty(mp.Id.PropertyName, string.Empty).Value;
                                 });
 
                             var propertyVm = new PropertyMergeEntryVm
