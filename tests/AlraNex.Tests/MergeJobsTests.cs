@@ -9,17 +9,17 @@ using AlraNex.Backend.DataContracts.Models.Commands;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
+using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using MelteBex.DataModels.MyUml.Uml2.Classes;
-using MelteBex.DataModels.WeltaTro.MetaData;
-using Microsoft.Extensions.Logging.Abstractions;
-using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.ModelSourceConnector.Contract;
+using MelteBex.DataModels.MyUml.DiagramInterchange;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
-using MelteBex.DataModels.MyUml.DiagramInterchange;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace AlraNex.Tests;
@@ -200,5 +200,7 @@ public class MergeJobsTests
             MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.ReadOnly).WeltaTroFacade;
       Assert.Equal("Auto", ((IMyNamedElement)read.GetModelObject(CarId)).Name);
       Assert.Equal("Added", ((IMyNamedElement)read.GetModelObject(RawAddedId)).Name);
+      SessionFileManager.SetAdditionalAllowedModelSourcesRead(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
+      SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
    }
 }
