@@ -21,6 +21,7 @@ internal class OidModelSource : ModelSourceBase
     {
         ModelSourceInfo.TypeDescription = "oid://";
         ModelSourceInfo.ModelSchema = "oid://";
+        ModelSourceInfo.ModelSourceFlag = ModelSources.Oid;
         ModelSourceInfo.VisibleInUI = false;
     }
 

@@ -8,7 +8,12 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Configuration;
 using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.Backend.Implementation.Configuration;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
@@ -43,15 +48,25 @@ public class EaModelTests
          UPDATE t_object SET Note = 'new' WHERE Object_ID = 4;
          """));
 
-   /// <summary>The classes the Desktop start creates, with the session given, past the licence check.</summary>
-   private static Context Start(AlraNexSession session)
+   /// <summary>Past the licence check the start sets the allowed sources and the session, then loads and diffs.</summary>
+   private static IDiffContext LoadAndDiff(Context context, AlraNexSession session)
    {
       var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session);
-      var context = new Context(NullLoggerFactory.Instance, configuration);
+      context.InitializeFromStartupConfiguration(configuration);
       SessionFileManager.SetBaselineAllowedModelSourcesRead(configuration.AllowedModelSourcesRead);
       SessionFileManager.SetBaselineAllowedModelSourcesWrite(configuration.AllowedModelSourcesWrite);
       new SessionFileManager(context).SetActiveSessionContext(session);
-      return context;
+      var progress = new Progress<DiffAndMergeProgress>();
+      context.DiffAndMergeService.LoadModels(progress, CancellationToken.None);
+      return context.DiffAndMergeService.Diff(progress);
+   }
+
+   private static Context NewContext() => new(NullLoggerFactory.Instance, null);
+
+   private static string States(IDiffContext diff, string guid)
+   {
+      var entry = diff.DiffEntries.Single(e => e.Guid == guid);
+      return $"{entry.Items[Branch.Theirs].DiffState} {entry.Items[Branch.Mine].DiffState}";
    }
 
    [Fact]
@@ -60,13 +75,43 @@ public class EaModelTests
       var (@base, theirs, mine) = CreateModels();
       var session = new AlraNexSession();
       session.UpdateFromArguments(@base, mine, theirs);
-      var context = Start(session);
-      var progress = new Progress<DiffAndMergeProgress>();
 
-      context.DiffAndMergeService.LoadModels(progress, CancellationToken.None);
-      var diff = context.DiffAndMergeService.Diff(progress);
+      var diff = LoadAndDiff(NewContext(), session);
 
-      Assert.Empty(diff.Information.Where(i => i.State == InformationState.Error));
-      foreach (var e in diff.DiffEntries) Console.WriteLine(e.Guid + " " + string.Join(",", e.Items.Select(k => k.Key + "=" + k.Value.DiffState + ":" + (k.Value.Element as MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement)?.Name)));
+      Assert.Equal("Modified Unmodified", States(diff, EaDbReaderTests.ClassGuid));
+      Assert.Equal("Renamed", ((IMyNamedElement)diff.DiffEntries.Single(e => e.Guid == EaDbReaderTests.ClassGuid).Items[Branch.Theirs].Element).Name);
+      Assert.Equal("Unmodified Modified", States(diff, NotedGuid));
+      Assert.Equal("Unmodified Removed", States(diff, EaDbReaderTests.InnerGuid));
+      Assert.Equal("Nonexistence New", States(diff, AddedGuid));
+      Assert.Equal(4, diff.DiffEntries.Count);
+   }
+
+   [Fact]
+   public void PackageOptionLimitsTheDiffToThatPackage()
+   {
+      var (@base, theirs, mine) = CreateModels();
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, mine, theirs);
+      session.Filter = [Identifier.Create(EaDbReaderTests.SubGuid)];
+
+      var diff = LoadAndDiff(NewContext(), session);
+
+      Assert.Equal(new[] { EaDbReaderTests.InnerGuid, AddedGuid }.Order(), diff.DiffEntries.Select(e => e.Guid).Order());
+   }
+
+   [Fact]
+   public void ViewOpensOneModelAgainstTheEmptyModel()
+   {
+      // As Program does for --view: the file is theirs, mine the repository's empty model.
+      var context = NewContext();
+      var session = new AlraNexSession();
+      session.UpdateFromArguments("", "", CreateModel());
+      session.Mode = StartupMode.StartDiffWithOptionalConfig;
+      session.Mine.ConnectionString = ModelSourceConfig.ObjectId.GetConnectionStringWithSchema(context.GlobalRepository.EmptyModel.ToString());
+
+      var diff = LoadAndDiff(context, session);
+
+      Assert.Equal(new[] { "Inner", "Model", "MyClass", "Noted", "Sub" }, diff.DiffEntries.Select(e => ((IMyNamedElement)e.Items[Branch.Theirs].Element).Name).Order());
+      Assert.All(diff.DiffEntries, e => Assert.Equal(DiffState.Removed, e.Items[Branch.Mine].DiffState));
    }
 }

@@ -26,9 +26,10 @@ public static class ModelSourceConfig
     public static IEnumerable<ModelTypeConfiguration> GetAllowedModelTypeConfigurations(ModelSources allowedModelSources, Edition edition)
         => Factory().GetAllowedModelSourceInfos().Select(Create).Where(m => IsAllowedModelType(m, allowedModelSources, edition));
 
+    /// <summary>The empty model and an object id name a model already in the repository: 043 always reads them, the backend enum has no flag for them.</summary>
     public static bool IsAllowedModelType(ModelTypeConfiguration modelType, ModelSources allowedModelSources, Edition edition)
         => modelType != null && modelType.ModelSourceFlag != ModelSources.None
-           && (allowedModelSources & modelType.ModelSourceFlag) == modelType.ModelSourceFlag
+           && ((allowedModelSources & modelType.ModelSourceFlag) == modelType.ModelSourceFlag || (ContractSources)(ulong)modelType.ModelSourceFlag is ContractSources.Oid or ContractSources.Empty)
            && (modelType.Edition == Edition.Any || modelType.Edition.HasFlag(edition));
 
     public static bool IsQea(string connectionString) => ModelSourceFactory.IsQea(Strip(connectionString));
