@@ -49,6 +49,9 @@ internal static class ModelSourceHelpers
         {
             logger.LogDebug("Validating model connection string");
             ConnectionInfo connectionInfo = EaDbConnectionProvider.ResolveConnectionString(connectionString, !configurationMode.HasFlag(ConnectionMode.IncludeInternalProfiles));
+            // Opening a missing file would create it.
+            if (connectionInfo.IsFile && !File.Exists(connectionInfo.FilePath))
+                return new FileNotFoundException("Model file does not exist.", connectionInfo.FilePath);
             using DbConnection connection = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo);
             logger.LogDebug("Model connection established successfully.");
             connection.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SQLite;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using AlraNex.Backend.DataContracts.Models;
@@ -113,5 +114,19 @@ public class EaModelTests
 
       Assert.Equal(new[] { "Inner", "Model", "MyClass", "Noted", "Sub" }, diff.DiffEntries.Select(e => ((IMyNamedElement)e.Items[Branch.Theirs].Element).Name).Order());
       Assert.All(diff.DiffEntries, e => Assert.Equal(DiffState.Removed, e.Items[Branch.Mine].DiffState));
+   }
+
+   [Fact]
+   public void MissingModelFileIsReportedAndNotCreated()
+   {
+      var (@base, theirs, _) = CreateModels();
+      var missing = Path.Combine(Path.GetDirectoryName(@base)!, "missing.qeax");
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, missing, theirs);
+
+      var error = Assert.ThrowsAny<Exception>(() => LoadAndDiff(NewContext(), session));
+
+      Assert.Contains("FileDoesNotExist", error.ToString());
+      Assert.False(File.Exists(missing));
    }
 }
