@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
@@ -50,7 +52,7 @@ public class EaModelTests
          """));
 
    /// <summary>Past the licence check the start sets the allowed sources and the session, then loads and diffs.</summary>
-   private static IDiffContext LoadAndDiff(Context context, AlraNexSession session)
+   private static IDiffContext LoadAndDiff(Context context, IAlraNexSession session)
    {
       var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session);
       context.InitializeFromStartupConfiguration(configuration);
@@ -114,6 +116,27 @@ public class EaModelTests
 
       Assert.Equal(new[] { "Inner", "Model", "MyClass", "Noted", "Sub" }, diff.DiffEntries.Select(e => ((IMyNamedElement)e.Items[Branch.Theirs].Element).Name).Order());
       Assert.All(diff.DiffEntries, e => Assert.Equal(DiffState.Removed, e.Items[Branch.Mine].DiffState));
+   }
+
+   [Fact]
+   public void MergeDecisionOverrideKeptInTheSessionFileDecidesThePreMerge()
+   {
+      var (@base, theirs, mine) = CreateModels();
+      var context = NewContext();
+      var sessionFileManager = new SessionFileManager(context);
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, mine, theirs);
+      // Theirs renamed the class, mine kept it: the override takes mine's version.
+      session.MergeDecisionOverrides = [new(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine)];
+      var file = Path.Combine(Path.GetDirectoryName(@base)!, "session.ltses");
+      sessionFileManager.SaveSession(session, SessionSaveType.OnlySessionFile, file);
+
+      var loaded = sessionFileManager.LoadSessionFromFile(file, true);
+      var diff = LoadAndDiff(context, loaded);
+      var preMerge = context.DiffAndMergeService.PreMerge(diff, new Progress<DiffAndMergeProgress>());
+
+      Assert.Equal(new KeyValuePair<Identifier, Branch>(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine), Assert.Single(loaded.MergeDecisionOverrides));
+      Assert.Equal(Branch.Mine, preMerge.MergeGraph.VertexDictionary[EaDbReaderTests.ClassGuid].MergedBranch);
    }
 
    [Fact]

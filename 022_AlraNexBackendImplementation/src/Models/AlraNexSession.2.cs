@@ -371,7 +371,7 @@ namespace AlraNex.Backend.Implementation.Models
                     .SelectMany(x => x.Descendants().Where(y => y.Name == "MergeDecisionOverride"));
                 foreach (XElement mergeDecisionOverride in mergeDecisionOverridesList)
                 {
-                    if (!mergeDecisionOverride.IsEmpty)
+                    if (mergeDecisionOverride.HasAttributes)
                     {
                         var attrGuid = mergeDecisionOverride.Attribute("Guid");
                         var attrBranch = mergeDecisionOverride.Attribute("Branch");

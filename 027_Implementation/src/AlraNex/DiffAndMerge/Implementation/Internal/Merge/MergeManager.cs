@@ -223,6 +223,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             // Automatic mode passes no refused entries, unlike the user path in
             // MergeModifiedEntries.
             _dependencyResolver.PreMerge(mergeEntryCollection, PreMergeContext, PreMergeMode.Automatic, null);
+
+            // Merge decision overrides of the session take their elements and all they own from
+            // the given branch as the rule decision (not as a user choice).
+            if (PreMergeContext.MergeDecisionOverrides != null)
+            {
+                foreach (var overrides in PreMergeContext.MergeDecisionOverrides.GroupBy(kvp => kvp.Value, kvp => kvp.Key))
+                {
+                    _dependencyResolver.UseFromBranch(PreMergeContext, overrides.ToList(), overrides.Key, true, null, false).ToList();
+                }
+            }
         }
 
         private MergeGraph GenerateGraph(IDictionary<string, MergeEntry> mergeEntryDictionary, IProgress<DiffAndMergeProgress> progress)
