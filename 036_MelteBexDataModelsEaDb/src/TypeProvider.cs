@@ -321,14 +321,13 @@ public static class TypeProvider
                     }
 
                     // Keys are tried from most to least specific, and the first hit wins. Example:
-                    // connectorType "Association", subType "", stereotype "" tries
-                    // "Connector-Association--", "Connector-Association-",
-                    // "Connector-Association--" and "Connector-Association-". Empty parts produce
-                    // doubled or trailing dashes, so dictionary keys must match that exact form.
-                    if (myCachedComplexTypes.TryGetValue("Connector-" + connectorType + '-' + subType + '-' + stereotype, out result) ||
-                        myCachedComplexTypes.TryGetValue("Connector-" + connectorType + "-" + stereotype, out result) ||
-                        myCachedComplexTypes.TryGetValue($"Connector-{connectorType}-{subType}-", out result) ||
-                        myCachedComplexTypes.TryGetValue("Connector-" + connectorType + "-", out result))
+                    // connectorType "Association", subType "Directed", stereotype "" tries
+                    // "Association-Directed-", "Association-", "Association-Directed" and
+                    // "Association".
+                    if (myCachedComplexTypes.TryGetValue(connectorType + '-' + subType + '-' + stereotype, out result) ||
+                        myCachedComplexTypes.TryGetValue(connectorType + "-" + stereotype, out result) ||
+                        myCachedComplexTypes.TryGetValue($"{connectorType}-{subType}", out result) ||
+                        myCachedComplexTypes.TryGetValue(connectorType, out result))
                     {
                         break;
                     }
@@ -361,14 +360,16 @@ public static class TypeProvider
                     result = AllEaTypes.DiagramObject;
                     break;
                 case EaTable.t_object:
-                    // Same most-to-least-specific order as for connectors. Example: objectType
-                    // "Class", ntype "", stereotype "" tries "Class--", "Class-", "Class--" and
-                    // "Class-". The first hit wins, so adding a more specific key can change the
-                    // result for existing inputs.
-                    if (myCachedObjectTypes.TryGetValue($"{objectType}-{ntype}-{stereotype}", out result) ||
+                    // Same most-to-least-specific order as for connectors; without an ntype the
+                    // object is of its type's own kind. Example: objectType "Class", ntype "",
+                    // stereotype "" tries "Class-Class-", "Class-", "Class-Class" and "Class". The
+                    // first hit wins, so adding a more specific key can change the result for
+                    // existing inputs.
+                    var kind = string.IsNullOrEmpty(ntype) ? objectType : ntype;
+                    if (myCachedObjectTypes.TryGetValue($"{objectType}-{kind}-{stereotype}", out result) ||
                         myCachedObjectTypes.TryGetValue(objectType + "-" + stereotype, out result) ||
-                        myCachedObjectTypes.TryGetValue($"{objectType}-{ntype}-", out result) ||
-                        myCachedObjectTypes.TryGetValue($"{objectType}-", out result))
+                        myCachedObjectTypes.TryGetValue($"{objectType}-{kind}", out result) ||
+                        myCachedObjectTypes.TryGetValue(objectType, out result))
                     {
                         break;
                     }

@@ -17,6 +17,7 @@ using AlraNex.Backend.Implementation.Configuration;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
@@ -151,5 +152,24 @@ public class EaModelTests
 
       Assert.Contains("FileDoesNotExist", error.ToString());
       Assert.False(File.Exists(missing));
+   }
+
+   [Fact]
+   public void ClassesAndConnectorsReadWithTheirEaType()
+   {
+      const string associationGuid = "{77777777-7777-7777-7777-777777777777}", dependencyGuid = "{88888888-8888-8888-8888-888888888888}";
+      var path = CreateModel(sql: $"""
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Association', 1, 4, '{associationGuid}');
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (2, 'Dependency', 4, 1, '{dependencyGuid}');
+         """);
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+      reader.GetOwned(Assert.Single(reader.GetRootIdentifiers())).ToList();
+
+      string EaType(string guid) => reader.GetObject(Identifier.Create(guid)).MetaInfo.GetInfoTag(MetaInfoTags.EaType);
+      Assert.Equal("Class", EaType(EaDbReaderTests.ClassGuid));
+      Assert.Equal("Association", EaType(associationGuid));
+      Assert.Equal("Dependency", EaType(dependencyGuid));
    }
 }
