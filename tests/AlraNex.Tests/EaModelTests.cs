@@ -18,6 +18,10 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
+using AlraNex.ModelSourceConnector;
+using AlraNex.ModelSourceConnector.Contract;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
+using MelteBex.WeltaTro.Contracts;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
@@ -171,5 +175,25 @@ public class EaModelTests
       Assert.Equal("Class", EaType(EaDbReaderTests.ClassGuid));
       Assert.Equal("Association", EaType(associationGuid));
       Assert.Equal("Dependency", EaType(dependencyGuid));
+   }
+
+   [Fact]
+   public void MagicDrawElementsHaveTheirNamesThroughTheFacade()
+   {
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "vehicles.mdxml");
+      File.WriteAllText(file, """
+         <uml:package xmlns:uml="http://www.omg.org/spec/UML/20131001" xmlns:sp="http://www.omg.org/spec/UML/20131001/StandardProfile">
+           <sp:packagedElement uml:id="P1" uml:name="Package" name="Vehicles" sp:packagedElement="" sp:OWNEDMEMBER="">
+             <sp:packagedElement uml:id="C1" uml:name="Class" name="Car"/></sp:packagedElement></uml:package>
+         """);
+      var resolver = new AllowedModelSourceResolver();
+      resolver.Init(ModelSources.Mdxml, ModelSources.None);
+
+      var source = new ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(file);
+      var facade = source.GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+
+      var package = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(facade.GetRootModelObjects()));
+      Assert.Equal("Vehicles", package.Name);
+      Assert.Equal("Car", Assert.Single(package.OwnedElements.OfType<IMyClass>()).Name);
    }
 }

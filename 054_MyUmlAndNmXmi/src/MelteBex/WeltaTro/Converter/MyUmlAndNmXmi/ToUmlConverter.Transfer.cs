@@ -31,7 +31,10 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi
                 var value = source.GetPropertyValue(name, NmXmiPropertyGroup);
                 if (value != null && handled.Add(name))
                 {
-                    builder.AddOrUpdateProperty(definition.BagName, definition.Namespace, value);
+                    // The facade reads it in the empty namespace (as the EA reader stores it), so the
+                    // default MapUmlTypes put under the definition's namespace gives way.
+                    builder.RemoveProperty(definition.BagName, definition.Namespace);
+                    builder.AddOrUpdateProperty(definition.BagName, string.Empty, value);
                 }
             }
 
