@@ -7,19 +7,19 @@ using System.Threading;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation;
+using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Configuration;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
-using AlraNex.Backend.Implementation.Configuration;
+using AlraNex.ModelSourceConnector;
+using AlraNex.ModelSourceConnector.Contract;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
-using AlraNex.ModelSourceConnector;
-using AlraNex.ModelSourceConnector.Contract;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -97,9 +97,10 @@ public class EaModelTests
    [Fact]
    public void PackageOptionLimitsTheDiffToThatPackage()
    {
-      var (@base, theirs, mine) = CreateModels();
+      // Two models: without a base, theirs is the base too.
+      var (_, theirs, mine) = CreateModels();
       var session = new AlraNexSession();
-      session.UpdateFromArguments(@base, mine, theirs);
+      session.UpdateFromArguments("", mine, theirs);
       session.Filter = [Identifier.Create(EaDbReaderTests.SubGuid)];
 
       var diff = LoadAndDiff(NewContext(), session);
