@@ -225,7 +225,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             _dependencyResolver.PreMerge(mergeEntryCollection, PreMergeContext, PreMergeMode.Automatic, null);
 
             // Merge decision overrides of the session take their elements and all they own from
-            // the given branch as the rule decision (not as a user choice).
+            // the given branch as the rule decision (not as a user choice); ToList runs the lazy
+            // resolver.
             if (PreMergeContext.MergeDecisionOverrides != null)
             {
                 foreach (var overrides in PreMergeContext.MergeDecisionOverrides.GroupBy(kvp => kvp.Value, kvp => kvp.Key))
