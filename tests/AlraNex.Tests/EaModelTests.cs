@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AlraNex.Backend.DataContracts.Interfaces;
+using AlraNex.Backend.DataContracts.Models;
+using AlraNex.Backend.Implementation;
+using AlraNex.Backend.Implementation.Configuration;
+using AlraNex.Backend.Implementation.Manager;
+using AlraNex.Backend.Implementation.Models;
+using AlraNex.Configuration;
+using AlraNex.DiffAndMerge.DataContracts;
+using AlraNex.DiffAndMerge.DataContracts.Context;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using AlraNex.ModelSourceConnector;
+using AlraNex.ModelSourceConnector.Contract;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
+using MelteBex.WeltaTro.Contracts;
+using Microsoft.Extensions.Logging.Abstractions;
+using Xunit;
+
+namespace AlraNex.Tests;
+
+/// <summary>EA models opened as the start does once its licence check has passed.</summary>
+[Collection("AppData")]
+public class EaModelTests
+{
+   internal const string NotedGuid = "{55555555-5555-5555-5555-555555555555}";
+   internal const string AddedGuid = "{66666666-6666-6666-6666-666666666666}";
+
+   /// <summary>The base model of EaDbReaderTests plus a class with a note, changed by the given SQL.</summary>
+   internal static string CreateModel(string className = "MyClass", string sql = "")
+   {
+      var path = EaDbReaderTests.CreateModel(className);
+      using var connection = new SQLiteConnection($"Data Source={path}");
+      connection.Open();
+      using var command = connection.CreateCommand();
+      command.CommandText = $"INSERT INTO t_object (Object_ID, Object_Type, Name, Note, Package_ID, ea_guid) VALUES (4, 'Class', 'Noted', 'old', 1, '{NotedGuid}');" + sql;
+      command.ExecuteNonQuery();
+      return path;
+   }
+
+   /// <summary>Theirs renames a class; mine removes one, adds one and changes a note.</summary>
+   private static (string Base, string Theirs, string Mine) CreateModels() => (
+      CreateModel(),
+      CreateModel("Renamed"),
+      CreateModel(sql: $"""
+         DELETE FROM t_object WHERE Object_ID = 3;
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (5, 'Class', 'Added', 2, '{AddedGuid}');
+         UPDATE t_object SET Note = 'new' WHERE Object_ID = 4;
+         """));
+
+   /// <summary>Past the licence check the start sets the allowed sources and the session, then loads and diffs.</summary>
+   private static IDiffContext LoadAndDiff(Context context, IAlraNexSession session)
+   {
+      var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session);
+      context.InitializeFromStartupConfiguration(configuration);
+      SessionFileManager.SetBaselineAllowedModelSourcesRead(configuration.AllowedModelSourcesRead);
+      SessionFileManager.SetBaselineAllowedModelSourcesWrite(configuration.AllowedModelSourcesWrite);
+      new SessionFileManager(context).SetActiveSessionContext(session);
+      var progress = new Progress<DiffAndMergeProgress>();
+      context.DiffAndMergeService.LoadModels(progress, CancellationToken.None);
+      return context.DiffAndMergeService.Diff(progress);
+   }
+
+   private static Context NewContext() => new(NullLoggerFactory.Instance, null);
+
+   private static string States(IDiffContext diff, string guid)
+   {
+      var entry = diff.DiffEntries.Single(e => e.Guid == guid);
+      return $"{entry.Items[Branch.Theirs].DiffState} {entry.Items[Branch.Mine].DiffState}";
+   }
+
+   [Fact]
+   public void ThreeModelsDiffWithTheirStates()
+   {
+      var (@base, theirs, mine) = CreateModels();
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, mine, theirs);
+
+      var diff = LoadAndDiff(NewContext(), session);
+
+      Assert.Equal("Modified Unmodified", States(diff, EaDbReaderTests.ClassGuid));
+      Assert.Equal("Renamed", ((IMyNamedElement)diff.DiffEntries.Single(e => e.Guid == EaDbReaderTests.ClassGuid).Items[Branch.Theirs].Element).Name);
+      Assert.Equal("Unmodified Modified", States(diff, NotedGuid));
+      Assert.Equal("Unmodified Removed", States(diff, EaDbReaderTests.InnerGuid));
+      Assert.Equal("Nonexistence New", States(diff, AddedGuid));
+      Assert.Equal(4, diff.DiffEntries.Count);
+   }
+
+   [Fact]
+   public void PackageOptionLimitsTheDiffToThatPackage()
+   {
+      // Two models: without a base, theirs is the base too.
+      var (_, theirs, mine) = CreateModels();
+      var session = new AlraNexSession();
+      session.UpdateFromArguments("", mine, theirs);
+      session.Filter = [Identifier.Create(EaDbReaderTests.SubGuid)];
+
+      var diff = LoadAndDiff(NewContext(), session);
+
+      Assert.Equal(new[] { EaDbReaderTests.InnerGuid, AddedGuid }.Order(), diff.DiffEntries.Select(e => e.Guid).Order());
+   }
+
+   [Fact]
+   public void ViewOpensOneModelAgainstTheEmptyModel()
+   {
+      // As Program does for --view: the file is theirs, mine the repository's empty model.
+      var context = NewContext();
+      var session = new AlraNexSession();
+      session.UpdateFromArguments("", "", CreateModel());
+      session.Mode = StartupMode.StartDiffWithOptionalConfig;
+      session.Mine.ConnectionString = ModelSourceConfig.ObjectId.GetConnectionStringWithSchema(context.GlobalRepository.EmptyModel.ToString());
+
+      var diff = LoadAndDiff(context, session);
+
+      Assert.Equal(new[] { "Inner", "Model", "MyClass", "Noted", "Sub" }, diff.DiffEntries.Select(e => ((IMyNamedElement)e.Items[Branch.Theirs].Element).Name).Order());
+      Assert.All(diff.DiffEntries, e => Assert.Equal(DiffState.Removed, e.Items[Branch.Mine].DiffState));
+   }
+
+   [Fact]
+   public void MergeDecisionOverrideKeptInTheSessionFileDecidesThePreMerge()
+   {
+      var (@base, theirs, mine) = CreateModels();
+      var context = NewContext();
+      var sessionFileManager = new SessionFileManager(context);
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, mine, theirs);
+      // Theirs renamed the class, mine kept it: the override takes mine's version.
+      session.MergeDecisionOverrides = [new(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine)];
+      var file = Path.Combine(Path.GetDirectoryName(@base)!, "session.ltses");
+      sessionFileManager.SaveSession(session, SessionSaveType.OnlySessionFile, file);
+
+      var loaded = sessionFileManager.LoadSessionFromFile(file, true);
+      var diff = LoadAndDiff(context, loaded);
+      var preMerge = context.DiffAndMergeService.PreMerge(diff, new Progress<DiffAndMergeProgress>());
+
+      Assert.Equal(new KeyValuePair<Identifier, Branch>(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine), Assert.Single(loaded.MergeDecisionOverrides));
+      Assert.Equal(Branch.Mine, preMerge.MergeGraph.VertexDictionary[EaDbReaderTests.ClassGuid].MergedBranch);
+   }
+
+   [Fact]
+   public void MissingModelFileIsReportedAndNotCreated()
+   {
+      var (@base, theirs, _) = CreateModels();
+      var missing = Path.Combine(Path.GetDirectoryName(@base)!, "missing.qeax");
+      var session = new AlraNexSession();
+      session.UpdateFromArguments(@base, missing, theirs);
+
+      var error = Assert.ThrowsAny<Exception>(() => LoadAndDiff(NewContext(), session));
+
+      Assert.Contains("FileDoesNotExist", error.ToString());
+      Assert.False(File.Exists(missing));
+   }
+
+   [Fact]
+   public void ClassesAndConnectorsReadWithTheirEaType()
+   {
+      const string associationGuid = "{77777777-7777-7777-7777-777777777777}", dependencyGuid = "{88888888-8888-8888-8888-888888888888}";
+      var path = CreateModel(sql: $"""
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Association', 1, 4, '{associationGuid}');
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (2, 'Dependency', 4, 1, '{dependencyGuid}');
+         """);
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+      reader.GetOwned(Assert.Single(reader.GetRootIdentifiers())).ToList();
+
+      string EaType(string guid) => reader.GetObject(Identifier.Create(guid)).MetaInfo.GetInfoTag(MetaInfoTags.EaType);
+      Assert.Equal("Class", EaType(EaDbReaderTests.ClassGuid));
+      Assert.Equal("Association", EaType(associationGuid));
+      Assert.Equal("Dependency", EaType(dependencyGuid));
+   }
+
+   [Fact]
+   public void MagicDrawElementsHaveTheirNamesThroughTheFacade()
+   {
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "vehicles.mdxml");
+      File.WriteAllText(file, """
+         <uml:package xmlns:uml="http://www.omg.org/spec/UML/20131001" xmlns:sp="http://www.omg.org/spec/UML/20131001/StandardProfile">
+           <sp:packagedElement uml:id="P1" uml:name="Package" name="Vehicles" sp:packagedElement="" sp:OWNEDMEMBER="">
+             <sp:packagedElement uml:id="C1" uml:name="Class" name="Car"/></sp:packagedElement></uml:package>
+         """);
+      var resolver = new AllowedModelSourceResolver();
+      resolver.Init(ModelSources.Mdxml, ModelSources.None);
+
+      var source = new ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(file);
+      var facade = source.GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+
+      var package = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(facade.GetRootModelObjects()));
+      Assert.Equal("Vehicles", package.Name);
+      Assert.Equal("Car", Assert.Single(package.OwnedElements.OfType<IMyClass>()).Name);
+   }
+}
