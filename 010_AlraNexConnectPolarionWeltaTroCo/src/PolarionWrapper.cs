@@ -5,8 +5,10 @@ using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Reader;
+using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Polarion.Components;
+using AlraNex.Connect.Polarion.WeltaTro.Adapter;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapter.ReadEaProfile;
@@ -77,4 +79,7 @@ public abstract class PolarionWrapper(
         new ToUmlConverter(serverReader, _mappingString, _isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, false, _cancellationToken);
 
     protected override IModelReader CreateFromUmlConverter(IModelReader umlReader) => TransferToWeltaTroFormat(umlReader);
+
+    protected override ApiWriter<string> CreateWriter(bool diagramsOnly) =>
+        new Writer(_apiConnector, ConvertToApiFormat, _readerData!, diagramsOnly, cancellationToken: _cancellationToken);
 }

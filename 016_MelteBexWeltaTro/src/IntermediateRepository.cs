@@ -612,6 +612,7 @@ namespace MelteBex.WeltaTro
 			readTask.ContinueWith(_ => processingPipeline.Complete());
 
 			var id = InternalRead(this.objectStore, processingPipeline, modelReader.Metadata ?? ModelMetadata.Empty, options, approxIntermediateSize, out var approxModelSize);
+			reader.Completion.GetAwaiter().GetResult();
 
 			var errors = modelReader.GetModelErrors();
 			// TryAdd keeps the first value for a key, so when both calls use the same id, the

@@ -1,5 +1,6 @@
 using System.Threading;
 using AlraNex.Connect.Common.ApiConnector;
+using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter;
@@ -73,6 +74,9 @@ public class JamaWrapper : ExternalWrapper<int>
         new ToUmlConverter(serverReader, _mappingString, _isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, cancellationToken: _cancellationToken);
 
     protected override IModelReader CreateFromUmlConverter(IModelReader umlReader) => GetModelReaderConvertFromUml(umlReader);
+
+    protected override ApiWriter<int> CreateWriter(bool diagramsOnly) =>
+        new Writer(_jamaApiConnector, GetModelReaderConvertFromUml, _readerData!, diagramsOnly, cancellationToken: _cancellationToken);
 
     private IModelReader GetModelReaderConvertFromUml(IModelReader modelReader)
     {

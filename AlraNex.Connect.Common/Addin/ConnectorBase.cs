@@ -107,7 +107,7 @@ namespace AlraNex.Connect.Common.Addin
 
         /// <summary>
         /// The browser address of the server item of an element: its id from the element's id tag
-        /// (else looked up on the server by the element's guid) in the project of the package.
+        /// (else looked up by the element's guid in the package's project) in the project of the package.
         /// </summary>
         protected async Task<string?> GetBrowserUrlFromElementBaseAsync(IDirectServerConnection<TId> directConnection, Package configuredPackage, IEABaseObj? selectedElement,
             string projectTagName, Func<TId, bool> isValidExternalId)
@@ -120,8 +120,13 @@ namespace AlraNex.Connect.Common.Addin
             TId externalId;
             if (!string.IsNullOrEmpty(tagValue))
                 externalId = (TId)Convert.ChangeType(tagValue, typeof(TId), CultureInfo.InvariantCulture);
-            else if (directConnection is IItemLookupService<TId> lookup)
+            else if (projectId != null)
+            {
+                using IDirectServerConnection<TId> projectConnection = GetDirectServerConnection(projectId);
+                if (projectConnection is not IItemLookupService<TId> lookup)
+                    return null;
                 externalId = await lookup.FindExternalIdByGuidAsync(identifiable.Guid).ConfigureAwait(false);
+            }
             else
                 return null;
             return projectId != null && externalId != null && isValidExternalId(externalId) ? directConnection.GetExternalItemUrl(projectId, externalId) : null;
@@ -160,8 +165,9 @@ namespace AlraNex.Connect.Common.Addin
 
         /// <summary>
         /// A sync run: configuration (the dialog first when the package needs it), settings and
-        /// connection, diagram images (export), both models read, the connector's checks, and the
-        /// comparison of the package's synchronized elements with the server's items.
+        /// connection, diagram images (export), both models read, the connector's checks, the export
+        /// of the package to the server, and the comparison of the package's synchronized elements
+        /// with the server's items.
         /// </summary>
         public async Task<bool> SynchronizeAsync(Package selectedPackage, Element selectedPackageElement, bool isImport, bool diagramsOnly = false)
         {
@@ -195,6 +201,11 @@ namespace AlraNex.Connect.Common.Addin
                 IExternalWrapper<TId> serverWrapper = CreateServerWrapper(new LoadServerOptions(setting, configuration, !isImport), progressBar, cancellationToken);
                 await serverWrapper.LoadModelAsync(!isImport, null);
                 await PerformSpecificConnectorTasksAsync(isImport ? SpecificConnectorTaskAction.Import : SpecificConnectorTaskAction.Export, null, eaWrapper, progressBar);
+                if (!isImport)
+                {
+                    progressBar.Update("Writing to the server.");
+                    await serverWrapper.ExportAsync(eaWrapper.Model.View, eaWrapper.TrackerPackageId, diagramsOnly);
+                }
                 ReportComparison(eaWrapper, serverWrapper, externalId);
                 return true;
             }

@@ -71,7 +71,7 @@ namespace AlraNex.Connect.Common.ApiConnector
         public IApiSetting Settings => _settings;
         public IOpenApiAuthenticationProvider AuthenticationProvider => _authenticationProvider;
         public EALinkGenerator EALinkGenerator { get; } = new();
-        public IItem<TId> RootItem => _rootItem ?? throw new ApiConnectorException($"Root item of '{RootId}' is not loaded.");
+        public IItem<TId> RootItem => _rootItem!;
         public IEnumerable<IItem<TId>> AllItems => _itemsById.Values;
         public IReadOnlyCollection<ISyncItemResult> SyncResults => _syncResults.ToArray();
         public IEnumerable<TId> ItemsWhichNeedEalinkUpdate => _itemsWhichNeedEalinkUpdate.Keys;

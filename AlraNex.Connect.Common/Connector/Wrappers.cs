@@ -4,6 +4,7 @@
 using System.Collections.Concurrent;
 using System.Globalization;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
+using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Common.Mapping.Converter;
 using AlraNex.Connect.Common.Settings;
@@ -15,6 +16,7 @@ using MelteBex.WeltaTro.Adapter.ReadEaProfile;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa;
+using MelteBex.WeltaTro.Converters;
 using MelteBex.WeltaTro.Extensions;
 
 namespace AlraNex.Connect.Common.Connector.Contract
@@ -82,7 +84,20 @@ namespace AlraNex.Connect.Common.Connector.Contract
         Task LoadModelAsync(bool isExportMapping, IIntermediateRepository? repository);
         T GetLocationId(IMyPackage contextPackage);
         IModelReader ConvertToApiFormat(IModelReader umlModel);
+        Task<ISet<Identifier>> ExportAsync(IModelReader eaModel, Identifier packageId, bool diagramsOnly);
         void ClearModel();
+    }
+
+    /// <summary>A package of a model and what it owns, the package as the only root.</summary>
+    public sealed class PackageReader(IModelReader model, Identifier packageId) : ConverterBase(model)
+    {
+        public override IEnumerable<Identifier> GetRootIdentifiers(ReadOptions options) => new[] { packageId };
+
+        public override IEnumerable<Identifier> GetRootIdentifiers() => new[] { packageId };
+
+        public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject intermediateObject) =>
+            SourceRepository.GetElements(intermediateObject.Identifier)
+                .Where(e => !(e is IntermediateReference r && r.Source == packageId && r.GroupName == Consts.IN_OUT_REF_NAME));
     }
 
     /// <summary>
@@ -133,6 +148,19 @@ namespace AlraNex.Connect.Common.Connector.Contract
         protected abstract string? GetLocationTagValue(IMyPackage contextPackage);
 
         protected abstract void GeneratePureChangeView();
+
+        protected abstract ApiWriter<T> CreateWriter(bool diagramsOnly);
+
+        /// <summary>
+        /// Writes the EA package to the server: what differs from the server's model read last
+        /// (in the server's format when SaveToApiConverter made it).
+        /// </summary>
+        public Task<ISet<Identifier>> ExportAsync(IModelReader eaModel, Identifier packageId, bool diagramsOnly)
+        {
+            ObjectId server = ApiRevision ?? _model.Revision;
+            ObjectId package = Repository.Read(new PackageReader(eaModel, packageId));
+            return CreateWriter(diagramsOnly).SaveAsync(Repository, server, package, new SaveOptions { CancellationToken = _cancellationToken });
+        }
 
         public IModelReader ConvertToApiFormat(IModelReader umlModel) => CreateFromUmlConverter(umlModel);
 

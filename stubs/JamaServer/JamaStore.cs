@@ -36,9 +36,10 @@ public class JamaStore
     internal readonly Dictionary<string, (int User, DateTime Expires)> Tokens = new();
     private int _nextId = 1;
 
-    /// <summary>The system item types FLD (Folder), SET (Set), TXT (Text), ATT (Attachment) and the default relationship type.</summary>
+    /// <summary>The system item types CORE (the fields all types share), FLD (Folder), SET (Set), TXT (Text), ATT (Attachment) and the default relationship type.</summary>
     public JamaStore()
     {
+        AddItemType("CORE", "Core");
         FolderType = AddItemType("FLD", "Folder");
         SetType = AddItemType("SET", "Set");
         AddItemType("TXT", "Text");

@@ -99,6 +99,14 @@ public class PolarionStore
         }
     }
 
+    /// <summary>A copy of the work items of a project: key, attributes and links as (role, target key).</summary>
+    public List<(string Key, JsonObject Attributes, List<(string Role, string Target)> Links)> WorkItems(string projectId)
+    {
+        lock (Lock)
+            return Projects[projectId].WorkItems.Values
+                .Select(w => (w.Key, (JsonObject)w.Attributes.DeepClone(), w.Links.Select(l => (l.Role, l.TargetKey)).ToList())).ToList();
+    }
+
     internal static JsonObject Option(string id, string name, string? oppositeName = null, bool isDefault = false)
     {
         var option = new JsonObject { ["id"] = id, ["name"] = name, ["default"] = isDefault };

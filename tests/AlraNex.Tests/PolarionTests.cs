@@ -1,8 +1,10 @@
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Authentication;
+using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Credentials;
@@ -16,31 +18,91 @@ namespace AlraNex.Tests;
 
 public class PolarionTests
 {
-   [Fact]
-   public async Task PolarionProjectLoadsAsAUmlModelByTheMapping()
+   internal const string PackageGuid = "{AAAAAAAA-0000-0000-0000-000000000001}";
+   internal const string BrakeGuid = "{AAAAAAAA-0000-0000-0000-000000000002}";
+   internal const string WheelGuid = "{AAAAAAAA-0000-0000-0000-000000000003}";
+   internal const string ConnectorGuid = "{AAAAAAAA-0000-0000-0000-000000000004}";
+
+   private const string Mapping = """
+      <Mapping>
+        <Rule umlType="Class" externalType="requirement">
+          <Property uml="Name" external="title"/>
+        </Rule>
+        <LinkRule umlType="Dependency">
+          <External name="linkField" value="relates_to"/>
+        </LinkRule>
+      </Mapping>
+      """;
+
+   /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Brake depending on Wheel.</summary>
+   internal static string CreateEaPackage()
+   {
+      var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.qeax");
+      File.Copy(Path.Combine(System.AppContext.BaseDirectory, "EABase.qea"), path);
+      Sql(path, $"""
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, '{EaDbReaderTests.RootGuid}');
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Reqs', 1, '{PackageGuid}');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Package', 'Reqs', 1, '{PackageGuid}', '2');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (2, 'Class', 'Brake', 2, '{BrakeGuid}');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, '{WheelGuid}');
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 2, 3, '{ConnectorGuid}');
+         """);
+      return path;
+   }
+
+   internal static void Sql(string path, string sql)
+   {
+      using var connection = new SQLiteConnection($"Data Source={path}");
+      connection.Open();
+      using var command = connection.CreateCommand();
+      command.CommandText = sql;
+      command.ExecuteNonQuery();
+   }
+
+   private static PolarionStore CreateStore()
    {
       var store = new PolarionStore();
       store.AddProject("P1", "Project One");
       store.AddUser("jdoe", "John Doe");
       store.AddCustomField("P1", "~", "ea_guid", "EA Guid");
+      return store;
+   }
+
+   private static PolarionRestApiAuthenticationProvider Auth(string url, string token) =>
+      new(new ServerAuthentication { ServerUrl = url + "/polarion", AuthenticationType = AuthenticationType.AccessToken, AccessToken = token });
+
+   [Fact]
+   public async Task TestConnectionReportsConnectedOnlyWithTheRightToken()
+   {
+      var (app, url) = await PolarionStandIn.StartAsync(CreateStore(), "tok");
+      try
+      {
+         // As the server configuration view model (031) checks a login: project "1", no package.
+         var setting = new PolarionRestApiSetting { ExternalId = "1", EaConnectionString = "dummy.qeax" };
+         Assert.True((await new PolarionRestApiConnector(setting, Auth(url, "tok")).ValidateCredentialsAsync(default)).Success);
+         Assert.False((await new PolarionRestApiConnector(setting, Auth(url, "wrong")).ValidateCredentialsAsync(default)).Success);
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task PolarionProjectLoadsAsAUmlModelByTheMapping()
+   {
+      var store = CreateStore();
       store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 1" });
       store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 2", ["ea_guid"] = "{11111111-2222-3333-4444-555555555555}" });
       var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
       try
       {
          var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1" };
-         var auth = new PolarionRestApiAuthenticationProvider(new ServerAuthentication { ServerUrl = url + "/polarion", AuthenticationType = AuthenticationType.AccessToken, AccessToken = "tok" });
-         var connector = new PolarionRestApiConnector(setting, auth);
-         Assert.True((await connector.ValidateCredentialsAsync()).Success);
+         var connector = new PolarionRestApiConnector(setting, Auth(url, "tok"));
+         Assert.Empty(await new PolarionMappingValidator(connector).ValidateAsync(new Map(Mapping)));
+         Assert.Contains("requirement", (await connector.GetItemTypesAsync(default)).Keys);
 
-         const string mapping = """
-            <Mapping>
-              <Rule umlType="Class" stereotype="requirement" externalType="requirement">
-                <Property uml="Name" external="title"/>
-              </Rule>
-            </Mapping>
-            """;
-         var wrapper = new PolarionRestWrapper(connector, setting, mapping, "{AAAAAAAA-0000-0000-0000-000000000001}");
+         var wrapper = new PolarionRestWrapper(connector, setting, Mapping, PackageGuid);
          await wrapper.LoadModelAsync(false, null);
          var facade = WeltaTroFacadeFactory.CreateFacade(wrapper.Model.View, false);
 
@@ -49,6 +111,64 @@ public class PolarionTests
          var requirements = project.OwnedElements.OfType<IMyClass>().ToList();
          Assert.Equal(new[] { "Req 1", "Req 2" }, requirements.Select(r => r.Name).Order());
          Assert.Contains(requirements, r => r.Identifier.Id == "{11111111-2222-3333-4444-555555555555}");
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task ExportWritesTheEaPackageToPolarion()
+   {
+      var store = CreateStore();
+      var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
+      try
+      {
+         string model = CreateEaPackage();
+         async Task ExportAsync()
+         {
+            // What the add-in's export creates: the setting, the EA wrapper and the server wrapper.
+            var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1", EaConnectionString = model };
+            var ea = new EnterpriseArchitectWrapper(model, PackageGuid, setting);
+            await ea.LoadModelAsync();
+            var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, Mapping, PackageGuid);
+            await wrapper.LoadModelAsync(true, null);
+            await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
+         }
+
+         await ExportAsync();
+         var items = store.WorkItems("P1");
+         Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
+         var brake = items.Single(i => i.Attributes["ea_guid"]?.ToString() == BrakeGuid);
+         var wheel = items.Single(i => i.Attributes["ea_guid"]?.ToString() == WheelGuid);
+         Assert.Contains(("relates_to", wheel.Key), brake.Links);
+
+         Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
+         await ExportAsync();
+         items = store.WorkItems("P1");
+         Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
+         Assert.Contains(("relates_to", wheel.Key), items.Single(i => i.Key == brake.Key).Links);
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task AnElementIsFoundByItsGuidInItsProject()
+   {
+      var store = CreateStore();
+      store.AddProject("P2", "Project Two");
+      store.AddCustomField("P2", "~", "ea_guid", "EA Guid");
+      string id = store.AddWorkItem("P2", new JsonObject { ["type"] = "requirement", ["title"] = "Req", ["ea_guid"] = BrakeGuid });
+      var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
+      try
+      {
+         // Open item looks the element up in the project of its package.
+         var setting = new PolarionRestApiSetting { ExternalId = "P2", EaConnectionString = "NoRelatedEaModel" };
+         Assert.Equal($"P2/{id}", await new PolarionRestApiConnector(setting, Auth(url, "tok")).FindItemExternalIdByGuidAsync(BrakeGuid, default));
       }
       finally
       {

@@ -41,9 +41,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                     // complete when it is published.
                     await SetDateAndUserAsync(projectItem, project.Data.CreatedBy, project.Data.CreatedDate,
                         project.Data.ModifiedBy, project.Data.ModifiedDate, ct).ConfigureAwait(false);
-#if OTHER_VERSION
                     SetRootItem(projectItem);
-#endif
                 }
             }
             catch (Exception ex) when (ex is not OperationCanceledException)

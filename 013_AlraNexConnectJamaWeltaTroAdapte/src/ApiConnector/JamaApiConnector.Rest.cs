@@ -103,7 +103,15 @@ public partial class JamaApiConnector
 
     public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default)
     {
-        ApiResult<UserData> user = await _jamaRestClient.GetCurrentUserAsync(token).ConfigureAwait(false);
+        ApiResult<UserData> user;
+        try
+        {
+            user = await _jamaRestClient.GetCurrentUserAsync(token).ConfigureAwait(false);
+        }
+        catch (Components.OpenApi.Client.ApiException ex)
+        {
+            return new ValidationResult(false, ex.Message);
+        }
         return new ValidationResult(user?.Data != null, user?.Data == null ? "Cannot read the current user." : null);
     }
 

@@ -115,16 +115,6 @@ public partial class PolarionRestApiConnector
     protected override Task<string?> GetLocationDocumentTitle(string projectId, CancellationToken cancellationToken) =>
         GetDiagramDataAsync(projectId, cancellationToken)!;
 
-    /// <summary>Checks that the server answers and the user may read the root project.</summary>
-    public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default)
-    {
-        OperationResultItem<Metadata> metadata = await _polarionRestClient.GetServerMetadataAsync(token).ConfigureAwait(false);
-        if (!metadata.IsSuccess)
-            return new ValidationResult(false, metadata.ErrorMessage);
-        OperationResultItem<ProjectItem> project = await _polarionRestClient.GetProjectByIdAsync(RootId, token).ConfigureAwait(false);
-        return new ValidationResult(project.IsSuccess, project.IsSuccess ? null : $"Project '{RootId}': {project.ErrorMessage}");
-    }
-
     /// <summary>The key of the one work item of the project carrying the EA guid (null if none).</summary>
     public override async Task<string> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {

@@ -220,28 +220,18 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
     /// <summary>
     /// Validate whether the user credentials exist and the user has the right access.
     /// </summary>
     public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token)
     {
-        // Call a stable REST endpoint to validate credentials; on failure this throws AccessManagerException
-        HashSet<string>? projects = await _polarionRestClient.GetProjectsAsync(token);
-
-        // If we are on a DOCUMENT project, the root is a document (space/name), not a project.
-        // Leave _validProjectLocation as Unknown to allow legacy checks to apply.
-        if (_polarionProjectLocationOpt != PolarionOption.SubterraDocument)
-        {
-            // The project query may return null; treating it as an empty set marks the root as not
-            // being a project instead of throwing.
-            projects ??= new HashSet<string>();
-            _validProjectLocation = projects.Contains(RootId) ? ProjectLocation.IsProject : ProjectLocation.IsNoProject;
-        }
+        // Call a stable REST endpoint to validate credentials; a refused sign-in reports not connected
+        var projects = await _polarionRestClient.GetProjectsAsync(token);
+        if (!projects.IsSuccess)
+            return new ValidationResult(false, projects.ErrorMessage);
 
         return new ValidationResult(true);
     }
-#endif
 
 #if OTHER_VERSION
     protected override async Task ReadItemsByProjectIdAsync(string projectId, string rootEaGuid, CancellationToken cancellationToken)

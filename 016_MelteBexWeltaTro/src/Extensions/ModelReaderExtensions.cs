@@ -270,19 +270,27 @@ public static class ModelReaderExtensions
         // can link it before the walk finishes.
         var cachedThread = new Thread(() =>
         {
-            foreach (var entry in modelReader.CachedIdentifierQueue(roots))
+            try
             {
-                // Post fails when the block declines the item; SendAsync then waits until it is
-                // accepted, so no identifier is dropped.
-                if (!block.Post(entry))
+                foreach (var entry in modelReader.CachedIdentifierQueue(roots))
                 {
-                    block.SendAsync(entry).Wait();
+                    // Post fails when the block declines the item; SendAsync then waits until it is
+                    // accepted, so no identifier is dropped.
+                    if (!block.Post(entry))
+                    {
+                        block.SendAsync(entry).Wait();
+                    }
                 }
-            }
 
-            // Completing after the last post lets linked consumers finish once every element has
-            // been sent.
-            block.Complete();
+                // Completing after the last post lets linked consumers finish once every element has
+                // been sent.
+                block.Complete();
+            }
+            catch (Exception ex)
+            {
+                // A reader error faults the block, so the read that consumes it reports the error.
+                ((IDataflowBlock)block).Fault(ex);
+            }
         });
 
         cachedThread.Name = "Cached Elements Thread";

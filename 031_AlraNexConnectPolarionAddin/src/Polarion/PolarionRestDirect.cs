@@ -82,10 +82,10 @@ namespace AlraNex.Connect.Polarion.Addin.Polarion
         public override string GetExternalItemUrl(string projectId, string externalId)
         {
             ReadOnlySpan<char> id = externalId.AsSpan();
-            // A "subterra:" URI keeps only the text after its last '}' as the work-item id; any
-            // other id is used whole. If no '}' is present, LastIndexOf gives -1, so the slice
-            // starts at 0 and the whole URI is kept.
-            ReadOnlySpan<char> workItemId = id.StartsWith("subterra:".AsSpan()) ? id[(id.LastIndexOf("}".AsSpan()) + 1)..] : id;
+            // A "subterra:" URI keeps only the text after its last '}' as the work-item id; a key
+            // "project/id" keeps the text after its last '/'. If no '}' is present, LastIndexOf
+            // gives -1, so the slice starts at 0 and the whole URI is kept.
+            ReadOnlySpan<char> workItemId = id.StartsWith("subterra:".AsSpan()) ? id[(id.LastIndexOf("}".AsSpan()) + 1)..] : id[(id.LastIndexOf('/') + 1)..];
 
             return _settingsService.Settings.ALMItemUrlTemplate
              .Replace("##SERVER##", _apiConnector.AuthenticationProvider.WebUrl)

@@ -7,7 +7,8 @@ using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 namespace AlraNex.Connect.Jama.Components.OpenApi.Authentication;
 
 /// <summary>
-/// Sign-in to a Jama server: ApiUrl is {server}/rest/v1, WebUrl the server itself. With OAuth the
+/// Sign-in to a Jama server: ApiUrl is {server}/rest/v1, WebUrl the server itself (with a closing
+/// slash, as page paths are appended to it). With OAuth the
 /// generated Api classes get a client_credentials access token (renewed when it runs out), with
 /// Basic the user name and password.
 /// </summary>
@@ -24,7 +25,7 @@ public class JamaAuthenticationProvider : AuthenticationProvider, IJamaAuthentic
     {
         base.SetConfiguration(configuration);
         ApiUrl = configuration.ServerUrl.EnsureUrlEndsWith(JamaRestApiClient.REST_ROUTE_API_SEGMENTS);
-        WebUrl = configuration.ServerUrl.EnsureUrlNotEndsWith(JamaRestApiClient.REST_ROUTE_API_SEGMENTS);
+        WebUrl = configuration.ServerUrl.EnsureUrlNotEndsWith(JamaRestApiClient.REST_ROUTE_API_SEGMENTS) + "/";
     }
 
     public static IEnumerable<AuthenticationType> GetSupportedTypes()
