@@ -95,9 +95,14 @@ namespace AlraNex.Connect.Common.Connector.Contract
 
         public override IEnumerable<Identifier> GetRootIdentifiers() => new[] { packageId };
 
-        public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject intermediateObject) =>
-            SourceRepository.GetElements(intermediateObject.Identifier)
-                .Where(e => !(e is IntermediateReference r && r.Source == packageId && r.GroupName == Consts.IN_OUT_REF_NAME));
+        /// <summary>The object and its references, the owner as the "owner" reference a repository reads (none for the package).</summary>
+        public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject intermediateObject)
+        {
+            Identifier id = intermediateObject.Identifier;
+            Identifier owner = SourceRepository.GetOwner(id);
+            IEnumerable<IIntermediateElement> elements = SourceRepository.GetElements(id).Where(e => !(e is IntermediateReference r && r.Source == id && r.Target == owner));
+            return id == packageId || owner == null ? elements : elements.Prepend(new IntermediateReference(id, owner, Consts.IN_OUT_REF_NAME));
+        }
     }
 
     /// <summary>

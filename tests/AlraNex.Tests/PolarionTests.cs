@@ -21,20 +21,16 @@ public class PolarionTests
    internal const string PackageGuid = "{AAAAAAAA-0000-0000-0000-000000000001}";
    internal const string BrakeGuid = "{AAAAAAAA-0000-0000-0000-000000000002}";
    internal const string WheelGuid = "{AAAAAAAA-0000-0000-0000-000000000003}";
-   internal const string ConnectorGuid = "{AAAAAAAA-0000-0000-0000-000000000004}";
 
    private const string Mapping = """
       <Mapping>
         <Rule umlType="Class" externalType="requirement">
           <Property uml="Name" external="title"/>
         </Rule>
-        <LinkRule umlType="Dependency">
-          <External name="linkField" value="relates_to"/>
-        </LinkRule>
       </Mapping>
       """;
 
-   /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Brake depending on Wheel.</summary>
+   /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Wheel nested in Brake.</summary>
    internal static string CreateEaPackage()
    {
       var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.qeax");
@@ -44,8 +40,7 @@ public class PolarionTests
          INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Reqs', 1, '{PackageGuid}');
          INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Package', 'Reqs', 1, '{PackageGuid}', '2');
          INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (2, 'Class', 'Brake', 2, '{BrakeGuid}');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, '{WheelGuid}');
-         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 2, 3, '{ConnectorGuid}');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ParentID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, 2, '{WheelGuid}');
          """);
       return path;
    }
@@ -65,6 +60,7 @@ public class PolarionTests
       store.AddProject("P1", "Project One");
       store.AddUser("jdoe", "John Doe");
       store.AddCustomField("P1", "~", "ea_guid", "EA Guid");
+      store.AddCustomField("P1", "~", "my_uml_type", "UML Type");
       return store;
    }
 
@@ -142,13 +138,13 @@ public class PolarionTests
          Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          var brake = items.Single(i => i.Attributes["ea_guid"]?.ToString() == BrakeGuid);
          var wheel = items.Single(i => i.Attributes["ea_guid"]?.ToString() == WheelGuid);
-         Assert.Contains(("relates_to", wheel.Key), brake.Links);
+         Assert.Contains(("parent", brake.Key), wheel.Links);
 
          Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();
          items = store.WorkItems("P1");
          Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
-         Assert.Contains(("relates_to", wheel.Key), items.Single(i => i.Key == brake.Key).Links);
+         Assert.Contains(("parent", brake.Key), items.Single(i => i.Key == wheel.Key).Links);
       }
       finally
       {

@@ -139,6 +139,9 @@ public partial class PolarionRestApiConnector
     /// <summary>Queues the changed fields of an existing work item into the batch patch.</summary>
     protected override Task ExecuteUpdateTaskAsync(string externalId, IPropertyWriteTask updateTask, IReaderData<string> readerData, CancellationToken token)
     {
+        // The root is the project (or document), no work item.
+        if (externalId == RootItem.Key)
+            return Task.CompletedTask;
         string itemTypeId = updateTask.MetaInfo.GetInfoTag("PolarionType");
         if (!_itemTypesById.TryGetValue(itemTypeId ?? string.Empty, out IItemType<string>? itemType))
         {
