@@ -1,18 +1,127 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Authentication;
 using AlraNex.Connect.Common.Authentication.Contracts;
+using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.Authentication;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
+using AlraNex.Connect.Jama.WeltaTro.Connector;
 using JamaServer;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facade;
 using Xunit;
 
 namespace AlraNex.Tests;
 
 public class JamaTests
 {
+   private const string Mapping = """
+      <Mapping>
+        <Rule umlType="Class" externalType="REQ">
+          <Property uml="Name" external="name"/>
+        </Rule>
+      </Mapping>
+      """;
+
+   /// <summary>OAuth 2 client credentials, the add-in's default sign-in (else Basic with user and password).</summary>
+   private static JamaAuthenticationProvider Auth(string url, string user = "alice", string password = "pw", string secret = "secret", bool basic = false) => new(new ServerAuthentication
+   {
+      ServerUrl = url,
+      AuthenticationType = basic ? AuthenticationType.HttpBasic : AuthenticationType.OAuth2,
+      ApiCredential = new ApiCredentials { ClientId = "cid", ClientSecret = secret },
+      UserCredential = new UserCredentials { Username = user, Password = password }
+   });
+
+   /// <summary>The setting the add-in builds for a package: project and set.</summary>
+   private static JamaApiSetting Setting(int project, int set, string eaModel = "NoRelatedEaModel") =>
+      new(Directory.CreateTempSubdirectory().FullName, true) { ExternalId = project.ToString(), SetId = set, EaConnectionString = eaModel };
+
+   [Fact]
+   public async Task TestConnectionReportsConnectedOnlyWithTheRightCredentials()
+   {
+      var store = new JamaStore();
+      int project = store.AddProject("PRJ", "Demo");
+      var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
+      try
+      {
+         Assert.True((await new JamaApiConnector(Setting(project, -1), Auth(url)).ValidateCredentialsAsync()).Success);
+         Assert.False((await new JamaApiConnector(Setting(project, -1), Auth(url, secret: "wrong")).ValidateCredentialsAsync()).Success);
+         Assert.True((await new JamaApiConnector(Setting(project, -1), Auth(url, basic: true)).ValidateCredentialsAsync()).Success);
+         Assert.False((await new JamaApiConnector(Setting(project, -1), Auth(url, password: "wrong", basic: true)).ValidateCredentialsAsync()).Success);
+         Assert.False((await new JamaApiConnector(Setting(project, -1), Auth(url, user: "", basic: true)).ValidateCredentialsAsync()).Success);
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task JamaSetLoadsAsAUmlModelByTheMapping()
+   {
+      var store = new JamaStore();
+      int project = store.AddProject("PRJ", "Demo");
+      int requirement = store.AddItemType("REQ", "Requirement", "ea_guid");
+      int set = store.AddItem(project, store.SetType, null, new JsonObject { ["name"] = "Requirements" }, requirement);
+      store.AddItem(project, requirement, set, new JsonObject { ["name"] = "Brake" });
+      store.AddItem(project, requirement, set, new JsonObject { ["name"] = "Wheel" });
+      var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
+      try
+      {
+         var connector = new JamaApiConnector(Setting(project, set), Auth(url));
+         Assert.Empty(await new JamaMappingValidator(connector).ValidateAsync(new Map(Mapping)));
+         Assert.Contains("REQ", (await connector.GetItemTypesAsync(default)).Keys);
+
+         var wrapper = new JamaWrapper(connector, Mapping, PolarionTests.PackageGuid);
+         await wrapper.LoadModelAsync(false, null);
+         var facade = WeltaTroFacadeFactory.CreateFacade(wrapper.Model.View, false);
+
+         var root = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(facade.GetRootModelObjects()));
+         Assert.Equal(new[] { "Brake", "Wheel" }, root.OwnedElements.OfType<IMyClass>().Select(c => c.Name).Order());
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task ExportWritesTheEaPackageToJama()
+   {
+      var store = new JamaStore();
+      int project = store.AddProject("PRJ", "Demo");
+      int requirement = store.AddItemType("REQ", "Requirement", "ea_guid");
+      int set = store.AddItem(project, store.SetType, null, new JsonObject { ["name"] = "Requirements" }, requirement);
+      var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
+      try
+      {
+         string model = PolarionTests.CreateEaPackage();
+         async Task ExportAsync()
+         {
+            var setting = Setting(project, set, model);
+            var ea = new EnterpriseArchitectWrapper(model, PolarionTests.PackageGuid, setting);
+            await ea.LoadModelAsync();
+            var wrapper = new JamaWrapper(new JamaApiConnector(setting, Auth(url), null!), Mapping, PolarionTests.PackageGuid);
+            await wrapper.LoadModelAsync(true, null);
+            await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
+         }
+
+         await ExportAsync();
+         var items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
+         Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
    [Fact]
    public async Task ItemsAndRelationshipsAreWrittenToJama()
    {
@@ -23,15 +132,7 @@ public class JamaTests
       var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
       try
       {
-         // OAuth 2 client credentials, the add-in's default sign-in.
-         var auth = new JamaAuthenticationProvider(new ServerAuthentication
-         {
-            ServerUrl = url,
-            AuthenticationType = AuthenticationType.OAuth2,
-            ApiCredential = new ApiCredentials { ClientId = "cid", ClientSecret = "secret" },
-            UserCredential = new UserCredentials { Username = "alice", Password = "pw" }
-         });
-         var client = new JamaRestApiClient(auth);
+         var client = new JamaRestApiClient(Auth(url));
 
          int Post(string name) => client.PostItemAsync(new RequestItem(project, requirement,
             location: new RequestLocation(new RequestParent(project: project)), fields: new Dictionary<string, object> { ["name"] = name })).Result.Item;
