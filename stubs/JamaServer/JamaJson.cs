@@ -79,7 +79,7 @@ internal static class JamaJson
 
     /// <summary>
     /// A "contains" term: "field: value" matches the item's id, documentKey, globalId, sequence (the
-    /// item and its subtree) or field of that name; plain text matches part of any field.
+    /// item and its subtree, "1.*" the subtree below 1) or field of that name; plain text matches part of any field.
     /// </summary>
     private static bool Matches(ItemRec item, string term)
     {
@@ -93,7 +93,8 @@ internal static class JamaJson
             "id" => item.Id.ToString() == value,
             "documentkey" => string.Equals(item.DocumentKey, value, StringComparison.OrdinalIgnoreCase),
             "globalid" => string.Equals(item.GlobalId, value, StringComparison.OrdinalIgnoreCase),
-            "sequence" => item.Sequence == value || item.Sequence.StartsWith(value + ".", StringComparison.Ordinal),
+            "sequence" => value.EndsWith('*') ? item.Sequence.StartsWith(value.TrimEnd('*'), StringComparison.Ordinal)
+                : item.Sequence == value || item.Sequence.StartsWith(value + ".", StringComparison.Ordinal),
             _ => FieldValues(item, name).Any(v => string.Equals(v, value, StringComparison.OrdinalIgnoreCase)),
         };
     }
