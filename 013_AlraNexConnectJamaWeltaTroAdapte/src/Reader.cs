@@ -60,7 +60,7 @@ public class Reader : ApiReader<int>, IModelReader
                 _jamaSettings.ObsoleteItemsId = FindObsoleteItemsItem()?.Id ?? -1;
                 // Must run before AddItemAndChildren, which falls back to _rootItem's Id as owner
                 // for parentless items.
-                FindRootItem(_apiConnector.RootId, _rootEaGuid);
+                FindRootItem(_apiConnector.RootItem.Id, _rootEaGuid);
 
                 // load alls items and relationships, check obsolete items folder, search for root key
                 var rootItem = _apiConnector.RootItem.SearchItemInTree((Identifier)_rootEaGuid);

@@ -81,9 +81,6 @@ public class JamaTests
          var wrapper = new JamaWrapper(connector, Mapping, PolarionTests.PackageGuid);
          await wrapper.LoadModelAsync(false, null);
          var facade = WeltaTroFacadeFactory.CreateFacade(wrapper.Model.View, false);
-         System.Console.WriteLine("DBG root " + connector.RootItem?.Name + " " + connector.RootItem?.Id + " children " + connector.RootItem?.Children.Count() + " all " + connector.AllItems.Count() + " set " + set);
-         foreach (var o in MelteBex.WeltaTro.Extensions.ModelReaderExtensions.CachedElements(wrapper.Model.View)) System.Console.WriteLine("DBG el " + o.ToString().Substring(0, System.Math.Min(250, o.ToString().Length)));
-         foreach (var i in connector.AllItems) System.Console.WriteLine("DBG item " + i.Id + " " + i.Name + " parent " + (i as AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models.JamaItem)?.ParentId);
 
          var root = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(facade.GetRootModelObjects()));
          Assert.Equal(new[] { "Brake", "Wheel" }, root.OwnedElements.OfType<IMyClass>().Select(c => c.Name).Order());
@@ -118,6 +115,14 @@ public class JamaTests
          await ExportAsync();
          var items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
          Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
+         var brake = items.Single(i => i.Fields["name"]!.ToString() == "Brake");
+         Assert.Equal(set, brake.Parent);
+         Assert.Equal(brake.Id, items.Single(i => i.Fields["name"]!.ToString() == "Wheel").Parent);
+
+         PolarionTests.Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
+         await ExportAsync();
+         items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
+         Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
       }
       finally
       {

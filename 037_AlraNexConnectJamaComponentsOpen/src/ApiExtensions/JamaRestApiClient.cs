@@ -1253,7 +1253,7 @@ public class JamaRestApiClient : IJamaRestApiClient
 
     /// <summary>
     /// Runs before any instance or static member is used, so the shared serializer always carries
-    /// the date converter; the converter must be added before the options are handed to the
+    /// the date and item field converters; the converters must be added before the options are handed to the
     /// serializer, because System.Text.Json options become read-only once used.
     /// </summary>
     static JamaRestApiClient()
@@ -1262,6 +1262,7 @@ public class JamaRestApiClient : IJamaRestApiClient
         // converter included, backs both the request serializer and the error-content reader used
         // by the item write methods.
         _jsonSerializerOptions.Converters.Add(new DateTimeConverter());
+        _jsonSerializerOptions.Converters.Add(new ObjectConverter());
         _jamaJsonSerializer = new(_jsonSerializerOptions);
     }
 }

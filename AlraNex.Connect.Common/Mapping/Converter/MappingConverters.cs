@@ -10,6 +10,7 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Converters;
 using MelteBex.WeltaTro.Extensions;
@@ -252,7 +253,7 @@ namespace AlraNex.Connect.Common.Mapping.Converter
         }
 
         private bool IsServerFormat(IReadOnlyIntermediateObject element) =>
-            string.IsNullOrEmpty(element.MetaInfo.GetUmlTypeString()) && element.MetaInfo.GetInfoTag(Options.TypeTagName) != null;
+            string.IsNullOrEmpty(element.MetaInfo.GetModelObjectTypeString()) && element.MetaInfo.GetInfoTag(Options.TypeTagName) != null;
 
         public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject element)
         {
