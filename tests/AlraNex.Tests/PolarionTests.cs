@@ -115,6 +115,23 @@ public class PolarionTests
    }
 
    [Fact]
+   public async Task AServerErrorWhileReadingReachesTheCaller()
+   {
+      var (app, url) = await PolarionStandIn.StartAsync(CreateStore(), "tok");
+      try
+      {
+         // The server model is read on the reader's own thread; a refused request ends the load, not the process.
+         var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1" };
+         var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "wrong")), setting, Mapping, PackageGuid);
+         await Assert.ThrowsAnyAsync<System.Exception>(() => wrapper.LoadModelAsync(false, null));
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
    public async Task ExportWritesTheEaPackageToPolarion()
    {
       var store = CreateStore();
