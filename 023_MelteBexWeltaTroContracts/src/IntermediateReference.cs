@@ -231,8 +231,9 @@ public class IntermediateReference : IEquatable<IntermediateReference>, ICompara
         /// </summary>
         private static readonly Dictionary<string, ReferenceConstraints> _defaults = new()
         {
-            // Ownership (the views' parent link): one owner, so setting it moves the element.
-            { "~Owning", ReferenceConstraints.SingleTarget },
+            // Ownership (the views' parent link): the child needs its owner (StaticView deletes owned elements
+            // with their owner, Diff follows it up to the root); one owner, so setting it moves the element.
+            { "~Owning", ReferenceConstraints.IsChildOfSource | ReferenceConstraints.SingleTarget },
             { DefaultProfile.US_AGGREGATION, ReferenceConstraints.ExistentialExistence | ReferenceConstraints.Update | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature },
             { DefaultProfile.US_ALLOC, ReferenceConstraints.SingleReference },
             { DefaultProfile.US_ANCHOR, ReferenceConstraints.ReverseUpdate | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature | ReferenceConstraints.RequiredForUpdate },

@@ -99,10 +99,12 @@ namespace MelteBex.WeltaTro.Contracts
 
         // Names used by the diff and merge engine (027): strong = the source needs the target,
         // cascade = the target needs the source, weak = a source update needs the target;
-        // association members and directed relations are the feature and impact links.
+        // association members and directed relations are the feature and impact links. The engine
+        // tests Cascade | Entangled as "one of", so Entangled (both flags) is named by the flag a
+        // merely strong reference (the owner link) lacks.
         Strong = ExistentialExistence,
         Cascade = ReverseExistentialExistence,
-        Entangled = EntangledExistence,
+        Entangled = ReverseExistentialExistence,
         Weak = Update,
         AssociationMember = IntegralFeature,
         DirectedRelation = Impact,

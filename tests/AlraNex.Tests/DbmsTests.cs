@@ -74,8 +74,8 @@ public class DbmsTests
       var diff = new DiffContext(data, DiffRuleManager.GetInstance(NullLoggerFactory.Instance), new List<KeyValuePair<Identifier, Branch>>());
       DiffManager.GetInstance(NullLoggerFactory.Instance).Diff(diff, new Progress<DiffAndMergeProgress>(_ => { }));
 
-      // Only the class renamed in the MariaDB model (B) is listed; the packages and the other class are alike.
-      var renamed = Assert.Single(diff.DiffEntries);
+      // Only the class renamed in the MariaDB model (B) is changed; its package is listed unchanged, the other package and class are alike.
+      var renamed = Assert.Single(diff.DiffEntries, e => e.Items[Branch.B].DiffState != DiffState.Unmodified);
       Assert.Equal(EaDbReaderTests.ClassGuid, renamed.Guid);
       Assert.Equal(DiffState.Modified, renamed.Items[Branch.B].DiffState);
       Assert.Equal(DiffState.Unmodified, renamed.Items[Branch.A].DiffState);

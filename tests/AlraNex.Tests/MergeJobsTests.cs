@@ -31,7 +31,7 @@ public class MergeJobsTests
    internal const string AddedGuid = "{55555555-5555-5555-5555-555555555555}";
 
    /// <summary>A .qeax made as EaDbReaderTests.CreateModel makes it, with more rows.</summary>
-   private static string CreateModel(string className, string moreSql = "")
+   internal static string CreateModel(string className, string moreSql = "")
    {
       var path = EaDbReaderTests.CreateModel(className);
       if (moreSql.Length > 0)
@@ -46,7 +46,7 @@ public class MergeJobsTests
    }
 
    /// <summary>As the start does after the licence check: the session from -b -m -t, the context, then loading, diff and pre-merge.</summary>
-   private static Context Start(string @base, string mine, string theirs, string output = "")
+   internal static Context Start(string @base, string mine, string theirs, string output = "")
    {
       var session = new AlraNexSession();
       session.UpdateFromArguments(@base, mine, theirs, output);
