@@ -91,7 +91,8 @@ public class EaModelTests
       Assert.Equal("Unmodified Modified", States(diff, NotedGuid));
       Assert.Equal("Unmodified Removed", States(diff, EaDbReaderTests.InnerGuid));
       Assert.Equal("Nonexistence New", States(diff, AddedGuid));
-      Assert.Equal(4, diff.DiffEntries.Count);
+      // The packages above them come along unchanged, for the tree.
+      Assert.Equal(4, diff.DiffEntries.Count(e => States(diff, e.Guid) != "Unmodified Unmodified"));
    }
 
    [Fact]
@@ -105,7 +106,7 @@ public class EaModelTests
 
       var diff = LoadAndDiff(NewContext(), session);
 
-      Assert.Equal(new[] { EaDbReaderTests.InnerGuid, AddedGuid }.Order(), diff.DiffEntries.Select(e => e.Guid).Order());
+      Assert.Equal(new[] { EaDbReaderTests.InnerGuid, AddedGuid }.Order(), diff.DiffEntries.Where(e => States(diff, e.Guid) != "Unmodified Unmodified").Select(e => e.Guid).Order());
    }
 
    [Fact]
