@@ -32,7 +32,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     /// </summary>
     public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     {
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ShouldHandle, GetItemType, AddLinksAsync, _artifactProvider, _executionCore; nothing built calls it
         /// <summary>
         /// Reads work items from Polarion backend (REST-API implementation).
         /// </summary>
@@ -69,7 +69,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ShouldHandle, GetItemType, AddLinksAsync, _artifactProvider, _executionCore; nothing built calls it
         /// <summary>
         /// Reads work items from Polarion backend (REST-API implementation).
         /// </summary>

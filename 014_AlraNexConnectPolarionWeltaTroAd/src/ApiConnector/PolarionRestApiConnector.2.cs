@@ -213,7 +213,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             return isSet;
         }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IPropertyWriteTask.ChangedFields, IFieldWriteTask, FieldMappings, _restPolarionApi, _credentials; built: ExecuteUpdateTaskAsync in PolarionRestApiConnector.Rest.cs
         protected override async Task ExecuteUpdateTaskAsync(string externalId, IPropertyWriteTask updateTask,
             IReaderData<string> readerData, CancellationToken token)
         {
@@ -372,7 +372,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
     #endregion
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IWriteTask.Clazz, _restPolarionApi; built: ExecuteDeleteTaskAsync in PolarionRestApiConnector.Rest.cs
     protected override async Task ExecuteDeleteTaskAsync(IWriteTask deleteTask, IReaderData<string> readerData, CancellationToken token)
     {
         // The indexer throws when the class was never mapped to an external id.
@@ -385,7 +385,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of SetNewParentAsync in PolarionRestApiConnector.12.cs
     protected async Task<bool> SetNewParentAsync(KeyWorkItem childKey, KeyWorkItem parentKey,
         CancellationToken token)
     {
@@ -395,7 +395,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 #endif
 
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IWriteTask.Clazz/ObjectUniqueId/MultiClazzValues/Data, FileWithPattern, _restPolarionApi, _uploadService; built: ExecuteDiagramImageUpdateAsync in PolarionRestApiConnector.Rest.cs
         public override async Task ExecuteDiagramImageUpdateAsync(IWriteTask task, IReaderData<string> readerData, CancellationToken token)
         {
             var externalId = readerData.InternalToExternalIds[task.Clazz.UniqueId];
@@ -424,7 +424,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _restPolarionApi, AttachmentItem.Title; nothing built calls it
         private async Task<AttachmentItem?> GetAttachmentByTitleAsync(KeyWorkItem key, string title, CancellationToken token)
         {
             SortedDictionary<string, AttachmentItem> attachments = await _restPolarionApi.AttachmentsGetAllByWorkItemIdAsync(key, token);
@@ -473,7 +473,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             return externalId;
         }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IWriteTask.TaskType/ObjectUniqueId/MultiClazzValues/AssocId, KeyPath, EnumConverter, CallWriteTask, CreateUpdateDiagramTask, _linkService; built: SyncReferencesAsync in PolarionRestApiConnector.Rest.cs
         public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<string> readerData,
             CancellationToken cancellationToken)
         {
@@ -545,7 +545,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs KeyPath, RoleNames, _linkService; nothing built calls it
         private async Task<bool> CreateRoleLinkAsync(KeyWorkItem sourceKey, KeyWorkItem targetKey, string role, CancellationToken token)
         {
             KeyWorkItem source = sourceKey;
@@ -568,7 +568,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _restPolarionApi (a work item read by id alone); nothing built calls it
         /// <summary>
         /// key: project/system/TL-42
         /// </summary>
@@ -582,15 +582,13 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
         private async Task<WorkItem> GetWorkItemAsync(KeyWorkItem key, CancellationToken token)
         {
-            WorkItem workItem = await _restPolarionApi.GetWorkItemByKeyAsync(key, token);
+            WorkItem workItem = (await _polarionRestClient.GetWorkItemByKeyAsync(key, null, token)).Item;
             return workItem;
         }
-#endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _configuration, _credentials, ItemRequest.AddAttributeCustomValue, _restPolarionApi; built: CreateEALinkAsync in PolarionRestApiConnector.Rest.cs
         protected override async Task<bool> CreateEALinkAsync(string itemKey, string eaGuid, CancellationToken cancellationToken)
         {
             // The indexer throws when the current project has no configuration entry.
@@ -618,14 +616,12 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
         public override Task SyncSortAndHierarchyAsync(CancellationToken token = default)
         {
-            return this.ep.SyncSortOrderAndHierarchyAsync(true, token);
+            return _polarionRestSortAndHierarchyService.SyncSortOrderAndHierarchyAsync(true, token);
         }
-#endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs PolarionModelReader<,,>, ItemIgnoredException<>, IReaderData.IgnoredItems/InitialTasks, RestPolarionItem.EnumOptions, _mapper, _configuration, _credentials; nothing built calls it
         private async Task AddInitialTasksAsync(string projectId, IEnumerable<WorkItem> workItems, IReaderData<string> readerData,
             List<IWriteTask> tasks, bool stopOnIgnored, CancellationToken token)
         {
@@ -658,7 +654,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _restPolarionApi, LinkedWorkItems, RolesItem, DocumentRoles, WorkItem.TryGetValue/GetValue; only the left-out AddInitialTasksAsync calls it
         private async Task<RestPolarionItem> CreateRestPolarionItemAsync(string projectId, WorkItem workItem, CancellationToken token)
         {
             workItem.TryGetValue("key", out string? key);
@@ -682,7 +678,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 Type = fieldTypeName,
             };
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _restPolarionApi, Api, KeyWorkItem.Key; nothing built calls it
         private async Task UpdateDiagramSizeAsync(string imagePath, KeyWorkItem key, string diagramType)
         {
             (int, int) size = GetImageSize(imagePath);
@@ -695,7 +691,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs FieldMappings; built: ReadEnumOptionsAsync in PolarionRestApiConnector.Rest.cs
         protected override Task ReadEnumOptionsAsync(string projectId, IPolarionItem polarionItem,
             CancellationToken cancellationToken)
         {

@@ -46,7 +46,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
       return null;
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _toPolarionRestApi, ArtifactTypePolarionId, StaticStatisticCollector, a non-abstract base ConnectToServerAsync; built: ConnectToServerAsync in PolarionRestApiConnector.Rest.cs
     /// <summary>
     /// Generic method to connect to polarion.
     /// </summary>
@@ -64,7 +64,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _toPolarionRestApi, IPolarionCommonApiSetting.IncludeLinkRoles/ProjectId; built: GetItemTypesAsync in PolarionRestApiConnector.Rest.cs
     public override async Task<IReadOnlyDictionary<string, IItemType<string>>> GetItemTypesAsync(CancellationToken cancellationToken)
     {
       var types = await _toPolarionRestApi.GetWorkItemTypesAsync(cancellationToken);
@@ -86,7 +86,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
       CancellationToken cancellationToken = default)
       => Task.FromResult(Array.Empty<IProjectComponent<string>>());
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _toPolarionRestApi, ArtifactTypePolarionId; built: GetLookupFieldsWithValuesAsync in PolarionRestApiConnector.Rest.cs
     public override async Task<IReadOnlyDictionary<string, HashSet<string>>> GetLookupFieldsWithValuesAsync(
       CancellationToken cancellationToken)
     {
@@ -101,7 +101,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _toPolarionRestApi, WorkItemSource, LinkRoleItemType; nothing built calls it
     private async Task<IItemType<string>?> ReadItemTypeByIdAsync(string id, CancellationToken token)
     {
       // The link-role pseudo type is created locally and is not requested from the server.
@@ -119,7 +119,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _toPolarionRestApi, WorkItemSource, IPolarionCommonApiSetting.ProjectId/DocumentSpaceId/DocumentId/ObsoleteItemsRootItemId; nothing built calls it
     private async Task<RestPolarionProject> GetSourceAndTargetWorkItemForRestAsync(string componentPath, string? projectIdFromFileName = null,
       CancellationToken cancellationToken = default)
     {
@@ -135,7 +135,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IWorkItemSource, WorkItemSource, GetPolarionItemByIdAsync, PolarionItemRelation, ApplicationExceptionBase, _nitoMutex, _parallelProcessingConcurrency, a base LoadReferencedWorkitemsAsync; nothing built calls it
     public override async Task LoadReferencedWorkitemsAsync(IWorkItemSource source, string projectId, string? integrationName = null, CancellationToken cancellationToken = default)
     {
       var logMessageId = $"{nameof(PolarionRestApiConnector)}.{nameof(LoadReferencedWorkitemsAsync)}(source, {projectId}";

@@ -18,7 +18,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 
 public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 {
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IProgressState, a base HandleOverwriteItemsAsync(IProgressState, ...), the members en and ev; nothing built calls it
     /// <summary>
     /// Moves each overwritten work item into the configured target document. Items whose guid, key
     /// or hierarchy entry cannot be resolved are recorded as errors and skipped, so one bad item
@@ -107,7 +107,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs the cache lock eu; nothing built calls it
     /// <summary>
     /// Both dictionaries are replaced together under the lock. Readers therefore never see an item
     /// in one map and missing from the other.
@@ -178,7 +178,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         }
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs a base AttachToProgramItem and the member en; nothing built calls it
     /// <summary>
     /// Returns false only when the item already carries exactly this link. Otherwise it writes the
     /// link and returns true, including when the item is not a RestPolarionItem and nothing is

@@ -97,7 +97,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                                 _polarionSettings.MaxDiagramWidth,
                                 cancellationToken);
                         await ReadEnumOptionsAsync(RootId, polarionItem, cancellationToken);
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): ReadAttachmentsAsync exists nowhere
                         await ReadAttachmentsAsync(polarionItem, cancellationToken);
 #endif
                         return polarionItem;
@@ -131,7 +131,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                                 _polarionSettings.MaxDiagramWidth,
                                 cancellationToken);
                         await ReadEnumOptionsAsync(RootId, polarionItem, cancellationToken);
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): ReadAttachmentsAsync exists nowhere
                         await ReadAttachmentsAsync(polarionItem, cancellationToken);
 #endif
                         return polarionItem;
@@ -141,7 +141,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             }
         }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs a base HandleOverwriteItemsAsync(IReaderData, List<IWriteTask>, ...), OverwriteItemsAsync, IKeyWorkItem, WorkItemLink, DocumentItemType, IWriteTask.Element, IPolarionRestClient.GetWorkItemFromDocumentAsync, IPolarionCommonApiSetting.EnableBranching; nothing built calls it
         protected override async Task HandleOverwriteItemsAsync(
             IReaderData<string> reader,
             List<IWriteTask> writeTasks,

@@ -153,7 +153,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             loadScope?.Dispose();
         }
     }
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IsRequestedType, PostProcessItemAsync and the member en; nothing built calls it
     public new async Task<IItem<string>?> GetItemAsync(string id, CancellationToken cancellationToken)
     {
         RestPolarionItem? item = null;
@@ -189,7 +189,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         return value;
     }
 #endif
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IsRequestedType, PostProcessItemAsync, RestPolarionItem.NeedsResolving and the member en; nothing built calls it
     public new async Task ResolveReferences(string projectId, string creator, CancellationToken cancellationToken)
     {
         var unresolvedItems = AllItems

@@ -179,7 +179,7 @@ public partial class PolarionRestApiConnector
     protected override async Task<bool> CreateEALinkAsync(string itemKey, string eaGuid, CancellationToken cancellationToken)
     {
         KeyWorkItem key = itemKey;
-        WorkItemHyperlinks[] hyperlinks = (await GetWorkItemEntryAsync(key, cancellationToken).ConfigureAwait(false))?.Attributes.Hyperlinks ?? Array.Empty<WorkItemHyperlinks>();
+        WorkItemHyperlinks[] hyperlinks = (await GetWorkItemAsync(key, cancellationToken).ConfigureAwait(false))?.Attributes.Hyperlinks ?? Array.Empty<WorkItemHyperlinks>();
         ItemRequest request = _patchItems.CreatePatch("workitems", key);
         request.AddAttributeValue("ea_guid", eaGuid);
         request.AddAttributeValue("hyperlinks", hyperlinks.Where(h => h.Role != "ref_ext")
@@ -190,11 +190,7 @@ public partial class PolarionRestApiConnector
         return result.IsSuccess;
     }
 
-    private async Task<WorkItem?> GetWorkItemEntryAsync(KeyWorkItem key, CancellationToken token)
-    {
-        OperationResultItem<WorkItem> result = await _polarionRestClient.GetWorkItemByKeyAsync(key, null, token).ConfigureAwait(false);
-        return result.IsSuccess ? result.Item : null;
-    }
+    private async Task<WorkItem?> GetWorkItemEntryAsync(KeyWorkItem key, CancellationToken token) => await GetWorkItemAsync(key, token).ConfigureAwait(false);
 
     /// <summary>
     /// Maps work items found (or just created) for the tasks' EA guids to those guids and marks

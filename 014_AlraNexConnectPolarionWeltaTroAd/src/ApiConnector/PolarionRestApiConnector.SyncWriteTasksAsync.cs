@@ -48,7 +48,7 @@ public partial class PolarionRestApiConnector
             await _connectorProgress.PauseAsync(cancellationToken);
             await _polarionRestSortAndHierarchyService.StartSynchronizationAsync(RootItem.Key, cancellationToken);
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): _SyncClassesAsync exists nowhere
             await _SyncClassesAsync(tasks.UpdateTasks, repository, cancellationToken);
 #endif
 
@@ -253,7 +253,7 @@ public partial class PolarionRestApiConnector
             diagramProgress.Dispose();
 
             // Classes are synced for the delete tasks before any delete runs.
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): _SyncClassesAsync exists nowhere
             await _SyncClassesAsync(tasks.DeleteTasks, repository, cancellationToken);
 #endif
             

@@ -41,7 +41,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     private readonly bool ShowMessagesInAdapter = true;
 
     private readonly HashSet<KeyWorkItem> _redirectedWorkItemIds = [];
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): LockProvider<> exists nowhere and nothing built uses _lockProvider
     private readonly LockProvider<string> _lockProvider = new();
 #endif
     private readonly AsyncLock _exportLock = new();
@@ -116,7 +116,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         _patchItems = new ItemPatchContainer();
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs PolarionOption, DocumentOption, IModuleProperty<>, PolarionRestItemType, the module locations (DocumentProjectLocation, SystemModuleLocation, ProjectModuleLocation, PersonalModuleLocation), PolarionRestTypeBuilder.GetTypeLibraryAsync, _apiConnector; built: GetOrAddItemTypeByIdAsync in PolarionRestApiConnector.Rest.cs
     /// <summary>
     /// Check whether an item type exists on the server and create it if not. Additionally, store the item type in the connector itself.
     /// </summary>
@@ -233,7 +233,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         return new ValidationResult(true);
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in PolarionRestApiConnector.11.cs
     protected override async Task ReadItemsByProjectIdAsync(string projectId, string rootEaGuid, CancellationToken cancellationToken)
     {
         // In project mode the root is a project and there is no root document to resolve, so the
@@ -314,7 +314,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IPolarionRestClient.GetAllInternalReferenceMapItemFieldAsync, InternalReferenceMapItemFields, Id; nothing built calls it
     private async Task ReadInternalReferenceMapItemFieldsAsync(string projectId, CancellationToken token)
     {
         IEnumerable<string> fields = await _polarionRestClient.GetAllInternalReferenceMapItemFieldAsync(projectId, Id, token);
@@ -324,7 +324,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ModuleSearchRestRequest, ModuleSearchSortCrit, IPolarionRestClient.GetSearchWorkItemsAsync/ModuleSearchSortOrder, _mappingDataItemKeys; nothing built calls it
     private async Task ReadMappingDataItemKeysAsync(string projectId, string location, CancellationToken token)
     {
         // Backslashes are escaped before quotes, so the backslash added in front of each quote is
@@ -337,7 +337,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs PolarionRestWorkItem, PolarionRestDocument, FindDocumentAsync, GetUpdatedWorkItemAsync, IItem.HasChanges, IPolarionRestClient.GetCurrentDocumentAsync; nothing built calls it
     private async Task<IItem<string>?> ReloadItemAsync(string id, CancellationToken token)
     {
         IItem<string> item = await LoadItemByIdAsync(id, token);
@@ -408,7 +408,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of LoadItemByIdAsync in PolarionRestApiConnector.8.cs
     /// <inheritdoc />
     protected override async Task<IItem<string>> LoadItemByIdAsync(string id, CancellationToken token, bool throwException = true)
     {
@@ -499,7 +499,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of LoadItemByKeyAsync in PolarionRestApiConnector.8.cs
     /// <inheritdoc />
     protected override async Task<IItem<string>?> LoadItemByKeyAsync(string key, CancellationToken token)
     {
@@ -537,7 +537,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs a base CreateItemTypeAsync, PolarionRestItemType, ModuleProperty<>, ModuleTypeArray, PolarionOption, PolarionRestTypeBuilder.BuildModuleTypeAsync/CreatePolarionTypeAsync, IPolarionRestClient.GetModuleTypeAsync, WriteErrorToHtmlFile; nothing built calls it
     /// <inheritdoc />
     protected override async Task<IItemType<string>?> CreateItemTypeAsync(string rootId, string itemTypeId, CancellationToken token)
     {
@@ -649,7 +649,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         return true;
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ExportFile, PolarionOption, PolarionProperty, ProjectLocation, IPolarionRestClient.GetDocumentHtmlContentAsync/IsXidFieldAvailable, IPolarionRestApiSetting.Language; built: GetLocationDocumentTitle in PolarionRestApiConnector.Rest.cs
     protected override async Task<string?> GetLocationDocumentTitle(string projectId, CancellationToken cancellationToken)
     {
         string title = string.Empty;
@@ -707,7 +707,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IPolarionRestClient.GetExternalIdAsync; built: FindItemExternalIdByGuidAsync in PolarionRestApiConnector.Rest.cs
     public override async Task<string?> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {
         string? result = await _polarionRestClient.GetExternalIdAsync(referenceTargetGuid, token);
@@ -716,7 +716,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of GetProjectsAsync in PolarionRestApiConnector.7.cs
     public override async Task<IProject<string>[]> GetProjectsAsync(CancellationToken token = default)
     {
         HashSet<string> projectList = await _polarionRestClient.GetProjectsAsync(token);
@@ -730,7 +730,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IPolarionRestClient.GetAllLinkRolesAsync, PolarionOption, ExportedLinkRoles; built: GetAllLinkRolesAsync in PolarionRestApiConnector.Rest.cs
     /// <inheritdoc />
     public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken token)
     {
@@ -755,7 +755,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of SyncWriteTasksAsync in PolarionRestApiConnector.SyncWriteTasksAsync.cs
     /// <inheritdoc/>
     public override async Task SyncWriteTasksAsync(PreparedWriteTasks preparedTasks, IReaderData<string> readerData, CancellationToken token = default)
     {
