@@ -51,7 +51,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs Dataset, JamaItemData, LoadSingleItemAsync, ItemRelationDirection, Configuration.Project; nothing built calls it
     protected async Task ResolveRelationTargetAndSourceAsync(CancellationToken cancellationToken = default)
     {
         foreach (var relation in
@@ -93,7 +93,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs a base LoadItemsByProjectIdAndRootIdAsync to override, GetCountConcurrentJobs, ProcessUtilities; built: LoadItemsByProjectIdAndRootIdAsync in JamaApiBaseConnector.5.cs
     public override async ValueTask LoadItemsByProjectIdAndRootIdAsync(int projectId, int rootId,
         ConcurrentDictionary<int, IItem<int>> result, ConnectorProgressScope scope, CancellationToken cancellationToken = default)
     {
@@ -133,7 +133,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProcessUtilities; nothing built calls it
     public async ValueTask LoadLookupValuesByProjectIdAsync(int projectSeasonId,
         ConcurrentDictionary<int, IDictionary<int, ILookupValue<int, PickListOption>>> lookupValues,
         ConnectorProgressScope scope, CancellationToken cancellationToken = default)

@@ -174,7 +174,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return connectorItem;
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IApiConnector.TryGetItemTypeByName, IntermediateProperty.IsHierarchyProperty/PropertyDescriptor, DescriptionSinkID, OpenApiExtensions; built: ExecuteUpdateTaskAsync in JamaApiConnector.Rest.cs
     /// <summary>
     /// Writes one changed item back to the server and records its outcome; items not held in the
     /// local cache are skipped without a result.

@@ -94,7 +94,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
-    private async Task ReadAllItemTypesAsync(int projectId, CancellationToken cancellationToken)
+    protected async Task ReadAllItemTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         _logger.Info($"ReadAllItemTypesAsync({projectId}) - entering...");
         var totalStopwatch = Stopwatch.StartNew();
@@ -169,7 +169,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _adapterConfiguration, LoadAllLookupValuesForLookupTypeAsync, CreateLookupValue and another LoadAllLookupValuesAsync; nothing built calls it
     private async Task<IImmutableDictionary<int, ILookupType<int, PickListOption>>> ReadAllLookupValuesAsync(int projectId, CancellationToken cancellationToken)
     {
         _logger.Info($"ReadAllLookupValuesAsync({projectId}) - entering...");

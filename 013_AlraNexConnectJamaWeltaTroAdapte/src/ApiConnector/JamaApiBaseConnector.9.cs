@@ -264,7 +264,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         }
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs JamaItemRelation.UpdateItemsAsync; nothing built calls it
     /// <summary>
     /// Resolves source and target items of all relations concurrently, bounded by
     /// MaxConcurrentTasks.

@@ -117,7 +117,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     protected abstract Task<MelteBex.Components.Jama.OpenApi.Model.AbstractRestResponse> DeleteJamaItemLinkByIdAsync(int linkId, int itemId, CancellationToken token);
     protected abstract Task<Item[]> GetJamaItemsByParentIdAsync(int projectId, int? parentId, CancellationToken token);
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, CurrentReader, Resources, LOADING_PROGRESS_STEPS, ReadAllUsersAsync, MessageLevel, JamaApiSetting.LoadDetailedData; built: LoadAndPrepareDataAsync in JamaApiBaseConnector.5.cs (through JamaApiConnector.Rest.cs)
     protected override async Task<IConnectorProgress> LoadAndPrepareDataAsync(string rootEAGuid, uint readerSteps = 0, CancellationToken cancellationToken = default)
     {
 
@@ -190,7 +190,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return Task.FromResult<IItem<int>?>(null);
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of LoadItemByIdAsync in JamaApiBaseConnector.5.cs
     protected override async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool throwException = true)
     {
         try
@@ -222,7 +222,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in JamaApiBaseConnector.8.cs
     protected async Task ReadItemsByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadItemsByProjectIdAsync)}({projectId})");
@@ -372,7 +372,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs JamaProject, IAbstractItem, GetAllItemsForSyncAsync, GetItemParentIdOrDefaultAsync, GetRootItemId, ItemHasChildren, CurrentReader, JamaApiSetting.FolderItemTypeId/SyncFolderIds/SyncRootIds/RevisionSource; nothing built calls it
     /// <summary>
     /// Builds the set of items to load, keyed by item id, or by a running counter when composite
     /// ids are used. The project is placed at key 0 when a sync folder id matches the external id
@@ -485,7 +485,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadReleasesByProjectIdAsync in JamaApiBaseConnector.9.cs
     protected async Task ReadReleasesByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadReleasesByProjectIdAsync)}");
@@ -519,7 +519,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadRelationRuleSetsAsync in JamaApiBaseConnector.9.cs
     protected async Task ReadRelationRuleSetsAsync(CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationRuleSetsAsync)}");
@@ -573,7 +573,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
   
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, Indexer, GetCreateRequestParameters, Location.Position; built: CreateFromAsync in JamaApiConnector.Rest.cs
     internal async Task<JamaItem> CreateJamaItemAsync(IItemData itemData, CancellationToken token)
     {
        
@@ -585,7 +585,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 #endif
    
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, ProtocolContext, BufferSeparatedFirstPageRestCallAsync, CurrentReader, JamaUserModel; nothing built calls it
     protected async Task ReadAllProjectUsersAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllProjectUsersAsync)}");
@@ -602,7 +602,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, ProtocolContext, BufferSeparatedFirstPageRestCallAsync, CurrentReader, JamaPickListModel; nothing built calls it
     protected async Task ReadAllLookupTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllLookupTypesAsync)}");
@@ -621,7 +621,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadAllItemTypesAsync in JamaApiBaseConnector.6.cs
     protected async Task ReadAllItemTypesAsync(int projectId, CancellationToken cancellationToken = default)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllItemTypesAsync)}");
@@ -641,7 +641,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadRelationTypesAsync in JamaApiBaseConnector.9.cs
     protected async Task ReadRelationTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationTypesAsync)}");
@@ -660,7 +660,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadProjectsAsync in JamaApiBaseConnector.8.cs
     protected async Task<IProject<int>[]?> ReadProjectsAsync(CancellationToken cancellationToken)
     {
         var projects = new List<IProject<int>>();
@@ -699,7 +699,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 #endif
 
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs Indexer, CurrentReader, JamaClientItemModel, ProgressBar, ProtocolContext, ExecuteItemWriteTask; built: ReadProjectAsync in JamaApiBaseConnector.8.cs
     protected async Task ReadProjectAsync(int projectId, string? rootEaGuid, CancellationToken cancellationToken)
     {
         var job = async (JamaApiBaseConnector a) =>
@@ -755,7 +755,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         progressScope.ScopeDetail.SetProgress(extractedReleases, pageInfo.TotalResults);
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs CurrentReader, DicomDateTime, IItemUserAndDate.Created/Modified; built: SetDateAndUserAsync in JamaApiConnector.Rest.cs
     protected async Task SetDateAndUserAsync(IItemUserAndDate<int> itemUserAndDate, int createdById, DateTime createdOn, int modifiedById, DateTime modifiedOn, CancellationToken cancellationToken)
     {
         var createdBy = await CurrentReader.Data.Users.GetElementAsync(createdById.ToString(), cancellationToken);
@@ -771,7 +771,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 #endif
 
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, ProtocolContext, MessageLevel, GetItemParentIdOrDefaultAsync, IWriteTask.EaGuid/EaType/Name/ParentEaGuid/Position/PropertyValues; built: ExecuteCreateTaskAsync in JamaApiConnector.Rest.cs
     /// <summary>
     /// Processes a create task and invokes the appropriate API call to create an item.
     /// </summary>
@@ -823,7 +823,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IItemFieldValue.FieldName/FieldValue and an accessible JamaFieldValueHandler.SetDefaultFieldValue(fields, name); nothing built calls it
     protected bool ResetStateOnUndelete(JamaItem existingItem, int newParentId, JamaFieldValueHandler jamaFieldHandler, Dictionary<string, object> fieldValues)
     {
         // Applies only to an item moved out of the obsolete folder whose Status is exactly
@@ -843,7 +843,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, ProtocolContext, DicomTag, DicomAttribute, ModifyJamaItemAsync, IsRelationRemovalRequest, IJamaRestApiClient.GetItemAsync/GetItemTypesAsync, IPropertyWriteTask.PropertyValues/FromRemovedLink, JamaFieldValueHandler.SetFieldValueAsync; built: ExecuteUpdateTaskAsync in JamaApiConnector.Rest.cs
     protected override async Task ExecuteUpdateTaskAsync(int id, MelteBex.WeltaTro.Adapters.IPropertyWriteTask updateTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.WritingScope($"{ProtocolContext.EndpointUrl}/{nameof(ExecuteUpdateTaskAsync)}");
@@ -911,7 +911,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProgressBar, ProtocolContext, IWriteTask.EaGuid; built: ExecuteDeleteTaskAsync in JamaApiConnector.Rest.cs
     protected override async Task ExecuteDeleteTaskAsync(IWriteTask deleteTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.BuildLocalScope($"{ProtocolContext.EndpointUrl}/{nameof(ExecuteDeleteTaskAsync)}({deleteTask.EaGuid})");
@@ -920,7 +920,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs JamaPurgingBehavior, JamaApiSetting.PurgingBehavior, ModifyJamaItemAsync, MaximumPageSize, IJamaRestApiClient.GetItemTypesAsync, JamaFieldValueHandler.SetFieldValueAsync; nothing built calls it
     protected async Task ExecuteDeleteAsync(string eaGuid, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         // The guid must be present in the map, or the indexer throws. Deleting an item that is
@@ -1027,7 +1027,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return new RequestLocation(requestParent);
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs CreateJamaUmlItemAsync, CurrentReader, ProtocolContext, GetPositionInHierarchy, ParentHasBeenDeleted, _tempItems, MaximumPageSize, IJamaRestApiClient.ModifyItemAsync/CreateItemRelationAsync/GetRelationShipTypesAsync, JamaFieldValueHandler.SetDefaultFieldValues/SetFieldValueAsync; nothing built calls it
     protected async Task<JamaItem> CreateJamaItemAsync(IDictionary<string, string> propertyValues, string eaGuid, string parentEaGuid, string jamaItemType, string eaType, int position, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         var fieldValues = new Dictionary<string, object>();
@@ -1154,7 +1154,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs SyncResult.TryAgain and SyncResult.ThrowException; nothing built calls it
     protected SyncResult EvaluateApiException(ApiException ex)
     {
         if (ex.ErrorCode == HTTP_STATUS_UNAUTHORIZED)

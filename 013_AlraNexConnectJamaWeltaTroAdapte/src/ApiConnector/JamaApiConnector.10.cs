@@ -17,7 +17,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 public partial class JamaApiConnector : JamaApiBaseConnector
 {
 	#region readers
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs SerializeToJsonFileAsync and a ReadProjectsAsync(start, count, token); nothing built calls it
 	private async Task<ProjectDataListWrapper> ReadProjectPageAsync(CancellationToken cancellationToken, int startIndex = 0)
 	{
 		var organizations = await _callLimiter.ExecuteAsync(() => ReadProjectsAsync(startIndex, PAGESIZE, cancellationToken), cancellationToken);
@@ -28,7 +28,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs SerializeToJsonFileAsync; nothing built calls it
 	private async Task<ApiListResult<RuleSet>> ReadRulesetPageAsync(int rulesetId, CancellationToken cancellationToken)
 	{
 		// Unlike the other readers, this call goes straight to the REST client and not through
@@ -39,7 +39,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs SerializeToJsonFileAsync, ReadRelationshipTypesAsync; nothing built calls it
 	private async Task<RelationshipTypeDataListWrapper> ReadRelationTypePageAsync(CancellationToken cancellationToken, int startIndex, int relationshipRuleSetsId)
 	{
 		var relationshipTypes = await _callLimiter.ExecuteAsync(() => ReadRelationshipTypesAsync(startIndex, PAGESIZE, true, cancellationToken), cancellationToken);
@@ -48,7 +48,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs SerializeToJsonFileAsync, ReadReleasesAsync; nothing built calls it
 	private async Task<ReleaseDataListWrapper> ReadReleasePageAsync(CancellationToken cancellationToken, int partId, int startIndex = 0)
 	{
 		var releases = await _callLimiter.ExecuteAsync(() => ReadReleasesAsync(partId, startIndex, PAGESIZE, cancellationToken), cancellationToken);

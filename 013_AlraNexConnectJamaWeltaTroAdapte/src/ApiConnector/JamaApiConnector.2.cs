@@ -28,7 +28,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 
 public partial class JamaApiConnector : JamaApiBaseConnector
 {
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs Session, Kind, UmlTypes, GetJamaItemForSave, IReaderData.Model, ConnectorProgressScope.StartWork/Progress/Step; nothing built calls it
 	private async Task SetEaHyperlink(
 		IReaderData<int> reader,
 		ConnectorProgressScope progress,
@@ -70,7 +70,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs StringResource (hidden strings), Property, Links, ItemData.Links, LinkData.Title, EALinkGenerator.CreateDirectLink, ItemsApi.UpdateItemAsync; built: CreateEALinkAsync in JamaApiConnector.Rest.cs
 	protected override async Task<bool> CreateEALinkAsync(int itemId, string eaGuid, CancellationToken token)
 	{
 		// An empty model guid produces no link and no API call.
@@ -91,7 +91,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs StringResource (hidden strings), StaticLogger, Sherlock, _project, ItemsApi.GetComponentProjectItemTypesAsync; built: GetItemTypesAsync in JamaApiConnector.Rest.cs
 	public override async Task<IReadOnlyDictionary<string, IItemType<int>>> GetItemTypesAsync(CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -128,7 +128,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of GetAllLinkRolesAsync in JamaApiConnector.7.cs
 	public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -176,7 +176,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		_itemsByKey = _itemsByKey.SetItem(item.Key, item);
 	}
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _pageSize, AbstractItems, ItemsApi.GetAbstractItemsAsync/GetItemChildrenAsync; built: GetJamaItemsByParentIdAsync in JamaApiConnector.Rest.cs
 	protected override async Task<Item[]> GetJamaItemsByParentIdAsync(int projectId, int? parentId, CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -212,7 +212,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of ReadRelationsAsync in JamaApiConnector.10.cs
 	protected override async Task ReadRelationsAsync(int projectId, CancellationToken token)
 	{
 		JamaItem ToJamaItem(int id) => _itemsById.TryGetValue(id, out var v) ? v as JamaItem : null;

@@ -75,7 +75,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
             var data = result.Data.FirstOrDefault();
             // write data to json file
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): SerializeToJsonFileAsync exists nowhere
             await SerializeToJsonFileAsync(data?.Id, $"{jamaProjectId}_workitemUri_{eaGuid}");
 #endif
             // No match returns 0, so callers must read 0 as "not found" and not as a valid item
@@ -116,7 +116,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         }
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IApiSetting.Clone, a LoadAllDataAsync(ct:); nothing built calls it
     /// <summary>
     ///     caching enabled mechanism to load and include referenced semantic connectors to make sure all needed information are loaded for further processing.
     ///     e.g. in case of connector selection in WeltaTro, the connector of the referenced RootNode has to be loaded.
@@ -148,7 +148,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ItemType.CategoryEnum.SET, Item.ParentId/Name, JamaProjectComponentSet.Type; nothing built calls it
     public async Task<IProjectComponent<int>[]> GetProjectComponentSetAsync(int setId, int filterParentId, CancellationToken cancellationToken = default)
     {
         // Item types are loaded only while the cache is empty; after that, later calls with
@@ -187,7 +187,6 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
     /// <summary>
     /// Loads all ItemTypes asynchronously and provides them in a dictionary indexed by their Name
     /// </summary>
@@ -201,9 +200,8 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         return _itemTypesByName;
     }
-#endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IJamaRestApiClient.GetChildItemsAsync; built: GetJamaItemsByParentIdAsync in JamaApiConnector.Rest.cs
     private async Task<Item[]> GetJamaItemsByParentIdAsync(int setId, int? parentId, CancellationToken cancellationToken)
     {
         var items = new List<Item>();

@@ -64,7 +64,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     private readonly HashSet<string> _resolveLastParentIdsForGuids = [];
     private          HashSet<string> _relationshipSourceGuids      = [];
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector, OutputLinesFormat, Logger.OnInformation; built: ValidateCredentialsAsync in JamaApiConnector.Rest.cs
     /// <inheritdoc />
     public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token = default)
     {
@@ -97,7 +97,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs PreparedWriteTasks.WriteTasks, StepProgressBar, CreateOrUpdateItemAsync, DeleteItemAsync, RemoveReferencesInChildren, RemoveReferencesFromParentIfThereAnyDifferent, _relationToRootTypeId; built: ApiConnector.SyncWriteTasksAsync (Connect.Common)
     /// <inheritdoc />
     public override async Task SyncWriteTasksAsync(PreparedWriteTasks preparedTasks, IReaderData<int> readerData, CancellationToken cancellationToken = default)
     {
@@ -137,7 +137,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IWriteTask.Target; nothing built calls it
     /// <summary>
     /// Every task whose target parent guid is neither a known parent id nor the guid of another
     /// task in the batch gets ownerGuid as its owner. Tasks whose parent is known keep their owner.
@@ -154,7 +154,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs JamaBase36Sorter, _jamaApiReader, ProjectId, SyncNodesToTreeLocationEndpointAsync; built: ApiConnector.SyncSortAndHierarchyAsync (Connect.Common)
     /// <inheritdoc />
     public override async Task SyncSortAndHierarchyAsync(CancellationToken token = default)
     {
@@ -168,7 +168,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IReaderData.ParentIds, ProjectIdString; built: SyncReferencesAsync in JamaApiConnector.Rest.cs
     /// <inheritdoc />
     public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<int> readerData, CancellationToken token)
     {
@@ -177,7 +177,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs IReaderData.ParentIds, IWriteTask.Target, _relationToRootTypeId; nothing built calls it
     private async Task OnTargetHasDifferentParent(IWriteTask writeTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
         // we need to move the write task target to the new parent
@@ -191,7 +191,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs GetIdFromString, IReaderData.OutgoingRelations, _caseInsensitiveItemNameCache; nothing built calls it
     private async Task<Models.JamaItem> GetExistingRelationTypeAsync(IReaderData<int> readerData, string targetIdString, CancellationToken token)
     {
         var targetId = GetIdFromString(targetIdString);
@@ -225,7 +225,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs FindTypeByNameAsync, ProjectId, _jamaApiReader, a JamaRelation(...) constructor; nothing built calls it
     private async Task<bool> IsCorrectRelationTypeAlreadySetAsync(Models.JamaItem rootItem, Models.JamaItem target, string groupName, List<(JamaRelation, string)> errors)
     {
         var groupType = await FindTypeByNameAsync(groupName, CancellationToken.None);
@@ -242,7 +242,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, PostObject, ApiCreateRelation, JamaError, HttpBadRequestModel, CreateReferenceAsync, RenderRelation, ConsistencyViolationPattern, Log; nothing built calls it
     protected async Task<CreateRelationState> CreateJamaRelationAsync(JamaRelation relation, string groupName, int relationshipTypeId)
     {
         var relationshipType = new PostObject.Relationship(relation);
@@ -344,7 +344,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs CreateReferenceAsync, JamaItemRelation.Item1/Item2/relationshipTypeName; nothing built calls it
     /// <summary>
     /// Validates the relation between two Jama items and the specified relationship type.
     /// </summary>
@@ -375,7 +375,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector, ReferenceExists, RemoveRelationship, ProjectId, JamaItemRelation.Item1/Item2/relationshipType; nothing built calls it
     protected async Task<bool> RemoveReferenceAsync(int sourceId, int targetId, int relationshipTypeId, CancellationToken token)
     {
         // The writer lock covers both the lookup in _relations and the removal from it, so no
@@ -419,7 +419,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Log; built: LoadProjectByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<ProjectDataWrapper> LoadProjectByIdAsync(int projectId, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{projectId}")
@@ -443,7 +443,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadRelationShipTypesAsync in JamaApiConnector.Rest.cs
     protected override async Task<RelationshipTypeDataListWrapper> LoadRelationShipTypesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -468,7 +468,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadAllUsersAsync in JamaApiConnector.Rest.cs
     protected override async Task<UserDataListWrapper> LoadAllUsersAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -493,7 +493,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadAllItemTypesAsync in JamaApiConnector.Rest.cs
     protected override async Task<ItemTypeDataListWrapper> LoadAllItemTypesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -518,7 +518,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadAllLookupsAsync in JamaApiConnector.Rest.cs
     protected override async Task<PickListDataListWrapper?> LoadAllLookupsAsync(int project, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -543,7 +543,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadLookupValuesByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<PickListOptionDataListWrapper?> LoadLookupValuesByIdAsync(int lookupId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -570,7 +570,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadReleasesAsync in JamaApiConnector.Rest.cs
     protected override async Task<ReleaseDataListWrapper> LoadReleasesAsync(int projectId, int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -595,7 +595,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsConfigurationEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadRelationRuleSetsAsync in JamaApiConnector.Rest.cs
     protected override async Task<ApiListResult<RuleSet>> LoadRelationRuleSetsAsync(int skipIndex, CancellationToken token)
     {
         var request = ProjectsConfigurationEndpoint
@@ -619,7 +619,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadItemsByProjectIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<ItemDataListWrapper> LoadItemsByProjectIdAsync(int projectId, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -646,7 +646,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadItemChildrenBySequenceAsync in JamaApiConnector.Rest.cs
     protected override async Task<ApiListResult<ItemData>> LoadItemChildrenBySequenceAsync(int projectId, string sequence, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint(ProjectIdString)
@@ -673,7 +673,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // repeat of FindItemExternalIdByGuidAsync in JamaApiConnector.7.cs
     /// <inheritdoc />
     public override async Task<int> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {
@@ -691,7 +691,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadItemsByItemIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<ItemDataListWrapper> LoadItemsByItemIdAsync(int projectId, int itemId, int skip, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}/items/{itemId}/children")
@@ -717,7 +717,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Skip, MaxResult, Log; built: LoadProjectsAsync in JamaApiConnector.Rest.cs
     protected override async Task<ProjectDataListWrapper> LoadProjectsAsync(int skipIndex, CancellationToken token)
     {
         var request = ProjectsEndpoint()
@@ -741,7 +741,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Log; built: LoadJamaItemByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<ItemDataWrapper> LoadJamaItemByIdAsync(int id, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/items/{id}")
@@ -763,7 +763,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Log; built: LoadJamaItemLinksByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<ApiListResult<LinkData>> LoadJamaItemLinksByIdAsync(int id, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -787,7 +787,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Link.Post, Log; built: CreateJamaItemLinkByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<CreatedResponse> CreateJamaItemLinkByIdAsync(int id, string url, string description, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -811,7 +811,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs ProjectsEndpoint, SafeGetBearerTokenStringAsync, Log; built: DeleteJamaItemLinkByIdAsync in JamaApiConnector.Rest.cs
     protected override async Task<AbstractRestResponse?> DeleteJamaItemLinkByIdAsync(int linkId, int itemId, CancellationToken token)
     {
         var request = ProjectsEndpoint($"/{ProjectIdString}")
@@ -837,7 +837,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _jamaApiConnector, SyncResult.Failed; nothing built calls it
     private async Task<(SyncResult, string)> PushDescriptionAsync(string ownerGuid, string description, int id, int? workItemId, CancellationToken token)
     {
         // here we need to load the jama item to get the description and check if we need to update the item
@@ -857,7 +857,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs PreparedWriteTasks.WriteTasks, GetRelationToRootParentAndLogAsync, ProjectIdString, OutputLinesFormat, Logger.OnDebug; built: ApiConnector.CalculateStatisticsForSortingAsync (Connect.Common)
     /// <inheritdoc />
     public override async Task CalculateStatisticsForSortingAsync(PreparedWriteTasks preparedTasks, IReaderData<int> readerData, CancellationToken token)
     {
@@ -888,7 +888,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _jamaApiReader, LogSyncFail, SyncResult.Ignored/Failed; nothing built calls it
     protected async Task<SyncResult> UpdateDescriptionAsync(int id, string description, string ownerGuid, IReaderData<int> readerData, Models.JamaItem workItem = null, CancellationToken token = default)
     {
         // Check if we have an ItemUpdate from Jama, write is much more expansive.
@@ -912,7 +912,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector, HierarchyGraph, HierarchyNode, GetDataHandler, SyncProjectAsync, SortDelayMilliSeconds, TreeLocationRequest.ToJson/itemIds/sortOrders; built: UpdateSortPositionAsync in JamaApiConnector.Rest.cs
     /// <inheritdoc />
     public override async Task UpdateSortPositionAsync(TreeLocationRequest treeLocationRequest, CancellationToken token)
     {
@@ -1003,7 +1003,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         return ReadProjectsAsync(token);
     }
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, GetBaseElements; the base ApiConnector.GetProjectComponentsAsync (no components) answers instead
     /// <inheritdoc />
     public override async Task<IProjectComponent<int>[]> GetProjectComponentsAsync(int projectId, CancellationToken token = default)
     {
@@ -1018,7 +1018,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _caseInsensitiveItemNameCache, _asyncCollectionMutex, GetBaseElements, GetAllItemsAsync, FindTypeName, ItemApi<int> members, _itemDetails, _itemRelationships, _relationShipTypes; nothing built calls it
     /// <inheritdoc />
     public async Task<IProjectComponent<int>[]> GetComponentSetsAsync(int projectId, int componentId, CancellationToken token = default)
     {
@@ -1099,7 +1099,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector; built: GetLookupFieldsWithValuesAsync in JamaApiConnector.Rest.cs
     /// <inheritdoc />
     public override async Task<IReadOnlyDictionary<int, HashSet<string>>> GetLookupFieldsWithValuesAsync(CancellationToken cancellationToken)
     {
@@ -1110,18 +1110,16 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION
     [SuppressMessage("Maintainability", "CS8625", Justification = "We do not want to touch the ItemType signature.")]
-    protected override Task<IItemType<int>> CreateItemTypeAsync(int projectId, int itemTypeId, CancellationToken token)
+    protected Task<IItemType<int>> CreateItemTypeAsync(int projectId, int itemTypeId, CancellationToken token)
     {
         return Task.FromResult<IItemType<int>>(new JamaItemType(projectId)
         {
             Id = itemTypeId
         });
     }
-#endif
 
-#if OTHER_VERSION
+#if OTHER_VERSION // left out (README): needs AbstractJamaApiConnector, JamaReadOnlyApiConnector, OpenApiClient, JamaItemReference, JamaApiSetting.From, GetExternalProjectId, GuidNotFoundString, _jamaApiConnector, _asyncCollectionMutex, a base GetApiConnectorAsync; nothing built calls it
     protected override async Task<IApiConnector<int>> GetApiConnectorAsync(int projectId, CancellationToken token)
     {
         var connectorSettings = JamaApiSetting.From(_jamaApiConnector.JamaServerSettings, projectId);
