@@ -57,7 +57,7 @@ public class EaModelTests
          """));
 
    /// <summary>Past the licence check the start sets the allowed sources and the session, then loads and diffs.</summary>
-   private static IDiffContext LoadAndDiff(Context context, IAlraNexSession session)
+   internal static IDiffContext LoadAndDiff(Context context, IAlraNexSession session)
    {
       var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session);
       context.InitializeFromStartupConfiguration(configuration);
@@ -69,7 +69,7 @@ public class EaModelTests
       return context.DiffAndMergeService.Diff(progress);
    }
 
-   private static Context NewContext() => new(NullLoggerFactory.Instance, null);
+   internal static Context NewContext() => new(NullLoggerFactory.Instance, null);
 
    private static string States(IDiffContext diff, string guid)
    {

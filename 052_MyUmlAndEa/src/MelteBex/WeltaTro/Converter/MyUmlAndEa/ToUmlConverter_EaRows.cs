@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.MyUml;
+using MelteBex.DataModels.MyUml.Constants;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using MelteBex.WeltaTro.Contracts;
@@ -38,6 +39,15 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
     /// their diagram; in UML these own them (a package owns its diagrams, a diagram its graph nodes and edges).
     /// </summary>
     private static readonly string[] DiagramOwnerReferences = ["diagram.owner", Constants.EATable_Diagram, "DiagramId"];
+
+    /// <summary>
+    /// References by which 021 ties a connector to its source and target element, with the names the facade reads them by;
+    /// a relationship is owned by its source, as the connectors own the relationships they read.
+    /// </summary>
+    private static readonly Dictionary<string, string[]> ConnectorEndReferences = new()
+    {
+        ["Uml2_Source"] = [Consts.IN_OUT_REF_NAME, nameof(MyUmlReference.Source)], ["Uml2_Target"] = [nameof(MyUmlReference.Target)],
+    };
 
     public ToUmlConverter(IModelReader sourceRepository) : this(sourceRepository, EaOptions)
     {
@@ -81,7 +91,7 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
     };
 
     public override IEnumerable<Identifier> GetOwned(Identifier ownerId) =>
-        base.GetOwned(ownerId).Concat(DiagramOwnerReferences.SelectMany(name => SourceRepository.GetInReferences(ownerId, name)).Select(reference => reference.Source));
+        base.GetOwned(ownerId).Concat(DiagramOwnerReferences.Append("Uml2_Source").SelectMany(name => SourceRepository.GetInReferences(ownerId, name)).Select(reference => reference.Source));
 
     public override IEnumerable<IIntermediateElement> Convert(IIntermediateObject intermediateObject)
     {
@@ -91,7 +101,9 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
             ObjectType = intermediateObject.MetaInfo.GetInfoTag(MetaInfoTag.EaType) ?? string.Empty,
             OutReferences = SourceRepository.GetOutReferences(intermediateObject.Identifier)
                 .Select(reference => DiagramOwnerReferences.Contains(reference.GroupName)
-                    ? new IntermediateReference(reference.Source, reference.Target, Consts.IN_OUT_REF_NAME) : reference).ToList(),
+                    ? new IntermediateReference(reference.Source, reference.Target, Consts.IN_OUT_REF_NAME) : reference)
+                .SelectMany(reference => ConnectorEndReferences.TryGetValue(reference.GroupName, out var names)
+                    ? names.Select(name => new IntermediateReference(reference.Source, reference.Target, name)).Append(reference) : [reference]).ToList(),
         };
         data.ModelObjectType = GetUmlType(data);
         // Rows that are no UML element pass through unchanged, as ConverterBase passes them.

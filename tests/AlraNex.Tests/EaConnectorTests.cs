@@ -1,0 +1,33 @@
+using System.Linq;
+using AlraNex.Backend.Implementation.Models;
+using AlraNex.DiffAndMerge.DataContracts.Model;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
+using Xunit;
+
+namespace AlraNex.Tests;
+
+/// <summary>EA connectors (t_connector rows) in the models the start loads and diffs past its licence check.</summary>
+[Collection("AppData")]
+public class EaConnectorTests
+{
+   internal const string DependencyGuid = "{99999999-0000-0000-0000-000000000001}";
+
+   /// <summary>A connector of the given type from MyClass (Object_ID 1) to Noted (4) of EaModelTests' base model.</summary>
+   internal static string Connector(string type, string guid = DependencyGuid, int start = 1, int end = 4) =>
+      $"INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, '{type}', {start}, {end}, '{guid}');";
+
+   [Fact]
+   public void AddedDependencyIsListedAsNewOnMine()
+   {
+      var session = new AlraNexSession();
+      session.UpdateFromArguments("", EaModelTests.CreateModel(sql: Connector("Dependency")), EaModelTests.CreateModel());
+
+      var diff = EaModelTests.LoadAndDiff(EaModelTests.NewContext(), session);
+
+      var entry = diff.DiffEntries.Single(e => e.Guid == DependencyGuid);
+      Assert.Equal(DiffState.New, entry.Items[Branch.Mine].DiffState);
+      var dependency = Assert.IsAssignableFrom<IMyDependency>(entry.Items[Branch.Mine].Element);
+      Assert.Equal("MyClass", ((IMyNamedElement)dependency.Client).Name);
+      Assert.Equal("Noted", ((IMyNamedElement)dependency.Supplier).Name);
+   }
+}
