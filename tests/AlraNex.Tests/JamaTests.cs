@@ -98,16 +98,18 @@ public class JamaTests
       int project = store.AddProject("PRJ", "Demo");
       int requirement = store.AddItemType("REQ", "Requirement", "ea_guid");
       int set = store.AddItem(project, store.SetType, null, new JsonObject { ["name"] = "Requirements" }, requirement);
+      int related = store.AddRelationshipType("Related", isDefault: true);
       var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
       try
       {
          string model = PolarionTests.CreateEaPackage();
+         PolarionTests.Sql(model, PolarionTests.WheelToBrake);
          async Task ExportAsync()
          {
             var setting = Setting(project, set, model);
             var ea = new EnterpriseArchitectWrapper(model, PolarionTests.PackageGuid, setting);
             await ea.LoadModelAsync();
-            var wrapper = new JamaWrapper(new JamaApiConnector(setting, Auth(url), null!), Mapping, PolarionTests.PackageGuid);
+            var wrapper = new JamaWrapper(new JamaApiConnector(setting, Auth(url), null!), PolarionTests.WithLinkRule(Mapping, "Related"), PolarionTests.PackageGuid);
             await wrapper.LoadModelAsync(true, null);
             await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
          }
@@ -117,12 +119,16 @@ public class JamaTests
          Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
          var brake = items.Single(i => i.Fields["name"]!.ToString() == "Brake");
          Assert.Equal(set, brake.Parent);
-         Assert.Equal(brake.Id, items.Single(i => i.Fields["name"]!.ToString() == "Wheel").Parent);
+         var wheel = items.Single(i => i.Fields["name"]!.ToString() == "Wheel");
+         Assert.Equal(brake.Id, wheel.Parent);
+         var relationship = Assert.Single(store.Relationships.Values);
+         Assert.Equal((wheel.Id, brake.Id, related), (relationship.FromItem, relationship.ToItem, relationship.RelationshipType));
 
          PolarionTests.Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();
          items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
          Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
+         Assert.Single(store.Relationships.Values);
       }
       finally
       {

@@ -30,6 +30,19 @@ public class PolarionTests
       </Mapping>
       """;
 
+   /// <summary>The mapping with a link rule: a dependency is a "relates_to" link of its source.</summary>
+   internal static string WithLinkRule(string mapping, string role) => mapping.Replace("</Mapping>", $"""
+        <LinkRule umlType="Dependency">
+          <External name="linkField" value="{role}"/>
+        </LinkRule>
+      </Mapping>
+      """);
+
+   internal const string DependencyGuid = "{AAAAAAAA-0000-0000-0000-000000000004}";
+
+   /// <summary>A dependency from Wheel to Brake in the package of CreateEaPackage.</summary>
+   internal const string WheelToBrake = $"INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 3, 2, '{DependencyGuid}');";
+
    /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Wheel nested in Brake.</summary>
    internal static string CreateEaPackage()
    {
@@ -139,13 +152,14 @@ public class PolarionTests
       try
       {
          string model = CreateEaPackage();
+         Sql(model, WheelToBrake);
          async Task ExportAsync()
          {
             // What the add-in's export creates: the setting, the EA wrapper and the server wrapper.
             var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1", EaConnectionString = model };
             var ea = new EnterpriseArchitectWrapper(model, PackageGuid, setting);
             await ea.LoadModelAsync();
-            var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, Mapping, PackageGuid);
+            var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, WithLinkRule(Mapping, "relates_to"), PackageGuid);
             await wrapper.LoadModelAsync(true, null);
             await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
          }
@@ -156,6 +170,7 @@ public class PolarionTests
          var brake = items.Single(i => i.Attributes["ea_guid"]?.ToString() == BrakeGuid);
          var wheel = items.Single(i => i.Attributes["ea_guid"]?.ToString() == WheelGuid);
          Assert.Contains(("parent", brake.Key), wheel.Links);
+         Assert.Contains(("relates_to", brake.Key), wheel.Links);
 
          Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();

@@ -90,8 +90,9 @@ namespace AlraNex.Connect.Common.ApiConnector.Writer
             var fromView = new ReadOnlySelectiveView(repository, from, ReferenceConstraints.All);
             var toView = new ReadOnlySelectiveView(repository, to, ReferenceConstraints.All);
             HashSet<Identifier> changed = repository.Diff(fromView, toView, ReferenceConstraints.Public, ReferenceConstraints.Private);
-            IModelReader fromReader = _converterFactory(fromView);
-            IModelReader toReader = _converterFactory(toView);
+            // The converters read whole views: a selective view keeps no in-reference of default constraints (a relationship's ends).
+            IModelReader fromReader = _converterFactory(repository.GetView(from));
+            IModelReader toReader = _converterFactory(repository.GetView(to));
 
             List<IWriteTask> tasks = CreateWriteTasks(fromReader, toReader, changed).ToList();
             _logger.Info($"SaveAsync() - {changed.Count} changed object(s), {tasks.Count} write task(s).");
