@@ -101,8 +101,7 @@ namespace AlraNex.Connect.Common.Connector.Contract
             Identifier id = intermediateObject.Identifier;
             Identifier owner = SourceRepository.GetOwner(id);
             // Only the ownership reference is replaced: a relationship also points at its owner as its Source.
-            IEnumerable<IIntermediateElement> elements = SourceRepository.GetElements(id)
-                .Where(e => !(e is IntermediateReference r && r.Source == id && r.Target == owner && r.GroupName is "~Owning" or Consts.IN_OUT_REF_NAME));
+            IEnumerable<IIntermediateElement> elements = SourceRepository.GetElements(id).Where(e => !(e is IntermediateReference r && r.Source == id && r.Target == owner && r.GroupName is "~Owning" or Consts.IN_OUT_REF_NAME));
             return id == packageId || owner == null ? elements : elements.Prepend(new IntermediateReference(id, owner, Consts.IN_OUT_REF_NAME));
         }
     }

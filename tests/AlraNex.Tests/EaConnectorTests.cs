@@ -30,4 +30,18 @@ public class EaConnectorTests
       Assert.Equal("MyClass", ((IMyNamedElement)dependency.Client).Name);
       Assert.Equal("Noted", ((IMyNamedElement)dependency.Supplier).Name);
    }
+
+   [Fact]
+   public void RetargetedDependencyIsListedAsModifiedOnMine()
+   {
+      // Mine points the dependency at Inner (Object_ID 3) instead of Noted.
+      var session = new AlraNexSession();
+      session.UpdateFromArguments("", EaModelTests.CreateModel(sql: Connector("Dependency", end: 3)), EaModelTests.CreateModel(sql: Connector("Dependency")));
+
+      var diff = EaModelTests.LoadAndDiff(EaModelTests.NewContext(), session);
+
+      var entry = diff.DiffEntries.Single(e => e.Guid == DependencyGuid);
+      Assert.Equal(DiffState.Modified, entry.Items[Branch.Mine].DiffState);
+      Assert.Equal("Inner", ((IMyNamedElement)Assert.IsAssignableFrom<IMyDependency>(entry.Items[Branch.Mine].Element).Supplier).Name);
+   }
 }
