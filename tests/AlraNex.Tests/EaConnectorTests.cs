@@ -10,11 +10,11 @@ namespace AlraNex.Tests;
 [Collection("AppData")]
 public class EaConnectorTests
 {
-   internal const string DependencyGuid = "{99999999-0000-0000-0000-000000000001}";
+   private const string DependencyGuid = "{99999999-0000-0000-0000-000000000001}";
 
    /// <summary>A connector of the given type from MyClass (Object_ID 1) to Noted (4) of EaModelTests' base model.</summary>
-   internal static string Connector(string type, string guid = DependencyGuid, int start = 1, int end = 4) =>
-      $"INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, '{type}', {start}, {end}, '{guid}');";
+   private static string Connector(string type, int end = 4) =>
+      $"INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, '{type}', 1, {end}, '{DependencyGuid}');";
 
    [Fact]
    public void AddedDependencyIsListedAsNewOnMine()

@@ -30,7 +30,7 @@ public class PolarionTests
       </Mapping>
       """;
 
-   /// <summary>The mapping with a link rule: a dependency is a "relates_to" link of its source.</summary>
+   /// <summary>The mapping with a link rule: a dependency is a link of the given role from its source.</summary>
    internal static string WithLinkRule(string mapping, string role) => mapping.Replace("</Mapping>", $"""
         <LinkRule umlType="Dependency">
           <External name="linkField" value="{role}"/>
