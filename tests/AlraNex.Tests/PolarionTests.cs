@@ -171,6 +171,9 @@ public class PolarionTests
          var wheel = items.Single(i => i.Attributes["ea_guid"]?.ToString() == WheelGuid);
          Assert.Contains(("parent", brake.Key), wheel.Links);
          Assert.Contains(("relates_to", brake.Key), wheel.Links);
+         // CreateEALinkAsync reads each work item (GetWorkItemAsync) and links it back to its EA element.
+         Assert.All(items, item => Assert.Contains(item.Attributes["ea_guid"]!.ToString(),
+            Assert.Single(item.Attributes["hyperlinks"]!.AsArray(), h => h!["role"]!.ToString() == "ref_ext")!["uri"]!.ToString()));
 
          Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();
