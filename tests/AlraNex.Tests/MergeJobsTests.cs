@@ -139,7 +139,8 @@ public class MergeJobsTests
 
       var taken = context.DiagramController.TakeOverDiagramChanges(new TakeOverDiagramChangesPostCommand { Branch = Branch.B, IdsToTakeOver = [DiagramGuid, node] });
       Assert.Contains(node, taken.MergeEntriesAffected);
-      Assert.Equal("D", MergedTag(context, DiagramGuid, "Name"));
+      Assert.Equal("D", diagram.Name);
+      Assert.Equal(DiagramTypes.Logical, diagram.DiagramType);
       Assert.Equal("10", MergedTag(context, node, "RectLeft"));
    }
 

@@ -73,7 +73,7 @@ public partial class ToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
         {
             data.New.SetProperty(tag.Name, tag.Value);
         }
-        foreach (var definition in MyUmlDefinition.GetUmlTypeDefinition(umlType)?.Properties ?? [])
+        foreach (var definition in ToUmlConverter.DefinitionOf(umlType).Properties)
         {
             var value = intermediateObject.GetPropertyValue(definition.BagName, string.Empty);
             if (value != null)

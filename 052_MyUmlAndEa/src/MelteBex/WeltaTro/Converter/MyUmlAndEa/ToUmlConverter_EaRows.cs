@@ -3,7 +3,9 @@ using System.Linq;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.Constants;
+using MelteBex.DataModels.MyUml.Definitions;
 using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Adapter.ReadEaDB;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
@@ -70,6 +72,10 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
         _ => propertyName,
     };
 
+    /// <summary>The MyUml definition of a kind; the diagram kinds, which MyUml defines no properties for, are named elements.</summary>
+    internal static UmlTypeDefinition DefinitionOf(AllUmlTypes umlType) =>
+        MyUmlDefinition.GetUmlTypeDefinition(umlType) ?? MyUmlDefinition.GetUmlTypeDefinition(typeof(IMyNamedElement));
+
     internal static AllUmlTypes UmlKindOf(string eaKind) =>
         EaKindNames.TryGetValue(eaKind ?? string.Empty, out var umlType) ? umlType : eaKind.ToEnum(AllUmlTypes.None);
 
@@ -114,7 +120,7 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
 
         data.New.SetUmlType(data.ModelObjectType);
         var usedColumns = new HashSet<string>();
-        foreach (var definition in MyUmlDefinition.GetUmlTypeDefinition(data.ModelObjectType)?.Properties ?? [])
+        foreach (var definition in DefinitionOf(data.ModelObjectType).Properties)
         {
             var column = ColumnOf(data.Table, definition.BagName);
             var value = data.Original.GetProperty(column);
@@ -124,6 +130,12 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
                 data.New.SetProperty(definition.BagName,
                     definition.Type == typeof(bool) ? (value == "1" ? "true" : value == "0" ? "false" : value) : value);
             }
+        }
+
+        // The facade reads a diagram's kind from this info tag.
+        if (data.Table == EaTable.t_diagram)
+        {
+            data.New.SetMetaInfo("diagram-type", data.Original.GetMetaInfo("Diagram_Type"));
         }
 
         foreach (var column in intermediateObject.PropertyBag.Where(p => !usedColumns.Contains(p.Name) && !string.IsNullOrEmpty(p.Value)))
