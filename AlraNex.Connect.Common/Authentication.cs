@@ -8,10 +8,12 @@ namespace AlraNex.Connect.Common.Authentication
     /// </summary>
     public enum AuthenticationType
     {
-        Login,
         Username,
         AccessToken,
-        Bearer,
+        // The Polarion add-in offers its token sign-in under these names (009 offers Login, 031 defaults
+        // to Bearer); its client handles it as AccessToken.
+        Login = AccessToken,
+        Bearer = AccessToken,
         HttpBasic,
         OAuth,
         // The add-ins offer OAuth 2 client credentials under this name; the clients handle it as OAuth.

@@ -266,7 +266,7 @@ namespace AlraNex.Connect.Common.Addin.Services
         private static IUserCredential ActiveCredentials(ServerSetting server) => server.AuthenticationType switch
         {
             AuthenticationType.OAuth => new UserCredentials { Username = server.ApiCredentials.ClientId, Password = server.ApiCredentials.ClientSecret },
-            AuthenticationType.AccessToken or AuthenticationType.Bearer => server.AccessTokenCredentials,
+            AuthenticationType.AccessToken => server.AccessTokenCredentials,
             _ => server.UsernameCredentials,
         };
 
@@ -278,7 +278,7 @@ namespace AlraNex.Connect.Common.Addin.Services
                 case AuthenticationType.OAuth:
                     server.ApiCredentials = new ApiCredentials { ClientId = stored.Username, ClientSecret = stored.Password };
                     break;
-                case AuthenticationType.AccessToken or AuthenticationType.Bearer:
+                case AuthenticationType.AccessToken:
                     server.AccessTokenCredentials = stored;
                     break;
                 default:
