@@ -81,6 +81,9 @@ public class MergeJobsTests
       var used = context.MergeController.UseFromBranch(new ClientPostCommand { Elements = [EaDbReaderTests.ClassGuid], Branch = Branch.Base });
       Assert.Contains(EaDbReaderTests.ClassGuid, used.MergeEntriesAffected);
       Assert.Equal("MyClass", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
+      // The class added in mine, as the base has it: not there.
+      Assert.Contains(AddedGuid, context.MergeController.UseFromBranch(new ClientPostCommand { Elements = [AddedGuid], Branch = Branch.Base }).MergeEntriesAffected);
+      Assert.Null(merged.GetModelObject(Identifier.Create(AddedGuid)));
 
       var validated = context.MergeController.Validate();
       Assert.True(validated.IsCompleted);

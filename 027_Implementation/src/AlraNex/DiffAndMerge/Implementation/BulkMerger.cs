@@ -28,7 +28,7 @@ public static class BulkMerger
     {
         logger.LogInformation("Bulk merging {0} objects...", entries.Count);
 
-        HashSet<Identifier> notMergedElements = new HashSet<Identifier>(entries.Where(e => e.DiffState[e.MergedBranch].IsOneOf(DiffState.Removed)).Select(e => Identifier.Create(e.Guid)));
+        HashSet<Identifier> notMergedElements = new HashSet<Identifier>(entries.Where(e => e.DiffState[e.MergedBranch].IsOneOf(DiffState.Removed | DiffState.Nonexistence)).Select(e => Identifier.Create(e.Guid)));
 
         HashSet<IntermediateReference>
             referencesToRemove = new HashSet<IntermediateReference>();
