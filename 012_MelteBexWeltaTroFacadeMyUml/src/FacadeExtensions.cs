@@ -10,13 +10,25 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.DataModels.MyUml.Uml2.StateMachines;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.TypesBasic;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.MetaData.Facade;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.MetaData.Modelling;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Properties;
+#endif
 using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade.Exceptions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Extensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

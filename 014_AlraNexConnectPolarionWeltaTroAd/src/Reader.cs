@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Connector.Logging;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Reader;
@@ -14,14 +17,27 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Exceptions;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ObjectStore;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.MetaInfo;
+#endif
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.ModelWriters;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.Reference;
+#endif
 
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+#if OTHER_VERSION // WorkItem.WorkItemRelationships is a class (009), not a namespace
+using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem.WorkItemRelationships;
+#else
 using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem.WorkItemRelationships;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Common.Connector.Contract;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using EA;
+using MelteBex.Components.EAAddinFramework.Proxy;
 using MelteBex.Components.EAAddinFramework.Proxy.Pipe;
 using MelteBex.Components.Messaging.Contracts;
 using Types = MelteBex.Components.EAAddinFramework.Contracts.Types;
@@ -152,7 +153,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		// converted for the pipe.
 		Func<EA.Package, string> keySelector = (EA.Package m) => m.PackageGUID;
 		Func<EA.Package, MelteBex.Components.EAAddinFramework.Contracts.Types.ObjectType> valueSelector = (EA.Package m) => m.ObjectType.ToPipe();
-		return source.ToGuidCollection(keySelector, valueSelector);
+		return source.GetGuidCollection(keySelector, valueSelector);
 	}
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.Repository.Package GetTreeSelectedPackage(MelteBex.Components.EAAddinFramework.Contracts.Types.AnswerOptions arg)
@@ -224,7 +225,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			return null;
 		}
-		return repository.GetTreeSelectedObject().ToEAObject(arg);
+		return repository.GetTreeSelectedObject().EAtoPipe(arg);
 	}
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.Method GetMethodById(MelteBex.Components.EAAddinFramework.Contracts.Types.ID arg)
@@ -400,9 +401,9 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			repository.GetContextItem(out contextObj);
 		}
-		// contextObj stays null when there is no repository, so ToEAObject receives null in that
+		// contextObj stays null when there is no repository, so EAtoPipe receives null in that
 		// case.
-		return contextObj.ToEAObject(arg);
+		return contextObj.EAtoPipe(arg);
 	}
 
 	 public bool AnyUnsavedDiagram()
@@ -538,12 +539,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.EAObject GetObjForGuid(MelteBex.Components.EAAddinFramework.Contracts.Types.GuidItem arg)
 	{
-		return GetObjectByGuid(arg.ObjType, arg.Guid).ToEAObject(arg.Options);
+		return GetObjectByGuid(arg.ObjType, arg.Guid).EAtoPipe(arg.Options);
 	}
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.EAObject GetObjForId(MelteBex.Components.EAAddinFramework.Contracts.Types.IdItem arg)
 	{
-		return GetObjectById(arg.ObjType, arg.Id).ToEAObject(arg.Options);
+		return GetObjectById(arg.ObjType, arg.Id).EAtoPipe(arg.Options);
 	}
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.EAObject GetObjByGuid(MelteBex.Components.EAAddinFramework.Contracts.Types.Guid arg)
@@ -551,7 +552,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		// The GUID carries no type, so each kind is probed in a fixed order: package, diagram,
 		// element, attribute, method, connector. The first non-null hit wins, so reordering
 		// changes which object answers a GUID that matches more than one kind. If every lookup
-		// misses, null is passed on to ToEAObject.
+		// misses, null is passed on to EAtoPipe.
 		object obj = eaComBase?.Repository?.GetPackageByGuid(arg.Value);
 		if (obj == null)
 		{
@@ -581,7 +582,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			obj = eaComBase?.Repository?.GetConnectorByGuid(arg.Value);
 		}
-		return obj.ToEAObject(arg.Options);
+		return obj.EAtoPipe(arg.Options);
 	}
 
 	 public bool PutDiagramImageToFile(MelteBex.Components.EAAddinFramework.Contracts.Types.Repository.DiagramImg arg)
@@ -737,7 +738,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			// Returns element IDs of the selected diagram objects, not the diagram object IDs.
 			// Without a current diagram an empty collection is returned rather than null.
-			return diagram.SelectedObjects.OfType<DiagramObject>().ToIdCollection((DiagramObject s) => s.ElementID);
+			return diagram.SelectedObjects.OfType<DiagramObject>().GetIdCollection((DiagramObject s) => s.ElementID);
 		}
 		return new MelteBex.Components.EAAddinFramework.Contracts.Types.IdCollection();
 	}

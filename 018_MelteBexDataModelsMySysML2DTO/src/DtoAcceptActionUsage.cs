@@ -1,5 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.NewAPI.Metamodel.Tools;
+using MelteBex.NewAPI.Plugin.Model;
+using MelteBex.WeltaTro.Base.Model;
+#endif
 using MelteBex.WeltaTro.Contracts;
 
 namespace MelteBex.DataModels.MySysML2.DTO

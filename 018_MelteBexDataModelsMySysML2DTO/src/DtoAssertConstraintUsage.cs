@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.Tooling.GenerationTool.Generators.DTO;
+#endif
 using System.Collections.Generic;
 using System.Linq;
 

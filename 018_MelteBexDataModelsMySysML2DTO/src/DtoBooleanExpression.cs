@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Environments.Util;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MySysML2.Base;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.MySysML2.Util;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.DataModels.Mapping;
+using MelteBex.WeltaTro.ModelAdapter;
+#endif
 namespace MelteBex.DataModels.MySysML2.DTO;
 public class DtoIfActionUsage : IDtoBase
 {

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.Core;
+using MySysML2WebApiClient.Model;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO;
 

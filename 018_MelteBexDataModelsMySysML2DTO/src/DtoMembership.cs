@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // MelteBex.WeltaTro.Contracts has no Identity; the DTO namespace has its own
+using Identity = MelteBex.WeltaTro.Contracts.Identity;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

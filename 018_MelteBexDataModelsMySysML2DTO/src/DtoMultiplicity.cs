@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.ModelTyping;
+#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;

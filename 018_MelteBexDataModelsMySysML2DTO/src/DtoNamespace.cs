@@ -1,6 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Contracts.Api.Data.Dtos;
+using MelteBex.WeltaTro.Contracts.Api.Data.References;
+using MelteBex.WeltaTro.Contracts.Api.Model;
+using MelteBex.WeltaTro.Contracts.Api.Model.MetaData;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

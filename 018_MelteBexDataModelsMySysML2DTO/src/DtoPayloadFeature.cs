@@ -1,6 +1,12 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.ModelTyping;
+#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MySysML2.DTO.Support;
+#endif
 namespace MelteBex.DataModels.MySysML2.DTO
 {
     /// <summary>

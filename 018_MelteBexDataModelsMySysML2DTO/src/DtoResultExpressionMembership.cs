@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.MySysML2;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MySysML2.ModelTyping;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {   public class DtoResultExpressionMembership : IDtoBase

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.Json.Serialization;
 using MelteBex.DataModels.MySysML2.DTO;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.ModelTyping;
+#endif
 using Microsoft.Extensions.Logging;
 
 namespace MelteBex.DataModels.MySysML2.DTO

@@ -3,6 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.DataModels.WeltaTro.MetaData.Adapter;
+using MelteBex.WeltaTro.ModelTypingBase;
+using static MelteBex.DataModels.WeltaTro.MetaData.Adapter.DataMappingExtension;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

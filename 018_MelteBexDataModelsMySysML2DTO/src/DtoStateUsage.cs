@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.ModelTyping.Common;
+#endif
 namespace MelteBex.DataModels.MySysML2.DTO;
 
 /// <summary>

@@ -1,10 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.ModelTyping;
+using MelteBex.WeltaTro.ModelTyping.Interactions;
+#endif
 using Microsoft.Extensions.Logging;
 using Nito.AsyncEx;
 using WeltaTroContracts = MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.ModelTyping.Basics;
+using MelteBex.WeltaTro.ModelTyping.Predefined;
+using MelteBex.WeltaTro.Triggering;
+#endif
 
 
 namespace MelteBex.DataModels.MySysML2.DTO

@@ -4,6 +4,9 @@ using MelteBex.WeltaTro;
 
 using System.Linq;
 using MelteBex.DataModels.MySysML2;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MySysML2.Metadata.Classes;
+#endif
 using MelteBex.DataModels.MySysML2.DTO;
 using System.Collections;
 

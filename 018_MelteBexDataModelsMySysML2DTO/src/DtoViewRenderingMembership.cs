@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.DataModels.Foundation.KerML.Expressions;
+#endif
 
 namespace MelteBex.DataModels.MySysML2.DTO
 {

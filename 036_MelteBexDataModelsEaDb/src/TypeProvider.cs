@@ -324,10 +324,17 @@ public static class TypeProvider
                     // connectorType "Association", subType "Directed", stereotype "" tries
                     // "Association-Directed-", "Association-", "Association-Directed" and
                     // "Association".
+#if OTHER_VERSION // first lookup: keys of a form the table does not hold ("Connector-" prefix, trailing dash), so every connector read as None
+                    if (myCachedComplexTypes.TryGetValue("Connector-" + connectorType + '-' + subType + '-' + stereotype, out result) ||
+                        myCachedComplexTypes.TryGetValue("Connector-" + connectorType + "-" + stereotype, out result) ||
+                        myCachedComplexTypes.TryGetValue($"Connector-{connectorType}-{subType}-", out result) ||
+                        myCachedComplexTypes.TryGetValue("Connector-" + connectorType + "-", out result))
+#else
                     if (myCachedComplexTypes.TryGetValue(connectorType + '-' + subType + '-' + stereotype, out result) ||
                         myCachedComplexTypes.TryGetValue(connectorType + "-" + stereotype, out result) ||
                         myCachedComplexTypes.TryGetValue($"{connectorType}-{subType}", out result) ||
                         myCachedComplexTypes.TryGetValue(connectorType, out result))
+#endif
                     {
                         break;
                     }
@@ -366,10 +373,17 @@ public static class TypeProvider
                     // first hit wins, so adding a more specific key can change the result for
                     // existing inputs.
                     var kind = string.IsNullOrEmpty(ntype) ? objectType : ntype;
+#if OTHER_VERSION // first lookup: keys of a form the table does not hold (empty ntype, trailing dash), so classes and other objects read as None
+                    if (myCachedObjectTypes.TryGetValue($"{objectType}-{ntype}-{stereotype}", out result) ||
+                        myCachedObjectTypes.TryGetValue(objectType + "-" + stereotype, out result) ||
+                        myCachedObjectTypes.TryGetValue($"{objectType}-{ntype}-", out result) ||
+                        myCachedObjectTypes.TryGetValue($"{objectType}-", out result))
+#else
                     if (myCachedObjectTypes.TryGetValue($"{objectType}-{kind}-{stereotype}", out result) ||
                         myCachedObjectTypes.TryGetValue(objectType + "-" + stereotype, out result) ||
                         myCachedObjectTypes.TryGetValue($"{objectType}-{kind}", out result) ||
                         myCachedObjectTypes.TryGetValue(objectType, out result))
+#endif
                     {
                         break;
                     }

@@ -11,6 +11,9 @@ using MelteBex.DataModels.MyUml.ProfilesApplication;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.DataModels.MyUml.Uml2.Actions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.ActivityPartitions;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
@@ -76,6 +79,9 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 if ( matcher.Classifier is IMyProperty iMyProperty ) {
                                     switch ( ((IMyPropertyExt) iMyProperty).PropertyKind ) {
                                         case PropertyKinds.Port:
+#if OTHER_VERSION // PropertyKinds has no PortIoProperty
+                                        case PropertyKinds.PortIoProperty:
+#endif
                                             isPortOrStateflowOr = true;
                                             break;
                                     }

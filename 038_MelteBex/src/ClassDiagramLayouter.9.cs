@@ -164,9 +164,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         if (metadataContainerElement == null || specifics == null)
             return;
 
-        // This replaces any existing style on the diagram so that it matches the class size kept
-        // by the tracker.
-        diagram.SetAttributeValue("style", $"width: {specifics.ClassInfo.LineColor}px; height: {specifics.ClassInfo.TextColor}px");
+        // The specifics were built from this diagram's node of the element, one node per element.
+        var node = CurrentDiagram.GraphNodes.First(x => x.Element?.Identifier.Id == umlDataTypeEnumeration);
+        // This replaces any existing style on the diagram so that it matches the size of the
+        // class box.
+        diagram.SetAttributeValue("style", $"width: {node.Width()}px; height: {node.Height()}px");
         metadataContainerElement.Add(
             new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(6292),
                 new XAttribute("style", string.Format(ResourceStrings.GetResourceString(6294), specifics.ClassInfo.FillColor, (specifics.ClassInfo.FontSize * 0.8).ToValidSvgDecimal())),
@@ -204,7 +206,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         if (specifics.Operations.Count > 0)
         {
             var operationContainer = new XElement(DiagramGenerator.XHtmlNs + "div",
-                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(7686), specifics.ClassInfo.FillColor, specifics.ClassInfo.LineColor))
+                new XAttribute("style", string.Format(ResourceStrings.GetResourceString(7686), specifics.ClassInfo.FillColor, node.Width()))
             );
 
             foreach (var operation in specifics.Operations.OrderBy(x => x.SortOrder))

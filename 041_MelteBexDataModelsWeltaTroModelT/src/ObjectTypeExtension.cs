@@ -52,12 +52,27 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
         public static Type? GetMyUmlInterfaceType(this AllUmlTypes umlType)
         {
             if (umlType == AllUmlTypes.Unknown || umlType == AllUmlTypes.None) return null;
+#if OTHER_VERSION // first mapping sends Class to IMyClassifier, Operation to IMyOpaqueAction, Package to IMyNamedElement over their registered facade types; AllUmlTypes has no NamedElement; built: the mapping below
+            // These cases take precedence over the registered definitions, so Operation resolves
+            // to IMyOpaqueAction and Package to IMyNamedElement whatever the definitions say.
+            return umlType switch
+            {
+                AllUmlTypes.Class => typeof(IMyClassifier),
+                AllUmlTypes.NamedElement => typeof(IMyNamedElement),
+
+                AllUmlTypes.OpaqueAction => typeof(IMyOpaqueAction),
+                AllUmlTypes.Operation => typeof(IMyOpaqueAction),
+                AllUmlTypes.Package => typeof(IMyNamedElement),
+                _ => ModelTypeDefinitions.Uml.GetInterfaceType(umlType) ?? (typeof(IMyNamedElement))
+            };
+#else
             // The registered definitions decide; a type without one falls back to IMyNamedElement.
             return umlType switch
             {
                 AllUmlTypes.OpaqueAction => typeof(IMyOpaqueAction),
                 _ => ModelTypeDefinitions.Uml.GetInterfaceType(umlType) ?? (typeof(IMyNamedElement))
             };
+#endif
         }
         /// <summary>
         /// Maps an interface type back to its enum value, returning Unknown for null or when

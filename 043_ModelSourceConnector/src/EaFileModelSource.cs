@@ -65,7 +65,8 @@ internal class EaFileModelSource : ModelSourceBase
 
     public override ModelData GetUmlFacadeFactory(ViewFilter viewFilter, ReadOptions readOptions, IIntermediateRepository intermediateRepository, ConnectionMode mode)
     {
-        ConnectionInfo connectionInfo = EaDbConnectionProvider.ResolveConnectionString(this.ModelSourceInfo.ConnectionDetails.ConnectionString, !mode.HasFlag(ConnectionMode.IncludeInternalProfiles));
+        // Validated in every mode: opening a missing file would create it.
+        ConnectionInfo connectionInfo = EaDbConnectionProvider.ResolveConnectionString(this.ModelSourceInfo.ConnectionDetails.ConnectionString, false);
         return new EaFileConnectionService(this.allowModelSourecInternalProfiles).GetModelData(connectionInfo, readOptions, viewFilter, intermediateRepository, mode);
     }
 

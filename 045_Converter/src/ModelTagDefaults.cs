@@ -36,6 +36,7 @@ static class ModelTagDefaults
                 classBuilder.AddOrUpdateTag("Element Metadata 1.0::ModifiedDate", "2001-01-01T00:00:00Z");
                 break;
 
+#if OTHER_VERSION // AllUmlTypes (060) has no Requirement
             // Requirements get the fullest tag set, including the colour and border values of -1
             // and the phase of 1.0.
             case AllUmlTypes.Requirement:
@@ -55,6 +56,7 @@ static class ModelTagDefaults
                 classBuilder.AddOrUpdateTag("Element Metadata 1.0::CreatedDate", "2001-01-01T00:00:00Z");
                 classBuilder.AddOrUpdateTag("Element Metadata 1.0::ModifiedDate", "2001-01-01T00:00:00Z");
                 break;
+#endif
 
             // Any other type gets only author, language and position, with no metadata dates.
             default:

@@ -2,6 +2,10 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using MelteBex.DataModels.MySysML2;
+#if OTHER_VERSION // namespaces exist nowhere
+    using MelteBex.Model;
+    using MelteBex.Model.Association1;
+#endif
     using MelteBex.WeltaTro.Contracts;
     using MelteBex.WeltaTro.Contracts.Extensions;
     using MelteBex.DataModels.WeltaTro.MetaData;

@@ -4,14 +4,35 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+#if OTHER_VERSION // the System.Linq.Dynamic.Core package is not referenced
+using System.Linq.Dynamic.Core;
+#endif
 using System.Text.Json;
 using System.Text.Json.Serialization;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.DataModels.Action;
+using MelteBex.DataModels.Action.Extensions;
+#endif
 using MelteBex.DataModels.MySysML2;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.DataModels.MySysML2.Extensions;
+using MelteBex.DataModels.MVs;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.ModelDelta;
+#endif
 using MelteBex.DataModels.WeltaTro.ModelTyping;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.DataModels.WeltaTro.Query;
+using MelteBex.DataModels.WeltaTro.XmlSerializer;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Interfaces;
+#endif
 using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade.MySysML;
 

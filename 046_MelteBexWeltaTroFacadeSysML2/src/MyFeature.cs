@@ -6,6 +6,9 @@ using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 using MelteBex.WeltaTro.Facade.MySysML;
 
 namespace MelteBex.WeltaTro.Facade.SysML2

@@ -2,7 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Generic.Extensions;
+#endif
 using MelteBex.DataModels.MySysML2;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MySysML.Extensions;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {

@@ -135,6 +135,27 @@ namespace MelteBex.WeltaTro.Facade.SysML2
          */
         public  IMyMembership ResolveLocal (String Name)
         {
+#if OTHER_VERSION // first body resolves the own QualifiedName instead of Name and, for a simple name, calls itself again without end; IMyNamespace.ResolveGlobal is not implemented; built: the two methods below
+            var Qualification = QualificationOf (QualifiedName);
+            var UnqualifiedName = UnqualifiedNameOf (QualifiedName);
+            if (Qualification == null)
+            {
+                return ResolveLocal(UnqualifiedName);
+            }
+            else if (Qualification == "$")
+            {
+                return ResolveGlobal(UnqualifiedName);
+            }
+            
+            var Result = Resolve (Qualification);
+            if (Result != null
+                && Result.MemberElement.OclIsKindOf<IMyNamespace>())
+            {
+                return Result.MemberElement.OclAsType<IMyNamespace>().ResolveVisible (UnqualifiedName);
+            }
+            
+            return null;
+#else
             // A root namespace resolves in global scope; otherwise the own memberships come first,
             // then the containing namespaces outwards.
             if (OwningNamespace == null)
@@ -163,6 +184,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
                 return Root.Membership.FirstOrDefault(it => it.MemberShortName == UnqualifiedName || it.MemberName == UnqualifiedName);
             }
             return (ResolveGlobal(Qualification)?.MemberElement as IMyNamespace)?.ResolveVisible(UnqualifiedName);
+#endif
         }
         
 

@@ -7,6 +7,9 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.SysML2
 {

@@ -3,6 +3,9 @@ using System.Linq;
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 using MelteBex.WeltaTro.Facade.MySysML;
 
 namespace MelteBex.WeltaTro.Facade.SysML2

@@ -14,6 +14,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts
         AddinConnected = 1,
         ProxyRepoConnected = 2,
         ToolRepoPresent = 4,
+        Disposed = 8,
     }
 
     /// <summary>

@@ -16,6 +16,7 @@ using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa;
+using MelteBex.WeltaTro.Facade.MyUml;
 using MelteBex.WeltaTro.Facade;
 using MelteBex.WeltaTro.ModelViews;
 using Microsoft.Extensions.Logging;
@@ -61,12 +62,20 @@ class PackagerInteraction : IPackagerAlraNexInteraction
         // The merged model is written through a new connection that is disposed after saving.
         using (var connection = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo))
         {
+#if OTHER_VERSION // left out (README): 021 EaDbWriter needs ISqlProcessor, ErrorCollector and 39 *Processor classes that exist nowhere; built: UmlEaDbWriter
+            var adapter = new EaDbWriter(connectionInfo.ProviderName, connection, m => new ToEaDbConverter(m));
+#else
             var adapter = new UmlEaDbWriter(connectionInfo.ProviderName, connection, m => new ToEaDbConverter(m));
+#endif
             var outputView = new StaticView(intRepo, adapter, destination);
             // Installed packages are marked read-only before Save, so they are not written back.
             ModelRepository.SetInstalledPackagesReadOnly(outputView);
 
+#if OTHER_VERSION // left out (README): 012 MyUmlFacadeFactory's IWeltaTroFactory generation does not match 016's facade contracts; built: 034 WeltaTroFacadeFactory
+            var factory = MyUmlFacadeFactory.CreateFactory(outputView);
+#else
             var factory = WeltaTroFacadeFactory.CreateFacade(outputView);
+#endif
             factory.Save();
         }
 

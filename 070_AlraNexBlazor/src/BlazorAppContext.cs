@@ -2,22 +2,46 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Models.LicenseService;
+#endif
 using AlraNex.Blazor.Models.TreeViewer;
 using AlraNex.Blazor.Services;
 using AlraNex.Backend.DataContracts.Models;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Backend.DataContracts.Models.Diagrams.Query;
+using AlraNex.Backend.DataContracts.Models.Elements.Query;
+using AlraNex.Backend.DataContracts.Models.Logging;
+#endif
 using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Backend.DataContracts.Models.Search;
+using AlraNex.Backend.DataContracts.Models.Session;
+#endif
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Models.Diff;
+#endif
 using AlraNex.Blazor.Models.Impacted;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Models.Properties;
+#endif
 using MelteBex.Components.Licensing.RLM;
 using Microsoft.Extensions.Logging;
 using AlraNex.Backend.Implementation;
 using AlraNex.Blazor.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Models.Enum;
+#endif
 using AlraNex.Backend.DataContracts.Models.Commands;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using System.Collections.Concurrent;
 using Microsoft.JSInterop;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Dialogs.UserSavedFilters;
+#endif
 
 namespace AlraNex.Blazor
 {

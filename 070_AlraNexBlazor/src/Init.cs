@@ -1,6 +1,9 @@
 using AlraNex.Blazor.Services;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Controllers;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.LogParsing;
+#endif
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
 using Microsoft.AspNetCore.Components.Server.Circuits;
@@ -9,6 +12,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Reflection;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.AutoCreateModel;
+#endif
 using Newtonsoft.Json.Serialization;
 
 namespace AlraNex.Blazor

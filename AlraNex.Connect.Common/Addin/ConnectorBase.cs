@@ -205,8 +205,11 @@ namespace AlraNex.Connect.Common.Addin
                 {
                     progressBar.Update("Writing to the server.");
                     await serverWrapper.ExportAsync(eaWrapper.Model.View, eaWrapper.TrackerPackageId, diagramsOnly);
+                    // The comparison is with the server as the export left it.
+                    serverWrapper.ClearModel();
+                    await serverWrapper.LoadModelAsync(true, null);
                 }
-                ReportComparison(eaWrapper, serverWrapper, externalId);
+                _eaOutputService.WriteOutput(eaWrapper.CompareWith(serverWrapper, externalId));
                 return true;
             }
             catch (OperationCanceledException)
@@ -220,15 +223,6 @@ namespace AlraNex.Connect.Common.Addin
                 await _errorHandler.HandleErrorAsync(ex, externalId, isImport);
                 return false;
             }
-        }
-
-        private void ReportComparison(EnterpriseArchitectWrapperBase<TId> eaWrapper, IExternalWrapper<TId> serverWrapper, string? externalId)
-        {
-            var eaIds = eaWrapper.Model.View.GetAllIdentifiers(eaWrapper.TrackerPackageId).ToHashSet();
-            IEnumerable<Identifier> serverRoots = serverWrapper.Model.View.GetRootIdentifiers();
-            var serverIds = serverWrapper.Model.View.GetAllIdentifiers(serverRoots).ToHashSet();
-            _eaOutputService.WriteOutput($"{externalId}: {serverIds.Count} server item(s), {eaIds.Count} element(s) in the package; "
-                + $"{serverIds.Count(id => !eaIds.Contains(id))} only on the server, {eaIds.Count(id => !serverIds.Contains(id))} only in EA.");
         }
     }
 }

@@ -268,6 +268,16 @@ namespace AlraNex.Connect.Common.Connector.Contract
             }, _cancellationToken);
         }
 
+        /// <summary>The comparison a sync reports: the package's elements against the server's items as read last.</summary>
+        public string CompareWith(IExternalWrapper<T> serverWrapper, string? externalId)
+        {
+            var eaIds = _model.View.GetAllIdentifiers(TrackerPackageId).ToHashSet();
+            IEnumerable<Identifier> serverRoots = serverWrapper.Model.View.GetRootIdentifiers();
+            var serverIds = serverWrapper.Model.View.GetAllIdentifiers(serverRoots).ToHashSet();
+            return $"{externalId}: {serverIds.Count} server item(s), {eaIds.Count} element(s) in the package; "
+                + $"{serverIds.Count(id => !eaIds.Contains(id))} only on the server, {eaIds.Count(id => !serverIds.Contains(id))} only in EA.";
+        }
+
         /// <summary>Names of the synchronized elements (with a server id) of the package longer than the maximum.</summary>
         public List<string> GetItemsWhereNameIsTooLong(int maxLength)
         {

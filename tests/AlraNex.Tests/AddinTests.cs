@@ -128,6 +128,17 @@ public class AddinTests
    }
 
    [Fact]
+   public void ViolationsOfAMissingModelAreRefusedWithoutCreatingIt()
+   {
+      var missing = Path.Combine(Directory.CreateTempSubdirectory().FullName, "missing.qeax");
+
+      var error = Assert.ThrowsAny<Exception>(() => new ViolationsController(App.LoggerFactory).Get(missing, true));
+
+      Assert.Equal(missing, Assert.IsType<FileNotFoundException>(error.InnerException).Message);
+      Assert.False(File.Exists(missing));
+   }
+
+   [Fact]
    public void RepositoryFolderIsAddedOnceAndOnlyAsAbsolutePath()
    {
       var model = CreateModelInRepository();

@@ -8,6 +8,7 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Configuration;
+using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Configuration;
@@ -34,14 +35,19 @@ public class EaModelTests
    internal const string NotedGuid = "{55555555-5555-5555-5555-555555555555}";
    internal const string AddedGuid = "{66666666-6666-6666-6666-666666666666}";
 
-   /// <summary>The base model of EaDbReaderTests plus a class with a note, changed by the given SQL.</summary>
-   internal static string CreateModel(string className = "MyClass", string sql = "")
+   /// <summary>The base model of EaDbReaderTests plus a class with a note, changed by the given SQL with the given parameters.</summary>
+   internal static string CreateModel(string className = "MyClass", string sql = "", params (string Name, object Value)[] values)
    {
       var path = EaDbReaderTests.CreateModel(className);
       using var connection = new SQLiteConnection($"Data Source={path}");
       connection.Open();
       using var command = connection.CreateCommand();
-      command.CommandText = $"INSERT INTO t_object (Object_ID, Object_Type, Name, Note, Package_ID, ea_guid) VALUES (4, 'Class', 'Noted', 'old', 1, '{NotedGuid}');" + sql;
+      command.CommandText = "INSERT INTO t_object (Object_ID, Object_Type, Name, Note, Package_ID, ea_guid) VALUES (4, 'Class', 'Noted', 'old', 1, @noted);" + sql;
+      command.Parameters.AddWithValue("@noted", NotedGuid);
+      foreach (var (name, value) in values)
+      {
+         command.Parameters.AddWithValue(name, value);
+      }
       command.ExecuteNonQuery();
       return path;
    }
@@ -50,11 +56,11 @@ public class EaModelTests
    private static (string Base, string Theirs, string Mine) CreateModels() => (
       CreateModel(),
       CreateModel("Renamed"),
-      CreateModel(sql: $"""
+      CreateModel(sql: """
          DELETE FROM t_object WHERE Object_ID = 3;
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (5, 'Class', 'Added', 2, '{AddedGuid}');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (5, 'Class', 'Added', 2, @added);
          UPDATE t_object SET Note = 'new' WHERE Object_ID = 4;
-         """));
+         """, values: ("@added", AddedGuid)));
 
    /// <summary>Past the licence check the start sets the allowed sources and the session, then loads and diffs.</summary>
    internal static IDiffContext LoadAndDiff(Context context, IAlraNexSession session)
@@ -164,10 +170,10 @@ public class EaModelTests
    public void ClassesAndConnectorsReadWithTheirEaType()
    {
       const string associationGuid = "{77777777-7777-7777-7777-777777777777}", dependencyGuid = "{88888888-8888-8888-8888-888888888888}";
-      var path = CreateModel(sql: $"""
-         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Association', 1, 4, '{associationGuid}');
-         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (2, 'Dependency', 4, 1, '{dependencyGuid}');
-         """);
+      var path = CreateModel("MyClass", """
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Association', 1, 4, @association);
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (2, 'Dependency', 4, 1, @dependency);
+         """, ("@association", associationGuid), ("@dependency", dependencyGuid));
       var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
       using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
       using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
@@ -177,6 +183,32 @@ public class EaModelTests
       Assert.Equal("Class", EaType(EaDbReaderTests.ClassGuid));
       Assert.Equal("Association", EaType(associationGuid));
       Assert.Equal("Dependency", EaType(dependencyGuid));
+   }
+
+   [Fact]
+   public void ClassChangedOnADiagramImpactsThatDiagram()
+   {
+      // All three models show MyClass on "Overview"; theirs renames the class and moves it on the diagram.
+      const string diagramGuid = "{77777777-0000-0000-0000-000000000001}", diagram = """
+         INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', 'Overview', @diagram);
+         INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom) VALUES (1, 1, -10, @left, @left + 100, -60);
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 1, 4, '{77777777-0000-0000-0000-000000000002}');
+         INSERT INTO t_diagramlinks (DiagramID, ConnectorID, Instance_ID) VALUES (1, 1, 1);
+         """;
+      var unchanged = CreateModel(sql: diagram, values: [("@diagram", diagramGuid), ("@left", 10)]);
+      var context = MergeJobsTests.Start(unchanged, unchanged, CreateModel("Renamed", diagram, ("@diagram", diagramGuid), ("@left", 200)));
+
+      var impacted = context.DiffController.SearchImpactedDiagrams(new ImpactedElementsQuery { Mode = QueryMode.Diagram, ItemsPerPage = 50 });
+      Assert.Equal(diagramGuid, Assert.Single(impacted.ChangeVms).Guid);
+      var changedClass = context.DiffController.SearchImpactedElements(new ImpactedElementsQuery { Mode = QueryMode.Element, ItemsPerPage = 50 }).ChangeVms.Single(vm => vm.Guid == EaDbReaderTests.ClassGuid);
+      Assert.Equal(diagramGuid, Assert.Single(changedClass.DiagramsWithElement));
+      var edge = ((MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram)context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(diagramGuid))).OwnedElements.OfType<MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge>().Single();
+      Assert.Equal("{77777777-0000-0000-0000-000000000002}", edge.Element.Identifier.Id);
+      var reports = new ChangeReportController(context);
+      var task = reports.CreateNewChangeReportTask(new() { OutputDirectory = Directory.CreateTempSubdirectory().FullName, ElementsQuery = new() { Mode = QueryMode.Element }, DiagramsQuery = new() { Mode = QueryMode.Diagram } });
+      reports.GenerateXml(context, context.GetActivePreMergeContext(), new Progress<DiffAndMergeProgress>(), DateTime.Now, false, task, new() { Id = task.Id });
+      Assert.Equal(1, task.NumberOfImpactedDiagrams);
+      Assert.DoesNotContain(InformationState.Error, context.MergeController.Validate().Information.Cast<InformationEntry>().Select(entry => entry.State));
    }
 
    [Fact]

@@ -104,7 +104,7 @@ public class JamaTests
       {
          string model = PolarionTests.CreateEaPackage();
          PolarionTests.Sql(model, PolarionTests.WheelToBrake);
-         async Task ExportAsync()
+         async Task<string> ExportAsync()
          {
             var setting = Setting(project, set, model);
             var ea = new EnterpriseArchitectWrapper(model, PolarionTests.PackageGuid, setting);
@@ -112,9 +112,14 @@ public class JamaTests
             var wrapper = new JamaWrapper(new JamaApiConnector(setting, Auth(url), null!), PolarionTests.WithLinkRule(Mapping, "Related"), PolarionTests.PackageGuid);
             await wrapper.LoadModelAsync(true, null);
             await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
+            // As the add-in's sync reports it: against the server read again after the export.
+            wrapper.ClearModel();
+            await wrapper.LoadModelAsync(true, null);
+            return ea.CompareWith(wrapper, setting.ExternalId);
          }
 
-         await ExportAsync();
+         // The dependency counts on both sides: the server's relationship carries no EA guid.
+         Assert.Equal($"{project}: 4 server item(s), 4 element(s) in the package; 1 only on the server, 1 only in EA.", await ExportAsync());
          var items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
          Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
          var brake = items.Single(i => i.Fields["name"]!.ToString() == "Brake");

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Commands;
+using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
@@ -31,7 +32,7 @@ public class MergeJobsTests
    internal const string AddedGuid = "{55555555-5555-5555-5555-555555555555}";
 
    /// <summary>A .qeax made as EaDbReaderTests.CreateModel makes it, with more rows.</summary>
-   internal static string CreateModel(string className, string moreSql = "")
+   internal static string CreateModel(string className, string moreSql = "", params (string Name, object Value)[] values)
    {
       var path = EaDbReaderTests.CreateModel(className);
       if (moreSql.Length > 0)
@@ -40,6 +41,7 @@ public class MergeJobsTests
          connection.Open();
          using var command = connection.CreateCommand();
          command.CommandText = moreSql;
+         foreach (var (name, value) in values) command.Parameters.AddWithValue(name, value);
          command.ExecuteNonQuery();
       }
       return path;
@@ -70,7 +72,7 @@ public class MergeJobsTests
    public void VisualMergeTakesFromBranchAndValidates()
    {
       var context = Start(CreateModel("MyClass"), CreateModel("MyClass",
-            $"INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Added', 1, '{AddedGuid}');"),
+            "INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Added', 1, @guid);", ("@guid", AddedGuid)),
          CreateModel("Renamed"));
 
       var merged = context.GetModelData()[Branch.Merged].WeltaTroFacade;
@@ -93,16 +95,46 @@ public class MergeJobsTests
    [Fact]
    public void PropertyRenamedOnBothSidesIsAConflictTakenFromABranch()
    {
-      var context = Start(CreateModel("MyClass"), CreateModel("Mine"), CreateModel("Theirs"));
+      // Both rename the class; mine changes the note, theirs renames Inner. Each choice below is the branch pre-merge did not take.
+      var output = Path.Combine(Directory.CreateTempSubdirectory().FullName, "merged.rawumm");
+      var context = Start(EaModelTests.CreateModel(), EaModelTests.CreateModel("Mine", "UPDATE t_object SET Note = 'new' WHERE Object_ID = 4;"),
+         EaModelTests.CreateModel("Theirs", "UPDATE t_object SET Name = 'InnerA' WHERE Object_ID = 3;"), output);
       Assert.True(context.DiffController.PreMerge().HasConflicts);
-      const string name = "Property_http://www.eclipse.org/uml2/5.0.0/UMLName";
-      var property = context.PropertyMergeController.GetProperties(EaDbReaderTests.ClassGuid, [PropertyType.Property]).Single(p => p.Id.CanonicalId == name);
+      const string name = "Property_http://www.eclipse.org/uml2/5.0.0/UMLName", note = "Property_http://www.eclipse.org/uml2/5.0.0/UMLDocumentation";
+      PropertyMergeEntryVm Property(string guid, string id) => context.PropertyMergeController.GetProperties(guid, [PropertyType.Property]).Single(p => p.Id.CanonicalId == id);
+      var property = Property(EaDbReaderTests.ClassGuid, name);
       Assert.Equal(MergeState.Conflicted.ToString(), property.MergeState);
-      Assert.Equal(("MyClass", "Theirs", "Mine"), (property.Values.Base, property.Values.BranchA, property.Values.BranchB));
+      Assert.Equal(("MyClass", "Theirs", "Mine", "Mine"), (property.Values.Base, property.Values.BranchA, property.Values.BranchB, property.Values.Merged));
+      Assert.Equal("new", Property(EaModelTests.NotedGuid, note).Values.Merged);
+      Assert.Equal("InnerA", Property(EaDbReaderTests.InnerGuid, name).Values.Merged);
 
-      var taken = context.PropertyMergeController.TakePropertiesFromBranch(new TakePropertiesCommand { ParentElementGuid = EaDbReaderTests.ClassGuid, Properties = [name], TaggedValues = [], Branch = Branch.B });
-      Assert.Equal(EaDbReaderTests.ClassGuid, Assert.Single(taken.AffectedMergeEntries));
-      Assert.Equal("Mine", ((IMyNamedElement)context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
+      foreach (var (guid, id, branch) in new[] { (EaDbReaderTests.ClassGuid, name, Branch.A), (EaModelTests.NotedGuid, note, Branch.Base), (EaDbReaderTests.InnerGuid, name, Branch.B) })
+      {
+         var taken = context.PropertyMergeController.TakePropertiesFromBranch(new TakePropertiesCommand { ParentElementGuid = guid, Properties = [id], TaggedValues = [], Branch = branch });
+         Assert.Equal(guid, Assert.Single(taken.AffectedMergeEntries));
+      }
+      Assert.Equal(("Theirs", "old", "Inner"), (Property(EaDbReaderTests.ClassGuid, name).Values.Merged, Property(EaModelTests.NotedGuid, note).Values.Merged, Property(EaDbReaderTests.InnerGuid, name).Values.Merged));
+      Assert.Equal(("Theirs", "old", "Inner"), Names(context.GetModelData()[Branch.Merged].WeltaTroFacade));
+
+      // Written as the menu writes it (the raw model source comes with the licence's options), then read back.
+      SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
+      Assert.False(context.MergeController.Validate().HasError);
+      Assert.False(context.MergeController.BeginWrite(new ClientPostCommand { MergeTarget = new MergeTarget { ConnectionString = output } }).HasError);
+      SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
+      Assert.Equal(("Theirs", "old", "Inner"), Names(ReadRaw(output)));
+   }
+
+   private static (string, string, string) Names(MelteBex.WeltaTro.Facade.IWeltaTroFacade facade) =>
+      (((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name, ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaModelTests.NotedGuid))).Documentation,
+         ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.InnerGuid))).Name);
+
+   private static MelteBex.WeltaTro.Facade.IWeltaTroFacade ReadRaw(string file)
+   {
+      var resolver = new AlraNex.ModelSourceConnector.AllowedModelSourceResolver();
+      resolver.Init(ModelSources.RawUmM, ModelSources.None);
+      return new AlraNex.ModelSourceConnector.ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(file)
+         .GetUmlFacadeFactory(null, MelteBex.WeltaTro.Contracts.ReadOptions.Default, MelteBex.WeltaTro.IntermediateRepositoryFactory.CreateIntermediateRepository(),
+            MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.ReadOnly).WeltaTroFacade;
    }
 
    [Fact]
@@ -119,10 +151,11 @@ public class MergeJobsTests
 
    internal const string DiagramGuid = "{66666666-6666-6666-6666-666666666666}";
 
-   /// <summary>A diagram in the root package showing the class at the given left edge.</summary>
-   private static string Diagram(string name, int left) =>
-      $"INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', '{name}', '{DiagramGuid}');" +
-      $"INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom, Instance_ID) VALUES (1, 1, -10, {left}, {left + 100}, -60, 1);";
+   /// <summary>A model with a diagram in the root package showing the class at the given left edge.</summary>
+   private static string Diagram(string name, int left) => CreateModel("MyClass",
+      "INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', @name, @guid);" +
+      "INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom, Instance_ID) VALUES (1, 1, -10, @left, @left + 100, -60, 1);",
+      ("@name", name), ("@guid", DiagramGuid), ("@left", left));
 
    private static string MergedTag(Context context, string id, string name) =>
       ((IModelReader)context.GetModelData()[Branch.Merged].WeltaTroFacade.ModelView).GetObject(Identifier.Create(id)).Tags.Single(t => t.Name == name).Value;
@@ -131,7 +164,7 @@ public class MergeJobsTests
    public void DiagramChangesAreListedCountedAndTakenOver()
    {
       // Theirs renames the diagram and moves the class on it.
-      var context = Start(CreateModel("MyClass", Diagram("D", 10)), CreateModel("MyClass", Diagram("D", 10)), CreateModel("MyClass", Diagram("D2", 200)));
+      var context = Start(Diagram("D", 10), Diagram("D", 10), Diagram("D2", 200));
 
       Assert.Equal(DiagramGuid, Assert.Single(context.GetChangedDiagrams()).Guid);
       var diagram = Assert.IsAssignableFrom<IMyDiagram>(context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(DiagramGuid)));
@@ -197,11 +230,7 @@ public class MergeJobsTests
       Assert.True(diffAndMergeManager.WriteMergedModel(context.GetValidatedMergeContext(), modelData[Branch.Output], progress));
       Assert.False(context.HasError());
 
-      var resolver = new AlraNex.ModelSourceConnector.AllowedModelSourceResolver();
-      resolver.Init(ModelSources.RawUmM, ModelSources.None);
-      var read = new AlraNex.ModelSourceConnector.ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(output)
-         .GetUmlFacadeFactory(null, MelteBex.WeltaTro.Contracts.ReadOptions.Default, MelteBex.WeltaTro.IntermediateRepositoryFactory.CreateIntermediateRepository(),
-            MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.ReadOnly).WeltaTroFacade;
+      var read = ReadRaw(output);
       Assert.Equal("Auto", ((IMyNamedElement)read.GetModelObject(CarId)).Name);
       Assert.Equal("Added", ((IMyNamedElement)read.GetModelObject(RawAddedId)).Name);
       SessionFileManager.SetAdditionalAllowedModelSourcesRead(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);

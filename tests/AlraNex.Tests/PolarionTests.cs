@@ -153,7 +153,7 @@ public class PolarionTests
       {
          string model = CreateEaPackage();
          Sql(model, WheelToBrake);
-         async Task ExportAsync()
+         async Task<string> ExportAsync()
          {
             // What the add-in's export creates: the setting, the EA wrapper and the server wrapper.
             var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1", EaConnectionString = model };
@@ -162,9 +162,14 @@ public class PolarionTests
             var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, WithLinkRule(Mapping, "relates_to"), PackageGuid);
             await wrapper.LoadModelAsync(true, null);
             await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
+            // As the add-in's sync reports it: against the server read again after the export.
+            wrapper.ClearModel();
+            await wrapper.LoadModelAsync(true, null);
+            return ea.CompareWith(wrapper, setting.ExternalId);
          }
 
-         await ExportAsync();
+         // The dependency counts on both sides: the server's link carries no EA guid.
+         Assert.Equal("P1: 4 server item(s), 4 element(s) in the package; 1 only on the server, 1 only in EA.", await ExportAsync());
          var items = store.WorkItems("P1");
          Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          var brake = items.Single(i => i.Attributes["ea_guid"]?.ToString() == BrakeGuid);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using Branch = AlraNex.DiffAndMerge.DataContracts.Model.Branch;
 using AlraNex.GitIntegration;
 using AlraNex.ModelSourceConnector.Contract;

@@ -2,6 +2,9 @@ using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.DataContracts.Result;
+#endif
 using MelteBex.WeltaTro.Contracts;
 
 namespace AlraNex.Backend.DataContracts.Interfaces;

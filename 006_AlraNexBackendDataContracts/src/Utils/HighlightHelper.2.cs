@@ -3,7 +3,11 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 
 namespace AlraNex.Backend.DataContracts.Utils;
 
+#if OTHER_VERSION // Utils is a class in AlraNex.DiffAndMerge.DataContracts (055), and the namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build
+using Utils = AlraNex.DiffAndMerge.DataContracts.Utils.Utils;
+#else
 using Utils = AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 
 public static class HighlightHelper
 {

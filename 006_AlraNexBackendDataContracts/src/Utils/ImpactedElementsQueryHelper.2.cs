@@ -9,6 +9,9 @@ using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Properties;
+#if OTHER_VERSION // namespace only in code kept out of the build
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 

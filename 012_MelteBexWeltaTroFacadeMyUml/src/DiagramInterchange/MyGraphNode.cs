@@ -26,8 +26,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange
             {
                 IMyNamedElement myNamedElement = null;
 
-                // Only hyperlinks with the ordinal prefix "MyUml:" are resolved; any other form
-                // gives null, and a null Hyperlink would throw here.
+                // Only hyperlinks with the ordinal prefix "MyUml:" are resolved; any other form,
+                // such as the empty one of a node without a hyperlink, gives null.
                 if (Hyperlink.StartsWith("MyUml:", StringComparison.Ordinal))
                 {
                     // Replace removes every occurrence of the prefix, not just the leading one,

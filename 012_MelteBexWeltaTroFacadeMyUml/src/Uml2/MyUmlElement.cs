@@ -13,6 +13,9 @@ using MelteBex.WeltaTro.Common;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
 using MelteBex.WeltaTro.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 using MelteBex.WeltaTro.Facade.Exceptions;
 using MelteBex.WeltaTro.Facade.MyUml.ProfilesApplication;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

@@ -1,7 +1,13 @@
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Apis;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Project;
+#endif
 using Nito.AsyncEx;
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Http.Headers;

@@ -11,10 +11,24 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Common.Extensions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Contracts;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Contracts;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Extensions;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Model;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.WeltaTro.Models;
+#endif
 using Nito.AsyncEx;
 using Newtonsoft.Json;
 using NLog;

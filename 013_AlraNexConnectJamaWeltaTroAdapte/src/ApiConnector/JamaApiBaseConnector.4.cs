@@ -10,8 +10,21 @@ using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Description;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.ApiConnector.GetItem;
+using AlraNex.Connect.Common.ApiConnector.GetItem.Models;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Models;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.ApiConnector.TypeImport;
+using AlraNex.Connect.Common.Configuration;
+#endif
 using AlraNex.Connect.Common.Connector.Contract;
+using AlraNex.Connect.Common.Mapping;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.Mapping.Contracts;
+using AlraNex.Connect.Common.Mapping.MappingData;
+#endif
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
@@ -19,7 +32,14 @@ using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Description;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Filter;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.OpenApiExtensions;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Utils;
+#endif
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using Newtonsoft.Json;

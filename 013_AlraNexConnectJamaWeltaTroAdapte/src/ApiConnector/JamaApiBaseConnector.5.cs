@@ -2,7 +2,13 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Settings.Contract;
+#endif
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.Utilities.DependencyInjection.Contract;
+#endif
 using Nito.AsyncEx;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,11 +23,23 @@ using Flurl.Http;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.UserSettings;
+#endif
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Attributes;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Exceptions;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Settings;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Authentication.Settings.Contract;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 

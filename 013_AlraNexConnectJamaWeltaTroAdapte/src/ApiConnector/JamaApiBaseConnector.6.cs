@@ -12,6 +12,9 @@ using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.WeltaTro.Adapter.Configuration;
+#endif
 using NLog;
 
 namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;

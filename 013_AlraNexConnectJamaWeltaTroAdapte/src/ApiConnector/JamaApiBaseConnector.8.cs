@@ -1,16 +1,35 @@
 using System.Collections.Immutable;
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.ApiConnector.Builder;
+using AlraNex.Connect.Common.ApiConnector.Exceptions;
+using AlraNex.Connect.Common.ApiConnector.Helpers;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.Mapping.Contracts;
+using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Extensions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Settings;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Lemonify.Common.Contract;
+#endif
 using NLog;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.ProjectMapper;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Mapping;
+#endif
 
 namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
 {

@@ -2,9 +2,16 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
+using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Jama.Components.OpenApi;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Extensions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Extension;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using Nito.AsyncEx;

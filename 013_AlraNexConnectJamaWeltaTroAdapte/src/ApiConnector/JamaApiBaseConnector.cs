@@ -12,9 +12,19 @@ using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Contracts;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Client;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Extensions;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Sorting;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Helpers;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Internationalization.Properties;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer.Models;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Synchronizer.Models.Extensions;
+#endif
 using Nito.AsyncEx;
 using MelteBex.WeltaTro.Contracts;
 using ProgressScope = AlraNex.Connect.Common.Connector.Contract.ConnectorProgressScope;

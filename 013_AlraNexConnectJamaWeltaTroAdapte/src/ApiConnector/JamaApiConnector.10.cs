@@ -5,10 +5,20 @@ using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Configuration;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Exceptions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Configuration;
+using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Contracts.Json;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
 

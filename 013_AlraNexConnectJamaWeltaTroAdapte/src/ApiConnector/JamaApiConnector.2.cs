@@ -5,12 +5,26 @@ using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication.Api;
 using AlraNex.Connect.Common.Connector.Contract;
+using AlraNex.Connect.Common.Mapping;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.Utils;
+using AlraNex.Connect.Common.Utils.Exceptions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Api;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Exceptions;
+using AlraNex.Connect.Jama.WeltaTro.Model;
+using MelteBex.Common.Logging;
+using MelteBex.ToolIntegration;
+#endif
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Model;
+#endif
 using MelteBex.WeltaTro.Extensions;
 using Newtonsoft.Json;
 using System;

@@ -1,15 +1,30 @@
 using System.Collections.Immutable;
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector._internal.CentralCache;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Extensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Common;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Model;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.WeltaTro.Adapter.Helper;
+#endif
 
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.Support;
+#endif
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 

@@ -6,9 +6,16 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Mapping.Contracts;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi;
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Model.Jama;
+using AlraNex.Connect.Jama.Components.OpenApi.Model.TypedPatch;
+#endif
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.Credentials;
 using MelteBex.Components.Jama.OpenApi.Model;

@@ -1,4 +1,7 @@
 using AlraNex.Connect.Jama.Components.OpenApi.ApiExtensions.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Jama.Components.OpenApi.Extensions;
+#endif
 using AlraNex.Connect.Jama.Components.OpenApi.Model;
 using AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;

@@ -2,6 +2,9 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Properties;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Protocol;
+#endif
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 {

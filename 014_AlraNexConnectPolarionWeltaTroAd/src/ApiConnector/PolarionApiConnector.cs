@@ -2,12 +2,22 @@ using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using HtmlAgilityPack;
 using AlraNex.Connect.Common.ApiConnector;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.CacheEntries;
+#endif
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Description;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Polarion.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.Common.Settings.Law;
+#endif
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Contracts;
+using AlraNex.Connect.Polarion.Components.RestApi.Controller;
+#endif
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
@@ -21,6 +31,10 @@ using Common.Authentication.Contracts;
 using Common.RestApi.ApiCall;
 using Nito.AsyncEx;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.IntermediateModel;
+using AlraNex.Connect.Polarion.Components.RestApi.VersionReader;
+#endif
 
 #endregion
 

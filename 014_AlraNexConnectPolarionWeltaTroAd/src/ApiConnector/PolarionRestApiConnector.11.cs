@@ -16,6 +16,9 @@ using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Tracker;
+#endif
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
 

@@ -12,10 +12,24 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.Converters;
+using AlraNex.Connect.Common.DataAccess;
+using AlraNex.Connect.Common.Exceptions;
+#endif
 using AlraNex.Connect.Common.Net;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Numbering;
+#endif
 using AlraNex.Connect.Common.Settings;
 using AlraNex.Connect.Polarion.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.Config.Api;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Client.Xsd;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;

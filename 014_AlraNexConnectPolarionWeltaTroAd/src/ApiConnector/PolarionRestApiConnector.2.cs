@@ -19,6 +19,9 @@ using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.WeltaTro.Adapter.Common;
+#endif
 using MelteBex.WeltaTro.Adapters;
 using WorkItem = AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
 using MelteBex.WeltaTro;

@@ -2,12 +2,23 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Authentication;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Authentication.Settings;
+#endif
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.LinkedWorkitems;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Projects;
+using AlraNex.Connect.Polarion.Components.RestApi.QueryWorkItems;
+using AlraNex.Connect.Polarion.Components.RestApi.Shared;
+#endif
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;

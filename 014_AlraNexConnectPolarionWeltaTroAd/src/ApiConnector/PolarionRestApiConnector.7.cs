@@ -8,6 +8,9 @@ using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Credentials;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Credential;
+#endif
 using System.Collections.Generic;
 using System.Threading;
 

@@ -15,6 +15,9 @@ using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Polarion;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using Document = AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
 using EnumOption = AlraNex.Connect.Polarion.Components.RestApi.Model.EnumOption;

@@ -10,9 +10,15 @@ using IProgress = AlraNex.Connect.Common.Connector.Contract.ConnectorProgressSco
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.WeltaTro.Adapter.Extensions;
+#endif
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Adapters;
+#if OTHER_VERSION // namespace exists nowhere
+using Polarion.Adapter.Repository;
+#endif
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 

@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using CodeGenerator.Polarion;
+#endif
 using HtmlAgilityPack;
 using AlraNex.Connect.Common;
 using AlraNex.Connect.Common.ApiConnector;
@@ -6,20 +9,43 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Common.Connector.Contract;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.Extension;
+using AlraNex.Connect.Common.Filters;
+using AlraNex.Connect.Common.Threading;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Client;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.ModuleTypes;
+using AlraNex.Connect.Polarion.Components.RestApi.Queries;
+using AlraNex.Connect.Polarion.Components.RestApi.WorkItems;
+using AlraNex.Connect.Polarion.Components.Shared.Extensions;
+#endif
+#if OTHER_VERSION // WorkItem is a class (009), not a namespace
+using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
+#else
 using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
+#endif
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.ApiConnector.Exceptions;
+#endif
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using Nito.AsyncEx;
 using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.Models;
 using System.Buffers;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.Connect.Common.AccessManager.Exception;
+using AlraNex.Connect.Polarion.Components.RestApi.Exceptions;
+using AlraNex.Connect.Polarion.Components.RestApi.Tests;
+#endif
 using System.Linq;
 
 namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
@@ -225,10 +251,25 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     /// </summary>
     public override async Task<ValidationResult> ValidateCredentialsAsync(CancellationToken token)
     {
+#if OTHER_VERSION // the 009 client's GetProjectsAsync returns an OperationResultList, not a HashSet; _polarionProjectLocationOpt, PolarionOption, ProjectLocation and _validProjectLocation exist nowhere
+        // Call a stable REST endpoint to validate credentials; on failure this throws AccessManagerException
+        HashSet<string>? projects = await _polarionRestClient.GetProjectsAsync(token);
+
+        // If we are on a DOCUMENT project, the root is a document (space/name), not a project.
+        // Leave _validProjectLocation as Unknown to allow legacy checks to apply.
+        if (_polarionProjectLocationOpt != PolarionOption.SubterraDocument)
+        {
+            // The project query may return null; treating it as an empty set marks the root as not
+            // being a project instead of throwing.
+            projects ??= new HashSet<string>();
+            _validProjectLocation = projects.Contains(RootId) ? ProjectLocation.IsProject : ProjectLocation.IsNoProject;
+        }
+#else
         // Call a stable REST endpoint to validate credentials; a refused sign-in reports not connected
         var projects = await _polarionRestClient.GetProjectsAsync(token);
         if (!projects.IsSuccess)
             return new ValidationResult(false, projects.ErrorMessage);
+#endif
 
         return new ValidationResult(true);
     }

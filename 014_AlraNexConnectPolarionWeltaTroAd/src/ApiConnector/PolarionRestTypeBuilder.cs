@@ -1,12 +1,21 @@
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Authentication.Contract;
+#endif
 using AlraNex.Connect.Common.Connector;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Net;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Common.Utils;
+#endif
 using AlraNex.Connect.Polarion.Components;
 using AlraNex.Connect.Polarion.Components.Models;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Extensions;
+#endif
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using NLog;
@@ -120,23 +129,44 @@ public class PolarionRestTypeBuilder : IPolarionTypeBuilder<string>
                switch (fieldEnum)
                {
                   // These fields are skipped and never added to the shared field catalogue.
+#if OTHER_VERSION // NativeField of another version: the built one (002) names the server's fields in lower case and has none of these
+                  case NativeField.Comments:
+                  case NativeField.Id:
+                  case NativeField.Links:
+                  case NativeField.Project:
+                  case NativeField.RequirementsDoc:
+                  case NativeField.Structure:
+#else
                   case NativeField.comments:
                   case NativeField.id:
                   case NativeField.linkedWorkItems:
                   case NativeField.project:
                   case NativeField.module:
                   case NativeField.hyperlinks:
+#endif
                      continue;
 
+#if OTHER_VERSION // NativeField of another version (the built one, 002, names the server's fields in lower case and has none of these), and MetadataDefinitionLevel (009) has no WorkItemType
+                  case NativeField.Attachments:
+                     var attachmentsField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemAttachment, MetadataDefinitionLevel.WorkItemType);
+#else
                   case NativeField.attachments:
                      var attachmentsField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemAttachment, MetadataDefinitionLevel.Global);
+#endif
                      generalFields.Add(fieldName, attachmentsField);
                      break;
 
+#if OTHER_VERSION // NativeField of another version: the built one (002) names the server's fields in lower case and has none of these
+                  case NativeField.CreatedBy:
+                  case NativeField.Priority:
+                  case NativeField.ResolvedBy:
+                  case NativeField.Severity:
+#else
                   case NativeField.status:
                   case NativeField.priority:
                   case NativeField.resolution:
                   case NativeField.severity:
+#endif
                      // If the lookup type has no entry in the enumeration options, the field is
                      // still added, but with no values.
                      var lookupField = new RestPolarionLookupField(fieldName);
@@ -156,37 +186,73 @@ public class PolarionRestTypeBuilder : IPolarionTypeBuilder<string>
                      generalFields.Add(fieldName, lookupField);
                      break;
 
+#if OTHER_VERSION // NativeField of another version: the built one (002) names the server's fields in lower case and has none of these
+                  case NativeField.Created:
+                  case NativeField.Title:
+                  case NativeField.Updated:
+                  case NativeField.Resolved:
+                  case NativeField.Uri:
+#else
                   case NativeField.created:
                   case NativeField.title:
                   case NativeField.updated:
                   case NativeField.author:
                   case NativeField.assignee:
+#endif
                      // The variable is named boolField, but this branch creates string-typed
                      // fields; the data type argument decides the type.
+#if OTHER_VERSION // MetadataDefinitionLevel (009) has no WorkItemType
+                     var boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemString, MetadataDefinitionLevel.WorkItemType);
+#else
                      var boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemString, MetadataDefinitionLevel.Global);
+#endif
                      generalFields.Add(fieldName, boolField);
                      break;
+#if OTHER_VERSION // NativeField of another version (the built one, 002, names the server's fields in lower case and has none of these), and MetadataDefinitionLevel (009) has no WorkItemType
+                  case NativeField.IsClosed:
+                  case NativeField.IsResolved:
+                  case NativeField.IsSuspect:
+                  case NativeField.IsUpdated:
+                  case NativeField.Archive:
+                     boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemBoolean, MetadataDefinitionLevel.WorkItemType);
+#else
                   case NativeField.initialEstimate:
                   case NativeField.remainingEstimate:
                   case NativeField.timeSpent:
                   case NativeField.timePoint:
                   case NativeField.planningConstraints:
                      boolField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemBoolean, MetadataDefinitionLevel.Global);
+#endif
                      generalFields.Add(fieldName, boolField);
                      break;
 
+#if OTHER_VERSION // NativeField of another version (the built one, 002, names the server's fields in lower case and has none of these), and MetadataDefinitionLevel (009) has no WorkItemType
+                  case NativeField.DueDate:
+                  case NativeField.PlannedStart:
+                     var dateField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemDateTime, MetadataDefinitionLevel.WorkItemType);
+#else
                   case NativeField.dueDate:
                   case NativeField.plannedStart:
                      var dateField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemDateTime, MetadataDefinitionLevel.Global);
+#endif
                      generalFields.Add(fieldName, dateField);
                      break;
 
+#if OTHER_VERSION // NativeField of another version (the built one, 002, names the server's fields in lower case and has none of these), and MetadataDefinitionLevel (009) has no WorkItemType
+                  case NativeField.Description:
+                  case NativeField.Outline:
+                  case NativeField.Name:
+                  case NativeField.PlainDescription:
+                  case NativeField.WorkItemType:
+                     var textField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemText, MetadataDefinitionLevel.WorkItemType);
+#else
                   case NativeField.description:
                   case NativeField.outlineNumber:
                   case NativeField.plannedEnd:
                   case NativeField.categories:
                   case NativeField.type:
                      var textField = new RestPolarionItemField(fieldName, FieldDataTypes.ItemText, MetadataDefinitionLevel.Global);
+#endif
                      generalFields.Add(fieldName, textField);
                      break;
 

@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Contracts;
+#endif
 
 namespace MelteBex.WeltaTro.Converters;
 

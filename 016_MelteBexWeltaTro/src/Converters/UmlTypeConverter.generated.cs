@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Model;
+#endif
 using MelteBex.WeltaTro.Converters;
 namespace MelteBex.WeltaTro.Converters
 {

@@ -514,7 +514,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
                 foreach (var reportEntry in classifierGroup)
                 {
-                    var reportMergeEntryName = reportEntry.MergeEntryElement.Name;
+                    var reportMergeEntryName = reportEntry.MergeEntryElement.Name ?? string.Empty;
                     var reportMergeEntryGuid = reportEntry.MergeEntryMergeEntry.Guid;
 
                     log.LogTrace("Adding ReportEntry {0}, {1}", reportMergeEntryName, reportMergeEntryGuid);

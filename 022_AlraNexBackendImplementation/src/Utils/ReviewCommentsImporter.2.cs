@@ -59,13 +59,26 @@ namespace AlraNex.Backend.Implementation.Utils
 
                     // get into UML
                     var mainViewId = intermediateRepository.Read(new ToUmlConverter(eaDbWholeModelReader));
+#if OTHER_VERSION // left out (README): 021 EaDbWriter needs ISqlProcessor, ErrorCollector and 39 *Processor classes that exist nowhere; built: UmlEaDbWriter
+                    var store = new EaDbWriter(ci.ProviderName, conn, mdrToRead =>
+                        new ToEaDbConverter(mdrToRead));
+#else
                     var store = new UmlEaDbWriter(ci.ProviderName, conn, mdrToRead =>
                         new ToEaDbConverter(mdrToRead));
+#endif
                     IModelView view = new StaticView(intermediateRepository, store, mainViewId);
+#if OTHER_VERSION // left out (README): 012 MyUmlFacadeFactory's IWeltaTroFactory generation does not match 016's facade contracts; built: 034 WeltaTroFacadeFactory
+                    var umf = MyUmlFacadeFactory.CreateFactory(view, false);
+#else
                     var umf = WeltaTroFacadeFactory.CreateFacade(view, false);
+#endif
 
                     // check, that all refereces  in reviewComments are available in the model. Abort otherwise
+#if OTHER_VERSION // umf is the IWeltaTroFacade of 034 WeltaTroFacadeFactory (MyUmlFacadeFactory is left out, README)
+                    var allRefsAvailable = !reviewComments.Select(rc => rc.ElementGuid).Where(modelElementGuid => umf.GetModelObjectByGuid(modelElementGuid) == null).Any();
+#else
                     var allRefsAvailable = !reviewComments.Select(rc => rc.ElementGuid).Where(modelElementGuid => umf.GetModelObject(modelElementGuid) == null).Any();
+#endif
                     // All references are checked before anything is created, so a partial import
                     // never leaves an empty review artifact behind. An empty comment list passes
                     // this check and still creates an artifact.
@@ -83,7 +96,11 @@ namespace AlraNex.Backend.Implementation.Utils
                         {
                             // A failure on one comment is logged and skipped; the remaining
                             // comments are still imported and saved.
+#if OTHER_VERSION // umf is the IWeltaTroFacade of 034 WeltaTroFacadeFactory (MyUmlFacadeFactory is left out, README)
+                            if (umf.GetModelObjectByGuid(rc.ElementGuid) != null)
+#else
                             if (umf.GetModelObject(rc.ElementGuid) != null)
+#endif
                             {
                                 IMyClass comment = CreateReviewComment(rc, artifact, umf);
                                 if (comment != null)
@@ -115,7 +132,11 @@ namespace AlraNex.Backend.Implementation.Utils
             return importedComments;
         }
 
+#if OTHER_VERSION // umf is the IWeltaTroFacade of 034 WeltaTroFacadeFactory (MyUmlFacadeFactory is left out, README)
+        private IMyArtifact CreateReviewArtifact(IWeltaTroFactory umf)
+#else
         private IMyArtifact CreateReviewArtifact(IWeltaTroFacade umf)
+#endif
         {
             string ownerId = _ownerGuid;
 
@@ -164,7 +185,11 @@ namespace AlraNex.Backend.Implementation.Utils
             artifact.AddOrUpdateTaggedValue("EA Specifics 1.0::StereotypeString", "EAReview");
             return artifact;
         }
+#if OTHER_VERSION // umf is the IWeltaTroFacade of 034 WeltaTroFacadeFactory (MyUmlFacadeFactory is left out, README)
+        private IMyClass CreateReviewComment(ReviewComment reviewComment, IMyArtifact artifact, IWeltaTroFactory umf)
+#else
         private IMyClass CreateReviewComment(ReviewComment reviewComment, IMyArtifact artifact, IWeltaTroFacade umf)
+#endif
         {
             // Replies are stored as posts pointing to their parent through PGUID in the
             // documentation; top-level comments start a discussion and leave the documentation

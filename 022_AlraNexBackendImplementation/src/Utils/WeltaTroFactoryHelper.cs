@@ -154,11 +154,20 @@ public sealed class WeltaTroFactoryHelper : IDisposable
                 profileReader.LoadProfilesIntoStore();
                 // get into UML
                 var mainViewId = GlobalRepository.Read(new ToUmlConverter(eaDbWholeModelReader));
+#if OTHER_VERSION // left out (README): 021 EaDbWriter needs ISqlProcessor, ErrorCollector and 39 *Processor classes that exist nowhere; built: UmlEaDbWriter
+                var store = new EaDbWriter(connectionInfo.ProviderName, connection, mdrToRead =>
+                    new ToEaDbConverter(mdrToRead));
+#else
                 var store = new UmlEaDbWriter(connectionInfo.ProviderName, connection, mdrToRead =>
                     new ToEaDbConverter(mdrToRead));
+#endif
                 var view = GlobalRepository.GetView(mainViewId, store);
 
+#if OTHER_VERSION // left out (README): 012 MyUmlFacadeFactory's IWeltaTroFactory generation does not match 016's facade contracts; built: 034 WeltaTroFacadeFactory
+                var factory = MyUmlFacadeFactory.CreateFactory(view, false);
+#else
                 var factory = WeltaTroFacadeFactory.CreateFacade(view, false);
+#endif
 
                 UmlFactoryWrapper wrapper = new UmlFactoryWrapper(factory);
 
@@ -207,7 +216,24 @@ public sealed class WeltaTroFactoryHelper : IDisposable
         }
 
         // Dispose original database connection
+#if OTHER_VERSION // the built 055 ModelData has no Connection property (the left-out ModelData.2 has); its CloseConnection does this job
+        if (originalModel.Connection != null)
+        {
+            try
+            {
+                originalModel.Connection.Close();
+                originalModel.Connection.Dispose();
+                originalModel.Connection = null;
+                logger.LogDebug("Closed existing DB connection");
+            }
+            catch (Exception ex)
+            {
+                logger.LogWarning(ex, "Exception while closing original connection for '" + cleanConnectionString + "'.");
+            }
+        }
+#else
         originalModel.CloseConnection();
+#endif
         try
         {
             // retrieve the modelTypeConfiguration

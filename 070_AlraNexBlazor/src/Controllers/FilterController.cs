@@ -1,5 +1,9 @@
 using Microsoft.AspNetCore.Mvc;
 using AlraNex.Blazor.Services;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.Implementation.Dao;
+using AlraNex.DiffAndMerge.DataContracts.TagsAndFlags;
+#endif
 
 namespace AlraNex.Blazor.Controllers
 {

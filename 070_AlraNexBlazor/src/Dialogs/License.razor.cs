@@ -1,8 +1,12 @@
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Blazor.Models.License;
+#if OTHER_VERSION // namespaces exist nowhere; the services are in AlraNex.Blazor.Services
+using AlraNex.Blazor.Services.DialogService;
+using AlraNex.Blazor.Services.RefreshService;
+#else
 using AlraNex.Blazor.Services;
-using AlraNex.Blazor.Services;
+#endif
 using AlraNex.Configuration;
 using MelteBex.Components.Licensing.RLM;
 using Microsoft.AspNetCore.Components;

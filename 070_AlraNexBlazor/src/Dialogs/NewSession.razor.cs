@@ -7,10 +7,16 @@ using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Blazor.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Models.Diff;
+#endif
 using AlraNex.Blazor.Models.Dialogs.NewSession;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Exceptions;
 using AlraNex.DiffAndMerge.Implementation;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.Implementation.Util;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

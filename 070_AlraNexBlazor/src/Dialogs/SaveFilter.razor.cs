@@ -2,6 +2,9 @@ using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.Impacted;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Utils;
+#endif
 using AlraNex.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

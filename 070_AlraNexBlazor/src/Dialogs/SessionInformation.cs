@@ -1,9 +1,15 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Base;
+#endif
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models.Database;
 using Telerik.Blazor.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Components.Base;
+#endif
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;

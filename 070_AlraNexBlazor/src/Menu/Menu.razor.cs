@@ -15,6 +15,9 @@ using AlraNex.Blazor.Dialogs;
 using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.TreeViewer;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Services.DialogService;
+#endif
 using AlraNex.Blazor.Services;
 using AlraNex.Blazor.Shared;
 using AlraNex.Configuration;

@@ -4,9 +4,16 @@ using AlraNex.Backend.DataContracts.Models.Responses;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.Backend.Implementation.Manager;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Logging;
+#endif
 using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Impacted;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.DataContracts.Models;
+using MelteBex.DataModels.MyUml.Profiles.UmlProfile.Uml2.Core;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facades;

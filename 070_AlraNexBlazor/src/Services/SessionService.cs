@@ -19,6 +19,9 @@ using AlraNex.Blazor.Models;
 using AlraNex.Blazor.Models.Dialogs;
 using AlraNex.Blazor.Models.Dialogs.NewSession;
 using AlraNex.Blazor.Models.Impacted;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Services.Util;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.WeltaTro;
 using Microsoft.Extensions.Logging;

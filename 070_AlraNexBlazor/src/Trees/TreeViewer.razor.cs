@@ -5,6 +5,9 @@ using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager;
+#if OTHER_VERSION // namespace only in code kept out of the build
+using AlraNex.Backend.Implementation.Services;
+#endif
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.ViewModels;
 using AlraNex.Blazor.Components;
@@ -24,6 +27,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Telerik.Blazor.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Models.Dialogs.GenericProgress;
+#endif
 using static AlraNex.Blazor.Services.DialogService;
 
 namespace AlraNex.Blazor.Trees;

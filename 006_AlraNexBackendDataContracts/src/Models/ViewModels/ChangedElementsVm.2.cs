@@ -7,6 +7,9 @@ using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace only in code kept out of the build
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Factory;
@@ -20,7 +23,11 @@ using MelteBex.WeltaTro.Facade.MyUml;
 using MelteBex.WeltaTro.Facade;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+#if OTHER_VERSION // Utils is a class in AlraNex.DiffAndMerge.DataContracts (055), and the namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build
+using DiffUtils = AlraNex.DiffAndMerge.DataContracts.Utils.Utils;
+#else
 using DiffUtils = AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 
 namespace AlraNex.Backend.DataContracts.Models.ViewModels
 {

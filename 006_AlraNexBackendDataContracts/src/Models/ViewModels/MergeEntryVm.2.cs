@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace only in code kept out of the build
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 
 namespace AlraNex.Backend.DataContracts.Models.ViewModels;
 

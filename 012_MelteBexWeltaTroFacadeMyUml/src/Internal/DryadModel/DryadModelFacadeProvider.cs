@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+using MelteBex.WeltaTro.Facade.Contract;
 using MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Internal.DryadModel

@@ -6,6 +6,11 @@ using MelteBex.DataModels.MyUml.Uml2.Actions;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

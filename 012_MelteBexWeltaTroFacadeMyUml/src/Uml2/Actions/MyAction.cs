@@ -10,6 +10,11 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ManagingTraceability;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

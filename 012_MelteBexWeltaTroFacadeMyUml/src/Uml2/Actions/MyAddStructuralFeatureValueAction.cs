@@ -5,6 +5,10 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

@@ -7,6 +7,9 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

@@ -6,6 +6,9 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

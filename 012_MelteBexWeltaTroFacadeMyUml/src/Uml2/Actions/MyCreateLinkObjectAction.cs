@@ -5,7 +5,13 @@ using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.InfrastructureLibrary;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {

@@ -5,6 +5,9 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {
     /// <summary>

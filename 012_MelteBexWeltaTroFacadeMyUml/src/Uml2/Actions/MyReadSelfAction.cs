@@ -3,6 +3,9 @@ using MelteBex.DataModels.MyUml.Uml2.Actions;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.Contract;
+#endif
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
 {
     /// <summary>

@@ -11,7 +11,14 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Dependencies;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCases;
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.ValueSpecifications;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {

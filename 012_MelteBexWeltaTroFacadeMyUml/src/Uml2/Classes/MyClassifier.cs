@@ -11,6 +11,9 @@ using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.ModelWriters;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes

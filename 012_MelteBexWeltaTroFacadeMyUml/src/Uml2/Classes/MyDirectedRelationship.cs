@@ -7,6 +7,7 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Contracts.Extensions;
 
 #nullable enable

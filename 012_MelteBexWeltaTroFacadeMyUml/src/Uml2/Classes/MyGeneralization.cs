@@ -10,7 +10,11 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // MelteBex.DataModels.MyUml.Uml2.Attribute exists nowhere
+using Attribute = MelteBex.DataModels.MyUml.Uml2.Attribute;
+#else
 using Attribute = MelteBex.WeltaTro.Contracts.Collections.PropertyName;
+#endif
 
 #nullable enable
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

@@ -11,6 +11,9 @@ using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts.Collections;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments;
+#if OTHER_VERSION // MelteBex.DataModels.MyUml.Uml2.Attribute exists nowhere
+using Attribute = MelteBex.DataModels.MyUml.Uml2.Attribute;
+#endif
 
 #nullable enable
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

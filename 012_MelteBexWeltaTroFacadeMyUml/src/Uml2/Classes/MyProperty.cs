@@ -6,6 +6,9 @@ using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;

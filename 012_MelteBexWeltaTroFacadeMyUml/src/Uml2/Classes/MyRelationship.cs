@@ -2,6 +2,9 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors;
 using System.Collections.Generic;

@@ -1,6 +1,9 @@
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.WeltaTro.ModelTyping.UmlMetaData;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using System.Collections.Generic;
 using System.Linq;

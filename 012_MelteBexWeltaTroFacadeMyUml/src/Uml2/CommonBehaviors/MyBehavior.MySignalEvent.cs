@@ -1,6 +1,9 @@
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Common.Exceptions;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 

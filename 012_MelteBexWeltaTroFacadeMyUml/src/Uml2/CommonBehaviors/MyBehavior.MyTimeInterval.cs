@@ -2,6 +2,9 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Common.Exceptions;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;

@@ -7,6 +7,9 @@ using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro;
 using MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries;
+#if OTHER_VERSION // GenericTypesQueries exists nowhere
+using static MelteBex.DataModels.WeltaTro.MetaData.GenericTypesQueries;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {

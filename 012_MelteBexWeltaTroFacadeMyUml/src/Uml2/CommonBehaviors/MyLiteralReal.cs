@@ -1,7 +1,16 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.UmlConstants;
+#endif
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {

@@ -1,10 +1,19 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.UmlConstants;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+#endif
 using System.Collections.Generic;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors

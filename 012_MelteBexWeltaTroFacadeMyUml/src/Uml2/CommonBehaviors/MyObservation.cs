@@ -1,6 +1,15 @@
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.UmlConstants;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.Diagrams;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Facade.MyUml.Uml2.Diagrams;
+#endif
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {

@@ -2,6 +2,9 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Deployments;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 

@@ -3,6 +3,9 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
 using MelteBex.DataModels.MyUml.Uml2.InformationFlows;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System.Collections.Generic;
 using System.Linq;

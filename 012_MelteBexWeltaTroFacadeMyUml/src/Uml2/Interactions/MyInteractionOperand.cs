@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MelteBex.DataModels.MyUml.BuiltInRelations;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro.Contracts;

@@ -1,8 +1,10 @@
+using MelteBex.DataModels.MyUml.BuiltInRelations;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.BuiltInProperties;
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions

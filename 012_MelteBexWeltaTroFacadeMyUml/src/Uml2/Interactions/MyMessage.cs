@@ -8,6 +8,9 @@ using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,6 +3,9 @@ using MelteBex.DataModels.MyUml.Uml2.CommonBehaviors;
 using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 

@@ -4,6 +4,9 @@ using MelteBex.DataModels.MyUml.Uml2.Interactions;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Exceptions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.UmlTypeExtensions;
+#endif
 using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 
 

@@ -96,6 +96,12 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
             {
                 var tempProperty = IntermediateObject.GetProperty(ClassificationPropertyNames.PropProfile, ClassificationPropertyNames.PropNameFacadeClassification);
                 // A missing or empty value falls back to the plain name.
+#if OTHER_VERSION // first version: a stereotype without the profile property read as "" instead of its name
+                if (tempProperty.Value == null)
+                {
+                    return "";
+                }
+#endif
                 if (string.IsNullOrEmpty(tempProperty.Value))
                 {
                     return Name;

@@ -6,6 +6,9 @@ using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
+#endif
 using static AlraNex.Connect.Polarion.Components.RestApi.Model.Document;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Sort;

@@ -15,11 +15,18 @@ using AlraNex.Connect.Common.ApiConnector.Extensions;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Net;
 using AlraNex.Connect.Polarion.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Connect.Polarion.Components.IconRendering;
+#endif
 using AlraNex.Connect.Polarion.Components.Models;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
+#if OTHER_VERSION // WorkItem is a class (009), not a namespace
+using AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
+#else
 using static AlraNex.Connect.Polarion.Components.RestApi.Model.WorkItem;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
@@ -613,6 +620,15 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 				switch (nativeField)
 				{
 					// These native fields are recognised but deliberately store no value.
+#if OTHER_VERSION // NativeField of another version: the built one (002) names the server's fields in lower case and has none of these
+					case NativeField.AttachedTo:
+					case NativeField.DueDate:
+					case NativeField.Planned:
+					case NativeField.ProductId:
+					case NativeField.Rating:
+					case NativeField.RecurringPattern:
+					case NativeField.Url:
+#else
 					case NativeField.module:
 					case NativeField.dueDate:
 					case NativeField.planningConstraints:
@@ -620,6 +636,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 					case NativeField.description:
 					case NativeField.outlineNumber:
 					case NativeField.hyperlinks:
+#endif
 						break;
 					case NativeField.assignee:
 						AddFieldValue(name, apiWorkItem.Relationships.Assignee.Data?.FirstOrDefault()?.Id ?? string.Empty);
@@ -664,9 +681,15 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 						AddFieldValue(name, apiWorkItem.Attributes.Updated);
 						break;
 					// These native fields are stored with a null value so the field entry exists.
+#if OTHER_VERSION // NativeField of another version: the built one (002) names the server's fields in lower case and has none of these
+					case NativeField.Approvals:
+					case NativeField.DueDateNotificationStatus:
+					case NativeField.Watch:
+#else
 					case NativeField.attachments:
 					case NativeField.linkedWorkItems:
 					case NativeField.timePoint:
+#endif
 						AddFieldValue(name, (object)null);
 						break;
 					case NativeField.priority:

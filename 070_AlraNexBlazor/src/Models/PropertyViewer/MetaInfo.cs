@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Enums;
+#endif
 
 namespace AlraNex.Blazor.Models.PropertyViewer
 {

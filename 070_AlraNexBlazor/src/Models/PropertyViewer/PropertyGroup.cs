@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Models.Database;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Models.Impacted;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 
 namespace AlraNex.Blazor.Models.PropertyViewer

@@ -1,4 +1,7 @@
 using AlraNex.Blazor.Services;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Blazor.Utils;
+#endif
 using AlraNex.Blazor;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.Backend.DataContracts.Models.ViewModels;

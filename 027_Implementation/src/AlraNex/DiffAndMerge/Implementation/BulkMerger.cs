@@ -171,6 +171,7 @@ public static class BulkMerger
                 case MergeState.UseBoth:
                 case MergeState.UseA:
                 case MergeState.UseB:
+                case MergeState.UseBase:
                     {
                         IIntermediateObject column = modelData[resultingMergeState.CorrespondingBranch()].WeltaTroFacade.ModelView.GetObject(mergeEntry.Guid);
                         switch (propertyMergeEntry.Id.Type)
@@ -182,6 +183,9 @@ public static class BulkMerger
                                 {
                                     IntermediateProperty oldProperty =
                                         column.GetProperty(propertyMergeEntry.Id.PropertyName, propertyMergeEntry.Id.PropertyNamespace);
+                                    // The facade keeps the value properties it reads by name in the empty namespace.
+                                    if (oldProperty == IntermediateProperty.Empty)
+                                        oldProperty = column.GetProperty(propertyMergeEntry.Id.PropertyName, string.Empty);
 
                                     if (oldProperty != IntermediateProperty.Empty)
                                         addTarget = addTarget.AddOrUpdateProperty(oldProperty.Name, oldProperty.Namespace, oldProperty.Value);

@@ -3,6 +3,7 @@ using AlraNex.Packager.Repositories.Model;
 using MelteBex.DataModels.MyUml.Factory;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using MelteBex.WeltaTro.Facades;
 using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;

@@ -5,6 +5,7 @@ using AlraNex.Packager.Spec.Serializer;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Facades;
 using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;

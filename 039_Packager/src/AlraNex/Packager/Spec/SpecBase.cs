@@ -1,4 +1,5 @@
 using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.WeltaTro.Facades;
 using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging;
 using System;

@@ -15,6 +15,7 @@ using MelteBex.Components.MessagingFramework.Contracts;
 using Sharpnado.Tasks;
 using Constants = MelteBex.Components.EAAddinFramework.Contracts.Types.Constants;
 using ObjectType = EA.ObjectType;
+using File = System.IO.File;
 
 namespace MelteBex.Components.EAAddinFramework.Proxy
 {
@@ -24,7 +25,7 @@ namespace MelteBex.Components.EAAddinFramework.Proxy
     public abstract class EAProxyBase : EAComBase
     {
         private readonly ProxyLog proxyLog = new ProxyLog();
-        private readonly c proxyServer;
+        private readonly RepositoryProxy proxyServer;
         private readonly string proxyDirectory;
         private readonly string addinDisplayName;
         private readonly string notInitializedMenuEntry;
@@ -47,7 +48,7 @@ namespace MelteBex.Components.EAAddinFramework.Proxy
             RepositoryUpdated += this.OnRepositoryUpdated;
             this.eventSender = eventSender;
             this.SetState(ProxyState.Starting);
-            this.proxyServer = new c(this);
+            this.proxyServer = new RepositoryProxy(this);
         }
 
         /// <summary>
@@ -85,7 +86,7 @@ namespace MelteBex.Components.EAAddinFramework.Proxy
                     this.proxyDirectory = Path.GetDirectoryName(proxyPath);
                 }
 
-                this.proxyServer = new c(this);
+                this.proxyServer = new RepositoryProxy(this);
 
                 // Path resolution needs proxyDirectory and addinFullPath to be set first. The
                 // environment log then records the path as resolved.
@@ -844,7 +845,7 @@ namespace MelteBex.Components.EAAddinFramework.Proxy
             {
                 var info = new ConnectionInfo
                 {
-                    Address = this.proxyServer.bty.Address,
+                    Address = this.proxyServer.Responder.Address,
                     ToolProcessId = currentProcess.Id
                 };
 

@@ -4,6 +4,9 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Activity;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.DataModels.MyUml.Uml2.Profile;
+#endif
 using System;
 using System.Linq;
 using System.Reflection;
@@ -188,6 +191,11 @@ public static partial class ContentExtensions
                     case AllUmlTypes.Artifact:
                         stereotypeText = AppendIfAny("«artifact»", "|", stereotypeNames);
                         break;
+#if OTHER_VERSION // AllUmlTypes (060) has no Database
+                    case AllUmlTypes.Database:
+                        stereotypeText = AppendIfAny("«database»", "|", stereotypeNames);
+                        break;
+#endif
 
                     case AllUmlTypes.Duration:
                         stereotypeText = stereotypeNames;
@@ -204,6 +212,21 @@ public static partial class ContentExtensions
                         // stereotypes.
                         stereotypeText = AppendIfAny(mode.ToString().ToLower(), "|", stereotypeNames);
                         break;
+#if OTHER_VERSION // AllUmlTypes (060) has no Diagram or DestructorOperation, and MyUml has no IDiagram
+                    case AllUmlTypes.Diagram:
+                        var owner = graphNode.Owner as IDiagram;
+                        // Only activity diagrams get a label; other diagram types give an empty
+                        // string.
+                        if (owner.DiagramType == DiagramTypes.Activity)
+                        {
+                            stereotypeText = AppendIfAny("«activity»", "|", stereotypeNames);
+                        }
+
+                        break;
+                    case AllUmlTypes.DestructorOperation:
+                        stereotypeText = AppendIfAny("«destroy»", "|", stereotypeNames);
+                        break;
+#endif
                     case AllUmlTypes.Device:
                         // Adds "block" without guillemets only when the element lacks a block
                         // stereotype, so the label never appears twice.

@@ -1,6 +1,9 @@
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
 using AlraNex.Packager.Exceptions;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Packager.ExportImport;
+#endif
 using AlraNex.Packager.Metadata;
 using AlraNex.Packager.ModelLocation;
 using AlraNex.Packager.Spec;

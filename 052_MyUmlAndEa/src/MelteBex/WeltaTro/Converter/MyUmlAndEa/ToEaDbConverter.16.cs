@@ -10,6 +10,7 @@ using MelteBex.WeltaTro.Converter.MyUmlAndEa.Conversion;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa.Extensions;
 using MelteBex.WeltaTro.Converters;
 using MelteBex.WeltaTro.Notifications;
+using EaProperty = MelteBex.DataModels.EaDb.Property;
 #pragma warning disable 612
 #pragma warning disable 618
 

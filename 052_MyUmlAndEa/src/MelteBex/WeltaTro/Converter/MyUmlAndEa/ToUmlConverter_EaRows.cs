@@ -44,11 +44,21 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
 
     /// <summary>
     /// References by which 021 ties a connector to its source and target element, with the names the facade reads them by;
-    /// a relationship is owned by its source, as the connectors own the relationships they read.
+    /// a relationship is owned by its source, as the connectors own the relationships they read, and needs both its ends
+    /// (strong references: a model view removes a relationship with its end).
     /// </summary>
     private static readonly Dictionary<string, string[]> ConnectorEndReferences = new()
     {
         ["Uml2_Source"] = [Consts.IN_OUT_REF_NAME, nameof(MyUmlReference.Source)], ["Uml2_Target"] = [nameof(MyUmlReference.Target)],
+    };
+
+    /// <summary>References by which 021 ties a diagram object to the element and a diagram link to the connector it shows.</summary>
+    private static readonly string[] DiagramElementReferences = [Constants.EATable_Object, "ObjectId"];
+
+    /// <summary>The bounds of a diagram object: the names the facade reads them by and the t_diagramobjects columns that hold them.</summary>
+    private static readonly Dictionary<string, string> NodeBounds = new()
+    {
+        ["Left"] = Constants.RectLeft, ["Top"] = Constants.RectTop, ["Right"] = Constants.RectRight, ["Bottom"] = Constants.RectBottom,
     };
 
     public ToUmlConverter(IModelReader sourceRepository) : this(sourceRepository, EaOptions)
@@ -107,9 +117,11 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
             ObjectType = intermediateObject.MetaInfo.GetInfoTag(MetaInfoTag.EaType) ?? string.Empty,
             OutReferences = SourceRepository.GetOutReferences(intermediateObject.Identifier)
                 .Select(reference => DiagramOwnerReferences.Contains(reference.GroupName)
-                    ? new IntermediateReference(reference.Source, reference.Target, Consts.IN_OUT_REF_NAME) : reference)
+                    ? new IntermediateReference(reference.Source, reference.Target, Consts.IN_OUT_REF_NAME)
+                    : DiagramElementReferences.Contains(reference.GroupName) ? new IntermediateReference(reference.Source, reference.Target, "Element") : reference)
                 .SelectMany(reference => ConnectorEndReferences.TryGetValue(reference.GroupName, out var names)
-                    ? names.Select(name => new IntermediateReference(reference.Source, reference.Target, name)).Append(reference) : [reference]).ToList(),
+                    ? names.Select(name => name == Consts.IN_OUT_REF_NAME ? new IntermediateReference(reference.Source, reference.Target, name)
+                        : new IntermediateReference(reference.Source, reference.Target, name, ReferenceConstraints.Strong)).Append(reference) : [reference]).ToList(),
         };
         data.ModelObjectType = GetUmlType(data);
         // Rows that are no UML element pass through unchanged, as ConverterBase passes them.
@@ -136,6 +148,16 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
         if (data.Table == EaTable.t_diagram)
         {
             data.New.SetMetaInfo("diagram-type", data.Original.GetMetaInfo("Diagram_Type"));
+        }
+
+        // The facade reads a node's bounds under its own names, and its hyperlink, empty where EA's row has none.
+        if (data.Table == EaTable.t_diagramobjects)
+        {
+            foreach (var bound in NodeBounds)
+            {
+                data.New.SetProperty(bound.Key, data.Original.GetProperty(bound.Value));
+            }
+            data.New.SetProperty("Hyperlink", data.Original.GetProperty("Hyperlink") ?? string.Empty);
         }
 
         foreach (var column in intermediateObject.PropertyBag.Where(p => !usedColumns.Contains(p.Name) && !string.IsNullOrEmpty(p.Value)))

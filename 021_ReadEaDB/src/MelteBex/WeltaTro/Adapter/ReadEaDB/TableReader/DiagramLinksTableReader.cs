@@ -29,7 +29,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         }
 
         /// <summary>
-        /// This needs the object and diagram caches to be filled first, so their readers must run
+        /// This needs the connector and diagram caches to be filled first, so their readers must run
         /// before this resolve step.
         /// </summary>
         public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
@@ -41,9 +41,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 throw new ArgumentException("DiagramLinkTableEntriesById must not be null");
             }
 
-            if (tableCache.ObjectTableEntriesById == null)
+            if (tableCache.connectors == null)
             {
-                throw new ArgumentException("ObjectTableEntriesById must not be null");
+                throw new ArgumentException("connectors must not be null");
             }
 
             if (tableCache.DiagramTableEntriesById == null)
@@ -58,7 +58,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // missing reference.
                 if (item.ObjectId != 0 && item.ObjectId != -1)
                 {
-                    if (tableCache.ObjectTableEntriesById.TryGetValue(item.ObjectId, out var objectEntry))
+                    if (tableCache.connectors.TryGetValue(item.ObjectId, out var objectEntry))
                     {
                         identifier = objectEntry.Identifier;
                     }

@@ -481,8 +481,8 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
     private Resolution ResolveStatus(ResolutionEntry resEntry)
     {
         // Dependencies are checked from the highest ResolutionState down. The first active one on
-        // a different branch pulls this entry onto its branch.
-        foreach (var dependency in resEntry.DirectDependencies.AllBranches().Where(x => x.Resolution != null).OrderByDescending(x => x.Resolution.ResolutionState).ToList())
+        // a different branch pulls this entry onto its branch; a removed entry also counts what needs it.
+        foreach (var dependency in resEntry.DirectDependencies.AllBranches().Union(resEntry.IsInState(DiffState.Removed) ? resEntry.IndirectDependencies.AllBranches() : []).Where(x => x.Resolution != null).OrderByDescending(x => x.Resolution.ResolutionState).ToList())
         {
             if (resEntry.SelectedBranch != dependency.Resolution.SelectedBranch && IsActive(dependency.Resolution))
             {

@@ -32,6 +32,9 @@ public class ConversionDataBase<T>
     private EaTable table;
     private AllEaTypes type;
     private string objectType;
+#if OTHER_VERSION // left out (README): PropertyStore names its keys through the hidden StringTable; only the left-out converters use Context
+    private PropertyStore context;
+#endif
 
     private readonly List<IntermediateReference> convertedReferences = new List<IntermediateReference>();
     private List<IntermediateReference> outReferences = new List<IntermediateReference>();
@@ -47,6 +50,9 @@ public class ConversionDataBase<T>
         this.table = default;
         this.objectType = string.Empty;
         this.type = default;
+#if OTHER_VERSION // left out (README): PropertyStore names its keys through the hidden StringTable; only the left-out converters use Context
+        Context = new PropertyStore();
+#endif
     }
 
     public Identifier Identifier => this.Original.Identifier;
@@ -70,6 +76,9 @@ public class ConversionDataBase<T>
     public List<IntermediateReference> OutReferences { get => outReferences; set => outReferences = value; }
 
     public List<IntermediateReference> InReferences { get => inReferences; set => inReferences = value; }
+#if OTHER_VERSION // left out (README): PropertyStore names its keys through the hidden StringTable; only the left-out converters use Context
+    internal PropertyStore Context { get => context; set => context = value; }
+#endif
     public bool DoYieldBreak
     {
         get => doYieldBreak;

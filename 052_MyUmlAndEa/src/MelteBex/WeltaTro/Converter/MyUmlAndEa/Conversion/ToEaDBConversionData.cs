@@ -38,5 +38,21 @@ public class ToEaDBConversionData : ConversionDataBase<AllUmlTypes>
         }
         SubType = _sep0_1;
     }
+#if OTHER_VERSION // left out (README): Context is a PropertyStore and StringExtensions2 names through the hidden StringTable; only the left-out UmlToEaDbConverter calls it
+
+    /// <summary>
+    /// Empty or null values are dropped rather than stored; the key is the camel-cased form of the
+    /// name.
+    /// </summary>
+    internal void SetPdataEntry(string name, string value)
+    {
+        if (string.IsNullOrEmpty(value))
+        {
+            return;
+        }
+
+        Context[StringExtensions2.ToCamelCaseName(name)] = value;
+    }
+#endif
 }
 #pragma warning restore CS0649

@@ -8,9 +8,16 @@ using System.Text.RegularExpressions;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.DataModels.WeltaTro.ModelTyping;
+#if OTHER_VERSION // left out (README): the namespaces MelteBex.WeltaTro.Common.Shared(.Diagnostics) and ModelTyping.FeatureModel exist nowhere
+using MelteBex.WeltaTro.Common.Shared;
+using MelteBex.WeltaTro.Common.Shared.Diagnostics;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Converters;
 
+#if OTHER_VERSION // left out (README): the namespaces MelteBex.WeltaTro.Common.Shared(.Diagnostics) and ModelTyping.FeatureModel exist nowhere
+using FeatureKind = MelteBex.DataModels.WeltaTro.ModelTyping.FeatureModel.FeatureKind;
+#endif
 #pragma warning disable CS0649
 
 /// <summary>

@@ -34,6 +34,40 @@ public static class IntermediateObjectEaExtensions
         // string.
         return identifiers.Select(item => EA_ALIASID_PREFIX + item.Id).ToStringWithDelimiters();
     }
+#if OTHER_VERSION // left out (README): PropertyStore names its keys through the hidden StringTable; only left-out converters call these
+
+    internal static string? GetCustomPropertyValue(IEnumerable<IIntermediateObject> xrefEntries, string name, string? defaultValue)
+    {
+        var value = defaultValue;
+        // Only the cross-reference entry whose Extended_Properties is "Element" carries element
+        // custom properties; entries for other kinds are skipped.
+        var entry = xrefEntries.FirstOrDefault(static entry => entry?["Extended_Properties"] == "Element");
+        if (entry != null)
+        {
+            // A missing Custom_Properties value is parsed as empty, so no match is found and the
+            // default is returned.
+            foreach (Match match in PropertyStore.ParsePattern.Matches(entry["Custom_Properties"] ?? string.Empty))
+            {
+                // The name comparison is ordinal and case sensitive, and the first match wins.
+                if (match.Groups["propertyName"].Value == name)
+                {
+                    value = match.Groups["propertyValue"].Value;
+                    break;
+                }
+            }
+        }
+        return value;
+    }
+
+    internal static string? GetCustomPropertyValue(this Identifier id, string name, string? defaultValue, IModelReader repository)
+    {
+        // Cross-reference rows point at the element, so they are found as incoming references and
+        // then loaded as objects.
+        var xrefEntries = repository.GetInReferences(id, "EA.EXT_Element")
+            .Select(r => repository.GetObject(r.Source)).ToList();
+        return GetCustomPropertyValue(xrefEntries, name, defaultValue);
+    }
+#endif
 
     internal static string GetXrefType(this EaTable eaTable)
     {
