@@ -44,8 +44,13 @@ internal interface ITableCacheWriter
 {
   string ProviderName { get; }
   MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory.ISqlFactory SqlFactory { get; }
+#if OTHER_VERSION // RecordStoreReader (the left-out reader family, csproj) does not build; its writers are the only users of this interface
+  void CacheTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, RecordStoreReader reader);
+  void RestoreTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, RecordStoreReader reader);
+#else
   void CacheTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, MelteBex.WeltaTro.Adapter.ReadEaDB.IEaDbReader reader);
   void RestoreTableEntries(MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry.TableCache tableCache, MelteBex.WeltaTro.Adapter.ReadEaDB.IEaDbReader reader);
+#endif
 }
 
 internal interface IHasIdentifier

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.Implementation.Rules.Diff;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Common.Contracts.Diagnostics.BuildingBlocks;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using Microsoft.Extensions.Logging;
 

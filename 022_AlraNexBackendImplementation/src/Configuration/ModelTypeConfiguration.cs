@@ -3,6 +3,9 @@ using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Contracts;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Toolbox;
+#endif
 
 namespace AlraNex.Backend.Implementation.Configuration;
 

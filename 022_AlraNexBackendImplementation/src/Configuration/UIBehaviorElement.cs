@@ -1,4 +1,5 @@
 using System.Configuration;
+using MelteBex.WeltaTro.Contracts;
 using ErrorHandling = MelteBex.WeltaTro.Contracts.ErrorHandling;
 
 namespace AlraNex.Backend.Implementation.Configuration;

@@ -15,6 +15,9 @@ namespace AlraNex.Backend.Implementation.Controllers
   using AlraNex.Backend.DataContracts.Utils;
   using AlraNex.Backend.Implementation.Manager;
   using AlraNex.DiffAndMerge.DataContracts.Context;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+  using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 
   using Microsoft.Extensions.Logging;
 

@@ -19,6 +19,9 @@ using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.Components.Uml2Svg;
 using Microsoft.Extensions.Logging;
 

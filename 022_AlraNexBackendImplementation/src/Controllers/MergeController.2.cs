@@ -357,6 +357,9 @@ namespace AlraNex.Backend.Implementation.Controllers
 
             var mergeEntryLookup = _context.GetMergeEntryLookup();
             var preMergeContext = _context.GetActivePreMergeContext();
+#if OTHER_VERSION // the built 027 MergeManager has no GetInstance; it is made below for the pre-merge context
+            var mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
+#endif
 
             if (command.UseAll)
             {
@@ -372,8 +375,12 @@ namespace AlraNex.Backend.Implementation.Controllers
                 whitelist = filterResult.Whitelist;
             }
 
+#if OTHER_VERSION // the built MergeManager's UseFromBranch takes the context from its constructor and the ids as Identifier collections
+            var mergeEntryGuidsAffected = mergeManager.UseFromBranch(preMergeContext, idSet, mergeEntriesAffected, command.Branch, command.UseRecursive, whitelist);
+#else
             var mergeEntryGuidsAffected = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver())
                 .UseFromBranch(idSet.ToIdCollection(), mergeEntriesAffected, command.Branch, command.UseRecursive, whitelist?.ToIdReadOnlyCollection());
+#endif
             if (mergeEntryGuidsAffected.Any())
             {
                 _context.SetHasUserChanges();

@@ -5,6 +5,9 @@ using System.Runtime.Serialization;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using AlraNex.DiffAndMerge.Implementation.Internal.Merge;
 using AlraNex.DiffAndMerge.Implementation.Utils;
 

@@ -2,6 +2,9 @@ using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.Backend.DataContracts.Utils;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Utils.Converter;
+#endif
 using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;

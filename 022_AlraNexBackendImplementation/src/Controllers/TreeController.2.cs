@@ -12,6 +12,9 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.ViewModels;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using Microsoft.Extensions.Logging;
 
 namespace AlraNex.Backend.Implementation.Controllers

@@ -5,6 +5,9 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using Microsoft.Extensions.Logging;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;

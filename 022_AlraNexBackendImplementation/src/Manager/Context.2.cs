@@ -5,6 +5,9 @@ using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.Implementation.Controllers;
 using AlraNex.Backend.Implementation.Manager.Settings;
 using AlraNex.Backend.Implementation.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.ModelsInternal.Backup.Manager;
+#endif
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;

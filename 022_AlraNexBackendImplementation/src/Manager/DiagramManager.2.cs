@@ -2,6 +2,9 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Utils;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.Components.Uml2Svg;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Factory;

@@ -1,3 +1,6 @@
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.Cache;
+#endif
 using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.DataContracts.Exceptions;
 using AlraNex.Backend.DataContracts.Interfaces;
@@ -6,6 +9,9 @@ using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.DataContracts.Utils;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Interfaces.Service;
+#endif
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
@@ -14,6 +20,9 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Service;
 using AlraNex.DiffAndMerge.Implementation.Internal.Diff;
 using AlraNex.DiffAndMerge.Implementation.Internal.Merge;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Packager.Service;
+#endif
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,6 +33,14 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.DataContracts.Util;
+using AlraNex.DiffAndMerge.Implementation.Util;
+using AlraNex.DiffAndMerge.Implementation.Util.ModelData;
+using AlraNex.Backend.Implementation.Configuration.ModelSources;
+using AlraNex.Backend.Implementation.Factory;
+using AlraNex.Backend.Implementation.Utils.ModelSources;
+#endif
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro;
@@ -31,6 +48,10 @@ using MelteBex.WeltaTro.ModelViews;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
 using MelteBex.WeltaTro.Adapter.ReadEaProfile;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Contracts.DataModel.MyUml;
+using MelteBex.WeltaTro.Contracts.Identity;
+#endif
 using Microsoft.Extensions.Logging;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
 
@@ -225,8 +246,13 @@ namespace AlraNex.Backend.Implementation.Manager
                         // index every branch without null checks.
                         repositoryCollection[branch] = modelData ?? throw new ApplicationException($"Model data for connection '{connectionString.SanitizeConnectionStringIgnoreCase()}' was null");
                         SystemLogger.LogInformation(
+#if OTHER_VERSION // the built 055 ModelData has no DbProvider or Filters (the left-out ModelData.2 has); its ViewFilter holds the filter ids
+                            "Configured model for branch '{0}' with id '{1}', connection '{2}', provider '{3}', filters '{4}'",
+                            branch, modelData.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), modelData.DbProvider, string.Join(",", modelData.Filters ?? new List<Identifier>()));
+#else
                             "Configured model for branch '{0}' with id '{1}', connection '{2}', filters '{3}'",
                             branch, modelData.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), string.Join(",", modelData.ViewFilter?.ElementIds ?? new HashSet<Identifier>()));
+#endif
                     }, branch);
                     if (queue.WasCanceled)
                         return null;
@@ -343,6 +369,9 @@ namespace AlraNex.Backend.Implementation.Manager
         public IPreMergeContext PreMerge(IDiffContext diffContext, IProgress<DiffAndMergeProgress> progressAction)
         {
             Context.SetHasError(false);
+#if OTHER_VERSION // the built 027 MergeManager has no GetInstance; it is made below for the pre-merge context
+            MergeManager mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
+#endif
             MergeRuleManager mergeRuleManager = MergeRuleManager.Instance;
             PreMergeContext preMergeContext = new(diffContext, mergeRuleManager);
             MergeManager mergeManager = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver());
@@ -393,6 +422,9 @@ namespace AlraNex.Backend.Implementation.Manager
         public bool WriteMergedModel(IPreMergeContext validatedMergeContext, ModelData model, IProgress<DiffAndMergeProgress> progress)
         {
             Context.SetHasError(false);
+#if OTHER_VERSION // the built 027 MergeManager has no GetInstance; it is made below for the validated context
+            MergeManager mergeManager = MergeManager.GetInstance(LogManager.LoggerFactory);
+#endif
             // A model without a factory counts as nothing to write: progress is closed and false
             // is returned, without an exception.
             if (model.WeltaTroFacade == null)

@@ -12,11 +12,20 @@ using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.Models.Database;
 using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.Utils;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.DataContracts.Interfaces;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.Components.Licensing.RLM;
 using MelteBex.WeltaTro.Raw;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.UmlTypes;
+#endif
 using Microsoft.Extensions.Logging;
 using Microsoft.IO;
+#if OTHER_VERSION // AlraNex.DiffAndMerge.DataContracts.Model.Constants exists nowhere
+using Constants = AlraNex.DiffAndMerge.DataContracts.Model.Constants;
+#endif
 
 namespace AlraNex.Backend.Implementation.Manager
 {

@@ -11,11 +11,17 @@ using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.DataContracts.Models.Configurations;
 using AlraNex.Backend.DataContracts.Models.Database;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.Helper;
+#endif
 using AlraNex.Backend.Implementation.Models.Database;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;
 using AlraNex.Backend.Implementation.Configuration;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.GitIntegration.Helper;
+#endif
 
 namespace AlraNex.Backend.Implementation.Models
 {

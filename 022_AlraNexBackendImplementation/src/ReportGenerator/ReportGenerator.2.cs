@@ -6,6 +6,9 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Properties;
 using AlraNex.DiffAndMerge.DataContracts.Context;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.Components.Uml2Svg;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.BuiltInQueries;

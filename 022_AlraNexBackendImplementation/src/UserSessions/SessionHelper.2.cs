@@ -2,9 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Models.Context;
+#endif
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.DataContracts.Interfaces;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using Microsoft.Extensions.Logging;
 
@@ -72,18 +78,42 @@ namespace AlraNex.Backend.Implementation.UserSessions
 					var baseData = modelDataCollection[Branch.Base];
 					if (baseData != null)
 					{
+#if OTHER_VERSION // the built 055 ModelData has no Connection property (the left-out ModelData.2 has); its CloseConnection does this job
+						var connection = baseData.Connection;
+						if (connection != null)
+						{
+							connection.Close();
+						}
+#else
 						baseData.CloseConnection();
+#endif
 					}
 
 					if (modelDataCollection[Branch.Mine] != null)
 					{
+#if OTHER_VERSION // the built 055 ModelData has no Connection property (the left-out ModelData.2 has); its CloseConnection does this job
+						var connection = modelDataCollection[Branch.Loser].Connection;
+						if (connection != null)
+						{
+							connection.Close();
+						}
+#else
 						modelDataCollection[Branch.Mine].CloseConnection();
+#endif
 					}
 
 					var winnerData = modelDataCollection[Branch.Theirs];
 					if (winnerData != null)
 					{
+#if OTHER_VERSION // the built 055 ModelData has no Connection property (the left-out ModelData.2 has); its CloseConnection does this job
+						var connection = winnerData.Connection;
+						if (connection != null)
+						{
+							connection.Close();
+						}
+#else
 						winnerData.CloseConnection();
+#endif
 					}
 				}
 				catch (Exception)

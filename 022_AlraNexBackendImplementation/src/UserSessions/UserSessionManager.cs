@@ -8,10 +8,19 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Configuration;
 using System.IO;
 using Microsoft.Extensions.Logging;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.DataContracts.Models.Context;
+#endif
 using Newtonsoft.Json;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.DataContracts.Interfaces;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.Implementation.Contexts;
+#endif
 
 namespace AlraNex.Backend.Implementation.UserSessions
 {

@@ -1,4 +1,5 @@
 using System.Data.Common;
+using MelteBex.WeltaTro.Facades;
 using MelteBex.WeltaTro.Facade;
 using MelteBex.WeltaTro.Contracts;
 

@@ -1,3 +1,4 @@
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using System.Net.Http;
 using Microsoft.Extensions.Logging;

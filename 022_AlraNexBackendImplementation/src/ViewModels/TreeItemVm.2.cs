@@ -9,6 +9,9 @@ using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using AlraNex.DiffAndMerge.Implementation.Utils;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.MyUml;
@@ -22,6 +25,9 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
 using MelteBex.DataModels.MyUml.Uml2.CompositeStructure;
 using MelteBex.DataModels.MyUml.Uml2.Profiles;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.Model.Tools.Logger;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using Microsoft.Extensions.Logging;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AlraNex.Backend.Implementation.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.Models.DatabaseModels;
+#endif
 using AlraNex.Backend.DataContracts.Models.ViewModels;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.EAAddin.Backend.DataContracts.Commands;

@@ -1,5 +1,8 @@
 using AlraNex.Configuration;
 using AlraNex.GitIntegration;
+#if OTHER_VERSION // namespace AlraNex.Packager.AlraNexInteraction is kept out of the build (006 csproj); 039 builds AlraNex.Packager.IPackagerAlraNexInteraction
+using AlraNex.Packager.AlraNexInteraction;
+#endif
 using AlraNex.Packager;
 using Microsoft.Extensions.Logging;
 using System;

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Configuration;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Configuration.Enums;
+#endif
 using Microsoft.Extensions.Logging;
 
 namespace AlraNex.Backend.Implementation.Manager.Settings;

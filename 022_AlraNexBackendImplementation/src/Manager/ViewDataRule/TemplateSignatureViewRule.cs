@@ -5,6 +5,9 @@ using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using IModelObject = MelteBex.DataModels.WeltaTro.MetaData.IModelObject;
 using MelteBex.DataModels.MyUml.Uml2.Templates;
+#if OTHER_VERSION // AlraNex.DiffAndMerge.DataContracts.Literals exists nowhere
+using Literals = AlraNex.DiffAndMerge.DataContracts.Literals;
+#endif
 
 namespace AlraNex.Backend.Implementation.Manager.ViewDataRule;
 

@@ -1,5 +1,8 @@
 using System.Linq;
 using AlraNex.Backend.Implementation.Models;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.Backend.Implementation.Models.DatabaseModels;
+#endif
 using AlraNex.EAAddin.Backend.DataContracts.ViewModels;
 using AlraNex.EAAddin.Backend.Stores;
 using Microsoft.AspNetCore.OData.Formatter;

@@ -3,8 +3,17 @@ using System.Linq;
 using System.Reflection;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Extensions;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.DataContracts.Filtering;
+using AlraNex.DiffAndMerge.DataContracts.ListComparer;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.DataContracts.Options;
+using AlraNex.DiffAndMerge.DataContracts.Reporting;
+using AlraNex.DiffAndMerge.DataContracts.Settings;
+#endif
 using Microsoft.Extensions.Logging;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;

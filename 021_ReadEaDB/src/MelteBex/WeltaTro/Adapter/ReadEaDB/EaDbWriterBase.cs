@@ -7,10 +7,19 @@ using System.Threading.Tasks;
 using MelteBex.DataModels.EaDb;
 using MelteBex.DataModels.EaDb.Enums;
 using MelteBex.DataModels.WeltaTro.MetaData;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.Extension.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.DataSupplier;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.EventHandling;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.OperationUtils;
+#endif
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TransactionBuilder;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.Exceptions;
 using MelteBex.WeltaTro.Adapters;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Adapters.Facilities;
+#endif
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Adapters;
 using MelteBex.WeltaTro.Contracts.Extensions;

@@ -8,6 +8,9 @@ using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.States;
+#endif
 using MelteBex.WeltaTro.ErrorHandling;
 using MelteBex.WeltaTro.ModelReaders;
 

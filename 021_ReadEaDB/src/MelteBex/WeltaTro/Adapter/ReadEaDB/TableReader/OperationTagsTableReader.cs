@@ -6,10 +6,24 @@ using System.Collections.Generic;
 using System.Data;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory;
 using MelteBex.WeltaTro.Adapter.ReadEaDB.TableEntry;
+#if OTHER_VERSION // GrpcBridge.Base is 019's, which 021 does not reference; GrpcBridge.Base.Utilities and .Common exist nowhere
+using MelteBex.WeltaTro.Adapter.GrpcBridge.Base;
+using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Utilities;
+using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Common;
+#endif
 using MelteBex.WeltaTro.Contracts.Extensions;
+#if OTHER_VERSION // namespaces exist nowhere
+using MelteBex.WeltaTro.Contracts.IntermediateObject;
+using MelteBex.WeltaTro.Contracts.Metamodel;
+using MelteBex.WeltaTro.Contracts.MetaInfo;
+#endif
 using MelteBex.WeltaTro.Contracts.ErrorHandling;
 using MelteBex.WeltaTro.ModelReaders;
 using MelteBex.DataModels.MyUml.Uml2;
+#if OTHER_VERSION // MelteBex.DataModels.MyUml.Uml2.CompiledMetamodel and MelteBex.DataModels.MyUml.Uml2.Profile exist nowhere
+using CompiledMetamodel = MelteBex.DataModels.MyUml.Uml2.CompiledMetamodel;
+using Profile = MelteBex.DataModels.MyUml.Uml2.Profile;
+#endif
 
 namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 {

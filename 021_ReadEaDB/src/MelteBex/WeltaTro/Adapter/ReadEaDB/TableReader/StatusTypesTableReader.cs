@@ -8,6 +8,9 @@ using MelteBex.DataModels.EaDb;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Extensions;
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Controller.AdapterCallback;
+#endif
 using MelteBex.WeltaTro.ErrorHandling;
 
 // ReSharper disable RawStringCanBeSimplified

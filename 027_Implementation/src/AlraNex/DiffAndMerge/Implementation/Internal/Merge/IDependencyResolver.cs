@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using AlraNex.DiffAndMerge.DataContracts.Context;
+using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using MelteBex.DataModels.WeltaTro.MetaData;
 

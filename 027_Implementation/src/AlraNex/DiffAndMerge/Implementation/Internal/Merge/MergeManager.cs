@@ -6,12 +6,25 @@ using System.Linq;
 using System.Threading.Tasks.Dataflow;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Context;
+#if OTHER_VERSION // namespace exists nowhere
+using AlraNex.DiffAndMerge.DataContracts.MergeRules;
+#endif
 using AlraNex.DiffAndMerge.DataContracts.Model;
 using AlraNex.DiffAndMerge.DataContracts.Model.Branches;
 using AlraNex.DiffAndMerge.DataContracts.Service;
+#if OTHER_VERSION // namespaces exist nowhere
+using AlraNex.DiffAndMerge.ModelHelper;
+using AlraNex.DiffAndMerge.Utilities;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro.Contracts;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.Contracts.Interfaces;
+#endif
 using MelteBex.WeltaTro.Contracts.ModelReaders;
+#if OTHER_VERSION // namespace exists nowhere
+using MelteBex.WeltaTro.MetaDataUtil;
+#endif
 using Microsoft.Extensions.Logging;
 using SaveProgressCallback = MelteBex.WeltaTro.Contracts.SaveProgressHandler;
 

@@ -4,7 +4,13 @@ using System.Collections.Immutable;
 using System.Linq;
 using AlraNex.DiffAndMerge.DataContracts;
 using AlraNex.DiffAndMerge.DataContracts.Model;
+#if OTHER_VERSION // namespace AlraNex.DiffAndMerge.DataContracts.Utils is kept out of the build (055 csproj)
+using AlraNex.DiffAndMerge.DataContracts.Utils;
+#endif
 using MelteBex.DataModels.MyUml.Uml2.Classes;
+#if OTHER_VERSION // its IModelObject (Guid) would be ambiguous with the WeltaTro.MetaData.IModelObject (Identifier) the built code uses
+using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+#endif
 using MelteBex.DataModels.WeltaTro.MetaData;
 using Microsoft.Extensions.Logging;
 
@@ -16,8 +22,41 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
     /// The generic base does the type check once, so derived rules get typed objects and only need
     /// to list their properties through the CheckPropertySave helpers.
     /// </summary>
+#if OTHER_VERSION // the base AbstractDiffRule (non-generic) exists nowhere; built: this is a partial of AbstractDiffRule.cs, which has the constructor, ForInterface and both Diff overloads
+    public abstract class AbstractDiffRule<T> : AbstractDiffRule where T : class
+    {
+        protected AbstractDiffRule(ILoggerFactory loggerFactory)
+            : base(loggerFactory)
+        {
+        }
+    
+        /// <summary>
+        /// A rule declares only T, so the dispatcher matches it to objects of that interface.
+        /// </summary>
+        public override Type[] ForInterfaces => new[] { typeof(T) };
+        
+        public override DiffEntryItem Diff(DiffEntryItem newEntry, IModelObject baseObj, IModelObject branchObj, ICollection<InformationEntry> information)
+        {
+            // A non-null object of another type ends the rule without adding anything, so this
+            // rule only contributes to entries whose objects are of type T; null objects pass
+            // through to the typed overload.
+            if (baseObj != null && !(baseObj is T) || branchObj != null && !(branchObj is T))
+            {
+                return newEntry;
+            }
+            
+            newEntry = Diff(newEntry,(T)baseObj,(T)branchObj, information);
+
+            return newEntry;
+        }
+
+        public abstract DiffEntryItem Diff(DiffEntryItem newEntry, T baseObj, T branchObj,
+            ICollection<InformationEntry> information);
+
+#else
     public abstract partial class AbstractDiffRule<T> where T : class
     {
+#endif
         public DiffEntryItem CheckPropertySave(DiffEntryItem entry, string propertyName, T baseObject, T branchObject,
             Func<T, IEnumerable<string>> valueReader, ICollection<InformationEntry> information)
         {
