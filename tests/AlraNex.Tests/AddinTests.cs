@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -34,18 +33,14 @@ public class AddinTests
    }
 
    /// <summary>A model from EaDbReaderTests.CreateModel, committed to a fresh git repository.</summary>
-   private static string CreateModelInRepository(string sql = null)
+   private static string CreateModelInRepository(string sql = null, params (string Name, object Value)[] values)
    {
       var dir = Directory.CreateTempSubdirectory().FullName;
       var path = Path.Combine(dir, "model.qeax");
       File.Copy(EaDbReaderTests.CreateModel(), path);
       if (sql != null)
       {
-         using var connection = new SQLiteConnection($"Data Source={path}");
-         connection.Open();
-         using var command = connection.CreateCommand();
-         command.CommandText = sql;
-         command.ExecuteNonQuery();
+         PolarionTests.Sql(path, sql, values);
       }
       Git(dir, "init -q");
       Git(dir, "add model.qeax");
@@ -116,7 +111,7 @@ public class AddinTests
    public void ViolationsOfTheModelAreListedAndSavedAsCsv()
    {
       // A second object with the class's GUID is an integrity violation.
-      var model = CreateModelInRepository($"INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Copy', 1, '{EaDbReaderTests.ClassGuid}')");
+      var model = CreateModelInRepository("INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Copy', 1, @class)", ("@class", EaDbReaderTests.ClassGuid));
       var controller = new ViolationsController(App.LoggerFactory);
 
       var violation = Assert.Single(controller.Get(model, true));

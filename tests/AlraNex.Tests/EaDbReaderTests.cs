@@ -26,13 +26,18 @@ public class EaDbReaderTests
       using var connection = new SQLiteConnection($"Data Source={path}");
       connection.Open();
       using var command = connection.CreateCommand();
-      command.CommandText = $"""
-         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, '{RootGuid}');
-         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Sub', 1, '{SubGuid}');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Class', '{className}', 1, '{ClassGuid}', NULL);
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (2, 'Package', 'Sub', 1, '{SubGuid}', '2');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (3, 'Class', 'Inner', 2, '{InnerGuid}', NULL);
+      command.CommandText = """
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, @root);
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Sub', 1, @sub);
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Class', @name, 1, @class, NULL);
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (2, 'Package', 'Sub', 1, @sub, '2');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (3, 'Class', 'Inner', 2, @inner, NULL);
          """;
+      command.Parameters.AddWithValue("@root", RootGuid);
+      command.Parameters.AddWithValue("@sub", SubGuid);
+      command.Parameters.AddWithValue("@name", className);
+      command.Parameters.AddWithValue("@class", ClassGuid);
+      command.Parameters.AddWithValue("@inner", InnerGuid);
       command.ExecuteNonQuery();
       return path;
    }

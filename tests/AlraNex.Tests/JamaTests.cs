@@ -103,7 +103,7 @@ public class JamaTests
       try
       {
          string model = PolarionTests.CreateEaPackage();
-         PolarionTests.Sql(model, PolarionTests.WheelToBrake);
+         PolarionTests.Sql(model, PolarionTests.WheelToBrake, ("@dependency", PolarionTests.DependencyGuid));
          async Task<string> ExportAsync()
          {
             var setting = Setting(project, set, model);

@@ -41,29 +41,33 @@ public class PolarionTests
    internal const string DependencyGuid = "{AAAAAAAA-0000-0000-0000-000000000004}";
 
    /// <summary>A dependency from Wheel to Brake in the package of CreateEaPackage.</summary>
-   internal const string WheelToBrake = $"INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 3, 2, '{DependencyGuid}');";
+   internal const string WheelToBrake = "INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 3, 2, @dependency);";
 
    /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Wheel nested in Brake.</summary>
    internal static string CreateEaPackage()
    {
       var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.qeax");
       File.Copy(Path.Combine(System.AppContext.BaseDirectory, "EABase.qea"), path);
-      Sql(path, $"""
-         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, '{EaDbReaderTests.RootGuid}');
-         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Reqs', 1, '{PackageGuid}');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Package', 'Reqs', 1, '{PackageGuid}', '2');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (2, 'Class', 'Brake', 2, '{BrakeGuid}');
-         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ParentID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, 2, '{WheelGuid}');
-         """);
+      Sql(path, """
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (1, 'Model', 0, @root);
+         INSERT INTO t_package (Package_ID, Name, Parent_ID, ea_guid) VALUES (2, 'Reqs', 1, @package);
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Package', 'Reqs', 1, @package, '2');
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (2, 'Class', 'Brake', 2, @brake);
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ParentID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, 2, @wheel);
+         """, ("@root", EaDbReaderTests.RootGuid), ("@package", PackageGuid), ("@brake", BrakeGuid), ("@wheel", WheelGuid));
       return path;
    }
 
-   internal static void Sql(string path, string sql)
+   internal static void Sql(string path, string sql, params (string Name, object Value)[] values)
    {
       using var connection = new SQLiteConnection($"Data Source={path}");
       connection.Open();
       using var command = connection.CreateCommand();
       command.CommandText = sql;
+      foreach (var (name, value) in values)
+      {
+         command.Parameters.AddWithValue(name, value);
+      }
       command.ExecuteNonQuery();
    }
 
@@ -152,7 +156,7 @@ public class PolarionTests
       try
       {
          string model = CreateEaPackage();
-         Sql(model, WheelToBrake);
+         Sql(model, WheelToBrake, ("@dependency", DependencyGuid));
          async Task<string> ExportAsync()
          {
             // What the add-in's export creates: the setting, the EA wrapper and the server wrapper.
