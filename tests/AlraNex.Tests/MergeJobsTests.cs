@@ -115,13 +115,19 @@ public class MergeJobsTests
       }
       Assert.Equal(("Theirs", "old", "Inner"), (Property(EaDbReaderTests.ClassGuid, name).Values.Merged, Property(EaModelTests.NotedGuid, note).Values.Merged, Property(EaDbReaderTests.InnerGuid, name).Values.Merged));
       Assert.Equal(("Theirs", "old", "Inner"), Names(context.GetModelData()[Branch.Merged].WeltaTroFacade));
+      // A value the user types for the note.
+      var typed = Property(EaModelTests.NotedGuid, note);
+      typed.UserOverride = MergeState.UserSupplied.ToString();
+      typed.CustomValue = "typed";
+      context.PropertyMergeController.SetPropertyMergeCandidate(EaModelTests.NotedGuid, typed);
+      Assert.Equal(("Theirs", "typed", "Inner"), Names(context.GetModelData()[Branch.Merged].WeltaTroFacade));
 
       // Written as the menu writes it (the raw model source comes with the licence's options), then read back.
       SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
       Assert.False(context.MergeController.Validate().HasError);
       Assert.False(context.MergeController.BeginWrite(new ClientPostCommand { MergeTarget = new MergeTarget { ConnectionString = output } }).HasError);
       SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
-      Assert.Equal(("Theirs", "old", "Inner"), Names(ReadRaw(output)));
+      Assert.Equal(("Theirs", "typed", "Inner"), Names(ReadRaw(output)));
    }
 
    private static (string, string, string) Names(MelteBex.WeltaTro.Facade.IWeltaTroFacade facade) =>

@@ -228,8 +228,11 @@ public static class BulkMerger
                         switch (propertyMergeEntry.Id.Type)
                         {
                             case PropertyType.Property:
+                                // Written where the target keeps it: the facade reads its value properties in the empty namespace.
+                                var customNamespace = addTarget.GetProperty(propertyMergeEntry.Id.PropertyName, propertyMergeEntry.Id.PropertyNamespace) == IntermediateProperty.Empty
+                                    && addTarget.GetProperty(propertyMergeEntry.Id.PropertyName, string.Empty) != IntermediateProperty.Empty ? string.Empty : propertyMergeEntry.Id.PropertyNamespace;
                                 addTarget = addTarget.AddOrUpdateProperty(
-                                    propertyMergeEntry.Id.PropertyName, propertyMergeEntry.Id.PropertyNamespace,
+                                    propertyMergeEntry.Id.PropertyName, customNamespace,
                                     propertyMergeEntry.CustomValue);
                                 break;
                             case PropertyType.TaggedValue:
