@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -39,16 +38,8 @@ public class EaModelTests
    internal static string CreateModel(string className = "MyClass", string sql = "", params (string Name, object Value)[] values)
    {
       var path = EaDbReaderTests.CreateModel(className);
-      using var connection = new SQLiteConnection($"Data Source={path}");
-      connection.Open();
-      using var command = connection.CreateCommand();
-      command.CommandText = "INSERT INTO t_object (Object_ID, Object_Type, Name, Note, Package_ID, ea_guid) VALUES (4, 'Class', 'Noted', 'old', 1, @noted);" + sql;
-      command.Parameters.AddWithValue("@noted", NotedGuid);
-      foreach (var (name, value) in values)
-      {
-         command.Parameters.AddWithValue(name, value);
-      }
-      command.ExecuteNonQuery();
+      PolarionTests.Sql(path, "INSERT INTO t_object (Object_ID, Object_Type, Name, Note, Package_ID, ea_guid) VALUES (4, 'Class', 'Noted', 'old', 1, @noted);" + sql,
+         [("@noted", NotedGuid), .. values]);
       return path;
    }
 
@@ -189,21 +180,21 @@ public class EaModelTests
    public void ClassChangedOnADiagramImpactsThatDiagram()
    {
       // All three models show MyClass on "Overview"; theirs renames the class and moves it on the diagram.
-      const string diagramGuid = "{77777777-0000-0000-0000-000000000001}", diagram = """
+      const string diagramGuid = "{77777777-0000-0000-0000-000000000001}", connectorGuid = "{77777777-0000-0000-0000-000000000002}", diagram = """
          INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', 'Overview', @diagram);
          INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom) VALUES (1, 1, -10, @left, @left + 100, -60);
-         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 1, 4, '{77777777-0000-0000-0000-000000000002}');
+         INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 1, 4, @connector);
          INSERT INTO t_diagramlinks (DiagramID, ConnectorID, Instance_ID) VALUES (1, 1, 1);
          """;
-      var unchanged = CreateModel(sql: diagram, values: [("@diagram", diagramGuid), ("@left", 10)]);
-      var context = MergeJobsTests.Start(unchanged, unchanged, CreateModel("Renamed", diagram, ("@diagram", diagramGuid), ("@left", 200)));
+      var unchanged = CreateModel(sql: diagram, values: [("@diagram", diagramGuid), ("@connector", connectorGuid), ("@left", 10)]);
+      var context = MergeJobsTests.Start(unchanged, unchanged, CreateModel("Renamed", diagram, ("@diagram", diagramGuid), ("@connector", connectorGuid), ("@left", 200)));
 
       var impacted = context.DiffController.SearchImpactedDiagrams(new ImpactedElementsQuery { Mode = QueryMode.Diagram, ItemsPerPage = 50 });
       Assert.Equal(diagramGuid, Assert.Single(impacted.ChangeVms).Guid);
       var changedClass = context.DiffController.SearchImpactedElements(new ImpactedElementsQuery { Mode = QueryMode.Element, ItemsPerPage = 50 }).ChangeVms.Single(vm => vm.Guid == EaDbReaderTests.ClassGuid);
       Assert.Equal(diagramGuid, Assert.Single(changedClass.DiagramsWithElement));
       var edge = ((MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram)context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(diagramGuid))).OwnedElements.OfType<MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge>().Single();
-      Assert.Equal("{77777777-0000-0000-0000-000000000002}", edge.Element.Identifier.Id);
+      Assert.Equal(connectorGuid, edge.Element.Identifier.Id);
       var reports = new ChangeReportController(context);
       var task = reports.CreateNewChangeReportTask(new() { OutputDirectory = Directory.CreateTempSubdirectory().FullName, ElementsQuery = new() { Mode = QueryMode.Element }, DiagramsQuery = new() { Mode = QueryMode.Diagram } });
       reports.GenerateXml(context, context.GetActivePreMergeContext(), new Progress<DiffAndMergeProgress>(), DateTime.Now, false, task, new() { Id = task.Id });

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -37,12 +36,7 @@ public class MergeJobsTests
       var path = EaDbReaderTests.CreateModel(className);
       if (moreSql.Length > 0)
       {
-         using var connection = new SQLiteConnection($"Data Source={path}");
-         connection.Open();
-         using var command = connection.CreateCommand();
-         command.CommandText = moreSql;
-         foreach (var (name, value) in values) command.Parameters.AddWithValue(name, value);
-         command.ExecuteNonQuery();
+         PolarionTests.Sql(path, moreSql, values);
       }
       return path;
    }
