@@ -268,14 +268,23 @@ namespace AlraNex.Connect.Common.Connector.Contract
             }, _cancellationToken);
         }
 
-        /// <summary>The comparison a sync reports: the package's elements against the server's items as read last.</summary>
+        /// <summary>
+        /// The comparison a sync reports: the package's elements against the server's items as read last.
+        /// An item matches by its identifier, a relationship by its kind and ends (a server link keeps no EA guid).
+        /// </summary>
         public string CompareWith(IExternalWrapper<T> serverWrapper, string? externalId)
         {
             var eaIds = _model.View.GetAllIdentifiers(TrackerPackageId).ToHashSet();
             IEnumerable<Identifier> serverRoots = serverWrapper.Model.View.GetRootIdentifiers();
             var serverIds = serverWrapper.Model.View.GetAllIdentifiers(serverRoots).ToHashSet();
+            static object Key(IModelView view, Identifier id) =>
+                view.GetOutReferences(id, nameof(MelteBex.DataModels.MyUml.Constants.MyUmlReference.Source)).FirstOrDefault() is { } from
+                && view.GetOutReferences(id, nameof(MelteBex.DataModels.MyUml.Constants.MyUmlReference.Target)).FirstOrDefault() is { } to
+                    ? (view.GetObject(id)?.GetUmlTypeString(), from.Target, to.Target) : id;
+            var eaKeys = eaIds.Select(id => Key(_model.View, id)).ToHashSet();
+            var serverKeys = serverIds.Select(id => Key(serverWrapper.Model.View, id)).ToHashSet();
             return $"{externalId}: {serverIds.Count} server item(s), {eaIds.Count} element(s) in the package; "
-                + $"{serverIds.Count(id => !eaIds.Contains(id))} only on the server, {eaIds.Count(id => !serverIds.Contains(id))} only in EA.";
+                + $"{serverIds.Count(id => !eaKeys.Contains(Key(serverWrapper.Model.View, id)))} only on the server, {eaIds.Count(id => !serverKeys.Contains(Key(_model.View, id)))} only in EA.";
         }
 
         /// <summary>Names of the synchronized elements (with a server id) of the package longer than the maximum.</summary>

@@ -99,6 +99,7 @@ public class JamaTests
       int requirement = store.AddItemType("REQ", "Requirement", "ea_guid");
       int set = store.AddItem(project, store.SetType, null, new JsonObject { ["name"] = "Requirements" }, requirement);
       int related = store.AddRelationshipType("Related", isDefault: true);
+      store.AddItem(project, requirement, set, new JsonObject { ["name"] = "Req 1" });
       var (app, url) = await JamaStandIn.StartAsync(store, "alice", "pw", "cid", "secret");
       try
       {
@@ -118,10 +119,10 @@ public class JamaTests
             return ea.CompareWith(wrapper, setting.ExternalId);
          }
 
-         // The dependency counts on both sides: the server's relationship carries no EA guid.
-         Assert.Equal($"{project}: 4 server item(s), 4 element(s) in the package; 1 only on the server, 1 only in EA.", await ExportAsync());
+         // The server's relationship matches the dependency by its ends and kind; only the item that was there before is only on the server.
+         Assert.Equal($"{project}: 6 server item(s), 5 element(s) in the package; 1 only on the server, 0 only in EA.", await ExportAsync());
          var items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
-         Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
+         Assert.Equal(new[] { "Brake", "Pedal", "Req 1", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
          var brake = items.Single(i => i.Fields["name"]!.ToString() == "Brake");
          Assert.Equal(set, brake.Parent);
          var wheel = items.Single(i => i.Fields["name"]!.ToString() == "Wheel");
@@ -132,7 +133,7 @@ public class JamaTests
          PolarionTests.Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();
          items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
-         Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
+         Assert.Equal(new[] { "Disc brake", "Pedal", "Req 1", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
          Assert.Single(store.Relationships.Values);
       }
       finally

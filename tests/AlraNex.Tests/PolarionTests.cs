@@ -43,7 +43,7 @@ public class PolarionTests
    /// <summary>A dependency from Wheel to Brake in the package of CreateEaPackage.</summary>
    internal const string WheelToBrake = "INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 3, 2, @dependency);";
 
-   /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake and Wheel, Wheel nested in Brake.</summary>
+   /// <summary>A .qeax from the shipped template: package "Reqs" in the root with the classes Brake, Wheel (nested in Brake) and Pedal.</summary>
    internal static string CreateEaPackage()
    {
       var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.qeax");
@@ -54,7 +54,8 @@ public class PolarionTests
          INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid, PDATA1) VALUES (1, 'Package', 'Reqs', 1, @package, '2');
          INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (2, 'Class', 'Brake', 2, @brake);
          INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ParentID, ea_guid) VALUES (3, 'Class', 'Wheel', 2, 2, @wheel);
-         """, ("@root", EaDbReaderTests.RootGuid), ("@package", PackageGuid), ("@brake", BrakeGuid), ("@wheel", WheelGuid));
+         INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Pedal', 2, @pedal);
+         """, ("@root", EaDbReaderTests.RootGuid), ("@package", PackageGuid), ("@brake", BrakeGuid), ("@wheel", WheelGuid), ("@pedal", "{AAAAAAAA-0000-0000-0000-000000000005}"));
       return path;
    }
 
@@ -152,6 +153,8 @@ public class PolarionTests
    public async Task ExportWritesTheEaPackageToPolarion()
    {
       var store = CreateStore();
+      store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 1" });
+      store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 2" });
       var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
       try
       {
@@ -172,10 +175,10 @@ public class PolarionTests
             return ea.CompareWith(wrapper, setting.ExternalId);
          }
 
-         // The dependency counts on both sides: the server's link carries no EA guid.
-         Assert.Equal("P1: 4 server item(s), 4 element(s) in the package; 1 only on the server, 1 only in EA.", await ExportAsync());
-         var items = store.WorkItems("P1");
-         Assert.Equal(new[] { "Brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
+         // The server's link matches the dependency by its ends and kind; only the two items that were there before are only on the server.
+         Assert.Equal("P1: 7 server item(s), 5 element(s) in the package; 2 only on the server, 0 only in EA.", await ExportAsync());
+         var items = store.WorkItems("P1").Where(i => i.Attributes["ea_guid"] != null).ToList();
+         Assert.Equal(new[] { "Brake", "Pedal", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          var brake = items.Single(i => i.Attributes["ea_guid"]?.ToString() == BrakeGuid);
          var wheel = items.Single(i => i.Attributes["ea_guid"]?.ToString() == WheelGuid);
          Assert.Contains(("parent", brake.Key), wheel.Links);
@@ -187,7 +190,7 @@ public class PolarionTests
          Sql(model, "UPDATE t_object SET Name = 'Disc brake' WHERE Object_ID = 2;");
          await ExportAsync();
          items = store.WorkItems("P1");
-         Assert.Equal(new[] { "Disc brake", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
+         Assert.Equal(new[] { "Disc brake", "Pedal", "Req 1", "Req 2", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          Assert.Contains(("parent", brake.Key), items.Single(i => i.Key == wheel.Key).Links);
       }
       finally
