@@ -234,6 +234,9 @@ public class IntermediateReference : IEquatable<IntermediateReference>, ICompara
             // Ownership (the views' parent link): the child needs its owner (StaticView deletes owned elements
             // with their owner, Diff follows it up to the root); one owner, so setting it moves the element.
             { "~Owning", ReferenceConstraints.IsChildOfSource | ReferenceConstraints.SingleTarget },
+            // A diagram node or link shows its element: a change of the element impacts it, so Diff takes it (and, by its owner
+            // link, its diagram) along as the changed element's owners come along.
+            { "Element", ReferenceConstraints.Impact },
             { DefaultProfile.US_AGGREGATION, ReferenceConstraints.ExistentialExistence | ReferenceConstraints.Update | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature },
             { DefaultProfile.US_ALLOC, ReferenceConstraints.SingleReference },
             { DefaultProfile.US_ANCHOR, ReferenceConstraints.ReverseUpdate | ReferenceConstraints.SingleReference | ReferenceConstraints.IntegralFeature | ReferenceConstraints.RequiredForUpdate },

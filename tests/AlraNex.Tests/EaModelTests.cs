@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using AlraNex.Backend.DataContracts.Interfaces;
 using AlraNex.Backend.DataContracts.Models;
+using AlraNex.Backend.DataContracts.Models.Commands;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Configuration;
 using AlraNex.Backend.Implementation.Controllers;
@@ -176,21 +177,31 @@ public class EaModelTests
       Assert.Equal("Dependency", EaType(dependencyGuid));
    }
 
-   [Fact]
-   public void ClassChangedOnADiagramImpactsThatDiagram()
+   [Theory]
+   [InlineData("Inner", 10, 1)]
+   [InlineData("Renamed", 200, 2)]
+   public void ClassChangedOnADiagramImpactsThatDiagram(string inner, int left, int impactedCount)
    {
-      // All three models show MyClass on "Overview"; theirs renames the class and moves it on the diagram.
+      // All three models show MyClass on "Overview", Inner on "SubView" (in Sub) and Noted on "Quiet"; theirs renames the class
+      // and only it (so no diagram changes itself), or renames Inner too and moves the class on Overview.
       const string diagramGuid = "{77777777-0000-0000-0000-000000000001}", connectorGuid = "{77777777-0000-0000-0000-000000000002}", diagram = """
-         INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', 'Overview', @diagram);
-         INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom) VALUES (1, 1, -10, @left, @left + 100, -60);
+         INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', 'Overview', @diagram),
+            (2, 2, 0, 'Logical', 'SubView', @subView), (3, 1, 0, 'Logical', 'Quiet', @quiet);
+         INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom) VALUES (1, 1, -10, @left, @left + 100, -60),
+            (2, 3, -10, 10, 110, -60), (3, 4, -10, 10, 110, -60);
          INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, ea_guid) VALUES (1, 'Dependency', 1, 4, @connector);
          INSERT INTO t_diagramlinks (DiagramID, ConnectorID, Instance_ID) VALUES (1, 1, 1);
+         UPDATE t_object SET Name = @inner WHERE Object_ID = 3;
          """;
-      var unchanged = CreateModel(sql: diagram, values: [("@diagram", diagramGuid), ("@connector", connectorGuid), ("@left", 10)]);
-      var context = MergeJobsTests.Start(unchanged, unchanged, CreateModel("Renamed", diagram, ("@diagram", diagramGuid), ("@connector", connectorGuid), ("@left", 200)));
+      string[] diagramGuids = [diagramGuid, "{77777777-0000-0000-0000-000000000003}", "{77777777-0000-0000-0000-000000000004}"];
+      string Model(string className, string innerName, int nodeLeft) => CreateModel(className, diagram, ("@diagram", diagramGuid), ("@subView", diagramGuids[1]),
+         ("@quiet", diagramGuids[2]), ("@connector", connectorGuid), ("@left", nodeLeft), ("@inner", innerName));
+      var unchanged = Model("MyClass", "Inner", 10);
+      var context = MergeJobsTests.Start(unchanged, unchanged, Model("Renamed", inner, left));
 
-      var impacted = context.DiffController.SearchImpactedDiagrams(new ImpactedElementsQuery { Mode = QueryMode.Diagram, ItemsPerPage = 50 });
-      Assert.Equal(diagramGuid, Assert.Single(impacted.ChangeVms).Guid);
+      foreach (var mode in Enum.GetValues<ImpactedDiagramsMode>())
+         Assert.Equal(diagramGuids[..impactedCount], context.DiffController.SearchImpactedDiagrams(new() { Mode = QueryMode.Diagram, ItemsPerPage = 50 }, mode)
+            .ChangeVms.Select(vm => vm.Guid).Order());
       var changedClass = context.DiffController.SearchImpactedElements(new ImpactedElementsQuery { Mode = QueryMode.Element, ItemsPerPage = 50 }).ChangeVms.Single(vm => vm.Guid == EaDbReaderTests.ClassGuid);
       Assert.Equal(diagramGuid, Assert.Single(changedClass.DiagramsWithElement));
       var edge = ((MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram)context.GetModelData()[Branch.Merged].WeltaTroFacade.GetModelObject(Identifier.Create(diagramGuid))).OwnedElements.OfType<MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge>().Single();
@@ -198,7 +209,7 @@ public class EaModelTests
       var reports = new ChangeReportController(context);
       var task = reports.CreateNewChangeReportTask(new() { OutputDirectory = Directory.CreateTempSubdirectory().FullName, ElementsQuery = new() { Mode = QueryMode.Element }, DiagramsQuery = new() { Mode = QueryMode.Diagram } });
       reports.GenerateXml(context, context.GetActivePreMergeContext(), new Progress<DiffAndMergeProgress>(), DateTime.Now, false, task, new() { Id = task.Id });
-      Assert.Equal(1, task.NumberOfImpactedDiagrams);
+      Assert.Equal(impactedCount, task.NumberOfImpactedDiagrams);
       Assert.DoesNotContain(InformationState.Error, context.MergeController.Validate().Information.Cast<InformationEntry>().Select(entry => entry.State));
    }
 
