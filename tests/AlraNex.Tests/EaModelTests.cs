@@ -122,25 +122,37 @@ public class EaModelTests
       Assert.All(diff.DiffEntries, e => Assert.Equal(DiffState.Removed, e.Items[Branch.Mine].DiffState));
    }
 
-   [Fact]
-   public void MergeDecisionOverrideKeptInTheSessionFileDecidesThePreMerge()
+   [Theory]
+   [InlineData(false)]
+   [InlineData(true)]
+   public void MergeDecisionOverridesFromTheCommandLineOrTheSessionFileDecideTheMergedModel(bool fromSessionFile)
    {
-      var (@base, theirs, mine) = CreateModels();
-      var context = NewContext();
-      var sessionFileManager = new SessionFileManager(context);
+      // Theirs renames the class to Auto; mine renames it to Vehicle and changes the note. The overrides take the class from mine, the note from theirs.
+      var @base = EaConnectorTests.Model();
+      var output = Path.Combine(Path.GetDirectoryName(@base)!, "merged.rawumm");
       var session = new AlraNexSession();
-      session.UpdateFromArguments(@base, mine, theirs);
-      // Theirs renamed the class, mine kept it: the override takes mine's version.
-      session.MergeDecisionOverrides = [new(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine)];
-      var file = Path.Combine(Path.GetDirectoryName(@base)!, "session.ltses");
-      sessionFileManager.SaveSession(session, SessionSaveType.OnlySessionFile, file);
+      session.UpdateFromArguments(@base, EaConnectorTests.Model(className: "Vehicle", sql: "UPDATE t_object SET Note = @note WHERE Object_ID = 4;", values: ("@note", "new")),
+         EaConnectorTests.Model(className: "Auto"), output);
+      // As Program reads --mergeDecisionOverrides={class}:Mine,{noted}:Theirs.
+      session.MergeDecisionOverrides = [new(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine), new(Identifier.Create(NotedGuid), Branch.Theirs)];
+      if (fromSessionFile)
+      {
+         // As Program loads -d; the file's output is stripped on loading, so the run is given the same output again.
+         var file = Path.Combine(Path.GetDirectoryName(@base)!, "session.ltses");
+         var sessionFileManager = new SessionFileManager(NewContext());
+         sessionFileManager.SaveSession(session, SessionSaveType.OnlySessionFile, file);
+         session = (AlraNexSession)sessionFileManager.LoadSessionFromFile(file, true);
+         session.Merged.ConnectionString = output;
+         Assert.Equal(2, session.MergeDecisionOverrides.Count);
+      }
 
-      var loaded = sessionFileManager.LoadSessionFromFile(file, true);
-      var diff = LoadAndDiff(context, loaded);
-      var preMerge = context.DiffAndMergeService.PreMerge(diff, new Progress<DiffAndMergeProgress>());
+      var context = MergeJobsTests.MergeHeadless(session);
 
-      Assert.Equal(new KeyValuePair<Identifier, Branch>(Identifier.Create(EaDbReaderTests.ClassGuid), Branch.Mine), Assert.Single(loaded.MergeDecisionOverrides));
-      Assert.Equal(Branch.Mine, preMerge.MergeGraph.VertexDictionary[EaDbReaderTests.ClassGuid].MergedBranch);
+      foreach (var merged in new[] { context.GetModelData()[Branch.Merged].WeltaTroFacade, MergeJobsTests.ReadRaw(output) })
+      {
+         Assert.Equal("Vehicle", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name);
+         Assert.Equal("old", ((IMyNamedElement)merged.GetModelObject(Identifier.Create(NotedGuid))).Documentation);
+      }
    }
 
    [Fact]

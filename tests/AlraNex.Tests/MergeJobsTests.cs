@@ -128,7 +128,7 @@ public class MergeJobsTests
       (((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name, ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaModelTests.NotedGuid))).Documentation,
          ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.InnerGuid))).Name);
 
-   private static MelteBex.WeltaTro.Facade.IWeltaTroFacade ReadRaw(string file)
+   internal static MelteBex.WeltaTro.Facade.IWeltaTroFacade ReadRaw(string file)
    {
       var resolver = new AlraNex.ModelSourceConnector.AllowedModelSourceResolver();
       resolver.Init(ModelSources.RawUmM, ModelSources.None);
@@ -204,13 +204,22 @@ public class MergeJobsTests
       var output = Path.Combine(Directory.CreateTempSubdirectory().FullName, "merged.rawumm");
       var session = new AlraNexSession();
       session.UpdateFromArguments(CreateRawModel("Car"), CreateRawModel("Car", addClass: true), CreateRawModel("Auto"), output);
+      MergeHeadless(session);
+
+      var read = ReadRaw(output);
+      Assert.Equal("Auto", ((IMyNamedElement)read.GetModelObject(CarId)).Name);
+      Assert.Equal("Added", ((IMyNamedElement)read.GetModelObject(RawAddedId)).Name);
+   }
+
+   /// <summary>The CommandLineMode block of AlraNexComponent.Start after the licence check, on the session of -s --merge=auto: loads, diffs, pre-merges, validates and writes.</summary>
+   internal static Context MergeHeadless(AlraNexSession session)
+   {
       session.Mode = StartupMode.MergeAutoNoGui;
       var configuration = new StartupConfiguration(Edition.DesktopFull, null).WithSession(session).WithCommandLineMode(true);
       var context = new Context(NullLoggerFactory.Instance, configuration);
       // The raw model sources come with the licence's options.
       SessionFileManager.SetAdditionalAllowedModelSourcesRead(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
       SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.RawUmM);
-      // The CommandLineMode block of AlraNexComponent.Start after the licence check.
       var sessionFileManager = new SessionFileManager(context);
       var diffAndMergeManager = new DiffAndMergeManager(context);
       SessionFileManager.SetBaselineAllowedModelSourcesRead(configuration.AllowedModelSourcesRead);
@@ -229,11 +238,8 @@ public class MergeJobsTests
          SessionFileManager.GetAllAllowedModelSources(Branch.Output), MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration.ConnectionMode.Specific);
       Assert.True(diffAndMergeManager.WriteMergedModel(context.GetValidatedMergeContext(), modelData[Branch.Output], progress));
       Assert.False(context.HasError());
-
-      var read = ReadRaw(output);
-      Assert.Equal("Auto", ((IMyNamedElement)read.GetModelObject(CarId)).Name);
-      Assert.Equal("Added", ((IMyNamedElement)read.GetModelObject(RawAddedId)).Name);
       SessionFileManager.SetAdditionalAllowedModelSourcesRead(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
       SessionFileManager.SetAdditionalAllowedModelSourcesWrite(AlraNex.Backend.DataContracts.Models.Configurations.ModelSources.None);
+      return context;
    }
 }

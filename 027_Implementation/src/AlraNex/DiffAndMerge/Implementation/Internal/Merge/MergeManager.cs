@@ -238,13 +238,25 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             _dependencyResolver.PreMerge(mergeEntryCollection, PreMergeContext, PreMergeMode.Automatic, null);
 
             // Merge decision overrides of the session take their elements and all they own from
-            // the given branch as the rule decision (not as a user choice); ToList runs the lazy
-            // resolver.
+            // the given branch as the rule decision (not as a user choice), and these entries are
+            // bulk-merged as automatic mode does. The named elements are taken once more on their
+            // own, so that what one override pulls in along its dependencies does not undo another.
             if (PreMergeContext.MergeDecisionOverrides != null)
             {
-                foreach (var overrides in PreMergeContext.MergeDecisionOverrides.GroupBy(kvp => kvp.Value, kvp => kvp.Key))
+                var overrideEntries = new HashSet<MergeEntry>();
+                foreach (var recursive in new[] { true, false })
                 {
-                    _dependencyResolver.UseFromBranch(PreMergeContext, overrides.ToList(), overrides.Key, true, null, false).ToList();
+                    foreach (var overrides in PreMergeContext.MergeDecisionOverrides.GroupBy(kvp => kvp.Value, kvp => kvp.Key))
+                    {
+                        overrideEntries.UnionWith(_dependencyResolver.UseFromBranch(PreMergeContext, overrides.ToList(), overrides.Key, recursive, null, false));
+                    }
+                }
+                foreach (var (deleted, branch) in BulkMerger.BulkMerge(_debugLogger, PreMergeContext.ModelDataCollection, PreMergeContext.MergeGraph.VertexDictionary, overrideEntries.ToList()))
+                {
+                    if (PreMergeContext.MergeGraph.VertexDictionary.TryGetValue(deleted.Id, out var entry))
+                    {
+                        entry.MergeInfo = branch.CorrespondingUsage();
+                    }
                 }
             }
         }

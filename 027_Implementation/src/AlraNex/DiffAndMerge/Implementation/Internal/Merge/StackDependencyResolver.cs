@@ -69,6 +69,10 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
         // Entries whose merge branch has none of the Old, My or Their bits are dropped before bulk
         // merging.
         var notMergedElementsList = notMergedElements.Where(e => (e.GetMergeBranch() & (Branch.Base | Branch.Mine | Branch.Theirs)) != 0).ToList();
+        // An element deleted along with a removed one, but which the branch it is now taken from
+        // still has (e.g. a relationship that pointed at the removed element only in the other
+        // branch), is merged again from that branch.
+        var keptElements = new List<MergeEntry>();
         foreach (var usageAndResult in BulkMerger.BulkMerge(_logger, _modelDataCollection, _vertexDictionary, notMergedElementsList))
         {
             if (_vertexDictionary.TryGetValue(usageAndResult.Key.Id, out var element))
@@ -83,8 +87,14 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 {
                     element.MergeInfo = usageAndResult.Value.CorrespondingUsage();
                 }
+
+                if (!element.DiffState[element.MergedBranch].IsOneOf(DiffState.Removed | DiffState.Nonexistence))
+                {
+                    keptElements.Add(element);
+                }
             }
         }
+        BulkMerger.BulkMerge(_logger, _modelDataCollection, _vertexDictionary, keptElements);
     }
 
     private IEnumerable<MergeEntry> ChooseOverride(IEnumerable<MergeEntry> modifiedElements)
@@ -481,8 +491,8 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
     private Resolution ResolveStatus(ResolutionEntry resEntry)
     {
         // Dependencies are checked from the highest ResolutionState down. The first active one on
-        // a different branch pulls this entry onto its branch; a removed entry also counts what needs it.
-        foreach (var dependency in resEntry.DirectDependencies.AllBranches().Union(resEntry.IsInState(DiffState.Removed) ? resEntry.IndirectDependencies.AllBranches() : []).Where(x => x.Resolution != null).OrderByDescending(x => x.Resolution.ResolutionState).ToList())
+        // a different branch pulls this entry onto its branch; for a removed entry these are what needs it, not what it refers to.
+        foreach (var dependency in (resEntry.IsInState(DiffState.Removed) ? resEntry.IndirectDependencies : resEntry.DirectDependencies).AllBranches().Where(x => x.Resolution != null).OrderByDescending(x => x.Resolution.ResolutionState).ToList())
         {
             if (resEntry.SelectedBranch != dependency.Resolution.SelectedBranch && IsActive(dependency.Resolution))
             {
