@@ -190,12 +190,13 @@ public class EaModelTests
    }
 
    [Theory]
-   [InlineData("Inner", 10, 1)]
-   [InlineData("Renamed", 200, 2)]
-   public void ClassChangedOnADiagramImpactsThatDiagram(string inner, int left, int impactedCount)
+   [InlineData("Inner", 10, 1, 1)]
+   [InlineData("Renamed", 10, 2, 2)]
+   [InlineData("Renamed", 200, 2, 4)]
+   public void ClassChangedOnADiagramImpactsThatDiagram(string inner, int left, int impactedCount, int changes)
    {
       // All three models show MyClass on "Overview", Inner on "SubView" (in Sub) and Noted on "Quiet"; theirs renames the class
-      // and only it (so no diagram changes itself), or renames Inner too and moves the class on Overview.
+      // and only it (so no diagram changes itself), or Inner too, or also moves the class on Overview (so Overview and its node change).
       const string diagramGuid = "{77777777-0000-0000-0000-000000000001}", connectorGuid = "{77777777-0000-0000-0000-000000000002}", diagram = """
          INSERT INTO t_diagram (Diagram_ID, Package_ID, ParentID, Diagram_Type, Name, ea_guid) VALUES (1, 1, 0, 'Logical', 'Overview', @diagram),
             (2, 2, 0, 'Logical', 'SubView', @subView), (3, 1, 0, 'Logical', 'Quiet', @quiet);
@@ -220,8 +221,12 @@ public class EaModelTests
       Assert.Equal(connectorGuid, edge.Element.Identifier.Id);
       var reports = new ChangeReportController(context);
       var task = reports.CreateNewChangeReportTask(new() { OutputDirectory = Directory.CreateTempSubdirectory().FullName, ElementsQuery = new() { Mode = QueryMode.Element }, DiagramsQuery = new() { Mode = QueryMode.Diagram } });
-      reports.GenerateXml(context, context.GetActivePreMergeContext(), new Progress<DiffAndMergeProgress>(), DateTime.Now, false, task, new() { Id = task.Id });
-      Assert.Equal(impactedCount, task.NumberOfImpactedDiagrams);
+      reports.GenerateXml(context, context.GetActivePreMergeContext(), new Progress<DiffAndMergeProgress>(), DateTime.Now, true, task, new() { Id = task.Id });
+      Assert.Equal((impactedCount, changes), (task.NumberOfImpactedDiagrams, task.NumberOfChanges));
+      // The change table lists no unchanged entry; the impacted diagrams are pictured.
+      var xml = File.ReadAllText(task.FileName + ".xml");
+      Assert.DoesNotContain("\"Unmodified\"", xml);
+      Assert.Equal(diagramGuids[..impactedCount], System.Text.RegularExpressions.Regex.Matches(xml, "diagramPicture guid=\"([^\"]+)").Select(m => m.Groups[1].Value));
       Assert.DoesNotContain(InformationState.Error, context.MergeController.Validate().Information.Cast<InformationEntry>().Select(entry => entry.State));
    }
 

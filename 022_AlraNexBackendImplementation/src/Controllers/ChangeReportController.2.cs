@@ -123,9 +123,9 @@ namespace AlraNex.Backend.Implementation.Controllers
       var queriedElements = _filterQueryManager.GetQueriedElements(changeReportTask.ElementsQuery);
       var queriedDiagrams = _filterQueryManager.GetQueriedDiagrams(changeReportTask.DiagramsQuery);
 
-      // Keeps entries that were queried as an element or a diagram, that differ in something
-      // besides local-only state (or have a property differing that way), and that exist in at
-      // least one of branch A and B.
+      // Keeps entries that were queried as an element or a diagram, that exist in some branch (or
+      // have a property differing), and that exist in at least one of branch A and B; the report
+      // shows and counts only the changed ones, an unchanged diagram among them is impacted.
       var listOfMergeEntries = preMergeContext.MergeGraph.Vertices
                                               .Where(x => queriedDiagrams.Contains(x.Guid) || queriedElements.Contains(x.Guid))
                                               .Where(x => x.DiffState.Values.Any(x => x != DiffState.Nonexistence) || x.PropertyMergeEntries.Values.Any(x => x.DiffState.Values.Any(x => x != DiffState.Nonexistence && x != DiffState.Unchanged)))

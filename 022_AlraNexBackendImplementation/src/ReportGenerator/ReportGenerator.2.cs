@@ -324,9 +324,15 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
                 report.Add(CreateFileDetailsElement(XmlNames.fileDetailsBElementName, configurationRemote));
             }
 
+            // Entries the diff takes along unchanged (a diagram showing a changed element, the
+            // object showing it) are no change: neither shown nor counted, but such a diagram is impacted.
+            var changes = mergeEntriesWithChange.Where(e => e.DiffState.Values.Concat(e.PropertyMergeEntries.Values.SelectMany(p => p.DiffState.Values))
+                                                             .Any(state => state != DiffState.Nonexistence && state != DiffState.Unmodified)).ToList();
+            impactedDiagrams.UnionWith(mergeEntriesWithChange.Except(changes).Where(e => new ReportEntry(e).MergeEntryElement is IMyDiagram).Select(e => e.Guid));
+
             // Sorting by qualified name, then UML type, fixes the order of entries inside every
             // group, because GroupBy keeps the source order.
-            var reportEntryList = mergeEntriesWithChange
+            var reportEntryList = changes
                                   .Select(e => new ReportEntry(e))
                                   .OrderBy(r => r.MergeEntryElement.QualifiedName)
                                   .ThenBy(r => r.MergeEntryElement.UmlType.ToInvariantString());
@@ -421,7 +427,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             }
 
             log.LogDebug("ReportGenerator.Create end");
-            changeReportTask.NumberOfChanges = mergeEntriesWithChange.Count;
+            changeReportTask.NumberOfChanges = changes.Count;
             changeReportTask.NumberOfVisualElements = numberOfVisualElements;
             changeReportTask.NumberOfImpactedDiagrams = impactedDiagrams.Count;
 
