@@ -371,6 +371,8 @@ public static class JamaStandIn
                 return Created(r, "relationships", relationship.Id);
             });
         });
+        api.MapDelete("/relationships/{id:int}", (int id) => Locked(() =>
+            store.Relationships.Remove(id) ? Results.NoContent() : throw new JamaException(404, $"Relationship {id} not found.")));
         api.MapGet("/relationshiprulesets", (HttpRequest r) => Locked(() => Page(r, store.RuleSets.Select(s => (JsonObject)s.DeepClone()).ToList())));
         api.MapGet("/relationshiptypes", (HttpRequest r) => Locked(() => Page(r, store.RelationshipTypes.Select(t => (JsonObject)t.DeepClone()).ToList())));
 

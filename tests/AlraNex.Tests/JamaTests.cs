@@ -135,6 +135,18 @@ public class JamaTests
          items = store.Items.Values.Where(i => i.ItemType == requirement).ToList();
          Assert.Equal(new[] { "Disc brake", "Pedal", "Req 1", "Wheel" }, items.Select(i => i.Fields["name"]!.ToString()).Order());
          Assert.Single(store.Relationships.Values);
+
+         // Re-pointed in EA to Wheel->Pedal, the server keeps only the new relationship; deleted, it goes. The nesting, the items and a relationship of a type the mapping doesn't map stay.
+         int other = store.RelationshipTypes.Single(t => t["name"]!.ToString() == "Related to")["id"]!.GetValue<int>();
+         Assert.True((await new JamaRestApiClient(Auth(url)).CreateRelationshipAsync(wheel.Id, brake.Id, other)).Meta.Id > 0);
+         int pedal = items.Single(i => i.Fields["name"]!.ToString() == "Pedal").Id;
+         PolarionTests.Sql(model, "UPDATE t_connector SET End_Object_ID = 4;");
+         Assert.Equal($"{project}: 6 server item(s), 5 element(s) in the package; 1 only on the server, 0 only in EA.", await ExportAsync());
+         Assert.Equal(new[] { (wheel.Id, brake.Id, other), (wheel.Id, pedal, related) }.Order(), store.Relationships.Values.Select(r => (r.FromItem, r.ToItem, r.RelationshipType)).Order());
+         PolarionTests.Sql(model, "DELETE FROM t_connector;");
+         Assert.Equal($"{project}: 5 server item(s), 4 element(s) in the package; 1 only on the server, 0 only in EA.", await ExportAsync());
+         Assert.Equal((wheel.Id, brake.Id, other), store.Relationships.Values.Select(r => (r.FromItem, r.ToItem, r.RelationshipType)).Single());
+         Assert.Equal((4, brake.Id), (store.Items.Values.Count(i => i.ItemType == requirement), store.Items[wheel.Id].Parent));
       }
       finally
       {

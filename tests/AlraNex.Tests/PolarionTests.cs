@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using AlraNex.Connect.Common.Authentication;
 using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Polarion.Components.RestApi;
+using AlraNex.Connect.Polarion.Components.RestApi.Contract;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Credentials;
 using AlraNex.Connect.Polarion.WeltaTro.Connector;
@@ -192,6 +193,17 @@ public class PolarionTests
          items = store.WorkItems("P1");
          Assert.Equal(new[] { "Disc brake", "Pedal", "Req 1", "Req 2", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          Assert.Contains(("parent", brake.Key), items.Single(i => i.Key == wheel.Key).Links);
+
+         // Re-pointed in EA to Wheel->Pedal, the server keeps only the new link; deleted, the link goes. The parent link, the items and a link of a role the mapping doesn't map stay.
+         Assert.True((await new PolarionRestClient(new PolarionRestApiSetting(), Auth(url, "tok")).AddLinkAsync(new KeyLink(wheel.Key, brake.Key, "branched_from"))).IsSuccess);
+         string pedal = items.Single(i => i.Attributes["title"]!.ToString() == "Pedal").Key;
+         Sql(model, "UPDATE t_connector SET End_Object_ID = 4;");
+         Assert.Equal("P1: 7 server item(s), 5 element(s) in the package; 2 only on the server, 0 only in EA.", await ExportAsync());
+         Assert.Equal(new[] { ("branched_from", brake.Key), ("parent", brake.Key), ("relates_to", pedal) }, store.WorkItems("P1").Single(i => i.Key == wheel.Key).Links.Order());
+         Sql(model, "DELETE FROM t_connector;");
+         Assert.Equal("P1: 6 server item(s), 4 element(s) in the package; 2 only on the server, 0 only in EA.", await ExportAsync());
+         Assert.Equal(new[] { ("branched_from", brake.Key), ("parent", brake.Key) }, store.WorkItems("P1").Single(i => i.Key == wheel.Key).Links.Order());
+         Assert.Equal(5, store.WorkItems("P1").Count);
       }
       finally
       {

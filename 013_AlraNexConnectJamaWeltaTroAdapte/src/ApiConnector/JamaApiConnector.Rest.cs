@@ -213,12 +213,28 @@ public partial class JamaApiConnector
 
     /// <summary>
     /// Writes the references of the tasks as relationships of the type named by the reference's
-    /// group; owner references are the item's location and are not relationships.
+    /// group; owner references are the item's location and are not relationships. A relationship
+    /// the package no longer has (a reference with an empty source, see ApiWriter) is deleted.
     /// </summary>
     public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<int> readerData, CancellationToken token)
     {
         foreach (IWriteTask task in tasks.Where(t => t.CommandType != TaskType.Delete))
         {
+            foreach (IntermediateReference removed in task.IntermediateReferences.Where(r => r.Source == Identifier.Empty))
+            {
+                token.ThrowIfCancellationRequested();
+                if (!readerData.InternalToExternalIds.TryGetValue(task.IntermediateObjectGuid.Id, out int fromId) || !readerData.InternalToExternalIds.TryGetValue(removed.Target.Id, out int toId)
+                    || !_itemsById.TryGetValue(fromId, out IItem<int>? source))
+                    continue;
+                string? typeName = _relationTypesById.Values.FirstOrDefault(t => t.IsOneOf(removed.GroupName))?.Name;
+                if (source.Relations.OfType<JamaItemRelation>().FirstOrDefault(r => r.TargetId == toId && r.RelationshipTypeName == typeName) is not { } relation)
+                    continue;
+                OperationResult result = await _jamaRestClient.DeleteRelationshipAsync(relation.Id, token).ConfigureAwait(false);
+                if (result.IsSuccess)
+                    source.RemoveRelation(relation.SourceKey, relation.TargetKey, relation.RelationshipTypeName);
+                else
+                    AddSyncResult(new SyncItemResult<int>(fromId.ToString(), removed.GroupName, $"Cannot delete relationship to '{toId}': {result.ErrorMessage}", SyncOperation.Delete, SyncResult.Error));
+            }
             foreach (IntermediateReference reference in task.IntermediateReferences.Where(r => r.Source == task.IntermediateObjectGuid && !string.Equals(r.GroupName, "owner", StringComparison.OrdinalIgnoreCase)))
             {
                 token.ThrowIfCancellationRequested();

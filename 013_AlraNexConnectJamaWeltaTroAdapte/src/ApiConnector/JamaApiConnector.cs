@@ -382,7 +382,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector, ReferenceExists, RemoveRelationship, ProjectId, JamaItemRelation.Item1/Item2/relationshipType; nothing built calls it
+#if OTHER_VERSION // left out (README): needs _asyncCollectionMutex, _jamaApiConnector, ReferenceExists, RemoveRelationship, ProjectId, JamaItemRelation.Item1/Item2/relationshipType; built: the relationship delete in SyncReferencesAsync in JamaApiConnector.Rest.cs
     protected async Task<bool> RemoveReferenceAsync(int sourceId, int targetId, int relationshipTypeId, CancellationToken token)
     {
         // The writer lock covers both the lookup in _relations and the removal from it, so no

@@ -178,15 +178,11 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             // A warning result counts as success here, the same as when setting a parent.
             if (!result.IsSuccess && result.State != OperationResultState.Warning)
             {
-                // The logged role is _parentLinkRoleId, which can differ from the roleId that was
-                // passed in and used for the removal.
-                _logger.Warn($"{nameof(RemoveReferenceAsync)}({sourceKey}, {targetKey}) - cannot remove link with role '{_parentLinkRoleId}'");
+                _logger.Warn($"{nameof(RemoveReferenceAsync)}({sourceKey}, {targetKey}) - cannot remove link with role '{roleId}'");
                 return false;
             }
 
-            // Success and warning results also reach this line, so the method returns false in
-            // every case that does not throw.
-            return false;
+            return true;
         }
 
         /// <summary>

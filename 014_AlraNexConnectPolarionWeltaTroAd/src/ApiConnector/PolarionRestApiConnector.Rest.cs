@@ -282,7 +282,8 @@ public partial class PolarionRestApiConnector
     /// <summary>
     /// Writes the references of the tasks as work item links: the owner as parent link (outside
     /// documents, where the document holds the hierarchy), any other reference as link in the
-    /// role of its group name. Existing links are not written again.
+    /// role of its group name. Existing links are not written again; a link the package no
+    /// longer has (a reference with an empty source, see ApiWriter) is removed.
     /// </summary>
     public override async Task SyncReferencesAsync(IEnumerable<IWriteTask> tasks, IReaderData<string> readerData, CancellationToken token)
     {
@@ -291,6 +292,13 @@ public partial class PolarionRestApiConnector
             if (!readerData.InternalToExternalIds.TryGetValue(task.IntermediateObjectGuid.Id, out string? sourceKey))
                 continue;
             TryGetItemByKey(sourceKey, out IItem<string>? source);
+            foreach (IntermediateReference removed in task.IntermediateReferences.Where(r => r.Source == Identifier.Empty))
+            {
+                token.ThrowIfCancellationRequested();
+                if (readerData.InternalToExternalIds.TryGetValue(removed.Target.Id, out string? targetKey)
+                    && await RemoveReferenceAsync(sourceKey, targetKey, removed.GroupName, token).ConfigureAwait(false))
+                    source?.RemoveRelation(sourceKey, targetKey, removed.GroupName);
+            }
             foreach (IntermediateReference reference in task.IntermediateReferences.Where(r => r.Source == task.IntermediateObjectGuid))
             {
                 token.ThrowIfCancellationRequested();

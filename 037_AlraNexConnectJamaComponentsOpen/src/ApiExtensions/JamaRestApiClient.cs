@@ -821,6 +821,44 @@ public class JamaRestApiClient : IJamaRestApiClient
   }
 
   /// <summary>
+  /// Deletes a relationship on the server
+  /// </summary>
+  /// <param name="relationshipId">Identifies the relationship to be deleted.</param>
+  /// <param name="cancellationToken"></param>
+  public async Task<OperationResult> DeleteRelationshipAsync(int relationshipId, CancellationToken cancellationToken = default)
+  {
+    try
+    {
+      Url deleteRelationshipUrl = _authProvider.ApiUrl.AppendPathSegments("relationships", relationshipId);
+
+      if (_apiLogger.IsDebugEnabled)
+        _apiLogger.Debug($"[OpenApi] Delete-Request-Url: {deleteRelationshipUrl}");
+
+      _ = await _callLimiter.ExecuteAsync(async () => await (await GetRequestWithAuthenticationAsync(deleteRelationshipUrl))
+        .DeleteAsync(HttpCompletionOption.ResponseContentRead, cancellationToken), cancellationToken).ConfigureAwait(false);
+      return OperationResult.Success($"{nameof(DeleteRelationshipAsync)}");
+    }
+    catch (OperationCanceledException)
+    {
+      throw;
+    }
+    catch (FlurlHttpTimeoutException)
+    {
+      _logger.Error($"DeleteRelationshipAsync({relationshipId}) - timeout occured.");
+      return OperationResult.Error("Connection timed out", HTTPERROR_TIMEOUT, $"{nameof(DeleteRelationshipAsync)}");
+    }
+    catch (Exception ex)
+    {
+      if (ex.InnerException is OperationCanceledException oce)
+      {
+        throw ex.InnerException;
+      }
+      _logger.Error(ex, $"DeleteRelationshipAsync({relationshipId}) - exception occured.");
+      return await OperationResult.ReadErrorContentAsync<ResponseMessage<MetaData>>(ex, _jsonSerializerOptions, $"{nameof(DeleteRelationshipAsync)}");
+    }
+  }
+
+  /// <summary>
   /// Checks the response if it is a jama error response
   /// </summary>
   /// <param name="jamaJsonError"></param>

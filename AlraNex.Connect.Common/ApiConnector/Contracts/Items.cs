@@ -135,6 +135,7 @@ namespace AlraNex.Connect.Common.ApiConnector.Contracts
         void SetParent(IItem<T> parent);
         void AddChild(IItem<T> item);
         void AddRelation(IItemRelation<T> relation);
+        void RemoveRelation(string sourceKey, string targetKey, string relationshipTypeName);
         void AddFieldValue(string name, object? value);
         bool TryGetFieldValue(string name, out IItemFieldValue<T> value);
     }

@@ -5,6 +5,7 @@ using System.Collections;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Settings;
 using MelteBex.DataModels.WeltaTro.MetaData;
+using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Adapters;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Contracts.Adapters;
@@ -102,8 +103,11 @@ namespace AlraNex.Connect.Common.ApiConnector.Writer
 
         /// <summary>
         /// One task per object of the converted models: Create when only the target has it,
-        /// Delete when only the source has it, Update when it changed, Unchanged otherwise (so the
-        /// sort service sees the whole tree). Diagram-only syncs keep only diagram objects.
+        /// Delete when only the source has it, Update when it changed or lost a link, Unchanged
+        /// otherwise (so the sort service sees the whole tree). Diagram-only syncs keep only
+        /// diagram objects. A link the source has and the target no longer has (old references
+        /// less current, between objects both have; the owner stays with the hierarchy) goes with
+        /// the task as a reference with an empty source and the removed link's target and group.
         /// </summary>
         protected virtual IEnumerable<IWriteTask> CreateWriteTasks(IModelReader fromReader, IModelReader toReader, ISet<Identifier> changed)
         {
@@ -113,9 +117,13 @@ namespace AlraNex.Connect.Common.ApiConnector.Writer
                 if (!seen.Add(target.Identifier) || (_diagramsOnly && !IsDiagram(target)))
                     continue;
                 IIntermediateObject? source = fromReader.GetObject(target.Identifier);
-                TaskType type = source == null ? TaskType.Create : changed.Contains(target.Identifier) ? TaskType.Update : TaskType.Unchanged;
+                List<IntermediateReference> references = toReader.GetOutReferences(target.Identifier).ToList();
+                List<IntermediateReference> removed = source == null ? new() : fromReader.GetOutReferences(target.Identifier)
+                    .Where(r => !string.Equals(r.GroupName, Consts.IN_OUT_REF_NAME, StringComparison.OrdinalIgnoreCase) && toReader.GetObject(r.Target) != null)
+                    .Except(references).Select(r => new IntermediateReference(Identifier.Empty, r.Target, r.GroupName)).ToList();
+                TaskType type = source == null ? TaskType.Create : changed.Contains(target.Identifier) || removed.Count > 0 ? TaskType.Update : TaskType.Unchanged;
                 Identifier owner = toReader.GetOwner(target.Identifier);
-                IEnumerable<IntermediateReference> references = toReader.GetOutReferences(target.Identifier);
+                references.AddRange(removed);
                 yield return type == TaskType.Create
                     ? new ElementWriteTask(type, target.Identifier, target.MetaInfo, target, references, owner)
                     : new PropertyWriteTask(type, target.Identifier, target.MetaInfo, target.PropertyBag, references, owner);

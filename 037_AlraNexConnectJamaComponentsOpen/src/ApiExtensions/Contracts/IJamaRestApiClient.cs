@@ -19,6 +19,7 @@ public interface IJamaRestApiClient
     Task<ApiListResult<RuleSet>> GetRelationshipRuleSetsAsync(int startAt = 0, int maxResults = JamaRestApiClient.QUERYPARAM_DEFAULTPAGESIZE, CancellationToken cancellationToken = default);
     Task<ApiListResult<RelationShipItem>> LoadRelationShipsAsync(int projectId, int lastId, bool omitCount, int maxResults, CancellationToken cancellationToken = default);
     Task<ApiResponse> CreateRelationshipAsync(int fromId, int toId, int relationTypeId, CancellationToken cancellationToken = default);
+    Task<OperationResult> DeleteRelationshipAsync(int relationshipId, CancellationToken cancellationToken = default);
     Task<ApiResponse> UploadAttachmentAsync(int attachmentId, string filePath, CancellationToken cancellationToken);
     Task<List<ItemData>> GetAttachmentsByItemIdAsync(int itemId, CancellationToken cancellationToken = default);
     Task RemoveAttachmentByIdAsync(int itemId, int attachmentId, CancellationToken cancellationToken = default);
