@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Resources;
 using System.Windows;
 using AlraNex.Connect.Common.Addin.Configuration;
-using AlraNex.Connect.Common.Addin.Features;
 using AlraNex.Connect.Common.Addin.Licensing;
 using AlraNex.Connect.Common.Addin.Services.Contracts;
 using AlraNex.Connect.Common.Addin.Settings;
@@ -92,23 +91,19 @@ namespace AlraNex.Connect.Common.Addin.Contract
         private void BuildMenu()
         {
             var root = new EAMenuItem(this, Text("MenuTitle", _nameAndLinkService.ConnectorName), MenuLocation.All);
-            Item(root, Text("MenuImport", "Import"), (p, e) => _connector.SynchronizeAsync(p, e, true));
-            Item(root, Text("MenuExport", "Export"), (p, e) => _connector.SynchronizeAsync(p, e, false));
-            if (_settingsService.AddinFeatures.IsEnabled(Feature.Types))
-                Item(root, "Validate Mapping", _connector.ValidatePackageMappingAsync);
+            // {0} of the import and export texts: what the job runs on
+            Item(root, string.Format(Text("MenuImport", "Import"), "package"), (p, e) => _connector.SynchronizeAsync(p, e, true));
+            Item(root, string.Format(Text("MenuExport", "Export"), "package"), (p, e) => _connector.SynchronizeAsync(p, e, false));
+            Item(root, "Validate Mapping", _connector.ValidatePackageMappingAsync);
             Item(root, "Update Mapping", _connector.UpdateMappingForPackageAsync);
-            if (_settingsService.AddinFeatures.IsEnabled(Feature.Links))
-                Command(root, "Open in Browser", OpenInBrowserAsync);
-            if (_settingsService.AddinFeatures.IsEnabled(Feature.DeleteElements))
-            {
-                var deleted = new EAMenuItem(root, Text("MenuDeletedElements", "Deleted Elements"), MenuLocation.All);
-                Item(deleted, Text("MenuDeleteElementsFromProject", "Delete Elements from Project"), async (p, _) =>
-                    Report(Text("MessageRemovedItems", "Removed elements: {0}"), await _serviceProvider.GetRequiredService<IDeletedElementService>().RemoveDeletedElementsAsync(p)));
-                Item(deleted, Text("MenuUnassignDeletedStereotype", "Unassign Deleted Stereotype"), async (p, _) =>
-                    Report(Text("MessageUnassignedDeletedStereotype", "Elements no longer marked as deleted: {0}"), await _serviceProvider.GetRequiredService<IDeletedElementService>().UnassignDeletedStereotypeAsync(p)));
-            }
+            Command(root, "Open in Browser", OpenInBrowserAsync);
+            var deleted = new EAMenuItem(root, Text("MenuDeletedElements", "Deleted Elements"), MenuLocation.All);
+            Item(deleted, string.Format(Text("MenuDeleteElementsFromProject", "Delete Elements from Project"), _nameAndLinkService.ConnectorName), async (p, _) =>
+                Report(Text("MessageRemovedItems", "Removed elements: {0}"), p, await _serviceProvider.GetRequiredService<IDeletedElementService>().RemoveDeletedElementsAsync(p)));
+            Item(deleted, Text("MenuUnassignDeletedStereotype", "Unassign Deleted Stereotype"), async (p, _) =>
+                Report(Text("MessageUnassignedDeletedStereotype", "Elements no longer marked as deleted: {0}"), p, await _serviceProvider.GetRequiredService<IDeletedElementService>().UnassignDeletedStereotypeAsync(p)));
             Item(root, Text("MenuSuspectedFlagRemoval", "Remove Suspected Flags"), async (p, _) =>
-                Report("Connectors no longer suspected: {0}", await _serviceProvider.GetRequiredService<ISuspectedFlagService>().RemoveSuspectedFlagsAsync(p)));
+                Report("Connectors no longer suspected: {0}", p, await _serviceProvider.GetRequiredService<ISuspectedFlagService>().RemoveSuspectedFlagsAsync(p)));
             Command(root, Text("MenuSettings", "Settings"), () => _connector.ManageServerSettingsAsync());
             Command(root, Text("MenuLicense", "License"), () => OnUiThread(_addinLicensing.ShowLicenseDialog), false);
             var diagnostics = new EAMenuItem(root, Text("MenuDiagnostics", "Diagnostics"), MenuLocation.All);
@@ -164,7 +159,9 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
         private Task OnUiThread(Action action) => _appHelperService.Dispatcher.InvokeAsync(action).Task;
 
-        private void Report(string format, int count) => _eaOutput.WriteOutput(string.Format(format, count));
+        /// <summary>A text names the package, the count and the connector ({0}, {1}, {2}) or the count alone ({0}).</summary>
+        private void Report(string format, Package package, int count) => _eaOutput.WriteOutput(format.Contains("{1}")
+            ? string.Format(format, package.Name, count, _nameAndLinkService.ConnectorName) : string.Format(format, count));
 
         private static Task OpenUrl(string? url)
         {

@@ -15,12 +15,12 @@ namespace AlraNex.Connect.Common.Addin.Features
     /// <summary>Optional functions of an add-in; each add-in turns on the ones it supports.</summary>
     public enum Feature
     {
-        /// <summary>Links from model elements to the server items (open in browser).</summary>
+        /// <summary>Links from model elements to the server items.</summary>
         Links,
         /// <summary>Checking a mapping's item types against the server.</summary>
         Types,
         CreateElements,
-        /// <summary>Cleaning up elements a sync marked as deleted.</summary>
+        /// <summary>Deleting remote elements from the model.</summary>
         DeleteElements,
     }
 

@@ -11,7 +11,7 @@ using EaGuid = MelteBex.Components.EAAddinFramework.Contracts.Types.Guid;
 
 namespace AlraNex.Connect.Common.Addin.Services
 {
-    /// <summary>The contents of a package and its sub-packages, read from EA.</summary>
+    /// <summary>The contents of a package and its sub-packages (elements with the elements nested in them), read from EA.</summary>
     internal static class PackageContents
     {
         public static IEnumerable<Package> Packages(IExtendedRepository repository, string packageGuid)
@@ -24,8 +24,12 @@ namespace AlraNex.Connect.Common.Addin.Services
         }
 
         public static IEnumerable<Element> Elements(IExtendedRepository repository, string packageGuid) =>
-            Packages(repository, packageGuid).SelectMany(p => p.Elements?.Items ?? [])
-                .Select(e => repository.GetElementByGuid(new EaGuid(e.Guid, AnswerOptions.WithCollection(true))));
+            Packages(repository, packageGuid).SelectMany(p => Elements(repository, p.Elements));
+
+        /// <summary>The given elements and the elements nested in them.</summary>
+        private static IEnumerable<Element> Elements(IExtendedRepository repository, GuidCollection? elements) =>
+            (elements?.Items ?? []).Select(e => repository.GetElementByGuid(new EaGuid(e.Guid, AnswerOptions.WithCollection(true))))
+                .SelectMany(e => Elements(repository, e.Elements).Prepend(e));
     }
 
     /// <summary>Elements marked as deleted on the server carry the stereotype "deleted".</summary>

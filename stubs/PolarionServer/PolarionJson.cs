@@ -119,7 +119,7 @@ internal static class PolarionJson
             ["autoSuspect"] = false, ["usesOutlineNumbering"] = false, ["structureLinkRole"] = "parent",
             ["homePageContent"] = new JsonObject { ["type"] = "text/html", ["value"] = document.HomePageContent },
         },
-        ["relationships"] = new JsonObject { ["comments"] = Many([]) },
+        ["relationships"] = new JsonObject { ["comments"] = Many([]), ["branchedFrom"] = document.BranchedFrom == null ? null : One(Ref("documents", $"{project.Id}/{document.BranchedFrom}")) },
         ["links"] = new JsonObject { ["self"] = $"{baseUrl}/projects/{project.Id}/spaces/{document.Space}/documents/{document.Id}" },
     };
 

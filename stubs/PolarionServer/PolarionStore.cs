@@ -73,11 +73,12 @@ public class PolarionStore
         }
     }
 
-    public void AddDocument(string projectId, string space, string documentId, string? title = null, string type = "req_specification")
+    /// <summary>branchedFrom: "space/document" of the document this one is a branch of.</summary>
+    public void AddDocument(string projectId, string space, string documentId, string? title = null, string type = "req_specification", string? branchedFrom = null)
     {
         lock (Lock)
         {
-            Projects[projectId].Documents[$"{space}/{documentId}"] = new DocumentRec(space, documentId, title ?? documentId, type, NextRevision());
+            Projects[projectId].Documents[$"{space}/{documentId}"] = new DocumentRec(space, documentId, title ?? documentId, type, NextRevision()) { BranchedFrom = branchedFrom };
         }
     }
 
@@ -132,6 +133,7 @@ internal class DocumentRec(string space, string id, string title, string type, s
     public string Revision { get; set; } = revision;
     /// <summary>Work item ids in document order.</summary>
     public List<string> Parts { get; } = new();
+    public string? BranchedFrom { get; init; }
     public string Key => $"{Space}/{Id}";
 }
 

@@ -200,6 +200,27 @@ public class PolarionTests
    }
 
    [Fact]
+   public async Task ExportToABranchedDocumentReportsThatBranchingIsNotSupported()
+   {
+      var store = CreateStore();
+      store.AddDocument("P1", "Specs", "Reqs", branchedFrom: "Specs/Master");
+      var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
+      try
+      {
+         // As the add-in's export sets up a package configured for the document "Specs/Reqs".
+         var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1", EaConnectionString = CreateEaPackage() };
+         setting.DocumentSetting.SetLocationDocument("Specs/Reqs", false);
+         var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, Mapping, PackageGuid);
+         var error = await Assert.ThrowsAsync<BranchingNotSupportedException>(() => wrapper.LoadModelAsync(true, null));
+         Assert.Equal("Exporting to a branch is not supported by the Polarion server. \nDeselect branching or export to an existing project.", error.Message);
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
    public async Task AnElementIsFoundByItsGuidInItsProject()
    {
       var store = CreateStore();
