@@ -3,6 +3,7 @@ using AlraNex.Backend.Implementation;
 using AlraNex.Blazor;
 using AlraNex.Configuration;
 using AlraNex.Configuration.Web;
+using NLog.Extensions.Logging;
 
 namespace AlraNex.Web;
 
@@ -10,7 +11,7 @@ namespace AlraNex.Web;
 /// The Web edition start, hosted as the EA add-in frontend hosts its pages: Kestrel on the
 /// loopback address with the port from the first argument (0 or none: a free port), Blazor
 /// Server and the App of AlraNex.Blazor behind the _Host page. The licence is checked per
-/// browser tab with the Web licence settings.
+/// browser tab with the Web licence settings. It logs through NLog (NLog.config) into ./logs.
 /// </summary>
 public class Program
 {
@@ -30,6 +31,9 @@ public class Program
         });
         builder.WebHost.UseKestrel(options => options.Listen(System.Net.IPAddress.Loopback, port));
         builder.WebHost.UseStaticWebAssets();
+        // As the Desktop (069) logs: NLog with its NLog.config, which writes ./logs.
+        builder.Logging.ClearProviders();
+        builder.Logging.AddNLog("NLog.config");
 
         var startupConfiguration = new StartupConfiguration(Edition.Web, null);
         builder.Services.AddRazorPages();

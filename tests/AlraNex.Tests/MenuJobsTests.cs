@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -9,6 +10,7 @@ using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
 using AlraNex.Backend.Implementation.ReportGenerator;
+using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Backend.Implementation.Utils;
 using AlraNex.Blazor;
 using AlraNex.Blazor.Dialogs;
@@ -17,6 +19,7 @@ using Bunit;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
+using NLog.Extensions.Logging;
 using UpdateServer;
 using Xunit;
 
@@ -104,5 +107,36 @@ public class MenuJobsTests
          ConfigurationManager.RefreshSection("appSettings");
          await app.StopAsync();
       }
+   }
+
+   [Fact]
+   public void ExportLogsOfTheWebEditionPacksThisRunsLog()
+   {
+      // Logging as the Web host sets it up (NLog with the NLog.config it ships); a diff made in a Web session behind the licence check.
+      using var logging = new ServiceCollection().AddLogging(b => b.ClearProviders().AddNLog("NLog.config")).BuildServiceProvider();
+      var oldModel = EaDbReaderTests.CreateModel("Car");
+      var newModel = EaDbReaderTests.CreateModel("Auto");
+      var session = new AlraNexSession().UpdateFromArguments(oldModel, oldModel, newModel);
+      var startup = new StartupConfiguration(Edition.Web, null).WithSession(session);
+      SessionFileManager.SetBaselineAllowedModelSourcesRead(startup.AllowedModelSourcesRead);
+      var context = new Context(logging.GetRequiredService<ILoggerFactory>(), startup);
+      context.SetActiveSessionContext(session);
+      context.DiffAndMergeService.LoadModels(new Progress<DiffAndMergeProgress>());
+      context.DiffController.Diff();
+
+      // The menu's "Export Logs..." to the chosen file, in the Web edition its start sets.
+      var zip = Path.Combine(Directory.CreateTempSubdirectory().FullName, "logs.zip");
+      var edition = UserSessionManager.CurrentEdition;
+      UserSessionManager.CurrentEdition = Edition.Web;
+      try
+      {
+         Assert.True(new BlazorAppContext(NullLoggerFactory.Instance, context).LogsController.ExportLogsArchive(zip).Success);
+      }
+      finally
+      {
+         UserSessionManager.CurrentEdition = edition;
+      }
+      using var archive = ZipFile.OpenRead(zip);
+      Assert.Contains(archive.Entries, e => e.FullName.EndsWith(".log") && new StreamReader(e.Open()).ReadToEnd().Contains(newModel));
    }
 }

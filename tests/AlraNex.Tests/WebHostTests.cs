@@ -13,10 +13,11 @@ public class WebHostTests
    public async Task WebEditionStartsAndServesTheApp()
    {
       // The Web edition start as its users run it; port 0 lets it pick a free port, which it prints.
+      var workingDirectory = Directory.CreateTempSubdirectory().FullName;
       var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "AlraNex.Web.dll")}\" 0")
       {
          RedirectStandardOutput = true,
-         WorkingDirectory = Directory.CreateTempSubdirectory().FullName
+         WorkingDirectory = workingDirectory
       };
       using var host = Process.Start(start);
       try
@@ -31,6 +32,8 @@ public class WebHostTests
          var page = await new HttpClient().GetStringAsync(url + "/");
          Assert.Contains("<!--Blazor:", page);
          Assert.Contains("_framework/blazor.server.js", page);
+         // It logs through NLog into ./logs, the folder its Export Logs packs.
+         Assert.Contains(url, File.ReadAllText(Path.Combine(workingDirectory, "logs", "alranex.log")));
       }
       finally
       {
