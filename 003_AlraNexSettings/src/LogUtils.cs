@@ -32,8 +32,8 @@ namespace AlraNex.Settings
                 try
                 {
                     // Set before the load so the finally still logs name and manifest version if
-                    // Assembly.Load throws; that exception then leaves the method and later
-                    // references go unlogged.
+                    // Assembly.Load throws; that exception is caught so later references are
+                    // still logged.
                     version = $"{asmName.Name} ({asmName.Version})";
                     var asm = Assembly.Load(asmName);
                     var asmInfoVersion = asm.GetCustomAttributes<AssemblyInformationalVersionAttribute>().FirstOrDefault();
@@ -44,6 +44,10 @@ namespace AlraNex.Settings
                         version = asmName.Name + " (" + asmInfoVersion.InformationalVersion + ")";
                     }
 
+                }
+                catch (Exception)
+                {
+                    // the manifest name and version set above are logged instead
                 }
                 finally
                 {
