@@ -163,13 +163,13 @@ namespace AlraNex.GitIntegration
                 throw new CommitException("Commit aborted. No new or modified files staged.");
             }
 
-            if (!IsEscaped(normalizedRelativeFilePath))
+            if (IsEscaped(stagedFile.File))
             {
-                stagedFile.File = UnescapePath(normalizedRelativeFilePath);
+                stagedFile.File = UnescapePath(stagedFile.File);
             }
 
             // Remove potential relative path elements.
-            if (Path.GetFullPath(stagedFile.File) != Path.GetFullPath(normalizedRelativeFilePath))
+            if (Path.GetFullPath(stagedFile.File) != Path.GetFullPath(UnescapePath(normalizedRelativeFilePath)))
             {
                 throw new CommitException($"Commit aborted. Staged file '{stagedFile.File}' is different from provided file '{normalizedRelativeFilePath}'.");
             }
@@ -501,7 +501,7 @@ namespace AlraNex.GitIntegration
                     var modified = commandResult.ExitCode == 0 &&
                                    !string.IsNullOrWhiteSpace(commandResult.Output) &&
                                    commandResult.Output.Trim()
-                                                .StartsWith("M ", StringComparison.InvariantCultureIgnoreCase);
+                                                .StartsWith("M", StringComparison.InvariantCultureIgnoreCase);
 
                     return modified;
                 }
@@ -596,7 +596,12 @@ namespace AlraNex.GitIntegration
             try
             {
                 // NOTE: not forcing will result in "The following paths are ignored by one of your .gitignore files"
-                _git.RunCommand(gitWorkingDirectory, "add -f \"" + normalizedRelativeFilePath + "\"");
+                var commandResult = _git.RunCommand(gitWorkingDirectory, "add -f \"" + normalizedRelativeFilePath + "\"");
+                if (commandResult.ExitCode != 0)
+                {
+                    LogCommandResult(commandResult, $"Could not add file '{filePath}' to git repository.");
+                    return false;
+                }
             }
             catch (Exception ex)
             {
