@@ -199,12 +199,12 @@ public class GitIntegration
             throw new Exceptions.CommitException("Commit aborted. No new or modified files staged.");
         }
 
-        if (!IsEscaped(relativeFilePath))
+        if (IsEscaped(relativeFilePath))
         {
-            myStagedInfo.Path = UnescapePath(relativeFilePath);
+            relativeFilePath = UnescapePath(relativeFilePath);
         }
 
-        if (Path.GetFullPath(myStagedInfo.Path) != Path.GetFullPath(relativeFilePath))
+        if (Path.GetFullPath(UnescapePath(myStagedInfo.Path)) != Path.GetFullPath(relativeFilePath))
         {
             throw new Exceptions.CommitException($"Commit aborted. Staged file '{myStagedInfo.Path}' is different from provided file '{relativeFilePath}'.");
         }
@@ -623,7 +623,7 @@ public class GitIntegration
     private bool IsFileModified(string filePath, string sha1, string diffFilter = "")
     {
         var gitWorkingDirectory = GetGitWorkingDirectory(filePath);
-        var relativeFilePath = Path.GetRelativePath(gitWorkingDirectory, filePath);
+        var relativeFilePath = Path.GetRelativePath(gitWorkingDirectory, filePath).Replace(Path.DirectorySeparatorChar, '/');
         // --diff-filter restricts the listed files to those with that status in the commit; A
         // lists only files the commit added, D only files it deleted.
         var gitParameters = $"show --name-status --diff-filter={diffFilter} {sha1}";
@@ -687,10 +687,9 @@ public class GitIntegration
                 var gitWorkingDirectory = GetGitWorkingDirectory(absoluteFilePath);
                 var filePath = Helper.GetNormalizedRelativeFilePath(mLogger, gitWorkingDirectory, absoluteFilePath);
                 var gitResult = mGitExe.RunCommand(gitWorkingDirectory, $"status --porcelain \"{filePath}\"");
-                // Trim removes a leading space, so " M file" (changed, not staged) and "M  file"
-                // (staged) both match, while "MM file" does not, because its second character is
-                // not a space.
-                return gitResult.ExitCode == 0 && !string.IsNullOrWhiteSpace(gitResult.Output) && gitResult.Output.Trim().StartsWith("M ", StringComparison.InvariantCultureIgnoreCase);
+                // Trim removes a leading space, so " M file" (changed, not staged), "M  file"
+                // (staged) and "MM file" (staged, then changed again) all match.
+                return gitResult.ExitCode == 0 && !string.IsNullOrWhiteSpace(gitResult.Output) && gitResult.Output.Trim().StartsWith("M", StringComparison.InvariantCultureIgnoreCase);
             }
             catch (Exception ex)
             {
@@ -804,9 +803,13 @@ public class GitIntegration
 
         try
         {
-            // -f also stages files matched by ignore rules. The exit code is not checked; false
-            // comes only when RunCommand throws.
-            _ = mGitExe.RunCommand(gitWorkingDirectory, $"add -f \"{relativeFilePath}\"");
+            // -f also stages files matched by ignore rules.
+            var gitStatus = mGitExe.RunCommand(gitWorkingDirectory, $"add -f \"{relativeFilePath}\"");
+            if (gitStatus.ExitCode != 0)
+            {
+                LogCommandNitPositive(gitStatus, $"Could not add file '{filePath}' to git repository.");
+                return false;
+            }
         }
         catch (Exception ex)
         {
