@@ -54,9 +54,13 @@ public static class Helper
 
     public static string GetNormalizedRelativeFilePath(ILogger logger, string baseDirectory, string absoluteFilePath)
     {
-        // Removes every occurrence of baseDirectory, not only a leading one, and keeps any
-        // separator left after it.
+        // Removes every occurrence of baseDirectory, not only a leading one, and drops any
+        // separator left at the start.
         var relativePath = absoluteFilePath.Replace(baseDirectory, "");
+        if (relativePath != absoluteFilePath)
+        {
+            relativePath = relativePath.TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        }
         relativePath = NormalizePath(logger, relativePath);
         return relativePath;
     }
