@@ -134,7 +134,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
          if (mergeGraph.VertexDictionary.TryGetValue(RepresentedElement ?? "", out MergeEntry? representedEntry))
          {
             isConflicting = IsConflict ( GetConnectedGraph ( representedEntry, mergeGraph ) );
-            PropertyStrings.Add ( representedEntry.Guid, ImpactedElementsQueryHelper.GetElementPropertyValues ( representedEntry, isConflicting ) );
+            PropertyStrings[representedEntry.Guid] = ImpactedElementsQueryHelper.GetElementPropertyValues ( representedEntry, isConflicting );
          }
          // Do not use keys here. Keys is a live view. As long as we do not assign it to a new field it will always be changing
          Elements = PropertyStrings.Keys.ToList ();
