@@ -25,7 +25,7 @@ public partial class MergeEntryVm : IComparable<MergeEntryVm>
     private Branch GetSelfBranch (Branch branch)
     {
         if (branch == Branch.B) return Branch.B;
-        if (branch == Branch.C) return Branch.B;
+        if (branch == Branch.A) return Branch.A;
         throw new ArgumentException("Only Branch.A and Branch.B are supported by this method.", nameof(branch));
     }
 
