@@ -88,7 +88,7 @@ public partial class MergeEntryVm : IComparable<MergeEntryVm>
             case Branch.A:
                 return Branch.A;
             case Branch.B:
-                return Branch.A;
+                return Branch.B;
             default:
                 throw new ArgumentException(
                     "Only Branch.A and Branch.B are supported by this method.", nameof(branch));
