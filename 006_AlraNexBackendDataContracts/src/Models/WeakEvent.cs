@@ -25,15 +25,12 @@ namespace AlraNex.Backend.DataContracts.Models
                 return;
 
             // The list holds delegates only weakly. The table below keeps each delegate alive
-            // exactly as long as its target object lives.
+            // exactly as long as its target object lives, or as long as this event for a static method.
             var weakHandler = new WeakReference<EventHandler<TEventArgs>>(handler);
             _handlersList = _handlersList.Add(weakHandler);
 
-            if (handler.Target != null)
-            {
-                var list = _table.GetOrCreateValue(handler.Target);
-                list.Add(handler);
-            }
+            var list = _table.GetOrCreateValue(handler.Target ?? this);
+            list.Add(handler);
         }
 
         public void RemoveListener(EventHandler<TEventArgs> handler)
@@ -45,7 +42,7 @@ namespace AlraNex.Backend.DataContracts.Models
             // already collected.
             _handlersList = _handlersList.RemoveAll(wr => wr.TryGetTarget(out var h) ? h.Equals(handler) : true);
 
-            if (handler.Target != null && _table.TryGetValue(handler.Target, out var list))
+            if (_table.TryGetValue(handler.Target ?? this, out var list))
                 list.Remove(handler);
         }
 
