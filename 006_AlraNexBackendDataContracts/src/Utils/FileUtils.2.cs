@@ -16,7 +16,7 @@ public static class FileUtils
 
 	/// <summary>
 	/// The sign is kept: the thresholds test the absolute value, while the shifts apply to
-	/// numBytes. Example: 1500 gives "1.5 KB", and -5 gives "-5 bytes".
+	/// numBytes. Example: 1536 gives "1.5 KB", and -5 gives "-5 bytes".
 	/// </summary>
 	public static string BytesToHumanReadable(long numBytes)
 	{
@@ -59,7 +59,7 @@ public static class FileUtils
 			return numBytes.ToString("0 bytes");
 		}
 
-		amount /= 1000;
+		amount /= 1024;
 		return amount.ToString("0.## ") + unit;
 	}
 
