@@ -62,7 +62,7 @@ namespace AlraNex.Backend.DataContracts.Utils
                 return numBytes.ToString("0 bytes");
             }
 
-            scaledVal /= 1000.0;
+            scaledVal /= 1024.0;
             return scaledVal.ToString("0.## ") + KBPrint;
         }
         /// <summary>
