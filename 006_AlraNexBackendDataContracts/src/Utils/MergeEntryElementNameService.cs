@@ -92,7 +92,7 @@ namespace AlraNex.Backend.DataContracts.Utils
 
             elementName.DisplayName = _sysmlName;
             elementName.DiffName = element.DeclaredName;
-            elementName.DiffNameWithoutType = element.DeclaredShortName;
+            elementName.DiffNameWithoutType = element.DeclaredName;
             // SysML elements get no stereotype text, and both the icon class and the type
             // description are the SysMLType name.
             elementName.AdditionalTypeInformation = string.Empty;
