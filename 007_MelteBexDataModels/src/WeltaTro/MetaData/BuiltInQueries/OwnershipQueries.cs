@@ -69,7 +69,7 @@ namespace MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries
             var k1 = ancestors1.Peek();
             var k2 = ancestors2.Peek();
             
-            var lastCommon = k1;
+            IModelObject lastCommon = null;
             // Pops both chains from the root downward while they stay equal; the last equal pair
             // is the shared ancestor.
             while (Equals(k1, k2) && ancestors1.Count > 0 && ancestors2.Count > 0)
