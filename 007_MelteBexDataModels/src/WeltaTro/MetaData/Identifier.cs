@@ -67,7 +67,7 @@ namespace MelteBex.DataModels.WeltaTro.MetaData
             // each call.
             if (_hashCode == 0)
             {
-                _hashCode = _id.GetHashCode();
+                _hashCode = (_id ?? string.Empty).GetHashCode();
                 if (_hashCode == 0) _hashCode = 1;
             }
 
