@@ -165,7 +165,7 @@ public class RestDocumentHierarchy
                      *  </strong>
                      * </h3>
                      */
-                    if (restHierarchyItem.HtmlHierarchyLevel <= lastHierarchyNode.HtmlHierarchyLevel
+                    if (lastHierarchyNode != null && restHierarchyItem.HtmlHierarchyLevel <= lastHierarchyNode.HtmlHierarchyLevel
                         && lastHierarchyItemByHtmlLevel.TryGetValue(lastHierarchyNode.ChildLevel - 1, out RestHierarchyItemRead parentNode))
                     {
                         /* New headline for previous workitem paragraph */
@@ -182,7 +182,7 @@ public class RestDocumentHierarchy
                         }
 
                     }
-                    else
+                    else if (lastHierarchyNode != null)
                     {
                         restHierarchyItem.SetParent(lastHierarchyNode);
                     }
