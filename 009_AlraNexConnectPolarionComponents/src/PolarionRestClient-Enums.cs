@@ -45,15 +45,21 @@ public partial class PolarionRestClient
         {
             if (_useCache)
             {
-                // Only the value of a completed load is stored, so a failed result stays cached
-                // until the entry expires.
-                return await _memoryCache.GetOrCreateAsync(
-                            $"enumOption_{projectId}_{enumId}",
+                // Only the value of a completed load is stored; a failed result is removed again
+                // right away, so the next call loads from the server.
+                var cacheKey = $"enumOption_{projectId}_{enumId}";
+                var cachedResult = await _memoryCache.GetOrCreateAsync(
+                            cacheKey,
                             cacheEntry =>
                             {
                                 cacheEntry.SetAbsoluteExpiration(_absoluteCacheExpirationTime);
                                 return GetEnumerationOptionsInternalAsync(projectId, enumId, cancellationToken);
                             }).ConfigureAwait(false);
+                if (cachedResult is null || !cachedResult.IsSuccess)
+                {
+                    _memoryCache.Remove(cacheKey);
+                }
+                return cachedResult!;
             }
 
             return await GetEnumerationOptionsInternalAsync(projectId, enumId, cancellationToken).ConfigureAwait(false);
