@@ -50,6 +50,7 @@ public partial class PolarionRestClient
             // The consumer starts before any producer writes, otherwise the first four writes
             // would fill the channel and block.
             var loadingEnumTask = Task.Run(enumOptionLoader.LoadProjectEnumOptionsAsync);
+            _ = loadingEnumTask.ContinueWith(t => boundedChannel.Writer.TryComplete(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
 
 
             // Each producer returns silently on a failed load, so a missing field group only
@@ -67,19 +68,25 @@ public partial class PolarionRestClient
                     item.Attributes.Dataformat.PlainText, item.Attributes.Dataformat.Multiline, item.Attributes.Dataformat.Subject, null)), cancellationToken).ConfigureAwait(false);
             }, cancellationToken);
 
-            // This task is not awaited; if it fails the event is never set, and the field listing
-            // task waits on it indefinitely.
-            _ = Task.Run(async () =>
+            // The event is set however this task ends, so the field listing task does not wait
+            // on it indefinitely.
+            var task2 = Task.Run(async () =>
             {
-                var result = await GetWorkitemTypeFieldsConfigurationAsync(projectId);
-                if (!result.IsSuccess)
+                try
                 {
-                    return;
+                    var result = await GetWorkitemTypeFieldsConfigurationAsync(projectId);
+                    if (!result.IsSuccess)
+                    {
+                        return;
+                    }
+                    // Replaces the empty dictionary; if this task never gets here, an empty type list
+                    // is returned.
+                    typeDictionary = result.Items.ToDictionary(t => t.Id, t => t);
                 }
-                // Replaces the empty dictionary; if this task never gets here, an empty type list
-                // is returned.
-                typeDictionary = result.Items.ToDictionary(t => t.Id, t => t);
-                typesLoadedEvent.Set();
+                finally
+                {
+                    typesLoadedEvent.Set();
+                }
             });
             var task3 = Task.Run(async () =>
             {
@@ -153,8 +160,8 @@ public partial class PolarionRestClient
                     item.Attributes.Dataformat.GetRestWorkItemTypeFieldDataFormat(), false, false, false, null)), cancellationToken).ConfigureAwait(false);
             }, cancellationToken);
             // The channel may be completed only after every producer that writes to it has
-            // finished; the type loader is not among these.
-            await Task.WhenAll(task1, task3, task4, task5).ConfigureAwait(false);
+            // finished; the type loader is awaited with them so its errors are reported.
+            await Task.WhenAll(task1, task2, task3, task4, task5).ConfigureAwait(false);
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - custom fields loaded. ({sw.Elapsed.TotalSeconds:0.0} s)");
             // Completing the writer lets the enum loader's reader drain and finish, so the await
             // below can return.
@@ -229,12 +236,14 @@ public partial class PolarionRestClient
                 await enumOptionLoader.LoadEnumsAsync(cancellationToken).ConfigureAwait(false);
                 await enumOptionLoader.FillEnumOptionsAsync(cancellationToken).ConfigureAwait(false);
             }, cancellationToken);
+            var writer = boundedChannel.Writer;
+            _ = loadingEnumTask.ContinueWith(t => writer.TryComplete(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
 
             await Task.WhenAll(LoadTypesAndFieldsAsync(), LoadGlobalFieldsAsync(), LoadGlobalTypeFieldsAsync(),
                 LoadProjectFieldsAsync(), LoadWorkItemTypeFieldsAsync()).ConfigureAwait(false);
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - custom fields loaded. ({sw.Elapsed.TotalSeconds:0.0} s)");
             // Completing the writer lets the enum loader's reader drain and finish.
-            boundedChannel.Writer.Complete();
+            boundedChannel.Writer.TryComplete();
             await loadingEnumTask.ConfigureAwait(false);
             _logger.Info($"GetProjectWorkitemTypesAsync({projectId}) - enum data loaded and fields updated. ({sw.Elapsed.TotalSeconds:0.0} s)");
 
