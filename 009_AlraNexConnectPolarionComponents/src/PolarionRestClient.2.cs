@@ -39,6 +39,7 @@ public partial class PolarionRestClient : IPolarionRestClient
                 return OperationResultList<WorkItem>.Success([], nameof(GetWorkItemsByEAGuidListAsync));
             var result = new ConcurrentBag<WorkItem>();
             var eaGuidList = eaGuids.ToList();
+            OperationResultList<WorkItem> failedPage = null;
 
             // Splits the index range into fixed-size pages, one server query each. With 250
             // identifiers and a page size of 100, the ranges are [0,100), [100,200) and [200,250),
@@ -68,6 +69,11 @@ public partial class PolarionRestClient : IPolarionRestClient
                 var resultPage = await GetWorkItemsByProjectAndQueryAsync(projectId, concatenated, null,
                         cancellationToken)
                     .ConfigureAwait(false);
+                if (resultPage.State == OperationResultState.Error)
+                {
+                    failedPage = resultPage;
+                    return;
+                }
 
                 foreach (var item in resultPage.Items)
                 {
@@ -85,6 +91,8 @@ public partial class PolarionRestClient : IPolarionRestClient
                 }
             });
 
+            if (failedPage != null)
+                return OperationResultList<WorkItem>.Error(failedPage, nameof(GetWorkItemsByEAGuidListAsync));
             // The bag does not keep input or page order, so callers must not rely on the result
             // matching the order of eaGuids.
             return OperationResultList<WorkItem>.Success(result.ToList(),
