@@ -56,6 +56,7 @@ public partial class PolarionRestClient : IPolarionRestClient
             // the item ends with a single parent link in that role. If a removal fails, the method
             // returns at once and the new link is not added, which can leave the item with fewer
             // parent links than before.
+            var removedLinks = new List<KeyLink>();
             foreach (var parentLink in links.Where(i => i.Link.Role == parentRole))
             {
                 var operationResult = await RemoveLinkAsync(parentLink.Link);
@@ -63,11 +64,16 @@ public partial class PolarionRestClient : IPolarionRestClient
                 {
                     return OperationResult.Error(operationResult, nameof(SetWorkitemParentAsync));
                 }
+                removedLinks.Add(parentLink.Link);
             }
 
             var result = await AddLinkAsync(linkToAdd).ConfigureAwait(false);
             if (result.State == OperationResultState.Error)
             {
+                foreach (var removedLink in removedLinks)
+                {
+                    await AddLinkAsync(removedLink).ConfigureAwait(false);
+                }
                 return OperationResult.Error(result, nameof(SetWorkitemParentAsync));
             }
 
