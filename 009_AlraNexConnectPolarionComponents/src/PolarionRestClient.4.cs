@@ -190,6 +190,10 @@ public partial class PolarionRestClient : IPolarionRestClient
                 var queryString = string.Join(" OR ", ids);
                 var loadResult = await GetWorkItemsByProjectAndQueryAsync(projectId, queryString, revision, cancellationToken: cancellationToken)
                     .ConfigureAwait(false);
+                if (loadResult.State == OperationResultState.Error)
+                {
+                    throw new InvalidOperationException($"LoadWorkitemsByIdsAsync() - loading a batch of workitems for project '{projectId}' failed.");
+                }
                 foreach (var res in loadResult.Items)
                 {
                     if (string.IsNullOrEmpty(res.Key.ProjectId) || string.IsNullOrEmpty(res.Key.ItemId))
@@ -287,6 +291,10 @@ public partial class PolarionRestClient : IPolarionRestClient
 
             // The server is queried again so the returned item reflects what it stored.
             var getResult = await GetAttachmentByIdAsync(workitemKey, attachment.Attributes!.Id, cancellationToken);
+            if (getResult.State == OperationResultState.Error || getResult.Item == null)
+            {
+                return OperationResultItem<AttachmentItem>.Error($"Error reading updated attachment '{fileName}' of workitem '{workitemKey}'", null, "UpdateAttachmentContentAsync");
+            }
             return OperationResultItem<AttachmentItem>.Success(getResult.Item!, "UpdateAttachmentContentAsync");
         }
         catch (Exception ex) when (ex is not OperationCanceledException)
@@ -364,6 +372,10 @@ public partial class PolarionRestClient : IPolarionRestClient
             var lastPart = KeyUtility.ExtractPartFromKey(IdPart.Third, resourceId);
 
             var getResult = await GetAttachmentByIdAsync(workitemKey, lastPart, cancellationToken);
+            if (getResult.State == OperationResultState.Error || getResult.Item == null)
+            {
+                return OperationResultItem<AttachmentItem>.Error($"Error reading created attachment '{fileName}' of workitem '{workitemKey}'", null, "CreateAttachmentContentAsync");
+            }
             return OperationResultItem<AttachmentItem>.Success(getResult.Item, "CreateAttachmentContentAsync");
         }
         catch (Exception ex) when (ex is not OperationCanceledException)
