@@ -96,7 +96,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
 
                 // Completing the writer ends ReadAllAsync in the processing task. Without it the
                 // await on that task below never returns.
-                processingChannel.Writer.Complete(); // no more items added
+                processingChannel.Writer.TryComplete(); // no more items added
 
                 // Awaiting the consumer rethrows any exception it raised, which the catch below
                 // turns into an error result.
@@ -174,6 +174,8 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
             catch (Exception ex)
             {
                 _logger.Error(ex, "ProcessLoadedWorkitemsAsync() - error loading enumerations");
+                if (ex is not OperationCanceledException)
+                    channelReader.Writer.TryComplete(ex);
                 throw;
             }
             finally
