@@ -537,7 +537,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                 return OperationResultList<DocumentItem>
                         .Success(opResult.Items
                                          .Select(i => i["id"].ToString())
-                                         .Where(i => i.StartsWith($"{projectId}/{space}"))
+                                         .Where(i => i.StartsWith($"{projectId}/{space}/"))
                                          .Select(id => new DocumentItem(id, null, showRevision))
                                          .ToArray());
             }
