@@ -61,7 +61,11 @@ public partial class PolarionRestClient
             }
 
             // set branchedFrom-role
-            await CreateRelationsShipAsync(duplicatedWorkitem.Key, "branched_from", sourceWorkitemKey, duplicatedWorkitem.Revision, cancellationToken);
+            var branchedFromResult = await CreateRelationsShipAsync(duplicatedWorkitem.Key, "branched_from", sourceWorkitemKey, duplicatedWorkitem.Revision, cancellationToken);
+            if (!branchedFromResult.IsSuccess)
+            {
+                return OperationResultItem<Model.WorkItem>.Error(branchedFromResult, nameof(OverwriteWorkItemAsync));
+            }
 
             _logger.Info($"OverwriteWorkItemAsync({sourceWorkitemKey}) - branchedFrom-role added ({sw.Elapsed.TotalSeconds:0.00}s)");
 
