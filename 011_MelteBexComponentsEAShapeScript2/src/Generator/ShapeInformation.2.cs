@@ -197,7 +197,7 @@ internal class ShapeInformation : IDisposable
 
         double x = 0;
         double y = 0;
-        OrientationToShift(LabelOrigin, ref x, ref y, 0, 0, 3);
+        OrientationToShift(LabelOrigin, ref x, ref y, RealWidth, RealHeight, 3);
         x += xOffset;
         y += yOffset;
         RealPosition.X = x;
@@ -284,7 +284,7 @@ internal class ShapeInformation : IDisposable
             y += LabelOffsetY;
         }
         var style = string.Format("font-size:{0}px; font-family:{1}; fill:{2}; {3}",
-            Utils.ToValidSvgDecimal(fs), _drawingParameters.FontFamily, _drawingParameters.FontColor.ToStringHex(),
+            Utils.ToValidSvgDecimal(fs), _drawingParameters.FontFamily, FontColor.ToStringHex(),
             _drawingParameters.AvoidTextBackground ? "stroke-width:0" : "");
 
         var delta = _drawingParameters.FontSize;
