@@ -190,9 +190,9 @@ internal class ShapeInformation : IDisposable
 
 
   /// <summary>
-  /// For decorations with an origin, the shape itself is moved. The position uses zero size and
-  /// padding 3, measured against the owner. Example: NE, owner width 100, xOffset −5 gives x = 100
-  /// − 3 − 5 = 92.
+  /// For decorations with an origin, the shape itself is moved. The position uses the decoration's
+  /// own size and padding 3, measured against the owner. Example: NE, owner width 100, decoration
+  /// width 16, xOffset −5 gives x = 100 − 16 − 3 − 5 = 76.
   /// </summary>
   public void SetOrigin(Orientations relativeTo, int xOffset, int yOffset)
   {
@@ -203,7 +203,7 @@ internal class ShapeInformation : IDisposable
     {
       double x = 0.0;
       double y = 0.0;
-      this.OrientationToShift(this.LabelOrigin, ref x, ref y, 0.0, 0.0, 3);
+      this.OrientationToShift(this.LabelOrigin, ref x, ref y, this.RealWidth, this.RealHeight, 3);
       x += xOffset;
       y += yOffset;
       this.RealPosition.X = x;
@@ -292,7 +292,7 @@ internal class ShapeInformation : IDisposable
       stringY += this.LabelOffsetY;
     }
 
-    var style = $"font-size:{fontSize.ToValidSvgDecimal()}px; font-family:{_drawingParameters.FontFamily}; fill:{_drawingParameters.FontColor.ToStringHex()}; {(_drawingParameters.AvoidTextBackground ? "stroke-width:0" : "")}";
+    var style = $"font-size:{fontSize.ToValidSvgDecimal()}px; font-family:{_drawingParameters.FontFamily}; fill:{this.FontColor.ToStringHex()}; {(_drawingParameters.AvoidTextBackground ? "stroke-width:0" : "")}";
     // SVG y is the baseline, so the first line sits one FontSize below the top.
     double textOffsetY = stringY + _drawingParameters.FontSize;
     foreach (string line in PrintLines)
