@@ -447,7 +447,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                     shapeInfo.CurrentPath.Add(drawingMethod);
                 else
                     shapeInfo.FixedRegion = new SKRect(setFixedRegion.XStart, setFixedRegion.YStart,
-                    (setFixedRegion.XEnd - setFixedRegion.XStart), (setFixedRegion.YEnd - setFixedRegion.YStart));
+                    setFixedRegion.XEnd, setFixedRegion.YEnd);
             }
 
             if (drawingMethod is SetFontColor setFontColor)
@@ -751,7 +751,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 {
                     var fixedRegion = pathElement as SetFixedRegion;
                     shapeInfo.FixedRegion = new SKRect(fixedRegion.XStart, fixedRegion.YStart,
-                        (fixedRegion.XEnd - fixedRegion.XStart), (fixedRegion.YEnd - fixedRegion.YStart));
+                        fixedRegion.XEnd, fixedRegion.YEnd);
                 }
                 else if (pathElement is ArcTo)
                 {
