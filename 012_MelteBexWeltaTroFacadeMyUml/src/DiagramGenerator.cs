@@ -92,11 +92,11 @@ public static class DiagramGenerator
     {
         foreach (var box in boxes)
         {
-            if (!(box.Element is IMyInterface)) break;
+            if (!(box.Element is IMyInterface)) continue;
 
             var signals = box.Element.OwnedElements.OfType<IMySignal>().Select(signal => CalculateSignalSize(signal)).ToList();
             // we need signals with same size for the diagrams to be visually appealing
-            if (signals.Count == 0) break;
+            if (signals.Count == 0) continue;
             int width = 0, height = 0;
             foreach (var signal in signals)
             {
@@ -233,7 +233,7 @@ public static class DiagramGenerator
         var rowHeight = boxes[0].Height;
         // Boxes per row, capped at the count. With 5 boxes of width 80 and maxWidth 300: wide = 3,
         // areaWidth = 30, rows = 2, remainder = 2, x = 70.
-        var wide = Math.Min(maxWidth / width, boxes.Count);
+        var wide = Math.Max(1, Math.Min(maxWidth / width, boxes.Count));
         var areaWidth = (maxWidth - wide * width) / 2;
 
         var rows = (int)Math.Ceiling((float)(boxes.Count) / wide);
