@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
@@ -39,11 +40,11 @@ namespace MelteBex.WeltaTro.Facade.MyUml.DiagramInterchange
                     // ';') are dropped without a warning; only numeric parse failures are logged.
                     if (coordinates.Length == 2)
                     {
-                        // The parse uses the current culture, so the decimal separator the tag
-                        // expects depends on the machine running it.
-                        if (double.TryParse(coordinates[0], out double x))
+                        // The parse uses the invariant culture, so the tag always expects '.' as
+                        // the decimal separator.
+                        if (double.TryParse(coordinates[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double x))
                         {
-                            if (double.TryParse(coordinates[1], out double y))
+                            if (double.TryParse(coordinates[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double y))
                             {
                                 wayPointsCollection.Add([x, y]);
                             }
