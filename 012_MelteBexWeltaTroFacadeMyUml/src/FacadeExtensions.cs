@@ -1217,7 +1217,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             // The first lifeline node that is not a property sets the top; otherwise
             // DefaultLifelineTop is used.
-            if (lifelines.FirstOrDefault(cue => !(cue is IMyProperty)) is IMyGraphNode myLifeline)
+            if (lifelines.FirstOrDefault(cue => !(cue.Element is IMyProperty)) is IMyGraphNode myLifeline)
                 concern = (int)myLifeline.Top;
 
             int buffer = concern - VerticalMargin;
@@ -1580,8 +1580,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             byte[] imageBytes;
             using (var stream = new MemoryStream())
             {
-                // The image is stored in its own raw format as Base64 text.
-                image.Save(stream, image.RawFormat);
+                // The image is stored in its own raw format as Base64 text; in-memory bitmaps are
+                // stored as PNG.
+                image.Save(stream, image.RawFormat.Equals(ImageFormat.MemoryBmp) ? ImageFormat.Png : image.RawFormat);
                 imageBytes = stream.ToArray();
             }
 
