@@ -168,7 +168,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Internal.DryadModel
                 declaringAssembly = Assembly.GetExecutingAssembly();
             }
 
-            IEnumerable<Func<IIntermediateObject, IWeltaTroFacade, IWeltaTroObject>> creationDelegates =
+            var creationDelegates =
                 from definition in SupportedDefinitions
                 let typeName = declaringAssembly.GetName().Name + ".Uml2.MyUmlType_" + definition
                 let type = declaringAssembly.GetType(typeName)
@@ -176,12 +176,11 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Internal.DryadModel
                 let constructor = type.GetConstructor(new Type[] { typeof(IIntermediateObject), typeof(IWeltaTroFacade) })
                 where constructor != null
                 let creator = constructor.InvokeToFunc<IIntermediateObject, IWeltaTroFacade, IWeltaTroObject>()
-                select creator;
+                select new { definition, creator };
 
-            // The key comes from the generic arguments of the delegate's runtime type, so it is a
-            // type name such as "MyUmlType_Diagram" rather than the bare definition name;
+            // The key is the bare definition name, as for the hand-written creators;
             // ToImmutableDictionary throws if two delegates give the same name.
-            var auxDict = creationDelegates.ToImmutableDictionary(cur => cur.GetType().GetGenericArguments().First().GenericTypeArguments.First().Name);
+            var auxDict = creationDelegates.ToImmutableDictionary(cur => cur.definition, cur => cur.creator);
             var defDict = new Dictionary<string, Func<IIntermediateObject, IWeltaTroFacade, IWeltaTroObject>>();
             // Hand-written creators go in first; a reflected entry with the same key throws
             // instead of replacing them.
