@@ -86,8 +86,9 @@ internal abstract class WeltaTroFactoryBase : IWeltaTroFactory, IFactory
 			}
 			catch
 			{
-				// Clearing the reference makes the code below add a fresh entry instead of reusing
-				// this one.
+				// Dropping this entry and clearing the reference makes the code below add a fresh
+				// entry instead of reusing this one.
+				_modelObjectCache.TryRemove(new KeyValuePair<Identifier, WeakReference>(intermediateObject.Identifier, weakReference));
 				weakReference = null;
 			}
 		}
