@@ -41,8 +41,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 		/// interface. The dictionary initializer calls Add, so a repeated interface key throws
 		/// while the type is being initialized, and every later use of the class then fails with
 		/// TypeInitializationException. Several wrappers here derive from others in the same table,
-		/// which matters to the instance lookup below, where entry order decides which interface is
-		/// returned. An interface left out of this table has no implementation for
+		/// which matters to the instance lookup below, where the most derived matching wrapper decides
+		/// which interface is returned. An interface left out of this table has no implementation for
 		/// GetFacadeImplementation and no match in GetMyUmlInstanceType.
 		/// </summary>
 		static readonly Dictionary<Type, Type> _interface2ImplementationTypeMapping = new Dictionary<Type, Type>
@@ -241,16 +241,17 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 		/// </summary>
 		public static Type GetMyUmlInstanceType(IModelObject modelObject)
 		{
-			// Scans the entries in the dictionary's enumeration order and returns the key of the
-			// first implementation type the object is an instance of. Because base wrappers such
-			// as MyUmlElement, MyNamedElement and MyClassifier sit in the same table, an object of
-			// a derived wrapper may match a base entry that is enumerated before its own, so the
-			// result depends on that order. First() throws InvalidOperationException when no
+			// Collects the entries whose implementation type the object is an instance of and
+			// returns the key of the most derived one. Because base wrappers such as MyUmlElement,
+			// MyNamedElement and MyClassifier sit in the same table, an object of a derived wrapper
+			// also matches those base entries, which are skipped in favour of its own entry.
+			// First() throws InvalidOperationException when no
 			// implementation type matches, and a null modelObject matches nothing, since
-			// IsInstanceOfType returns false for null. Each call is a linear scan over the whole
-			// table.
-			return _interface2ImplementationTypeMapping
-				.Where(t => t.Value.IsInstanceOfType(modelObject))
+			// IsInstanceOfType returns false for null. Each call scans the whole table.
+			var matches = _interface2ImplementationTypeMapping
+				.Where(t => t.Value.IsInstanceOfType(modelObject)).ToList();
+			return matches
+				.Where(m => !matches.Any(o => o.Value != m.Value && m.Value.IsAssignableFrom(o.Value)))
 				.Select(r => r.Key).First();
 		}
 
