@@ -19,11 +19,11 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 				}
 
 				var firstIncome = Incomings.FirstOrDefault();
-				// Only the first incoming and the first outgoing edge are checked; an edge
-				// touching an element inside the owner marks an input.
+				// Only the first incoming and the first outgoing edge are checked; an incoming edge
+				// from an element inside the owner marks an output, an outgoing edge into it an input.
 				if(firstIncome != null && OwnerInternal.OwnedElementsUnordered.OfType<IMyUmlElement>().Contains(firstIncome.Source))
 				{
-					return Owner as IMyExpansionRegion;
+					return null;
 				}
 
 				var firstOutcome = Outgoings.FirstOrDefault();
