@@ -39,15 +39,15 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         public CallConcurrencyKind Concurrency
         {
             // A missing property reads as Sequential.
-            get { return IntermediateObject.GetPropertyValue("ownedBehavior", "xmi:value", CallConcurrencyKind.Sequential); }
-            set { IntermediateObject = IntermediateObject.AddOrUpdateProperty("ownedBehavior", "xmi:value", value.ToInvariantString()); }
+            get { return IntermediateObject.GetPropertyValue(nameof(Concurrency), CallConcurrencyKind.Sequential); }
+            set { IntermediateObject = IntermediateObject.AddOrUpdateProperty(nameof(Concurrency), value.ToInvariantString()); }
         }
 
         public bool IsAbstract
         {
             // A missing property reads as false.
-            get { return IntermediateObject.GetPropertyValue("behavioredClassifier", "xmi:value", false); }
-            set { IntermediateObject = IntermediateObject.AddOrUpdateProperty("behavioredClassifier", "xmi:value", value.ToInvariantString()); }
+            get { return IntermediateObject.GetPropertyValue(nameof(IsAbstract), false); }
+            set { IntermediateObject = IntermediateObject.AddOrUpdateProperty(nameof(IsAbstract), value.ToInvariantString()); }
         }
 
         public IMyNamedElement Method
