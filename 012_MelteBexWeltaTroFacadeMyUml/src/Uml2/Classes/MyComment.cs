@@ -62,7 +62,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
             foreach (var connection in Connections)
             {
-                if (connection.OwnedEnds.Any(cue2 => cue2.ConnectedElement == cue))
+                if (connection.OwnedEnds.Any(cue2 => Equals(cue2.ConnectedElement, cue)))
                 {
                     toDelete.Add(connection as IMyUmlElement);
                 }
