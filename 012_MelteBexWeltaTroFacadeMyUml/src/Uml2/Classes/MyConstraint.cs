@@ -77,7 +77,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
                 }
 
                 // Setting Owner makes the specification an owned element so the getter finds it.
-                value?.Owner = this;
+                value.Owner = this;
             }
         }
 
