@@ -23,11 +23,11 @@ internal class MyEnumerationLiteral(IIntermediateObject intermediateObject, IWel
     public override AllUmlTypes UmlType => AllUmlTypes.EnumerationLiteral;
 
     /// <summary>
-    /// The owning enumeration is the first incoming DataType reference. It is null when none
+    /// The owning enumeration is the first incoming Literal reference. It is null when none
     /// exists.
     /// </summary>
     public IMyEnumeration? Enumeration => 
-        GetInReferences<IMyEnumeration>(Reference.DataType).FirstOrDefault();
+        GetInReferences<IMyEnumeration>(Reference.Literal).FirstOrDefault();
 
     /// <inheritdoc />
     public IMyEnumeration? Classifier => Enumeration;
