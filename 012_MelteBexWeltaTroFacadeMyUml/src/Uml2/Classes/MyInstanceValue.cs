@@ -17,9 +17,9 @@ internal class MyInstanceValue(IIntermediateObject intermediateObject, IWeltaTro
 
     public IMyInstanceSpecification? Instance
     {
-        // Read from InstanceInstance and written to InstanceValue.
+        // Read from and written to InstanceInstance.
         get => GetSingleReference<IMyInstanceSpecification>(Reference.InstanceInstance);
-        set => AddReference(Reference.InstanceValue, value);
+        set => AddReference(Reference.InstanceInstance, value);
     }
 
     /// <summary>
