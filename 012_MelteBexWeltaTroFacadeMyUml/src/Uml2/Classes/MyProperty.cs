@@ -80,10 +80,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 			}
 		}
 		/// <summary>
-		/// This is a hard cast, so an owning classifier that is not IConnectable throws
-		/// InvalidCastException instead of giving an empty result.
+		/// An owning classifier that is missing or not IConnectable gives an empty result.
 		/// </summary>
-		public IEnumerable<IMyDeployment> Deployments => ((IConnectable)OwningClassifier)?.Connections.OfType<IMyDeployment>() ?? Enumerable.Empty<IMyDeployment>() ;
+		public IEnumerable<IMyDeployment> Deployments => (OwningClassifier as IConnectable)?.Connections.OfType<IMyDeployment>() ?? Enumerable.Empty<IMyDeployment>() ;
 		public IEnumerable<IMyConnectorEnd> Ends => GetInReferences<IMyConnectorEnd>(UmlMetaData2.UmlStructuralFeature.end);
 		public IMyClassifier OwningClassifier
 		{
