@@ -33,7 +33,7 @@ internal class MyCollaborationUse : MyNamedElement, IMyCollaborationUse
     {
         get
         {
-            return GetSingleReference<IMyCollaboration>(Names.StructuredClassifier_roleBinding);
+            return GetSingleReference<IMyCollaboration>(Names.DependencyElement_dependsOn);
         }
         set
         {
