@@ -36,7 +36,7 @@ internal class MyConnectorEnd : MyProperty, IMyConnectorEnd
         }
         set
         {
-            AddReference(Names.ConnectorEnd_role, value);
+            AddReference(Names.ConnectorEnd_partWithPort, value);
         }
     }
 
