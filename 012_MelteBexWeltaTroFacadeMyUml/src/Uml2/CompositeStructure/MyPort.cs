@@ -39,7 +39,7 @@ internal class MyPort : MyProperty, IMyPort
             // The stored object is replaced, not mutated, so the new value has to be assigned back
             // to keep the change.
             IntermediateObject = IntermediateObject
-                .AddOrUpdateProperty(Names.Port_protocol, Names.Port_provided, value.ToInvariantString());
+                .AddOrUpdateProperty(Names.Port_isConjugated_behavior, Names.Port_isBehavior, value.ToInvariantString());
         }
     }
 
@@ -53,7 +53,7 @@ internal class MyPort : MyProperty, IMyPort
         set
         {
             IntermediateObject = IntermediateObject
-                .AddOrUpdateProperty(Names.PropertyExt_typedElement_undefined_allowDuplicates, Names.PropertyExt_typedElement_undefined_uniqueKey, value.ToInvariantString());
+                .AddOrUpdateProperty(Names.PropertyExt_shared_special_sharedVariable, Names.PropertyExt_shared, value.ToInvariantString());
         }
     }
 
@@ -68,7 +68,7 @@ internal class MyPort : MyProperty, IMyPort
         set
         {
             IntermediateObject = IntermediateObject
-                .AddOrUpdateProperty(Names.PropertyExt_typedElement_undefined_id, Names.PropertyExt_typedElement_type, value.ToInvariantString());
+                .AddOrUpdateProperty(Names.PropertyExt_typedElement_undefined_name, Names.PropertyExt_typedElement_undefined, value.ToInvariantString());
         }
     }
 
@@ -101,7 +101,7 @@ internal class MyPort : MyProperty, IMyPort
         }
         set
         {
-            AddReference(Names.ConnectorEnd_definingEnd, value);
+            AddReference(Names.ConnectableElement_end_owningEnd, value);
         }
     }
 }
