@@ -87,14 +87,13 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
         }
 
         /// <summary>
-        /// The getter reads a different property from the one the Profile setter writes, so the two
-        /// are not guaranteed to agree.
+        /// The getter reads the same property that the Profile setter writes.
         /// </summary>
         public override string QualifiedName
         {
             get
             {
-                var tempProperty = IntermediateObject.GetProperty(ClassificationPropertyNames.PropProfile, ClassificationPropertyNames.PropNameFacadeClassification);
+                var tempProperty = IntermediateObject.GetProperty(MelteBex.WeltaTro.Contracts.BuiltInProperties.ElementsProperties.PROP_QUALIFIED_NAME, ClassificationPropertyNames.PropNameFacadeClassification);
                 // A missing or empty value falls back to the plain name.
 #if OTHER_VERSION // first version: a stereotype without the profile property read as "" instead of its name
                 if (tempProperty.Value == null)
