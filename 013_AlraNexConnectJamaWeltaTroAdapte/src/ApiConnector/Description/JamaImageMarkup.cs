@@ -29,7 +29,7 @@ public class JamaImageMarkup : ImageHtmlMarkup
     public override HtmlNode GetHtmlNode(string style = "")
     {
         HtmlNode imageNode = HtmlNode.CreateNode("<img>");
-        // Title must not contain ";" or the fields shift when the alt is split again.
+        // A ";" inside the title is restored on parse by reading the other fields from the end.
         imageNode.Attributes.Add(ATTRIBUTE_ALT_NAME, $"{EA_ATTACHMENT_PREFIX};{Title};{Guid};{ModifiedUtc.ToUtcDateTimeString()};{FileHash}");
         imageNode.Attributes.Add("src", Source);
         imageNode.Attributes.Add("style", style);
@@ -58,13 +58,19 @@ public class JamaImageMarkup : ImageHtmlMarkup
             return;
         }
 
+        // Extra fields come from ";" inside the title; the last three fields are guid, time and hash.
+        if (parts.Length > 4)
+        {
+            parts = new[] { string.Join(";", parts[..^3]), parts[^3], parts[^2], parts[^1] };
+        }
+
         Title = parts[0];
         Guid = parts[1];
         // An unreadable time falls back to DateTime.MinValue instead of failing.
         ModifiedUtc = parts[2].ToUtcDateTime()
                       ?? parts[2].TryConvertToDateTime()
                       ?? DateTime.MinValue;
-        // The hash is read only when exactly four fields remain; more fields leave it unset.
+        // The hash is read only when four fields remain.
         if (parts.Length == 4)
         {
             FileHash = parts[3];
