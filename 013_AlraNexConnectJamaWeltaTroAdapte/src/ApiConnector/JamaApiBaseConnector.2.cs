@@ -199,6 +199,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                     exceptions.Enqueue(ex);
                 }
             });
+        if (!exceptions.IsEmpty)
+        {
+            throw new AggregateException(exceptions);
+        }
     }
 #endif
 }
