@@ -193,7 +193,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                         var to = t.Item2 - 1;
                         // Each outer range is split again into chunkSize pieces; each piece
                         // becomes one request in this worker.
-                        var currentChunkSequence = Partitioner.Create(from, to, chunkSize);
+                        var currentChunkSequence = Partitioner.Create(from, to + 1, chunkSize);
                         var currentChunk = currentChunkSequence.GetDynamicPartitions();
                         foreach (var chunkData in currentChunk)
                         {
