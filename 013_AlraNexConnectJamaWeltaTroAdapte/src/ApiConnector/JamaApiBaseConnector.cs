@@ -174,9 +174,9 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         await ruleSetForProject;
 
-        // Once rule sets are loaded, relationships are used directly and relationship mapping is
+        // When rule sets are not loaded, relationships are used directly and relationship mapping is
         // turned off. A warning is also written to both message writers.
-        if (_ruleSetsLoaded)
+        if (!_ruleSetsLoaded)
         {
             CurrentReader.ApiSettings.Relationships.UseRelationships = true;
             CurrentReader.ApiSettings.RelationshipMapping.UseMapping = false;
@@ -345,11 +345,16 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                             // calls run one at a time under this semaphore. The queue is processed
                             // with parallelism 32.
                             await lockItemsDictionary.WaitAsync();
-                            await writeItemCallback(itemsDictionary, new AggregateResult(jamaObject), itemIndex, token);
-
-                            // If the callback throws, the semaphore is not released, and the catch
-                            // below only logs the error.
-                            lockItemsDictionary?.Release();
+                            try
+                            {
+                                await writeItemCallback(itemsDictionary, new AggregateResult(jamaObject), itemIndex, token);
+                            }
+                            finally
+                            {
+                                // The semaphore is released even if the callback throws, and the
+                                // catch below only logs the error.
+                                lockItemsDictionary?.Release();
+                            }
                         }
 
                         // Progress advances only for connected accessors, so the count can stay
@@ -484,8 +489,8 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
                         
                         // With DifferentRootItemId set, the key is the first sequence segment.
                         // Otherwise it is the project id. When that key is already in the
-                        // dictionary, Add throws.
-                        itemsDict.Add(id, new JamaProject(projectId, firstId));
+                        // dictionary, the existing entry is kept.
+                        itemsDict.TryAdd(id, new JamaProject(projectId, firstId));
                     }
                 }
             }
@@ -511,17 +516,17 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 
         var releasesResult = await LoadReleasesAsync(projectId, 0, cancellationToken);
 
-        // Only the first page sets _releasesById, and later pages do not extend it. Each label is
+        // The first page sets _releasesById, and later pages extend it. Each label is
         // the fix version, followed by the version in parentheses when one is set.
         _releasesById = releasesResult.Data.ToImmutableDictionary(r => r.Data.Id, r => r.Data.FixVersion + (!string.IsNullOrEmpty(r.Data.Version) ? $"({r.Data.Version})" : ""));
         // The running total in releasesFlat is what drives progress. skipIndex comes from
-        // EvaluateNextPageLoading and is then incremented once more before the next request.
+        // EvaluateNextPageLoading and is the start offset of the next request.
         evaluateLoadingInProgress(releasesResult.Meta.PageInfo, ListContentType.FixVersion, releasesFlat += releasesResult.Data.Length, out int skipIndex, out bool loadNextPage);
 
         while (loadNextPage)
         {
-            skipIndex++;
             var result = await LoadReleasesAsync(projectId, skipIndex, cancellationToken);
+            _releasesById = _releasesById.SetItems(result.Data.ToImmutableDictionary(r => r.Data.Id, r => r.Data.FixVersion + (!string.IsNullOrEmpty(r.Data.Version) ? $"({r.Data.Version})" : "")));
 
             extractedReleases++;
             evaluateLoadingInProgress(result.Meta.PageInfo, ListContentType.FixVersion, releasesFlat += result.Data.Length, out skipIndex, out loadNextPage);
@@ -562,11 +567,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         // only the first page's count is compared with the configured count.
         if (CurrentReader.ApiSettings.LoadAdditionalListData)
         {
-            evaluateLoadingInProgress(releasesResult.Meta.PageInfo, ListContentType.RuleSets, ref extractedRuleSets, out int skipIndex, out bool loadNextPage);
+            EvaluateNextPageLoading(releasesResult.Meta.PageInfo, out int skipIndex, out bool loadNextPage);
 
             while (loadNextPage)
             {
-                skipIndex++;
                 var result = await LoadRelationRuleSetsAsync(skipIndex, cancellationToken);
 
                 loadedProjectRuleSets = result.ResultCount;
@@ -951,11 +955,10 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         // field are moved to the default status, and all others are deleted.
         if (_settings.PurgingBehavior == JamaPurgingBehavior.Undefined)
         {
-            // FirstOrDefault(...).Data throws when no type matches, before the null check below
-            // runs.
+            // When no type matches, the null check below throws.
             var jamaItemType = (await _jamaRestClient.GetItemTypesAsync(projectId, 0, MaximumPageSize, cancellationToken)).Data
-                .FirstOrDefault(x => x.Data.Display.Equals(itemData.ItemType.ToString(), StringComparison.OrdinalIgnoreCase))
-                .Data;
+                .FirstOrDefault(x => x.Data.Id == itemData.ItemType)
+                ?.Data;
 
             ArgumentNullException.ThrowIfNull(jamaItemType);
 
@@ -976,8 +979,8 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
             var jamaItemResponse = await ModifyJamaItemAsync(id, itemData.Fields.Name, fieldValues, cancellationToken);
 
             var jamaItemType = (await _jamaRestClient.GetItemTypesAsync(projectId, 0, MaximumPageSize, cancellationToken)).Data
-                .FirstOrDefault(x => x.Data.Display.Equals(itemData.ItemType.ToString(), StringComparison.OrdinalIgnoreCase))
-                .Data;
+                .FirstOrDefault(x => x.Data.Id == itemData.ItemType)
+                ?.Data;
 
             string? statusField = itemData.Fields.FirstOrDefault(f => jamaItemType.Fields.Any(fieldData => fieldData.FieldType.Equals("status", StringComparison.OrdinalIgnoreCase) && fieldData.Name.Equals(f.Key, StringComparison.OrdinalIgnoreCase))).Key;
 
