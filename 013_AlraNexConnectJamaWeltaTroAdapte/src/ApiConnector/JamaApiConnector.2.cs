@@ -169,10 +169,10 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		}
 
 		// Rule sets shared by several projects can be added more than once; this distinct over
-		// source and target removes such repeats before the label keys are taken.
+		// source, target and label removes such repeats before the label keys are taken.
 		var relationRulesFlat = matchingRules
 			.SelectMany(r => r.Rules)
-			.DistinctBy(r => new { r.SourceId, r.TargetId })
+			.DistinctBy(r => new { r.SourceId, r.TargetId, r.LabelKey })
 			.Select(relationRule => relationRule.LabelKey);
 
 		var prefixedRuleNames = relationRulesFlat.ToHashSet(StringComparer.InvariantCultureIgnoreCase);
@@ -215,11 +215,18 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 			return ret.ToArray();
 		}
 
-		// Only the first page of children is requested (startAt 0, at most _pageSize results), and
-		// children belonging to other projects are dropped.
-		var responseByParent = await _callLimiter.ExecuteAsync(() => api.GetItemChildrenAsync(parentId ?? -1, startAt: 0, maxResults: take), token);
-		responseByParent.EnsureSuccessStatusCode();
-		var n = responseByParent.Data
+		// Children are requested page by page (at most _pageSize results each) until a page comes
+		// back short, and children belonging to other projects are dropped.
+		int fetched;
+		do
+		{
+			var responseByParent = await _callLimiter.ExecuteAsync(() => api.GetItemChildrenAsync(parentId ?? -1, startAt: startAt, maxResults: take), token);
+			responseByParent.EnsureSuccessStatusCode();
+			fetched = responseByParent.Data.Count();
+			ret.AddRange(responseByParent.Data);
+			startAt = startAt + take;
+		} while (fetched > 0 && fetched >= take);
+		var n = ret
 			.Where(j => j.ProjectId == projectId)
 			.ToArray();
 		return n;
@@ -231,6 +238,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	{
 		JamaItem ToJamaItem(int id) => _itemsById.TryGetValue(id, out var v) ? v as JamaItem : null;
 		var connectionsCache = new ConcurrentDictionary<int, IReadOnlyCollection<(JamaRelation, string)>>();
+		var relationsLock = new object();
 
 		async Task<RelationshipDataListWrapper> GetUpstreamAsync(int itemId)
 		{
@@ -255,15 +263,18 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 					continue;
 
 				var jamaRelation = new JamaRelation(from, to);
-				_sourceRelations = _sourceRelations.SetItem(jamaRelation, new JamaItemRelation(jamaRelation, relation));
+				lock (relationsLock)
+				{
+					_sourceRelations = _sourceRelations.SetItem(jamaRelation, new JamaItemRelation(jamaRelation, relation));
+				}
 				AddItemRelationIfChanged(from, jamaRelation);
 				AddItemRelationIfChanged(to, jamaRelation);
 
 				// Each relation is recorded under both its from and its to item, so every endpoint
 				// lists the relation with its type name. The collection is rebuilt rather than
 				// mutated, so earlier snapshots are left unchanged.
-				connectionsCache[fromId] = connectionsCache.TryGetValue(fromId, out var fromC) ? fromC.Append((jamaRelation, relation.RelationshipTypeName)).ToImmutableArray() : new[] { (jamaRelation, relation.RelationshipTypeName) }.ToImmutableArray();
-				connectionsCache[toId] = connectionsCache.TryGetValue(toId, out var toC) ? toC.Append((jamaRelation, relation.RelationshipTypeName)).ToImmutableArray() : new[] { (jamaRelation, relation.RelationshipTypeName) }.ToImmutableArray();
+				connectionsCache.AddOrUpdate(fromId, _ => new[] { (jamaRelation, relation.RelationshipTypeName) }.ToImmutableArray(), (_, fromC) => fromC.Append((jamaRelation, relation.RelationshipTypeName)).ToImmutableArray());
+				connectionsCache.AddOrUpdate(toId, _ => new[] { (jamaRelation, relation.RelationshipTypeName) }.ToImmutableArray(), (_, toC) => toC.Append((jamaRelation, relation.RelationshipTypeName)).ToImmutableArray());
 			}
 		}
 
