@@ -31,7 +31,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
 
 			// We should page this call in case there are many many projects
 
-			int pageIndex = 1;
+			int pageIndex = 0;
 			var response = await projectsAPI.GetProjectsAsync(pageIndex, pageSize: PAGESIZE, cancellationToken: cancellationToken);
 
 			// Loops until the pages read cover TotalResults. An empty result (TotalResults 0)
@@ -71,7 +71,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
 
 			// We should page this call in case there are many many releases
 
-			int pageIndex = 1;
+			int pageIndex = 0;
 
 			var response = await releasesAPI.GetReleasesAsync(projectId, pageIndex, pageSize: PAGESIZE, cancellationToken: cancellationToken);
 
