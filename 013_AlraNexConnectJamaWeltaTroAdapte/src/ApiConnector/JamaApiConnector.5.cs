@@ -56,7 +56,10 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     {
         bool DoesItemExist(Attachment a) => a.AttachmentNumber == attachmentNumber.ToString();
         var client = new ItemsApi(await _authenticationProvider.GetOpenApiConfigurationAsync(cancellationToken));
-        return await client.GetAttachmentsAsync(itemId, null, null, null, true);
+        var result = await client.GetAttachmentsAsync(itemId, null, null, null, true);
+        if (attachmentNumber.HasValue && result?.Data != null)
+            result.Data = result.Data.Where(DoesItemExist).ToList();
+        return result;
     });
 
 
