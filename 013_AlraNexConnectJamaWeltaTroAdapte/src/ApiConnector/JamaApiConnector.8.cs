@@ -71,9 +71,9 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         await ReadAllLookupTypesAsync(RootId, cancellationToken);
         // Only the indexer key of each entry's own options is checked for a public id; a type
         // passes when the option stored under the type id itself has one. A missing key there
-        // throws rather than filtering.
+        // filters the type out.
         return _lookupTypeOptionsByTypeId
-            .Where(x => !string.IsNullOrEmpty(x.Value[x.Key].PublicId))
+            .Where(x => x.Value.TryGetValue(x.Key, out var ownOption) && !string.IsNullOrEmpty(ownOption.PublicId))
             .ToDictionary(x => x.Key, static x => new HashSet<string>(x.Value.Values.Select(static v => v.PublicId), StringComparer.OrdinalIgnoreCase));
     }
 
