@@ -127,6 +127,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
             // Each task is created or updated first, so that the target id used below refers to
             // the item on the server.
             await CreateOrUpdateItemAsync(writeTask, readerData, cancellationToken);
+            targetId = target.Id;
 
             // Deleted items first lose the relations of their children to the root type and are
             // then deleted. Items that are kept only lose parent relations pointing outside the
@@ -1111,9 +1112,15 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     public override async Task<IReadOnlyDictionary<int, HashSet<string>>> GetLookupFieldsWithValuesAsync(CancellationToken cancellationToken)
     {
         var mutex = await _asyncCollectionMutex.ReaderLockAsync(cancellationToken);
-        var rv    = await _jamaApiConnector.GetLookupFieldsWithValuesAsync(cancellationToken);
-        mutex?.Dispose();
-        return rv;
+        try
+        {
+            var rv    = await _jamaApiConnector.GetLookupFieldsWithValuesAsync(cancellationToken);
+            return rv;
+        }
+        finally
+        {
+            mutex?.Dispose();
+        }
     }
 #endif
 
@@ -1132,31 +1139,38 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         var connectorSettings = JamaApiSetting.From(_jamaApiConnector.JamaServerSettings, projectId);
         var mutex             = await _asyncCollectionMutex.ReaderLockAsync(token);
 
-        // A missing item id in the API settings is raised as ArgumentNullException. The lock is
-        // not released on that path.
-        var itemId = _jamaApiConnector.TryGetItemIdFromApiSettings(out var value)
-            ? value
-            : throw new ArgumentNullException($"{GuidNotFoundString} for project {projectId} in the current Api settings.");
-
-        var projectReference = await GetExternalProjectId(token);
-        mutex?.Dispose();
-
-        var xReferenceItem = new JamaItemReference(connectorSettings, projectReference)
+        try
         {
-            Guid         = projectId.ToString(),
-            ExternalId   = itemId,
-            ProjectGuid  = connectorSettings.ProjectId,
-            ExternalType = 0
-        };
+            // A missing item id in the API settings is raised as ArgumentNullException. The lock is
+            // released in finally on that path.
+            var itemId = _jamaApiConnector.TryGetItemIdFromApiSettings(out var value)
+                ? value
+                : throw new ArgumentNullException($"{GuidNotFoundString} for project {projectId} in the current Api settings.");
 
-        // The returned connector is read-only and gets no authentication provider. It is bound to
-        // the project through its Reference.
-        AbstractJamaApiConnector abstractJamaApiConnector = new JamaReadOnlyApiConnector(_jamaApiConnector.JamaServerSettings, null, new OpenApiClient())
+            var projectReference = await GetExternalProjectId(token);
+            mutex?.Dispose();
+
+            var xReferenceItem = new JamaItemReference(connectorSettings, projectReference)
+            {
+                Guid         = projectId.ToString(),
+                ExternalId   = itemId,
+                ProjectGuid  = connectorSettings.ProjectId,
+                ExternalType = 0
+            };
+
+            // The returned connector is read-only and gets no authentication provider. It is bound to
+            // the project through its Reference.
+            AbstractJamaApiConnector abstractJamaApiConnector = new JamaReadOnlyApiConnector(_jamaApiConnector.JamaServerSettings, null, new OpenApiClient())
+            {
+                Reference = xReferenceItem
+            };
+
+            return abstractJamaApiConnector;
+        }
+        finally
         {
-            Reference = xReferenceItem
-        };
-
-        return abstractJamaApiConnector;
+            mutex?.Dispose();
+        }
     }
 #endif
 }
