@@ -249,7 +249,7 @@ public class Reader : ApiReader<int>, IModelReader
     {
         string? eaGuid = null;
 
-        if (item is not null && item.FieldValues.Any())
+        if (item is not null && item.FieldValues is not null && item.FieldValues.Any())
         {
             // Matches by prefix, so the first field whose name starts with "ea_guid" supplies the
             // value; a non-string value yields null.
