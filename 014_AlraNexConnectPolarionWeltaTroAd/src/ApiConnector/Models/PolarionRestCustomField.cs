@@ -3,6 +3,7 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using NLog;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -263,7 +264,8 @@ public class RestPolarionItemType : ItemType<string>
                 }
                 break;
             case "float":
-                if (float.TryParse(field.DefaultValue, out float floatValue))
+                if (float.TryParse(field.DefaultValue, NumberStyles.Float | NumberStyles.AllowThousands,
+                        CultureInfo.InvariantCulture, out float floatValue))
                 {
                     value = floatValue;
                 }
