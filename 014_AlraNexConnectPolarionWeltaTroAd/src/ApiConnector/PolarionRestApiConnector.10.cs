@@ -32,10 +32,12 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     {
         var result =
             await _apiClient.GetWorkItemByIdAsync(RootId, itemId, cancellationToken: cancellationToken);
-        // Only NotFound raises an exception. Any other state falls through, and its item is
-        // snapshotted and returned as is.
+        // NotFound, or any other state that carries no item, raises an exception. Otherwise the
+        // item is snapshotted and returned as is.
         if (result.State == OperationResultState.NotFound)
             throw new ApiConnectorException($"Source workitem with id '{itemId}' ({RootId}) not found.");
+        if (result.Item is null)
+            throw new ApiConnectorException($"Source workitem with id '{itemId}' ({RootId}) could not be loaded ({result.State}).");
         await SerializeToJsonFileAsync(result.Item,
             $"{RootId}_{itemId}_workitem"
         );
@@ -54,6 +56,8 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         await SerializeToJsonFileAsync(result,
             $"{RootId}_workitem_{keyItem}"
         );
+        if (result.Item is null)
+            throw new ApiConnectorException($"Source workitem with key '{keyItem}' could not be loaded ({result.State}).");
         return result.Item;
     }
     /// <inheritdoc />
