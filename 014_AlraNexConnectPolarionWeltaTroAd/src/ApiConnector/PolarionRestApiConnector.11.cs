@@ -216,7 +216,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
 				// Tracks the key of the first parent whose name matches the obsolete title. While
 				// it is empty, each item is tested through its parent. Once it is set, only items
-				// whose own key equals it are flagged. Nothing is flagged when no obsolete title
+				// whose parent's key equals it are flagged. Nothing is flagged when no obsolete title
 				// is set.
 				string? obsoleteItemsParentKey = string.Empty;
 				foreach (RestPolarionItem item in AllItems.OfType<RestPolarionItem>())
@@ -231,7 +231,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 								obsoleteItemsParentKey = item.Parent.Key;
 							}
 						}
-						else if (string.Equals(item.Key, obsoleteItemsParentKey, StringComparison.InvariantCultureIgnoreCase))
+						else if (string.Equals(item.Parent?.Key, obsoleteItemsParentKey, StringComparison.InvariantCultureIgnoreCase))
 						{
 							// The key comparison ignores case, like the title comparison above.
 							item.State = ItemState.IgnoreForUpdate;
