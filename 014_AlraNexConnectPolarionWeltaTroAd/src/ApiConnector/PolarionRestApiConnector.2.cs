@@ -56,6 +56,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                         : ValueToText(fieldValue, field.FieldTypeName);
 
                     request.AddAttributeValue(field.Id, description);
+                    isSet = true;
                     break;
                 case FieldDataTypes.Lookup:
                 case FieldDataTypes.LookupList:
@@ -147,6 +148,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     if (TimeOnly.TryParse(fieldValue, CultureInfo.InvariantCulture, out TimeOnly time))
                     {
                         request.AddAttributeValue(field.Id, time);
+                        isSet = true;
                     }
                     else
                     {
@@ -159,6 +161,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                         DateOnly.TryParse(fieldValue, CultureInfo.InvariantCulture, out date))
                     {
                         request.AddAttributeValue(field.Id, date);
+                        isSet = true;
                     }
                     else
                     {
@@ -170,6 +173,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     if (DateTime.TryParse(fieldValue, CultureInfo.InvariantCulture, out DateTime dateTime))
                     {
                         request.AddAttributeValue(field.Id, dateTime);
+                        isSet = true;
                     }
                     else
                     {
@@ -181,6 +185,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     if (bool.TryParse(fieldValue, out bool boolValue))
                     {
                         request.AddAttributeValue(field.Id, boolValue);
+                        isSet = true;
                     }
                     else
                     {
@@ -192,6 +197,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     if (int.TryParse(fieldValue, CultureInfo.InvariantCulture, out int intValue))
                     {
                         request.AddAttributeValue(field.Id, intValue);
+                        isSet = true;
                     }
                     else
                     {
@@ -202,6 +208,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     if (float.TryParse(fieldValue, CultureInfo.InvariantCulture, out float floatValue))
                     {
                         request.AddAttributeValue(field.Id, floatValue);
+                        isSet = true;
                     }
                     else
                     {
@@ -415,7 +422,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             itemRequest.AddAttributeValue(nameof(NativeField.description), ValueToText(workItemValue!, "text/html"));
 
             var response = await _restPolarionApi.PatchWorkItemAsync(itemRequest, token);
-            if (response.StatusCode != HttpStatusCode.Created)
+            if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.NoContent)
             {
                 throw new ApiConnectorException("Patch workitem failed for: " + externalId);
             }
@@ -600,7 +607,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
             // The sub-domain is taken from the first configured project whose Polarion sub-domain
             // equals this project's process name. When no project matches, the mapping key is
             // omitted.
-            var weltaTroSubDomain = _configuration.ExternalProjectConfig.FirstOrDefault(d => d.Value.PolarionSubDomainName == processOrSubDomainName).Value.WeltatroSubDomainName;
+            var weltaTroSubDomain = _configuration.ExternalProjectConfig.FirstOrDefault(d => d.Value.PolarionSubDomainName == processOrSubDomainName).Value?.WeltatroSubDomainName;
             
             ItemRequest itemRequest = new ItemRequest(itemKey);
             itemRequest.AddAttributeCustomValue("ea_guid", eaGuid);
