@@ -237,8 +237,13 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             var request = new ItemPatchContainer()
                 .AddPatch("workitems", workItemKey)
                 .AddAttributeValue("hyperlinks", hyperlinksToModify);
-            await en.PatchWorkItemAsync(restItem.PolarionKey, request, cancellationToken)
+            var opResultPatch = await en.PatchWorkItemAsync(restItem.PolarionKey, request, cancellationToken)
                 .ConfigureAwait(false);
+            if (!opResultPatch.IsSuccess)
+            {
+                throw new ApiConnectorException(
+                    $"Cannot set hyperlink on workitem with key '{workItemKey}': {opResultPatch.ErrorMessage}");
+            }
         }
         return true;
     }
