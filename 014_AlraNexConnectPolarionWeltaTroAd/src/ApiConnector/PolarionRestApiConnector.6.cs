@@ -141,8 +141,8 @@ public partial class PolarionRestApiConnector(
             return Result<HashSet<string>>.Error(linkRolesResult.ErrorMessage);
         }
 
-        // Role names are collected into a set, so duplicate names appear only once.
-        return Result<HashSet<string>>.Ok(linkRolesResult.Items.Select(it => it.Name).ToHashSet());
+        // Role ids are collected into a set, so duplicate ids appear only once.
+        return Result<HashSet<string>>.Ok(linkRolesResult.Items.Select(it => it.Id).ToHashSet());
     }
 
     public async Task<string?> FindItemExternalIdByGuidAsync(string? eaGuid, bool throwOnError = false, CancellationToken ct = default)
