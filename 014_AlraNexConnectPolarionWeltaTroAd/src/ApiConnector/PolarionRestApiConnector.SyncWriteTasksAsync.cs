@@ -152,14 +152,16 @@ public partial class PolarionRestApiConnector
                         // carries the same guid, meta info, property bag, references and owner.
                         var createTask = tasks.CreateTasks.FirstOrDefault(e => internalId == e.IntermediateObjectGuid.Id);
                         tasks.CreateTasks.Remove(createTask);
-                        tasks.UpdateTasks.Add(new PropertyWriteTask(
+                        var convertedTask = new PropertyWriteTask(
                                                                     TaskType.Update,
                                                                     createTask.IntermediateObjectGuid,
                                                                     createTask.MetaInfo,
                                                                     ((IElementWriteTask)createTask).IntermediateObject.PropertyBag,
                                                                     createTask.IntermediateReferences,
                                                                     createTask.IntermediateObjectOwnerGuid
-                                                                   ));
+                                                                   );
+                        tasks.UpdateTasks.Add(convertedTask);
+                        updateTasks.Add(convertedTask);
                     }
                 }
 
