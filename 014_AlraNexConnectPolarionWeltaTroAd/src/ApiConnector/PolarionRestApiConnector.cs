@@ -213,10 +213,15 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
                             location.DocumentName != _configuredProjectDocumentModuleLocation)
                         {
                             // The configured project document module is searched as a second
-                            // location, and its result replaces the first one, so a type found
-                            // only in the first module is not kept.
+                            // location, and its result is added to the first one, so a type found
+                            // only in the first module is kept.
                             location = new ProjectModuleLocation(rootId, location.Space, _configuredProjectDocumentModuleLocation);
-                            existingTypes = await _documentHierarchy.GetProjectModuleTypesAsync(location, itemTypeId, token);
+                            HashSet<string>? configuredTypes = await _documentHierarchy.GetProjectModuleTypesAsync(location, itemTypeId, token);
+                            if (configuredTypes != null)
+                            {
+                                existingTypes ??= new HashSet<string>();
+                                existingTypes.UnionWith(configuredTypes);
+                            }
                         }
                     }
                 }
@@ -711,9 +716,9 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
             // Text in the document's HTML content wins; the configured export location is used
             // only when that text is empty.
-            if (!string.IsNullOrEmpty(doc.DocumentNode?.InnerText))
+            if (!string.IsNullOrEmpty(doc?.DocumentNode?.InnerText))
             {
-                title = doc.DocumentNode?.InnerText;
+                title = doc?.DocumentNode?.InnerText;
             }
             else
             {
