@@ -171,10 +171,10 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
         itemSort.Id = overwrittenItem.Id;
         itemSort.PolarionKey = overwrittenItem.Key;
 
-        // The removed item's parent decides which branch runs. When it had a parent, the
-        // overwritten item's parent is used. When it had none, the owner from the reader data
+        // The removed and overwritten items' parents decide which branch runs. When both have a
+        // parent, the overwritten item's parent is used. Otherwise the owner from the reader data
         // becomes the parent.
-        if (removedItem.Parent != null)
+        if (removedItem.Parent != null && overwrittenItem.Parent != null)
         {
           HandleParent(itemSort, overwrittenItem.Parent);
         }
@@ -739,7 +739,7 @@ public class RestPolarionSortAndHierarchyService : SortAndHierarchyServiceBase<s
     {
       // Only Minor and Build are compared. For example, minor 26 with build 6 gives true, minor 26
       // with build 5 gives false, and minor 27 with any build gives true.
-      bool IsV26 = serverMetadata.Item.Attributes.Version.Minor == 26 && serverMetadata.Item.Attributes.Version.Build == 6 ||
+      bool IsV26 = serverMetadata.Item.Attributes.Version.Minor == 26 && serverMetadata.Item.Attributes.Version.Build >= 6 ||
                    serverMetadata.Item.Attributes.Version.Minor >= 27;
       _logger.Info($"UpdateContentWithGeneratorAsync({project}) - Generate document for V26.06 or higher: {IsV26}");
 
