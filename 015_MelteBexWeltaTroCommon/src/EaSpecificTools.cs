@@ -81,9 +81,9 @@ namespace MelteBex.WeltaTro.Common {
                     // Check whether element of type is clearly identified as a subtype of another type
                     var typeDef = ModelTypeDefinitions.Uml.GetTypeDefinition(umlType);
 
-                    // Any structured classifier kind accepts every unlisted keyword, so this
-                    // returns true even when appliesTo names a different kind.
-                    return typeDef.ImplementedInterfaces.Any(type => type.Name.Equals("IStructuredClassifier"));
+                    // A structured classifier kind accepts the keyword naming that kind.
+                    return string.Equals(appliesTo, "structuredclassifier", StringComparison.InvariantCultureIgnoreCase)
+                        && typeDef.ImplementedInterfaces.Any(type => type.Name.Equals("IStructuredClassifier"));
             }
         }
 
