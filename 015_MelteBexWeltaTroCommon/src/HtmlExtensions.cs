@@ -77,15 +77,18 @@ namespace MelteBex.WeltaTro.Common {
             var sb = new StringBuilder(htmlText);
             foreach (var textNode in textNodes) {
                 var htmlTextNode = (HtmlTextNode)textNode;
-                if (!SecurityElement.IsValidText(htmlTextNode.InnerText)) {
+                var nodeText = htmlTextNode.InnerText;
+                if (!SecurityElement.IsValidText(nodeText)) {
                     ////Simply escape xml in text nodes that feature control characters
-                    sb = sb.Replace(htmlTextNode.InnerText, SecurityElement.Escape(htmlTextNode.InnerText));
+                    var escapedText = SecurityElement.Escape(nodeText);
+                    sb = sb.Replace(nodeText, escapedText);
+                    nodeText = escapedText;
                 }
 
-                var invalidChars = GetControlCharacters(htmlTextNode.InnerText);
+                var invalidChars = GetControlCharacters(nodeText);
                 if (invalidChars.Any())
                     ////Replace tab and line feed with character references
-                    sb = sb.Replace(htmlTextNode.InnerText, ReplaceWithCharacterReferences(htmlTextNode.InnerText, invalidChars));
+                    sb = sb.Replace(nodeText, ReplaceWithCharacterReferences(nodeText, invalidChars));
             }
 
             var newHtmlText = sb.ToString();
