@@ -257,8 +257,14 @@ namespace MelteBex.WeltaTro.Converters
 	/// <return>result of create</return>
 	private bool CreateInformationItem(T element)
 	{
-        // An information item runs only its own step. It does not run the Connectable, UmlElement
-        // or NamedElement steps that every other kind in this file runs.
+        // An information item runs the shared Connectable, UmlElement and NamedElement steps and
+        // the classifier steps before its own step.
+        if (!Convert_Connectable(element)) { return false; }
+        if (!Convert_UmlElement(element)) { return false; }
+        if (!Convert_NamedElementExt(element)) { return false; }
+        if (!Convert_NamedElement(element)) { return false; }
+        if (!Convert_ClassifierPure(element)) { return false; }
+        if (!Convert_Classifier(element)) { return false; }
         if (!Convert_InformationItem(element)) { return false; }
         return true;
     }
