@@ -616,7 +616,7 @@ namespace MelteBex.WeltaTro.Extensions
                 // Picks the first owned object whose UML type is a value specification; others are
                 // ignored.
                 var valueObject = sourceRepository.GetOwnedObjects(objectIdentifier).Where(fup => UmlTypeDefinitions.IsValueSpecification(fup.GetUmlType())).FirstOrDefault();
-                return valueObject?.GetPropertyValue(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey, MintLikeStructureMetaInfoProperties.ValueSpecificationBagName, defaultValue) ?? defaultValue;
+                return valueObject?.GetPropertyValue(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey, MintLikeStructureMetaInfoProperties.ValueSpecificationPath, defaultValue) ?? defaultValue;
             }
             return "";
         }
