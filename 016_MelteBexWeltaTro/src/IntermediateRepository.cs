@@ -609,9 +609,30 @@ namespace MelteBex.WeltaTro
 			// The bounded pipeline completes only after all three sources have completed.
 			// InternalRead waits on that completion, so a source that never completes would block
 			// Read.
-			readTask.ContinueWith(_ => processingPipeline.Complete());
+			readTask.ContinueWith(t =>
+			{
+				if (t.IsFaulted)
+				{
+					((IDataflowBlock)processingPipeline).Fault(t.Exception);
+				}
+				else
+				{
+					processingPipeline.Complete();
+				}
+			});
 
-			var id = InternalRead(this.objectStore, processingPipeline, modelReader.Metadata ?? ModelMetadata.Empty, options, approxIntermediateSize, out var approxModelSize);
+			ObjectId id;
+			long approxModelSize;
+			try
+			{
+				id = InternalRead(this.objectStore, processingPipeline, modelReader.Metadata ?? ModelMetadata.Empty, options, approxIntermediateSize, out approxModelSize);
+			}
+			catch (AggregateException) when (reader.Completion.IsFaulted)
+			{
+				// The reader's own error reaches the caller, not the wrapped pipeline fault.
+				reader.Completion.GetAwaiter().GetResult();
+				throw;
+			}
 			reader.Completion.GetAwaiter().GetResult();
 
 			var errors = modelReader.GetModelErrors();
