@@ -57,8 +57,12 @@ namespace MelteBex.WeltaTro.Migrations
             var associationEndType = View.GetOutReferences(unsafeAssociationEndRef.Identifier, MyUmlDefs.AssociationEnd_unsafeType_type).Select(x => x.Target).Select(View.GetObject).FirstOrDefault();
             var associationEndAssoc = View.GetOutReferences(unsafeAssociationEndRef.Identifier, MyUmlDefs.NamespacedElement_unsafeContainingNamespace_namespace).Select(x => x.Target).Select(View.GetObject).FirstOrDefault();
 
-            // Both lookups assume the end has a type and a containing namespace. When either is
-            // absent, the object here is null.
+            // Associations whose end lacks a type or a containing namespace are left as they are.
+            if (associationEndType == null || associationEndAssoc == null)
+            {
+                return;
+            }
+
             var typeName = associationEndType.GetPropertyValue(MyUmlDefs.NamedElement_name, MyUmlDefs.StringDataType, string.Empty);
             var assocName = associationEndAssoc.GetPropertyValue(MyUmlDefs.NamedElement_name, MyUmlDefs.StringDataType, string.Empty);
 
