@@ -198,12 +198,12 @@ namespace MelteBex.WeltaTro.Migrations
             if (!string.IsNullOrEmpty(derivedLower) || !string.IsNullOrEmpty(derivedUpper))
             {
                 // The range is split at "..": with derivedLower "0..*" and no derivedUpper,
-                // derivedUpper becomes "0" and derivedLower becomes "*".
+                // derivedLower becomes "0" and derivedUpper becomes "*".
                 if (derivedUpper == "" && derivedLower.Contains(".."))
                 {
                     int i = derivedLower.IndexOf("..");
-                    derivedUpper = derivedLower.Substring(0, i);
-                    derivedLower = derivedLower.Substring(i + 2);
+                    derivedUpper = derivedLower.Substring(i + 2);
+                    derivedLower = derivedLower.Substring(0, i);
                     args.Object = args.Object.AddOrUpdateProperty("derivedUpper", "MyUmlDerivedAttribute", derivedUpper);
                     args.Object = args.Object.AddOrUpdateProperty("derivedLower", "MyUmlDerivedAttribute", derivedLower);
                 }
@@ -244,7 +244,7 @@ namespace MelteBex.WeltaTro.Migrations
                     var bi = View.GetObject(i);
                     if (bi != null)
                     {
-                        View.AddObject(bi.AddOrUpdateProperty("upperBound", "MyUmlDerivedAttribute", derivedLower));
+                        View.AddObject(bi.AddOrUpdateProperty("lowerBound", "MyUmlDerivedAttribute", derivedLower));
                         args.Modifications++;
                     }
                 }
