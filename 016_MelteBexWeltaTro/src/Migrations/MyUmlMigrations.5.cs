@@ -16,9 +16,9 @@ namespace MelteBex.WeltaTro.Migrations
             Commit = "83c285bfaff962cc5105e0e637772427f48a23c8")]
         public void MoveAssociationsToNonNavigableEnd(MigrationArguments args)
         {
-            // Only objects tagged as the "Model" UML type are moved; every other type returns
+            // Objects tagged as the "Model" UML type are skipped; every other type continues
             // here.
-            if (args.Object.MetaInfo.GetInfoTag(MigrationMetaInfoConstants.UmlType) != "Model")
+            if (args.Object.MetaInfo.GetInfoTag(MigrationMetaInfoConstants.UmlType) == "Model")
             {
                 return;
             }
@@ -53,8 +53,8 @@ namespace MelteBex.WeltaTro.Migrations
                 }
             }
 
-            // Because of the early return above, this type is always "Model" at this point, so the
-            // comparison here sees only that value.
+            // Because of the early return above, this type is never "Model" at this point; only
+            // classifier roles, association roles and objects enter the branch below.
             var umlType = args.Object.MetaInfo.GetInfoTag(MigrationMetaInfoConstants.UmlType);
             if (umlType == ModelTypes.ClassifierRole   ||
                 umlType == ModelTypes.AssociationRole  ||
@@ -157,7 +157,7 @@ namespace MelteBex.WeltaTro.Migrations
                         // Substring starts two characters past the last "[]" marker, so "a[]b[]c"
                         // keeps "c". With no marker LastIndexOf gives -1 and the whole note is
                         // kept unchanged.
-                        var splitValue = taggedValue.Notes.Substring(splitIndex + 2);
+                        var splitValue = splitIndex < 0 ? taggedValue.Notes : taggedValue.Notes.Substring(splitIndex + 2);
 
                         var newTag = IntermediateTagExt.Create(taggedValue.Name, taggedValue.Value, taggedValue.Guid, taggedValue.BaseClass, splitValue, taggedValue.NoTruncate);
                         owner = owner.DeleteTag(taggedValue.Id);
