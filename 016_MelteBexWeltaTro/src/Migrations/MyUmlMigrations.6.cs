@@ -257,7 +257,7 @@ public partial class MyUmlMigrations : IMigration
             int.TryParse(o.GetPropertyValue(MdProperty.UmlTopPosition, MdPropertyMap.Value), out var top);
             int.TryParse(o.GetPropertyValue(MdProperty.UmlWidth, MdPropertyMap.Value), out var width);
             int.TryParse(o.GetPropertyValue(MdProperty.UmlHeight, MdPropertyMap.Value), out var height);
-            var offset = overlapCheck.AddRectangleWithShadow(left, top, -width, -height);
+            var offset = overlapCheck.AddRectangleWithShadow(left, left + width, top, top + height);
             View.AddObject(o.AddOrUpdateProperty(MdProperty.UmlOrderNumber, MdPropertyMap.Value, offset.ToInvariantString()));
             // The owning package is linked as the reference diagram of each diagram it owns, in
             // addition to the renumbering.
