@@ -49,19 +49,23 @@ namespace MelteBex.WeltaTro.Migrations
                 case Constants.UMLTypes.OpaqueBehavior:
                 case Constants.UMLTypes.Interaction:
                     var joined = o.GetTagValue(Constants.ModelTags.Parameters,"");
-                    // Both ";" and "§" count as separators, and they are not put back, so the
-                    // joined result has no separators between parameters.
-                    var split = joined.Split(new[]{";", "§"}, StringSplitOptions.RemoveEmptyEntries);
+                    // Both ";" and "§" count as separators; each stays at the end of its entry, so
+                    // joining with nothing keeps the separators between parameters.
+                    var split = Regex.Split(joined, "(?<=[;§])");
                     var parameters = split.Where(i => !string.IsNullOrEmpty(i)).Select(i =>
                     {
                         // Greedy first group plus lookbehind: the split falls after the last "in"
                         // or "out" in the entry, and the whitespace after it is dropped. Example:
                         // "in x" becomes "in" + "x" = "inx".
-                        var items = Regex.Match(i, "(.*)(?<=out|in)(\\s*)(.*)").Groups;
-                        // Values.First() is group 0, the whole match, not group 1; Skip(3) is
-                        // group 3. If the entry has no "in" or "out", both are empty and the entry
-                        // disappears.
-                        return $"{items.Values.First().Value}{items.Values.Skip(3).First().Value}";
+                        var match = Regex.Match(i, "(.*)(?<=out|in)(\\s*)(.*)");
+                        var items = match.Groups;
+                        // Values.Skip(1) is group 1 and Skip(3) is group 3. If the entry has no
+                        // "in" or "out", it does not match and is kept as it is.
+                        if (!match.Success)
+                        {
+                            return i;
+                        }
+                        return $"{items.Values.Skip(1).First().Value}{items.Values.Skip(3).First().Value}";
                     });
                     var t = string.Join("", parameters);
                     if (!string.IsNullOrEmpty(t))
@@ -90,14 +94,13 @@ namespace MelteBex.WeltaTro.Migrations
             {
                 return;
             }
-            var split = all.Split(new[]{";", "§"}, StringSplitOptions.RemoveEmptyEntries);
+            var split = Regex.Split(all, "(?<=[;§])");
             var customs = split.Where(i => !string.IsNullOrEmpty(i)).Select(i =>
             {
-                // This pattern has only two capture groups, so Skip(3) finds no group and First()
-                // throws on any entry that matches. Entries without a comma do not match and
-                // become empty.
+                // This pattern has two capture groups, taken as Skip(1) and Skip(2). Entries
+                // without a comma do not match and become empty.
                 var items = Regex.Match(i, "(.*)(?<=,)(.*)").Groups;
-                return $"{items.Values.First().Value}{items.Values.Skip(3).First().Value}";
+                return $"{items.Values.Skip(1).First().Value}{items.Values.Skip(2).First().Value}";
             });
             var t = string.Join("", customs);
             // The object is only rewritten when the text actually changed, so an unchanged default
