@@ -323,8 +323,8 @@ namespace MelteBex.WeltaTro.Migrations
         {
             string sources = args.Object.GetPropertyValue("Sources", "Values", "");
             string source = args.Object.GetPropertyValue("Source", "Values", "");
-            AddSourceLinks(args.Object.Identifier, sources, "Source", true);
-            AddSourceLinks(args.Object.Identifier, source, "Sources", true);
+            AddSourceLinks(args.Object.Identifier, sources, "Sources", true);
+            AddSourceLinks(args.Object.Identifier, source, "Source", true);
             args.RemoveProperty("Sources", "Values");
             args.RemoveProperty("Source", "Values");
         }
