@@ -975,7 +975,8 @@ namespace MelteBex.WeltaTro.ModelViews
 
         foreach (var id in idsToCopy)
         {
-          target.AddObject(GetObject(id));
+          if (copyMode != CopyMode.Additive || target.GetObject(id) is null)
+            target.AddObject(GetObject(id));
           if (copyMode == CopyMode.MatchSource)
           {
             // Only MatchSource removes target references that the source lacks. MatchTarget keeps
@@ -1019,6 +1020,8 @@ namespace MelteBex.WeltaTro.ModelViews
         foreach (var identifier in identifiers)
         {
           var sourceNode = target.LookupNode(identifier);
+          if (sourceNode is null)
+            continue;
           var queue = new Queue<IntermediateReference>(
             sourceNode.Traverse(node => node.Children, uint.MaxValue)
             .SelectMany(node => node.CurrentReferences));
