@@ -64,10 +64,10 @@ namespace MelteBex.WeltaTro.ModelViews
 				// Version is bumped on every assignment, even when the flag does not change, so
 				// any edit or commit moves the view version.
 				modelView.Version++;
-				// The parent is notified only when the flag changes; each ancestor then does the
+				// The parent is notified only when the flag becomes set; each ancestor then does the
 				// same, so the modification climbs the tree once and stops at nodes already
 				// modified.
-				if (hasModifications != value)
+				if (value && !hasModifications)
 					parent?.NotifyChildHasModifications();
 				hasModifications = value;
 			}
