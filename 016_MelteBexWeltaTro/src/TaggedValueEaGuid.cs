@@ -73,9 +73,9 @@ internal static class TaggedValueEaGuid
     public static bool IsGuidCalculated(string simpleName, string guid)
     {
         var prefix = Generate(@"", simpleName);
-        // Compares only the first 9 characters, which come from the checksum of the simple name;
+        // Compares only the first 8 characters, which come from the checksum of the simple name;
         // an empty qualified name does not change them.
-        return guid.Length >= 9 && string.Equals(prefix[..9], guid[..9], StringComparison.OrdinalIgnoreCase);
+        return guid.Length >= 8 && string.Equals(prefix[..8], guid[..8], StringComparison.OrdinalIgnoreCase);
     }
 
     private static string Generate(string qualifiedName, string simpleName)
