@@ -34,10 +34,9 @@ namespace MelteBex.WeltaTro
 			}
 			try
 			{
-				// ProcessPath can be null; the base directory then stands in, and GetDirectoryName
-				// gives its parent path.
-				var exePath = Environment.ProcessPath ?? AppContext.BaseDirectory;
-				var appDir = Path.GetDirectoryName(exePath);
+				// The base directory holds the application's files, also when a shared host
+				// starts the program.
+				var appDir = AppContext.BaseDirectory;
 				var path = Path.Combine(appDir, "TaggedValueMap.txt");
 				if (File.Exists(path))
 				{
