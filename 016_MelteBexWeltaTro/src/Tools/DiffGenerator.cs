@@ -501,7 +501,7 @@ namespace MelteBex.WeltaTro.Tools
                   // let everything through.
                   if (filterTags != null)
                   {
-                     inclTags = new HashSet<string>(filterTags.Where(iup => iup.StartsWith("tag.", StringComparison.Ordinal)).Select(iup => iup.Substring(2)));
+                     inclTags = new HashSet<string>(filterTags.Where(iup => iup.StartsWith("tag.", StringComparison.Ordinal)).Select(iup => iup.Substring(4)));
                      exclTags = new HashSet<string>(filterTags.Where(iup => !iup.StartsWith("ref.", StringComparison.Ordinal)));
                   }
 
