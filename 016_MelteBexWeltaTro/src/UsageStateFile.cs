@@ -110,13 +110,14 @@ namespace MelteBex.WeltaTro
         public void Write()
         {
             StreamWriter sw = null;
+            int attempts = 0;
             while (sw == null)
             {
                 try
                 {
                     sw = File.CreateText(FullFile);
                 }
-                catch (IOException)
+                catch (IOException ex) when (!(ex is DirectoryNotFoundException) && ++attempts < 50)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
