@@ -68,7 +68,7 @@ namespace MelteBex.WeltaTro
                         // The plug-in file sits next to the application in its base directory and
                         // is named after this assembly, for example a name of Foo gives
                         // Foo.plugin.config.
-                        var conf = ConfigurationManager.OpenExeConfiguration(Path.Combine(AppContext.BaseDirectory, assemblyName + ".plugin.config"));
+                        var conf = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppContext.BaseDirectory, assemblyName + ".plugin.config") }, ConfigurationUserLevel.None);
                         var pluginSection = conf.AppSettings;
                         var pluginElement = pluginSection.Settings[key];
                         if (pluginElement != null)
@@ -138,7 +138,7 @@ namespace MelteBex.WeltaTro
                 else
                 {
                     string assemblyName = typeof(WeltaTroSettingsManager).Assembly.GetName().Name;
-                    var conf = ConfigurationManager.OpenExeConfiguration(Path.Combine(AppContext.BaseDirectory, assemblyName + ".plugin.config"));
+                    var conf = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppContext.BaseDirectory, assemblyName + ".plugin.config") }, ConfigurationUserLevel.None);
                     // The main configuration must hand back a NameValueCollection; a section of
                     // another type falls through to the plug-in file, whose raw XML is then parsed
                     // by hand.
