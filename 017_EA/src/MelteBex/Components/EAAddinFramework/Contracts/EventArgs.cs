@@ -127,7 +127,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts
         private Specializations specialization;
         public string Result { get; set;}
         /// <summary>
-        /// Result is rewritten only once it is non-null; None maps to an empty string and any other
+        /// Result is rewritten once it is non-null or the value is not None; None maps to an empty string and any other
         /// value to its enum name, e.g. MDG gives "MDG".
         /// </summary>
         public Specializations Specialization
@@ -136,7 +136,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts
             set 
             {
                 specialization = value;
-                if (Result != null)
+                if (Result != null || value != Specializations.None)
                 {
                     Result = value.ToString();
                     if (value == Specializations.None)
