@@ -40,9 +40,12 @@ namespace MelteBex.Components.EAAddinFramework.Proxy {
                 var receivedLine = new TaskCompletionSource<string>();
                 void ReceivedEvent(object sender, DataReceivedEventArgs args) {
                     FileLogger.AddLogEntry("Info: " + args.Data, nameof(ProxyLog), nameof(AddinStarter));
-                    // Null arrives when standard output closes, and empty lines carry no address,
-                    // so both are skipped before matching.
+                    // Null arrives when standard output closes and faults the wait if no address
+                    // was found; empty lines carry no address and are skipped before matching.
                     if (string.IsNullOrEmpty(args.Data)) {
+                        if (args.Data == null) {
+                            receivedLine.TrySetException(new Exception("Backend addin does not have a pipe address."));
+                        }
                         return;
                     }
                     var line = args.Data ?? "";
@@ -57,9 +60,8 @@ namespace MelteBex.Components.EAAddinFramework.Proxy {
                     if (string.IsNullOrWhiteSpace(address)) {
                         FileLogger.AddLogEntry("Continue to listen in next lines, maybe a UDP-Target was specified.", nameof(ProxyLog), nameof(AddinStarter));
                         log.Info.Enqueue("Continue to listen in next lines, maybe a UDP-Target was specified.");
-                        // A blank address faults the wait right away, so a later line with an
-                        // address is never used even though the log says listening continues.
-                        receivedLine.TrySetException(new Exception("Backend addin does not have a pipe address."));
+                        // A blank address keeps the wait open, so a later line with an address
+                        // can still be used.
                         return;
                     }
                     FileLogger.AddLogEntry("Found pipe address.", nameof(ProxyLog), nameof(AddinStarter));
@@ -98,8 +100,8 @@ namespace MelteBex.Components.EAAddinFramework.Proxy {
                 process.BeginOutputReadLine();
 
                 // Completes only when a non-blank address follows the response marker, or faults
-                // on a blank one; if the process never prints that line, this await has no timeout
-                // and never returns.
+                // when standard output closes first; if the process keeps running without printing
+                // that line, this await has no timeout and never returns.
                 var result = await receivedLine.Task.ConfigureAwait(false);
                 return StartEventSender(result, process.Id, connectTimeout);
             }
