@@ -174,8 +174,8 @@ namespace MelteBex.Components.EAAddinFramework.Proxy.Pipe
                         {
                             item.SupplierID = childElement.ElementID;
                             item.ClientID = parentElement.ElementID;
-                            // The GuidItem is built without callUpdate, so the new connector is
-                            // not saved here.
+                            // The new connector is saved before its GuidItem is built.
+                            item.Update();
                             return EAToGuidItem(item);
                         }
                     }
