@@ -38,12 +38,24 @@ namespace MelteBex.Components.Messaging.Contracts
         }
 
         /// <summary>
-        /// Error responses carry the exception's message text, not an exception, so this cast fails
-        /// and yields null.
+        /// Error responses carry the exception's message text, not an exception, so the text is
+        /// wrapped in a new exception.
         /// </summary>
         public Exception GetError()
         {
-            return this.ValueAs<Exception>();
+            switch (Value)
+            {
+                case Exception exception:
+                    return exception;
+                case string text:
+                    return new Exception(text);
+                case System.Text.Json.JsonElement element when element.ValueKind == System.Text.Json.JsonValueKind.String:
+                    return new Exception(element.GetString());
+                case System.Text.Json.JsonElement element when element.ValueKind != System.Text.Json.JsonValueKind.Null && element.ValueKind != System.Text.Json.JsonValueKind.Undefined:
+                    return new Exception(element.ToString());
+                default:
+                    return this.ValueAs<Exception>();
+            }
         }
 
         public override string ToString()
