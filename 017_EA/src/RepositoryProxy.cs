@@ -355,7 +355,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		Repository repository = eaComBase?.Repository;
 		if (repository != null)
 		{
-			repository.RemoveTab(arg.Name);
+			repository.RemoveOutputTab(arg.Name);
 		}
 	}
 

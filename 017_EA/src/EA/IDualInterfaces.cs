@@ -115,6 +115,7 @@ namespace EA
         [DispId(58)] ObjectType GetContextItem(out object Item);
         [DispId(110)] Attribute GetAttributeByID(int AttributeID);
         [DispId(50)] void CreateOutputTab(string Name);
+        [DispId(51)] void RemoveOutputTab(string Name);
         [DispId(53)] void ClearOutput(string Name);
         [DispId(106)] void SaveAllDiagrams();
         [DispId(83)] void RemoveTab(string Name);
