@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
 using Microsoft.Extensions.Logging;
@@ -141,7 +142,7 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
 
 
         /// <summary>
-        /// Unparsable numbers become 0 or 0.0. Doubles parse with the current culture, and bools
+        /// Unparsable numbers become 0 or 0.0. Doubles parse with the invariant culture, and bools
         /// are true only for "true" in any case, so "yes" gives false.
         /// </summary>
         internal static object? StringValueToTypedValue(string value, Type targetType)
@@ -156,7 +157,7 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
             if (targetType == typeof(int))
                 return int.TryParse(value, out var intValue) ? intValue : 0;          
             if (targetType == typeof(double))
-                return double.TryParse(value, out var doubleValue) ? doubleValue : 0.0;           
+                return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var doubleValue) ? doubleValue : 0.0;           
             if (targetType == typeof(string))
                 return value;           
             if (targetType == typeof(Identity))           
