@@ -126,7 +126,7 @@ internal sealed class DiagramObjectReader : TableReaderBase, ITableCacheWriter
             // reference.
             if (parent is not null && archimateFolder is not null)
             {
-                var identifier = BuildIdentifier(parent, archimateFolder);
+                var identifier = Identifier.Create(GuidGenerator.GetGuid(new[] { "DiagramObject", (string)parent, (string)archimateFolder, (string)diagramLikeEntry.Identifier }));
                 var modelObject = readContext.GetModelObject(diagramLikeEntry.Identifier);
                 // The entry's identity is read before it is overwritten, so the model object can
                 // be looked up under the old key. The object is then stored again under the new
