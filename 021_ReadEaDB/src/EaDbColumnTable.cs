@@ -35,7 +35,7 @@ internal class EaDbColumnTable : EaDbTableWriter, ISqlWriteCache
                 Column = "DBVersion",
                 Columntype = EaDbDataType.String,
                 TableName = ProviderName,
-                Value = elem.IdContainer.Guid,
+                Value = this.SqlFactory.ResolveDbIdsForOwnerGuid(elem.IdContainer.Guid, EaTable.BuildingBlocks, false).GetId("ea_DataModelID"),
             },
         };
         return result;
