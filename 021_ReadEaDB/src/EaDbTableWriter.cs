@@ -401,6 +401,11 @@ internal abstract class EaDbTableWriter
             var subSet = new ColumnMapList();
             subSet.AddRange(arguments.GetByTableName(tablename));
             EaDbCommand updateCommand = SqlFactory.Update(subSet, tablename, conditions.FindAll(x => x.TableName.Equals(tablename)));
+            if (updateCommand == null)
+            {
+                continue;
+            }
+
             var conditionsFound = 0;
             foreach (ColumnMapItem item in subSet)
             {
@@ -1010,7 +1015,7 @@ internal abstract class EaDbTableWriter
                 ? nameParts.Element
                 : nameParts.Element + ResourceStrings.GetString(52528) + nameParts.Member;
             if (!excludedNames.Contains(nameParts.Element)
-                && !ColumnMaps.ContainsMapItem(nameParts.Prefix, nameParts.Element))
+                && !ColumnMaps.ContainsMapItem(nameParts.Prefix, columnName))
             {
                 AddColumn(columnName, EaDbDataType.String, false);
             }
