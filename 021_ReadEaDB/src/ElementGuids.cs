@@ -17,12 +17,12 @@ internal static class ElementGuids
         string cleanUpGuid = parentGuid;
         if (refType == "ConnectorEnd")
         {
-            // Only applied when a "#" exists after the first character; everything between the
-            // first character and the "#" becomes the association part.
+            // Only applied when a "#" exists after the first character; everything after the
+            // first "#" becomes the association part.
             int refIndexAssociation = parentGuid.IndexOf("#", StringComparison.Ordinal);
             if (parentGuid.StartsWith("Binary_Association", StringComparison.Ordinal) && (refIndexAssociation > 0))
             {
-                var association = parentGuid.Substring(1, parentGuid.IndexOf("#", StringComparison.Ordinal) - 1);
+                var association = parentGuid.Substring(refIndexAssociation + 1);
 
                 cleanUpGuid = $"Association={association}";
             }
@@ -31,9 +31,8 @@ internal static class ElementGuids
         {
             if (parentGuid.StartsWith("Generalization#", StringComparison.Ordinal) && (parentGuid.IndexOf("#", StringComparison.Ordinal) > 0))
             {
-                // The second argument is a length equal to the position of the "#", so this
-                // substring runs past the prefix by that many characters.
-                var generalization = parentGuid.Substring("Generalization#".Length, parentGuid.IndexOf("#", StringComparison.Ordinal));
+                // Everything after the prefix is kept as the generalization part.
+                var generalization = parentGuid.Substring("Generalization#".Length);
                 cleanUpGuid = $"Generalization={generalization}";
             }
         }
