@@ -81,7 +81,7 @@ internal class ElementTableWriter2 : EaDbTableWriter, ISqlWriteCache
                 {
                     // Only a value that is set and not already the fallback is looked up; empty or
                     // fallback values take the else branch and receive the fallback.
-                    if (text.Equals(ResourceStrings.GetString(51712)) && !columnMapItem.Value.Equals(ResourceStrings.GetString(51712)) && !string.IsNullOrEmpty(columnMapItem.Value))
+                    if (text.Equals(ResourceStrings.GetString(51712)) && !string.IsNullOrEmpty(columnMapItem.Value) && !columnMapItem.Value.Equals(ResourceStrings.GetString(51712)))
                     {
                         try
                         {
