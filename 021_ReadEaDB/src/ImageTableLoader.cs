@@ -46,9 +46,9 @@ internal sealed class ImageTableLoader : TableReaderBase, ITableCacheWriter
             var name = r[ResourceStrings.GetString(3958)].ToInvariantString();
             var imageType = r[ResourceStrings.GetString(3775)].ToInvariantString();
             var ea_guid = r[ResourceStrings.GetString(3602)].ToString();
-            // The main object is keyed by image name and the second object by the guid column, so
-            // two rows with the same name share one main identifier.
-            string builderGuid = GuidGenerator.GetGuid(new[] { ProviderName, name });
+            // The main object is keyed by image name and guid column, and the second object by the
+            // guid column, so two rows with the same name keep distinct identifiers.
+            string builderGuid = GuidGenerator.GetGuid(new[] { ProviderName, name, ea_guid });
             string imageGuid = GuidGenerator.GetGuid(new[] { ProviderName, ea_guid });
 
             var builder = new IntermediateObjectBuilder(builderGuid);
