@@ -90,6 +90,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             using var singleTheadDoneEvent = new System.Threading.CountdownEvent(readTasks.Count);
 
             int activeThreadsCount = 0;
+            Exception readFailure = null;
             foreach (var readTask in readTasks)
             {
                 // Local function, so each thread captures the readTask of its own loop iteration.
@@ -97,15 +98,22 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 {
                     try
                     {
-                        // Signal only after the reader returns. If a read throws
-                        // OperationCanceledException the countdown is never signalled, so the Wait
-                        // below does not return. Any other exception escapes the thread unhandled.
+                        // Signal once the reader ends, however it ends. Any exception other than
+                        // OperationCanceledException is kept and rethrown after the Wait below.
                         readTask();
-                        singleTheadDoneEvent.Signal();
                     }
                     catch (OperationCanceledException ex)
                     {
                         log.Warn(ex);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                        System.Threading.Interlocked.CompareExchange(ref readFailure, ex, null);
+                    }
+                    finally
+                    {
+                        singleTheadDoneEvent.Signal();
                     }
                 }
 
@@ -142,6 +150,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             // Every table must be fully loaded before cross-references are resolved. The resolve
             // calls below look up ids in tableData that any other table may have filled.
             singleTheadDoneEvent.Wait();
+            if (readFailure != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(readFailure).Throw();
+            }
 
             // Resolution runs single-threaded, after all reads, in this fixed order.
             // AddVirtualObjects comes last so it sees the fully linked cache.
