@@ -200,10 +200,10 @@ public class OleDbOdbcConnectionStringConverter
 
     private IEnumerable<string> FindValidKeysAndValuePairs(string input)
     {
-        // Each match is a word key, "=", and the shortest value up to ";" or the end, so
+        // Each match is a key of words and spaces, "=", and the shortest value up to ";" or the end, so
         // "Provider=X;Server=Y" gives two pairs; a value that itself contains ";" is cut at that
         // ";".
-        return Regex.Matches(input, "(\\w+=(.+?))($|;)").Select(m => m.Value.Trim()).Where(s => !string.IsNullOrEmpty(s));
+        return Regex.Matches(input, "(\\w[\\w ]*=(.+?))($|;)").Select(m => m.Value.Trim()).Where(s => !string.IsNullOrEmpty(s));
     }
 
     private string? Find(params string[] possibleKeyNames)
