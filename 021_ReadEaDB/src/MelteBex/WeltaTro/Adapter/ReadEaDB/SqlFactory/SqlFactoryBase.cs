@@ -972,12 +972,17 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				}
 			}
 
+			string idColumn = tbl.Columns.Contains("object_id") ? "object_id"
+				: tbl.Columns.Contains("diagram_id") ? "diagram_id"
+				: tbl.Columns.Contains("package_id") ? "package_id" : null;
+
 			// If several rows match, the last qualifying row wins.
 			foreach (DataRow row in tbl.Rows)
 			{
-				if (row["object_id"] != DBNull.Value || row["ea_guid"] != DBNull.Value)
+				object idValue = idColumn != null ? row[idColumn] : DBNull.Value;
+				if (idValue != DBNull.Value || row["ea_guid"] != DBNull.Value)
 				{
-					retVal = new ResolveValue(row["object_id"].ToInvariantString(), row["ea_guid"].ToInvariantString());
+					retVal = new ResolveValue(idValue.ToInvariantString(), row["ea_guid"].ToInvariantString());
 				}
 			}
 
