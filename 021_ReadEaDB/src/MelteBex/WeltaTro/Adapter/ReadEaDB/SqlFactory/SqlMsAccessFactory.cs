@@ -52,7 +52,7 @@ public class SqlMsAccessFactory : SqlFactoryBase, ISqlFactory
     protected override object? ConvertParameterValue(EaDbCommand eaDbCommand, EaDbParameter eaParameter, DbParameter dbParam)
     {
         // Auto set datetime for column automatically (MS Access does not support this Feature)
-        if (eaParameter.Value.Equals("SetDateTime"))
+        if ("SetDateTime".Equals(eaParameter.Value))
         {
             return $"'{DateTime.Now}'";
         }
