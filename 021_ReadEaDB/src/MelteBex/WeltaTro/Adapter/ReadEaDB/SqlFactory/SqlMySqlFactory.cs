@@ -69,8 +69,8 @@ public class SqlMySqlFactory : SqlFactoryBase, ISqlFactory
             {
                 paramDate.Type = EaDbDataType.String;
                 // The parameter is sent as text rather than as a date, e.g. 2024-03-05 14:07:09
-                // becomes "20240305 02:07:09" because "hh" is the 12-hour clock.
-                paramDate.Value = paramDate.Value.ToDate().ToString("yyyyMMdd hh:mm:ss");
+                // becomes "20240305 14:07:09" because "HH" is the 24-hour clock.
+                paramDate.Value = paramDate.Value.ToDate().ToString("yyyyMMdd HH:mm:ss");
             }
         }
         // The same command object is returned, changed in place, so the caller's parameters are
