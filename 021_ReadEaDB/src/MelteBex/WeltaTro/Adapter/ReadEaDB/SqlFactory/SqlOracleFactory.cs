@@ -148,7 +148,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				eaDbCommand.AddParameter(condition.Column, condition.Columntype, condition.Value);
 				num++;
 			}
-			string text = "SELECT {0} FROM {1} {2}".Replace("{1}", tableName).Replace("{0}", string.Join(",", targetColumn));
+			string text = "SELECT {0} FROM {1}".Replace("{1}", tableName).Replace("{0}", string.Join(",", targetColumn)) + (stringBuilder.Length > 0 ? " WHERE " : "");
 			text += stringBuilder.ToInvariantString();
 			eaDbCommand.Sql = text;
 			return eaDbCommand;
@@ -292,7 +292,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 					ed.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
 				}
 			}
-			return stringBuilder.ToInvariantString();
+			return stringBuilder.Length > 0 ? " WHERE " + stringBuilder.ToInvariantString() : string.Empty;
 		}
 
 		public void InitWriteTransaction(DbConnection dbconnection)
@@ -303,7 +303,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 
 		private void InitializeSequenceNames()
 		{
-			sequenceNames.Add("Guid_Seq", ".Guid_Seq");
+			sequenceNames.Add("Guid_Seq", "Guid_Seq");
 			sequenceNames.Add("Guid_t_connector_seq", "t_connector_seq");
 			sequenceNames.Add("Guid_t_diagram_links_Seq", "t_diagram_links_Seq");
 			sequenceNames.Add("Guid_t_diagram_objects_seq", "t_diagram_objects_seq");
