@@ -62,7 +62,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
         protected override sealed void InitializeSqlStatementDictionary()
         {
             base.InitializeSqlStatementDictionary();
-            SqlStatementDictionary[SqlStatements.t_attributeconstraints] = "SELECT * FROM [" + EscapeReservedKeyWord("t_attributeconstraints") + "]";
+            SqlStatementDictionary[SqlStatements.t_attributeconstraints] = "SELECT * FROM " + EscapeReservedKeyWord("t_attributeconstraints");
             SqlStatementDictionary[SqlStatements.GetObjectIdByPackageGuid] = IntermediateTypes.GetObjectIdByPackageGuidSqlServer;
             SqlStatementDictionary[SqlStatements.CheckTablePresence] = @"SELECT CASE WHEN OBJECT_ID(@TableName, 'U') IS NOT NULL THEN 1 ELSE 0 END";
             SqlStatementDictionary[SqlStatements.CheckTablePresenceSafe] = "SELECT OBJECT_ID(@TableName, 'U')";
