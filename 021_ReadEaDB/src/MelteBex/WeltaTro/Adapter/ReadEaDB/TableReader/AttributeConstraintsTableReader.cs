@@ -85,9 +85,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 string parameterName = dataReader["Param"].ToInvariantString();
                 string constraint = dataReader["Constraint"].ToInvariantString();
                 string attributeId = dataReader["Attribute_ID"].ToInvariantString();
-                // The identifier is derived from constraint text and parameter name, not from the
-                // Guid column, so two rows with equal values get the same identifier.
-                Identifier identifier = (Identifier)GuidGenerator.GetGuid("t_attributeconstraints", constraint, parameterName);
+                // The identifier is derived from constraint text, parameter name and attribute id,
+                // not from the Guid column, so two rows with equal values get the same identifier.
+                Identifier identifier = (Identifier)GuidGenerator.GetGuid("t_attributeconstraints", constraint, parameterName, attributeId);
 
                 IntermediateObjectBuilder objectBuilder = new IntermediateObjectBuilder(identifier);
                 MetaInfoBuilder metaInfoBuilder = objectBuilder.MetaInfo;
