@@ -55,10 +55,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 					reader.AddError((Identifier)string.Format("<{0}:{1}>", objectIdText, constraintType), new MissingReferenceErrorInfo("<constraint category>", objectIdText), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
 					return;
 				}
-				// The guid is derived from the constraint text and its type, not from the owner
-				// id. Rows with the same text and type on different objects therefore get the same
-				// identifier.
-				string guid = GuidGenerator.GetGuid(new string[] { "<constraint guid seed>", constraint, constraintType });
+				// The guid is derived from the owner id, the constraint text and its type, so rows
+				// with the same text and type on different objects get distinct identifiers.
+				string guid = GuidGenerator.GetGuid(new string[] { "<constraint guid seed>", objectIdText, constraint, constraintType });
 				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);
 				MetaInfoBuilder metaInfo = builder.MetaInfo;
 				ReaderExtensions.SetEaTable(metaInfo, DataModels.EaDb.EaTable.t_connectorconstraint);
