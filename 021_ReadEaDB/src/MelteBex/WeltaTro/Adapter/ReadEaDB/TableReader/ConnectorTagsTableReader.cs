@@ -169,11 +169,11 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 																  // cached. A later duplicate is still added as an
 																  // intermediate object, but it gets no cache entry
 																  // and no reference.
-																  if (!idCache.ContainsKey(builder.Identifier))
+																  if (!idCache.ContainsKey(builder.Identifier) && !tempGuidCache.ContainsKey(valueInt))
 																  {
 																	  // If two rows have different identifiers but the
-																	  // same value, Add throws, because the value is the
-																	  // dictionary key.
+																	  // same value, only the first one is cached, because
+																	  // the value is the dictionary key.
 																	  tempGuidCache.Add(valueInt, val);
 																	  idCache.Add(builder.Identifier, valueInt);
 																  }
