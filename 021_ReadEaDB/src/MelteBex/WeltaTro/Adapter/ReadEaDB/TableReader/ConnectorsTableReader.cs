@@ -106,8 +106,7 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                     SqlFactory.DbConnection.DataSource, TableName);
             }
 
-            // Only a target id that is set and found produces a reference. No surrogate or error
-            // is added on this path.
+            // The target follows the same rule as the source.
             if (connectorsTableEntry.EaTargetObjectId != 0 && connectorsTableEntry.EaTargetObjectId != -1)
             {
                 if (objects.TryGetValue(connectorsTableEntry.EaTargetObjectId, out var target))
@@ -117,6 +116,32 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                             connectorsTableEntry.Identifier, target.Identifier,
                             "Uml2_Target"));
                 }
+                else
+                {
+                    IIntermediateObject errorSubstituteTarget = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
+                    reader.AddReference(
+                        new IntermediateReference(
+                            connectorsTableEntry.Identifier,
+                            errorSubstituteTarget.Identifier,
+                            "Uml2_Target"));
+                    reader.AddError(connectorsTableEntry.Identifier,
+                        new MissingReferenceErrorInfo(Category.Error, "Uml2_Target",
+                            StringExtensions.ToInvariantString(connectorsTableEntry.EaTargetObjectId)),
+                        SqlFactory.DbConnection.DataSource, TableName);
+                }
+            }
+            else
+            {
+                IIntermediateObject errorSubstituteTarget = LostAndFound.Instance.GetSurrogate(AllUmlTypes.Pseudostate);
+                reader.AddReference(
+                    new IntermediateReference(
+                        connectorsTableEntry.Identifier,
+                        errorSubstituteTarget.Identifier,
+                        "Uml2_Target"));
+                reader.AddError(connectorsTableEntry.Identifier,
+                    new ReferenceNotSetErrorInfo(Category.Error, "Uml2_Target",
+                        "Uml2_TargetId", ErrorCode.EaDb | ErrorCode.Reader),
+                    SqlFactory.DbConnection.DataSource, TableName);
             }
 
             // The declared source and target classifiers follow the same rule as the source. Each
