@@ -127,14 +127,14 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 var diagramHtml = intermediateObject?.GetPropertyValue("ea_diagramhtml", "ea_diagram", "");
                 if (!string.IsNullOrEmpty(diagramHtml))
                 {
-                    // Replaces the digits in diagramid="123" with the Id of the object whose
-                    // numeric id is 123; this lookup uses ObjectsById, not DiagramsById.
+                    // Replaces the digits in diagramid="123" with the Id of the diagram whose
+                    // numeric id is 123; this lookup uses DiagramsById.
                     // Unparsable or unknown numbers stay as they were.
                     diagramHtml = ReplaceOldIdWithNewGuidDiagramId.Replace(diagramHtml, match =>
                     {
                         int oldId;
                         if (int.TryParse(match.Value, out oldId)
-                            && tableCache.ObjectsById.TryGetValue(oldId, out var other))
+                            && diagramsById.TryGetValue(oldId, out var other))
                         {
                             return other.Identifier.Id;
                         }
