@@ -56,18 +56,17 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     var artifactType = record[EaObjectFilesTableEntry.Artifact_Type].ToInvariantString();
                     string identifier;
                     // An empty File_Type falls back to the Object_ID text as the first GUID input,
-                    // so the generated ID still gets a non-empty seed. Both branches make the same
-                    // call; only fileType differs.
+                    // so the generated ID still gets a non-empty seed. Otherwise the Object_ID is
+                    // prefixed to the file type, so files of different objects get distinct IDs.
                     if (string.IsNullOrEmpty(fileType))
                     {
                         fileType = strVal;
-                        // The ID depends only on file type (or Object_ID) and artifact type. Rows
-                        // that agree on both end up with the same identifier.
+                        // The ID depends on the Object_ID and artifact type.
                         identifier = GuidGenerator.GetGuid(fileType, artifactType);
                     }
                     else
                     {
-                        identifier = GuidGenerator.GetGuid(fileType, artifactType);
+                        identifier = GuidGenerator.GetGuid(strVal + "/" + fileType, artifactType);
                     }
                     var intermediateObject = new IntermediateObjectBuilder((Identifier)identifier);
                     MetaInfoBuilder metaInfo = intermediateObject.MetaInfo;
