@@ -46,8 +46,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 metaInfo.SetEaType(EaTable.t_objecttests);
 
                 var fileVersion = dataReader["FileVersion"].ToInvariantString();
-                // A non-integer FileVersion skips the whole row. The parsed value itself is not
-                // stored.
+                // A non-integer FileVersion skips the whole row. The parsed value is stored as a
+                // property.
                 var ifConversionToInt = int.TryParse(fileVersion, out var fileVersionAsInt);
                 if (!ifConversionToInt)
                 {
@@ -58,6 +58,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 intermediate.AddOrUpdateProperty("Name", "string", name);
                 intermediate.AddOrUpdateProperty("TestType", "string", testType);
+                intermediate.AddOrUpdateProperty("FileVersion", "int", fileVersionAsInt.ToInvariantString());
 
                 intermediate.AddSimpleProperty("Author", dataReader);
                 intermediate.AddSimpleProperty("Comment", dataReader);
