@@ -190,17 +190,17 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 createStampMetaInfo.CalculateEaType();
                 var toAdd = new OperationTagTableEntry(
-                    builder.Identifier, parsedValueId);
+                    builder.Identifier, parsedOperationId);
 
                 // Only the first row with a given identifier is cached. A later duplicate is still
                 // handed to AddIntermediateObject, with no error recorded here. The return value
                 // of that call is ignored.
                 if (!(idToIdDictionary.ContainsKey(builder.Identifier)))
                 {
-                    // Entries are keyed by operationid, and that number is also stored against the
+                    // Entries are keyed by tagid, and that number is also stored against the
                     // identifier.
-                    tableCache.Add(parsedOperationId, toAdd);
-                    idToIdDictionary.Add(builder.Identifier, parsedOperationId);
+                    tableCache.Add(parsedValueId, toAdd);
+                    idToIdDictionary.Add(builder.Identifier, parsedValueId);
                 }
 
                 reader.AddIntermediateObject(
