@@ -211,7 +211,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 if (packageInfo.Identifier == objectEntry.Value.Identifier) { continue; }
 
                 ecl.AddError(packageInfo.Identifier, new GuidMismatchErrorInfo(objectEntry.Value.Identifier));
-                mismatchedIdentifiers.Add(objectEntry.Value.Identifier);
+                mismatchedIdentifiers.Add(packageInfo.Identifier);
                 // Add throws if the same object entry is found twice.
                 duplicates.Add(objectEntry.Value, packageInfo);
             }
@@ -236,7 +236,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 ecl.AddIntermediateObject(packageObject);
                 // The object record stays in the model store when its identifier also belongs to
-                // another mismatched object.
+                // a package that receives a merged record.
                 if (!mismatchedIdentifiers.Contains(resolvedObject.Identifier))
                 {
                     ecl.RemoveFromModelStore(resolvedObject);
