@@ -63,8 +63,9 @@ public abstract class TableReaderBase
                     chunkSize = (int)length - offset;
                 }
 
-                bytesRead += reader.GetBytes(ordinal, offset, varbinary, offset, chunkSize);
-                offset += chunkSize;
+                int chunkRead = (int)reader.GetBytes(ordinal, offset, varbinary, offset, chunkSize);
+                bytesRead += chunkRead;
+                offset += chunkRead;
             }
         }
 
