@@ -100,9 +100,8 @@ public class ColumnMapList : List<ColumnMapItem>
     /// <returns>true if item resulted in at least one UpdateItem, false if not</returns>
     public bool UpdateItemValue(string tableName, string columnName, string value)
     {
-        // Same case-sensitive table match as UpdateItemValueIfEmpty, so AddOrUpdate can add a
-        // second item that differs only in table-name case.
-        List<ColumnMapItem> items = FindAll(mapItem => mapItem.TableName.Equals(tableName) &&
+        // Table and column names are matched case-insensitively, like GetColumn.
+        List<ColumnMapItem> items = FindAll(mapItem => mapItem.TableName.Equals(tableName, StringComparison.OrdinalIgnoreCase) &&
                                                    mapItem.ColumnName.Equals(columnName, StringComparison.OrdinalIgnoreCase)).ToList();
 
         foreach (ColumnMapItem item in items)
