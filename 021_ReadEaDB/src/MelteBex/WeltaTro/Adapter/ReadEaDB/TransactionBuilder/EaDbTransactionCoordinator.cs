@@ -199,7 +199,7 @@ public class EaDbTransactionCoordinator : TransactionCoordinatorBase
     }
 
     /// <summary>
-    /// Only diagram object rows that carry ea_localid, diagram_id and there get an owner key; every
+    /// Only diagram object rows that carry ea_localid, diagram_id, there and source get an owner key; every
     /// other element yields null and is left out of identical-element detection.
     /// </summary>
     private string? GetEaIntermediateObjectOwnerId(IIntermediateObject? inObject)
@@ -222,8 +222,11 @@ public class EaDbTransactionCoordinator : TransactionCoordinatorBase
             {
                 return null;
             }
-            // There and diagram_id were checked above, but source was not, so a row lacking source
-            // passes the null default into the length lookup on the next line.
+            if (!inObject.PropertyBag.Where(p => p.Name == "source" && p.Namespace == EaTable.diagramobjectsTableName.ToString()).Any())
+            {
+                return null;
+            }
+            // There, source and diagram_id were checked above, so none of them is null here.
             var there = inObject.GetPropertyValue("there", EaTable.diagramobjectsTableName.ToString(), null);
             var source = inObject.GetPropertyValue("source", EaTable.diagramobjectsTableName.ToString(), null);
             var diagram_id = inObject.GetPropertyValue("diagram_id", EaTable.diagramobjectsTableName.ToString(), null);
