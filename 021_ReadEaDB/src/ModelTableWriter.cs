@@ -89,7 +89,7 @@ internal class ModelTableWriter : EaDbTableWriter, ISqlWriteCache
                 {
                     // Set values that are not already the default are resolved; empty ones go
                     // straight to the default.
-                    if (!columnMapItem.Value.Equals(ResourceStrings.GetString(45547)) && !string.IsNullOrEmpty(columnMapItem.Value))
+                    if (!string.IsNullOrEmpty(columnMapItem.Value) && !columnMapItem.Value.Equals(ResourceStrings.GetString(45547)))
                     {
                         try
                         {
