@@ -63,9 +63,9 @@ internal sealed class ObjectReader : TableReaderBase, ITableCacheWriter
         // only searched when no link matches.
         foreach (AttributeEntry attribute in attributes.Values)
         {
-            // The owner match uses reference equality of the Identifier instances, not value
-            // equality, and scans all links for every attribute.
-            OrderEntry link = links.FirstOrDefault(entry => ReferenceEquals(entry.Value.Identifier, attribute.OwnerIdentifier)).Value;
+            // The owner match uses value equality of the Identifier instances, and scans all links
+            // for every attribute.
+            OrderEntry link = links.FirstOrDefault(entry => Equals(entry.Value.Identifier, attribute.OwnerIdentifier)).Value;
             if (link != null)
             {
                 // Two references with different names are written for the same owner pair.
@@ -74,7 +74,7 @@ internal sealed class ObjectReader : TableReaderBase, ITableCacheWriter
                 continue;
             }
 
-            ElementDetailEntry shape = shapes.FirstOrDefault(entry => ReferenceEquals(entry.Value.Identifier, attribute.OwnerIdentifier)).Value;
+            ElementDetailEntry shape = shapes.FirstOrDefault(entry => Equals(entry.Value.Identifier, attribute.OwnerIdentifier)).Value;
             if (shape != null)
             {
                 writer.AddReferenceToModel(new IntermediateReference(attribute.Identifier, shape.Identifier, ResourceStrings.GetString(61490)), false);
