@@ -206,9 +206,9 @@ internal sealed class PackageReader : TableReaderBase, ITableCacheWriter
 			}
 
 			modelStore.AddToModelStore(packageObject);
-			// Every merged element was added to this set, so the element object is not removed
+			// Every merged element was added to this set, so the element object is removed
 			// here; the merged object is stored under the package identifier instead.
-			if (mergedElementIds.Contains(elementObject.Identifier) == false)
+			if (mergedElementIds.Contains(elementObject.Identifier))
 			{
 				modelStore.RemoveFromModelStore(elementObject);
 			}
