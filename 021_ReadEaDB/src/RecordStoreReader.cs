@@ -20,6 +20,7 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using Microsoft.Extensions.Logging;
@@ -176,6 +177,7 @@ internal abstract class RecordStoreReader : ReaderBase, IEaDbReader
     private void PrepareConcurrently(IList<ITableCacheWriter> actions)
     {
         var threadCounter = new CountdownEvent(actions.Count);
+        var workerExceptions = new ConcurrentQueue<Exception>();
         int alreadyRestoredFinishedTableCount = 0;
         foreach (var itemOfThroughTable in actions)
         {
@@ -209,6 +211,10 @@ internal abstract class RecordStoreReader : ReaderBase, IEaDbReader
                 {
                     Logger.LogWarning(exception, exception.Message);
                 }
+                catch (Exception exception)
+                {
+                    workerExceptions.Enqueue(exception);
+                }
                 finally
                 {
                     threadCounter.Signal();
@@ -223,6 +229,10 @@ internal abstract class RecordStoreReader : ReaderBase, IEaDbReader
         // Blocks until every writer has signalled, so LoadTableSets only runs once all through
         // tables are in the cache.
         threadCounter.Wait();
+        if (workerExceptions.TryDequeue(out var workerException))
+        {
+            ExceptionDispatchInfo.Capture(workerException).Throw();
+        }
     }
 
     internal virtual void LoadTableSets(IList<ITableCacheWriter> tableWriters, IList<ITableCacheWriter> throughTableWriters)
@@ -435,8 +445,9 @@ internal abstract class RecordStoreReader : ReaderBase, IEaDbReader
                 {
                     bufferSize = (int)length - index2;
                 }
-                actualSize += reader.GetBytes(index, index2, buffer, index2, bufferSize);
-                index2 += bufferSize;
+                int chunkRead = (int)reader.GetBytes(index, index2, buffer, index2, bufferSize);
+                actualSize += chunkRead;
+                index2 += chunkRead;
             }
         }
         return buffer;
