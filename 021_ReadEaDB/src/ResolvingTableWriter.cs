@@ -105,7 +105,10 @@ internal class ResolvingTableWriter : EaDbTableWriter, ISqlWriteCache
                         var owner_col = columns.GetColumn(ProviderName, ResourceStrings.GetString(51018));
                         // Each occurrence of the placeholder is replaced with the formatted owner
                         // id.
-                        owner_col.Value = owner_col.Value.Replace(ResourceStrings.GetString(51113), string.Format(ResourceStrings.GetString(51081), owner_guid));
+                        if (owner_col != null)
+                        {
+                            owner_col.Value = owner_col.Value.Replace(ResourceStrings.GetString(51113), string.Format(ResourceStrings.GetString(51081), owner_guid));
+                        }
                     }
                 }
             }
