@@ -323,10 +323,14 @@ internal sealed class DocumentReader : TableReaderBase, ITableCacheWriter
             {
                 Text = documentText,
             };
-            // Add throws when the identifier repeats, so a repeated name stops reading. Unlike the
-            // diagram reader, the store result is not checked here.
+            // A repeated name gives a repeated identifier, which the store rejects. As in the
+            // diagram reader, the row is then reported and kept out of the cache.
+            if (!modelReader.AddToModelStore(mmBuilder.ToIntermediateObject()))
+            {
+                modelReader.AddError(mmBuilder.Identifier, new DuplicateGuidErrorInfo(this.ProviderName, ErrorCode.DuplicateGuid, (Category)4));
+                return;
+            }
             tableCachePerId.Add(identifier, documentEntry);
-            modelReader.AddToModelStore(mmBuilder.ToIntermediateObject());
         }
     }
 
