@@ -69,6 +69,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                 catch (Exception e)
                 {
                     _logger.LogError(e, "Exception while creating zip archive file.");
+                    throw;
                 }
                 finally
                 {
@@ -78,8 +79,8 @@ namespace AlraNex.Backend.Implementation.Controllers
                 }
             }
 
-            // When zipping fails the path is still returned, and ExportLogsArchive reports
-            // success, since the error is only logged here.
+            // When zipping fails the error is logged and rethrown, so ExportLogsArchive does not
+            // report success.
             return outputPath;
         }
 
