@@ -74,6 +74,7 @@ public class LogsController
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Exception while creating zip archive file.");
+                throw;
             }
             finally
             {
@@ -81,7 +82,7 @@ public class LogsController
                 Directory.Delete(tempPath, true);
             }
         }
-        // Returned even when zipping failed, because that failure is only logged above.
+        // Reached only when zipping did not throw; a zipping failure is logged and rethrown above.
         return outputPath;
     }
 
