@@ -184,9 +184,16 @@ namespace AlraNex.Backend.Implementation.Controllers
             }
 
             // A write also counts as busy while an earlier merge context is still not completed.
-            // The flag set above stays true on this path.
+            // The flag set above is cleared again on this path unless another write holds it.
             if (writeInProgress || mergeContext != null && !mergeContext.IsCompleted)
             {
+                if (!writeInProgress)
+                {
+                    lock (_mergeLockObj)
+                    {
+                        _context.SetWriteInProgress(false);
+                    }
+                }
                 return new StatusResponse
                 {
                     EntriesCount = 0,
