@@ -180,6 +180,14 @@ public class MergeController
         // merge, gets a neutral hint instead of a second write.
         if (isCompleted || (context != null && !context.IsCompleted))
         {
+            if (!isCompleted)
+            {
+                lock (_lockObject_BeginWrite)
+                {
+                    _context.SetWriteInProgress(false);
+                }
+            }
+
             return new StatusResponse
             {
                 EntriesCount = 0,
