@@ -72,7 +72,7 @@ public class OutputFileController
 
     private string GetOutputFilename(string outputFileName)
     {
-        var config = this._sessionFileManager.GetActiveSessionContext().ConfigurationList.FirstOrDefault(item =>
+        var config = this._sessionFileManager.GetActiveSessionContext()?.ConfigurationList.FirstOrDefault(item =>
             item.DiffAndMergeVersion == DiffAndMergeVersion.New);
         if (config == null)
         {
