@@ -30,10 +30,11 @@ namespace AlraNex.Backend.Implementation.Controllers
 
         public void Post( ClientPostCommand command )
         {
-            // Post reads the active session without a null check, unlike MarkReviewed and
-            // MarkUnreviewed, so it assumes a session is open; ReviewedElements is created here
-            // before any branch touches it.
+            // Like MarkReviewed and MarkUnreviewed, Post ignores a missing session;
+            // ReviewedElements is created here before any branch touches it.
             var session = _sessionFileManager.GetActiveSessionContext();
+            if ( session == null )
+                return;
             if ( session.ReviewedElements == null )
                 session.ReviewedElements = new HashSet<string>();
 
@@ -85,6 +86,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                         }
                     }
 
+                    session.SetHasUserChanges();
                     break;
                 }
                 default:
