@@ -29,6 +29,10 @@ namespace AlraNex.Backend.Implementation.Controllers
         public void Post(ClientPostCommand command)
         {
             var sessionContext = _sessionFileManager.GetActiveSessionContext();
+            if (sessionContext == null)
+            {
+                return;
+            }
 
             // The set is created here, before any command runs, so MarkReviewed and MarkUnreviewed
             // can add to it and remove from it without a null check.
@@ -81,6 +85,8 @@ namespace AlraNex.Backend.Implementation.Controllers
                                 sessionContext.ReviewedElements.Remove(guid);
                             }
                         }
+
+                        sessionContext.HasUserChanges = true;
                     }
 
                     break;
