@@ -178,7 +178,7 @@ namespace AlraNex.Backend.Implementation.Loggers
                 lock (_lockObject)
                 {
                     // if full, remove the "top" one
-                    while (buffer.Count >= BufferLength)
+                    while (buffer.Count > 0 && buffer.Count >= BufferLength)
                     {
                         // Drops the oldest events first; with BufferLength 3000 and 3000 buffered,
                         // adding one more removes a single event at index 0. A length of zero or
