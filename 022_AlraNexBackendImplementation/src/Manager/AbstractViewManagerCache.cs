@@ -119,6 +119,11 @@ namespace AlraNex.Backend.Implementation.Manager
 
             lock (_buildCacheLock)
             {
+                if (IsCachingComplete())
+                {
+                    return;
+                }
+
                 // The caches are reset before the context checks. If the context is missing or
                 // incomplete, they stay empty and caching stays incomplete, so a later call
                 // rebuilds them.
