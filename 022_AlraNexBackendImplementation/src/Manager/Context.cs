@@ -255,7 +255,7 @@ namespace AlraNex.Backend.Implementation.Manager
 
         public void SetChangedDiagrams(IList<IChangedDiagramVm> changedDiagrams) 
         {
-            _sessionHelper.PutSessionObject<IList<IChangedDiagramVm>>("ChangedDiagrams", changedDiagrams);
+            _sessionHelper.PutSessionObject<List<IChangedDiagramVm>>("ChangedDiagrams", changedDiagrams as List<IChangedDiagramVm> ?? changedDiagrams?.ToList());
         }
 
         public List<IChangeVm> GetChangedElements() 
@@ -357,6 +357,11 @@ namespace AlraNex.Backend.Implementation.Manager
         
         private void ClearSessionCache()
         {
+            if (_sessionHelper == null)
+            {
+                return;
+            }
+
             // Clear these things immedeately, so that nobody on a higher level accesses these outdated data
             SetWriteInProgress(false);
             SetActiveDiffContext(null);
