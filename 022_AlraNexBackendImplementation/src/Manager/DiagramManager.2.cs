@@ -49,10 +49,10 @@ namespace AlraNex.Backend.Implementation.Manager
 			diagramSvg = diagramSvg.Replace("filter:url(#dropshadow)", "");
 
 			StringBuilder stringBuilder = new(diagramSvg.Length + 1000);
-			// The doubled braces are not format placeholders here, so they reach the CSS as
-			// written. The SVG height is the container height minus 37 px.
-			stringBuilder.Append("\r\n<style>\r\n* {{\r\n\t-webkit-touch-callout: none;\r\n\t-webkit-user-select: none;\r\n\tuser-select: none;\r\n}}\r\nsvg {{ height:calc(100%").Append(" - " + 37.ToString() + "px").Append("); }}");
-			stringBuilder.Append("\r\ng {{pointer-events:all}}\r\n");
+			// The braces are written singly, as these strings are appended without formatting.
+			// The SVG height is the container height minus 37 px.
+			stringBuilder.Append("\r\n<style>\r\n* {\r\n\t-webkit-touch-callout: none;\r\n\t-webkit-user-select: none;\r\n\tuser-select: none;\r\n}\r\nsvg { height:calc(100%").Append(" - " + 37.ToString() + "px").Append("); }");
+			stringBuilder.Append("\r\ng {pointer-events:all}\r\n");
 			// The container starts fully transparent.
 			stringBuilder.AppendLine("</style>\r\n<div class='mainSvgContainer' style='opacity: 0'>")
 						 .AppendLine(diagramSvg)
