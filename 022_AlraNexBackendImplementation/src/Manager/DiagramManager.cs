@@ -56,13 +56,13 @@ public class DiagramManager : IDiagramService
 		sb.Append(
 			@"
 <style>
-* {{
+* {
 	-webkit-touch-callout: none;
 	-webkit-user-select: none;
 	user-select: none;
-}}
-svg {{ height:calc(100% - 37px); }}
-g {{pointer-events:all}}
+}
+svg { height:calc(100% - 37px); }
+g {pointer-events:all}
 ");
 		sb.AppendLine(
 			@"</style>
