@@ -110,9 +110,11 @@ namespace AlraNex.Backend.Implementation.Manager
 				var mergeContext = this._context.GetActivePreMergeContext();
 				var processedQuery = elementsQuery.QueryString?.TrimEnd() ?? "";
 				var processedDiagramQuery = diagramsQuery.QueryString?.TrimEnd() ?? "";
-				// The cache key is built from the two trimmed query strings only. Trailing
-				// whitespace therefore gives the same key and returns the cached whitelist.
-				var filterId = GuidGenerator.GetGuid(processedQuery, processedDiagramQuery);
+				// The cache key is built from the two trimmed query strings and their display flags.
+				// Trailing whitespace therefore gives the same key and returns the cached whitelist.
+				var filterId = GuidGenerator.GetGuid(
+					elementsQuery.DisplayFlags.HideGraphicalChanges + "|" + elementsQuery.DisplayFlags.OnlyMatchingChildElements + "|" + processedQuery,
+					diagramsQuery.DisplayFlags.HideGraphicalChanges + "|" + diagramsQuery.DisplayFlags.OnlyMatchingChildElements + "|" + processedDiagramQuery);
 				var cachedTreeFilter = this._context.GetTreeWhitelist();
 				if (cachedTreeFilter?.FilterId == filterId)
 					return cachedTreeFilter;
@@ -357,6 +359,8 @@ namespace AlraNex.Backend.Implementation.Manager
 		{
 			//added it to support verification features like batch setting review changes, which ist not supported because GetImpactedElementsBySearchQuery is not recursive
 			// and theerfore this action worked on only displayed elements.
+			if (query.Keys == null)
+				return;
 			foreach (var key in query.Keys)
 			{
 				// If query.Key itself matched, every key in Keys qualifies.
