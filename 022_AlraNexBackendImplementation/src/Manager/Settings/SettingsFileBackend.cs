@@ -173,7 +173,7 @@ public abstract class SettingsFileBackend : ISettingsBackend
     public T Get<T>(string key)
     {
         var keyPair = GetAll().Find(x => x.Key == key);
-        if (keyPair == null)
+        if (keyPair?.Value == null)
         {
             return default;
         }
