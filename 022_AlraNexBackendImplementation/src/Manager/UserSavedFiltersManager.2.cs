@@ -15,6 +15,7 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
 {
     private List<UserSavedFilter> ignoredPublicFilters = [];
     private UserSavedFilters? privateFilters;
+    private bool privateFiltersReadFailed;
 
     private readonly UserSavedFilters readOnlyPublicFilters;
     private readonly ILogger logger;
@@ -137,6 +138,7 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
     /// <returns>UserSavedFilters.</returns>
     private UserSavedFilters ReadPrivateFilters()
     {
+        privateFiltersReadFailed = false;
         try
         {
             if (File.Exists(AlraNexConfiguration.Paths.PrivateFiltersFilePath))
@@ -149,6 +151,7 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
         catch (Exception ex)
         {
             logger.LogError(ex, "Exception while reading private filters.");
+            privateFiltersReadFailed = true;
         }
 
         // Reached when the file is missing or reading or parsing threw, so callers always get a
@@ -291,6 +294,12 @@ public class UserSavedFiltersManager : IUserSavedFiltersService
     /// </summary>
     private void WritePrivateFilters()
     {
+        if (privateFiltersReadFailed)
+        {
+            logger.LogWarning("Private filters were not written since the existing file could not be read.");
+            return;
+        }
+
         try
         {
             // The whole private set is serialized and replaces the file. A write failure is only
