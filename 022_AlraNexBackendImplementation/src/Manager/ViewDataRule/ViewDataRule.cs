@@ -64,19 +64,19 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
                     var eltBase = entry.Elements[Branch.Base];
                     var eltTheirs = entry.Elements[Branch.Theirs];
                     var eltMine = entry.Elements[Branch.Mine];
-                    if (eltBase != null && eltBase.ParentObject != null)
+                    if (eltBase != null && eltBase.ParentObject is IModelObject parentBase && mergeEntriesList.TryGetValue(parentBase.Identifier.Id, out var parentEntryBase))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryBase);
                     }
 
-                    if (eltTheirs != null && eltTheirs.ParentObject != null)
+                    if (eltTheirs != null && eltTheirs.ParentObject is IModelObject parentTheirs && mergeEntriesList.TryGetValue(parentTheirs.Identifier.Id, out var parentEntryTheirs))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryTheirs);
                     }
 
-                    if (eltMine != null && eltMine.ParentObject != null)
+                    if (eltMine != null && eltMine.ParentObject is IModelObject parentMine && mergeEntriesList.TryGetValue(parentMine.Identifier.Id, out var parentEntryMine))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryMine);
                     }
                 }
                 else if (entry.Elements[Branch.Base] is IMyGraphEdge || entry.Elements[Branch.Theirs] is IMyGraphEdge || entry.Elements[Branch.Mine] is IMyGraphEdge)
@@ -84,19 +84,19 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
                     var eltBase = entry.Elements[Branch.Base];
                     var eltTheirs = entry.Elements[Branch.Theirs];
                     var eltMine = entry.Elements[Branch.Mine];
-                    if (eltBase != null && eltBase.ParentObject != null)
+                    if (eltBase != null && eltBase.ParentObject is IModelObject parentBase && mergeEntriesList.TryGetValue(parentBase.Identifier.Id, out var parentEntryBase))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryBase);
                     }
 
-                    if (eltTheirs != null && eltTheirs.ParentObject != null)
+                    if (eltTheirs != null && eltTheirs.ParentObject is IModelObject parentTheirs && mergeEntriesList.TryGetValue(parentTheirs.Identifier.Id, out var parentEntryTheirs))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryTheirs);
                     }
 
-                    if (eltMine != null && eltMine.ParentObject != null)
+                    if (eltMine != null && eltMine.ParentObject is IModelObject parentMine && mergeEntriesList.TryGetValue(parentMine.Identifier.Id, out var parentEntryMine))
                     {
-                        returnValue.Add(entry);
+                        returnValue.Add(parentEntryMine);
                     }
                 }
             }
