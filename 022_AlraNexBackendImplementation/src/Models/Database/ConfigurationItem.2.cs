@@ -185,6 +185,10 @@ public class ConfigurationItem : IConfigurationItem, IEquatable<IConfigurationIt
         get
         {
             var config = ModelSourceConfig.GetModelTypeConfiguration(ConnectionString);
+            if (config == null)
+            {
+                return null;
+            }
             var allowedModelSourcesForWrite = SessionFileManager.GetAllowedModelSourcesForWrite();
             var allowedModelSourcesForRead = SessionFileManager.GetAllowedModelSourcesForRead();
             return new ModelTypeVm
