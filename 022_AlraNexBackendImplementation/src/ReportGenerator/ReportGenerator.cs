@@ -729,7 +729,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
             {
                connectedElements.Add(new XElement(ReportXmlNames.ConnectedElementsGroup,
                                                   new XAttribute(ReportXmlNames.UmlType, el.UmlTypeNoRemapping.ToStringFast()),
-                                                  new XAttribute(ReportXmlNames.QualifiedName, (el as IMyNamedElement)?.QualifiedName),
+                                                  new XAttribute(ReportXmlNames.QualifiedName, (el as IMyNamedElement)?.QualifiedName ?? string.Empty),
                                                   new XAttribute(ReportXmlNames.Guid, el.Identifier.Id)
                               ));
             }
