@@ -32,6 +32,10 @@ namespace AlraNex.Backend.Implementation.Services
     {
         private readonly IAllowedModelSourceResolver _allowedModelSourceResolver;
         private readonly ILoggerFactory _loggerFactory;
+        private static readonly XmlSerializer ConfigurationItemSerializer = new(typeof(ConfigurationItem), new XmlRootAttribute { ElementName = "ConfigurationItem" });
+        private static readonly XmlSerializer UIConfigurationSerializer = new(typeof(ClientSessionUIConfiguration), new XmlRootAttribute { ElementName = "UIConfiguration" });
+        private static readonly XmlSerializer CustomMergeValuesListSerializer = new(typeof(List<CustomMergeValuesElements>), new XmlRootAttribute { ElementName = "CustomMergeValuesList" });
+        private static readonly XmlSerializer ReviewCommentsListSerializer = new(typeof(List<ReviewComments>), new XmlRootAttribute { ElementName = "ReviewCommentsList" });
 
         public AlraNexSessionService(IServiceProvider serviceProvider)
         {
@@ -64,7 +68,7 @@ namespace AlraNex.Backend.Implementation.Services
                     writer.WriteStartElement("ConfigurationList");
                     foreach(IConfigurationItem item in alraNexSession.ConfigurationList)
                     {
-                        XmlSerializer serializer = new(typeof(ConfigurationItem), new XmlRootAttribute { ElementName = "ConfigurationItem" });
+                        XmlSerializer serializer = ConfigurationItemSerializer;
                         // Each item must be a ConfigurationItem at runtime, or Serialize throws.
                         // The single empty namespace mapping stops the serializer from adding xsi
                         // and xsd declarations to every element.
@@ -92,7 +96,7 @@ namespace AlraNex.Backend.Implementation.Services
                     writer.WriteElementString("OutputFileProvidedByUser", alraNexSession.OutputFileProvidedByUser.ToString().ToLowerInvariant());
 
                     {
-                        XmlSerializer serializer = new(typeof(ClientSessionUIConfiguration), new XmlRootAttribute { ElementName = "UIConfiguration" });
+                        XmlSerializer serializer = UIConfigurationSerializer;
                         serializer.Serialize(writer, alraNexSession.UIConfiguration, new XmlSerializerNamespaces(new[] { System.Xml.XmlQualifiedName.Empty }));
                     }
 
@@ -100,14 +104,14 @@ namespace AlraNex.Backend.Implementation.Services
                         // FromXml picks list entries by the element name
                         // CustomMergeValuesElements, so the name the serializer gives list items
                         // has to stay that way.
-                        XmlSerializer serializer = new(typeof(List<CustomMergeValuesElements>), new XmlRootAttribute { ElementName = "CustomMergeValuesList" });
+                        XmlSerializer serializer = CustomMergeValuesListSerializer;
                         serializer.Serialize(writer, alraNexSession.CustomMergeValuesList, new XmlSerializerNamespaces(new[] { System.Xml.XmlQualifiedName.Empty }));
                     }
 
                     {
                         // FromXml reads entries by the element name ReviewComments in the same
                         // way.
-                        XmlSerializer serializer = new(typeof(List<ReviewComments>), new XmlRootAttribute { ElementName = "ReviewCommentsList" });
+                        XmlSerializer serializer = ReviewCommentsListSerializer;
                         serializer.Serialize(writer, alraNexSession.ReviewCommentsList, new XmlSerializerNamespaces(new[] { System.Xml.XmlQualifiedName.Empty }));
                     }
 
