@@ -208,9 +208,9 @@ public class ReviewCommentsService
             // Column order must match the indices read in ParseCommentsFromString: 0 Guid, 1 Name,
             // 2 Value, 3 Author, 4 CreationDate.
             sb.Append(reviewComment.ElementGuid).Append(delimiter)
-                .Append(reviewComment.Name).Append(delimiter)
-                .Append(reviewComment.Value).Append(delimiter)
-                .Append(reviewComment.Author).Append(delimiter)
+                .Append(SanitizeCsvField(reviewComment.Name, delimiter)).Append(delimiter)
+                .Append(SanitizeCsvField(reviewComment.Value, delimiter)).Append(delimiter)
+                .Append(SanitizeCsvField(reviewComment.Author, delimiter)).Append(delimiter)
                 .Append(reviewComment.CreationDate)
                 .Append(Environment.NewLine);
         }
@@ -218,6 +218,17 @@ public class ReviewCommentsService
         return sb.ToString();
     }
     
+    /// <summary>
+    /// Replaces the delimiter and line breaks in a field so it stays within one CSV column and row.
+    /// </summary>
+    /// <param name="field">The field text.</param>
+    /// <param name="delimiter">The column delimiter.</param>
+    /// <returns>The field text without delimiter or line break characters.</returns>
+    private static string? SanitizeCsvField(string? field, char delimiter)
+    {
+        return field?.Replace(delimiter, ',').Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' ');
+    }
+
     /// <summary>
     /// Retrieves the number of available comments.
     /// </summary>
