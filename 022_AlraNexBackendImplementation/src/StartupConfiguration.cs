@@ -506,9 +506,9 @@ namespace AlraNex.Backend.Implementation
          // Each chained call makes a further copy, so this returns four objects deep, and only the
          // last one is handed back.
          return new StartupConfiguration(this) { Benchmark = benchmark }
-            .WithCloseAfterMerge(true)
-            .WithConfirmExit(false)
-            .WithSessionAutoStart(true);
+            .WithCloseAfterMerge(benchmark || CloseAfterMerge)
+            .WithConfirmExit(!benchmark && ConfirmExit)
+            .WithSessionAutoStart(benchmark || SessionAutoStart);
       }
    }
 }
