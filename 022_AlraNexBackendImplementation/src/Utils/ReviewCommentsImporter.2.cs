@@ -42,7 +42,7 @@ namespace AlraNex.Backend.Implementation.Utils
         /// <summary>
         /// Returns the number of comments written, or ImportAborted_NotAllElementsFound if any
         /// comment refers to an element missing from the model. Any other failure is logged and
-        /// returns the count reached so far, which is 0 if the failure came before saving.
+        /// returns 0.
         /// </summary>
         public int ImportComments(IEnumerable<ReviewComment> reviewComments)
         {
@@ -124,6 +124,7 @@ namespace AlraNex.Backend.Implementation.Utils
             catch (Exception ex)
             {
                 _logger.LogWarning(ex.Message);
+                importedComments = 0;
             }
             finally
             {
@@ -161,12 +162,12 @@ namespace AlraNex.Backend.Implementation.Utils
                         }
                     }
                 }
-                // The newly created package is not used as the owner, so ownerId stays null for
-                // this run and the artifact is created with a null owner.
+                // The newly created package is used as the owner of the artifact.
                 if (!alreadyExists && rootPackage != null)
                 {
                     IMyPackage reviewPackage = umf.CreateNewModelObject<IMyPackage>(rootPackage.Guid);
                     reviewPackage.Name = PackageName;
+                    ownerId = reviewPackage.Guid;
                 }
             }
 
