@@ -61,7 +61,7 @@ public class ReviewCommentsImporter
 
   /// <summary>
   /// A comment that fails is logged and skipped, and the others continue. A failure outside the
-  /// loop is logged, and the partly filled result is still returned. ExitCode is not set here.
+  /// loop is logged, and an empty result is returned. ExitCode is not set here.
   /// </summary>
   public ImportResult ImportComments(IEnumerable<ReviewComment> reviewComments)
   {
@@ -100,13 +100,15 @@ public class ReviewCommentsImporter
         }
       }
 
-      // The result lists are filled before Save, so they are returned even when Save throws.
+      // The result lists are filled before Save, and they are cleared when Save throws.
       facade.Save();
       dbConnection.Close();
     }
     catch (Exception ex)
     {
       _logger.LogWarning(ex, ex.Message);
+      retVal.CreatedReviewElements.Clear();
+      retVal.CreatedPosts.Clear();
     }
     finally
     {
