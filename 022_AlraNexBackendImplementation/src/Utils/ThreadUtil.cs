@@ -10,7 +10,17 @@ public class ThreadUtil
     /// </summary>
     public static void RunOnSTAThread(ThreadStart threadStart)
     {
-        Thread t = new Thread(threadStart);
+        Thread t = new Thread(() =>
+        {
+            try
+            {
+                threadStart();
+            }
+            catch
+            {
+                // Not passed back to the caller, as documented above.
+            }
+        });
         t.SetApartmentState(ApartmentState.STA);
         t.Start();
         t.Join();
