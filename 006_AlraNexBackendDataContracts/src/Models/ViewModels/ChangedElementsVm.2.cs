@@ -339,9 +339,9 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // therefore skip this block.
             if (context.MergeGraph.VertexDictionary.TryGetValue(RepresentedElement ?? string.Empty, out var representedElementEntry))
             {
-                // Add requires that the shown element's guid is not already a key. The diagram
-                // loop above only writes that key when IsDiagram is set.
-                PropertyStrings.Add(representedElementEntry.Guid, ImpactedElementsQueryHelper.GetElementPropertyValues(context, representedElementEntry));
+                // The indexer overwrites a key the changed entries or the diagram loop above
+                // already stored for the shown element.
+                PropertyStrings[representedElementEntry.Guid] = ImpactedElementsQueryHelper.GetElementPropertyValues(context, representedElementEntry);
             }
 
             // Elements is exactly the key set of PropertyStrings. That is why it must be taken
