@@ -54,4 +54,30 @@ public class GitIntegrationTests
       Assert.Equal("version 2", File.ReadAllText(upstream.FilePath));
       Assert.Equal("v1", File.ReadAllText(git.GetLastCommittedVersion(theirModel).FilePath));
    }
+
+   [Fact]
+   public void CommitOnlyTheGivenModelAndSeeItModifiedAfterStaging()
+   {
+      var root = Directory.CreateTempSubdirectory().FullName;
+      Git(root, "init -q --bare -b main remote.git");
+      var mine = Clone(root, "remote.git", "mine");
+      var git = new GitIntegration.GitIntegration(NullLoggerFactory.Instance);
+      var model = Path.Combine(mine, "model.qeax");
+      var other = Path.Combine(mine, "other.qeax");
+      File.WriteAllText(model, "v1");
+      File.WriteAllText(other, "v1");
+      Git(mine, "add model.qeax other.qeax");
+      Git(mine, "commit -q -m first");
+
+      // The model is unchanged and another file is staged: that file must not go in as the model.
+      File.WriteAllText(other, "v2");
+      Git(mine, "add other.qeax");
+      Assert.Throws<GitIntegration.Exceptions.CommitException>(() => git.Commit(model, "model only"));
+
+      // Staged, then edited again (status MM): still modified.
+      File.WriteAllText(model, "v2");
+      Git(mine, "add model.qeax");
+      File.WriteAllText(model, "v3");
+      Assert.True(git.IsModified(model));
+   }
 }
