@@ -154,6 +154,7 @@ public class PolarionTests
    public async Task ExportWritesTheEaPackageToPolarion()
    {
       var store = CreateStore();
+      store.AddCustomField("P1", "~", "alias_text", "Alias", "text");
       store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 1" });
       store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req 2" });
       var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
@@ -167,7 +168,8 @@ public class PolarionTests
             var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1", EaConnectionString = model };
             var ea = new EnterpriseArchitectWrapper(model, PackageGuid, setting);
             await ea.LoadModelAsync();
-            var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting, WithLinkRule(Mapping, "relates_to"), PackageGuid);
+            var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "tok"), true), setting,
+               WithLinkRule(Mapping.Replace("</Rule>", "  <Property uml=\"Alias\" external=\"alias_text\"/>\n        </Rule>"), "relates_to"), PackageGuid);
             await wrapper.LoadModelAsync(true, null);
             await wrapper.ExportAsync(ea.Model.View, ea.TrackerPackageId, false);
             // As the add-in's sync reports it: against the server read again after the export.
@@ -193,6 +195,11 @@ public class PolarionTests
          items = store.WorkItems("P1");
          Assert.Equal(new[] { "Disc brake", "Pedal", "Req 1", "Req 2", "Wheel" }, items.Select(i => i.Attributes["title"]!.ToString()).Order());
          Assert.Contains(("parent", brake.Key), items.Single(i => i.Key == wheel.Key).Links);
+
+         // An update whose only change is a custom text field is sent too.
+         Sql(model, "UPDATE t_object SET Alias = 'Front' WHERE Object_ID = 2;");
+         await ExportAsync();
+         Assert.Equal("Front", store.WorkItems("P1").Single(i => i.Key == brake.Key).Attributes["alias_text"]?["value"]?.ToString());
 
          // Re-pointed in EA to Wheel->Pedal, the server keeps only the new link; deleted, the link goes. The parent link, the items and a link of a role the mapping doesn't map stay.
          Assert.True((await new PolarionRestClient(new PolarionRestApiSetting(), Auth(url, "tok")).AddLinkAsync(new KeyLink(wheel.Key, brake.Key, "branched_from"))).IsSuccess);
