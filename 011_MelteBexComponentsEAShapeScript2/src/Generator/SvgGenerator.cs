@@ -568,7 +568,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 }
                 else
                 {
-                    shapeInfo.FixedRegion = new SKRect(fixedRegion.XStart, fixedRegion.YStart, fixedRegion.XEnd - fixedRegion.XStart, fixedRegion.YEnd - fixedRegion.YStart);
+                    shapeInfo.FixedRegion = new SKRect(fixedRegion.XStart, fixedRegion.YStart, fixedRegion.XEnd, fixedRegion.YEnd);
                 }
             }
 
@@ -890,8 +890,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 {
                     // A SetFixedRegion buffered while the path was open only takes effect here, in
                     // its place in the replay order.
-                    shapeInfo.FixedRegion = new SKRect(setFixedRegion.XStart, setFixedRegion.YStart, setFixedRegion.XEnd - setFixedRegion.XStart,
-                        setFixedRegion.YEnd - setFixedRegion.YStart);
+                    shapeInfo.FixedRegion = new SKRect(setFixedRegion.XStart, setFixedRegion.YStart, setFixedRegion.XEnd, setFixedRegion.YEnd);
                 }
 
                 if (drawingMethod is ArcTo arc)
