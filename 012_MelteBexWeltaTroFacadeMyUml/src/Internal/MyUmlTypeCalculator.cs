@@ -43,9 +43,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Internal
 		/// <summary>
 		/// Each key must appear once, because the collection initializer calls Add and a duplicate
 		/// interface would throw while the type initializer runs, making the whole class unusable.
-		/// Entry order matters for GetMyUmlInstanceType, which returns the first implementation the
-		/// object is an instance of. If one implementation derives from another, keep the more
-		/// specific one earlier, or objects of the subclass resolve to the base entry's interface.
+		/// GetMyUmlInstanceType returns the interface of the most derived implementation the object
+		/// is an instance of, so entry order does not matter to it.
 		/// </summary>
 		private static readonly Dictionary<Type, Type> _interface2ImplementationTypeMapping = new Dictionary<Type, Type>()
 {
@@ -290,9 +289,12 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Internal
 			// First throws InvalidOperationException when nothing matches. That covers an object
 			// whose class is not a mapped implementation, and also a null modelObject, since
 			// IsInstanceOfType returns false for null.
-			return (from t in _interface2ImplementationTypeMapping
+			var matches = (from t in _interface2ImplementationTypeMapping
 					where t.Value.IsInstanceOfType(modelObject)
-					select t).Select(r => r.Key).First();
+					select t).ToList();
+			// The most derived matching implementation wins, whatever the entry order.
+			return matches.Where(m => !matches.Any(o => o.Value != m.Value && m.Value.IsAssignableFrom(o.Value)))
+				.Select(r => r.Key).First();
         }
 	}
 }
