@@ -254,7 +254,7 @@ class RepositoryRequestHandler : IRepository
 
     public void RemoveOutputTab(OutputTab prm)
     {
-        _EA?.Repository?.RemoveTab(prm.Name);
+        _EA?.Repository?.RemoveOutputTab(prm.Name);
     }
 
     public void WriteOutput(OutputTab prm)
