@@ -57,6 +57,9 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
          // exists.
          process.OutputDataReceived += (sender, args) =>
          {
+            // Null arrives when standard output closes before a response line; that faults the task.
+            if (args.Data == null)
+               firstReceivedConnectionString.TrySetException(new Exception("Did not receive expected response " + Constants.AddinBackendResponse));
             if (string.IsNullOrEmpty(args.Data)) return;
             var data = args.Data;
 
