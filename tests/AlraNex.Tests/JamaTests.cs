@@ -84,6 +84,14 @@ public class JamaTests
 
          var root = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(facade.GetRootModelObjects()));
          Assert.Equal(new[] { "Brake", "Wheel" }, root.OwnedElements.OfType<IMyClass>().Select(c => c.Name).Order());
+
+         // A set with more children than two pages (50 each) loads every one of them.
+         for (int i = 2; i < 101; i++)
+            store.AddItem(project, requirement, set, new JsonObject { ["name"] = $"Part {i}" });
+         var all = new JamaWrapper(new JamaApiConnector(Setting(project, set), Auth(url)), Mapping, PolarionTests.PackageGuid);
+         await all.LoadModelAsync(false, null);
+         root = Assert.IsAssignableFrom<IMyPackage>(Assert.Single(WeltaTroFacadeFactory.CreateFacade(all.Model.View, false).GetRootModelObjects()));
+         Assert.Equal(101, root.OwnedElements.OfType<IMyClass>().Count());
       }
       finally
       {
