@@ -1,5 +1,6 @@
 using System.Linq;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
+using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Facade;
 using Xunit;
@@ -41,5 +42,25 @@ public class FacadeTests
 
       var found = Assert.Single(MelteBex.DataModels.MyUml.BuiltInQueries.ElementsQueries.GetTaggedValuesByName(car, "Weight", System.StringComparison.Ordinal));
       Assert.Equal("1200", found.Value);
+   }
+
+   [Fact]
+   public void AdditiveCopyKeepsTheElementsTheTargetHolds()
+   {
+      // As the Packager imports reference data: the root is excepted, the target keeps what it has.
+      var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      Identifier modelId = Identifier.Create("{AAAAAAAA-0000-0000-0000-000000000001}"), carId = Identifier.Create("{AAAAAAAA-0000-0000-0000-000000000002}"), busId = Identifier.Create("{AAAAAAAA-0000-0000-0000-000000000003}");
+      var import = WeltaTroFacadeFactory.CreateFacade(repository.GetView(repository.EmptyModel));
+      import.CreateNewModelObject<IMyModel>(null, modelId);
+      import.CreateNewModelObject<IMyClass>(modelId, carId).Name = "Car (package)";
+      import.CreateNewModelObject<IMyClass>(modelId, busId).Name = "Bus";
+      var model = WeltaTroFacadeFactory.CreateFacade(repository.GetView(repository.EmptyModel));
+      model.CreateNewModelObject<IMyModel>(null, modelId);
+      model.CreateNewModelObject<IMyClass>(modelId, carId).Name = "Car (mine)";
+
+      import.ModelView.CopyToAdditive(model.ModelView, [modelId], [modelId], null, true);
+
+      Assert.Equal("Car (mine)", ((IMyClass)model.GetModelObject(carId)).Name);
+      Assert.Equal("Bus", ((IMyClass)model.GetModelObject(busId)).Name);
    }
 }
