@@ -152,10 +152,9 @@ internal sealed class ObjectFileLoader : TableReaderBase, ITableCacheWriter
             {
                 parentName = objectId;
             }
-            // The id depends only on the file name, or the owner id when the name is empty, and
-            // the file type, so two rows with equal name and type for different owners map to the
-            // same identifier.
-            var fileId = GuidGenerator.GetGuid(parentName, fileType);
+            // The id depends on the owner id, the file name and the file type, so files of
+            // different owners get distinct identifiers.
+            var fileId = GuidGenerator.GetGuid(objectId + "/" + parentName, fileType);
             var builder = new IntermediateObjectBuilder(fileId);
             var metaInfo = builder.MetaInfo;
             metaInfo.AddTableInfoTag(Table);
