@@ -75,4 +75,27 @@ public class EaDbReaderTests
       Assert.Equal("Model.Sub.Inner", inner.QualifiedName);
       Assert.IsAssignableFrom<IMyPackage>(facade.GetModelObject(Identifier.Create(SubGuid)));
    }
+
+   [Fact]
+   public void FilesOfTwoElementsStayApart()
+   {
+      // Both classes own a file of the same name and type.
+      var path = CreateModel();
+      using (var connection = new SQLiteConnection($"Data Source={path}"))
+      {
+         connection.Open();
+         using var command = connection.CreateCommand();
+         command.CommandText = "INSERT INTO t_objectfiles (Object_ID, FileName, Type) VALUES (1, 'spec.pdf', 'Local File'), (3, 'spec.pdf', 'Local File');";
+         command.ExecuteNonQuery();
+      }
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var db = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, db);
+      reader.GetRootIdentifiers();
+
+      Identifier FileOf(string owner) => Assert.Single(reader.GetInReferences(Identifier.Create(owner)), r => r.GroupName == "hasFile").Source;
+      Assert.NotEqual(FileOf(ClassGuid), FileOf(InnerGuid));
+      Assert.NotNull(reader.GetObject(FileOf(ClassGuid)));
+      Assert.NotNull(reader.GetObject(FileOf(InnerGuid)));
+   }
 }
