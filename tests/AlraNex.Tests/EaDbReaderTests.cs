@@ -98,4 +98,26 @@ public class EaDbReaderTests
       Assert.NotNull(reader.GetObject(FileOf(ClassGuid)));
       Assert.NotNull(reader.GetObject(FileOf(InnerGuid)));
    }
+
+   [Fact]
+   public void PackageElementWithItsOwnGuidIsMergedIntoThePackage()
+   {
+      // The element row of package Sub carries a guid of its own; it is folded into the package.
+      const string elementGuid = "{55555555-5555-5555-5555-555555555555}";
+      var path = CreateModel();
+      using (var connection = new SQLiteConnection($"Data Source={path}"))
+      {
+         connection.Open();
+         using var command = connection.CreateCommand();
+         command.CommandText = "UPDATE t_object SET ea_guid = @guid WHERE Object_ID = 2;";
+         command.Parameters.AddWithValue("@guid", elementGuid);
+         command.ExecuteNonQuery();
+      }
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var db = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, db);
+
+      Assert.Equal(new[] { ClassGuid, SubGuid }.Order(), reader.GetOwned(Assert.Single(reader.GetRootIdentifiers())).Select(id => id.Id).Order());
+      Assert.Null(reader.GetObject(Identifier.Create(elementGuid)));
+   }
 }
