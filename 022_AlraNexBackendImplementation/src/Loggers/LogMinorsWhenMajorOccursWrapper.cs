@@ -82,7 +82,7 @@ namespace AlraNex.Backend.Implementation.Loggers
                 {
                     // Evicts the oldest entries so at most BufferLength remain. With 3000, the
                     // 3001st minor event evicts the first one.
-                    while (Buffer.Count >= BufferLength)
+                    while (Buffer.Count > 0 && Buffer.Count >= BufferLength)
                     {
                         Buffer.RemoveAt(0);
                     }
