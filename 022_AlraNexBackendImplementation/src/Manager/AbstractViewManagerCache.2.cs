@@ -120,6 +120,8 @@ namespace AlraNex.Backend.Implementation.Manager
             
             lock (_lockObject)
             {
+                if (IsCachingComplete()) return;
+
                 // Fresh collections are stored before the context checks, so the getters never
                 // return null after this point, even when the method returns early.
                 SetAllDiagrams(new List<MergeEntry>());
