@@ -271,12 +271,11 @@ public sealed class Context : IDisposable
     }
 
     /// <summary>
-    /// Takes an IList, but GetChangedDiagrams reads the value back as a List, so a caller should
-    /// pass a List.
+    /// Takes an IList and stores it as a List, the type GetChangedDiagrams reads back.
     /// </summary>
     public void SetChangedDiagrams(IList<IChangeVm> changedDiagrams)
     {
-        SessionHelper.PutSessionObject("ChangedDiagrams", changedDiagrams);
+        SessionHelper.PutSessionObject("ChangedDiagrams", changedDiagrams as List<IChangeVm> ?? changedDiagrams?.ToList());
     }
 
     public List<IChangeVm> GetChangedElements()
