@@ -93,9 +93,11 @@ namespace AlraNex.Backend.Implementation.Manager
 
                 string mTrimedQueryElementsString = elementsQuery.QueryString?.TrimEnd() ?? "";
                 string mTrimedQueryDiagramsString = diagramsQuery.QueryString?.TrimEnd() ?? "";
-                // The cache key is taken from the trimmed query strings only, so queries differing
-                // only in trailing whitespace, or only in display flags, reuse the cached entry.
-                string mNewGuid = GuidGenerator.GetGuid(mTrimedQueryElementsString, mTrimedQueryDiagramsString);
+                // The cache key is taken from the trimmed query strings and their display flags, so
+                // queries differing only in trailing whitespace reuse the cached entry.
+                string mNewGuid = GuidGenerator.GetGuid(
+                    elementsQuery.DisplayFlags.HideGraphicalChanges + "|" + elementsQuery.DisplayFlags.OnlyMatchingChildElements + "|" + mTrimedQueryElementsString,
+                    diagramsQuery.DisplayFlags.HideGraphicalChanges + "|" + diagramsQuery.DisplayFlags.OnlyMatchingChildElements + "|" + mTrimedQueryDiagramsString);
                 var mTreeFilterDataEntry = mw.GetTreeWhitelist();
                 if (mTreeFilterDataEntry?.FilterId == mNewGuid)
                 {
@@ -434,6 +436,11 @@ namespace AlraNex.Backend.Implementation.Manager
          */
         private void AddOwnedElementsAndDiagramsByGuid(ImpactedElementsQuery query, QueryResult mQueryResultElements, IDictionary<string, MergeEntry> mMergeEntryLookup, IPreMergeContext? mPreMergeContext, Dictionary<string, List<string>> allDiagrams, List<IChangeVm> mSubElementsList)
         {
+            if (query.Keys == null)
+            {
+                return;
+            }
+
             foreach (var mQueryResult in query.Keys)
             {
                 // A key is kept when it matched itself or when query.Key matched.
