@@ -11,7 +11,7 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
 {
     /// <summary>
     /// Adds to a connector's entry the entries of its ends' connected elements and its information
-    /// flows, and keeps diagram nodes and edges that have an owner.
+    /// flows, and to diagram nodes and edges the entries of their owners.
     /// </summary>
     class ConnectorViewRule : IViewDataRule
     {
@@ -77,44 +77,43 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
                 entry.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode ||
                 entry.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphNode)
             {
-                // For a node, the result is the entry itself, added only if some branch's element
-                // has an owner; the set keeps it to a single item.
+                // For a node, the result is the owner's entry of each branch that has one; the set
+                // keeps each to a single item.
                 var nodeBase = entry.Elements[Branch.Base];
                 var nodeTheir = entry.Elements[Branch.Theirs];
                 var nodeMy = entry.Elements[Branch.Mine];
-                if (nodeBase != null && nodeBase.ParentObject != null)
+                if (nodeBase?.ParentObject is IModelObject parentBase && mergeEntriesList.TryGetValue(parentBase.Guid, out var parentEntryBase))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryBase);
                 }
-                if (nodeTheir != null && nodeTheir.ParentObject != null)
+                if (nodeTheir?.ParentObject is IModelObject parentTheir && mergeEntriesList.TryGetValue(parentTheir.Guid, out var parentEntryTheir))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryTheir);
                 }
-                if (nodeMy != null && nodeMy.ParentObject != null)
+                if (nodeMy?.ParentObject is IModelObject parentMy && mergeEntriesList.TryGetValue(parentMy.Guid, out var parentEntryMy))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryMy);
                 }
             }
             else if (entry.Elements[Branch.Base] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge ||
                 entry.Elements[Branch.Theirs] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge ||
                 entry.Elements[Branch.Mine] is MelteBex.DataModels.MyUml.DiagramInterchange.IMyGraphEdge)
             {
-                // Edges follow the same rule as nodes: the entry itself, when any branch's element
-                // has an owner.
+                // Edges follow the same rule as nodes: the owner's entry of each branch.
                 var edgeBase = entry.Elements[Branch.Base];
                 var edgeTheir = entry.Elements[Branch.Theirs];
                 var edgeMy = entry.Elements[Branch.Mine];
-                if (edgeBase != null && edgeBase.ParentObject != null)
+                if (edgeBase?.ParentObject is IModelObject parentBase && mergeEntriesList.TryGetValue(parentBase.Guid, out var parentEntryBase))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryBase);
                 }
-                if (edgeTheir != null && edgeTheir.ParentObject != null)
+                if (edgeTheir?.ParentObject is IModelObject parentTheir && mergeEntriesList.TryGetValue(parentTheir.Guid, out var parentEntryTheir))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryTheir);
                 }
-                if (edgeMy != null && edgeMy.ParentObject != null)
+                if (edgeMy?.ParentObject is IModelObject parentMy && mergeEntriesList.TryGetValue(parentMy.Guid, out var parentEntryMy))
                 {
-                    objectList.Add(entry);
+                    objectList.Add(parentEntryMy);
                 }
             }
 
