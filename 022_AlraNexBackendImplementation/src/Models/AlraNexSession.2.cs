@@ -28,6 +28,8 @@ namespace AlraNex.Backend.Implementation.Models
     [DataContract]
     public class AlraNexSession : IAlraNexSession
     {
+        private static readonly XmlSerializer UIConfigurationSerializer = new XmlSerializer(typeof(ClientSessionUIConfiguration), new XmlRootAttribute { ElementName = "UIConfiguration" });
+
         /// <summary>
         /// Review comments are kept in memory only. Neither GetXml nor FromXml reads or writes
         /// them.
@@ -279,7 +281,7 @@ namespace AlraNex.Backend.Implementation.Models
                     // The serializer is given an empty namespace list so the element carries no
                     // xmlns attributes. The root is named UIConfiguration, and FromXml renames it
                     // back to the type name before deserializing.
-                    new XmlSerializer(typeof(ClientSessionUIConfiguration), new XmlRootAttribute { ElementName = "UIConfiguration" }).Serialize(xw, this.UIConfiguration, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
+                    UIConfigurationSerializer.Serialize(xw, this.UIConfiguration, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
                     
                     xw.WriteStartElement("ReviewedElements");
                     {
