@@ -131,6 +131,8 @@ public class MenuJobsTests
       try
       {
          Assert.True(new BlazorAppContext(NullLoggerFactory.Instance, context).LogsController.ExportLogsArchive(zip).Success);
+         // A chosen folder that is gone gets no archive, and the export says so.
+         Assert.False(context.logsController.ExportLogsArchive(Path.Combine(zip + ".gone", "logs.zip")).Success);
       }
       finally
       {
