@@ -34,11 +34,12 @@ namespace MelteBex.Components.Messaging.Contracts
         }
 
         /// <summary>
-        /// For an Error message Value holds a string, so the cast to Exception yields null.
+        /// For an Error message Value holds a string, so the text is wrapped in a new exception.
         /// </summary>
         public Exception GetError()
         {
-            return this.ValueAs<Exception>();
+            var text = Value is JsonElement element ? (element.ValueKind == JsonValueKind.String ? element.GetString() : null) : Value as string;
+            return text != null ? new Exception(text) : this.ValueAs<Exception>();
         }
 
         public override string ToString()
