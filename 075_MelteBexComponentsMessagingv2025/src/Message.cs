@@ -34,11 +34,12 @@ namespace MelteBex.Components.Messaging.v202503.Contracts
         }
 
         /// <summary>
-        /// Returns null when the value cannot be turned into an Exception.
+        /// An error text is wrapped in a new exception; null when the value cannot be turned into one.
         /// </summary>
         public Exception GetError()
         {
-            return this.ValueAs<Exception>();
+            var text = Value is JsonElement element ? (element.ValueKind == JsonValueKind.String ? element.GetString() : null) : Value as string;
+            return text != null ? new Exception(text) : this.ValueAs<Exception>();
         }
 
         public override string ToString()
