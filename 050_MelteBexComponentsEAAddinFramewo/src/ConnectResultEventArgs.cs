@@ -24,13 +24,12 @@ namespace MelteBex.Components.EAAddinFramework.Contracts
 
         public Specializations Specialization
         {
-            // Result is rewritten only when it already holds a value. None maps to an empty string
-            // and MDG to "MDG". The constructor assigns None while Result is still null, so Result
-            // stays null until a handler sets it.
+            // Result is rewritten when it already holds a value or the value is not None. None maps
+            // to an empty string and MDG to "MDG".
             get => _specialization; set
             {
                 _specialization = value;
-                if (Result != null)
+                if (Result != null || value != Specializations.None)
                 {
                     Result = value.ToString();
                     if (value == Specializations.None)
