@@ -126,10 +126,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts
             set
             {
                 _specialization = value;
-                // Result is only rewritten when it already holds a value. The constructor runs
-                // this setter while Result is still null, so a new instance keeps Result null
-                // until a handler assigns it.
-                if (Result != null)
+                // Result is rewritten when it already holds a value or the value is not None.
+                if (Result != null || value != Specializations.None)
                 {
                     Result = value.ToString();
                     // None maps to an empty string rather than "None"; any other value maps to its
