@@ -27,10 +27,8 @@ namespace AlraNex.Blazor.Models
          var weakRef = new WeakReference<EventHandler<TEventArgs>>(handler);
          _listeners = _listeners.Add(weakRef);
          
-         // Static handlers have no target and are not kept alive, so they can be collected and
-         // stop firing.
-         if (handler.Target != null)
-            _delegateKeepAlive.GetOrCreateValue(handler.Target).Add(handler);
+         // A static handler has no target and is kept alive as long as this event.
+         _delegateKeepAlive.GetOrCreateValue(handler.Target ?? this).Add(handler);
       }
       
       public void RemoveListener(EventHandler<TEventArgs> handler)
@@ -42,7 +40,7 @@ namespace AlraNex.Blazor.Models
          // fresh lambda that is equal in that way is removed too.
          _listeners = _listeners.RemoveAll(wr => !wr.TryGetTarget(out var target) || handler.Equals(target));
          
-         if (handler.Target != null && _delegateKeepAlive.TryGetValue(handler.Target, out var list))
+         if (_delegateKeepAlive.TryGetValue(handler.Target ?? this, out var list))
             list.Remove(handler);
       }
       
