@@ -114,7 +114,7 @@ namespace MelteBex.WeltaTro.Contracts
             // first call.
             if (_hashCode == 0)
             {
-                _hashCode = _id.GetHashCode();
+                _hashCode = (_id ?? string.Empty).GetHashCode();
                 if (_hashCode == 0)
                 {
                     // A real hash of zero is stored as 1, so the zero marker does not force a
