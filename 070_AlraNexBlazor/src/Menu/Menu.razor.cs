@@ -396,8 +396,10 @@ namespace AlraNex.Blazor.Menu
 						var path = BlazorAppContext.DialogService.SaveLogs();
 						if (!string.IsNullOrWhiteSpace(path))
 						{
-							BlazorAppContext.LogsController.ExportLogsArchive(path);
-							BlazorAppContext.DialogService.ShowSuccess($"Successfully exported logs to {path}.", "Export Logs");
+							if (BlazorAppContext.LogsController.ExportLogsArchive(path).Success)
+								BlazorAppContext.DialogService.ShowSuccess($"Successfully exported logs to {path}.", "Export Logs");
+							else
+								BlazorAppContext.DialogService.ShowError("An error occurred.", "Export Logs");
 						}
 					}
 					catch (Exception e) { logger.LogWarning(e, e.Message); }
