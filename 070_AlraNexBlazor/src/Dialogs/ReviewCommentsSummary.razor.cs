@@ -474,11 +474,11 @@ namespace AlraNex.Blazor.Dialogs
 			{
 				sb.Append(comment.ElementGuid);
 				sb.Append(separator);
-				sb.Append(comment.Name);
+				sb.Append(comment.Name?.Replace(separator, ',').ReplaceLineEndings(" "));
 				sb.Append(separator);
-				sb.Append(comment.Value);
+				sb.Append(comment.Value?.Replace(separator, ',').ReplaceLineEndings(" "));
 				sb.Append(separator);
-				sb.Append(comment.Author);
+				sb.Append(comment.Author?.Replace(separator, ',').ReplaceLineEndings(" "));
 				sb.Append(separator);
 				sb.Append(comment.CreationDate);
 				sb.Append(Environment.NewLine);
