@@ -21,8 +21,8 @@ namespace MelteBex.WeltaTro.Facade.MySysML
         /// Maps each facade interface to the wrapper class that implements it. A duplicate key
         /// throws while the collection initializer runs, which makes the static initializer fail
         /// and leaves the whole factory unusable. Every key is an interface and every value a
-        /// class. GetSysMLInstanceType scans the entries in order and takes the first matching
-        /// value, so the position of an entry matters as well as its content.
+        /// class. GetSysMLInstanceType takes the most derived matching value, so the position of an
+        /// entry does not matter.
         /// </summary>
         private static readonly Dictionary<Type,Type> _interface2ImplementationTypeMapping = new Dictionary<Type, Type>
             {
@@ -216,19 +216,18 @@ namespace MelteBex.WeltaTro.Facade.MySysML
 
         /// <summary>
         /// GetSysMLInstanceType returns the instance type for the given object.
-        /// The instance type is the first interface type in the mapping whose implementation type the object is an instance of.
+        /// The instance type is the interface type in the mapping whose implementation type is the most derived one the object is an instance of.
         /// </summary>
         /// <param name="modelObject">The model object to get the instance type for.</param>
         /// <returns>The instance type of the given object.</returns>
         static public Type GetSysMLInstanceType(IModelObject modelObject)
         {
             // look in the dictionary above for the implementation types the object is an instance of
-            var map = _interface2ImplementationTypeMapping.Where(t => t.Value.IsInstanceOfType(modelObject)).Select(r => r.Key)
+            var matches = _interface2ImplementationTypeMapping.Where(t => t.Value.IsInstanceOfType(modelObject)).ToList();
+            var map = matches.Where(m => !matches.Any(o => o.Value != m.Value && m.Value.IsAssignableFrom(o.Value))).Select(r => r.Key)
                 .First();
-            // First stops at the earliest entry whose implementation type accepts the object, so
-            // the answer depends on the order in which the dictionary yields its entries. If one
-            // implementation class derives from another, an instance of the derived class also
-            // matches the base entry, so the more specific entry has to come first to be chosen.
+            // If one implementation class derives from another, an instance of the derived class
+            // also matches the base entry, which is skipped in favour of the more specific one.
             // With no match, including a null modelObject, for which IsInstanceOfType returns
             // false, First throws InvalidOperationException instead of returning null. This is a
             // linear scan over the whole mapping on every call, unlike the FastTypeMap lookup used
