@@ -252,10 +252,10 @@ internal sealed class DiagramObjectReader : TableReaderBase, ITableCacheWriter
             {
                 groupCounter++;
             }
-            // Width and height are passed negated, so the rectangle spans from the stored top-left
-            // corner by the CX and CY values. The index returned for this shape is only meaningful
-            // within one diagram, because the bitmap is renewed on each new diagram.
-            var hierarchicID = overlaps.AddRectangleWithShadow(ocX,ocY,-xSize,-ySize);
+            // The rectangle spans from the stored top-left corner by the CX and CY values. The index
+            // returned for this shape is only meaningful within one diagram, because the bitmap is
+            // renewed on each new diagram.
+            var hierarchicID = overlaps.AddRectangleWithShadow(ocX,ocX + xSize,ocY,ocY + ySize);
             DbReaderExtensions.AddStringProperty(intermediateObjectBuilder, "HierarchicID", hierarchicID.ToInvariantString());
             lastGroupKey = diagramId;
 
