@@ -91,13 +91,14 @@ public class TreeItemVm
     {
         // In the Working tree, the live object from the working model wins. Otherwise, or when it
         // is missing, the stored element is tried from the selected branch, then the other of
-        // Mine/Theirs, then Base.
+        // Mine/Theirs, then Base, then Mine and Theirs.
         var element = _selectedBranch == Branch.Working
                           ? GetWorkingModelObject()
                           : null;
         element ??= MergeEntry.Elements[GetSelectedBranch()]
                     ?? MergeEntry.Elements[GetOtherMineOrTheirs()]
-                    ?? MergeEntry.Elements[Branch.Base];
+                    ?? MergeEntry.Elements[Branch.Base]
+                    ?? MergeEntry.Elements[Branch.Mine] ?? MergeEntry.Elements[Branch.Theirs];
 
         ElementNames = MergeEntryElementNameService.GetElementNames(element);
     }
@@ -312,7 +313,8 @@ public class TreeItemVm
 
         return MergeEntry.Elements[GetSelectedBranch()]
                ?? MergeEntry.Elements[GetOtherMineOrTheirs()]
-               ?? MergeEntry.Elements[Branch.Base];
+               ?? MergeEntry.Elements[Branch.Base]
+               ?? MergeEntry.Elements[Branch.Mine] ?? MergeEntry.Elements[Branch.Theirs];
     }
 
     /// <summary>
