@@ -26,6 +26,7 @@ namespace MelteBex.WeltaTro.Contracts
         /// A deserialized instance works it out again.
         /// </summary>
         [IgnoreDataMember, ProtoIgnore]
+        [NonSerialized]
         private int _hashCode;
 
         #endregion
