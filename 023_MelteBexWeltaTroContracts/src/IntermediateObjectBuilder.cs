@@ -306,9 +306,8 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
         // holding the same properties in another order is not equal.
         if (!other.PropertyBag.SequenceEqual(_properties))
             return false;
-        // The unsorted _tags is compared here, so tag insertion order affects equality although
-        // Tags is exposed sorted.
-        return other.Tags.SequenceEqual(_tags);
+        // The sorted Tags view is compared here, so tag insertion order does not affect equality.
+        return other.Tags.SequenceEqual(Tags);
     }
 
     /// <inheritdoc />
