@@ -100,9 +100,9 @@ public readonly struct IntermediateProperty
         // pooling.
         if (value == Value)
             return this;
-        // Create drops Reference, so changing the value of a referenced property gives one without
-        // a reference.
-        return Create(Name, Namespace, value);
+        // Reference is carried over, so changing the value of a referenced property keeps its
+        // reference.
+        return Create(Name, Namespace, value, Reference);
     }
 
     /// <inheritdoc />
