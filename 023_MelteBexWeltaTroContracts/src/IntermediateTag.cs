@@ -47,11 +47,11 @@ public class IntermediateTag : IIntermediateTag, IEquatable<IIntermediateTag>
 
     [DataMember(Name = "val", IsRequired = false)]
     [ProtoMember(1, IsRequired = false)]
-    public string Value { get; }
+    public string Value { get; private set; }
 
     [DataMember(Name = "name", IsRequired = false)]
     [ProtoMember(2, IsRequired = false)]
-    public string Name { get; }
+    public string Name { get; private set; }
 
     [IgnoreDataMember]
     [ProtoIgnore]
@@ -59,7 +59,7 @@ public class IntermediateTag : IIntermediateTag, IEquatable<IIntermediateTag>
 
     public string SimpleName => ProfileAndStereotypeNameWithTvSeparatorRegex.Replace(Name, "");
 
-    public string StereotypeQName => ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value;
+    public string StereotypeQName => ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value.TrimStart('.');
 
     public string ProfileName
     {
@@ -122,8 +122,11 @@ public class IntermediateTag : IIntermediateTag, IEquatable<IIntermediateTag>
         unchecked
         {
             var ret = 17;
-            // A null Name throws here, and Empty's Name is null.
-            ret = (ret * 31) + Name.GetHashCode();
+            // Name may be null, as it is for Empty.
+            if (Name != null)
+            {
+                ret = (ret * 31) + Name.GetHashCode();
+            }
             if (Value != null)
             {
                 ret = (ret * 31) + Value.GetHashCode();
