@@ -139,8 +139,8 @@ public class IntermediateTagExt : IIntermediateTag, IEquatable<IIntermediateTag>
         unchecked
         {
             var ret = 17;
-            // A null Name throws here, so Empty cannot be hashed.
-            ret = (ret * 31) + Name.GetHashCode();
+            // A null Name contributes zero, so Empty can be hashed.
+            ret = (ret * 31) + (Name?.GetHashCode() ?? 0);
             if (Value != null)
             {
                 ret = (ret * 31) + Value.GetHashCode();
