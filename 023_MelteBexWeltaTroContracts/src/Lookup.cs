@@ -141,6 +141,14 @@ namespace MelteBex.WeltaTro.Contracts
                 // need a copy - it might be modified
                 ret = lookup[key].ToList();
                 lookup.Remove(key);
+
+                foreach (var item in ret)
+                {
+                    if (item.Source != null && rlookup.TryGetValue(item.Source, out var sourceSet))
+                    {
+                        sourceSet.Remove(item);
+                    }
+                }
             }
 
             // The key is also treated as a source, so every reference leaving it is dropped from
