@@ -174,7 +174,7 @@ public static class PropertyEnumerableAccessor
 	{
 		var info = _cache.GetOrAdd(typeof(T), _ => Build<T>(Options.CaseInsensitive));
 		if (info.Getters.TryGetValue(propertyName, out var getter))
-			return (Func<T?, object?>)getter;
+			return getter as Func<T?, object?> ?? (x => ((Func<object?, object?>)getter)(x));
 
 		if (Options.SafeMode)
 			return _ => null;
@@ -193,7 +193,7 @@ public static class PropertyEnumerableAccessor
 	{
 		var info = _cache.GetOrAdd(typeof(T), _ => Build<T>(Options.CaseInsensitive));
 		if (info.Setters.TryGetValue(propertyName, out var setter))
-			return (Action<T?, object?>)setter;
+			return setter as Action<T?, object?> ?? ((x, v) => ((Action<object?, object?>)setter)(x, v));
 
 		if (Options.SafeMode)
 			return (_, _) => { };
@@ -308,10 +308,10 @@ public static class PropertyEnumerableAccessor
 		return new TypeInfo
 		{
 			Properties = Array.AsReadOnly(props),
-			Getters    = new Dictionary<string, Delegate>(getters),
-			Setters    = new Dictionary<string, Delegate>(setters),
-			GettersT   = new Dictionary<string, Delegate>(getters_t),
-			SettersT   = new Dictionary<string, Delegate>(setters_t)
+			Getters    = new Dictionary<string, Delegate>(getters, comparer),
+			Setters    = new Dictionary<string, Delegate>(setters, comparer),
+			GettersT   = new Dictionary<string, Delegate>(getters_t, comparer),
+			SettersT   = new Dictionary<string, Delegate>(setters_t, comparer)
 		};
 	}
 
