@@ -41,7 +41,7 @@ public class ReadOptions
     /// </summary>
     public void CombineWith(ReadOptions options, long firstTotalSteps)
     {
-        options.StartPositionFactor = firstTotalSteps;
+        StartPositionFactor = firstTotalSteps;
         OnReadProgress = options.ReportProgress;
     }
 }
