@@ -29,7 +29,7 @@ public class SaveOptions
     {
         // Unlike ReadOptions, this always checks for cancellation and reports every step.
         CancellationToken.ThrowIfCancellationRequested();
-        // Assumes OnSaveProgress is set; only Default sets a no-op handler.
-        OnSaveProgress(connectionString, currentProgress, Math.Max(currentProgress, totalSteps));
+        // OnSaveProgress may be unset; only Default sets a no-op handler.
+        OnSaveProgress?.Invoke(connectionString, currentProgress, Math.Max(currentProgress, totalSteps));
     }
 }
