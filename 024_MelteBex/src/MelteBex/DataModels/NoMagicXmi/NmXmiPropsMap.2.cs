@@ -118,10 +118,10 @@ namespace MelteBex.DataModels.NoMagicXmi
             var element = _nmxmiPropsMap.Root?.Element(nmXmiType);
             if (element != null)
             {
-                // "IMy" is added after the given text, so the prefix is myUmlType plus "IMy". With
+                // "IMy" is added before the given text, so the prefix is "IMy" plus myUmlType. With
                 // "" and Class, the prefix "IMy" matches 'IMyClass.IsActive' and gives MyUmlName
                 // "Class.IsActive".
-                myUmlType += "IMy";
+                myUmlType = "IMy" + myUmlType;
                 // Empty values never match a non-empty prefix. The match is ordinal, so it is
                 // case-sensitive.
                 return element.Attributes().Where(o => o.Value.StartsWith(myUmlType, StringComparison.Ordinal))
