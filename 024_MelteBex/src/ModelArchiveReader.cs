@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -57,7 +58,7 @@ internal class ModelArchiveReader : IDisposable
     /// </summary>
     public XDocument LoadModel()
     {
-        var xModel = GetXModelFromUri(TransferObjectUri);
+        var xModel = GetXModelFromUri(ModelUri);
         ParseProjectUriIntoXmiDocument(xModel);
         ParseBinaryStringsIntoXmiDocument(xModel);
         return xModel;
@@ -91,6 +92,7 @@ internal class ModelArchiveReader : IDisposable
         var elements = document?.Root?.DescendantsAndSelf()
             .Where(IsModelProxy)
             .ToList();
+        var loaded = new Dictionary<string, XDocument>();
 
         if (elements != null)
             foreach (var element in elements)
@@ -104,7 +106,9 @@ internal class ModelArchiveReader : IDisposable
                         var url = match.Groups[1];
                         var value = match.Groups[2];
 
-                        var source = GetXModelFromUri(url.Value);
+                        var firstLoad = !loaded.TryGetValue(url.Value, out var source);
+                        if (firstLoad)
+                            loaded[url.Value] = source = GetXModelFromUri(url.Value);
                         var sourceElements = source.Root?.Elements();
                         // Elements matching the id go under the proxy's parent; the source's other
                         // top-level elements go to this root. Adding an already parented XElement
@@ -116,7 +120,8 @@ internal class ModelArchiveReader : IDisposable
                             element.Parent.Add(target);
                         }
 
-                        document.Root?.Add(rest);
+                        if (firstLoad)
+                            document.Root?.Add(rest);
                     }
                 }
             }
@@ -168,7 +173,7 @@ internal class ModelArchiveReader : IDisposable
                     var content = stream.ReadToEnd();
                     // Adding XmiNamespaceStart and XmiNamespaceEnd declares the uml and xmi
                     // prefixes, so prefixed names in the fragment can parse.
-                    content = content.Insert(content.IndexOf("<") + 2, XmiNamespaceStart);
+                    content = content.Insert(content.IndexOf("<"), XmiNamespaceStart);
                     content += XmiNamespaceEnd;
                     var document = XDocument.Parse(content);
                     // Only the wrapper's children are merged; the wrapper itself is dropped.
