@@ -234,14 +234,12 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     var reads = valueReader(baseObject);
                     var readb = valueReader(branchObject);
 
-                    // A model-object value is compared by its Guid, not by reference. A value that
-                    // is a model object but not an IMyNamedElement is read as a null Guid, so two
-                    // such values always compare as Same.
+                    // A model-object value is compared by its Guid, not by reference.
                     if (reads is IModelObject && readb is IModelObject)
                     {
                         // This returns straight away and re-reads both values through the reader
                         // instead of using reads and readb.
-                        return CheckNamedElementPropertySave(entry, propertyName, baseObject, branchObject, baseObj => valueReader(baseObj) as IMyNamedElement, information);
+                        return CheckPropertySave<string>(entry, propertyName, baseObject, branchObject, baseObj => (valueReader(baseObj) as IModelObject)?.Guid, information);
                     }
 
                     // Strings are handled apart so that null and the empty string count as the
