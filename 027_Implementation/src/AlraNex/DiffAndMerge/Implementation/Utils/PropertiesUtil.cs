@@ -221,6 +221,8 @@ public static class PropertiesUtil
         {
             return "";
         }
+        oldHtml ??= "";
+        newHtml ??= "";
         // If either side reaches 11,000 characters, the collapse message is shown instead of a
         // diff. For example, lengths of 10,999 and 11,000 still collapse.
         if (ignoreLargeValues && (oldHtml.Length >= 11_000 || newHtml.Length >= 11_000))
