@@ -14,7 +14,7 @@ internal class SlotDiffRule : AbstractDiffRule<IMySlot>
    /// </summary>
    public override DiffEntryItem Diff(DiffEntryItem compareResult, IMySlot baseObj, IMySlot modObj, ICollection<InformationEntry> undetailedInformation)
    {
-      compareResult = CheckPropertySave(compareResult, "IsReadOnly", baseObj, modObj, o => o.DefiningFeature, undetailedInformation); 
+      compareResult = CheckPropertySave(compareResult, "DefiningFeature", baseObj, modObj, o => o.DefiningFeature, undetailedInformation); 
       // The second check receives the result returned by the first one, so its changes are added
       // on top.
       compareResult = CheckPropertySave(compareResult, "Values", baseObj, modObj, o => o.Values, undetailedInformation); 
