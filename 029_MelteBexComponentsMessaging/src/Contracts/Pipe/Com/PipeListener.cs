@@ -14,7 +14,7 @@ namespace MelteBex.Components.Messaging.Contracts.Pipe.Com
         /// <summary>
         /// Set when the server loop ends, so Stop can wait for it to finish.
         /// </summary>
-        private readonly EventWaitHandle _terminateHandle = new EventWaitHandle(false, EventResetMode.AutoReset);
+        private readonly EventWaitHandle _terminateHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
         private Func<string, string> _requestHandler;
 
         private readonly CancellationTokenSource _cancelTokenSrc;
@@ -43,7 +43,8 @@ namespace MelteBex.Components.Messaging.Contracts.Pipe.Com
         {
             _running = false;
             _cancelTokenSrc.Cancel();
-            _terminateHandle?.WaitOne();
+            if(_runningTask != null)
+                _terminateHandle?.WaitOne();
         }
 
         /// <summary>
