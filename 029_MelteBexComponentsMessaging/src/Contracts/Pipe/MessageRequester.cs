@@ -40,7 +40,7 @@ namespace MelteBex.Components.Messaging.Contracts.Pipe
         {
             var request = Message.Request(target, value);
             var response = RequestInternal(request);
-            return response.ValueAs<T>();
+            return response == null ? default(T) : response.ValueAs<T>();
         }
 
         /// <summary>
