@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation;
 public class GrpcDataReader : DbDataReader
 {
     // column name to column index
-    private readonly Dictionary<string, int> _columnNames = new();
+    private readonly Dictionary<string, int> _columnNames = new(StringComparer.OrdinalIgnoreCase);
 
     /// <summary>
     /// Bounded to 10000 rows, so Add blocks the receiving thread while the reader lags behind,
