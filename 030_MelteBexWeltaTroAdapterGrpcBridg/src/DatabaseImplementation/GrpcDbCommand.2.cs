@@ -159,20 +159,21 @@ public class GrpcDbCommand : DbCommand
     {
         // A dedicated thread runs only until its first await; after that the loop continues on
         // thread-pool continuations.
+        var reader = _currentReader;
         var recordsReceived = new Thread(async () =>
         {
             try
             {
                 // Stops pulling once the reader has closed, for example after a Read timeout, so
                 // rows no longer pile into the queue.
-                while (!_currentReader.IsClosed)
+                while (!reader.IsClosed)
                 {
                     var hasData = await channel.Reader.WaitToReadAsync(Connection._cancellationToken);
 
                     // Drains every message that is ready before waiting again; this loop still
                     // runs when hasData is false, so no item is lost.
                     while (channel.Reader.TryRead(out var item))
-                        _currentReader.RecordsReceivedMessage(item, Connection._cancellationToken);
+                        reader.RecordsReceivedMessage(item, Connection._cancellationToken);
 
                     // WaitToReadAsync returned false, so the channel is completed and drained.
                     if (!hasData) break;
@@ -190,7 +191,7 @@ public class GrpcDbCommand : DbCommand
             {
                 // Completing adding lets Read return false at once when the queue is empty,
                 // instead of waiting out the full timeout.
-                if (!_currentReader.IsClosed) _currentReader.CompleteAdding();
+                if (!reader.IsClosed) reader.CompleteAdding();
             }
         });
         recordsReceived.Priority = ThreadPriority.AboveNormal;
