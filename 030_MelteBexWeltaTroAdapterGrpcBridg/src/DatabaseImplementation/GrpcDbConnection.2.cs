@@ -61,10 +61,10 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         ///                            release only unmanaged resources. </param>
         protected override void Dispose(bool disposing)
         {
-            // Closing still runs after the base dispose; _disposed guards against repeated work,
-            // and CloseConnection exceptions are swallowed so Dispose never throws.
+            // When disposing, closing still runs after the base dispose; _disposed guards against
+            // repeated work, and CloseConnection exceptions are swallowed so Dispose never throws.
             base.Dispose(disposing);
-            if (_disposed)
+            if (_disposed || !disposing)
                 return;
 
             try
@@ -93,8 +93,8 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         /// </summary>
         ~GrpcDbConnection()
         {
-            // Runs from the finaliser as well, so CloseConnection may execute on the finaliser
-            // thread and block for up to two 20 second waits.
+            // With disposing false, Dispose skips CloseConnection, so the finaliser thread never
+            // blocks on the channel reply or the child process waits.
             Dispose(false);
         }
 
