@@ -29,7 +29,7 @@ public class GrpcDbConnection : DbConnection
 
 	private bool _disposed;
 
-	private readonly CancellationTokenSource _sessionLifetime = new CancellationTokenSource();
+	private CancellationTokenSource _sessionLifetime = new CancellationTokenSource();
 
 	private readonly List<string> _lastOutputLines = new List<string>();
 
@@ -62,9 +62,9 @@ public class GrpcDbConnection : DbConnection
 	protected override void Dispose(bool disposing)
 	{
 		base.Dispose(disposing);
-		// Both Dispose and the finalizer reach this point. The flag lets shutdown run only once
-		// per instance.
-		if (_disposed)
+		// Both Dispose and the finalizer reach this point. Only Dispose shuts down, and the flag
+		// lets shutdown run only once per instance.
+		if (_disposed || !disposing)
 			return;
 
 		try
@@ -186,6 +186,8 @@ public class GrpcDbConnection : DbConnection
 		// Closed and a repeated call returns at once even if the request throws.
 		_connectionState = ConnectionState.Closed;
 		closed = true;
+		if (worker == null)
+			return;
 		try
 		{
 			//Request shutdown of the JetLayer and JetProj
@@ -335,6 +337,10 @@ public class GrpcDbConnection : DbConnection
 	public void StartJetExe(string jetExeFullName, string host, int port,string guid)
 	{
 		worker = new Process();
+		if (_sessionLifetime.IsCancellationRequested)
+		{
+			_sessionLifetime = new CancellationTokenSource();
+		}
 		string fullPath = Path.GetFullPath(jetExeFullName);
 		string? directoryName = Path.GetDirectoryName(fullPath);
 		if (directoryName == null)
@@ -393,7 +399,8 @@ public class GrpcDbConnection : DbConnection
 
 	private void Worker_Exited(object? sender, EventArgs e)
 	{
-		_sessionLifetime.Cancel();
+		if (sender == worker)
+			_sessionLifetime.Cancel();
 	}
 
 	private void DbProcessOnErrorDataReceived(object sender, DataReceivedEventArgs e)
