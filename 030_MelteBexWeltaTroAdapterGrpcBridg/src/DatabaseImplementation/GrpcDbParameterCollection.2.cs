@@ -29,8 +29,8 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
             // Remote list is added to first, so both lists grow at the same position.
             _remoteCommand.Parameters.Add(parameter.RemoteDbParameter);
             _parameters.Add(parameter);
-            // Returns the new count, which is one past the index of the added parameter.
-            return _parameters.Count;
+            // Returns the index of the added parameter.
+            return _parameters.Count - 1;
         }
 
         public override bool Contains(object value)
