@@ -162,8 +162,9 @@ public class GrpcBridgeServiceImplementation : GrpcBridgeService.GrpcBridgeServi
                 var result = requestStream.Current;
                 // The entry stays registered while items for this id keep arriving; it is removed
                 // and completed only when the client stream ends.
-                if (callsWaitingForResult.TryGetValue(result.MessageId, out serverToClient))
+                if (callsWaitingForResult.TryGetValue(result.MessageId, out var matched))
                 {
+                    serverToClient = matched;
 
                     if (serverToClient.Results.Writer.TryWrite(result.CallResult))
                     {
