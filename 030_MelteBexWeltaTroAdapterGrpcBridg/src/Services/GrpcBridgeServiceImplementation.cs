@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
@@ -120,6 +121,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
     public override async Task<Empty> ReportResultsStream(IAsyncStreamReader<ClientToServer> requestStream, ServerCallContext context)
     {
       ServerToClient cmd = null;
+      var matched = new HashSet<ServerToClient>();
       try
       {
         while (await requestStream.MoveNext(this.ApplicationCancellationToken))
@@ -128,6 +130,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
           // Get keeps the entry, so one message can receive several results on this stream.
           if (ResponseWaitList.Instance.Get(analysisResult.MessageId, out cmd))
           {
+            matched.Add(cmd);
             if (!cmd.Results.Writer.TryWrite(analysisResult.CallResult))
               await cmd.Results.Writer.WriteAsync(analysisResult.CallResult, this.ApplicationCancellationToken);
           }
@@ -139,12 +142,12 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
       }
       finally
       {
-        // When the stream ends, only the last matched command is removed and its results
+        // When the stream ends, every matched command is removed and its results
         // completed.
-        if (cmd != null)
+        foreach (var matchedCmd in matched)
         {
-          ResponseWaitList.Instance.Remove(cmd.MessageId, out var cmd2);
-          cmd.Results.Writer.TryComplete();
+          ResponseWaitList.Instance.Remove(matchedCmd.MessageId, out var cmd2);
+          matchedCmd.Results.Writer.TryComplete();
         }
       }
 
