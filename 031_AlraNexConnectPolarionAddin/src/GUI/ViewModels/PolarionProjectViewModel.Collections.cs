@@ -198,21 +198,21 @@ namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
                 {
                     using (_appHelperService.ShowWaitCursor(_configurationWindowViewModel))
                     {
-                        // Clearing and refreshing first keeps the view from showing the previous
-                        // project's collections while the new ones load.
-                        _collectionItems.Clear();
-                        _appHelperService.InvokeOnUIThread(
-                            () =>
-                            {
-                                Collections.Refresh();
-                            },
-                            false);
-
                         // The server call and the append are serialized with other holders of
                         // _LoadLock, so two loads cannot interleave their results into the same
                         // list.
                         using (IDisposable __ = await _LoadLock.LockAsync())
                         {
+                            // Clearing and refreshing first keeps the view from showing the previous
+                            // project's collections while the new ones load.
+                            _collectionItems.Clear();
+                            _appHelperService.InvokeOnUIThread(
+                                () =>
+                                {
+                                    Collections.Refresh();
+                                },
+                                false);
+
                             IReadOnlyCollection<CollectionItem> items = await _polarionDirect.GetCollectionsAsync(
                                 SelectedProject.Id);
                             _collectionItems.AddRange(items);
@@ -276,27 +276,30 @@ namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
                 {
                     using (_appHelperService.ShowWaitCursor(_configurationWindowViewModel))
                     {
-                        _documents.Clear();
-                        _appHelperService.InvokeOnUIThread(
-                            () =>
-                            {
-                                Documents.Refresh();
-                            },
-                            false);
-
-                        // With no project or collection selected the list stays empty, so the
-                        // finally block disables document editing.
-                        if (_selectedProject != null && _selectedCollection != null)
+                        using (IDisposable __ = await _LoadLock.LockAsync())
                         {
-                            IReadOnlyCollection<DocumentItem> documents =
-                                await _polarionDirect.GetDocumentsByCollectionAsync(_selectedCollection);
-                            _documents.AddRange(documents);
+                            _documents.Clear();
                             _appHelperService.InvokeOnUIThread(
                                 () =>
                                 {
                                     Documents.Refresh();
                                 },
                                 false);
+
+                            // With no project or collection selected the list stays empty, so the
+                            // finally block disables document editing.
+                            if (_selectedProject != null && _selectedCollection != null)
+                            {
+                                IReadOnlyCollection<DocumentItem> documents =
+                                    await _polarionDirect.GetDocumentsByCollectionAsync(_selectedCollection);
+                                _documents.AddRange(documents);
+                                _appHelperService.InvokeOnUIThread(
+                                    () =>
+                                    {
+                                        Documents.Refresh();
+                                    },
+                                    false);
+                            }
                         }
                     }
 
