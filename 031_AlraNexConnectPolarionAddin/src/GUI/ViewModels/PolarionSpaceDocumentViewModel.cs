@@ -31,6 +31,7 @@ namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
 		private bool _loadingSpaces;
 		private bool _loadingDocuments;
 		private bool _canEditSpaces;
+		private int _documentsLoadVersion;
 
 		public PolarionSpaceDocumentViewModel(Direction direction, Element selectedPackageElement, IPolarionDirect polarionDirect,
 			ConfigurationSimpleViewModel configurationWindowViewModel, IAppHelperService appHelperService, IDialogService dialogService,
@@ -204,6 +205,7 @@ namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
 
 		private async Task LoadModelItemsAsync()
 		{
+			int loadVersion = ++_documentsLoadVersion;
 			if (!(_packageDirection == Direction.ToAlraNex && _settingsService.Settings.ActiveServer.EnableWorkflow == false))
 			{
 				LoadingDocuments = true;
@@ -233,6 +235,11 @@ namespace AlraNex.Connect.Polarion.Addin.GUI.ViewModels
 					if (_selectedProject != null && !string.IsNullOrEmpty(_selectedSpace) && !_selectedSpace.Equals(""))
 					{
 						IReadOnlyCollection<DocumentItem> response = await _polarionDirect.GetDocumentsBySpaceAsync(_selectedProject.Id, _selectedSpace, false);
+
+						if (loadVersion != _documentsLoadVersion)
+						{
+							return;
+						}
 
 						_documents.AddRange(response);
 						_appHelperService.InvokeOnUIThread(() =>
