@@ -33,12 +33,17 @@ public class MappingConfigurationPolarionStore(
 
         EaTaggedValueHelper.AddOrUpdateTaggedValue(_appHelperService.EaRepository,
             packageConfig.PackageElement, EaConnectorTagName.document, packageConfig.DocumentId);
-        // An empty collection is never written, so a collection tag already on the package stays
-        // as it was.
+        // An empty collection is written only over a collection tag already on the package, which
+        // is cleared; a package without one gets no collection tag.
         if (!string.IsNullOrEmpty(packageConfig.Collection))
         {
             EaTaggedValueHelper.AddOrUpdateTaggedValue(_appHelperService.EaRepository,
                 packageConfig.PackageElement, EaConnectorTagName.collection, packageConfig.Collection);
+        }
+        else if (EaTaggedValueHelper.GetTaggedValue(packageConfig.PackageElement, EaConnectorTagName.collection) != null)
+        {
+            EaTaggedValueHelper.AddOrUpdateTaggedValue(_appHelperService.EaRepository,
+                packageConfig.PackageElement, EaConnectorTagName.collection, "");
         }
         EaTaggedValueHelper.AddOrUpdateTaggedValue(_appHelperService.EaRepository,
             packageConfig.PackageElement, EaConnectorTagName.revision, packageConfig.DocumentRevision);
