@@ -308,7 +308,11 @@ namespace AlraNex.Connect.Polarion.Addin
                 if (restSetting.DocumentSetting.IsConfigured)
                 {
                     _eaOutputService.WriteOutput($"Document Worflow - enabled: {activeServer.EnableWorkflow} ('{activeServer.ActionStartId}', '{activeServer.ActionEndId}')");
-                    var documentWorkflowConfiguration = new DocumentWorkflowConfiguration(activeServer.ActionStartId, activeServer.ActionEndId);
+                    // With the workflow disabled the action ids stay empty, so the document is still
+                    // written but no start or end action runs.
+                    var documentWorkflowConfiguration = activeServer.EnableWorkflow
+                        ? new DocumentWorkflowConfiguration(activeServer.ActionStartId, activeServer.ActionEndId)
+                        : new DocumentWorkflowConfiguration();
                     restSetting.EnableBranching = activeServer.EnableBranching;
                     restSetting.DocumentSetting.SetDocumentWorkflow(documentWorkflowConfiguration);
                 }
