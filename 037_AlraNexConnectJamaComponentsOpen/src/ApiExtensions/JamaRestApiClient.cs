@@ -1239,10 +1239,9 @@ public class JamaRestApiClient : IJamaRestApiClient
         }
         catch (FlurlHttpException ex)
         {
-            // Here the inner exception is rethrown when it is not a cancellation, which is the
-            // reverse of the test used in the other handlers; a cancelled inner exception is
-            // therefore reported as an ApiException.
-            if (ex.InnerException != null && ex.InnerException is not OperationCanceledException)
+            // A cancelled inner exception is rethrown so callers see the cancellation, as in the
+            // other handlers.
+            if (ex.InnerException is OperationCanceledException)
             {
                 throw ex.InnerException;
             }
