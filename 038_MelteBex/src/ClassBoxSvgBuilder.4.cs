@@ -34,10 +34,10 @@ internal partial class ClassBoxSvgBuilder : DiagramComponentBase
             var hiddenVisibilities = new bool[MaxErrorCount];
             // A tagged value on the node hides a visibility only when its first value equals Both;
             // a missing tag leaves that visibility shown.
-            hiddenVisibilities[2] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_SETTER").Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
-            hiddenVisibilities[3] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_GETTER").Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
-            hiddenVisibilities[1] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_LOCAL").Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
-            hiddenVisibilities[6] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_PACKAGE").Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
+            hiddenVisibilities[2] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_SETTER")?.Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
+            hiddenVisibilities[3] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_GETTER")?.Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
+            hiddenVisibilities[1] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_LOCAL")?.Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
+            hiddenVisibilities[6] = ((IMyNamedElementExt)graphNode).GetTaggedValueByName("SC_PACKAGE")?.Select(t => t.ToString()).FirstOrDefault() == XHtmlSvgTransformBase.Both;
 
             if (owner is IMyDiagram diagram)
             {
