@@ -107,7 +107,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
     {
         GeometryHelpers.Side sourceConnectorType;
         var foundNode = CurrentDiagram.GraphNodes.FirstOrDefault(candidate =>
-            sourceNode.Element == candidate.Element
+            HasOwner(candidate, sourceNode.Element)
         );
         if (foundNode != null)
         {
