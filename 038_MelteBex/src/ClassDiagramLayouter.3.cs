@@ -449,7 +449,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                         new XAttribute(ResourceStrings.GetResourceString(30078), 0),
                                         new XAttribute("y", regionTop),
                                         new XAttribute("width", vml.Width()),
-                                        new XAttribute("x", regionTop),
+                                        new XAttribute("x", 0),
                                         new XAttribute("class", text));
 
                                     svgElement.Add(regionSeparator);
