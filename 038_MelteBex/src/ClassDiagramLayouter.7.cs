@@ -43,7 +43,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase {
                 hidden[1] = hidden[1] || !diagram.ShowPublic;
             }
             var visibleAttributes = classifier.OwnedAttributes.Where(attribute => {
-                if (!hidden[5] && attribute.IsStatic) {
+                if (hidden[5] && attribute.IsStatic) {
                     return false;
                 }
                 if (hidden[2] && attribute.Visibility == VisibilityKinds.Private) {
