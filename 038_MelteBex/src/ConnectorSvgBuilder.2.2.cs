@@ -222,7 +222,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
             cardinalityMinElement = new XElement(StringLookup.Lookup(24826),
                 new XAttribute("id", pointsFormatted),
                 new XAttribute(DiagramGenerator.XLinkNs + "href", "content/" + terminalMarkerContent),
-                new XAttribute("transform", string.Format("matrix(0.9135,0.4067,-0.4067,0.9135,{0},{1})", last.Item1 - 5, last.Item2, angle))
+                new XAttribute("transform", string.Format("translate({0},{1}) rotate({2})", last.Item1 - 5, last.Item2, angle))
             );
         }
 
@@ -238,7 +238,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
             cardinalityMaxElement = new XElement(StringLookup.Lookup(24826),
                 new XAttribute("id", pointsFormatted),
                 new XAttribute(DiagramGenerator.XLinkNs + "href", "content/" + startMarkerContent),
-                new XAttribute("transform", string.Format("matrix(0.9135,0.4067,-0.4067,0.9135,{0},{1})", first.Item1 - 5, first.Item2, angle))
+                new XAttribute("transform", string.Format("translate({0},{1}) rotate({2})", first.Item1 - 5, first.Item2, angle))
             );
         }
 
