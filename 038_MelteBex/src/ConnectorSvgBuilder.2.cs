@@ -148,7 +148,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                         break;
                 }
 
-                result = new SKRect((int)left, (int)left2, right, bottom);
+                result = new SKRect((int)left, (int)left2, (int)left + right, (int)left2 + bottom);
                 // This runs after the switch so the drawn area gets the shifted position.
                 ApplyToCoordinates();
                 var text = lower == upper ? lower : string.Format("{0}..{1}", lower, upper);
