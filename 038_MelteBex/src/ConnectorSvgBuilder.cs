@@ -63,11 +63,11 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             {
                 case RegionSide.Two:
                 case RegionSide.Four:
-                    // The ends already line up, so the method returns here. Neither end is moved
-                    // to a border.
+                    // The ends already line up, so no alignment is needed. Both ends are still
+                    // moved to the borders below.
                     if (yRef == yRef2)
                     {
-                        return;
+                        break;
                     }
                     if ((CoordinateExtensions.Top(node1) <= yRef2) && (yRef2 <= CoordinateExtensions.Bottom(node1)))
                     {
@@ -82,7 +82,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 case RegionSide.Three:
                     if (xRef == xRef2)
                     {
-                        return;
+                        break;
                     }
                     if ((CoordinateExtensions.Left(node1) <= xRef2) && (xRef2 <= CoordinateExtensions.Right(node1)))
                     {
