@@ -17,9 +17,9 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     {
         var connectables = connector.Ends.OfType<IConnectionEnd>().Select(DelegateCache.Instance.GetConnectableEnd).OfType<IMyNamedElement>().ToList();
         var nodeList = connectables.Select(x => FindNamedElementNode(x)).ToList();
-        // This indexes two entries, so the connector must resolve to at least two named ends. If
+        // This indexes two entries, so fewer than two named ends returns null. If
         // either end has no drawn node, it returns null and nothing is emitted.
-        if (nodeList[0] == null || nodeList[1] == null)
+        if (nodeList.Count < 2 || nodeList[0] == null || nodeList[1] == null)
             return null;
 
         var leftValue = connector.GetTaggedValueByName(ResourceStrings.GetResourceString(28515)).Select(DelegateCache.Instance.GetTaggedValueExtra).FirstOrDefault();
