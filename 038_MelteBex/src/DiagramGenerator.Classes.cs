@@ -121,7 +121,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 
         var upper = ((IMyMultiplicityElement)element).Upper;
 
-        if (label != upper)
+        if (label != null || upper != null)
         {
             var propValues =
                 namedContent.GetSubPropValues(!isSource
@@ -171,8 +171,8 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
                 multiplicityBox = new SKRect(
                     (int)offsetX,
                     (int)offsetY,
-                    noteWidth,
-                    noteHeight);
+                    (int)(offsetX + noteWidth),
+                    (int)(offsetY + noteHeight));
 
                 // Extends the bounds with both corners before drawing, so multiplicity text never
                 // falls outside the drawing.
