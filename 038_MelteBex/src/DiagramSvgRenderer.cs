@@ -19,12 +19,13 @@ internal class DiagramSvgRenderer
     private const string ElementGroupTemplate = "<g style=\"@Model.GetFillColor()\" id=\"@Model.Element.Identifier.Id\" transform=\"translate(@Model.Left(), @Model.Top())\" class=\"element\">{0}</g>";
 
     /// <summary>
-    /// This cache is static, so all instances share it. "diagramRenderer" is compiled once from the
-    /// first instance's style sheet, and later instances reuse it.
+    /// This cache is static, so all instances share it. The diagram renderer is keyed by its style
+    /// sheet text, so instances with the same style sheet reuse one compiled template.
     /// </summary>
     private static readonly ConcurrentDictionary<string, CustomCompiledTemplate> _compiledTemplateRepository = new ConcurrentDictionary<string, CustomCompiledTemplate>();
 
     private readonly XDocument _eaShapeScript;
+    private readonly string _diagramRendererKey;
     private readonly Dictionary<string, List<XElement>> _EAStubElements = new Dictionary<string, List<XElement>>();
 
     public DiagramSvgRenderer(string shapeScript)
@@ -62,7 +63,8 @@ internal class DiagramSvgRenderer
 
         XElement? styleSheet = _eaShapeScript.Root.Element("StyleSheet");
             
-        string diagramRenderer = "diagramRenderer";
+        string diagramRenderer = "diagramRenderer" + styleSheet?.Value;
+        _diagramRendererKey = diagramRenderer;
         _compiledTemplateRepository.GetOrAdd(diagramRenderer, _ =>
         {
             string? template = styleSheet?.Value;
@@ -216,7 +218,7 @@ internal class DiagramSvgRenderer
     
     public XElement RenderDiagram(IMyDiagram diagram)
     {
-        CustomCompiledTemplate template = GetSvgTemplateRenderer<IMyDiagram>("diagramRenderer");
+        CustomCompiledTemplate template = GetSvgTemplateRenderer<IMyDiagram>(_diagramRendererKey);
 
         string svgElementString = template.Run(diagram);
         // CDATA keeps the rendered markup as text, so it is not parsed here.
