@@ -62,11 +62,11 @@ internal class EaSpecificsReader
             
             _defaultStereotype = tvd.GetValue(StringLookup.Lookup(32407), "").Replace(StringLookup.Lookup(32398), StringLookup.Lookup(32392));
             
-            // If no such key is present, the whole property value is used as the name. It still
-            // has the swapped-out substring in it.
+            // If no such key is present, the whole property value is used as the name, with the
+            // swapped-out substring restored.
             if (_defaultStereotype == "")
             {
-                _defaultStereotype = eaShapescriptDefaultStereotypes;
+                _defaultStereotype = eaShapescriptDefaultStereotypes.Replace(StringLookup.Lookup(32398), StringLookup.Lookup(32392));
             }
             _findFirstConnectorAssociatedWithNameEndWith = tvd.GetValue(StringLookup.Lookup(32498), "");
             if (_findFirstConnectorAssociatedWithNameEndWith == StringLookup.Lookup(32486))
