@@ -301,7 +301,7 @@ namespace MelteBex.Components.Uml2Svg
             // The ToList calls make node and edge rendering run here, before the size attributes
             // below read the bounds.
             List<XElement> mxCellNodes = diagramIn.GraphNodes.Where(x => x.Element != null).OrderBy(GetZOrderKey).Select(this.classBoxSvgBuilder.GenerateCellFromNode).ToList();
-            IEnumerable<XElement> connectorElements = connectorList.Select(this.EdgeRenderer.BuildMessageConnector);
+            IEnumerable<XElement> connectorElements = connectorList.Select(this.EdgeRenderer.BuildMessageConnector).ToList();
             List<XElement> additionalStuffForEdges = edges.Select(this.EdgeRenderer.BuildConnectorSvg).ToList();
             XElement titleElement = this.classBoxSvgBuilder.BuildTitleElement();
             XElement classElement = this.classBoxSvgBuilder.BuildClassElement();
@@ -370,7 +370,7 @@ namespace MelteBex.Components.Uml2Svg
         }
 
         /// <summary>
-        /// Ports, gates and elements with an "overlay" stereotype get keys near long.MaxValue, so
+        /// Ports, gates and elements with an "overlay" stereotype get keys offset by long.MaxValue / 2, so
         /// they sort after every ordinary node and draw on top. Among themselves they keep their
         /// ZOrder order.
         /// </summary>
@@ -381,7 +381,7 @@ namespace MelteBex.Components.Uml2Svg
                 || element.HasStereotype("overlay", StringComparison.InvariantCultureIgnoreCase)
                 || element is IMyGate)
             {
-                return long.MaxValue - 100 + node.ZOrder;
+                return long.MaxValue / 2 + node.ZOrder;
             }
             return node.ZOrder;
         }
