@@ -327,11 +327,17 @@ namespace MelteBex.Components.Uml2Svg.Extensions
 				str = Name(graphNode).Replace("<wbr/>", "<br/>");
 				style = XStereotype(graphNode);
 			}
+			else
+			{
+				str = HtmlEncode(str);
+			}
 
 
-			// The leading "<br/>" and the label are added as text content, so XElement escapes
-			// them when serialized.
-			return new XElement(DiagramGenerator.XHtmlNs + "div", style, "<br/>" + str);
+			// The leading "<br/>" and the already encoded label are parsed as markup, so the
+			// breaks become elements and the entities are not escaped a second time.
+			var div = XElement.Parse("<div xmlns=\"" + DiagramGenerator.XHtmlNs.NamespaceName + "\"><br/>" + str + "</div>", LoadOptions.PreserveWhitespace);
+			div.AddFirst(style);
+			return div;
 		}
 	}
 }
