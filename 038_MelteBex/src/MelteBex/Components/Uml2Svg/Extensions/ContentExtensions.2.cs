@@ -347,7 +347,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                 stereotypes = XStereotype(graphNode);
             }
             
-            return new XElement(DiagramGenerator.XHtmlNs + "label", stereotypes, "\u00AB" + name);
+            return new XElement(DiagramGenerator.XHtmlNs + "label", stereotypes, name);
         }
 
         public static XElement XTextLine(string text, ref int lineNr)
