@@ -76,7 +76,7 @@ public static partial class ContentExtensions
                 _ => "none"
             };
 
-        outStyle = $"font-weight: {styleFontWeight}; font-style: {styleFontStyle}; font-decoration: {styleFontDecoration};" +
+        outStyle = $"font-weight: {styleFontWeight}; font-style: {styleFontStyle}; text-decoration: {styleFontDecoration};" +
                    $"font-family: '{fontFamily}'; fill: {styleFontColor}; text-transform: {styleFontTransform};";
 
         // With no positive size the font-size property is left out.
