@@ -200,7 +200,8 @@ public static partial class ContentExtensions
                 break;
         }
 
-        return style + graphNode.GetLineStyle();
+        var lineStyle = graphNode.GetLineStyle();
+        return string.IsNullOrEmpty(lineStyle) ? style : style + "; " + lineStyle;
     }
 
     public static string GetLineColor(this IMyGraphNode graphNode)
@@ -224,7 +225,7 @@ public static partial class ContentExtensions
         var lineWidthInt = graphNode.GetLineWidth();
         var strLineWidth = lineWidthInt == -1 ? null : string.Format("stroke-width: {0}", lineWidthInt);
 
-        return strLine + strLineWidth;
+        return string.Join("; ", new[] { strLine, strLineWidth }.Where(s => !string.IsNullOrEmpty(s)));
     }
 
     public static string ConstraintKind(this IMyGraphNode graphNode)
