@@ -112,7 +112,7 @@ public static partial class ContentExtensions
             if (!string.IsNullOrEmpty(vml) && !string.IsNullOrEmpty(format))
             {
                 image = string.Format("<image x='{{x}}' y='{{y}}' width='{{width}}' height='{{height}}' xlink:href='data:image/{0};base64,{1}'/>",
-                    System.Security.SecurityElement.Escape(vml), System.Security.SecurityElement.Escape(format));
+                    System.Security.SecurityElement.Escape(format), System.Security.SecurityElement.Escape(vml));
             }
         }
 
