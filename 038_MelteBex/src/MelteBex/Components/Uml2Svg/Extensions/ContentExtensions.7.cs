@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO.Compression;
 using System.Linq;
 using System.Runtime.Loader;
@@ -43,14 +44,14 @@ namespace MelteBex.Components.Uml2Svg.Extensions
         }
         public static void FixSvgSizeToMatchEaPicture(this System.Xml.Linq.XDocument document)
         {
-            // The root must have width and height attributes, which are parsed with the current
+            // The root must have width and height attributes, which are parsed with the invariant
             // culture. Example: a width of 100 becomes 136.5.
             var widthString = document.Root.Attribute("width").Value;
-            var doubleWidth = Convert.ToDouble(widthString);
+            var doubleWidth = Convert.ToDouble(widthString, CultureInfo.InvariantCulture);
             document.Root.Attribute("width").Value = (doubleWidth * 1.365).ToValidSvgDecimal();
 
             var heightString = document.Root.Attribute("height").Value;
-            var doubleHeight = Convert.ToDouble(heightString);
+            var doubleHeight = Convert.ToDouble(heightString, CultureInfo.InvariantCulture);
             document.Root.Attribute("height").Value = (doubleHeight * 1.365).ToValidSvgDecimal();
 
             // "0 0 " is put in front of the viewBox value of the first svg element.
