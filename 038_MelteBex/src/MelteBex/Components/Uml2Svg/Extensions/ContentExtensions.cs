@@ -23,7 +23,7 @@ public static partial class ContentExtensions
     /// <summary>
     /// '.' does not match line breaks, so neither key nor value can span lines.
     /// </summary>
-    private static readonly Regex SecondaryPattern = new(@"(.*?)=(.*?)[;$]");
+    private static readonly Regex SecondaryPattern = new(@"(.*?)=(.*?)(?:;|$)");
     /// <summary>
     /// The separator is wrapped in an array to use the Split(string[], StringSplitOptions)
     /// overload.
