@@ -138,7 +138,7 @@ namespace MelteBex.Components.Uml2Svg
                     }
                     else if (element.HasStereotype("desktop"))
                     {
-                        kind = "CAMDevice";
+                        kind = "Desktop";
                     }
                     else if (element.HasStereotype("cloud", null, StringComparison.OrdinalIgnoreCase))
                     {
