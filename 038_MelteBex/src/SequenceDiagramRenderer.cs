@@ -43,7 +43,7 @@ internal class SequenceDiagramRenderer : DiagramComponentBase
 		var timeIncrement = conversionScale > 19.9 ? 1 : conversionScale > 9.9 ? 5 : 10;
 		var height = (int)sourceNode.Height() + 16;
 		var settings = MergeActivationRanges(ReadActivationRanges(sourceNode)).ToList();
-		var firstRuler = new TimelineLayout(80, 16, conversionScale, settings);
+		var firstRuler = new TimelineLayout(80, 16, conversionScale, settings) { OriginTime = beginTime };
 		// The 2 subtracted here is added back wherever the axis end is written, and ranges that
 		// end at endTime are shortened by the same 2.
 		var firstRulerAbsoluteX = firstRuler.ToPosition(endTime) - 2;
@@ -271,7 +271,7 @@ internal class SequenceDiagramRenderer : DiagramComponentBase
 				{
 					connectsRight = false;
 				}
-				else if (i == 0)
+				if (i == 0)
 				{
 					connectsLeft = false;
 				}
@@ -680,6 +680,7 @@ internal class SequenceDiagramRenderer : DiagramComponentBase
 		private readonly double conversionScale;
 		private readonly int height;
 		private readonly List<ActivationRange> settings;
+		public int OriginTime;
 		public TimelineLayout(int beginTime, int height, double conversionScale, List<ActivationRange> settings)
 		{
 			this.beginTime = beginTime;
@@ -719,7 +720,7 @@ internal class SequenceDiagramRenderer : DiagramComponentBase
 					moment = setting.Start;
 				}
 			}
-			double ret2 = beginTime + moment * conversionScale;
+			double ret2 = beginTime + (moment - OriginTime) * conversionScale;
 			// A range whose End equals the moment counts as used, so a range's own end is placed
 			// after its collapsed width.
 			List<ActivationRange> usedRanges = settings.Where(r => r.End <= moment).ToList();
