@@ -115,7 +115,7 @@ internal partial class ClassBoxSvgBuilder : DiagramComponentBase
             secondarySide = partDN.Top() + partDN.Height() / 2 < ownerDN.Top() + ownerDN.Height() / 2
                     ? GeometryHelpers.Side.Top
                     : GeometryHelpers.Side.Bottom;
-            return GeometryHelpers.Side.Top;
+            return GeometryHelpers.Side.Left;
         }
         else
         {
