@@ -693,7 +693,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 
         // The label text is drawn at both points of the chosen segment; alias wins over the name
         // when it is not empty.
-        if (labelSegment > -1)
+        if (labelSegment > -1 && labelSegment < route.Count - 1)
         {
             string labelText = ((IMyNamedElementExt)modelElementStart).Alias;
             if (string.IsNullOrEmpty(labelText))
