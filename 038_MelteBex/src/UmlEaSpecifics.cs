@@ -121,7 +121,7 @@ class UmlEaSpecifics
             IEnumerable<IMyUmlElement> e = vml.OwnedElements.Where((IMyUmlElement x) => x.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).Any((string s) => s.StartsWith(_purePrefix)));
             foreach (IMyUmlElement item in e)
             {
-                string text = item.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).First((string s) => s.StartsWith(_purePrefix));
+                string text = item.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).First((string s) => s.StartsWith(_purePrefix)).Substring(_purePrefix.Length);
                 // FirstOrDefault yields null when the element has no matching tagged value.
                 Dictionary<string, string> dictionary = item.GetTaggedValueByName(ResourceStrings.GetResourceString(23915), ResourceStrings.GetResourceString(23921) + text).Select((ITaggedValue tv) => tv.Value.KeyEqualValuePairs2Dictionary(';')).FirstOrDefault();
                 if (text == "EntityStore")
