@@ -64,7 +64,7 @@ namespace AlraNex.Packager.Metadata
 		{
 			// Only identifiers are hashed, and summing ignores order. Instances equal by text have
 			// the same identifiers, so they hash alike.
-			return _packagePairs.Select(p => p.Identifier.GetHashCode()).Sum();
+			return _packagePairs.Aggregate(0, (hash, p) => unchecked(hash + p.Identifier.GetHashCode()));
 		}
 
 		public static bool operator ==(ModelPackageInfo left, ModelPackageInfo right)
