@@ -121,10 +121,13 @@ namespace AlraNex.Packager.Metadata
                 hashCode = (hashCode*397) ^ (OID != null ? OID.GetHashCode() : 0);
                 if (Dependencies != null)
                 {
-                    foreach (var dependency in Dependencies)
+                    var dependencyHash = 0;
+                    foreach (var dependency in new HashSet<PackageDependency>(Dependencies))
                     {
-                        hashCode = (hashCode*397) ^ (dependency != null ? dependency.GetHashCode() : 0);
+                        dependencyHash ^= dependency != null ? dependency.GetHashCode() : 0;
                     }
+
+                    hashCode = (hashCode*397) ^ dependencyHash;
                 }
 
                 return hashCode;
