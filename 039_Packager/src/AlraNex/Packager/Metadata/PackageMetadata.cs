@@ -87,8 +87,8 @@ namespace AlraNex.Packager.Metadata
 			hashCode = (hashCode*397) ^ (Version != null ? Version.GetHashCode() : 0);
 			hashCode = (hashCode*397) ^ (OID != null ? OID.GetHashCode() : 0);
 			if(Dependencies != null) { 
-				foreach(var item in Dependencies) {
-					hashCode = (hashCode*397) ^ (item != null ? item.GetHashCode() : 0);
+				foreach(var item in new HashSet<PackageDependency>(Dependencies)) {
+					hashCode ^= (item != null ? item.GetHashCode() : 0);
 				}
 			}
 			return hashCode;
