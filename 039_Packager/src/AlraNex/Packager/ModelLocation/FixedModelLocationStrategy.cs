@@ -76,8 +76,11 @@ namespace AlraNex.Packager.ModelLocation {
 
 			// The spec store always goes to the shared spec root, and the content root packages
 			// are not touched.
-			if (currentSource == sourceSpecStore.Identifier.Id)
+			if (currentSource == sourceSpecStore.Identifier.Id) {
+				if (null == (modelFacade.GetModelObject(DEFAULT_SPEC_ROOT_PACKAGE) as IMyPackage))
+					modelFacade.CreateNewModelObject<IMyModel>(null, DEFAULT_SPEC_ROOT_PACKAGE).Name = base.DefaultSpecStoreName;
 				return DEFAULT_SPEC_ROOT_PACKAGE;
+			}
 
 			// Make sure the root packages exist before returning an id that points into them.
 			this._findOrCreateRootPackage(modelFacade);
