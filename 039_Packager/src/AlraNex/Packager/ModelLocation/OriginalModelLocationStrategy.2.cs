@@ -146,6 +146,10 @@ namespace AlraNex.Packager.ModelLocation
                         {
                                 // Without creation, only the innermost stored owner is looked up,
                                 // and its full chain is then verified.
+                                if (ds.StructurePath.Length == 0)
+                                {
+                                    return this.FallbackStrategy?.CreateStructureForPackage(modelFactory, metadata, currentSource, sourceSpecStore, targetStubsId);
+                                }
                                 var originalLocation = this.FindElementMatchingStructurePath(ds.StructurePath.Last(), this.Matching, modelFactory);
                             if (originalLocation.Any())
                             {
