@@ -149,7 +149,7 @@ public sealed class OriginalModelLocationStrategy : ModelLocationStrategyBase
                         // An empty StructurePath leaves currentElement null, so null is returned.
                         return currentElement?.Identifier.Id;
                     }
-                    else
+                    else if (location.StructurePath.Length > 0)
                     {
                         var potentialContent = GetMatchingPathForContent(location.StructurePath.Last(), Matching, modelFacade);
                         if (potentialContent.Any())
