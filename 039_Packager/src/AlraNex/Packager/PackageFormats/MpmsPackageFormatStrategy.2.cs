@@ -289,7 +289,7 @@ namespace AlraNex.Packager.PackageFormats
 
                     {
                         ReadRawReader testReader = new ReadRawReader(target.TempFile.FullName);
-                        testReader.Import(repository);
+                        testReader.Import(IntermediateRepositoryFactory.CreateIntermediateRepository("MyUml"));
                     }
                 },
                 (tries, maxTries, exception) =>
