@@ -230,7 +230,7 @@ public sealed class MpmsPackageFormatStrategy(ILoggerFactory loggerFactory, bool
             // - Should be reported as a bug in case of export failures or
             // - Export should properly report an issue
             ReadRawReader reader = new(packageFile.TempFile.FullName);
-            reader.Import(repository);
+            reader.Import(IntermediateRepositoryFactory.CreateIntermediateRepository("MyUml"));
         }
 
         // The callback logs a warning while i is below retries and an error once it is not. It
