@@ -492,19 +492,22 @@ namespace AlraNex.Packager
 		public void ShowChanges(ContextType contextType, string[] packageIds,
 			IPackagerAlraNexInteraction packagerAlraNexInteraction)
 		{
-			switch (contextType)
+			lock (LockObject)
 			{
-				case ContextType.Publish:
-					ShowChangesPublish(packageIds, packagerAlraNexInteraction);
-					break;
-				case ContextType.Import:
-					ShowChangesImport(packageIds, packagerAlraNexInteraction);
-					break;
-				case ContextType.Revert:
-					ShowChangesRevert(packageIds, packagerAlraNexInteraction);
-					break;
-				default:
-					throw new ArgumentOutOfRangeException("contextType");
+				switch (contextType)
+				{
+					case ContextType.Publish:
+						ShowChangesPublish(packageIds, packagerAlraNexInteraction);
+						break;
+					case ContextType.Import:
+						ShowChangesImport(packageIds, packagerAlraNexInteraction);
+						break;
+					case ContextType.Revert:
+						ShowChangesRevert(packageIds, packagerAlraNexInteraction);
+						break;
+					default:
+						throw new ArgumentOutOfRangeException("contextType");
+				}
 			}
 		}
 
@@ -1421,7 +1424,7 @@ namespace AlraNex.Packager
 			//invert the dictionary to be able to link the packages to their guids
 			Dictionary<Identifier, string> idsToGuids =
 				additionalIds.ToDictionary(x => x,
-					x => tuples.Where(y => y.Value.Any(z => ReferenceEquals(z.Item1, x))).Select(y => y.Key).FirstOrDefault());
+					x => tuples.Where(y => y.Value.Any(z => Equals(z.Item1, x))).Select(y => y.Key).FirstOrDefault());
 			return idsToGuids;
 		}
 
