@@ -22,7 +22,7 @@ namespace AlraNex.Packager
 
         public List<Regex> IgnoredFiles => _ignoredFiles;
 
-        private readonly List<Regex> _ignoredFiles;
+        private readonly List<Regex> _ignoredFiles = new List<Regex>();
         
         public PackagerConfiguration(IVersioningStrategy versioningStrategy, IPackageFormatStrategy exportPackageStrategy)
         {
