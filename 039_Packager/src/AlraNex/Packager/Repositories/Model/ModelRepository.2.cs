@@ -619,7 +619,7 @@ namespace AlraNex.Packager.Repositories.Model
             // Dependency lists must be recomputed from the new buckets before the new packages'
             // statuses are validated.
             UpdatePackageStatus();
-            var newIds = newPackages.Select(p => p.Guid).ToList();
+            var newIds = newPackages.Where(p => p != null).Select(p => p.Guid).ToList();
 
             foreach (var id in newIds)
             {
