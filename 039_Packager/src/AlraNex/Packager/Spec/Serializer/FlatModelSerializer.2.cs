@@ -181,9 +181,9 @@ namespace AlraNex.Packager.Spec.Serializer
                                 var linkedClassAttribute = elementToLink.GetType().GetCustomAttribute<DependencyMetadataAttribute>();
 
                                 // An existing dependency is reused when it already targets the
-                                // root guid; otherwise a new one gets a guid derived from the
+                                // owning class guid; otherwise a new one gets a guid derived from the
                                 // linked element, so reruns update the same connector.
-                                var relation = elementToLink.Outgoings.OfType<IMyDependency>().FirstOrDefault(dep => dep.Target.Guid == rootElement.Guid);
+                                var relation = elementToLink.Outgoings.OfType<IMyDependency>().FirstOrDefault(dep => dep.Target.Guid == mdClass.Guid);
                                 if (relation == null)
                                 {
                                     var relationGuid = GuidForElement("{0732698E-8FC3-4FF0-8B18-AA4EABED4383}", elementToLink.Guid, elementToLink, linkedClassAttribute);
@@ -429,7 +429,10 @@ namespace AlraNex.Packager.Spec.Serializer
                             {
                                 if (pro.PropertyType.IsArray)
                                 {
-                                    pro.SetValue(result, values);
+                                    var valueCollection = (ICollection)values;
+                                    var valueArray = Array.CreateInstance(pro.PropertyType.GetElementType()!, valueCollection.Count);
+                                    valueCollection.CopyTo(valueArray, 0);
+                                    pro.SetValue(result, valueArray);
                                 }
                                 else if (typeof(IEnumerable).IsAssignableFrom(pro.PropertyType))
                                 {
