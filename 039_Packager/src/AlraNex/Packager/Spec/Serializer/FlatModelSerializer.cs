@@ -94,7 +94,7 @@ internal static class FlatModelSerializer
             {
                 // Only entries after the first get a position, so a single object keeps the same
                 // id whether or not other entries follow it.
-                Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> tuple = SerializeSingle(rootElement, weltaTroFacade, data, i <= 0 ? null : i);
+                Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> tuple = SerializeSingle(rootElement, weltaTroFacade, data, suppressClean, i <= 0 ? null : i);
                 resultMainElements.AddRange(tuple.Item1);
                 affectedMainElements.AddRange(tuple.Item2);
             }
@@ -121,7 +121,7 @@ internal static class FlatModelSerializer
         return new Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>>(resultMainElements, affectedMainElements);
     }
 
-    private static Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> SerializeSingle(IMyNamedElement rootElement, IWeltaTroFacade weltaTroFacade, object data, int? position = null)
+    private static Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> SerializeSingle(IMyNamedElement rootElement, IWeltaTroFacade weltaTroFacade, object data, bool suppressClean, int? position = null)
     {
         Type dataType = data.GetType();
         List<IMyNamedElement> affectedMainElements = new();
@@ -177,18 +177,19 @@ internal static class FlatModelSerializer
                     // dependency.
                     if (packagePropertyAttribute.IsOptional)
                     {
-                        // suppressClean is false, so stale nested elements of a primary type are
-                        // removed here.
-                        Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> tuple = Serialize(rootElement, weltaTroFacade, false, propVal);
+                        // suppressClean is passed on: a single parent removes its stale nested
+                        // elements, while a parent saved as one item of a list keeps the nested
+                        // elements written for its siblings.
+                        Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> tuple = Serialize(rootElement, weltaTroFacade, suppressClean, propVal);
                         affectedMainElements.AddRange(tuple.Item2);
                         foreach (IMyNamedElement elementToLink in tuple.Item1)
                         {
                             ModelInfoAttribute? attib = elementToLink.GetType().GetCustomAttribute<ModelInfoAttribute>();
 
-                            // An existing outgoing dependency that points at the root id is
+                            // An existing outgoing dependency that points at this class is
                             // reused. Otherwise a new one is created with an id derived from the
                             // nested element's id.
-                            IMyDependency? dep = elementToLink.Outgoings.OfType<IMyDependency>().FirstOrDefault(dep => dep.Target.Identifier.Id == rootElement.Identifier.Id);
+                            IMyDependency? dep = elementToLink.Outgoings.OfType<IMyDependency>().FirstOrDefault(dep => dep.Target.Identifier.Id == pec.Identifier.Id);
                             if (dep == null)
                             {
                                 string linkGuid = GuidForElement("{0732698E-8FC3-4FF0-8B18-AA4EABED4383}", elementToLink.Identifier.Id, elementToLink, attib);
