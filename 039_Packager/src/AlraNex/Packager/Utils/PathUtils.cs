@@ -34,7 +34,8 @@ namespace AlraNex.Packager.Utils
             var makeMePortableAsString = Path.GetFileName(toPath);
 
             // Check for differing drives!!
-            if (absolutePathUri.Scheme != relativeProjectsToRefAsUri.Scheme)
+            if (absolutePathUri.Scheme != relativeProjectsToRefAsUri.Scheme ||
+                !string.Equals(Path.GetPathRoot(willBeUpdated), Path.GetPathRoot(referenceLocation), StringComparison.OrdinalIgnoreCase))
                 return toPath;
   
             // MakeRelativeUri escapes characters such as spaces as %20; unescaping restores the
@@ -76,7 +77,7 @@ namespace AlraNex.Packager.Utils
             // connection the result is an empty string.
             if (IsConnectionStringLocal(connectionString))
             {
-                return new DirectoryInfo(Path.Combine(Path.GetDirectoryName(connectionString), pathPart)).FullName;
+                return new DirectoryInfo(Path.Combine(Path.GetDirectoryName(ProcessConnectionString(connectionString)), pathPart)).FullName;
             }
 
             return String.Empty;
