@@ -49,9 +49,9 @@ internal sealed class PathStackException : NamedPackagerException
         var current = ancestorStack.Peek();
         stack.Push(current);
         var all = ancestorStack.ToArray();
-        // ToArray lists the top first, so this walks from the bottom entry toward the top,
+        // ToArray lists the top first, so this walks from the entry below the top toward the bottom,
         // skipping index 0, which is the current element already pushed.
-        for (var i = all.Length - 2; i >= 0; i--)
+        for (var i = 1; i < all.Length; i++)
         {
             var ancestor = all[i];
             stack.Push(ancestor);
