@@ -142,6 +142,9 @@ sealed class NuGetVersionStrategy : IVersioningStrategy
 
     public int GetHashCode(string a)
     {
+        NuGetVersion version;
+        if (Strict ? NuGetVersion.TryParseStrict(a, out version) : NuGetVersion.TryParse(a, out version))
+            return VersionComparer.Default.GetHashCode(version);
         return a.GetHashCode();
     }
     #endregion
