@@ -21,10 +21,10 @@ internal class ConnectorWithRealizedInformationFlowsReference : ReferenceBase, I
    public IEnumerable<DataModelsClasses.IMyClassifier> InformationItems => (TargetElement as DataModelsInformationFlows.IMyInformationFlow)?.ConveyedClassifiers;
    public DataModelsClasses.IMyRelationship RealizedInformationFlow => TargetElement as DataModelsClasses.IMyRelationship;
    /// <summary>
-   /// Here the source is the connector itself, yet ConnectorSource still climbs two owners from it.
+   /// Here the source is the connector itself, and ConnectorSource is the element that owns it.
    /// Every property yields null when its cast fails.
    /// </summary>
    public DataModelsCommonalities.IConnection Connector => SourceElement as DataModelsCommonalities.IConnection;
-   public DataModelsClasses.IMyNamedElement ConnectorSource => SourceElement?.Owner?.Owner as DataModelsClasses.IMyNamedElement;
+   public DataModelsClasses.IMyNamedElement ConnectorSource => SourceElement?.Owner as DataModelsClasses.IMyNamedElement;
    public DataModelsClasses.IMyNamedElement ConnectorTarget => TargetElement;
 }
