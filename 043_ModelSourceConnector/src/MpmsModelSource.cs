@@ -43,11 +43,11 @@ internal class MpmsModelSource : ModelSourceBase
         var w = new ReadRawWriter(connectionString);
         var facade = WeltaTroFacadeFactory.CreateFacade(model.WeltaTroFacade.ModelView, false);
         Logger.LogDebug("Created WeltaTro Facade");
-        // The existing model view is reused, and the base id is taken from model.RootId.
+        // The existing model view is reused, and the base id is taken from baseModelId.
         return new ModelData(new ModelDataBuilder(model)
             .ReadingFrom(facade)
             .WritingTo(w)
-            .WithBaseId(model.RootId));
+            .WithBaseId(baseModelId));
     }
 
     public override ModelData GetUmlFacadeFactory(ViewFilter? viewFilter, ReadOptions options, IIntermediateRepository repository, ConnectionMode adapter)
