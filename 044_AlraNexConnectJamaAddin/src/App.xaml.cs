@@ -32,7 +32,7 @@ namespace AlraNex.Connect.Jama.Addin
 
     /// <summary>
     /// Builds the service container and creates the plug-in; an exception anywhere in here is
-    /// swallowed.
+    /// logged and ends the process.
     /// </summary>
     protected override void OnStartup(StartupEventArgs e)
     {
@@ -53,7 +53,12 @@ namespace AlraNex.Connect.Jama.Addin
         // Resolving the Addin singleton also builds every singleton it depends on.
         Addin jamaAddin = _serviceProvider.GetService<Addin>();
       }
-      catch(Exception) { }
+      catch(Exception ex)
+      {
+        System.Diagnostics.Trace.TraceError(ex.ToString());
+        _serviceProvider?.GetService<ILogger<App>>()?.LogError(ex, "Add-in startup failed.");
+        Shutdown(1);
+      }
     }
 
     private void ConfigureServices(ServiceCollection serviceCollection, bool extractOnlyMode)
