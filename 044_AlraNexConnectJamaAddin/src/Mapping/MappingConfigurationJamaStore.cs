@@ -72,6 +72,7 @@ public class MappingConfigurationJamaStore(
         // All tags are read up front; a missing tag falls back to the defaults given below.
         var projectTag = EaTaggedValueHelper.GetTaggedValue(elementOfPackage, EaTaggedValueHelper.ProjectTagName);
         var setTag = EaTaggedValueHelper.GetTaggedValue(elementOfPackage, EaConnectorTagName.setId);
+        var componentTag = EaTaggedValueHelper.GetTaggedValue(elementOfPackage, EaConnectorTagName.componentId);
         var lastSyncTag = EaTaggedValueHelper.GetTaggedValue(elementOfPackage, EaTaggedValueHelper.LastSyncTagName);
         var mappingStringTag = EaTaggedValueHelper.GetTaggedValue(elementOfPackage, EaTaggedValueHelper.ConfigTagName);
 
@@ -87,14 +88,15 @@ public class MappingConfigurationJamaStore(
             return config;
         }
 
-        // Missing tags give a null project id, an empty set id and a last sync of 0. The component
-        // id is not read here and keeps its empty default.
+        // Missing tags give a null project id, an empty set id, an empty component id and a last
+        // sync of 0.
         PackageConfigurationJama packageConfig = new(elementOfPackage, selectedPackageGuid)
         {
             Direction = direction,
             MappingString = mappingString,
             ProjectId =EaTaggedValueHelper.GetStringFromTaggedValue(projectTag, null),
             SetId = EaTaggedValueHelper.GetStringFromTaggedValue(setTag, string.Empty),
+            ComponentId = EaTaggedValueHelper.GetStringFromTaggedValue(componentTag, string.Empty),
             LastSync = EaTaggedValueHelper.GetLongFromTaggedValue(lastSyncTag, 0)
         };
 
