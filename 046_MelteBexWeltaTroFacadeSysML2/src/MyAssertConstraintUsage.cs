@@ -36,6 +36,6 @@ public class MyAssertConstraintUsage : MyConstraintUsage, MelteBex.DataModels.My
         get => ((IReadOnlyIntermediateObject)this.IntermediateObject).GetPropertyValue(nameof(IsNegated), Boolean.FalseString, false);
         // Stores the value as an invariant string and replaces the wrapped object with the updated
         // one.
-        set => this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty(nameof(IsNegated), Boolean.TrueString, value.ToInvariantString());
+        set => this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty(nameof(IsNegated), Boolean.FalseString, value.ToInvariantString());
     }
 }
