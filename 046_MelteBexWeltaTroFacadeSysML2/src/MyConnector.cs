@@ -71,7 +71,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// Adaption of Relationship . target to bring it into conformity with the owned relationship of an association structure.
 		/// </summary>
 
-		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("allElements", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("allElements", kt); } } }
+		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("target", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("target", kt); } } }
 
 		/// <summary>
 		/// Adaption of Relationship . source to bring it into conformity with the owned relationship of an association structure.
