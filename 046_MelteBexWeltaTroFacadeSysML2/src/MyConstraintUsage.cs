@@ -66,7 +66,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             // a requirement constraint membership and has an owned reference subsetting; otherwise
             // the ordinary usage naming applies.
             return (OwningFeatureMembership == null || !(OwningFeatureMembership is IMyRequirementConstraintMembership)
-            || OwnedReferenceSubsetting == null) ? ((IMyUsage)this).NamingFeature() : OwnedReferenceSubsetting.
+            || OwnedReferenceSubsetting == null) ? base.NamingFeature() : OwnedReferenceSubsetting.
             ReferencedFeature.FeatureTarget;
         }
         
