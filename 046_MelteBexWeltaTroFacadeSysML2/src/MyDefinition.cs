@@ -48,12 +48,12 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return this.IntermediateObject.GetPropertyValue("Variation", "IsObject", false);
+                return this.IntermediateObject.GetPropertyValue("IsVariation", "Boolean", false);
             }
 
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("IsAbstract", "Boolean", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("IsVariation", "Boolean", value.ToInvariantString());
             }
         }
 
