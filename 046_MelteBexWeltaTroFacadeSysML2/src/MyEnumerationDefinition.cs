@@ -49,7 +49,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
             set
             {
-                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("IsAbstract", "Boolean", value.ToInvariantString());
+                this.IntermediateObject = this.IntermediateObject.AddOrUpdateProperty("IsVariation", "Boolean", value.ToInvariantString());
             }
         }
     }
