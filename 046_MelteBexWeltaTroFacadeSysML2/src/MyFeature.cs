@@ -168,7 +168,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 				// Falls back to a structural match only when both sides own no features, this
 				// feature has some feature supertype, and a redefined feature is shared; then
 				// access decides the result.
-				if (((AllSupertypes().OfType<IMyFeature>().Any()) == (true)) && ((OwnedFeature.IsEmpty()) == (true)) && ((OtherType.OwnedFeature.IsEmpty()) == (true)) && ((OwnedRedefinition.OfType<IMyFeature>().Select(redefined => redefined.AllRedefinedFeatures()).OfType<IMyFeature>().Exists(redefined => ((OtherType as IMyFeature).AllRedefinedFeatures().Contains(redefined)))) == (true)))
+				if (((AllSupertypes().OfType<IMyFeature>().Any()) == (true)) && ((OwnedFeature.IsEmpty()) == (true)) && ((OtherType.OwnedFeature.IsEmpty()) == (true)) && ((OwnedRedefinition.Select(redefinition => redefinition.RedefinedFeature).RemoveNull().SelectMany(redefined => redefined.AllRedefinedFeatures()).Exists(redefined => ((OtherType as IMyFeature).AllRedefinedFeatures().Contains(redefined)))) == (true)))
 				{
 					return CanAccess(OtherType as IMyFeature);
 				}
@@ -179,16 +179,16 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		
 		public IEnumerable<IMyFeature> TypingFeatures()
 		{
-			// A conjugated feature takes no types from typing features.
-			if ((IsConjugated == (true)))
-			{
-				return Enumerable.Empty<IMyFeature>();
-			}
 			// When the conjugator's original type is a feature, that feature alone supplies the
 			// typings and subsettings are ignored.
 			if (((  OwnedConjugator?.OriginalType?.OclIsKindOf<IMyFeature>()) == (true)))
 			{
 				return new IMyFeature[] {OwnedConjugator.OriginalType.OclAsType<IMyFeature>()};
+			}
+			// Any other conjugated feature takes no types from typing features.
+			if ((IsConjugated == (true)))
+			{
+				return Enumerable.Empty<IMyFeature>();
 			}
 			// Cross subsettings are left out, so crossing never contributes types.
 			var subsettedFeatures = (OwnedSubsetting.Reject(subsetting => subsetting.OclIsKindOf<IMyCrossSubsetting>()).Select(subsetting => subsetting.SubsettedFeature).OfType<IMyFeature>());
@@ -214,10 +214,8 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			// gets null.
 			if ((IsEnd == (true)) && ((OwningType != null) == (true)))
 			{
-				// The second Reject tests this feature's own OwningMembership, not the member's,
-				// so whenever this feature sits in a feature membership every candidate is dropped
-				// and the result is null.
-				return OwnedMember.OfType<IMyFeature>().Reject(member => ((member is IMyMultiplicity) != (false)) || ((member is IMyMetadataFeature) != (false)) || ((member is IMyFeatureValue) != (false))).Reject(member => (OwningMembership is IMyFeatureMembership) == (true)).FirstOrDefault();
+				// The second Reject drops every member that sits in a feature membership.
+				return OwnedMember.OfType<IMyFeature>().Reject(member => ((member is IMyMultiplicity) != (false)) || ((member is IMyMetadataFeature) != (false)) || ((member is IMyFeatureValue) != (false))).Reject(member => (member.OwningMembership is IMyFeatureMembership) == (true)).FirstOrDefault();
 			}
 			return null;
 		}
@@ -226,7 +224,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			// The feature itself comes first, so every feature counts as redefining itself and the
 			// result is never empty.
-			return OwnedRedefinition.Select(redefinition => redefinition.RedefinedFeature).RemoveNull().Prepend(this);
+			return OwnedRedefinition.Select(redefinition => redefinition.RedefinedFeature).RemoveNull().SelectMany(redefined => redefined.AllRedefinedFeatures()).Prepend(this);
 		}
 		
 		public bool CanAccess(IMyFeature Feature)
