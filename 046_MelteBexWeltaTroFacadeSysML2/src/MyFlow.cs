@@ -27,8 +27,14 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         }
         public IMyFeature SourceOutputFeature {
           get {
-            // The first connector end is the source; null when the flow has no ends.
-            return this.ConnectorEnd.FirstOrDefault();
+            // The source output is the first owned feature of the first end; null when the flow has
+            // no ends or when that end owns no features.
+            if (this.ConnectorEnd.Count() >= 1) {
+              if (!this.ConnectorEnd.First().OclAsType<IMyType>().OwnedFeature.IsEmpty()) {
+                return this.ConnectorEnd.First().OclAsType<IMyType>().OwnedFeature.First();
+              }
+            }
+            return null;
           }
         }
         public IMyPayloadFeature PayloadFeature {
