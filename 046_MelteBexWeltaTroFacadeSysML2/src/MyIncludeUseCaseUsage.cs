@@ -18,7 +18,7 @@ public class MyIncludeUseCaseUsage : MyUseCaseUsage, IMyIncludeUseCaseUsage
 	}
 
 	///	<inheritdoc/>
-	public IMyUseCaseDefinition IncludedUseCase => (this.OwnedReferenceSubsetting?.ReferencedFeature) as IMyUseCaseDefinition;
+	public IMyUseCaseDefinition IncludedUseCase => ((this.OwnedReferenceSubsetting?.ReferencedFeature) as IMyUseCaseUsage)?.UseCaseDefinition;
 
 
 	///	<inheritdoc/>
