@@ -77,6 +77,6 @@ public class MyMultiplicityRange : MyMultiplicity, MelteBex.DataModels.MySysML2.
   }
   public bool HasBounds(int Lower, int Upper)
   {
-    return ((ValueOf(UpperBound) ==Upper));
+    return ((ValueOf(LowerBound) == Lower) && (ValueOf(UpperBound) ==Upper));
   }
 }
