@@ -32,7 +32,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			// Applies this package's filters on top of the imported memberships that the namespace
 			// already computes.
-			return ((IMyNamespace)this).ImportedMemberships(Excluded).Where(_self => IncludeAsMember(_self.MemberElement));
+			return base.ImportedMemberships(Excluded).Where(_self => IncludeAsMember(_self.MemberElement));
 		}
 	}
 }
