@@ -1,3 +1,4 @@
+using System.Linq;
 using MelteBex.DataModels.MySysML2;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
@@ -13,6 +14,6 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         /// <summary>
         /// Null when there is no definition or the definition is not a rendering definition.
         /// </summary>
-        public IMyRenderingDefinition RenderingDefinition => Definition as IMyRenderingDefinition;
+        public IMyRenderingDefinition RenderingDefinition => Definition.OfType<IMyRenderingDefinition>().FirstOrDefault();
     }
 }
