@@ -22,6 +22,6 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         /// </summary>
         public IMyConstraintUsage ReferencedConstraint => OwnedConstraint.ReferencedFeatureTarget() as IMyConstraintUsage;
 
-        public RequirementConstraintKind Kind { get => IntermediateObject.GetPropertyValue<RequirementConstraintKind>("mygrammar", "reqkind", default(RequirementConstraintKind)); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("umgreement", "__kind", value.ToInvariantString()); }
+        public RequirementConstraintKind Kind { get => IntermediateObject.GetPropertyValue<RequirementConstraintKind>("mygrammar", "reqkind", default(RequirementConstraintKind)); set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("mygrammar", "reqkind", value.ToInvariantString()); }
     }
 }
