@@ -54,7 +54,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         public string ReqId 
         {
             get => IntermediateObject.GetPropertyValue("mygrammar", "UmRequirementDefinition.__reqId", null);
-            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("mygrammar", "__reqId", value.ToInvariantString());
+            set => IntermediateObject = IntermediateObject.AddOrUpdateProperty("mygrammar", "UmRequirementDefinition.__reqId", value.ToInvariantString());
         }
     }
 }
