@@ -10,7 +10,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 	{
 	    public MySatisfyRequirementUsage(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 	    
-		public IMyRequirementUsage SatisfiedRequirement => Definition as IMyRequirementUsage;
+		public IMyRequirementUsage SatisfiedRequirement => AssertedConstraint as IMyRequirementUsage;
 		
 	    /// <summary>
 	    /// Takes the first binding connector that touches the subject and returns its other end;
