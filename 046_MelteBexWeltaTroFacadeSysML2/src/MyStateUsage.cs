@@ -143,9 +143,9 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			/// <returns>IsSubstateUsage</returns>
 			public bool IsSubstateUsage(bool IsParallel)
 			{
-				// A composite usage, and also one whose IsComposite is null, is never a substate
-				// here, since only an explicit true fails the negated check.
-				if (!(IsComposite == true))
+				// Only a composite usage can be a substate here; a non-composite one, or one
+				// whose IsComposite is null, is not.
+				if (IsComposite == true)
 				{
 					// With no owning type there is nothing to compare parallelism against, so the
 					// result falls to false.
