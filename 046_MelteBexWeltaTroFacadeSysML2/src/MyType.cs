@@ -239,7 +239,20 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         public IEnumerable<IMyType> AllSupertypes()
         {
-            return Supertypes(false);
+            HashSet<IMyType> r = new HashSet<IMyType>();
+            CollectSupertypes(this, r);
+            return r;
+        }
+
+        private static void CollectSupertypes(IMyType type, HashSet<IMyType> visited)
+        {
+            foreach (IMyType ckt in type.Supertypes(false))
+            {
+                if (ckt != null && visited.Add(ckt))
+                {
+                    CollectSupertypes(ckt, visited);
+                }
+            }
         }
 
         public bool SpecializesFromLibrary(string LibraryTypeName)
@@ -272,7 +285,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return differencingType;
+                return differencingType ?? OwnedDifferencing.Select((IMyDifferencing ckt) => ckt.DifferencingType);
             }
         }
 
@@ -391,7 +404,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             if ((!IsConjugated ? 0 : 1) == 0)
             {
-                // Only the generals returned by Supertypes(false) are checked.
+                // The generals returned by Supertypes(false) are checked, directly and transitively.
                 return AllSupertypes().Contains<IMyType>(Supertype);
             }
             return OwnedConjugator.OriginalType.Specializes(Supertype);
