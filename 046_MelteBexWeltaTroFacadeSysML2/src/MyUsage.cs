@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		
 		public IMyUsage OwningUsage
 		{
-			get => OwningMembership as IMyUsage;
+			get => OwningType as IMyUsage;
 		}
 		
 		public bool MayTimeVary
@@ -212,7 +212,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			// A variant is named after the feature its owned reference subsetting points to, or
 			// gets no name if it has none.
 			if (OwningMembership is IMyVariantMembership) { return OwnedReferenceSubsetting == null ? null : OwnedReferenceSubsetting.ReferencedFeature; }
-			else { return ((IMyFeature)this).NamingFeature(); }
+			else { return base.NamingFeature(); }
 		}
 		
 		public IMyFeature ReferencedFeatureTarget()
