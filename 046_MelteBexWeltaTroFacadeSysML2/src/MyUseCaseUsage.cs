@@ -18,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		
 		public IMyUseCaseDefinition UseCaseDefinition
 		{
-			get => Definition as IMyUseCaseDefinition;
+			get => Definition.OfType<IMyUseCaseDefinition>().FirstOrDefault();
 		}
 		
 		public IEnumerable<IMyUseCaseUsage> IncludedUseCase
