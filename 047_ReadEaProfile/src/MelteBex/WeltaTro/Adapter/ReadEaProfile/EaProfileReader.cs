@@ -32,7 +32,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaProfile
 
         private readonly AsyncLock profileLock = new AsyncLock();
         private readonly List<ProfileSource> profileSources = new List<ProfileSource>();
-        private static readonly Regex svgTagRegex = new Regex("<.?svg[^>]+>", RegexOptions.Compiled);
+        private static readonly Regex svgTagRegex = new Regex("<.?svg[^>]*>", RegexOptions.Compiled);
         private List<MdgInfo> loadedProfiles = new List<MdgInfo>();
 
         public EaProfileReader(IProfileStore store)
