@@ -82,9 +82,8 @@ public class MdgFile : MdgInfo
         catch (Exception e)
         {
             Logger.LogError(e, "Cannot load {x}", data);
-            // Parse and IO errors are logged and swallowed, so callers cannot tell a failed load
-            // from a successful one.
-            return;
+            // Parse and IO errors are logged and passed on to the caller.
+            throw;
         }
 
         if (_doc.Root == null)
