@@ -26,7 +26,7 @@ namespace Uml2Svg.SvgExport
 
         private IWeltaTroFacade _facade;
         private readonly ILoggerFactory _loggerFactory;
-        private readonly Regex _reg = new Regex(@"^[a-zA-Z]:\(((?![<>:""/\|? *]).)+((?<![ .])\)?)*$");
+        private readonly Regex _reg = new Regex(@"[<>:""/\\|?*\x00-\x1F]");
 
 
         public DiagramExport(ILoggerFactory loggerFactory)
