@@ -566,11 +566,14 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 }
                 else if (endKind == global::StringTable.ResolveString(20163))
                 {
-                    // TryGetValue sets builder to null when the key is missing, so this branch can
-                    // return null instead of the new object.
-                    ConversionData.InteractionParametersByBehavior.TryGetValue(
+                    // When no parameter is registered for the behavior, builder keeps the new
+                    // object.
+                    if (ConversionData.InteractionParametersByBehavior.TryGetValue(
                         end.GetPropertyValue(global::StringTable.ResolveString(20201), global::StringTable.ResolveString(19990), ""),
-                        out builder);
+                        out var parameterBuilder))
+                    {
+                        builder = parameterBuilder;
+                    }
                 }
 
                 return builder;
