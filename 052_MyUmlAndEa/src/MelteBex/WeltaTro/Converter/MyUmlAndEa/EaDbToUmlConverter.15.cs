@@ -42,9 +42,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 					if(string.IsNullOrEmpty(guid))
 					{
 						// Without a stored guid one is derived from the kind, the whole name value
-						// and the owning object's identifier, so entries sharing both inputs get
-						// the same identifier.
-						guid = GuidGenerator.GetGuid(global::StringTable.ResolveString(22734), name, (string) currentObject.Identifier);
+						// (with the entry position appended after the first entry) and the owning
+						// object's identifier, so each entry gets its own identifier.
+						guid = GuidGenerator.GetGuid(global::StringTable.ResolveString(22734), index == 0 ? name : name + index.ToString(), (string) currentObject.Identifier);
 					}
 					var elementBuilder = new ConversionObjectBuilder((Identifier) guid, new MetaInfoBuilder(), Options);
 					elementBuilder.SetUmlType(AllUmlTypes.Package);
