@@ -35,9 +35,9 @@ public partial class EaDbToUmlConverter : UmlTypeConverter<ToUmlConversionData>
                 string existingGuid = stringProperties.Get("GUID");
                 if (string.IsNullOrEmpty(existingGuid))
                 {
-                    // The fallback id is derived from the whole notes string plus the root's
+                    // The fallback id is derived from the entry text plus the root's
                     // identifier. Rerunning on the same data gives the same id.
-                    existingGuid = GuidGenerator.GetGuid(HASH_ALGORITHM_ID, packageString, (string)modelRoot.Identifier);
+                    existingGuid = GuidGenerator.GetGuid(HASH_ALGORITHM_ID, packageEntry, (string)modelRoot.Identifier);
                 }
 
                 ConversionObjectBuilder builder = new ConversionObjectBuilder((Identifier)(existingGuid), new MetaInfoBuilder(), Options);
