@@ -44,12 +44,12 @@ public partial class EaDbToUmlConverter : UmlTypeConverter<ToUmlConversionData>
                 var properties = new PropertyString(referenceParts[i]);
 
                 string elementId = properties.Get(StringTable.ResolveString(25861), "");
-                // Without an explicit id, one is derived from the stereotype text and source
+                // Without an explicit id, one is derived from the segment text and source
                 // identifier, so reruns on unchanged input give the same id, but two identical
                 // segments in one object would share it.
                 if (string.IsNullOrEmpty(elementId))
                 {
-                    elementId = GuidGenerator.GetGuid(new[] { StringTable.ResolveString(25912), stereotype, (string)sourceObject.Identifier });
+                    elementId = GuidGenerator.GetGuid(new[] { StringTable.ResolveString(25912), referenceParts[i], (string)sourceObject.Identifier });
                 }
 
                 var objectBuilder = new ConversionObjectBuilder((Identifier)elementId, new MetaInfoBuilder(), Options);
