@@ -64,9 +64,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 
             yield return connectorSubset.Object;
 
-            // The reference runs from the original connector to the subsetted connector, not from
-            // the new subset object.
-            var subsettedReference = new IntermediateReference(connector.Identifier, subsettedConnector.Identifier, MagicStrings.Subsetted);
+            // The reference runs from the new subset object to the subsetted connector.
+            var subsettedReference = new IntermediateReference(connectorSubset.Identifier, subsettedConnector.Identifier, MagicStrings.Subsetted);
             yield return subsettedReference;
         }
 
