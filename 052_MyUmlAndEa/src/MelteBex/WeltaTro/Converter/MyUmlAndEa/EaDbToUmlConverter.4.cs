@@ -137,7 +137,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 			// path form is tried before the UML-kind form.
 			if (string.IsNullOrEmpty(ncname) && id.IsEmpty() && !string.IsNullOrEmpty(stereotypeName))
 			{
-				var fallback = SourceRepository.GetObject((Identifier)$"{StringTable.ResolveString(21419)}{stereotypeName}{StringTable.ResolveString(21421)}{path.ToLowerInvariant()}{StringTable.ResolveString(21423)}")
+				var fallback = SourceRepository.GetObject((Identifier)$"{StringTable.ResolveString(21419)}{stereotypeName}{StringTable.ResolveString(21421)}{path?.ToLowerInvariant()}{StringTable.ResolveString(21423)}")
 					?? SourceRepository.GetObject((Identifier)$"{StringTable.ResolveString(21419)}{stereotypeName}{StringTable.ResolveString(21421)}{umlType.ToStringFast().ToLowerInvariant()}{StringTable.ResolveString(21423)}");
 				if (fallback is not null)
 				{
