@@ -72,7 +72,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 // Both names are checked because the name may have been replaced by the property
                 // name; with neither available no placeholder can be named and nothing is
                 // returned.
-                if (string.IsNullOrEmpty(originalName) || string.IsNullOrEmpty(name))
+                if (string.IsNullOrEmpty(originalName) && string.IsNullOrEmpty(name))
                 {
                     return result;
                 }
