@@ -256,7 +256,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             data.New.SetProperty(Names.UpperBoundValue, UmlTextMapper.NormalizeLinkName(data.Context.GetPropertyValue(Names.UpperBoundValue, null)));
             var property = IntermediateObjectEaExtensions.GetCustomPropertyValue(data.Identifier, Names.StreamOrNotStream, "isStream", SourceRepository);
             if (property == "isStream" || property == "isControlValue")
-                data.Context.GetPropertyValue(Names.StreamOrNotStream, null);
+                data.New.SetProperty(Names.StreamOrNotStream, data.Context.GetPropertyValue(Names.StreamOrNotStream, null));
             data.AddToReturn(BuildRefElements(data.Original.Object, "element", data.Identifier));
             var c = data.Context.GetPropertyValue(Names.EventType, null);
             if (!string.IsNullOrEmpty(c))
