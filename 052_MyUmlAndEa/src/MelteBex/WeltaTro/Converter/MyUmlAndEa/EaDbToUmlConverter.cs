@@ -155,6 +155,10 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 					// the reference exists.
 					AddError(convertedObject.Identifier, new TypeMismatchErrorInfo(elementObjectType, eaObjectType, objectTypeReference.Target));
 				}
+				else
+				{
+					convertedObject.SetTag(StringTable.ResolveString(18532), elementObjectType);
+				}
 			}
 		}
 
