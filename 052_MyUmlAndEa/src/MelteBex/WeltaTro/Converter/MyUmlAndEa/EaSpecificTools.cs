@@ -46,6 +46,11 @@ public static class EaSpecificTools
             return true;
         }
 
+        if (string.IsNullOrEmpty(appliesTo))
+        {
+            return true;
+        }
+
         if (!string.IsNullOrEmpty(eaType) && eaType.Contains("<separator>") && appliesTo.Contains(eaType))
         {
             return true;
