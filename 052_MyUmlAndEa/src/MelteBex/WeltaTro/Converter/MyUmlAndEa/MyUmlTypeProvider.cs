@@ -60,6 +60,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 					return AllUmlTypes.SimpleAnchorLink;
 				case "Realisation":
 					return AllUmlTypes.Realization;
+				case "Association":
+					return AllUmlTypes.Association;
 				// Both directed variants map to plain Association, so the direction is not kept in
 				// the UML kind.
 				case "DirectedAssociation":
