@@ -52,7 +52,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 
         protected override bool Convert_SendSignalAction(ToEaDBConversionData data)
         {
-            SetActionProperty(data, "ObjectType", "AcceptEventAction");
+            SetActionProperty(data, "ObjectType", "SendSignalAction");
 
             return true;
         }
@@ -254,9 +254,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             data.Append("SourceEventData", data.Original.GetProperty("SourceEventData", ";", null));
             data.Append("SourceEventType", data.Original.GetProperty("SourceEventType", "-default-", MyUmlAndEaUmlTypeConverter.WriteMOFTypeDefault));
 
-            // SingleOrDefault throws when more than one trigger reference exists, so the guid and
-            // xref below are only written for a transition with at most one trigger.
-            var triggerIdentifier = data.OutReferences.Where(XrefDBTypeConstants.FROMMYUMLSSOURCETOID).SingleOrDefault();
+            // Only the first trigger reference is used for the guid and xref below.
+            var triggerIdentifier = data.OutReferences.Where(XrefDBTypeConstants.FROMMYUMLSSOURCETOID).FirstOrDefault();
 
             if (triggerIdentifier != null)
             {
