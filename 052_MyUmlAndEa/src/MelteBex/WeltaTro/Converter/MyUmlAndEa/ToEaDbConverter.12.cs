@@ -406,9 +406,9 @@ public partial class ToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
         data.Specification(ParameterPropertyKey1, data.Original.GetProperty(ParameterPropertyKey1).CombineWith(ParameterPropertySuffix1));
         data.Specification(ParameterPropertyKey2, data.Original.GetProperty(ParameterPropertyKey2).CombineWith(ParameterPropertySuffix2));
         data.New.SetProperty(EaProperty.Default, data.Identifier.GetReferencedValueSpecificationValue(SourceRepository, MyUmlReference.DefaultValue));
-        // The direction defaults to "out" in lower case when the source has no direction kind.
+        // The direction defaults to "in" in lower case when the source has no direction kind.
         var directionKind = data.Original.GetProperty(MyUmlReference.DirectionKindOfParameter,
-            ParameterDirectionKinds.@out.ToInvariantString()!.ToLower());
+            ParameterDirectionKinds.@in.ToInvariantString()!.ToLower());
         data.New.SetProperty(EaProperty.Direction,
                 directionKind);
 
