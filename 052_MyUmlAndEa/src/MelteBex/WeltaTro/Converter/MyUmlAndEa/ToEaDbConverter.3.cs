@@ -90,7 +90,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 			}
 			
 			MetaInfoBuilder metaInfo = new MetaInfoBuilder();
-			metaInfo.AddOrUpdateInfoTag(Profile, EaTable.t_argument.ToInvariantString());
+			metaInfo.AddOrUpdateInfoTag(Profile, EaTable.t_xref.ToInvariantString());
 			metaInfo.AddOrUpdateInfoTag(_XrefKind, _XrefKindValue);
 			// The xref id is derived from the profile id, the fixed kind "Stereotype", the type
 			// and both ids. The same inputs always give the same id, so repeated runs or duplicate
