@@ -152,9 +152,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             context.New.SetProperty("cy", EaValueFormat.GetIntegerAsString(context.Original.GetProperty("cy", "0")));
             // Extended style runs last, after all default diagram columns are filled.
             ApplyDiagramExtendedStyle(context);
-            // This is given the meta info read before the defaulting above, so it can be null
-            // here.
-            context.AddToReturn(CreateDiagramTypeObject(context.Original.Object, metaInfo));
+            // This is given the meta info after the defaulting and refinement above.
+            context.AddToReturn(CreateDiagramTypeObject(context.Original.Object, context.New.GetMetaInfo("name")));
             return true;
         }
 
