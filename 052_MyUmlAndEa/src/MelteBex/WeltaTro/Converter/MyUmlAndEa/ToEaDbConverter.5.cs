@@ -71,7 +71,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             Copy(cdata, false, cdata.SkipPdata2, cdata.SkipPdata4);
             // These two read meta information from the new row, so they depend on the Copy call
             // and the meta info step above.
-            cdata.New.SetProperty(EaDbMetamodel.Connector_.ObjectType_MetaInformation, cdata.New.GetMetaInfo(EaDbMetamodel.Connector_.ObjectType_MetaInformation));
+            cdata.New.SetProperty(EaDbMetamodel.Connector_.ObjectType_Property, cdata.New.GetMetaInfo(EaDbMetamodel.Connector_.ObjectType_MetaInformation));
             cdata.New.SetProperty(EaDbMetamodel.Connector_.Type_Property, cdata.New.GetMetaInfo(EaDbMetamodel.Connector_.Type_MetaInformation));
             cdata.New.SetProperty(EaDbMetamodel.Connector_.Name_Property, cdata.Original.GetProperty(MyUmlMetamodel.Relation_.Name_Property, string.Empty, null));
             // Direction is written only for types other than Association; for associations the
@@ -85,8 +85,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             cdata.New.SetProperty(EaDbMetamodel.Connector_.SourceRole_Property, cdata.Original.GetTag(EaDbMetamodel.Connector_.SourceRole_Property, string.Empty, null));
             cdata.New.SetProperty(EaDbMetamodel.Connector_.DestRole_Property, cdata.Original.GetTag(EaDbMetamodel.Connector_.DestRole_Property, string.Empty, null));
 
-            // The aggregate kind is written only when the UML type is not Association.
-            if (cdata.UmlType != AllUmlTypes.Association)
+            // The aggregate kind is written only when the UML type is Association.
+            if (cdata.UmlType == AllUmlTypes.Association)
             {
                 cdata.New.SetProperty(EaDbMetamodel.Connector_.SrcIsAggregate_Property, GetAggregateKind(cdata.Original.Object));
             }
