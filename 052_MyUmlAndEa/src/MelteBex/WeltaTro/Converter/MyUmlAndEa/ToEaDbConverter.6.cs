@@ -95,9 +95,9 @@ public partial class ToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
             original.Original.GetProperty("Type", string.Empty, "0..1"));
 
 
-        // Matches a word ending in Length, Precision or Scale, e.g. "VarcharLength" inside
-        // "VarcharLength(0..1)"; only the first such match is rewritten.
-        var regex = new Regex(@"\w+(Length|Precision|Scale)"); //used to replace specific parts of lowerBound
+        // Matches a word ending in Length, Precision or Scale together with any parenthesised
+        // bounds after it, e.g. "VarcharLength(0..1)"; only the first such match is rewritten.
+        var regex = new Regex(@"\w+(Length|Precision|Scale)(\([^)]*\))?"); //used to replace specific parts of lowerBound
         string lowerBound = original.Original.GetTag("LowerBound", string.Empty, null)!; //hier Info oder leerer String, falls nicht vorhanden
         var type = original.Original.GetProperty("Type", string.Empty, "0..1"); //obere udn untere Grenze im MyUML-Attribut
         var bounds = "(" + type + ")";
