@@ -34,7 +34,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
          {
             data.AddToReturn(CreateRoleObject(pe, EaTable.Connector));
             // A single tagged end is enough to switch to the object form, even with only two ends.
-            isComplex |= pe.GetTags(TagNames.Build(sysPropertyName, extPlus, sysScheme)).Any();
+            isComplex |= pe.GetTags(TagNames.Build(sysExtPropertyName, extPlus, sysScheme)).Any();
          }
 
          if (!isComplex)
