@@ -159,7 +159,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
          switch (direction)
          {
             case "Source -> Destination":
-               data.New.SetMetaInfo("EA_SourceClassifier", "Source -> Destination");
+               data.New.SetMetaInfo("EA_SourceClassifier", "EA_SourceRole");
                break;
             case "Destination -> Source":
                data.New.SetMetaInfo("EA_SourceClassifier", "EA_DestinationRole");
