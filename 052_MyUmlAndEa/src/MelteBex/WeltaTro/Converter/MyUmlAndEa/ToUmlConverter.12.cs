@@ -26,7 +26,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 	{
 		protected override bool Convert_Port(ToUmlConversionData data)
 		{
-			data.New.SetProperty(nameof (Port.Visibility), "Public", PropertyKinds.Port.ToInvariantString());
+			data.New.SetProperty(nameof (Port.Visibility), "Public");
+			data.New.SetProperty("PropertyKind", "EA_Format", PropertyKinds.Port.ToInvariantString());
 			data.New.SetProperty(nameof (Port.Aggregation), EaValue.Normalize(data.Values.Get(nameof (Port.Aggregation))));
 			data.New.SetProperty("IsDerived", EaValue.Normalize(data.Values.Get("IsDerived")));
 			data.AddToReturn(AddTags(data.Identifier, data.Values.Get("Object_ID"), new TagMetaType("Tag", 0), true));
