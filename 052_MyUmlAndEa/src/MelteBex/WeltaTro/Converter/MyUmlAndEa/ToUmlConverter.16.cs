@@ -85,10 +85,10 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                     var tid = p.Get("xmi.idref", "");
                     if (string.IsNullOrEmpty(tid))
                     {
-                        // The fallback id is derived from the whole roles string and the owner id.
-                        // Two idref-less roles on one owner therefore get the same id.
+                        // The fallback id is derived from this role's string and the owner id.
+                        // Two idref-less roles on one owner therefore get distinct ids.
                         tid = GuidGenerator.GetGuid(
-                            new[] {"none", roles, intermediateElement.Identifier.Id});
+                            new[] {"none", a, intermediateElement.Identifier.Id});
                     }
 
                     var csb = new ConversionObjectBuilder((Identifier)tid, new MetaInfoBuilder(), Options);
