@@ -75,9 +75,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             }
 
             var target = new Identifier { Guid = targetGuid, OriginFileUrl = targetInformation.fileUrl, ElementType = targetInformation.elementType };
-            // The source identifier takes its file url and element type from the target's
-            // resolution, not the source's.
-            var source = new Identifier { Guid = symLinkSourceEltGuid, OriginFileUrl = targetInformation.fileUrl, ElementType = targetInformation.elementType };
+            // The source identifier takes its file url and element type from the source's
+            // resolution.
+            var source = new Identifier { Guid = symLinkSourceEltGuid, OriginFileUrl = sourceInformation.fileUrl, ElementType = sourceInformation.elementType };
             var umlIdentifier = (UmlIdentifier)conversionObjectBuilder.ConvertToUmlIdentifier(intermediateObject);
             // The relationship guid comes from the external ids of both ends plus the stereotype
             // and relationship type, so the same pair and stereotype give the same guid on every
