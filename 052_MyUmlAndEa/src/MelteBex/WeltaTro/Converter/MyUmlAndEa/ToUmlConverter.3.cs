@@ -209,33 +209,32 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 }
                 
                 // A missing original key means the UML type name was used as a fallback, so no
-                // stereotype definition is created and only the references added later apply. This
-                // return skips those references, so the element stays unlinked.
-                if (string.IsNullOrEmpty(oldStereotypeKey) || string.IsNullOrEmpty(stereotypeKey))
-                    return ret;
-
-                var metaInfo = new MetaInfoBuilder();
-                var stereotypeBuilder = new ConversionObjectBuilder(referencingProfileStereotypeIdentifier, metaInfo, Options);
-                var stereotypeName = fsv.Replace(stereotypeKey, string.Empty);
-                stereotypeBuilder.SetProperty(EaConstants.NameKey, stereotypeName);
-                stereotypeBuilder.SetProperty(EaConstants.FullyQualifiedNameKey, EaConstants.StereotypeSection, stereotypeKey);
-                stereotypeBuilder.SetProperty(EaConstants.GuidIdKey, string.Empty);
-                stereotypeBuilder.SetProperty(EaConstants.DisplayedAsKey, EaConstants.StereotypeSection, string.Empty);
-                stereotypeBuilder.SetProperty(EaConstants.OriginalCreateTimeKey, EaConstants.OriginalCreateTimeValue);
-                stereotypeBuilder.SetProperty(EaConstants.StereotypeKey, string.Empty);
-                stereotypeBuilder.SetProperty(EaConstants.AliasKey, string.Empty);
-                metaInfo.SetUmlType(AllUmlTypes.Stereotype);
-                metaInfo.SetEaTable(EaTable.Element);
-                metaInfo.SetCreatedByConversion();
-                metaInfo.AddOrUpdateInfoTag(EaConstants.AllEaTypesKey, AllEaTypes.Unknown.ToInvariantString());
-
-                // The generated definition is added only when no loaded profile already owns this
-                // identifier. Without this check a merge would see a duplicate stereotype for
-                // every element that uses it.
-                if (Profiles.All(profile => profile.GetObject(referencingProfileStereotypeIdentifier) is null))
+                // stereotype definition is created and only the references added later apply.
+                if (!string.IsNullOrEmpty(oldStereotypeKey) && !string.IsNullOrEmpty(stereotypeKey))
                 {
-                    ret.Add(stereotypeBuilder.Object);
-                    ret.Add(new IntermediateReference(stereotypeBuilder.Identifier, ReferenceData.Instance.Root, ReferenceData.Instance.OwnerIdentifier));
+                    var metaInfo = new MetaInfoBuilder();
+                    var stereotypeBuilder = new ConversionObjectBuilder(referencingProfileStereotypeIdentifier, metaInfo, Options);
+                    var stereotypeName = fsv.Replace(stereotypeKey, string.Empty);
+                    stereotypeBuilder.SetProperty(EaConstants.NameKey, stereotypeName);
+                    stereotypeBuilder.SetProperty(EaConstants.FullyQualifiedNameKey, EaConstants.StereotypeSection, stereotypeKey);
+                    stereotypeBuilder.SetProperty(EaConstants.GuidIdKey, string.Empty);
+                    stereotypeBuilder.SetProperty(EaConstants.DisplayedAsKey, EaConstants.StereotypeSection, string.Empty);
+                    stereotypeBuilder.SetProperty(EaConstants.OriginalCreateTimeKey, EaConstants.OriginalCreateTimeValue);
+                    stereotypeBuilder.SetProperty(EaConstants.StereotypeKey, string.Empty);
+                    stereotypeBuilder.SetProperty(EaConstants.AliasKey, string.Empty);
+                    metaInfo.SetUmlType(AllUmlTypes.Stereotype);
+                    metaInfo.SetEaTable(EaTable.Element);
+                    metaInfo.SetCreatedByConversion();
+                    metaInfo.AddOrUpdateInfoTag(EaConstants.AllEaTypesKey, AllEaTypes.Unknown.ToInvariantString());
+
+                    // The generated definition is added only when no loaded profile already owns this
+                    // identifier. Without this check a merge would see a duplicate stereotype for
+                    // every element that uses it.
+                    if (Profiles.All(profile => profile.GetObject(referencingProfileStereotypeIdentifier) is null))
+                    {
+                        ret.Add(stereotypeBuilder.Object);
+                        ret.Add(new IntermediateReference(stereotypeBuilder.Identifier, ReferenceData.Instance.Root, ReferenceData.Instance.OwnerIdentifier));
+                    }
                 }
             }
             else if (existingView != null)
