@@ -45,7 +45,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 
             toConvert.New.SetProperty(MyUmlPropertyConstants.Name, MyUmlPropertyConstants.EaNamespace, toConvert.Original.GetProperty(EaDbPropertyConstants.Name, string.Empty));
             toConvert.New.SetProperty(MyUmlPropertyConstants.SourceDescription, toConvert.Original.GetProperty(EaDbPropertyConstants.Description));
-            toConvert.New.SetProperty(MyUmlPropertyConstants.Guid, MyUmlPropertyConstants.EaNamespace, "{6AEF5D5F-A659-49c6-8B51-AEF54FFAC305");
+            toConvert.New.SetProperty(MyUmlPropertyConstants.Guid, MyUmlPropertyConstants.EaNamespace, "{6AEF5D5F-A659-49c6-8B51-AEF54FFAC305}");
             toConvert.New.SetProperty(MyUmlPropertyConstants.Direction, MyUmlPropertyConstants.EaNamespace, string.Empty);
 
             return true;
@@ -60,7 +60,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             toConvert.New.SetProperty(MyUmlPropertyConstants.SourceDescription, toConvert.Original.GetProperty(EaDbPropertyConstants.Description, string.Empty));
             toConvert.New.SetProperty(MyUmlPropertyConstants.Name, MyUmlPropertyConstants.EaNamespace, toConvert.Original.GetProperty(EaDbPropertyConstants.Name, string.Empty));
             toConvert.New.SetProperty(MyUmlPropertyConstants.Direction, MyUmlPropertyConstants.EaNamespace, string.Empty);
-            toConvert.New.SetProperty(MyUmlPropertyConstants.Guid, MyUmlPropertyConstants.EaNamespace, "{7F41EA25-A194-4516-91E0-B0C874E14DD2");
+            toConvert.New.SetProperty(MyUmlPropertyConstants.Guid, MyUmlPropertyConstants.EaNamespace, "{7F41EA25-A194-4516-91E0-B0C874E14DD2}");
 
             return true;
         }
