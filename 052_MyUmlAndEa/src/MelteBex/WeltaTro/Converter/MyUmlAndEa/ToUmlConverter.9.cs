@@ -288,7 +288,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                     // Elements that held a Composite reference to the original end are re-pointed
                     // at the newly built end object.
                     var outReferences = SourceRepository.GetInReferences(associationEnd, Constants.Composite).ToList()
-                        .Select(id => data.XRefEntries.FirstOrDefault(o => o.Identifier == id));
+                        .Select(id => data.XRefEntries.FirstOrDefault(o => o.Identifier == id))
+                        .Where(o => o != null);
                     foreach (var outReference in outReferences)
                     {
                         data.ConvertedReferences.AddReference(outReference.Identifier, objBuilder.Identifier, Constants.Composite);
