@@ -259,10 +259,10 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             }
 
             tdMin = state.Substring(0, durationSplit);
-            // Two characters are skipped after the split point: the dash and the one after it. For
+            // The dash is skipped and any whitespace after it is trimmed. For
             // example, "5- 8" yields min "5" and max "8". Min keeps anything that came before the
             // dash.
-            tdMax = state.Substring(durationSplit + 2);
+            tdMax = state.Substring(durationSplit + 1).TrimStart();
             return true;
         }
     }
