@@ -156,6 +156,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             // recorded and no direction tag is set.
             if (direction != typeName)
                 base.AddError(target.Identifier, new TypeMismatchErrorInfo(direction, typeName, typeReference.Target, Category.Error));
+            else
+                target.SetTag("", direction, null);
         }
 
         private void SetPrimaryStereotype(ToUmlConversionData data, string stereotype, IConversionObject target = null)
