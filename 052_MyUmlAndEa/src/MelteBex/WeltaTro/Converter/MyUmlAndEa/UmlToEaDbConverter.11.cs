@@ -118,9 +118,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 }
             }
 
-            // Drops any target already represented by something reached from the interaction's
-            // messages.
-            foreach (var item in assignmentEnds)
+            // Drops any target already represented by one of the interaction's existing
+            // lifelines.
+            foreach (var item in lifelines)
             {
                 ignoredLinks2.ExceptWith(SourceRepository.GetOutReferences(item, "represents").Select(o => o.Target));
             }
