@@ -73,6 +73,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 extraScript += " , @isAbstract = 1";
             if (!isLeaf)
                 extraScript += " , @isLeaf = 0";
+            extraScript = extraScript.TrimStart(' ', ',');
 
             if (!string.IsNullOrEmpty(extraScript))
             {
