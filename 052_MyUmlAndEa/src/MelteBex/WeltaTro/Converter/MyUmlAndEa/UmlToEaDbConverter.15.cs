@@ -175,7 +175,7 @@ public partial class UmlToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
                             tagName = tag.Name;
                         }
 
-                        tagIdentifier = (Identifier)iTag.Guid;
+                        tagIdentifier = string.IsNullOrEmpty(iTag.Guid) ? tagIdentifier : (Identifier)iTag.Guid;
                     }
 
                     // Values over 255 characters move into the note, and the long-string marker
@@ -209,7 +209,7 @@ public partial class UmlToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
                             valueString = MyUmlType.LongString;
                         }
 
-                        tagIdentifier = (Identifier)tagExter.Guid;
+                        tagIdentifier = string.IsNullOrEmpty(tagExter.Guid) ? tagIdentifier : (Identifier)tagExter.Guid;
                         if (tagExter.NoTruncate)
                         {
                             tagName = tag.Name;
