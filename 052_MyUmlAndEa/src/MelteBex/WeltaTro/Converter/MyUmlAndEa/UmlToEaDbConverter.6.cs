@@ -111,7 +111,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
     {
       data.Table = EaTable.BEHAVIOR;
       data.Type = AllEaTypes.COMPONENT;
-      data.ObjectType = nameof(ProgrammingLanguageExecutionOrSimulationResultOrSpace.ProgrammingLanguageSourceCode);
+      data.ObjectType = "Component";
       // An empty source-code property is stored as null, so an empty string and an absent value
       // end up the same.
       data.SetPdataEntry(nameof(ProgrammingLanguageExecutionOrSimulationResultOrSpace.ProgrammingLanguageSourceCode), StringExtensions2.NullIfContainedIn(data.Original.GetProperty(nameof(ProgrammingLanguageExecutionOrSimulationResultOrSpace.ProgrammingLanguageSourceCode)), new[] { string.Empty }));
