@@ -371,9 +371,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             data.Type = AllEaTypes.ControlFlow;
             data.ConnectorType = AllEaTypes.ControlFlow.ToString();
 
-            // The guard's value-specification text is written to the ea_guid property.
+            // The guard's value-specification text is written to the guard property.
             var guard = data.Identifier.GetReferencedValueSpecificationValue(SourceRepository, MyUmlConstants.MyUmlReference.CONTROL_FLOW_GUARD_REFERENCE);
-            data.New.SetProperty("ea_guid", guard);
+            data.New.SetProperty("guard", guard);
             return true;
         }
 
