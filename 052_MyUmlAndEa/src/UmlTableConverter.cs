@@ -280,9 +280,9 @@ internal class UmlTableConverter : EaTableConverter<ToUmlConversionData>
         data.New.SetProperty(StringTable.ResolveString(30305), StringTable.ResolveString(30224), data.Original.GetProperty(StringTable.ResolveString(30219), string.Empty, null), null);
         data.New.SetProperty(StringTable.ResolveString(30427), StringTable.ResolveString(30224), data.Original.GetProperty(StringTable.ResolveString(30208), string.Empty, null), null);
         // The method name is read from meta info and not from the property of the same key used
-        // above. Elements are added only when that name is null or empty.
+        // above. Elements are added only when that name is set.
         methodName = data.Original.GetMetaInfo(StringTable.ResolveString(30208));
-        if (string.IsNullOrEmpty(methodName))
+        if (!string.IsNullOrEmpty(methodName))
         {
             converter.AddConvertedElements(data, methodName, null);
         }
@@ -357,9 +357,12 @@ internal class UmlTableConverter : EaTableConverter<ToUmlConversionData>
 
     public override bool Convert_t_diagramobjects(ToUmlConversionData data)
     {
-        // The owner relation is first re-emitted under a new group name. This line reads
-        // OwnerReference without a null check, while the block below checks it.
-        data.ConvertedReferences.Add(new IntermediateReference(data.OwnerReference.Source, data.OwnerReference.Target, StringTable.ResolveString(1758)));
+        // The owner relation is first re-emitted under a new group name. This happens only
+        // when an owner reference exists, as in the block below.
+        if (data.OwnerReference != null)
+        {
+            data.ConvertedReferences.Add(new IntermediateReference(data.OwnerReference.Source, data.OwnerReference.Target, StringTable.ResolveString(1758)));
+        }
         data.New.SetProperty(StringTable.ResolveString(1691), StringTable.ResolveString(1684));
         data.New.SetProperty(StringTable.ResolveString(1774), data.Original.GetProperty(StringTable.ResolveString(1774), string.Empty, null));
         data.New.SetProperty(StringTable.ResolveString(1735), data.Original.GetProperty(StringTable.ResolveString(1735), string.Empty, null));
