@@ -308,8 +308,9 @@ namespace MelteBex.Components.EAAddinFramework.Addin.Menu
             List<string> parents = MenuNames.Take(2).ToList();
             // Matches only when the item name equals this entry's DisplayName and the menu name
             // equals the parent's DisplayName, e.g. item "Export" under "+ Tools". For a root
-            // entry the second name is null, so a root matches only a null menu name.
-            return parents.FirstOrDefault() == menuItem && parents.Skip(1).FirstOrDefault() == menuName;
+            // entry the second name is null, so a root matches a null or empty menu name.
+            string? parentName = parents.Skip(1).FirstOrDefault();
+            return parents.FirstOrDefault() == menuItem && (parentName == menuName || (parentName is null && string.IsNullOrEmpty(menuName)));
         }
 
 
