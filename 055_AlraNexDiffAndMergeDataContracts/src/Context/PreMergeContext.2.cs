@@ -51,12 +51,15 @@ namespace AlraNex.DiffAndMerge.DataContracts.Context
             buffer.AppendLine($"Merge Context for branches '{Branch.A}' and '{Branch.B}'.");
             buffer.AppendLine("From Diff:");
             buffer.AppendLine(base.ToString());
-            // Throws if MergeGraph has not been assigned, since it has no default value.
-            var mergeEntriesCount = MergeGraph.VertexCount;
+            // MergeGraph may not have been assigned yet, since it has no default value.
+            var mergeEntriesCount = MergeGraph?.VertexCount ?? 0;
             buffer.AppendLine($"Merge Entries ({mergeEntriesCount}):");
-            foreach (var diffEntry in MergeGraph.Vertices.Take(10))
+            if (MergeGraph != null)
             {
-                buffer.AppendLine(diffEntry.ToString());
+                foreach (var diffEntry in MergeGraph.Vertices.Take(10))
+                {
+                    buffer.AppendLine(diffEntry.ToString());
+                }
             }
 
             if (mergeEntriesCount > 10)
