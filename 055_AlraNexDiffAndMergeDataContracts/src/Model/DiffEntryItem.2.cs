@@ -149,7 +149,8 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model
             return a.Branch == b.Branch
                 && a.DiffState == b.DiffState
                 && a.Element == b.Element
-                && a.Properties.SequenceEqual(b.Properties);
+                && (a.Properties == b.Properties
+                    || (a.Properties != null && b.Properties != null && a.Properties.SequenceEqual(b.Properties)));
         }
 
         /// <summary>
