@@ -86,7 +86,8 @@ public struct DiffEntryItem
 	/// </summary>
 	public static bool operator ==(DiffEntryItem a, DiffEntryItem b)
 	{
-		return a.Branch == b.Branch && a.DiffState == b.DiffState && a.Element == b.Element && a.Properties.SequenceEqual(b.Properties);
+		return a.Branch == b.Branch && a.DiffState == b.DiffState && a.Element == b.Element
+			&& (object.ReferenceEquals(a.Properties, b.Properties) || (a.Properties != null && b.Properties != null && a.Properties.SequenceEqual(b.Properties)));
 	}
 
 	public static bool operator !=(DiffEntryItem a, DiffEntryItem b)
