@@ -33,7 +33,7 @@ namespace AlraNex.DiffAndMerge.DataContracts.Model
         /// <summary>
         /// Gets all Edges the graph contains.
         /// </summary>
-        public IEnumerable<Edge> Edges => _outEdgeDictionary.Values.SelectMany(x => x);
+        public IEnumerable<Edge> Edges => _outEdgeDictionary.Values.SelectMany(x => { lock (x) { return x.ToList(); } });
 
         /// <summary>
         /// Gets the vertices the graph contains.
