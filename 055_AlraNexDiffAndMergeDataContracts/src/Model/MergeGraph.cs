@@ -34,7 +34,7 @@ public class MergeGraph
     {
         get
         {
-            return roots.Values.SelectMany(n => n);
+            return roots.Values.SelectMany(n => { lock (n) { return n.ToList(); } });
         }
     }
     public IDictionary<string, MergeEntry> VertexDictionary => vertices;
