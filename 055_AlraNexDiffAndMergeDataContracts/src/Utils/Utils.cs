@@ -195,9 +195,10 @@ public static class Utils
                     continue;
 
                 var typeOfProp = propType[0];
-                // The element type itself is not in its own GetInterfaces list, so a property
-                // typed exactly as the interface is not yielded.
-                if (!GetCachedInterfaces(typeOfProp).Contains(compatiblePropertyType))
+                // The element type itself is not in its own GetInterfaces list, so it is compared
+                // directly to yield a property typed exactly as the interface.
+                if (typeOfProp != compatiblePropertyType
+                    && !GetCachedInterfaces(typeOfProp).Contains(compatiblePropertyType))
                     // Not relevant for the scan
                     continue;
 
