@@ -8,7 +8,7 @@ internal static class ComponentLoader
     {
         var asm_name = new AssemblyName(assembly.FullName);
         var theUri   = new Uri($"/{asm_name.Name};v{asm_name.Version}" +
-                               $"{resourceName}", UriKind.Relative);
+                               $";component/{resourceName}", UriKind.Relative);
         return theUri;
     }
 
