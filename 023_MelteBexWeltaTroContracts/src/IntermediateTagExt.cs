@@ -37,27 +37,27 @@ public class IntermediateTagExt : IIntermediateTag, IEquatable<IIntermediateTag>
 
     [DataMember(Name = "val", IsRequired = false)]
     [ProtoMember(1, IsRequired = false)]
-    public string Value { get; }
+    public string Value { get; private set; }
 
     [DataMember(Name = "name", IsRequired = false)]
     [ProtoMember(2, IsRequired = false)]
-    public string Name { get; }
+    public string Name { get; private set; }
 
     [DataMember(Name = "guid", IsRequired = false)]
     [ProtoMember(3, IsRequired = false)]
-    public string Guid { get; }
+    public string Guid { get; private set; }
 
     [DataMember(Name = "base", IsRequired = false)]
     [ProtoMember(4, IsRequired = false)]
-    public string BaseClass { get; }
+    public string BaseClass { get; private set; }
 
     [DataMember(Name = "notes", IsRequired = false)]
     [ProtoMember(5, IsRequired = false)]
-    public string Notes { get; }
+    public string Notes { get; private set; }
 
     [DataMember(Name = "noTruncate", IsRequired = false)]
     [ProtoMember(6, IsRequired = false)]
-    public bool NoTruncate { get; }
+    public bool NoTruncate { get; private set; }
 
     /// <summary>
     /// Guid identifies the tag when it is set; otherwise Name does.
@@ -68,7 +68,7 @@ public class IntermediateTagExt : IIntermediateTag, IEquatable<IIntermediateTag>
 
     public string SimpleName => IntermediateTag.ProfileAndStereotypeNameWithTvSeparatorRegex.Replace(Name, "");
 
-    public string StereotypeQName => IntermediateTag.ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value;
+    public string StereotypeQName => IntermediateTag.ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value.TrimStart('.');
 
     public string ProfileName
     {
