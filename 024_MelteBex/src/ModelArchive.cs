@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -87,6 +88,7 @@ class ModelArchive : IDisposable
     {
         // ToList takes a snapshot first, because the loop adds elements to this same document.
         var elementsWithHref = xDoc?.Root?.DescendantsAndSelf().Where(Filter).ToList();
+        var loaded = new Dictionary<string, XDocument>();
         foreach (var xElement in elementsWithHref)
         {
             var hrefAttribute = xElement.Attribute(NmXmiSchema.AttributeNames.xmiHref);
@@ -102,13 +104,15 @@ class ModelArchive : IDisposable
             }
 
             // Group 1 is the entry to load and group 2 is the id of the element within it.
-            var otherDoc = Load(match.Groups[1].Value);
+            var firstLoad = !loaded.TryGetValue(match.Groups[1].Value, out var otherDoc);
+            if (firstLoad)
+                loaded[match.Groups[1].Value] = otherDoc = Load(match.Groups[1].Value);
             var id = match.Groups[2];
             var rootElements = otherDoc?.Root?.Elements();
            
             var eleements = rootElements?.Where(o => o.HasAttributeEqualTo(NmXmiSchema.AttributeNames.nmXmiIdName, id.Value));
-            // Root children whose id differs from the reference are appended to the document root.
-            // Matching ones are placed beside the referring element.
+            // Root children whose id differs from the reference are appended to the document root,
+            // once per loaded entry. Matching ones are placed beside the referring element.
             var remaining = rootElements?.Except(eleements);
 
             foreach (var nmXmiElement in eleements)
@@ -117,7 +121,7 @@ class ModelArchive : IDisposable
                 xElement.Parent.Add(nmXmiElement);
             }
 
-            if (xDoc?.Root != null)
+            if (firstLoad && xDoc?.Root != null)
             {
                 xDoc.Root.Add(remaining);
             }
