@@ -173,7 +173,7 @@ public sealed class TreeItemVm
             }
 
             // we're looking for the first non-null element in A, B or O
-            var element = MergeEntryVm.MergeEntry.Elements[EffectiveBranch] ?? MergeEntryVm.MergeEntry.Elements[OtherBranch] ?? MergeEntryVm.MergeEntry.Elements[Branch.Base];
+            var element = MergeEntryVm.MergeEntry.Elements[EffectiveBranch] ?? MergeEntryVm.MergeEntry.Elements[OtherBranch] ?? MergeEntryVm.MergeEntry.Elements[Branch.Base] ?? MergeEntryVm.MergeEntry.Elements[Branch.A] ?? MergeEntryVm.MergeEntry.Elements[Branch.B];
 
             return element as IMyNamedElement;
         }
