@@ -27,4 +27,17 @@ public class TreeTests
       Assert.Equal(path, paths.KeyPathsByBranch[Branch.Merged]);
       Assert.Equal(["/Model/Sub/Inner", "/Model/Sub/Renamed", "/Model/Sub/Inner", "/Model/Sub/Renamed"], paths.NamePaths);
    }
+
+   [Fact]
+   public void BaseTreeNamesAnElementAddedInMine()
+   {
+      // Mine adds a class to the root package; the base tree lists it at mine's path.
+      var context = MergeJobsTests.Start(MergeJobsTests.CreateModel("MyClass"), MergeJobsTests.CreateModel("MyClass",
+            "INSERT INTO t_object (Object_ID, Object_Type, Name, Package_ID, ea_guid) VALUES (4, 'Class', 'Added', 1, @guid);", ("@guid", MergeJobsTests.AddedGuid)),
+         MergeJobsTests.CreateModel("MyClass"));
+
+      var root = Assert.Single(context.treeController.GetData(new TreePostCommand { Branch = Branch.Base }));
+      var added = Assert.Single(context.treeController.GetData(new TreePostCommand { Key = root.TreePath, Branch = Branch.Base }), item => item.Key == MergeJobsTests.AddedGuid);
+      Assert.StartsWith("Added", added.Title);
+   }
 }
