@@ -173,12 +173,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Utils
 
         public static string GetColoredDiff(string oldHtml, string newHtml, bool ignoreLargeValues = false, bool ignoreWhitespace = false)
         {
-            // Two blank inputs produce an empty string. If only one is null, the Length checks
-            // below throw.
+            // Two blank inputs produce an empty string; a single null side is read as empty.
             if (string.IsNullOrWhiteSpace(oldHtml) && string.IsNullOrWhiteSpace(newHtml))
             {
                 return "";
             }
+            oldHtml ??= "";
+            newHtml ??= "";
 
             // Large values are only collapsed when ignoreLargeValues is set and either side has
             // 11000 or more characters. For example, 10999 and 500 characters still get diffed.
