@@ -133,6 +133,7 @@ public class GrpcDbCommand : DbCommand
     /// </summary>
     private void PumpResults(System.Threading.Channels.Channel<CallResult> channel)
     {
+        var reader = _GrpcDataReader;
         Thread readThread = new Thread(async () =>
         {
             try
@@ -143,7 +144,7 @@ public class GrpcDbCommand : DbCommand
                     // Drains every buffered item before waiting again.
                     while (channel.Reader.TryRead(out item!))
                     {
-                        _GrpcDataReader.RecordsReceivedMessage(item, GrpcConnection.Token);
+                        reader.RecordsReceivedMessage(item, GrpcConnection.Token);
                     }
                 }
             }
@@ -156,7 +157,7 @@ public class GrpcDbCommand : DbCommand
             }
             finally
             {
-                _GrpcDataReader.CompleteAdding();
+                reader.CompleteAdding();
             }
         });
         readThread.Priority = ThreadPriority.AboveNormal;
