@@ -29,7 +29,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         private bool _disposed;
 
         /// <summary>   The cancellation token source. </summary>
-        private readonly CancellationTokenSource _cancellationTokenSource;
+        private CancellationTokenSource _cancellationTokenSource;
 
         /// <summary>   Name of the connection. </summary>
         private readonly string _connectionGuid;
@@ -224,6 +224,8 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
             // even if the shutdown below fails or hangs.
             _connectionState = ConnectionState.Closed;
             _connectionClosed = true;
+            if (_childProcess == null)
+                return;
 
             try
             {
@@ -418,6 +420,10 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         {
 
             _childProcess = new Process();
+            if (_cancellationTokenSource.IsCancellationRequested)
+            {
+                _cancellationTokenSource = new CancellationTokenSource();
+            }
 
             string fullname = Path.GetFullPath(jetExeFullName);
             string directory = Path.GetDirectoryName(fullname);
@@ -481,7 +487,8 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         {
             // Cancels any pending channel write or read in ExecuteCommand, so callers fail instead
             // of waiting forever for a helper that has exited.
-            _cancellationTokenSource.Cancel();
+            if (sender == _childProcess)
+                _cancellationTokenSource.Cancel();
         }
 
         /// <summary>   Handles the DBP process error condition. </summary>
