@@ -155,6 +155,7 @@ public class GrpcBridgeServiceImplementation : GrpcBridgeService.GrpcBridgeServi
     public override async Task<Empty> ReportResultsStream(IAsyncStreamReader<ClientToServer> requestStream, ServerCallContext context)
     {
         ServerToClient serverToClient = null;
+        var matchedCalls = new HashSet<ServerToClient>();
         try
         {
             while (await requestStream.MoveNext(cancellationToken).ConfigureAwait(false))
@@ -165,6 +166,7 @@ public class GrpcBridgeServiceImplementation : GrpcBridgeService.GrpcBridgeServi
                 if (callsWaitingForResult.TryGetValue(result.MessageId, out var matched))
                 {
                     serverToClient = matched;
+                    matchedCalls.Add(serverToClient);
 
                     if (serverToClient.Results.Writer.TryWrite(result.CallResult))
                     {
@@ -188,12 +190,11 @@ public class GrpcBridgeServiceImplementation : GrpcBridgeService.GrpcBridgeServi
         }
         finally
         {
-            // Only the last matched call is cleaned up; earlier ids on the same stream stay
-            // registered and their results are not completed.
-            if(serverToClient != null)
+            // Every matched call on this stream is removed and its results completed.
+            foreach (var call in matchedCalls)
             {
-                callsWaitingForResult.TryRemove(serverToClient.MessageId, out _);
-                serverToClient.Results.Writer.TryComplete();
+                callsWaitingForResult.TryRemove(call.MessageId, out _);
+                call.Results.Writer.TryComplete();
             }
         }
 
