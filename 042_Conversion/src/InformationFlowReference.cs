@@ -18,10 +18,10 @@ internal class InformationFlowReference : ReferenceBase, IInformationFlowReferen
    /// </summary>
    public DataModelsClasses.IMyClassifier InformationItem => TargetElement as DataModelsClasses.IMyClassifier;
    /// <summary>
-   /// The source is taken as the connector itself, while ConnectorSource climbs two owners from it.
+   /// The source is taken as the connector itself, and ConnectorSource is the element that owns it.
    /// Each property yields null when its cast fails.
    /// </summary>
    public DataModelsCommonalities.IConnection Connector => SourceElement as DataModelsCommonalities.IConnection;
-   public DataModelsClasses.IMyNamedElement ConnectorSource => SourceElement?.Owner?.Owner as DataModelsClasses.IMyNamedElement;
+   public DataModelsClasses.IMyNamedElement ConnectorSource => SourceElement?.Owner as DataModelsClasses.IMyNamedElement;
    public DataModelsClasses.IMyNamedElement ConnectorTarget => TargetElement;
 }
