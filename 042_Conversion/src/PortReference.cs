@@ -45,7 +45,7 @@ internal class PortReference : ReferenceBase, IConnectorWithRealizedInformationF
     /// Gets the element that is the source of the information flow.
     /// </summary>
     [SuppressMessage("Microsoft.StyleCop.CSharp.LayoutRules", "SA1623:PropertySummaryDocumentationMustMatchAccessors", Justification = "Reviewed. Suppression is OK here.")]
-    public IMyNamedElement ConnectorSource => SourceElement?.Owner?.Owner;
+    public IMyNamedElement ConnectorSource => SourceElement?.Owner;
 
     /// <summary>
     /// Gets the element that is the target of the information flow.
