@@ -37,7 +37,7 @@ internal class StateReference : ReferenceBase, IInformationFlowReference
     /// Gets the source port of the connector of the connector.
     /// </summary>
     [SuppressMessage("Microsoft.StyleCop.CSharp.LayoutRules", "SA1623:PropertySummaryDocumentationMustMatchAccessors", Justification = "Reviewed. Suppression is OK here.")]
-    public IMyNamedElement ConnectorSource => SourceElement?.Owner?.Owner;
+    public IMyNamedElement ConnectorSource => SourceElement?.Owner;
 
     /// <summary>
     /// Gets the target port of the connector of the connector.
