@@ -89,7 +89,7 @@ namespace AlraNex.Packager.Spec.Serializer
                     // Only items after the first get a position, so a single object and the first
                     // list item share an id; index 0 is passed as null on purpose to keep that
                     // match.
-                    var em = SerializeSingle(rootElement, factory, data, i > 0 ? i : null);
+                    var em = SerializeSingle(rootElement, factory, data, suppressClean, i > 0 ? i : null);
                     resultMainElements.AddRange(em.Item1);
                     removeElements.AddRange(em.Item2);
                 }
@@ -119,7 +119,7 @@ namespace AlraNex.Packager.Spec.Serializer
             return new Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>>(resultMainElements, removeElements);
         }
 
-        private static Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> SerializeSingle(IMyNamedElement rootElement, IWeltaTroFactory factory, Object data, int? position = null)
+        private static Tuple<IEnumerable<IMyNamedElement>, IEnumerable<IMyNamedElement>> SerializeSingle(IMyNamedElement rootElement, IWeltaTroFactory factory, Object data, Boolean suppressClean, int? position = null)
         {
             var dType = data.GetType();
             var removeElements = new List<IMyNamedElement>();
@@ -172,8 +172,9 @@ namespace AlraNex.Packager.Spec.Serializer
                         {
                             // Optional members hold nested objects; they are serialized as
                             // separate classes under the same root and linked by a dependency
-                            // instead of being stored as an attribute value.
-                            var serializeResult = Serialize(rootElement, factory, false, propertyValue);
+                            // instead of being stored as an attribute value. suppressClean is passed on, so
+                            // a parent saved as one item of a list keeps its siblings' nested classes.
+                            var serializeResult = Serialize(rootElement, factory, suppressClean, propertyValue);
                             removeElements.AddRange(serializeResult.Item2);
 
                             foreach (var elementToLink in serializeResult.Item1)
