@@ -328,7 +328,7 @@ internal static class FlatModelSerializer
         if (dType.IsArray)
         {
             // Element type is taken from the array or from the first generic argument. The result
-            // list is typed to it so OfType<T> and property assignment accept it.
+            // list is typed to it so OfType<T> accepts it; an array property gets a copy as array.
             return DeserializeSingle(logger, rootElement, dType.GetElementType()!);
         }
         if (typeof(IEnumerable).IsAssignableFrom(dType))
@@ -411,7 +411,10 @@ internal static class FlatModelSerializer
                         {
                             if (prop.PropertyType.IsArray)
                             {
-                                prop.SetValue(result, values);
+                                ICollection valueCollection = (ICollection)values;
+                                Array valueArray = Array.CreateInstance(prop.PropertyType.GetElementType()!, valueCollection.Count);
+                                valueCollection.CopyTo(valueArray, 0);
+                                prop.SetValue(result, valueArray);
                             }
                             else if (typeof(IEnumerable).IsAssignableFrom(prop.PropertyType))
                             {
