@@ -624,7 +624,7 @@ public sealed partial class ModelRepository
         // Dependencies are derived first. Then the new packages are validated, and after them
         // existing packages whose status isn't Ok.
         FixInternalPackagesData();
-        var newIds = result.Select(c => c.Guid).ToList();
+        var newIds = result.Where(c => c != null).Select(c => c.Guid).ToList();
         foreach (var newId in newIds)
         {
             FixPackageData(newId, _packageStore[newId]);
