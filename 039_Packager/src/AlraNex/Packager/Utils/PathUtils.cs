@@ -18,7 +18,7 @@ namespace AlraNex.Packager.Utils
             ArgumentException.ThrowIfNullOrEmpty(fromPath);
             ArgumentException.ThrowIfNullOrEmpty(toPath);
                 
-            var willBeUpdated = Path.GetDirectoryName(fromPath);
+            var willBeUpdated = Path.GetDirectoryName(ProcessConnectionString(fromPath));
             var referenceLocation = Path.GetDirectoryName(toPath);
 
             // Without the trailing separator Uri treats the last directory as a file name and the
