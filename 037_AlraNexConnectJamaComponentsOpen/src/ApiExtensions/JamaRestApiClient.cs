@@ -430,6 +430,10 @@ public class JamaRestApiClient : IJamaRestApiClient
         }
         catch (FlurlHttpException flurEx)
         {
+            if (flurEx.InnerException is OperationCanceledException)
+            {
+                throw flurEx.InnerException;
+            }
             if (_apiLogger.IsDebugEnabled)
             {
                 _apiLogger.Debug($"[OpenApi] Api-StatusCode: {flurEx.StatusCode}");
