@@ -43,6 +43,8 @@ namespace AlraNex.Connect.Jama.Addin.GUI.ViewModels
         private JamaProjectComponentSet _selectedSet;
         private int _previousSelectedComponent = -1;
         private int _previousSelectedSet = -1;
+        private int _componentsLoadVersion;
+        private int _setsLoadVersion;
         /// <summary>
         /// Both stay false until their list has loaded with at least one entry, so the combo boxes
         /// cannot be used on an empty or half-filled list.
@@ -313,6 +315,7 @@ namespace AlraNex.Connect.Jama.Addin.GUI.ViewModels
         /// </summary>
         protected override async Task LoadProjectDetailsAsync()
         {
+            int loadVersion = ++_componentsLoadVersion;
             Loading = true;
             LoadingComponents = true;
             CanEditComponents = false;
@@ -337,6 +340,11 @@ namespace AlraNex.Connect.Jama.Addin.GUI.ViewModels
                                 return await _jamaDirect.ApiConnector.GetProjectComponentsAsync(project.Id);
                             }
                         });
+                        if (loadVersion != _componentsLoadVersion)
+                        {
+                            return;
+                        }
+
                         // OfType keeps only JamaProjectComponentSet entries, so other
                         // IProjectComponent kinds are dropped from the list.
                         _components.AddRange((from p in packages orderby p.DisplayName select p).OfType<JamaProjectComponentSet>());
@@ -377,6 +385,7 @@ namespace AlraNex.Connect.Jama.Addin.GUI.ViewModels
         /// <returns></returns>
         private async Task LoadSetsWrapperAsync()
         {
+            int loadVersion = ++_setsLoadVersion;
             // Loading is shared with LoadProjectDetailsAsync. Whichever method finishes first
             // clears it.
             Loading = true;
@@ -393,6 +402,11 @@ namespace AlraNex.Connect.Jama.Addin.GUI.ViewModels
                     if (_selectedComponent != null)
                     {
                         IProjectComponent<int>[]  componentSets = await Task.Run(LoadProjectComponentSetsAsync);
+                        if (loadVersion != _setsLoadVersion)
+                        {
+                            return;
+                        }
+
                         _packageSets.AddRange((from s in componentSets orderby s.DisplayName select s).OfType<JamaProjectComponentSet>());
                         _appHelperService.InvokeOnUIThread(this.PackageSets.Refresh);
                         // The same rule as for components applies: an id of 0 or less picks the
