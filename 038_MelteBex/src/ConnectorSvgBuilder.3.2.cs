@@ -45,9 +45,9 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 		var sources = ends.Select(end => end.Source).OfType<IMyNamedElement>().ToList();
 		var graphNodes = sources.Select(source => FindGraphNodeByElement(source)).ToList();
 
-		// Indexing [0] and [1] assumes the connector resolves to at least two named ends; with
-		// fewer, this throws rather than returning null.
-		var sourceNode = graphNodes[0];
+		// Indexing [0] and [1] needs the connector to resolve to at least two named ends; with
+		// fewer, it returns null.
+		var sourceNode = graphNodes.Count < 2 ? null : graphNodes[0];
 		if (sourceNode == null || graphNodes[1] == null)
 			return null;
 
