@@ -58,7 +58,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 					// horizontally. The shared value is taken only if it lies within the other
 					// shape's vertical span. Otherwise both ends keep their own y.
 					if (edgeTop == edgeBottom)
-						return;
+						break;
 					if (sourceNode.Top() <= edgeBottom && edgeBottom <= sourceNode.Bottom())
 						edgeTop = edgeBottom;
 					else if (targetNode.Top() <= edgeTop && edgeTop <= targetNode.Bottom())
@@ -69,7 +69,7 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 					// Same as the horizontal case, but the two x values are merged so the
 					// connector runs vertically.
 					if (edgeLeft == edgeRight)
-						return;
+						break;
 					if (sourceNode.Left() <= edgeRight && edgeRight <= sourceNode.Right())
 						edgeLeft = edgeRight;
 					else if (targetNode.Left() <= edgeLeft && edgeLeft <= targetNode.Right())
