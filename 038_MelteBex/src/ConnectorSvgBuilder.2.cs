@@ -106,7 +106,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     }
 
     /// <summary>
-    /// Returns an empty rect when lower equals upper or the style is BasicLabel. WriteNameLabel
+    /// Returns an empty rect when both bounds are null or the style is BasicLabel. WriteNameLabel
     /// treats an empty rect as nothing to avoid.
     /// </summary>
     private SKRect CalculateLabelBounds(bool isStart, IMyProperty prop, Dictionary<string, string> cnt, long x, long y,
@@ -115,7 +115,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         var result = new SKRect();
         var lower = prop.Lower;
         var upper = prop.Upper;
-        if (lower != upper)
+        if (lower != null || upper != null)
         {
             var properties = cnt.GetSubPropValues(isStart ? "UMLClient" : "UMLServer");
             if (properties.GetValue("style", "svg") != "BasicLabel")
