@@ -300,7 +300,7 @@ public class DiagramGenerator
         var svgNodeList = diagramIn.GraphNodes.Where(node => node.Element != null).OrderBy(node => GetZOrderKey(node)).Select(node => layouter.ToSvgElement(node))
             .ToList();
 
-        var svgConnectorElements = connectors.Select(x => ElementConverter.BuildConnectorElement(x));
+        var svgConnectorElements = connectors.Select(x => ElementConverter.BuildConnectorElement(x)).ToList();
         var svgConnectorslist    = graphEdges.Select(x => ElementConverter.BuildConnectorSvg(x)).ToList();
 
         // create header information
@@ -384,7 +384,7 @@ public class DiagramGenerator
 
         // Ports, gates and nodes with a Port stereotype sort after every other node, so they are
         // drawn above the shapes they sit on. Among themselves they keep their z-order.
-        return long.MaxValue - 100 + node.ZOrder;
+        return long.MaxValue / 2 + node.ZOrder;
     }
 
     private bool IsNestedCandidate(IMyGraphNode node)
