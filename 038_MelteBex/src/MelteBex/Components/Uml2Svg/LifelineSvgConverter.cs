@@ -43,7 +43,7 @@ internal class LifelineSvgConverter : DiagramConverterBase
 
         var baseY = (int)lifelineNode.Height() + 16;
         var allSortedSpans = ConsolidateAdjacentTimeBuckets(FilteredAndSortedExecutionSpecs(lifelineNode)).ToList();
-        var timeScale = new TimeScale(80, 16, lifelineTimingMarkInterval, allSortedSpans);
+        var timeScale = new TimeScale(80, 16, lifelineTimingMarkInterval, allSortedSpans) { TimeStart = timeStart };
         // Ends 2 px short of the last time. The +2 below restores GetX(timeEnd) for the grid
         // width, and spans ending at timeEnd are pulled in by the same 2 px.
         var timelineEnd = timeScale.GetX(timeEnd) - 2d;
@@ -337,12 +337,12 @@ internal class LifelineSvgConverter : DiagramConverterBase
                 var openLeft = true;
                 var openRight = true;
                 // The last occurrence, or the only one, closes its right end. The first occurrence
-                // closes its left end only when it is not also the last.
+                // closes its left end.
                 if (infoIndex == occurrenceInfos.Count - 1 || occurrenceInfos.Count == 1)
                 {
                     openRight = false;
                 }
-                else if (infoIndex == 0)
+                if (infoIndex == 0)
                 {
                     openLeft = false;
                 }
@@ -723,6 +723,7 @@ internal class LifelineSvgConverter : DiagramConverterBase
         private readonly double _timeScaleLength;
         private readonly int _coordinateOffset;
         private readonly List<Span> _sortedSpans;
+        public int TimeStart;
 
         public TimeScale(int coordinateOffset, int spanGap, double timeScaleLength, List<Span> sortedSpans)
         {
@@ -772,7 +773,7 @@ internal class LifelineSvgConverter : DiagramConverterBase
                 }
             }
 
-            var drawPosition = _coordinateOffset + time * _timeScaleLength;
+            var drawPosition = _coordinateOffset + (time - TimeStart) * _timeScaleLength;
             // collapsed spans before this time only take a fixed gap
             var closedSpans = _sortedSpans.Where(pair => pair.End <= time).ToList();
             foreach (var closedSpan in closedSpans)
