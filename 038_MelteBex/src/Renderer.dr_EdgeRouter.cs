@@ -540,8 +540,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             }
         }
 
-        // -1 means no label segment was set. Any other value must leave labelSegment + 1 inside
-        // points, because both of those points are indexed below.
+        // -1 means no label segment was set. The label text is drawn only when labelSegment + 1
+        // lies inside points, because both of those points are indexed below.
         var labelSegment = ContentExtensions.GetValueInt(lineProperties, ResourceStrings.GetResourceString(17473), -1);
         var hasLabelSegment = labelSegment > -1;
 
@@ -706,7 +706,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         connectorElement.Add(sourceLabel);
         connectorElement.Add(targetLabel);
 
-        if (labelSegment > -1)
+        if (labelSegment > -1 && labelSegment < points.Count - 1)
         {
             var alias = ((IMyNamedElementExt)element).Alias;
             var labelText = string.IsNullOrEmpty(alias) ? element.Name : alias;
