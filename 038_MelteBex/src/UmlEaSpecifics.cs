@@ -94,10 +94,11 @@ class UmlEaSpecifics
 
             Dictionary<string, string> pairs = specs.KeyEqualValuePairs2Dictionary(':');
             attributeSelector = pairs.GetValue("DefaultBG", "").Replace("=", "@E@");
-            // With no DefaultBG pair, the whole unescaped property text becomes the selector.
+            // With no DefaultBG pair, the whole property text becomes the selector, re-escaped
+            // like a pair value.
             if (attributeSelector == "")
             {
-                attributeSelector = specs;
+                attributeSelector = specs.Replace("=", "@E@");
             }
             attributeEaType = pairs.GetValue("NSColor", "");
             // "#FFFFFF" is treated like an empty type, meaning no type filter.
