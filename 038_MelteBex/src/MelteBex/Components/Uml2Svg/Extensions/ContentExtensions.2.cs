@@ -342,8 +342,9 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             // In case no content remained, substitute with the element name to show something
             if (name.Length == 0)
             {
-                // The italic span markup from Name is swapped for a left guillemet.
-                name = Name(graphNode).Replace("<span style=\"font-weight:normal; font-style:italic\">", "\u00AB"/* French quote */);
+                // The italic span markup from Name is swapped for a left guillemet, and Name's
+                // encoding is undone, as the label text is encoded again when written.
+                name = System.Net.WebUtility.HtmlDecode(Name(graphNode).Replace("<span style=\"font-weight:normal; font-style:italic\">", "\u00AB"/* French quote */));
                 stereotypes = XStereotype(graphNode);
             }
             
