@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using MelteBex.Components.EAShapeScript2Svg;
@@ -117,13 +118,13 @@ namespace MelteBex.Components.Uml2Svg.Extensions
             var widthAttribute = document.Root.Attribute("width").Value;
             double width;
             double height;
-            // An unparsable width or height is left as it was rather than failing the whole
-            // document.
-            if (double.TryParse(widthAttribute, out width))
+            // Both are parsed with the invariant culture. An unparsable width or height is left as
+            // it was rather than failing the whole document.
+            if (double.TryParse(widthAttribute, NumberStyles.Float, CultureInfo.InvariantCulture, out width))
             {
                 document.Root.Attribute("width").Value = (width * 1.365).ToValidSvgDecimal();
             }
-            if (double.TryParse(document.Root.Attribute("height").Value, out height))
+            if (double.TryParse(document.Root.Attribute("height").Value, NumberStyles.Float, CultureInfo.InvariantCulture, out height))
             {
                 document.Root.Attribute("height").Value = (height * 1.365).ToValidSvgDecimal();
             }
