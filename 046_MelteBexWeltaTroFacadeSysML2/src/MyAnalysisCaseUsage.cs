@@ -13,7 +13,7 @@ public class MyAnalysisCaseUsage : MyCaseUsage, MelteBex.DataModels.MySysML2.IMy
     /// <summary>
     /// Null when the definition is missing or is not an analysis case definition.
     /// </summary>
-    public MelteBex.DataModels.MySysML2.IMyAnalysisCaseDefinition AnalysisCaseDefinition => this.Definition as IMyAnalysisCaseDefinition;
+    public MelteBex.DataModels.MySysML2.IMyAnalysisCaseDefinition AnalysisCaseDefinition => this.Definition.OfType<IMyAnalysisCaseDefinition>().FirstOrDefault();
 
     public MelteBex.DataModels.MySysML2.IMyExpression ResultExpression
     {
