@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
       .Select(membership => membership.OwnedActorParameter)
       .RemoveNull();
 
-    public IMyCaseDefinition CaseDefinition => Definition as IMyCaseDefinition;
+    public IMyCaseDefinition CaseDefinition => Definition.OfType<IMyCaseDefinition>().FirstOrDefault();
 
     /// <summary>
     /// Yields null when no objective membership carries a requirement; only the first non-null one
