@@ -10,7 +10,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
     {
     }
 
-    public IMyConcernDefinition ConcernDefinition => Definition as IMyConcernDefinition;
+    public IMyConcernDefinition ConcernDefinition => Definition.OfType<IMyConcernDefinition>().FirstOrDefault();
 
     public IEnumerable<IMyStructure> ItemDefinition => OccurrenceDefinition.SelectByKind<IMyStructure>();
 
