@@ -46,7 +46,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return Definition as IMyConstraintDefinition;
+                return Definition.OfType<IMyConstraintDefinition>().FirstOrDefault();
             }
         }
         #endregion
