@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return this.Definition as IMyEnumerationDefinition;
+                return this.Definition.OfType<IMyEnumerationDefinition>().FirstOrDefault();
             }
         }
     }
