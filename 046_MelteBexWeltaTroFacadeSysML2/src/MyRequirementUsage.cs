@@ -28,7 +28,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 	    public IEnumerable<IMyConcernUsage> FramedConcern => FeatureMembership
 	        .OfType<IMyFramedConcernMembership>().Select(x => x.OwnedConcern).RemoveNull();
 	        
-	    public IMyRequirementDefinition RequirementDefinition => Definition as IMyRequirementDefinition;
+	    public IMyRequirementDefinition RequirementDefinition => Definition.OfType<IMyRequirementDefinition>().FirstOrDefault();
 	    
 	    /// <summary>
 	    /// Documentation entries without a body are skipped, so the count of texts can be lower
