@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
     {
     }
 
-    public IMyVerificationCaseDefinition VerificationCaseDefinition => Definition as IMyVerificationCaseDefinition;
+    public IMyVerificationCaseDefinition VerificationCaseDefinition => Definition.OfType<IMyVerificationCaseDefinition>().FirstOrDefault();
 
     /// <summary>
     /// Yields an empty list when there is no objective requirement; otherwise verified requirements
