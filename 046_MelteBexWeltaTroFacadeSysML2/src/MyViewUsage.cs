@@ -40,7 +40,7 @@ using MelteBex.WeltaTro.Facade.SysML2;
         {
             // This is null when there is no definition, or when the definition is not a view
             // definition.
-            get { return this.Definition as IMyViewDefinition; }
+            get { return this.Definition.OfType<IMyViewDefinition>().FirstOrDefault(); }
         }
 
         /// <summary>
