@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
     {
     }
 
-    public IMyViewpointDefinition? ViewpointDefinition => Definition as IMyViewpointDefinition;
+    public IMyViewpointDefinition? ViewpointDefinition => Definition.OfType<IMyViewpointDefinition>().FirstOrDefault();
 
     /// <summary>
     /// Collects stakeholder memberships across all framed concerns, keeping concern order, and
