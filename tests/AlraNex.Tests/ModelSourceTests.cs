@@ -28,7 +28,11 @@ public class ModelSourceTests
       File.WriteAllText(file, """
          [ {"IDtoType":"Package","elementId":"p1","declaredName":"Root","name":"Root"},
            {"IDtoType":"OwningMembership","elementId":"m1","owningRelatedElement":{"@id":"p1"},"membershipOwningNamespace":{"@id":"p1"},"visibility":"public"},
-           {"IDtoType":"PartDefinition","elementId":"pd1","declaredName":"Vehicle","owningRelationship":{"@id":"m1"}} ]
+           {"IDtoType":"PartDefinition","elementId":"pd1","declaredName":"Vehicle","owningRelationship":{"@id":"m1"}},
+           {"IDtoType":"FeatureMembership","elementId":"m2","owningRelatedElement":{"@id":"pd1"},"source":[{"@id":"pd1"}],"target":[{"@id":"pu1"}]},
+           {"IDtoType":"PartUsage","elementId":"pu1","declaredName":"engine","owningRelationship":{"@id":"m2"}},
+           {"IDtoType":"FeatureMembership","elementId":"m3","owningRelatedElement":{"@id":"pu1"},"source":[{"@id":"pu1"}],"target":[{"@id":"pu2"}]},
+           {"IDtoType":"PartUsage","elementId":"pu2","declaredName":"piston","owningRelationship":{"@id":"m3"}} ]
          """);
 
       var source = Factory().GetModelSourceValidator(file);
@@ -39,6 +43,7 @@ public class ModelSourceTests
       Assert.Equal("Vehicle", part.DeclaredName);
       Assert.Equal("Root", part.Owner.DeclaredName);
       Assert.Equal((Identifier)"p1", Assert.Single(facade.GetRootModelObjects()).Identifier);
+      Assert.Equal((Identifier)"pu1", Assert.IsAssignableFrom<IMyUsage>(facade.GetModelObject((Identifier)"pu2")).OwningUsage.Identifier);
    }
 
    [Fact]
