@@ -57,9 +57,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 				if (endType != "Postcondition")
 					return endObject;
 
-				// TryGetValue writes null to endObject when the behavior key is absent, so an
-				// unregistered behavior yields null here instead of omh.New.
-				omh.InteractionParametersByBehavior.TryGetValue (element.GetPropertyValue ("behavior", "DatabaseValue", ""), out endObject);
+				// An unregistered behavior keeps omh.New.
+				if (omh.InteractionParametersByBehavior.TryGetValue (element.GetPropertyValue ("behavior", "DatabaseValue", ""), out var parameterObject))
+					endObject = parameterObject;
 				return endObject;
 			}
 		}
