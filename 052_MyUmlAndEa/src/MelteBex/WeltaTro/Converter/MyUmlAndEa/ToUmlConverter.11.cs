@@ -387,7 +387,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa;
 			string queue = data.Identifier.GetCustomPropertyValue(global::nwb.egl(64579), global::nwb.egl(64601), SourceRepository);
 			if (queue == global::nwb.egl(64601) || queue == global::nwb.egl(64582))
 			{
-				data.PropertyValues.GetValue(global::nwb.egl(64579));
+				data.New.SetProperty(global::nwb.egl(64579), data.PropertyValues.GetValue(global::nwb.egl(64579)));
 			}
 			data.AddToReturn(ConvertPin_GetRef(data.Original.Object, global::nwb.egl(64575), data.Identifier));
 			string baseId = data.PropertyValues.GetValue(global::nwb.egl(64554));
