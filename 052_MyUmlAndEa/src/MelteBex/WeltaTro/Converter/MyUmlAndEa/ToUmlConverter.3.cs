@@ -129,7 +129,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             // lowercased UML type name.
             if (string.IsNullOrEmpty(stereotypeKey) && string.IsNullOrEmpty(identifier?.Id) && !string.IsNullOrEmpty(umlTypeKey))
             {
-                objectThatFits = SourceRepository.GetObject((Identifier)$"{WeltaTroMappingLogicFactory.CommonRootIdentifier}{umlTypeKey}/{umlTypeKeyValue.ToLowerInvariant()}-profile");
+                objectThatFits = SourceRepository.GetObject((Identifier)$"{WeltaTroMappingLogicFactory.CommonRootIdentifier}{umlTypeKey}/{umlTypeKeyValue?.ToLowerInvariant()}-profile");
                 if (objectThatFits == null)
                     objectThatFits = SourceRepository.GetObject((Identifier)$"{WeltaTroMappingLogicFactory.CommonRootIdentifier}{umlTypeKey}/{umlType.ToStringFast().ToLowerInvariant()}-profile");
                 if (objectThatFits != null)
