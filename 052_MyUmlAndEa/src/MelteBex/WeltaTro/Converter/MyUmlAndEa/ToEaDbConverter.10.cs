@@ -100,7 +100,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 		protected override bool Convert_Component(ToEaDBConversionData data)
 		{
 			// StereotypeEx is split on semicolons, so "a;b" becomes two entries.
-			data.Table = EaTable.t_object; data.ObjectType = "Package"; data.Type = AllEaTypes.Component; data.SetField("StereotypeEx", StringTools.Split(data.Original.GetProperty("StereotypeEx"), new string[] { ";" }));
+			data.Table = EaTable.t_object; data.ObjectType = "Component"; data.Type = AllEaTypes.Component; data.SetField("StereotypeEx", StringTools.Split(data.Original.GetProperty("StereotypeEx"), new string[] { ";" }));
 			return true;
 		}
 
