@@ -20,7 +20,7 @@ public class PipeListener
     /// <summary>
     /// Signalled when ServerLoop exits so Stop can wait for it.
     /// </summary>
-    private readonly EventWaitHandle _terminateHandle = new(false, EventResetMode.AutoReset);
+    private readonly EventWaitHandle _terminateHandle = new(false, EventResetMode.ManualReset);
 
     public PipeListener(string pipeName, Func<string, string> requestHandler)
     {
@@ -40,13 +40,14 @@ public class PipeListener
     }
 
     /// <summary>
-    /// Blocks until ServerLoop finishes; calling it before Run would wait forever.
+    /// Blocks until ServerLoop finishes; before Run there is no loop to wait for.
     /// </summary>
     public void Stop()
     {
         _running = false;
         _cancelTokenSrc.Cancel();
-        _terminateHandle?.WaitOne();
+        if (_runningTask != null)
+            _terminateHandle?.WaitOne();
     }
 
     /// <summary>
