@@ -38,7 +38,7 @@ namespace MelteBex.Components.Messaging.Contracts.Pipe
         public T Request<T>(string target, object value = null)
         {
             var response = RequestInternal(Message.Request(target, value));
-            return response.ValueAs<T>();
+            return response == null ? default(T) : response.ValueAs<T>();
         }
 
         /// <summary>
