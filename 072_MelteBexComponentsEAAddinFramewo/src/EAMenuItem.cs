@@ -215,9 +215,10 @@ public class EAMenuItem : IDisposable
     {
         // Only the item's own display name and its parent's display name are compared. For
         // example, "Save" under "File" matches ItemName "Save" with MenuName "File". A root has no
-        // parent name, so it matches only a null menuName.
+        // parent name, so it matches a null or empty menuName.
         List<string> _parents = this.GetParentNames().Take(2).ToList();
-        return _parents.FirstOrDefault() == menuItemName && _parents.Skip(1).FirstOrDefault() == menuName;
+        string? parentName = _parents.Skip(1).FirstOrDefault();
+        return _parents.FirstOrDefault() == menuItemName && (parentName == menuName || (parentName is null && string.IsNullOrEmpty(menuName)));
     }
 
     internal IEnumerable<string> GetParentNames()
