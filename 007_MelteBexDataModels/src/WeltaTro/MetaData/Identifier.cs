@@ -18,6 +18,7 @@ namespace MelteBex.DataModels.WeltaTro.MetaData
         readonly string _id;
         [IgnoreDataMember]
         [ProtoIgnore]
+        [NonSerialized]
         int _hashCode;
 
         [IgnoreDataMember]
