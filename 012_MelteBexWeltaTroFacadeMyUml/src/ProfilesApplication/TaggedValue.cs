@@ -60,7 +60,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.ProfilesApplication
             {
 	            // The regex pulls out the profile and stereotype part of the tag name. If there is
 	            // no match, the result is empty and the method returns null.
-	            var stereotypeQualifiedName = IntermediateTag.ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value;
+	            var stereotypeQualifiedName = IntermediateTag.ProfileAndStereotypeNameWithoutTvSeparatorRegex.Match(Name).Value.TrimStart('.');
                 if(!String.IsNullOrEmpty(stereotypeQualifiedName))
 	                return TaggedValueOwner.OwnedElementsUnordered
 		                .OfType<IMyStereotype>()
