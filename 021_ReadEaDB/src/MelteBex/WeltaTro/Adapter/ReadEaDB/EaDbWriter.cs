@@ -388,7 +388,7 @@ public class EaDbWriter : AbstractWriteAdapter<EaDbTaskTransaction>
                 var perMille = (int)Math.Floor(processedCount * 1000L / (double)allTaskCount);
                 if (perMille > lastReportedPerMille)
                 {
-                    options?.OnSaveProgress(EaDbConnectionProvider.SanitizeConnectionString(_connectionString),
+                    options?.OnSaveProgress?.Invoke(EaDbConnectionProvider.SanitizeConnectionString(_connectionString),
                         processedCount, allTaskCount);
                     lastReportedPerMille = perMille;
                 }
@@ -615,7 +615,7 @@ public class EaDbWriter : AbstractWriteAdapter<EaDbTaskTransaction>
             else
             {
                 // A final report at the total, because the throttled reports can stop short of it.
-                options?.OnSaveProgress(EaDbConnectionProvider.SanitizeConnectionString(_connectionString),
+                options?.OnSaveProgress?.Invoke(EaDbConnectionProvider.SanitizeConnectionString(_connectionString),
                     allTaskCount, allTaskCount);
                 logger.Info("save operation has completed");
             }
