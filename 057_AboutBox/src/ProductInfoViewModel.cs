@@ -70,9 +70,9 @@ class ProductInfoViewModel : AssemblyInfoViewModel, IProductData
             }
 
             this._companyInfo = value;
-            // The event names "CompanyInfo", not "AssemblyInfo", so a binding to AssemblyInfo is
-            // not told of this change.
-            this.OnPropertyChanged("CompanyInfo");
+            // The event names "AssemblyInfo", so a binding to AssemblyInfo is
+            // told of this change.
+            this.OnPropertyChanged("AssemblyInfo");
         }
     }
 
