@@ -62,11 +62,11 @@ namespace MelteBex.DataModels.MyUml.ReflectionAttributes
             return typeName;
          }
 
-         // Only three characters are cut, so "ClassImpl" becomes "ClassI", which the prefix and
-         // interface checks below then see.
+         // The whole suffix is cut, so "ClassImpl" becomes "Class" before the prefix and
+         // interface checks below.
          if (typeName.EndsWith("Impl"))
          {
-            typeName = typeName.Substring(0, typeName.Length - 3);
+            typeName = typeName.Substring(0, typeName.Length - 4);
          }
 
          if (typeName.StartsWith("Lal"))
