@@ -18,7 +18,7 @@ namespace MelteBex.DataModels.MyUml.Uml2.Classes
     {
         /// <METAInfo GUID="_19_0_5_8b003fa_1387536822494_167496_24471" />
         [Implementation(ImplementationType.Calculated)]
-        [Constraint(LowerBound = 1, UpperBound = 1, IsReadOnly = true)]
+        [Constraint(LowerBound = 0, UpperBound = 1, IsReadOnly = true)]
         IMyInterface Interface { get; }
 
         /// <METAInfo GUID="_19_0_5_8b003fa_1387536830878_305237_24484" />
