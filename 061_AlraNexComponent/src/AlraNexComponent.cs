@@ -144,7 +144,6 @@ namespace AlraNex.Component
                 // open the GUI; every other mode runs headless.
                 if (licResponse.IsLicenseValid)
                 {
-                    configuration = configuration.WithEditConflicts(false);
                     if (configuration.Session.Mode == StartupMode.Diff ||
                         configuration.Session.Mode == StartupMode.ExpGit ||
                         configuration.Session.Mode == StartupMode.DetectConflicts)
@@ -238,7 +237,7 @@ namespace AlraNex.Component
                             try
                             {
                                 progressHelper.SetTitle("Loading Models");
-                                Progress<DiffAndMergeProgress> handler = new Progress<DiffAndMergeProgress>(progressHandler);
+                                Progress<DiffAndMergeProgress> handler = new SynchronousProgress(progressHandler);
                                 diffAndMergeManager.LoadModels(handler, CancellationToken.None);
                                 #endregion Load models
 
@@ -694,6 +693,21 @@ namespace AlraNex.Component
         #endregion
 
         #region Progress handler
+        private sealed class SynchronousProgress : Progress<DiffAndMergeProgress>
+        {
+            private readonly Action<DiffAndMergeProgress> action;
+
+            public SynchronousProgress(Action<DiffAndMergeProgress> action)
+            {
+                this.action = action;
+            }
+
+            protected override void OnReport(DiffAndMergeProgress value)
+            {
+                action(value);
+            }
+        }
+
         private void progressHandler(DiffAndMergeProgress progress)
         {
             if (progress.HasError)
