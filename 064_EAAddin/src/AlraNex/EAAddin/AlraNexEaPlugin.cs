@@ -273,6 +273,9 @@ public class AlraNexEaPlugin : EAAddinBase, IDisposable
             }
             return;
         }
+
+        _logger.LogWarning("No valid GIT repository.");
+        Dialogs.ShowInformationDialog("Model not under git source control.", "Information - AlraNex", null);
     }
 
     private void ShowGitNotAvailableMepn()
