@@ -108,9 +108,9 @@ public static class Logging
         if (LoggerFactory == null)
         {
             services = new ServiceCollection();
-            // This path uses "NLog.config", not the add-in config file loaded by
+            // This uses the current NLog configuration, such as the add-in config file loaded by
             // InitializeLogging.
-            services.AddLogging(config => { config.ClearProviders(); config.AddNLog("NLog.config"); });
+            services.AddLogging(config => { config.ClearProviders(); config.AddNLog(); });
             var serviceProvider = services.BuildServiceProvider();
             LoggerFactory = serviceProvider.GetRequiredService<ILoggerFactory>();
         }
