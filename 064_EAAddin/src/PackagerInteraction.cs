@@ -135,12 +135,23 @@ class PackagerInteraction : IPackagerAlraNexInteraction
             Logger.LogDebug($"Start of LTC from thread: {Thread.CurrentThread.ManagedThreadId}");
 
             var autoEvent = new AutoResetEvent(false);
+            Exception ltError = null;
             // The component runs on its own thread, and the caller blocks on the event until Start
             // returns, so output is read only after the session ends.
             var ltThread = new Thread(() =>
             {
-                ltc.Start(AlraNex.EAAddin.Logging.GetServices(), properties, this.frontend);
-                autoEvent.Set();
+                try
+                {
+                    ltc.Start(AlraNex.EAAddin.Logging.GetServices(), properties, this.frontend);
+                }
+                catch (Exception ex)
+                {
+                    ltError = ex;
+                }
+                finally
+                {
+                    autoEvent.Set();
+                }
             });
 
             // Windows Forms UI needs a single-threaded apartment; without it the component's
@@ -149,6 +160,8 @@ class PackagerInteraction : IPackagerAlraNexInteraction
 
             ltThread.Start();
             autoEvent.WaitOne();
+            if (ltError != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ltError).Throw();
 
 
             return output;
