@@ -18,7 +18,7 @@ namespace AlraNex.EAAddin.Backend.Controllers.OData
         }
 
         [EnableQuery]
-        public IQueryable<Violation> Get([FromODataUri]string connectionString, bool invalidateCache, ILogger logger)
+        public IQueryable<Violation> Get([FromODataUri]string connectionString, bool invalidateCache)
         {
             if (invalidateCache)
             {
