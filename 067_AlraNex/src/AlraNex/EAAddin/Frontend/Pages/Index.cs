@@ -51,9 +51,9 @@ namespace AlraNex.EAAddin.Frontend.Pages
 			// Runs once per component instance. The History link does not pick up a repository
 			// created later until the page is initialized again.
 			_urlValidationIsValidGitRepository = new GitIntegration.GitIntegration(App.LoggerFactory).IsValidGitRepository(ConnectionString);
-			// Unlike ConnectionString, this dereferences StartupConfiguration directly and expects
-			// it to be set by the time the page initializes.
-			_qeaFilesAreUnsupported = App.StartupConfiguration!.IsQeaFile;
+			// Like ConnectionString, this tolerates a missing StartupConfiguration and then treats
+			// the model as not being a .qea file.
+			_qeaFilesAreUnsupported = App.StartupConfiguration?.IsQeaFile == true;
 
 			// Replaces the "file.png" default with an icon chosen from the connection string. The
 			// file name is appended to the model-types image path when rendering.
