@@ -1099,9 +1099,13 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 		/// </summary>
 		private void InvalidateData(Boolean silentMode = false)
 		{
-			RepositoryData = GetRepositoryData(silentMode);
-			SelectedRepositories.Clear();
-			ToggleSelectAll(false);
+			List<Repository> data = GetRepositoryData(silentMode);
+			InvokeAsync(() =>
+			{
+				RepositoryData = data;
+				SelectedRepositories.Clear();
+				ToggleSelectAll(false);
+			}).GetAwaiter().GetResult();
 		}
 
 		protected override void OnInitialized()
