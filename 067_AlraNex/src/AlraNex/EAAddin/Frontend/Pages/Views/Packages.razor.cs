@@ -807,6 +807,13 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 						StateHasChanged();
 					});
 				}
+				else
+				{
+					Logger.LogError(performTask.Exception, "{Action} action failed", ContextType);
+					JS.InvokeAsync<string>("console.error", performTask.Exception?.ToString());
+					Services.Notification.ShowError(Notification, performTask.Exception?.InnerException?.Message ?? "Something went wrong. Please check the log for details.", false);
+					InvokeAsync(StateHasChanged);
+				}
 			});
 		}
 
