@@ -317,11 +317,15 @@ public partial class Revisions : ComponentBase
 
 	private void UpdateRevisions(bool withReload = false)
 	{
-		this.history = GetHistory(withReload);
-		// The selection is rebuilt on every load because the new Revision objects would not match
-		// the old dictionary keys; OnSelectedAll adds a false entry for each one.
-		this.checkboxSelection.Clear();
-		OnSelectedAll(false);
+		var newHistory = GetHistory(withReload);
+		InvokeAsync(() =>
+		{
+			this.history = newHistory;
+			// The selection is rebuilt on every load because the new Revision objects would not match
+			// the old dictionary keys; OnSelectedAll adds a false entry for each one.
+			this.checkboxSelection.Clear();
+			OnSelectedAll(false);
+		});
 	}
 
 	private List<Revision> GetHistory(bool withReload = false)
