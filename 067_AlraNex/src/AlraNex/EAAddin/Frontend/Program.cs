@@ -85,7 +85,7 @@ public class Program
             endpoints.MapFallbackToPage("/_Host");
         });
 
-        app.StartAsync();
+        app.StartAsync().GetAwaiter().GetResult();
         
         // This output tells the host tool which port is in use. With port 0, that port is only
         // known after the server has started.
