@@ -86,6 +86,7 @@ namespace AlraNex.EAAddin.Frontend.Services
 			}
 
 			notificationReference.Show(notification);
+			notificationItems.Add(new NotificationItem { Notification = notification });
 		}
 
 		public static void HideAll()
