@@ -68,4 +68,32 @@ public class WebHostTests
          host.Kill(true);
       }
    }
+
+   [Fact]
+   public void EaAddinFrontendStopsWithAnErrorWhenItsPortIsTaken()
+   {
+      // A start on a port already in use must end with the bind error, not wait forever.
+      var taken = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+      taken.Start();
+      var port = ((System.Net.IPEndPoint)taken.LocalEndpoint).Port;
+      var start = new ProcessStartInfo("dotnet", $"AlraNex.EAAddin.Frontend.dll {port}")
+      {
+         RedirectStandardOutput = true,
+         RedirectStandardError = true,
+         WorkingDirectory = AppContext.BaseDirectory
+      };
+      using var host = Process.Start(start);
+      try
+      {
+         var error = host.StandardError.ReadToEndAsync();
+         Assert.True(host.WaitForExit(60000), "the start kept running on a taken port");
+         Assert.NotEqual(0, host.ExitCode);
+         Assert.Contains("address already in use", error.Result);
+      }
+      finally
+      {
+         if (!host.HasExited) host.Kill(true);
+         taken.Stop();
+      }
+   }
 }
