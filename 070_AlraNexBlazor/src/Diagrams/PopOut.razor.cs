@@ -26,6 +26,7 @@ public partial class PopOut : IDisposable
     {
         branches = null;
         BlazorAppContext = null;
+        objRef?.Dispose();
         objRef = null;
         BranchArgument = null;
         ContextId = null;
