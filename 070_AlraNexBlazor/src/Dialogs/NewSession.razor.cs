@@ -66,6 +66,8 @@ public class NewSession : ComponentBase, IDisposable
 	/// </summary>
 	private TinyKeyValueList<bool> _isConnectionTestInProgress = new(3);
 
+	private int _connectionTestRun;
+
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{
 		builder.OpenElement(0, "div");
@@ -814,6 +816,7 @@ public class NewSession : ComponentBase, IDisposable
 	{
 		_isConnectionTestInProgress[branch] = true;
 		AreControlsDisabled = true;
+		var run = ++_connectionTestRun;
 
 		StateHasChanged();
 
@@ -829,7 +832,7 @@ public class NewSession : ComponentBase, IDisposable
 					// A cancel clears this flag while the check is still running. In that case the
 					// result is dropped without a toast or animation, and the check itself is not
 					// stopped.
-					if (_isConnectionTestInProgress[branch])
+					if (run == _connectionTestRun && _isConnectionTestInProgress[branch])
 					{
 						if (response.IsConnectionEstablishable)
 						{
@@ -874,10 +877,14 @@ public class NewSession : ComponentBase, IDisposable
 			finally
 			{
 				// This runs on success, failure and exception alike. The flag and the disabled
-				// state are always reset, and InvokeAsync moves the re-render back onto the
-				// renderer's dispatcher because this code runs on a pool thread.
-				_isConnectionTestInProgress[branch] = false;
-				AreControlsDisabled = false;
+				// state are reset unless a newer test has started, and InvokeAsync moves the
+				// re-render back onto the renderer's dispatcher because this code runs on a pool
+				// thread.
+				if (run == _connectionTestRun)
+				{
+					_isConnectionTestInProgress[branch] = false;
+					AreControlsDisabled = false;
+				}
 
 				await InvokeAsync(StateHasChanged);
 			}
