@@ -47,6 +47,13 @@ namespace AlraNex.Blazor.ImpactedLists
 		/// </summary>
 		void IDisposable.Dispose()
 		{
+			if (BlazorAppContext is not null)
+			{
+				BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams -= OnRefresh;
+				BlazorAppContext.RefreshService.OnRefreshAll -= OnRefresh;
+				BlazorAppContext.LoadService.OnLoadImpactedDiagrams -= OnLoadImpactedDiagrams;
+			}
+
 			BlazorAppContext = null;
 			scrollIntoView = null;
 			diffController = null;
@@ -60,9 +67,9 @@ namespace AlraNex.Blazor.ImpactedLists
 			if (firstRender)
 			{
 				diffController = BlazorAppContext.DiffController;
-				BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams += (sender, args) => InvokeAsync(StateHasChanged);
-				BlazorAppContext.RefreshService.OnRefreshAll += (sender, args) => InvokeAsync(StateHasChanged);
-				BlazorAppContext.LoadService.OnLoadImpactedDiagrams += async (sender, args) => await Load(args.Item1, args.Item2, args.Item3);
+				BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams += OnRefresh;
+				BlazorAppContext.RefreshService.OnRefreshAll += OnRefresh;
+				BlazorAppContext.LoadService.OnLoadImpactedDiagrams += OnLoadImpactedDiagrams;
 			}
 
 			// Scrolling happens after render so the target row exists in the DOM. The selector is
@@ -75,6 +82,16 @@ namespace AlraNex.Blazor.ImpactedLists
 			}
 
 			await base.OnAfterRenderAsync(firstRender);
+		}
+
+		private void OnRefresh(object sender, EventArgs args)
+		{
+			InvokeAsync(StateHasChanged);
+		}
+
+		private async void OnLoadImpactedDiagrams(object sender, (string ImpactedElement, string Diagram, string SubElementGuid) args)
+		{
+			await Load(args.Item1, args.Item2, args.Item3);
 		}
 
 		/// <summary>
