@@ -178,6 +178,13 @@ namespace AlraNex.Blazor.ImpactedLists
 
 		void IDisposable.Dispose()
 		{
+			if (BlazorAppContext is not null)
+			{
+				BlazorAppContext.RefreshService.OnRefreshAll -= OnRefresh;
+				BlazorAppContext.RefreshService.OnRefreshImpactedElements -= OnRefresh;
+				BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams -= OnRefresh;
+			}
+
 			BlazorAppContext = null;
 			Impacted = null;
 			diffController = null;
@@ -196,26 +203,17 @@ namespace AlraNex.Blazor.ImpactedLists
 
 				// Refresh events can come from outside the render context, so the re-render goes
 				// through InvokeAsync.
-				BlazorAppContext.RefreshService.OnRefreshAll += (sender, args) =>
-				{
-					InvokeAsync(StateHasChanged);
-				};
+				BlazorAppContext.RefreshService.OnRefreshAll += OnRefresh;
 
 				// Subscribes only to the refresh event matching this list's mode; other modes
 				// receive only the refresh-all event.
 				if (this.Impacted.Mode == QueryMode.Element)
 				{
-					BlazorAppContext.RefreshService.OnRefreshImpactedElements += (sender, args) =>
-					{
-						InvokeAsync(StateHasChanged);
-					};
+					BlazorAppContext.RefreshService.OnRefreshImpactedElements += OnRefresh;
 				}
 				else if (this.Impacted.Mode == QueryMode.Diagram)
 				{
-					BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams += (sender, args) =>
-					{
-						InvokeAsync(StateHasChanged);
-					};
+					BlazorAppContext.RefreshService.OnRefreshImpactedDiagrams += OnRefresh;
 				}
 
 				// Handed to the script so it can call the JSInvokable methods below.
@@ -234,6 +232,11 @@ namespace AlraNex.Blazor.ImpactedLists
 			}
 
 			await base.OnAfterRenderAsync(firstRender);
+		}
+
+		private void OnRefresh(object sender, object args)
+		{
+			InvokeAsync(StateHasChanged);
 		}
 
 		private bool IsShowingHintsFromHistory()
