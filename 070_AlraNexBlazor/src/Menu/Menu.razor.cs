@@ -636,7 +636,9 @@ namespace AlraNex.Blazor.Menu
 
 				if (data.HasError)
 				{
+					IsMergeInProgress = false;
 					BlazorAppContext.DialogService.ShowError("Validation failed.", "Merge Error");
+					await InvokeAsync(StateHasChanged);
 				}
 				else if (data.IsCompleted)
 				{
