@@ -804,6 +804,8 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 					catch (Exception e)
 					{
 						logger.LogWarning(e, e.Message);
+						isProjectFetchInProgress = false;
+						await InvokeAsync(StateHasChanged);
 					}
 				});
 			}
@@ -869,6 +871,8 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 				catch (Exception e)
 				{
 					logger.LogWarning(e, e.Message);
+					foreach (Branch branch in branches)
+						isDataFetchInProgress[branch] = false;
 				}
 
 				// Stop loading spinner
@@ -1051,9 +1055,8 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 				await Task.Run(async () =>
 				{
 					var mergeTargetHint = "Project: " + mmsSession.Versions[Branch.Theirs].Project.Name + "<br>Branch: " + mmsSession.Versions[Branch.Theirs].Ref.Name;
-					// Only the token is URL-encoded. The hint, including its "<br>", is inserted
-					// as it is.
-					var url = $"{alraNexBaseUrl}&{query}&perspective={perspective}&mergeTargetHint={mergeTargetHint}&accessToken={HttpUtility.UrlEncode(encryptedToken)}";
+					// The hint, including its "<br>", and the token are URL-encoded.
+					var url = $"{alraNexBaseUrl}&{query}&perspective={perspective}&mergeTargetHint={HttpUtility.UrlEncode(mergeTargetHint)}&accessToken={HttpUtility.UrlEncode(encryptedToken)}";
 					// Diagrams are hidden only when the setting equals "true", ignoring case.
 					if (!string.IsNullOrWhiteSpace(Config["AlraNex:UIBehavior:HideDiagrams"]) && string.Equals(Config["AlraNex:UIBehavior:HideDiagrams"], "true", StringComparison.OrdinalIgnoreCase))
 					{
