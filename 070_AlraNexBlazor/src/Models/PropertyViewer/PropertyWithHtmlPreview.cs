@@ -1,14 +1,14 @@
 namespace AlraNex.Blazor.Models.PropertyViewer {
     public class PropertyWithHtmlPreview : Property {
         /// <summary>
-        /// These methods hide the base members instead of overriding them, so a call through a
-        /// PropertyViewerRow reference uses the base titles.
+        /// These methods override the base members, so a call through a
+        /// PropertyViewerRow reference uses the preview titles.
         /// </summary>
-        public string GetPrimaryTitle() {
+        public override string GetPrimaryTitle() {
             return "";
         }
 
-        public string GetSecondaryTitle() {
+        public override string GetSecondaryTitle() {
             return "Preview";
         }
     }
