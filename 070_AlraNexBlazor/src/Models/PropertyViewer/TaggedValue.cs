@@ -24,7 +24,7 @@ namespace AlraNex.Blazor.Models.PropertyViewer {
         public void SetNotes(Branch branch, string rawValue, string displayValue) {
             // Notes count as present when either the raw or the display text is non-blank.
             SecondaryValues[branch] = new PropertyViewerCell { RawValue = rawValue, DisplayValue = displayValue };
-            HasNotes(!string.IsNullOrWhiteSpace(rawValue) || !string.IsNullOrWhiteSpace(displayValue));
+            HasNotes(_hasNotes || !string.IsNullOrWhiteSpace(rawValue) || !string.IsNullOrWhiteSpace(displayValue));
         }
 
         public void HasNotes(bool value) {
