@@ -24,6 +24,15 @@ public partial class PopOut : IDisposable
 
     public void Dispose()
     {
+        if (BlazorAppContext is not null)
+        {
+            BlazorAppContext.RefreshService.OnSessionStartedLoading -= OnSessionStartedLoading;
+            BlazorAppContext.LoadService.OnLoadDiagramViewer -= OnLoadDiagramViewer;
+            BlazorAppContext.LoadService.OnReloadDiagramViewer -= OnReloadDiagramViewer;
+            BlazorAppContext.DiagramService.OnHighlight -= OnHighlight;
+            BlazorAppContext.DiagramService.OnCenterElement -= OnCenterElement;
+        }
+
         branches = null;
         BlazorAppContext = null;
         objRef?.Dispose();
@@ -92,19 +101,11 @@ public partial class PopOut : IDisposable
     private async Task PerformFirstRenderActions()
     {
         // Subscribed only on first render, so each window attaches its handlers once.
-        this.BlazorAppContext.RefreshService.OnSessionStartedLoading += (sender, args) => { Reset(); };
-        this.BlazorAppContext.LoadService.OnLoadDiagramViewer += (sender, args) => { Load(args.Guid, args.SubElementGuid); };
-
-        this.BlazorAppContext.LoadService.OnReloadDiagramViewer += (sender, branch) =>
-        {
-            Reload(branch);
-        };
-
-        this.BlazorAppContext.DiagramService.OnHighlight += (sender, guid) => { Highlight(guid); };
-        this.BlazorAppContext.DiagramService.OnCenterElement += (sender, args) =>
-        {
-            OnCenterElement();
-        };
+        this.BlazorAppContext.RefreshService.OnSessionStartedLoading += OnSessionStartedLoading;
+        this.BlazorAppContext.LoadService.OnLoadDiagramViewer += OnLoadDiagramViewer;
+        this.BlazorAppContext.LoadService.OnReloadDiagramViewer += OnReloadDiagramViewer;
+        this.BlazorAppContext.DiagramService.OnHighlight += OnHighlight;
+        this.BlazorAppContext.DiagramService.OnCenterElement += OnCenterElement;
 
         // Passed to the script so it can call back into GetSyncBySetting and ElementClicked.
         objRef = DotNetObjectReference.Create(this);
@@ -117,6 +118,16 @@ public partial class PopOut : IDisposable
             logger.LogWarning(e, e.Message);
         }
     }
+
+    private void OnSessionStartedLoading(object sender, EventArgs args) { Reset(); }
+
+    private void OnLoadDiagramViewer(object sender, (string Guid, string SubElementGuid) args) { Load(args.Guid, args.SubElementGuid); }
+
+    private void OnReloadDiagramViewer(object sender, Branch? branch) { Reload(branch); }
+
+    private void OnHighlight(object sender, string guid) { Highlight(guid); }
+
+    private void OnCenterElement(object sender, EventArgs args) { OnCenterElement(); }
 
     private void OnCenterElement()
     {
