@@ -190,6 +190,7 @@ namespace AlraNex.Blazor.ImpactedLists
 			diffController = null;
 			hints = null;
 			selectedHint = null;
+			objRef?.Dispose();
 			objRef = null;
 		}
 
