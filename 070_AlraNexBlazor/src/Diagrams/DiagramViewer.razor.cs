@@ -30,6 +30,7 @@ namespace AlraNex.Blazor.Diagrams
 		{
 			BlazorAppContext = null;
 			IsPopOutOpened = null;
+			objRef?.Dispose();
 			objRef = null;
 			diagramTitle = null;
 			syncByDisplayValues = null;
