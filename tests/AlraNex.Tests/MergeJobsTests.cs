@@ -124,6 +124,18 @@ public class MergeJobsTests
       Assert.Equal(("Theirs", "typed", "Inner"), Names(ReadRaw(output)));
    }
 
+   [Fact]
+   public void TaggedValueWithNotesKeepsThemWhenTheMergedNotesAreCleared()
+   {
+      // As the property viewer fills a tag's row: notes in a branch, then the user's merged notes, emptied.
+      var tv = new AlraNex.Blazor.Models.PropertyViewer.TaggedValue();
+      tv.HasNotes(true);
+      tv.SetNotes(Branch.A, "note", "note");
+      tv.SetNotes(Branch.Merged, "", "");
+      Assert.True(tv.HasNotes());
+      Assert.Equal(("Tag", "Notes"), (tv.GetPrimaryTitle(), tv.GetSecondaryTitle()));
+   }
+
    private static (string, string, string) Names(MelteBex.WeltaTro.Facade.IWeltaTroFacade facade) =>
       (((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.ClassGuid))).Name, ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaModelTests.NotedGuid))).Documentation,
          ((IMyNamedElement)facade.GetModelObject(Identifier.Create(EaDbReaderTests.InnerGuid))).Name);
