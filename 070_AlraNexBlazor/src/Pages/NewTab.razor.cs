@@ -26,7 +26,7 @@ namespace AlraNex.Blazor.Pages
 				// The rebuilt address keeps scheme, host, port and query but drops the path, so
 				// the new tab opens the app root rather than "/newtab" again.
 				var url = $"{uri.Scheme}://{uri.Host}:{uri.Port}{uri.Query}";
-				await JS.InvokeAsync<object>("open", url, "_blank");
+				await JS.InvokeVoidAsync("open", url, "_blank");
 
 				// Steps back only after the open call returns, leaving this page without a visible
 				// stop.
