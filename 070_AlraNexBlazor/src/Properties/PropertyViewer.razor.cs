@@ -409,11 +409,13 @@ public class PropertyViewer : ComponentBase, IDisposable
 	#region lifecycle methods
 
 	/// <summary>
-	/// Dispose only clears references; the event handlers added in OnAfterRenderAsync are not
-	/// removed here.
+	/// Dispose removes the event handlers added in OnAfterRenderAsync and clears references.
 	/// </summary>
 	void IDisposable.Dispose()
 	{
+		BlazorAppContext.LoadService.OnLoadPropertyViewer -= HandleLoadPropertyViewer;
+		BlazorAppContext.RefreshService.OnRefreshPropertyViewer -= HandleRefreshPropertyViewer;
+		BlazorAppContext.RefreshService.OnResetAll -= HandleResetAll;
 		BlazorAppContext = null;
 		branchIds = null;
 		objRef = null;
@@ -451,14 +453,29 @@ public class PropertyViewer : ComponentBase, IDisposable
 			// Subscriptions are made once on the first render, after the JS side has the object
 			// reference, so loads and refreshes triggered by other panels call back into this
 			// instance.
-			BlazorAppContext.LoadService.OnLoadPropertyViewer += async (sender, guid) => { await Load(guid); };
+			BlazorAppContext.LoadService.OnLoadPropertyViewer += HandleLoadPropertyViewer;
 			// Refresh reloads the currently shown element; Load returns early when no element has
 			// been loaded yet, since its guid is then empty.
-			BlazorAppContext.RefreshService.OnRefreshPropertyViewer += async (sender, args) => { await Load(element.Guid); };
-			BlazorAppContext.RefreshService.OnResetAll += async (sender, args) => { await Reset(); };
+			BlazorAppContext.RefreshService.OnRefreshPropertyViewer += HandleRefreshPropertyViewer;
+			BlazorAppContext.RefreshService.OnResetAll += HandleResetAll;
 		}
 
 		await base.OnAfterRenderAsync(firstRender);
+	}
+
+	private async void HandleLoadPropertyViewer(object sender, string guid)
+	{
+		await Load(guid);
+	}
+
+	private async void HandleRefreshPropertyViewer(object sender, object args)
+	{
+		await Load(element.Guid);
+	}
+
+	private async void HandleResetAll(object sender, object args)
+	{
+		await Reset();
 	}
 
 	private async Task Reset()
