@@ -159,8 +159,9 @@ namespace AlraNex.Blazor.Services
                 Dictionary<string, UserSavedFilter> relevantFilters = isImpactedElements ? filters.ImpactedElements : filters.ImpactedDiagrams;
                 // Repeats the whole pass until a full sweep makes no change, so nested references
                 // are expanded whatever the dictionary order. A filter whose query refers back to
-                // itself, directly or through others, keeps changing the text and the loop does
-                // not end.
+                // itself, directly or through others, keeps changing the text, so the number of
+                // passes is bounded by the number of filters plus one.
+                int passes = 0;
                 do
                 {
                     replaced = false;
@@ -174,7 +175,7 @@ namespace AlraNex.Blazor.Services
                             try
                             {
                                 // Note: add/remove blank left/right for easier search & replace of whole words
-                                query = Regex.Replace(" " + query + " ", @"\s+" + filter.Name + @"\b\s+", " " + filter.Query + " ");
+                                query = Regex.Replace(" " + query + " ", @"\s+" + Regex.Escape(filter.Name) + @"\s+", " " + filter.Query + " ");
                                 // Compares trimmed text so that the padding spaces added above
                                 // never count as a replacement on their own.
                                 replaced |= (old.Trim() != query.Trim());
@@ -187,7 +188,7 @@ namespace AlraNex.Blazor.Services
                         }
                     }
                 }
-                while (replaced);
+                while (replaced && ++passes <= relevantFilters.Count);
             }
             // note: remove the flag tokens and put them all at the end, so we don't have to understand and output them through the parser
             foreach (string flag in VISUAL_FLAGS)
