@@ -266,8 +266,8 @@ namespace AlraNex.Blazor.Services
                 if (elements == null)
                 {
                     // When the caller passes no prefetched response, the conflicted elements are
-                    // looked up with an empty parent guid and the list's current page.
-                    elements = await GetElementInfoByGuid(impactedVm, impactedVm.Page, "", element.ConflictedElements.ToArray());
+                    // looked up by guid with this element as the parent.
+                    elements = await GetElementInfoByGuid(impactedVm, impactedVm.Page, element.Guid, element.ConflictedElements.ToArray());
                 }
                 // The HashSet folds identical child states into one entry. For example, three
                 // children in the same state give "Child Conflicted (X)".
