@@ -422,6 +422,15 @@ namespace AlraNex.Blazor.Services
             // Diff must run before PreMerge, and the caching steps rely on both; the status task
             // watches for their results in this same order.
             response = _diffController.Diff();
+            if (response != null && response.HasError)
+            {
+                foreach (var mergeInfo in response.Information)
+                    await blazorAppContext.ToastService.ShowWarning(mergeInfo.Description, title: mergeInfo.Title);
+
+                blazorAppContext.RefreshService.ResetAll();
+                blazorAppContext.DialogService.OpenDialog(DialogService.Dialog.NewSession);
+                return;
+            }
             _diffController.PreMerge();
             _diffController.TreeCache();
             _diffController.ChangedElements();
