@@ -285,6 +285,8 @@ namespace AlraNex.Blazor.Trees
                 {
                     InvokeAsync(Refresh);
                 };
+
+                Refresh();
             }
             await base.OnAfterRenderAsync(firstRender);
         }
