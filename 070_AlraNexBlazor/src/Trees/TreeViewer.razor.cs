@@ -358,50 +358,15 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		{
 			// These subscriptions are added once, on first render. They run from outside the
 			// renderer, so each re-render goes through InvokeAsync.
-			RefreshService.OnRefreshTreeViewer += async (object sender, EventArgs args) =>
-			{
-				await InvokeAsync(StateHasChanged);
-			};
-			RefreshService.OnRefreshAll += async (object sender, EventArgs args) =>
-			{
-				await InvokeAsync(StateHasChanged);
-			};
-			RefreshService.OnResetAll += async (object sender, EventArgs args) =>
-			{
-				await InvokeAsync(Reset);
-			};
+			RefreshService.OnRefreshTreeViewer += OnRefreshHandler;
+			RefreshService.OnRefreshAll += OnRefreshHandler;
+			RefreshService.OnResetAll += OnResetAllHandler;
 
-			RefreshService.OnSessionStartedLoading += async (object sender, EventArgs args) =>
-			{
-				HierarchicalData = Enumerable.Empty<TreeNodeVm>();
-				ExpandedItems = Enumerable.Empty<TreeNodeVm>();
-				SelectedItems = Enumerable.Empty<TreeNodeVm>();
-				await OnDataHasChanged();
-			};
-			// In compare mode, when a session finishes loading, every top-level element in branch
-			// A is taken into branch B. This only happens when the B header has been rendered,
-			// meaning the two-column layout is active.
-			RefreshService.OnSessionFinishedLoading += (object sender, EventArgs args) =>
-			{
-				IAlraNexSession session = BlazorAppContext.Context.GetActiveSessionContext();
-				if (session != null && session.Mode == StartupMode.Compare && treeHeaderB != null)
-				{
-					IEnumerable<TreeItemVm> childrenA = GetData(Branch.A);
-					foreach (TreeItemVm child in childrenA)
-					{
-						treeHeaderB.TakeSubtree(Branch.B, child.Key);
-					}
-				}
-			};
+			RefreshService.OnSessionStartedLoading += OnSessionStartedLoadingHandler;
+			RefreshService.OnSessionFinishedLoading += OnSessionFinishedLoadingHandler;
 
-			BlazorAppContext.LoadService.OnReloadTreeViewer += (object sender, EventArgs args) =>
-			{
-				Reload();
-			};
-			BlazorAppContext.LoadService.OnLoadTreeViewer += async (object sender, (string Key, bool) args) =>
-			{
-				await ExpandTreeTo(args.Key, scrollIntoView: args.Item2);
-			};
+			BlazorAppContext.LoadService.OnReloadTreeViewer += OnReloadTreeViewerHandler;
+			BlazorAppContext.LoadService.OnLoadTreeViewer += OnLoadTreeViewerHandler;
 
 			areDetailsShown = BlazorAppContext.SettingsService.Get<bool>("areModelDetailsShown");
 			await InvokeAsync(StateHasChanged);
@@ -432,6 +397,50 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		}
 
 		await base.OnAfterRenderAsync(firstRender);
+	}
+
+	private async void OnRefreshHandler(object sender, EventArgs args)
+	{
+		await InvokeAsync(StateHasChanged);
+	}
+
+	private async void OnResetAllHandler(object sender, EventArgs args)
+	{
+		await InvokeAsync(Reset);
+	}
+
+	private async void OnSessionStartedLoadingHandler(object sender, EventArgs args)
+	{
+		HierarchicalData = Enumerable.Empty<TreeNodeVm>();
+		ExpandedItems = Enumerable.Empty<TreeNodeVm>();
+		SelectedItems = Enumerable.Empty<TreeNodeVm>();
+		await OnDataHasChanged();
+	}
+
+	// In compare mode, when a session finishes loading, every top-level element in branch
+	// A is taken into branch B. This only happens when the B header has been rendered,
+	// meaning the two-column layout is active.
+	private void OnSessionFinishedLoadingHandler(object sender, EventArgs args)
+	{
+		IAlraNexSession session = BlazorAppContext.Context.GetActiveSessionContext();
+		if (session != null && session.Mode == StartupMode.Compare && treeHeaderB != null)
+		{
+			IEnumerable<TreeItemVm> childrenA = GetData(Branch.A);
+			foreach (TreeItemVm child in childrenA)
+			{
+				treeHeaderB.TakeSubtree(Branch.B, child.Key);
+			}
+		}
+	}
+
+	private void OnReloadTreeViewerHandler(object sender, EventArgs args)
+	{
+		Reload();
+	}
+
+	private async void OnLoadTreeViewerHandler(object sender, (string Key, bool) args)
+	{
+		await ExpandTreeTo(args.Key, scrollIntoView: args.Item2);
 	}
 
 	private bool areDetailsShown;
@@ -819,6 +828,13 @@ public partial class TreeViewer : ComponentBase, IDisposable
 	}
 	void IDisposable.Dispose()
 	{
+		RefreshService.OnRefreshTreeViewer -= OnRefreshHandler;
+		RefreshService.OnRefreshAll -= OnRefreshHandler;
+		RefreshService.OnResetAll -= OnResetAllHandler;
+		RefreshService.OnSessionStartedLoading -= OnSessionStartedLoadingHandler;
+		RefreshService.OnSessionFinishedLoading -= OnSessionFinishedLoadingHandler;
+		BlazorAppContext.LoadService.OnReloadTreeViewer -= OnReloadTreeViewerHandler;
+		BlazorAppContext.LoadService.OnLoadTreeViewer -= OnLoadTreeViewerHandler;
 		branches= null;
 		scrollIntoViewSelector = null;
 		treeHeaderA = null;
