@@ -234,11 +234,15 @@ namespace AlraNex.Blazor.Trees
         }
 
         /// <summary>
-        /// Clears references to help release memory. The RefreshService handlers added on first
-        /// render are not removed here.
+        /// Removes the RefreshService handlers added on first render and clears references to help
+        /// release memory.
         /// </summary>
         void IDisposable.Dispose()
         {
+            this.BlazorAppContext.RefreshService.OnRefreshTreeViewer -= OnRerender;
+            this.BlazorAppContext.RefreshService.OnRefreshAll -= OnRerender;
+            this.BlazorAppContext.RefreshService.OnResetAll -= OnReload;
+            this.BlazorAppContext.RefreshService.OnSessionStartedLoading -= OnReload;
             this.BlazorAppContext = null;
             details = null;
             configItem = null;
@@ -262,33 +266,28 @@ namespace AlraNex.Blazor.Trees
                 // alias when the configuration has none.
                 defaultAlias = Branch.ToString().ElementAt(0).ToString();
                 alias = defaultAlias;
-                this.BlazorAppContext.RefreshService.OnRefreshTreeViewer += (sender, args) =>
-                {
-                    // Service events can fire off the render thread, so state changes go through
-                    // InvokeAsync.
-                    InvokeAsync(StateHasChanged);
-                };
-
-                this.BlazorAppContext.RefreshService.OnRefreshAll += (sender, args) =>
-                {
-                    InvokeAsync(StateHasChanged);
-                };
-
-                this.BlazorAppContext.RefreshService.OnResetAll += (sender, args) =>
-                {
-                    // Reset and new-session events reload header data from the session; the other
-                    // two only re-render.
-                    InvokeAsync(Refresh);
-                };
-
-                this.BlazorAppContext.RefreshService.OnSessionStartedLoading += (sender, args) =>
-                {
-                    InvokeAsync(Refresh);
-                };
+                this.BlazorAppContext.RefreshService.OnRefreshTreeViewer += OnRerender;
+                this.BlazorAppContext.RefreshService.OnRefreshAll += OnRerender;
+                this.BlazorAppContext.RefreshService.OnResetAll += OnReload;
+                this.BlazorAppContext.RefreshService.OnSessionStartedLoading += OnReload;
 
                 Refresh();
             }
             await base.OnAfterRenderAsync(firstRender);
+        }
+
+        private void OnRerender(object sender, EventArgs args)
+        {
+            // Service events can fire off the render thread, so state changes go through
+            // InvokeAsync.
+            InvokeAsync(StateHasChanged);
+        }
+
+        private void OnReload(object sender, EventArgs args)
+        {
+            // Reset and new-session events reload header data from the session; the other
+            // two only re-render.
+            InvokeAsync(Refresh);
         }
 
         /// <summary>
