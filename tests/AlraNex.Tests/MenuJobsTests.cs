@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using AlraNex.Backend.DataContracts.Models;
+using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
@@ -140,5 +141,21 @@ public class MenuJobsTests
       }
       using var archive = ZipFile.OpenRead(zip);
       Assert.Contains(archive.Entries, e => e.FullName.EndsWith(".log") && new StreamReader(e.Open()).ReadToEnd().Contains(newModel));
+   }
+
+   [Fact]
+   public void SavedFiltersExpandByNameAndFiltersNamingEachOtherStillResolve()
+   {
+      // Private filters as a user saves them for the impacted elements list.
+      var context = new Context(NullLoggerFactory.Instance, new StartupConfiguration(Edition.Web, null));
+      var filters = new BlazorAppContext(NullLoggerFactory.Instance, context).FilterService;
+      var target = UserSavedFilter.FilterTarget.ImpactedElements;
+      filters.PrivateFilters.SetFilter(target, new UserSavedFilter("#Red:", "color = red"));
+      filters.PrivateFilters.SetFilter(target, new UserSavedFilter("#Ping", "#Pong | a"));
+      filters.PrivateFilters.SetFilter(target, new UserSavedFilter("#Pong", "#Ping | b"));
+
+      Assert.Equal("color = red", filters.Resolve("#Red:", true));
+      var resolving = Task.Run(() => filters.Resolve("#Ping", true));
+      Assert.True(resolving.Wait(TimeSpan.FromSeconds(30)));
    }
 }
