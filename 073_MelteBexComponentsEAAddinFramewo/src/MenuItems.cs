@@ -16,8 +16,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Contracts.Types
 
         public static MenuItems Root(string name)
         {
-            // Holds a single name but keeps Type None, unlike List.
-            return new MenuItems { Items = new List<string> { name }, Type = MenuItemType.None };
+            // Holds a single name with Type RootEntry, unlike List.
+            return new MenuItems { Items = new List<string> { name }, Type = MenuItemType.RootEntry };
         }
 
         public static MenuItems List(params string[] name)
