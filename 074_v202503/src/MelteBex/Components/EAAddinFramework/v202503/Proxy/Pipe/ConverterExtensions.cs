@@ -152,8 +152,8 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                     // so it is owned by the client end.
                     if (fromElem.Connectors.AddNew(newItem.Name, newItem.Type) is Connector newConnector)
                     {
-                        // The ends are assigned in order, and then the connector is converted. No
-                        // explicit Update is called on the connector before it is returned.
+                        // The ends are assigned in order, the connector is saved, and then it is
+                        // converted.
                         foreach (var step in new int[] { 0, 1, 2 })
                         {
                             switch (step)
@@ -163,6 +163,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy.Pipe
                                     break;
                                 case 1:
                                     newConnector.SupplierID = toElem.ElementID;
+                                    newConnector.Update();
                                     break;
                                 case 2:
                                     return EAToGuidItem(newConnector, false);
