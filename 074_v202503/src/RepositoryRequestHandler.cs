@@ -329,7 +329,7 @@ class RepositoryRequestHandler : IRepository
     {
         var ourThreadId = AppDomain.GetCurrentThreadId();
         var processes = Process.GetProcesses();
-        var process = processes.FirstOrDefault(prm => (prm.ProcessName == "EA.exe") && prm.Threads.OfType<ProcessThread>().Any(prm2 => prm2.Id == ourThreadId));
+        var process = processes.FirstOrDefault(prm => (prm.ProcessName == "EA") && prm.Threads.OfType<ProcessThread>().Any(prm2 => prm2.Id == ourThreadId));
 
         var handle = process == null ? IntPtr.Zero : process.MainWindowHandle;
         return new HWnd() { Value = handle.ToInt32() };
