@@ -49,6 +49,12 @@ namespace MelteBex.Components.Messaging.v202503.Contracts
 
         public string Serialize()
         {
+            // An exception does not serialize (its TargetSite is a MethodBase), so it goes over the
+            // pipe as its message text, which GetError wraps again.
+            if (Value is Exception ex)
+            {
+                return JsonSerializer.Serialize(new Message { Id = Id, Type = Type, Target = Target, Value = ex.Message });
+            }
             return JsonSerializer.Serialize(this);
         }
 
