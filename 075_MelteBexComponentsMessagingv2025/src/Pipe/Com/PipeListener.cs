@@ -88,7 +88,9 @@ public class PipeListener
         }
         catch (IOException)
         {
-            pipeStream?.Disconnect();
+            if (pipeStream?.IsConnected == true)
+                pipeStream.Disconnect();
+            pipeStream?.Dispose();
         }
         catch (OperationCanceledException)
         {
