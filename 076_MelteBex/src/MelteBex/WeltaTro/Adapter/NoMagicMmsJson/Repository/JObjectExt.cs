@@ -144,10 +144,11 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson.Repository
                 current = owner;
                 // Reaching an already visited element means the chain joins one already processed
                 // (result already recorded) or loops; in both cases null is returned, except when
-                // the element is the one just stepped onto, which has no further effect.
+                // the element is the one just stepped onto or has no owner itself, in which case
+                // it is returned as the top level.
                 if (visited.Add(current) is false)
                 {
-                    return ReferenceEquals(topLevel, current) ? topLevel : null;
+                    return ReferenceEquals(topLevel, current) || Owner(current) is null ? current : null;
                 }
                 topLevel = current;
             }
