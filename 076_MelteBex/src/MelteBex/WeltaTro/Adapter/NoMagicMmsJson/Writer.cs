@@ -20,6 +20,9 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
         private IModelReader _sourceView;
         private readonly Identifier _sourceRootIdentifier;
         private StreamWriter _writer;
+        // Elements being written on the current nesting chain, so a reference back to one of them
+        // is not nested again.
+        private readonly HashSet<Identifier> _nesting = new HashSet<Identifier>();
 
         internal bool HasPriorModel { get; private set; }
 
@@ -151,7 +154,7 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
                                                      intermediateReferences,
                                                      elementObject.MetaInfo, elementObject,
                                                      referencedGuids,
-                                                     referencedGuids.Where(reference => reference.GroupName == "elementOwnership").First().Target);
+                                                     referencedGuids.Where(reference => reference.GroupName == "elementOwnership").FirstOrDefault()?.Target);
                 additions.Add(writeTask);
 
                 // Recurse so the whole chain of missing owners is added, letting WriteElements
@@ -200,6 +203,7 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
         private void WriteEntity(JsonTextWriter jsonWriter, string type, Identifier id, Identifier ownerId, IEnumerable<IntermediateProperty> properties, HashSet<Identifier> alreadyWritten)
         {
             _logger.Trace("Writing element {0}, id={1}", type, id);
+            _nesting.Add(id);
             jsonWriter.WriteStartObject();
             jsonWriter.WritePropertyName("type");
             jsonWriter.WriteValue(type);
@@ -233,7 +237,13 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
                                 // the same element is not written a second time.
                                 alreadyWritten.Add(element);
                                 IIntermediateObject referencedIntermediateObject = _sourceView.GetObject(element);
-                                if (referencedIntermediateObject is not null)
+                                if (referencedIntermediateObject is not null && _nesting.Contains(element))
+                                {
+                                    // An element being written further up this nesting chain is
+                                    // referenced by its id instead of being nested again.
+                                    jsonWriter.WriteValue(element);
+                                }
+                                else if (referencedIntermediateObject is not null)
                                 {
                                     // Referenced elements are written in full inside the property
                                     // instead of by id; each nesting level walks its own
@@ -279,6 +289,7 @@ namespace MelteBex.WeltaTro.Adapter.NoMagicMmsJson
                 }
             }
             jsonWriter.WriteEndObject();
+            _nesting.Remove(id);
         }
 
         enum FieldType
