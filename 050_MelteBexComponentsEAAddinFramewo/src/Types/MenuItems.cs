@@ -16,11 +16,11 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types {
 		public static MenuItems Empty => new MenuItems { Type = MenuItemType.None };
 
 		/// <summary>
-		/// Holds the single name with Type None, unlike List, which marks its items as a list.
+		/// Holds the single name with Type RootEntry, unlike List, which marks its items as a list.
 		/// </summary>
 		public static MenuItems Root(string name)
 		{
-			return new MenuItems { Items = new List<string>{name},  Type = MenuItemType.None};
+			return new MenuItems { Items = new List<string>{name},  Type = MenuItemType.RootEntry};
 		}
 
 		/// <summary>
