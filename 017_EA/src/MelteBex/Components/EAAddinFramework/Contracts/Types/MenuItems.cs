@@ -11,7 +11,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types
         public static MenuItems Empty => new MenuItems {Type = MenuItemType.None};
 
         /// <summary>
-        /// A single root entry with type None, unlike List, which marks its entries as a list.
+        /// A single root entry with type RootEntry, unlike List, which marks its entries as a list.
         /// </summary>
         public static MenuItems Root(string name)
         {
@@ -21,7 +21,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types
                 {
                     name
                 },
-                Type = MenuItemType.None
+                Type = MenuItemType.RootEntry
             };
         }
 
