@@ -101,7 +101,11 @@ namespace MelteBex.Components.Messaging.Contracts.Pipe.Com
             catch(IOException)
             {
                 // Connection errors are dropped so the loop goes on to the next client.
-                pipeStream?.Disconnect();
+                if(pipeStream?.IsConnected == true)
+                {
+                    pipeStream.Disconnect();
+                }
+                pipeStream?.Dispose();
             }
             catch(OperationCanceledException)
             {
