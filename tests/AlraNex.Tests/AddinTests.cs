@@ -165,4 +165,15 @@ public class AddinTests
       Assert.Equal(0, PackagerStore.ExportManifest(App.LoggerFactory, model, manifest));
       Assert.Empty(Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(manifest))["Value"]);
    }
+
+   [Fact]
+   public void ErrorReplyCarriesTheExceptionTextOverThePipe()
+   {
+      // As 075's MessageResponder answers a request whose handler throws, and the requester reads the reply.
+      var request = MelteBex.Components.Messaging.v202503.Contracts.Message.Request("GetEAEdition", null);
+      var reply = MelteBex.Components.Messaging.v202503.Contracts.RequestHandlingExtensions.HandleRequestWith<string>(request, () => throw new InvalidOperationException("No repository open"));
+      var received = MelteBex.Components.Messaging.v202503.Contracts.Message.Deserialize(reply.Serialize());
+      Assert.Equal(request.Id, received.Id);
+      Assert.Equal("No repository open", received.GetError()?.Message);
+   }
 }
