@@ -14,13 +14,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyCombinedFragment combinedFragment1,
-            IMyCombinedFragment combinedFragment2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyCombinedFragment baseFragment,
+            IMyCombinedFragment branchFragment, ICollection<InformationEntry> information)
         {
             // The entry passed in is returned with any difference in the operator recorded on it,
             // so changing the operator shows as a property difference.
-            result = CheckPropertySave(result, nameof(IMyCombinedFragment.InteractionOperator), combinedFragment1,
-                combinedFragment2, x => x.InteractionOperator, information);
+            result = CheckPropertySave(result, nameof(IMyCombinedFragment.InteractionOperator), baseFragment,
+                branchFragment, x => x.InteractionOperator, information);
             return result;
         }
     }

@@ -15,17 +15,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        /// <summary>
-        /// The first parameter is the first version and the one ending in 1 is the second, despite
-        /// the naming.
-        /// </summary>
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyExecutionOccurrenceSpecification executionOccurrenceSpecification,
-            IMyExecutionOccurrenceSpecification executionOccurrenceSpecification1, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyExecutionOccurrenceSpecification baseSpecification,
+            IMyExecutionOccurrenceSpecification branchSpecification, ICollection<InformationEntry> information)
         {
             // The check reads Execution from both versions and records any difference on the
             // returned entry.
-            result = CheckPropertySave(result, nameof(IMyExecutionOccurrenceSpecification.Execution), executionOccurrenceSpecification,
-                executionOccurrenceSpecification1, x => x.Execution, information);
+            result = CheckPropertySave(result, nameof(IMyExecutionOccurrenceSpecification.Execution), baseSpecification,
+                branchSpecification, x => x.Execution, information);
             return result;
         }
     }

@@ -14,12 +14,12 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyExtension extension1, IMyExtension extension2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyExtension baseExtension, IMyExtension branchExtension, ICollection<InformationEntry> information)
         {
             // Each check receives the entry from the previous one and returns it, possibly with a
             // recorded difference.
-            result = CheckPropertySave(result, nameof(IMyExtension.IsAbstract), extension1, extension2, x => x.IsAbstract, information);
-            result = CheckPropertySave(result, nameof(IMyExtension.MetaClass), extension1, extension2, x => x.MetaClass, information);
+            result = CheckPropertySave(result, nameof(IMyExtension.IsAbstract), baseExtension, branchExtension, x => x.IsAbstract, information);
+            result = CheckPropertySave(result, nameof(IMyExtension.MetaClass), baseExtension, branchExtension, x => x.MetaClass, information);
             return result;
         }
     }

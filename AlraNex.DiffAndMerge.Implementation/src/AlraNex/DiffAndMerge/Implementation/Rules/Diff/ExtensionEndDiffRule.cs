@@ -14,10 +14,10 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyExtensionEnd extensionEnd1, IMyExtensionEnd extensionEnd2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyExtensionEnd baseExtensionEnd, IMyExtensionEnd branchExtensionEnd, ICollection<InformationEntry> information)
         {
             // The result passed in is returned with any type difference added to it.
-            result = CheckPropertySave(result, nameof(IMyExtensionEnd.Type), extensionEnd1, extensionEnd2, x => x.Type, information);
+            result = CheckPropertySave(result, nameof(IMyExtensionEnd.Type), baseExtensionEnd, branchExtensionEnd, x => x.Type, information);
             return result;
         }
     }

@@ -15,15 +15,15 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyStateExt state1, IMyStateExt state2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyStateExt baseState, IMyStateExt branchState, ICollection<InformationEntry> information)
         {
             // Each check takes the entry returned by the previous one, so every difference found
             // is recorded on the same result.
-            result = CheckPropertySave(result, nameof(IMyStateExt.Classifier), state1, state2, x => x.Classifier, information);
+            result = CheckPropertySave(result, nameof(IMyStateExt.Classifier), baseState, branchState, x => x.Classifier, information);
             // Operation lists are compared as named element collections rather than by reference.
-            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.DoOperations), state1, state2, x => x.DoOperations, information);
-            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.EntryOperations), state1, state2, x => x.EntryOperations, information);
-            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.ExitOperations), state1, state2, x => x.ExitOperations, information);
+            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.DoOperations), baseState, branchState, x => x.DoOperations, information);
+            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.EntryOperations), baseState, branchState, x => x.EntryOperations, information);
+            result = CheckPropertySaveEnumerableIMyNamedElement(result, nameof(IMyStateExt.ExitOperations), baseState, branchState, x => x.ExitOperations, information);
             return result;
         }
     }

@@ -14,10 +14,10 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyStereotype stereotype1, IMyStereotype stereotype2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyStereotype baseStereotype, IMyStereotype branchStereotype, ICollection<InformationEntry> information)
         {
             // A stereotype moved to another profile is reported here as a change of this property.
-            result = CheckPropertySave(result, nameof(IMyStereotype.Profile), stereotype1, stereotype2, x => x.Profile, information);
+            result = CheckPropertySave(result, nameof(IMyStereotype.Profile), baseStereotype, branchStereotype, x => x.Profile, information);
             return result;
         }
     }

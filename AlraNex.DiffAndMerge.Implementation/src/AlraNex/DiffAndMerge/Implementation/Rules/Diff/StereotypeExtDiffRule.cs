@@ -14,10 +14,10 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
         {
         }
 
-        public override DiffEntryItem Diff(DiffEntryItem result, IMyStereotypeExt stereotypeExt1, IMyStereotypeExt stereotypeExt2, ICollection<InformationEntry> information)
+        public override DiffEntryItem Diff(DiffEntryItem result, IMyStereotypeExt baseStereotypeExt, IMyStereotypeExt branchStereotypeExt, ICollection<InformationEntry> information)
         {
             // The result passed in is returned with any AppliesTo difference recorded on it.
-            result = CheckPropertySave(result, nameof(IMyStereotypeExt.AppliesTo), stereotypeExt1, stereotypeExt2, x => x.AppliesTo, information);
+            result = CheckPropertySave(result, nameof(IMyStereotypeExt.AppliesTo), baseStereotypeExt, branchStereotypeExt, x => x.AppliesTo, information);
             return result;
         }
     }

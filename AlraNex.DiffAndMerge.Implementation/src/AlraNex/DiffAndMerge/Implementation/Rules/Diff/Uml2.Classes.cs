@@ -13,10 +13,10 @@ internal class AbstractionDiffRule : AbstractDiffRule<IMyAbstraction>
     {
     }
 
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyAbstraction source1,
-        IMyAbstraction source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyAbstraction baseAbstraction,
+        IMyAbstraction branchAbstraction, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "Mapping", source1, source2,
+        root = CheckPropertySave(root, "Mapping", baseAbstraction, branchAbstraction,
             p => p.Mapping, information);
         return root;
     }
@@ -32,14 +32,14 @@ internal class AssociationDiffRule : AbstractDiffRule<IMyAssociation>
     {
     }
 
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyAssociation source1,
-        IMyAssociation source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyAssociation baseAssociation,
+        IMyAssociation branchAssociation, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "IsDerived", source1, source2,
+        root = CheckPropertySave(root, "IsDerived", baseAssociation, branchAssociation,
             p => p.IsDerived, information);
-        root = CheckPropertySave(root, "IsFinalSpecialization", source1, source2,
+        root = CheckPropertySave(root, "IsFinalSpecialization", baseAssociation, branchAssociation,
             p => p.IsFinalSpecialization, information);
-        root = CheckPropertySave(root, "IsAbstract", source1, source2,
+        root = CheckPropertySave(root, "IsAbstract", baseAssociation, branchAssociation,
             p => p.IsAbstract, information);
         return root;
     }
@@ -59,16 +59,16 @@ internal sealed class BehavioralFeatureDiffRule : AbstractDiffRule<IMyBehavioral
     /// Checks run in a fixed order and each one receives the root returned by the previous check;
     /// dropping an assignment loses the differences recorded up to that point.
     /// </summary>
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyBehavioralFeature source1,
-        IMyBehavioralFeature source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyBehavioralFeature baseFeature,
+        IMyBehavioralFeature branchFeature, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "IsAbstract", source1, source2,
+        root = CheckPropertySave(root, "IsAbstract", baseFeature, branchFeature,
             p => p.IsAbstract, information);
-        root = CheckPropertySave(root, "Concurrency", source1, source2,
+        root = CheckPropertySave(root, "Concurrency", baseFeature, branchFeature,
             p => p.Concurrency, information);
-        root = CheckPropertySave(root, "Method", source1, source2,
+        root = CheckPropertySave(root, "Method", baseFeature, branchFeature,
             p => p.Method, information);
-        root = CheckPropertySaveEnumerableIMyNamedElement(root, "RaisedExceptions", source1, source2,
+        root = CheckPropertySaveEnumerableIMyNamedElement(root, "RaisedExceptions", baseFeature, branchFeature,
             p => p.RaisedExceptions, information);
         return root;
     }
@@ -83,10 +83,10 @@ internal class BehavioredClassifierDiffRule : AbstractDiffRule<IMyBehavioredClas
     {
     }
 
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyBehavioredClassifier source1,
-        IMyBehavioredClassifier source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyBehavioredClassifier baseClassifier,
+        IMyBehavioredClassifier branchClassifier, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "ClassifierBehavior", source1, source2,
+        root = CheckPropertySave(root, "ClassifierBehavior", baseClassifier, branchClassifier,
             p => p.ClassifierBehavior, information);
         return root;
     }
@@ -101,10 +101,10 @@ internal class ClassDiffRule : AbstractDiffRule<IMyClass>
     {
     }
 
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyClass source1,
-        IMyClass source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyClass baseClass,
+        IMyClass branchClass, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "IsActive", source1, source2,
+        root = CheckPropertySave(root, "IsActive", baseClass, branchClass,
             p => p.IsActive, information);
         return root;
     }
@@ -120,12 +120,12 @@ internal class ClassifierDiffRule : AbstractDiffRule<IMyClassifier>
     {
     }
 
-    public override DiffEntryItem Diff(DiffEntryItem root, IMyClassifier source1,
-        IMyClassifier source2, ICollection<InformationEntry> information)
+    public override DiffEntryItem Diff(DiffEntryItem root, IMyClassifier baseClassifier,
+        IMyClassifier branchClassifier, ICollection<InformationEntry> information)
     {
-        root = CheckPropertySave(root, "IsAbstract", source1, source2,
+        root = CheckPropertySave(root, "IsAbstract", baseClassifier, branchClassifier,
             p => p.IsAbstract, information);
-        root = CheckPropertySave(root, "IsFinalSpecialization", source1, source2,
+        root = CheckPropertySave(root, "IsFinalSpecialization", baseClassifier, branchClassifier,
             p => p.IsFinalSpecialization, information);
         return root;
     }
