@@ -7,5 +7,5 @@ internal interface IDiffEntryResolver<T> : IProperty
     /// <summary>
     /// Both model versions are passed as the same type T.
     /// </summary>
-    DiffEntryItem ResolveDiffEntry222222(DiffEntryItem diffItem, T baseModel, T customModel, ICollection<InformationEntry> informationEntries);
+    DiffEntryItem ResolveDiffEntry(DiffEntryItem diffItem, T baseModel, T customModel, ICollection<InformationEntry> informationEntries);
 }

@@ -106,7 +106,7 @@ internal class CollectionDiffRule<TMatchRuleParameter, TResult>(
   /// <summary>
   /// Null is not empty; only a non-null sequence with no items counts as empty.
   /// </summary>
-  protected override bool IsEmptyValue2(IEnumerable<TResult>? value) => value != null && value.Any() == false;
+  protected override bool IsEmptyValue(IEnumerable<TResult>? value) => value != null && value.Any() == false;
 }
 
 internal class ModelObjectDiffRule<TMatchRuleParameter, TRuleParameter> : CollectionDiffRule<TMatchRuleParameter, IModelObject>
@@ -221,7 +221,7 @@ internal class StringDiffRule<TMatchRuleParameter>(
 	/// <summary>
 	/// Null and "" both count as empty.
 	/// </summary>
-	protected override bool IsEmptyValue2(string? value) => string.IsNullOrEmpty(value);
+	protected override bool IsEmptyValue(string? value) => string.IsNullOrEmpty(value);
 }
 
 internal class NeverEmptyRule<TMatchRuleParameter, TValue>(
@@ -232,5 +232,5 @@ internal class NeverEmptyRule<TMatchRuleParameter, TValue>(
 	/// <summary>
 	/// No value, not even null or default, is treated as empty.
 	/// </summary>
-	protected override bool IsEmptyValue2(TValue value) => false;
+	protected override bool IsEmptyValue(TValue value) => false;
 }

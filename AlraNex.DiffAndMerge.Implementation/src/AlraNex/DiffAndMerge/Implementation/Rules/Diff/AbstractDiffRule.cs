@@ -137,7 +137,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff {
             // Each resolver receives the entry returned by the previous one, and the result
             // replaces newEntry.
             foreach (IDiffEntryResolver<T> property in diffProperties) {
-                newEntry = property.ResolveDiffEntry222222(newEntry, baseObj, branchObj, information);
+                newEntry = property.ResolveDiffEntry(newEntry, baseObj, branchObj, information);
             }
             return newEntry;
         }

@@ -36,7 +36,7 @@ internal abstract class PropertyDiffRule2<T0, T1> : ServiceProperty,
 		information.Add(new InformationEntry(InformationState.Error, message, entry, exception));
 	}
 
-	public virtual DiffEntryItem ResolveDiffEntry222222(DiffEntryItem entry, T0 oldElement, T0 newElement, ICollection<InformationEntry> information) {
+	public virtual DiffEntryItem ResolveDiffEntry(DiffEntryItem entry, T0 oldElement, T0 newElement, ICollection<InformationEntry> information) {
 		// With no element on either side there is nothing to compare. The error is recorded and
 		// the entry is returned unchanged.
 		if (oldElement == null && newElement == null) {
@@ -64,9 +64,9 @@ internal abstract class PropertyDiffRule2<T0, T1> : ServiceProperty,
 		if (!this.AreValuesEqual(oldValue, newValue)) {
 			// The new value is tested first, so two unequal values that both count as empty give
 			// DELETED rather than ADDED.
-			if (this.IsEmptyValue2(newValue)) {
+			if (this.IsEmptyValue(newValue)) {
 				return entry.AddProperty(propertyId, DiffState.Removed);
-			} else if (this.IsEmptyValue2(oldValue)) {
+			} else if (this.IsEmptyValue(oldValue)) {
 				return entry.AddProperty(propertyId, DiffState.New);
 			} else {
 				return entry.AddProperty(propertyId, DiffState.Modified);
@@ -76,7 +76,7 @@ internal abstract class PropertyDiffRule2<T0, T1> : ServiceProperty,
 		}
 	}
 
-	protected abstract bool IsEmptyValue2(T1 value);
+	protected abstract bool IsEmptyValue(T1 value);
 
 	/// <summary>
 	/// object.Equals treats two nulls as equal, and it compares types without an Equals override by
