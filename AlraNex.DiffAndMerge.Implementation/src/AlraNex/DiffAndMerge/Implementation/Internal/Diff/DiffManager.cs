@@ -249,7 +249,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 								IIntermediateObject? intermediateObject = modelDataCollectionA.GetObject(identifier);
 								
 								// pls excuse such a strange implementation;
-								// it's only a temporary fix for the issue #8425
+								// it's only a temporary fix
 								if (intermediateObject != null &&
 									intermediateObject.MetaInfo.GetInfoTag("Connector_Type") == "Sequence" &&
 									intermediateObject.Tags.Any(tag => tag.Name == "operation_guid" && tag.Value == relationIdentifier.Id)) {
