@@ -212,8 +212,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 						continue;
 					}
 
-					var modelDataCollectionA = modelDataCollection[branch].FilteredView;
-					var modelDataCollectionB = modelDataCollection[branch.Other()].FilteredView;
+					var branchView = modelDataCollection[branch].FilteredView;
+					var otherBranchView = modelDataCollection[branch.Other()].FilteredView;
 
 					foreach (var identifier in differenceObjects) {
 						var diffEntryItem = diffEntryItems[branch][identifier];
@@ -229,16 +229,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 						// references and the targets of outgoing directed relations, in this
 						// branch and in its Other() branch. Distinct keeps one relation from being
 						// handled twice.
-						List<Identifier> relations = modelDataCollectionA.GetInReferences(identifier)
+						List<Identifier> relations = branchView.GetInReferences(identifier)
 							.Where(x => x.Constraints.HasFlagFast(ReferenceConstraints.AssociationMember))
 							.Select(x => x.Source)
-							.Concat(modelDataCollectionA.GetOutReferences(identifier)
+							.Concat(branchView.GetOutReferences(identifier)
 								.Where(x => x.Constraints.HasFlagFast(ReferenceConstraints.DirectedRelation))
 								.Select(x => x.Target))
-							.Concat(modelDataCollectionB.GetInReferences(identifier)
+							.Concat(otherBranchView.GetInReferences(identifier)
 								.Where(x => x.Constraints.HasFlagFast(ReferenceConstraints.AssociationMember))
 								.Select(x => x.Source))
-							.Concat(modelDataCollectionB.GetOutReferences(identifier)
+							.Concat(otherBranchView.GetOutReferences(identifier)
 								.Where(x => x.Constraints.HasFlagFast(ReferenceConstraints.DirectedRelation))
 								.Select(x => x.Target))
 							.Distinct()
@@ -246,7 +246,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 
 						foreach (var relationIdentifier in relations) {
 							if (diffEntryItems[branch].TryGetValue(relationIdentifier, out var relationEntryItem)) {
-								IIntermediateObject? intermediateObject = modelDataCollectionA.GetObject(identifier);
+								IIntermediateObject? intermediateObject = branchView.GetObject(identifier);
 								
 								// pls excuse such a strange implementation;
 								// it's only a temporary fix
@@ -294,16 +294,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 									continue;
 								}
 
-								DiffEntryItem diffEntryItem2 = diffEntryItems[subBranch][identifier];
+								DiffEntryItem subBranchEntryItem = diffEntryItems[subBranch][identifier];
 
-								if (diffEntryItem2.DiffState.IsOneOf(DiffState.Nonexistence | DiffState.Removed |
+								if (subBranchEntryItem.DiffState.IsOneOf(DiffState.Nonexistence | DiffState.Removed |
 										DiffState.SubElementModified | DiffState.Modified | DiffState.Moved | DiffState.New) ||
 									diffEntryItem.Element is IMyGraphEdge ||
 									diffEntryItem.Element is IMyGraphNode) {
 									continue;
 								}
 
-								diffEntryItems[subBranch][identifier] = diffEntryItem2.WithDiffState(DiffState.SubElementModified);
+								diffEntryItems[subBranch][identifier] = subBranchEntryItem.WithDiffState(DiffState.SubElementModified);
 								++diffCount;
 							}
 						}
@@ -476,13 +476,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 		private void DriveBase(IDiffContext context, ModelDataCollection modelDataCollection, TinyKeyValueList<ConcurrentDictionary<Identifier, DiffEntryItem>> diffEntryItems, Tuple<Branch,Branch,Branch>[] branchCombinations, Identifier identifier, TinyKeyValueList<Dictionary<Identifier, List<string>>> additionalElementIds, Branch[] branches, HashSet<DiffEntry> diffEntries, IProgress<DiffAndMergeProgress>? progress)
 		{
 			var diffEntryList = new DiffEntryItem[branchCombinations.Length];
-			var hasParentDiff = false;
+			var anyCombinationHasElement = false;
 			for (var i = 0; i < branchCombinations.Length; i++) {
 				Branch branch = branchCombinations[i].Item3;
 				diffEntryList[i] = diffEntryItems[branch][identifier];
 
 				if (diffEntryList[i].Element != null) {
-					hasParentDiff = true;
+					anyCombinationHasElement = true;
 				}
 			}
 
@@ -498,7 +498,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Diff
 			}
 
 			// Create a diff entry for the current element
-			if (hasParentDiff) {
+			if (anyCombinationHasElement) {
 				// An entry is kept only if at least one combination has an element.
 				diffEntries.Add(new DiffEntry(diffEntryList, mergedAdditionalElementIds));
 			}
