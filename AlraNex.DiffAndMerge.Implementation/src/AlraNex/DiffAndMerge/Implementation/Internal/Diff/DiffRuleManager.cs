@@ -55,9 +55,9 @@ public class DiffRuleManager : IDiffRuleService
 		try
 		{
 			// get active rules for this type and cache them for fast access later on
-			var res = _rules.Where(a => type.GetInterfaces().Contains(a.ForInterface)).ToList();
-			_rulesForTypeLookup[type] = res;
-			return res;
+			var matchingRules = _rules.Where(a => type.GetInterfaces().Contains(a.ForInterface)).ToList();
+			_rulesForTypeLookup[type] = matchingRules;
+			return matchingRules;
 		}
 		finally
 		{
