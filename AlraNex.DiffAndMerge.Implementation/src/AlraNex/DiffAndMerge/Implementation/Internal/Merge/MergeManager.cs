@@ -57,7 +57,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
         {
             try
             {
-                var sw = Stopwatch.StartNew();
+                var stopWatch = Stopwatch.StartNew();
                 context.ElementsHandled = 0;
                 // ElementCount stays at one until the first save callback supplies the real total.
                 context.ElementCount = 1;
@@ -66,14 +66,14 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
 
                 // This flag is captured by the callback so the total is logged only on the first
                 // progress report.
-                bool isLog = true;
+                bool isFirstProgressReport = true;
                 SaveOptions saveOptions = new SaveOptions
                 {
                     OnSaveProgress = (saveInfo, itemsDone, itemsTotal) =>
                     {
-                        if (isLog) { 
+                        if (isFirstProgressReport) { 
                             _systemLogger.LogInformation("Writing/Updating/Deleting {0} elements.", itemsTotal);
-                            isLog = false; //log only first time!
+                            isFirstProgressReport = false; //log only first time!
                         }
                         context.ElementCount = itemsTotal;
                         context.ElementsHandled = itemsDone;
@@ -82,7 +82,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
                 };
                 modelData.Repository.Save(modelData.BaseId, modelData.WeltaTroFacade.ModelView.CurrentRevision, modelData.Writer, saveOptions);
 
-                _performanceLogger.LogInformation("Write,{0}", sw.ElapsedMilliseconds);
+                _performanceLogger.LogInformation("Write,{0}", stopWatch.ElapsedMilliseconds);
             }
             catch (Exception e)
             {
@@ -164,26 +164,26 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             {
                 var mergeEntryCollection = new Dictionary<string, MergeEntry>(diffEntries.Count);
 
-                TransformBlock<DiffEntry, MergeEntry> block = new TransformBlock<DiffEntry, MergeEntry>((diffEntry) => new MergeEntry(diffEntry), new ExecutionDataflowBlockOptions { MaxDegreeOfParallelism = Environment.ProcessorCount });
+                TransformBlock<DiffEntry, MergeEntry> createEntryBlock = new TransformBlock<DiffEntry, MergeEntry>((diffEntry) => new MergeEntry(diffEntry), new ExecutionDataflowBlockOptions { MaxDegreeOfParallelism = Environment.ProcessorCount });
                 // Add a merge entry to the mergeEntryCollection
-                ActionBlock<MergeEntry> add = new ActionBlock<MergeEntry>((mergeEntry) =>
+                ActionBlock<MergeEntry> collectEntryBlock = new ActionBlock<MergeEntry>((mergeEntry) =>
                 {
                     mergeEntryCollection.Add(mergeEntry.Guid, mergeEntry);
                     PreMergeContext.ElementsHandled++;
                     PreMergeContext.ReportProgress(progress);
                 }, new ExecutionDataflowBlockOptions { MaxDegreeOfParallelism = 1 });
 
-                // PropagateCompletion passes block.Complete() on to the add block. Without it,
-                // add.Completion.Wait() would never return.
-                block.LinkTo(add, new DataflowLinkOptions { PropagateCompletion = true });
+                // PropagateCompletion passes createEntryBlock.Complete() on to collectEntryBlock. Without it,
+                // collectEntryBlock.Completion.Wait() would never return.
+                createEntryBlock.LinkTo(collectEntryBlock, new DataflowLinkOptions { PropagateCompletion = true });
                 foreach (var diffEntry in diffEntries)
                 {
-                    block.Post(diffEntry);
+                    createEntryBlock.Post(diffEntry);
                 }
-                block.Complete();
+                createEntryBlock.Complete();
                 // The dictionary must be fully filled before graph generation and rule application
                 // read from it.
-                add.Completion.Wait();
+                collectEntryBlock.Completion.Wait();
 
                 PreMergeContext.CurrentInfo = "Generating graph...";
                 PreMergeContext.MergeGraph = GenerateGraph(mergeEntryCollection, progress);
@@ -221,13 +221,13 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
         private void ReapplyMergeRulesInternal(IMergeRuleService mergeRuleService, IProgress<DiffAndMergeProgress> progress, IPreMergeContext preMergeContext, IEnumerable<MergeEntry> mergeEntrySet)
         {
             // The HashSet keeps each changed entry only once, even if the input repeats it.
-            var mergeEntryCollection = new HashSet<MergeEntry>();
+            var changedEntries = new HashSet<MergeEntry>();
             
             foreach (var mergeEntry in mergeEntrySet)
             {
                 if (ReapplyMergeRuleForEntry(mergeEntry, preMergeContext.Information, mergeRuleService))
                 {
-                    mergeEntryCollection.Add(mergeEntry);
+                    changedEntries.Add(mergeEntry);
                 }
                 preMergeContext.ElementsHandled++;
                 preMergeContext.ReportProgress(progress);
@@ -235,7 +235,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
 
             // Automatic mode passes no refused entries, unlike the user path in
             // MergeModifiedEntries.
-            _dependencyResolver.PreMerge(mergeEntryCollection, PreMergeContext, PreMergeMode.Automatic, null);
+            _dependencyResolver.PreMerge(changedEntries, PreMergeContext, PreMergeMode.Automatic, null);
 
             // Merge decision overrides of the session take their elements and all they own from
             // the given branch as the rule decision (not as a user choice), and these entries are
@@ -278,8 +278,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
                     }
                     // Edges go from the owning entry to the entries of its owned elements. Owned
                     // ids with no merge entry are skipped by GetDerivedFrom.
-                    var incomingEdges = GetDerivedFrom(PreMergeContext.ModelDataCollection[branch].FilteredView, mergeEntryElement.Identifier.Id, mergeEntryDictionary);
-                    foreach (var derivedMergeEntry in incomingEdges)
+                    var ownedMergeEntries = GetDerivedFrom(PreMergeContext.ModelDataCollection[branch].FilteredView, mergeEntryElement.Identifier.Id, mergeEntryDictionary);
+                    foreach (var derivedMergeEntry in ownedMergeEntries)
                     {
                         // Self references - like two different hits with different refids that derive to same merge entry
                         // can also cause problems!
@@ -308,7 +308,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             }
         }
 
-        private bool ReapplyMergeRuleForEntry(MergeEntry mergeEntry, ICollection<InformationEntry> renderInformation, IMergeRuleService mergeService)
+        private bool ReapplyMergeRuleForEntry(MergeEntry mergeEntry, ICollection<InformationEntry> renderInformation, IMergeRuleService mergeRuleService)
         {
             // The previous global info is captured so the return value can report whether
             // reapplying changed it.
@@ -316,7 +316,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             // Conflicts are cleared so that reapplying the rules starts from a clean state for
             // this entry.
             mergeEntry.Conflicts.Clear();
-            var mergeRule = mergeService.MergeRule;
+            var mergeRule = mergeRuleService.MergeRule;
 
             // Merge rule which is default defined with respect to diff state.
             MergeState newInfo = mergeRule.Merge(PreMergeContext, mergeEntry, renderInformation);
