@@ -112,14 +112,14 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
                 // Each starting element gets a fresh set, so dependents shared by several starting
                 // elements are walked again. A starting element appears only if an edge leads back
                 // to it.
-                var single = new HashSet<Identifier>();
-                AccessEdge(mergeEntry, single);
-                result.UnionWith(single);
+                var dependents = new HashSet<Identifier>();
+                AccessEdge(mergeEntry, dependents);
+                result.UnionWith(dependents);
             }
             return result;
         }
 
-        private void AccessEdge(MergeEntry entry, HashSet<Identifier> set)
+        private void AccessEdge(MergeEntry entry, HashSet<Identifier> visited)
         {
             foreach (
                 var edge in
@@ -127,8 +127,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Internal.Merge
             {
                 // Add returns false for a target already visited, which stops the recursion on
                 // cycles.
-                if (!set.Add((Identifier)edge.Target.Guid)) continue;
-                AccessEdge(edge.Target, set);
+                if (!visited.Add((Identifier)edge.Target.Guid)) continue;
+                AccessEdge(edge.Target, visited);
             }
         }
 

@@ -330,12 +330,12 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 return;
             }
 
-            var connectionTo = dependencies.Last();
+            var branchSource = dependencies.Last();
 
             foreach (var dependency in dependencies)
             {
                 visited.TryAdd(dependency.Identifier, true);
-                dependency.SetMergeBranch(connectionTo.SelectedBranch);
+                dependency.SetMergeBranch(branchSource.SelectedBranch);
             }
         });
     }
@@ -477,15 +477,15 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
 
     private void ResolveEntangledGroups(ResolutionEntry resEntry)
     {
-        var result = ResolveStatus(resEntry);
-        var failedDependency = NoSubDependenciesConflicted(resEntry);
+        var resolution = ResolveStatus(resEntry);
+        var failedDependency = FindConflictedSubDependency(resEntry);
 
         if (failedDependency != null)
         {
             resEntry.AddConflict(new ConflictEntry(Level.Error, "Depending element is conflicted", failedDependency.GetConflictDescription(), new GenericMergeRule()));
         }
 
-        UpdateState(resEntry, result);
+        UpdateState(resEntry, resolution);
     }
 
     private Resolution ResolveStatus(ResolutionEntry resEntry)
@@ -525,7 +525,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
         return _modelDataCollection[branch].WeltaTroFacade.ModelView;
     }
 
-    private ResolutionEntry NoSubDependenciesConflicted(ResolutionEntry resEntry)
+    private ResolutionEntry FindConflictedSubDependency(ResolutionEntry resEntry)
     {
         var queue = new Queue<MetaData.Identifier>();
         var visited = new List<MetaData.Identifier>();
