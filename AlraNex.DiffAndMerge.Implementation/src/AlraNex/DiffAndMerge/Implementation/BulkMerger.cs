@@ -43,7 +43,7 @@ public static class BulkMerger
             referencesToRemove = new HashSet<IntermediateReference>();
 
         HashSet<IntermediateReference>
-            cleanReferences = new HashSet<IntermediateReference>();
+            referencesToAdd = new HashSet<IntermediateReference>();
 
         HashSet<Identifier>
             mergedObjects = new HashSet<Identifier>();
@@ -107,7 +107,7 @@ public static class BulkMerger
 
                 if (mergeConnection != null)
                 {
-                    cleanReferences.Add(mergeConnection);
+                    referencesToAdd.Add(mergeConnection);
                 }
             }
         }
@@ -115,30 +115,30 @@ public static class BulkMerger
         // References are applied only after every object is in the output layer, so a target that
         // was merged in this batch can be found. A reference that touches a rejected element is
         // skipped.
-        foreach (IntermediateReference cleanReference in cleanReferences)
+        foreach (IntermediateReference referenceToAdd in referencesToAdd)
         {
-            if (!notMergedElements.Contains(cleanReference.Target) && !notMergedElements.Contains(cleanReference.Source))
+            if (!notMergedElements.Contains(referenceToAdd.Target) && !notMergedElements.Contains(referenceToAdd.Source))
             {
                 // If the target is missing from the output layer, only an Owner reference is kept,
                 // with a null target. Any other dangling reference is dropped.
-                if (cleanReference.Target == null || outputLayer.ModelView.GetObject(cleanReference.Target) == null)
+                if (referenceToAdd.Target == null || outputLayer.ModelView.GetObject(referenceToAdd.Target) == null)
                 {
-                    if (cleanReference.GroupName == "Owner")
+                    if (referenceToAdd.GroupName == "Owner")
                     {
-                        outputLayer.ModelView.AddReference(cleanReference.Source, cleanReference.GroupName, null);
+                        outputLayer.ModelView.AddReference(referenceToAdd.Source, referenceToAdd.GroupName, null);
                     }
                 }
                 else
                 {
-                    outputLayer.ModelView.AddReference(cleanReference.Source, cleanReference.GroupName,
-                        cleanReference.Target);
+                    outputLayer.ModelView.AddReference(referenceToAdd.Source, referenceToAdd.GroupName,
+                        referenceToAdd.Target);
                 }
             }
         }
 
         // Remove the re-added references from the delete set, so a reference that is both old and
         // re-queued survives.
-        referencesToRemove.ExceptWith(cleanReferences);
+        referencesToRemove.ExceptWith(referencesToAdd);
         logger.LogInformation("Deleting {0} references...", referencesToRemove.Count);
         foreach (IntermediateReference unusedReference in referencesToRemove)
         {
@@ -182,31 +182,31 @@ public static class BulkMerger
                 case MergeState.UseB:
                 case MergeState.UseBase:
                     {
-                        IIntermediateObject column = modelData[resultingMergeState.CorrespondingBranch()].WeltaTroFacade.ModelView.GetObject(mergeEntry.Guid);
+                        IIntermediateObject chosenObject = modelData[resultingMergeState.CorrespondingBranch()].WeltaTroFacade.ModelView.GetObject(mergeEntry.Guid);
                         switch (propertyMergeEntry.Id.Type)
                         {
                             case PropertyType.Property:
                                 // If the chosen branch has no such object or property, the target
                                 // keeps its current value.
-                                if (column != null)
+                                if (chosenObject != null)
                                 {
-                                    IntermediateProperty oldProperty =
-                                        column.GetProperty(propertyMergeEntry.Id.PropertyName, propertyMergeEntry.Id.PropertyNamespace);
+                                    IntermediateProperty chosenProperty =
+                                        chosenObject.GetProperty(propertyMergeEntry.Id.PropertyName, propertyMergeEntry.Id.PropertyNamespace);
                                     // The facade keeps the value properties it reads by name in the empty namespace.
-                                    if (oldProperty == IntermediateProperty.Empty)
-                                        oldProperty = column.GetProperty(propertyMergeEntry.Id.PropertyName, string.Empty);
+                                    if (chosenProperty == IntermediateProperty.Empty)
+                                        chosenProperty = chosenObject.GetProperty(propertyMergeEntry.Id.PropertyName, string.Empty);
 
-                                    if (oldProperty != IntermediateProperty.Empty)
-                                        addTarget = addTarget.AddOrUpdateProperty(oldProperty.Name, oldProperty.Namespace, oldProperty.Value);
+                                    if (chosenProperty != IntermediateProperty.Empty)
+                                        addTarget = addTarget.AddOrUpdateProperty(chosenProperty.Name, chosenProperty.Namespace, chosenProperty.Value);
                                 }
                                 break;
                             case PropertyType.TaggedValue:
                                 // A tag that the chosen branch lacks is deleted from the target.
                                 // This also happens when that branch has no object at all.
-                                if (column != null && column.Tags.FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id) != null)
+                                if (chosenObject != null && chosenObject.Tags.FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id) != null)
                                 {
                                     IIntermediateTag
-                                        addTag = column.Tags.FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id);
+                                        addTag = chosenObject.Tags.FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id);
 
                                     if (addTag != null)
                                     {
@@ -238,14 +238,14 @@ public static class BulkMerger
                             case PropertyType.TaggedValue:
                                 // A custom value only updates a tag the target already has. No tag
                                 // is created.
-                                IIntermediateTag newTag = addTarget.GetTags(propertyMergeEntry.Id.Name).FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id);
+                                IIntermediateTag existingTag = addTarget.GetTags(propertyMergeEntry.Id.Name).FirstOrDefault(t => t.Id == propertyMergeEntry.Id.Id);
 
-                                if (newTag != null)
+                                if (existingTag != null)
                                 {
                                     IIntermediateTag tag;
                                     // An extended tag is rebuilt so it keeps its guid, base class
                                     // and truncation flag while taking the custom value and notes.
-                                    if (newTag is IntermediateTagExt tagExt)
+                                    if (existingTag is IntermediateTagExt tagExt)
                                     {
                                         tag = IntermediateTagExt.Create(tagExt.Name, propertyMergeEntry.CustomValue,
                                             tagExt.Guid, tagExt.BaseClass, propertyMergeEntry.CustomNotesValue,
@@ -253,7 +253,7 @@ public static class BulkMerger
                                     }
                                     else
                                     {
-                                        tag = newTag.WithValue(propertyMergeEntry.CustomValue);
+                                        tag = existingTag.WithValue(propertyMergeEntry.CustomValue);
                                     }
 
                                     addTarget = addTarget.AddTag(tag);
