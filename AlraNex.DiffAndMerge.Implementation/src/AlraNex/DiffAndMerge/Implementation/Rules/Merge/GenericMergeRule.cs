@@ -16,18 +16,18 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
             MergeState result = MergeState.Unknown;
 
             // In the comments below, A is Branch.A and B is Branch.B.
-            DiffState baseState = entry.DiffState[Branch.A];
-            DiffState branchState = entry.DiffState[Branch.B];
+            DiffState stateA = entry.DiffState[Branch.A];
+            DiffState stateB = entry.DiffState[Branch.B];
 
             // DeletedA and DeletedB => idle
-            if (baseState.HasState(DiffState.Removed) &&
-                branchState.HasState(DiffState.Removed)) {
+            if (stateA.HasState(DiffState.Removed) &&
+                stateB.HasState(DiffState.Removed)) {
                 // Idle keeps A's side and BoundA takes B's, as the comments further down state.
                 return MergeState.UseA;
             }
             // DeletedA and MovedB => conflict
-            if (baseState.HasState(DiffState.Removed) &&
-                branchState.HasState(DiffState.Moved)) {
+            if (stateA.HasState(DiffState.Removed) &&
+                stateB.HasState(DiffState.Moved)) {
                 // The delete-versus-move and delete-versus-edit checks run before the one-wins
                 // rules so that these clashes record a conflict. The deleting side still wins:
                 // Idle when A deleted, BoundA when B deleted.
@@ -37,16 +37,16 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
                 return MergeState.UseA;
             }
             // MovedA and DeletedB => conflict
-            if (baseState.HasState(DiffState.Moved) &&
-                branchState.HasState(DiffState.Removed)) {
+            if (stateA.HasState(DiffState.Moved) &&
+                stateB.HasState(DiffState.Removed)) {
                 entry.MergeInfo = MergeState.Conflicted;
                 string message = string.Format("Element moved in {0}, removed in {1}.", Branch.A, Branch.B);
                 entry.Conflicts.Add(new ConflictEntry(Level.Normal, "Both Modified", message, this));
                 return MergeState.UseB;
             }
             // NewA and NewB => conflict
-            if (baseState.HasState(DiffState.New) &&
-                branchState.HasState(DiffState.New)) {
+            if (stateA.HasState(DiffState.New) &&
+                stateB.HasState(DiffState.New)) {
                 // Only an Ancestor state of exactly Unchanged avoids the conflict. Any other
                 // value, including combined flags, records "Both New".
                 if (entry.DiffState[Branch.Both] == DiffState.Unmodified) {
@@ -60,21 +60,21 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
                 return MergeState.UseA;
             }
             // DeletedA and ModifiedB => conflict
-            if (baseState.HasState(DiffState.Removed) && entry.ModifiedBranches.HasFlagFast(Branch.B)) {
+            if (stateA.HasState(DiffState.Removed) && entry.ModifiedBranches.HasFlagFast(Branch.B)) {
                 entry.MergeInfo = MergeState.Conflicted;
                 string message = string.Format("Element removed in {0}, modified in {1}.", Branch.A, Branch.B);
                 entry.Conflicts.Add(new ConflictEntry(Level.Normal, "Both Modified", message, this));
                 return MergeState.UseA;
             }
             // ModifiedA and DeletedB => conflict
-            if (entry.ModifiedBranches.HasFlagFast(Branch.A) && branchState.HasState(DiffState.Removed)) {
+            if (entry.ModifiedBranches.HasFlagFast(Branch.A) && stateB.HasState(DiffState.Removed)) {
                 entry.MergeInfo = MergeState.Conflicted;
                 string message = string.Format("Element modified in {0}, removed in {1}.", Branch.A, Branch.B);
                 entry.Conflicts.Add(new ConflictEntry(Level.Normal, "Both Modified", message, this));
                 return MergeState.UseB;
             }
             // MovedA and Moved B
-            if (baseState.HasState(DiffState.Moved) && branchState.HasState(DiffState.Moved)) {
+            if (stateA.HasState(DiffState.Moved) && stateB.HasState(DiffState.Moved)) {
                 // A conflict is recorded only when the Ancestor state also carries Moved.
                 // Otherwise both moves are taken as matching and A is kept.
                 if (!entry.DiffState[Branch.Both].HasState(DiffState.Moved)) {
@@ -88,14 +88,14 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
                 return MergeState.UseA;
             }
             // Sub element modified A and Deleted B
-            if (baseState.HasState(DiffState.SubElementModified) && branchState.HasState(DiffState.Removed)) {
+            if (stateA.HasState(DiffState.SubElementModified) && stateB.HasState(DiffState.Removed)) {
                 entry.MergeInfo = MergeState.Conflicted;
                 string message = string.Format("Sub-Element modified in {0}, Removed in {1}", Branch.A, Branch.B);
                 entry.Conflicts.Add(new ConflictEntry(Level.Normal, "Both Modified", message, this));
                 return MergeState.UseB;
             }
             // Deleted A and sub element modified B
-            if (baseState.HasState(DiffState.Removed) && branchState.HasState(DiffState.SubElementModified)) {
+            if (stateA.HasState(DiffState.Removed) && stateB.HasState(DiffState.SubElementModified)) {
                 entry.MergeInfo = MergeState.Conflicted;
                 string message = string.Format("Sub-Element modified in {0}, Removed in {1}", Branch.B, Branch.A);
                 entry.Conflicts.Add(new ConflictEntry(Level.Normal, "Both Modified", message, this));
@@ -103,33 +103,33 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Merge {
             }
 
             // -- these rules just check whether someone done N/D/None/X => one wins
-            if ((baseState & (DiffState.Unmodified | DiffState.Modified)) == DiffState.Unmodified ||
-                (branchState & (DiffState.Unmodified | DiffState.Modified)) == DiffState.Unmodified ||
-                baseState.HasState(DiffState.Unknown) ||
-                branchState.HasState(DiffState.Unknown)
+            if ((stateA & (DiffState.Unmodified | DiffState.Modified)) == DiffState.Unmodified ||
+                (stateB & (DiffState.Unmodified | DiffState.Modified)) == DiffState.Unmodified ||
+                stateA.HasState(DiffState.Unknown) ||
+                stateB.HasState(DiffState.Unknown)
                 ) {
                 // Reached when a side is Unchanged without the Modified bit, or Unknown. A is
                 // tested first, so A wins when both sides qualify. If neither side qualifies,
                 // result stays None for the ModifiedBranches check.
-                if (baseState.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Removed)) {
+                if (stateA.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Removed)) {
                     result = MergeState.UseA;
-                } else if (branchState.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Removed)) {
+                } else if (stateB.IsOneOf(DiffState.New | DiffState.Moved | DiffState.Removed)) {
                     result = MergeState.UseB;
                 }
             }
 
             // M/M
-            else if (baseState.HasState(DiffState.Modified) && branchState.HasState(DiffState.Modified)) {
+            else if (stateA.HasState(DiffState.Modified) && stateB.HasState(DiffState.Modified)) {
                 // This else-if chain runs only when neither side was plain Unchanged or Unknown.
                 // No element-level conflict is recorded for Modified on both sides.
                 result = MergeState.UseA;
             }
             // M/Moved
-            else if (baseState.HasState(DiffState.Modified) && branchState.HasState(DiffState.Moved)) {
+            else if (stateA.HasState(DiffState.Modified) && stateB.HasState(DiffState.Moved)) {
                 result = MergeState.UseB;
             }
             // Moved/M
-            else if (baseState.HasState(DiffState.Moved) && branchState.HasState(DiffState.Modified)) {
+            else if (stateA.HasState(DiffState.Moved) && stateB.HasState(DiffState.Modified)) {
                 result = MergeState.UseA;
             }
 
