@@ -231,26 +231,26 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
 
                 if (baseObject != null && branchObject != null)
                 {
-                    var reads = valueReader(baseObject);
-                    var readb = valueReader(branchObject);
+                    var baseValue = valueReader(baseObject);
+                    var branchValue = valueReader(branchObject);
 
                     // A model-object value is compared by its Guid, not by reference.
-                    if (reads is IModelObject && readb is IModelObject)
+                    if (baseValue is IModelObject && branchValue is IModelObject)
                     {
                         // This returns straight away and re-reads both values through the reader
-                        // instead of using reads and readb.
+                        // instead of using baseValue and branchValue.
                         return CheckPropertySave<string>(entry, propertyName, baseObject, branchObject, baseObj => (valueReader(baseObj) as IModelObject)?.Guid, information);
                     }
 
                     // Strings are handled apart so that null and the empty string count as the
                     // same missing value; see CheckStringSave.
-                    if (reads is string && readb is string)
+                    if (baseValue is string && branchValue is string)
                     {
-                        entry = CheckStringSave(entry, propertyName, reads as string, readb as string);
+                        entry = CheckStringSave(entry, propertyName, baseValue as string, branchValue as string);
                     }
                     else
                     {
-                        entry = CheckObjectSave(entry, propertyName, reads, readb);
+                        entry = CheckObjectSave(entry, propertyName, baseValue, branchValue);
                     }
                 }
                 else if (baseObject != null)
@@ -374,20 +374,20 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                             branchGuidSet.Add(modelObject.Identifier.Id);
                     }
                 
-                    var removeSet = new HashSet<string>(baseGuidSet);
-                    var addSet = new HashSet<string>(branchGuidSet);
+                    var allBaseGuids = new HashSet<string>(baseGuidSet);
+                    var allBranchGuids = new HashSet<string>(branchGuidSet);
 
                     // addedSet = run2.Except(run1)
-                    branchGuidSet.ExceptWith(removeSet);
+                    branchGuidSet.ExceptWith(allBaseGuids);
                     var addedSet = branchGuidSet;
                     // removedSet = run1.Except(run2)
-                    baseGuidSet.ExceptWith(addSet);
+                    baseGuidSet.ExceptWith(allBranchGuids);
                     var removedSet = baseGuidSet;
 
                     // sameSet is the intersection of both Guid sets, built as union minus added
                     // minus removed.
-                    var sameSet = new HashSet<string>(removeSet);
-                    sameSet.UnionWith(addSet);
+                    var sameSet = new HashSet<string>(allBaseGuids);
+                    sameSet.UnionWith(allBranchGuids);
                     sameSet.ExceptWith(addedSet);
                     sameSet.ExceptWith(removedSet);
                 
@@ -401,9 +401,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                         // the casts are save because it is checked above
                         for (int i = 0; i < valueOfBaseList.Count; i++)
                         {
-                            string j = ((IModelObject) valueOfBaseList[i]).Identifier.Id;
-                            string k = ((IModelObject) valueOfBranchList[i]).Identifier.Id;
-                            if (!Equals(j,k))
+                            string baseId = ((IModelObject) valueOfBaseList[i]).Identifier.Id;
+                            string branchId = ((IModelObject) valueOfBranchList[i]).Identifier.Id;
+                            if (!Equals(baseId,branchId))
                             {
                                 changed = true;
                                 break;
@@ -474,9 +474,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     {
                         for (int i = 0; i < valueOfBaseList.Count; i++)
                         {
-                            TValue j = valueOfBaseList[i];
-                            TValue k = valueOfBranchList[i];
-                            if (!Equals(j, k))
+                            TValue baseItem = valueOfBaseList[i];
+                            TValue branchItem = valueOfBranchList[i];
+                            if (!Equals(baseItem, branchItem))
                             {
                                 changed = true;
                                 break;
@@ -537,8 +537,8 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                 // ToDictionary throws ArgumentException on a duplicate Guid, which is not caught
                 // in this method, so two children sharing a Guid on either side abort the whole
                 // comparison.
-                var dicA = valueOfBaseList.ToDictionary(a => a.Identifier.Id, a => a);
-                var dicB = valueOfBranchList.ToDictionary(a => a.Identifier.Id, a => a);
+                var baseById = valueOfBaseList.ToDictionary(a => a.Identifier.Id, a => a);
+                var branchById = valueOfBranchList.ToDictionary(a => a.Identifier.Id, a => a);
                 
                 var baseGuidSet = new HashSet<string>();
                 var branchGuidSet = new HashSet<string>();
@@ -555,18 +555,18 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                         branchGuidSet.Add(modelObject.Identifier.Id);
                 }
                 
-                var removeSet = new HashSet<string>(baseGuidSet);
-                var addSet = new HashSet<string>(branchGuidSet);
+                var allBaseGuids = new HashSet<string>(baseGuidSet);
+                var allBranchGuids = new HashSet<string>(branchGuidSet);
 
                 // addedSet = run2.Except(run1)
-                branchGuidSet.ExceptWith(removeSet);
+                branchGuidSet.ExceptWith(allBaseGuids);
                 var addedSet = branchGuidSet;
                 // removedSet = run1.Except(run2)
-                baseGuidSet.ExceptWith(addSet);
+                baseGuidSet.ExceptWith(allBranchGuids);
                 var removedSet = baseGuidSet;
 
-                var sameSet = new HashSet<string>(removeSet);
-                sameSet.UnionWith(addSet);
+                var sameSet = new HashSet<string>(allBaseGuids);
+                sameSet.UnionWith(allBranchGuids);
                 sameSet.ExceptWith(addedSet);
                 sameSet.ExceptWith(removedSet);
                 
@@ -584,11 +584,11 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
                     // to this entry.
                     foreach (var guid in sameSet)
                     {
-                        var entryNew = new DiffEntryItem(entry.Branch, entry.Element, DiffState.Unmodified, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty);
-                        entryNew = diffRule.Diff(entryNew, dicA[guid], dicB[guid], information);
+                        var childEntry = new DiffEntryItem(entry.Branch, entry.Element, DiffState.Unmodified, ImmutableDictionary<PropertyIdentifier, DiffState>.Empty);
+                        childEntry = diffRule.Diff(childEntry, baseById[guid], branchById[guid], information);
                         // Error states from a child rule are not counted as a change, so a failing
                         // child rule alone leaves the property Same.
-                        hasChanged |= entryNew.Properties.Any(a => a.Value != DiffState.Unknown && a.Value != DiffState.Unmodified);
+                        hasChanged |= childEntry.Properties.Any(a => a.Value != DiffState.Unknown && a.Value != DiffState.Unmodified);
                     }
                 }
 
