@@ -192,9 +192,7 @@ public static class PropertiesUtil
                     byte[] decompressedBytes = decompressedStream.ToArray();
                     // On .NET, Encoding.Default is UTF-8, which matches the writer in
                     // CreateStream.
-                    string decompressedString = Encoding.Default.GetString(decompressedBytes);
-
-                    return decompressedString;
+                    return Encoding.Default.GetString(decompressedBytes);
                 }
             }
         }

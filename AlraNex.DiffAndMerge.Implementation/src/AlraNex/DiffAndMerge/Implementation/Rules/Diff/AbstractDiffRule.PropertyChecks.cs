@@ -309,8 +309,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
             {
                 if (string.IsNullOrEmpty(strB))
                 {
-                    var propId = Utils.GetPropertyId<T>(propertyName);
-                    entry = entry.AddProperty(propId, DiffState.Removed);
+                    entry = entry.AddProperty(Utils.GetPropertyId<T>(propertyName), DiffState.Removed);
                 }
                 else if (string.IsNullOrEmpty(strA))
                 {
