@@ -17,21 +17,20 @@ internal class DiagramDiffRule : AbstractDiffRule<IMyDiagram>
     // difference from this rule.
     IgnoreProperty("Cx", "Not important");
     IgnoreProperty("Cy", "Not important");
-    // Enum properties are boxed to System.Enum so one delegate shape fits any enum type. The
-    // explicit delegate casts pick the AddPropertyDiff overload by return type.
-    AddPropertyDiff("DiagramType", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, System.Enum>)(diagram => (Enum)diagram.DiagramType));
-    AddPropertyDiff("HighlightImports", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.HighlightImports));
-    AddPropertyDiff("IsLocked", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.IsLocked));
-    AddPropertyDiff("Orientation", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, System.Enum>)(diagram => (Enum)diagram.Orientation));
-    AddPropertyDiff("Scale", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, long>)(diagram => diagram.Scale));
-    AddPropertyDiff("ShowDetails", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.ShowDetails));
-    AddPropertyDiff("ShowPrivate", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.ShowPrivate));
-    AddPropertyDiff("ShowProtected", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.ShowProtected));
-    AddPropertyDiff("ShowPublic", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.ShowPublic));
-    AddPropertyDiff("ShowPackageContents", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, bool>)(diagram => diagram.ShowPackageContents));
+    // Enum properties are boxed to System.Enum so one delegate shape fits any enum type.
+    AddPropertyDiff("DiagramType", diagram => diagram.DiagramType);
+    AddPropertyDiff("HighlightImports", diagram => diagram.HighlightImports);
+    AddPropertyDiff("IsLocked", diagram => diagram.IsLocked);
+    AddPropertyDiff("Orientation", diagram => diagram.Orientation);
+    AddPropertyDiff("Scale", diagram => diagram.Scale);
+    AddPropertyDiff("ShowDetails", diagram => diagram.ShowDetails);
+    AddPropertyDiff("ShowPrivate", diagram => diagram.ShowPrivate);
+    AddPropertyDiff("ShowProtected", diagram => diagram.ShowProtected);
+    AddPropertyDiff("ShowPublic", diagram => diagram.ShowPublic);
+    AddPropertyDiff("ShowPackageContents", diagram => diagram.ShowPackageContents);
     // Nodes and edges are compared through child rules built with the same logger factory. Each
     // name string must stay in step with the member its lambda reads.
-    AddSubElementPropertyDiff<IMyGraphNode>("GraphNodes", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, System.Collections.Generic.IEnumerable<MelteBex.DataModels.WeltaTro.MetaData.IModelObject>>)(diagram => diagram.GraphNodes), new GraphNodeDiffRule(loggerFactory), false);
-    AddSubElementPropertyDiff<IMyGraphEdge>("GraphEdges", (System.Func<MelteBex.DataModels.MyUml.DiagramInterchange.IMyDiagram, System.Collections.Generic.IEnumerable<MelteBex.DataModels.WeltaTro.MetaData.IModelObject>>)(diagram => diagram.GraphEdges), new GraphEdgeDiffRule(loggerFactory), false);
+    AddSubElementPropertyDiff<IMyGraphNode>("GraphNodes", diagram => diagram.GraphNodes, new GraphNodeDiffRule(loggerFactory), false);
+    AddSubElementPropertyDiff<IMyGraphEdge>("GraphEdges", diagram => diagram.GraphEdges, new GraphEdgeDiffRule(loggerFactory), false);
   }
 }

@@ -11,7 +11,7 @@ internal class ExpansionRegionDiffRule : AbstractDiffRule<IMyExpansionRegion>
   {
     // Mode is boxed to System.Enum. The input and output lists are compared from the expansion
     // node side.
-    AddPropertyDiff("Mode", (System.Func<MelteBex.DataModels.MyUml.Uml2.Activity.IMyExpansionRegion, System.Enum>)(region => (Enum)region.Mode));
+    AddPropertyDiff("Mode", region => region.Mode);
     IgnoreProperty("InputElements", "Handled by structure");
     IgnoreProperty("OutputElements", "Handled by structure");
   }

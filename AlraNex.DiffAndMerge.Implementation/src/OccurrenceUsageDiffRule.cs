@@ -12,7 +12,7 @@ internal sealed class OccurrenceUsageDiffRule : AbstractDiffRule<IMyOccurrenceUs
         : base(loggerFactory)
     {
         AddPropertyDiff(nameof(IMyOccurrenceUsage.IsIndividual), o => o.IsIndividual);
-        AddPropertyDiff(nameof(IMyOccurrenceUsage.PortionKind), o => (Enum)o.PortionKind);
+        AddPropertyDiff(nameof(IMyOccurrenceUsage.PortionKind), o => o.PortionKind);
         IgnoreProperty(nameof(IMyOccurrenceUsage.OccurrenceDefinition), "We don't diff derived properties");
         IgnoreProperty(nameof(IMyOccurrenceUsage.IndividualDefinition), "We don't diff derived properties");
     }

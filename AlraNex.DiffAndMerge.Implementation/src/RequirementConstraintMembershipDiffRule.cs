@@ -11,7 +11,7 @@ internal sealed class RequirementConstraintMembershipDiffRule : AbstractDiffRule
     public RequirementConstraintMembershipDiffRule(ILoggerFactory loggerFactory)
         : base(loggerFactory)
     {
-        AddPropertyDiff(nameof(IMyRequirementConstraintMembership.Kind), o => (Enum)o.Kind);
+        AddPropertyDiff(nameof(IMyRequirementConstraintMembership.Kind), o => o.Kind);
         IgnoreProperty(nameof(IMyRequirementConstraintMembership.OwnedConstraint), "We don't diff derived properties");
         IgnoreProperty(nameof(IMyRequirementConstraintMembership.ReferencedConstraint), "We don't diff derived properties");
     }

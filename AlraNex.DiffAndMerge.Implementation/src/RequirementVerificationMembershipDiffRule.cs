@@ -11,7 +11,7 @@ internal sealed class RequirementVerificationMembershipDiffRule : AbstractDiffRu
     public RequirementVerificationMembershipDiffRule(ILoggerFactory loggerFactory)
         : base(loggerFactory)
     {
-        AddPropertyDiff(nameof(IMyRequirementVerificationMembership.Kind), o => (Enum)o.Kind);
+        AddPropertyDiff(nameof(IMyRequirementVerificationMembership.Kind), o => o.Kind);
         IgnoreProperty(nameof(IMyRequirementVerificationMembership.OwnedRequirement), "We don't diff derived properties");
         IgnoreProperty(nameof(IMyRequirementVerificationMembership.VerifiedRequirement), "We don't diff derived properties");
     }

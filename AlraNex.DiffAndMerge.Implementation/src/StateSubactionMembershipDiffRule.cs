@@ -11,7 +11,7 @@ internal sealed class StateSubactionMembershipDiffRule : AbstractDiffRule<IMySta
     public StateSubactionMembershipDiffRule(ILoggerFactory loggerFactory)
         : base(loggerFactory)
     {
-        AddPropertyDiff(nameof(IMyStateSubactionMembership.Kind), o => (Enum)o.Kind);
+        AddPropertyDiff(nameof(IMyStateSubactionMembership.Kind), o => o.Kind);
         IgnoreProperty(nameof(IMyStateSubactionMembership.Action), "We don't diff derived properties");
     }
 }
