@@ -80,9 +80,9 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                 var winningTaggedValue = winningHasNext ? winningEnumerator.Current : null;
                 // Null sorts after any tag, so once one list runs out, the rest of the other list
                 // falls into the Remove or Add branch.
-                var comp = Comparer.Compare(losingTaggedValue, winningTaggedValue);
+                var tagOrder = Comparer.Compare(losingTaggedValue, winningTaggedValue);
 
-                if (comp == 0)
+                if (tagOrder == 0)
                 {
                     if (losingTaggedValue != null && winningTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
                     {
@@ -95,7 +95,7 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
                     losingHasNext = losingEnumerator.MoveNext();
                     winningHasNext = winningEnumerator.MoveNext();
                 }
-                else if (comp < 0)
+                else if (tagOrder < 0)
                 {
                     if (losingTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
                     {
@@ -128,10 +128,10 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
         return diffItem;
     }
 
-    private bool DiffPropertyOfInterest(ITaggedValue tv)
+    private bool DiffPropertyOfInterest(ITaggedValue taggedValue)
     {
         // Internal UM:: tags are skipped. The prefix check is ordinal and case-sensitive.
-        return !PropertiesToIgnore.Contains(tv.Name) && !tv.Name.StartsWith(UmPrefix, StringComparison.Ordinal);
+        return !PropertiesToIgnore.Contains(taggedValue.Name) && !taggedValue.Name.StartsWith(UmPrefix, StringComparison.Ordinal);
     }
 
     class TaggedValueComparer : IComparer<ITaggedValue>

@@ -181,11 +181,11 @@ public static class PropertiesUtil
             using (ZipArchive archive = new(compressedStream))
             {
                 // Only the first archive entry is read. An empty archive gives null.
-                ZipArchiveEntry rtf = archive.Entries.FirstOrDefault();
+                ZipArchiveEntry rtfEntry = archive.Entries.FirstOrDefault();
 
-                if (rtf != null)
+                if (rtfEntry != null)
                 {
-                    using Stream entryStream = rtf.Open();
+                    using Stream entryStream = rtfEntry.Open();
                     using MemoryStream decompressedStream = new();
                     entryStream.CopyTo(decompressedStream);
 
