@@ -25,7 +25,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     {
         long x = 0, y = 0;
         var elements = new List<XElement>();
-        var labelNodes = CurrentDiagram.GraphNodes.Where(edge => edge.Connection == element);
+        var labelNodes = CurrentDiagram.GraphNodes.Where(node => node.Connection == element);
         // Without content both settings are empty, which counts as non-rectilinear, so the second
         // segment is used when there are 3 or more points.
         var labelPosition = content != null ? content.GetValue("LabelPosition", "") : "";
@@ -41,20 +41,20 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         y = (long)((lineCoordinates[startIndex].Item2 + lineCoordinates[startIndex + 1].Item2) / 2d);
 
         elements = new List<XElement>();
-        foreach (IMyGraphNode svgStruct in labelNodes)
+        foreach (IMyGraphNode labelNode in labelNodes)
         {
-            long textElementPositionXInPixels = svgStruct.Left() + svgStruct.Width() / 2;//rel Koordinaten(left+(width/2)
-            long textElementPositionYInPixels = svgStruct.Top() + svgStruct.Height() / 2;
+            long textElementPositionXInPixels = labelNode.Left() + labelNode.Width() / 2;//rel Koordinaten(left+(width/2)
+            long textElementPositionYInPixels = labelNode.Top() + labelNode.Height() / 2;
             long labelPositionXInPixels = x;
             long labelPositionYInPixels = y;
 
             List<double> coordinates = new List<double> { textElementPositionXInPixels, textElementPositionYInPixels, labelPositionXInPixels, labelPositionYInPixels };
             // The text position is passed by ref, so the written coordinates are the ones after
             // clipping to the label node.
-            ClipEdgeToNode(coordinates, svgStruct, ref textElementPositionXInPixels, ref textElementPositionYInPixels);
+            ClipEdgeToNode(coordinates, labelNode, ref textElementPositionXInPixels, ref textElementPositionYInPixels);
 
             elements.Add(new XElement("label", new object[]{
-                new XAttribute("kind", svgStruct.Element is IMyComment ? "comment" : "normal"),
+                new XAttribute("kind", labelNode.Element is IMyComment ? "comment" : "normal"),
                 new XElement("text", new XAttribute("coordinates",
                                                     string.Join(" ", textElementPositionXInPixels,
                                                                      textElementPositionYInPixels,
@@ -82,7 +82,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         labelHeight = labels.Count * 12 + 8;
 
         var rowsElement = new XElement("tr", new XAttribute("kind", "normal"), new XAttribute("ro", "0"));
-        float num = 0f;
+        float widestRowWidth = 0f;
 
         for (int i = 0; i < labels.Count; i++)
         {
@@ -93,14 +93,14 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                     new XAttribute("kind", "normal"), new XAttribute("x", "0"), new XAttribute("y", "0"),
                     new XAttribute("co", string.Format(CultureInfo.InvariantCulture, "0,{0}", i + 1)), content)));
             float widthInPixels = content.GetWidthInPixels();
-            if (widthInPixels > num)
+            if (widthInPixels > widestRowWidth)
             {
-                num = widthInPixels;
+                widestRowWidth = widthInPixels;
             }
         }
 
         // Truncated, so a widest row of 57.8 gives a width of 57.
-        labelWidth = (int)num;
+        labelWidth = (int)widestRowWidth;
 
         tableElement = new XElement("tr", new XAttribute("kind", "normal"));
         tableElement.Add(new XElement("box", new XAttribute("kind", "frame"), new XAttribute("x", 0),
@@ -119,13 +119,13 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
     private XElement BuildAttributeLabel(IMyProperty element, IMyGraphNode myNode, List<double> bendingPoints, bool targetEnd, out long targetCapLength, out long sourceCapLength)
     {
-        double num = 0;
-        double num2 = 0;
+        double tableLeft = 0;
+        double tableTop = 0;
         // These stay 0 when the property has no table to place.
         targetCapLength = (sourceCapLength = 0L);
 
-        XElement pathAttributes = BuildPropertyElement(element, out var labelWidth, out var labelHeight);
-        if (pathAttributes != null)
+        XElement attributeTable = BuildPropertyElement(element, out var labelWidth, out var labelHeight);
+        if (attributeTable != null)
         {
             // bendingPoints is a flat x,y list, so the target end takes the last pair and the
             // source end the first pair.
@@ -138,37 +138,37 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             switch (nearestSide)
             {
                 case GeometryHelpers.Side.Start:
-                    num = x - labelWidth;
-                    num2 = y - labelHeight / 2.0;
+                    tableLeft = x - labelWidth;
+                    tableTop = y - labelHeight / 2.0;
                     break;
                 case GeometryHelpers.Side.Center:
-                    num = x;
-                    num2 = y - labelHeight / 2.0;
+                    tableLeft = x;
+                    tableTop = y - labelHeight / 2.0;
                     break;
                 case GeometryHelpers.Side.End:
-                    num = x - labelWidth / 2.0;
-                    num2 = y - labelHeight;
+                    tableLeft = x - labelWidth / 2.0;
+                    tableTop = y - labelHeight;
                     break;
                 case GeometryHelpers.Side.Edge:
-                    num = x - labelWidth / 2.0;
-                    num2 = y;
+                    tableLeft = x - labelWidth / 2.0;
+                    tableTop = y;
                     break;
             }
 
             // Both corners go into the bounds so the whole table fits. The corner is truncated
             // before the size is added.
-            BoundsTracker.UpdateBounds((long)num, (long)num2);
-            BoundsTracker.UpdateBounds((long)num + labelWidth, (long)num2 + labelHeight);
-            pathAttributes.Add(new XAttribute("point",
+            BoundsTracker.UpdateBounds((long)tableLeft, (long)tableTop);
+            BoundsTracker.UpdateBounds((long)tableLeft + labelWidth, (long)tableTop + labelHeight);
+            attributeTable.Add(new XAttribute("point",
                 string.Format(CultureInfo.InvariantCulture, "{0} {1}",
-                    CoordinateExtensions.ToValidSvgDecimal(num),
-                    CoordinateExtensions.ToValidSvgDecimal(num2))));
+                    CoordinateExtensions.ToValidSvgDecimal(tableLeft),
+                    CoordinateExtensions.ToValidSvgDecimal(tableTop))));
 
             List<double> points = new List<double>
                 {
-                    num,
-                    num2,
-                    num + labelWidth, num2 + labelHeight
+                    tableLeft,
+                    tableTop,
+                    tableLeft + labelWidth, tableTop + labelHeight
                 };
             double targetCapLengthD = 0;
             double sourceCapLengthD = 0;
@@ -180,7 +180,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             sourceCapLength = RoundToLong(sourceCapLengthD);
         }
 
-        return pathAttributes;
+        return attributeTable;
     }
 
     private static List<Tuple<long, long>> ComputeConnectorPoints(List<Tuple<long, long>> linePoints)
@@ -190,8 +190,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         var endx = linePoints[linePoints.Count - 1].Item1;
         var endy = linePoints[linePoints.Count - 1].Item2;
         var part = GeometryHelpers.NormalizeWithLength(x, y, endx, endy);
-        var num11 = part.Item1;
-        var num12 = part.Item2;
+        var directionX = part.Item1;
+        var directionY = part.Item2;
         var length = part.Item3;
         var normal = GeometryHelpers.PerpendicularUnit(x, y, endx, endy);
         var normalX = normal.Item1;
@@ -202,8 +202,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // normal. For (0,0)-(100,0) with normal (0,1) they are (70,-10) and (30,10).
         return new List<Tuple<long, long>>{
                     Tuple.Create((long)x, (long)y),
-                    Tuple.Create((long)(x+num11*(halfLength+20)-10*normalX), (long)(y+num12*(halfLength+20)-10*normalY)),
-                    Tuple.Create((long)(x+num11*(halfLength-20)+10*normalX), (long)(y+num12*(halfLength-20)+10*normalY)),
+                    Tuple.Create((long)(x+directionX*(halfLength+20)-10*normalX), (long)(y+directionY*(halfLength+20)-10*normalY)),
+                    Tuple.Create((long)(x+directionX*(halfLength-20)+10*normalX), (long)(y+directionY*(halfLength-20)+10*normalY)),
                     Tuple.Create((long)(endx), (long)(endy))};
     }
 

@@ -24,29 +24,29 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     {
         var shapeHeight = 14f;
 
-        var diamondWidth = text.GetWidthInPixels() + 2;
+        var boxWidth = text.GetWidthInPixels() + 2;
 
         // The cast truncates, so an odd width loses the half pixel on the left: a width of 41
         // gives 79.5, which becomes 79.
-        var shapeLeft = (long)(knotPoint.Item1 - diamondWidth / 2d);
+        var shapeLeft = (long)(knotPoint.Item1 - boxWidth / 2d);
         var shapeTop = knotPoint.Item2 - 7;
 
-        var shapeWidth = (long)diamondWidth;
-        var shapeHeight2 = (long)shapeHeight;
+        var shapeWidth = (long)boxWidth;
+        var boxHeight = (long)shapeHeight;
 
-        var svgDiagramLine2 = new XElement(DiagramGenerator.SvgNs + "svg", new XAttribute("overflow", "visible"));
-        svgDiagramLine2.Add(
+        var labelSvg = new XElement(DiagramGenerator.SvgNs + "svg", new XAttribute("overflow", "visible"));
+        labelSvg.Add(
             new XElement(DiagramGenerator.SvgNs + "rect",
                 new XAttribute("x", shapeLeft),
                 new XAttribute("y", shapeTop),
                 new XAttribute("width", shapeWidth),
-                new XAttribute("height", shapeHeight2),
+                new XAttribute("height", boxHeight),
                 new XAttribute("stroke-width", 2),
                 new XAttribute("stroke-opacity", 2),
                 new XAttribute("stroke", "transparent")
             )
         );
-        svgDiagramLine2.Add(
+        labelSvg.Add(
             new XElement(DiagramGenerator.SvgNs + "text",
                 new XAttribute("x", knotPoint.Item1),
                 new XAttribute("y", knotPoint.Item2),
@@ -56,9 +56,9 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // Both corners are recorded so that the drawn area covers the whole box, not just its
         // origin.
         BoundsTracker.UpdateBounds(shapeLeft, shapeTop);
-        BoundsTracker.UpdateBounds(shapeLeft + shapeWidth, shapeTop + shapeHeight2);
+        BoundsTracker.UpdateBounds(shapeLeft + shapeWidth, shapeTop + boxHeight);
 
-        return svgDiagramLine2;
+        return labelSvg;
     }
 
     /// <summary>
@@ -67,9 +67,9 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     /// </summary>
     private IMyGraphNode? FindGraphNode(IMyUmlElement? endElement, IConnection? connection)
     {
-        var lst = CurrentDiagram.GraphNodes.Where(q => q.Element == endElement).ToList();
-        var result2 = lst.FirstOrDefault(w => w.Element == connection);
-        return result2 ?? lst.FirstOrDefault(w => w.Element is not IConnection);
+        var nodesShowingEnd = CurrentDiagram.GraphNodes.Where(q => q.Element == endElement).ToList();
+        var connectionNode = nodesShowingEnd.FirstOrDefault(w => w.Element == connection);
+        return connectionNode ?? nodesShowingEnd.FirstOrDefault(w => w.Element is not IConnection);
     }
 
     /// <summary>
@@ -120,48 +120,48 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
             var properties = cnt.GetSubPropValues(isStart ? "UMLClient" : "UMLServer");
             if (properties.GetValue("style", "svg") != "BasicLabel")
             {
-                var top = properties.GetValueInt("margin-top");
-                var offset = properties.GetValueInt("margin-bottom");
-                var right = properties.GetValueInt("width");
-                var bottom = properties.GetValueInt("height");
-                long left = (long)x + top;
-                long left2 = (long)y + offset;
+                var marginTop = properties.GetValueInt("margin-top");
+                var marginBottom = properties.GetValueInt("margin-bottom");
+                var width = properties.GetValueInt("width");
+                var height = properties.GetValueInt("height");
+                long left = (long)x + marginTop;
+                long top = (long)y + marginBottom;
                 switch (GetLabelPlacement(prop, x, y))
                 {
                     // Start moves the box so that its right side sits 5 px left of the point.
                     // Example: x 100 with width 30 gives left 65.
                     case GeometryHelpers.Side.Start:
-                        left -= right + 5;
-                        left2 += 13;
+                        left -= width + 5;
+                        top += 13;
                         break;
                     case GeometryHelpers.Side.Center:
                         left += 5;
-                        left2 += 13;
+                        top += 13;
                         break;
                     case GeometryHelpers.Side.End:
                         left += 8;
-                        left2 -= 10;
+                        top -= 10;
                         break;
                     case GeometryHelpers.Side.Edge:
                         left += 8;
-                        left2 += 15;
+                        top += 15;
                         break;
                 }
 
-                result = new SKRect((int)left, (int)left2, (int)left + right, (int)left2 + bottom);
+                result = new SKRect((int)left, (int)top, (int)left + width, (int)top + height);
                 // This runs after the switch so the drawn area gets the shifted position.
                 ApplyToCoordinates();
                 var text = lower == upper ? lower : string.Format("{0}..{1}", lower, upper);
                 if (!string.IsNullOrEmpty(text))
                 {
                     svgDiagramLine.Add(new XElement("text",
-                        new XAttribute("text-anchor", string.Format("{0},{1}", left, left2)), text));
+                        new XAttribute("text-anchor", string.Format("{0},{1}", left, top)), text));
                 }
 
                 void ApplyToCoordinates()
                 {
-                    BoundsTracker.UpdateBounds((long)left, (long)left2);
-                    BoundsTracker.UpdateBounds((long)(left + right), (long)(left2 + bottom));
+                    BoundsTracker.UpdateBounds((long)left, (long)top);
+                    BoundsTracker.UpdateBounds((long)(left + width), (long)(top + height));
                 }
             }
         }
@@ -205,93 +205,93 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // An empty name or stereotype is turned into null so that each one drops out of the output
         // separately.
         string name = string.IsNullOrEmpty(prop.Name) ? null : prop.Name;
-        var st = prop.GetStereotypeName();
-        string stereoName = string.IsNullOrEmpty(st) ? null : $"«{st}»";
+        var stereotypeName = prop.GetStereotypeName();
+        string stereoName = string.IsNullOrEmpty(stereotypeName) ? null : $"«{stereotypeName}»";
         if (name is null && stereoName is null) return;
         var content = cnt.GetSubPropValues(isStart ? "stt_start_role" : "stt_end_role");
         if (content.GetValue("style", "svg") == "hide") return;
-        var margin = content.GetValueInt("margin-top");
-        var marginY = content.GetValueInt("margin-bottom");
-        var color = content.GetValueInt("width");
-        var text3 = content.GetValueInt("height");
-        long x2 = (long)x + margin;
-        var t2 = y + marginY;
+        var marginTop = content.GetValueInt("margin-top");
+        var marginBottom = content.GetValueInt("margin-bottom");
+        var width = content.GetValueInt("width");
+        var height = content.GetValueInt("height");
+        long left = (long)x + marginTop;
+        var top = y + marginBottom;
         var anchor = GetLabelPlacement(prop, x, y);
         if (anchor == GeometryHelpers.Side.Center)
         {
-            x2 += 5;
+            left += 5;
         }
         else
         {
             // The box is widened by a fifth when a stereotype is shown: width 50 moves the label
             // 60 left.
-            x2 -= stereoName is not null ? (long)(1.2 * color) : color;
+            left -= stereoName is not null ? (long)(1.2 * width) : width;
         }
 
         if (anchor == GeometryHelpers.Side.Edge)
         {
             // Edge puts the label 15 px below the point; all other sides put it 10 px above.
-            t2 += 15;
+            top += 15;
         }
         else
         {
-            t2 -= 10;
+            top -= 10;
         }
 
         // This needs vertical overlap beyond a 4 px margin at each edge, plus horizontal overlap.
         // When both hold, the name moves 30 px left of the multiplicity box. Example: Left 65,
-        // width 40 gives -5, so x2 can go negative.
-        if (!bounds.IsEmpty && bounds.Top + 4 < t2 + text3)
+        // width 40 gives -5, so left can go negative.
+        if (!bounds.IsEmpty && bounds.Top + 4 < top + height)
         {
-            if (bounds.Bottom - 4 > t2 && bounds.Left <= x2 + color && bounds.Right >= x2)
+            if (bounds.Bottom - 4 > top && bounds.Left <= left + width && bounds.Right >= left)
             {
-                x2 = (long)(bounds.Left - 30 - color);
+                left = (long)(bounds.Left - 30 - width);
             }
         }
 
         // This runs after the collision shift so the final position is recorded.
         ApplyToCoordinates();
-        XElement? xElement = name is not null
+        XElement? nameElement = name is not null
             ? new XElement("foreignObject", new XAttribute("class", "name"), name)
             : null;
-        XElement? xElement2 = stereoName is not null
+        XElement? stereotypeElement = stereoName is not null
             ? new XElement("foreignObject", new XAttribute("class", "stereotype"), new XAttribute("dy", "-1em"),
-                xElement is not null ? new XAttribute("alignment-baseline", "middle") : null, stereoName)
+                nameElement is not null ? new XAttribute("alignment-baseline", "middle") : null, stereoName)
             : null;
         svgDiagramLine.Add(new XElement("svg",
             new XAttribute("class", "owner-" + prop.UmlType.ToString()),
             new XAttribute("start", prop.Identifier.Id),
-            new XAttribute("text-anchor", $"{x2},{t2}"),
-            new XElement("text", xElement, xElement2)));
+            new XAttribute("text-anchor", $"{left},{top}"),
+            new XElement("text", nameElement, stereotypeElement)));
 
         void ApplyToCoordinates()
         {
-            BoundsTracker.UpdateBounds((long)x2, (long)t2);
-            BoundsTracker.UpdateBounds((long)(x2 + color), (long)(t2 + text3));
+            BoundsTracker.UpdateBounds((long)left, (long)top);
+            BoundsTracker.UpdateBounds((long)(left + width), (long)(top + height));
         }
     }
 
     /// <summary>
-    /// ptns must be non-empty when either property is given, or indexing throws. The multiplicity
+    /// points must be non-empty when either property is given, or indexing throws. The multiplicity
     /// comes first because the name label is placed to avoid it.
     /// </summary>
-    private void WriteEndLabels(Dictionary<string, string> cnt, List<Tuple<long, long>> ptns, IMyProperty? pro1,
-        IMyProperty? pro2, XElement svgDiagramLine)
+    private void WriteEndLabels(Dictionary<string, string> cnt, List<Tuple<long, long>> points, IMyProperty? startProperty,
+        IMyProperty? endProperty, XElement svgDiagramLine)
     {
-        if (pro1 is not null)
+        if (startProperty is not null)
         {
-            var firstPoint = ptns[0];
-            var svgForeignObject1 = CalculateLabelBounds(true, pro1, cnt, firstPoint.Item1, firstPoint.Item2,
+            var firstPoint = points[0];
+            var startBounds = CalculateLabelBounds(true, startProperty, cnt, firstPoint.Item1, firstPoint.Item2,
                 svgDiagramLine);
-            WriteNameLabel(true, pro1, cnt, firstPoint.Item1, firstPoint.Item2, svgForeignObject1, svgDiagramLine);
+            WriteNameLabel(true, startProperty, cnt, firstPoint.Item1, firstPoint.Item2, startBounds, svgDiagramLine);
         }
 
-        if (pro2 is not null)
+        if (endProperty is not null)
         {
-            var lastPoint = ptns[^1];
-            var svgForeignObject2 = CalculateLabelBounds(false, pro2, cnt, lastPoint.Item1, lastPoint.Item2,
+            var lastPoint = points[^1];
+            var endBounds = CalculateLabelBounds(false, endProperty, cnt, lastPoint.Item1, lastPoint.Item2,
                 svgDiagramLine);
-            WriteNameLabel(false, pro2, cnt, lastPoint.Item1, lastPoint.Item2, svgForeignObject2, svgDiagramLine);
+            WriteNameLabel(false, endProperty, cnt, lastPoint.Item1, lastPoint.Item2, endBounds, svgDiagramLine);
         }
     }
 
@@ -301,34 +301,34 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     /// Non-numeric content makes long.Parse throw. Two points come back only when both pairs have a
     /// nonzero part; otherwise the list is empty.
     /// </summary>
-    private static List<Tuple<long, long>> ReadEdgeWaypoints(IMyGraphEdge lin)
+    private static List<Tuple<long, long>> ReadEdgeWaypoints(IMyGraphEdge edge)
     {
-        var value2 = lin.Element;
-        var text =
-            value2.GetTaggedValueByName("DirectionLabelOffsetX").Select(tv => tv.Value).FirstOrDefault();
-        var text2 =
-            value2.GetTaggedValueByName("DirectionLabelOffsetY").Select(tv => tv.Value).FirstOrDefault();
-        var text3 =
-            value2.GetTaggedValueByName("SourceEndPointOffsetX").Select(tv => tv.Value).FirstOrDefault();
-        var text4 =
-            value2.GetTaggedValueByName("SourceEndPointOffsetY").Select(tv => tv.Value).FirstOrDefault();
+        var edgeElement = edge.Element;
+        var directionOffsetXText =
+            edgeElement.GetTaggedValueByName("DirectionLabelOffsetX").Select(tv => tv.Value).FirstOrDefault();
+        var directionOffsetYText =
+            edgeElement.GetTaggedValueByName("DirectionLabelOffsetY").Select(tv => tv.Value).FirstOrDefault();
+        var sourceOffsetXText =
+            edgeElement.GetTaggedValueByName("SourceEndPointOffsetX").Select(tv => tv.Value).FirstOrDefault();
+        var sourceOffsetYText =
+            edgeElement.GetTaggedValueByName("SourceEndPointOffsetY").Select(tv => tv.Value).FirstOrDefault();
 
-        var num = text is not null ? long.Parse(text) : 0L;
-        var num2 = text2 is not null ? -long.Parse(text2) : 0L;
-        var num3 = text3 is not null ? long.Parse(text3) : 0L;
-        var num4 = text4 is not null ? -long.Parse(text4) : 0L;
-        List<Tuple<long, long>> list = new List<Tuple<long, long>>();
-        if ((num != 0L || num2 != 0L) && (num3 != 0L || num4 != 0L))
+        var directionOffsetX = directionOffsetXText is not null ? long.Parse(directionOffsetXText) : 0L;
+        var directionOffsetY = directionOffsetYText is not null ? -long.Parse(directionOffsetYText) : 0L;
+        var sourceOffsetX = sourceOffsetXText is not null ? long.Parse(sourceOffsetXText) : 0L;
+        var sourceOffsetY = sourceOffsetYText is not null ? -long.Parse(sourceOffsetYText) : 0L;
+        List<Tuple<long, long>> waypoints = new List<Tuple<long, long>>();
+        if ((directionOffsetX != 0L || directionOffsetY != 0L) && (sourceOffsetX != 0L || sourceOffsetY != 0L))
         {
-            list.Add(new Tuple<long, long>(num, num2));
-            list.Add(new Tuple<long, long>(num3, num4));
+            waypoints.Add(new Tuple<long, long>(directionOffsetX, directionOffsetY));
+            waypoints.Add(new Tuple<long, long>(sourceOffsetX, sourceOffsetY));
         }
 
-        return list;
+        return waypoints;
     }
 
-    private XElement BuildInformationFlowLabel(IEnumerable<IMyInformationFlow> inFlows, string dayGreen,
-        Dictionary<string, string> cnt, long strtX, long strtY)
+    private XElement BuildInformationFlowLabel(IEnumerable<IMyInformationFlow> inFlows, string labelStyleKey,
+        Dictionary<string, string> cnt, long startX, long startY)
     {
         var picRightToLeft = ((IMyUmlElement)CurrentDiagram).GetPropertyValue("Default",
             "Drawing Order for Name Direction") == "Right to Left";
@@ -338,6 +338,6 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // flows. The anchor is shifted 10 left and 10 down.
         return BuildLabelElement(
             string.Join(",", inFlows.SelectMany(q => q.GetStereotypeNames())),
-            dayGreen, cnt, strtX - 10, strtY + 10, false);
+            labelStyleKey, cnt, startX - 10, startY + 10, false);
     }
 }

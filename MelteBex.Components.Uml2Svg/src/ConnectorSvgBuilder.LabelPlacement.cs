@@ -14,9 +14,9 @@ using SkiaSharp;
 
 internal partial class ConnectorSvgBuilder : DiagramConverterBase
 {
-	private XElement BuildLabelElement(string text, string isoWidth, Dictionary<string, string> values, long left, long top, bool secondLine = false)
+	private XElement BuildLabelElement(string text, string labelStyleKey, Dictionary<string, string> values, long left, long top, bool secondLine = false)
 	{
-		var subValues = values.GetSubPropValues(isoWidth);
+		var subValues = values.GetSubPropValues(labelStyleKey);
 		var dx = subValues.GetValueInt("labelOffsetX", 0);
 		var dy = subValues.GetValueInt("labelOffsetY", 0);
 		var width = (int)(subValues.GetValueInt("eaStyleWidth", 0) * 1.3f);
@@ -27,9 +27,9 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 		// Both corners are recorded so the whole label box falls inside the drawing bounds.
 		BoundsTracker.UpdateBounds(x, y);
 		BoundsTracker.UpdateBounds(x + width, y + height);
-		if (!subValues.TryGetValue("eaStyleTextAlign", out var textalign)) textalign = "Left";
+		if (!subValues.TryGetValue("eaStyleTextAlign", out var textAlign)) textAlign = "Left";
 		// An alignment that fails to parse leaves align at Kind's default value.
-		_ = Enum.TryParse(textalign, out Kind align);
+		_ = Enum.TryParse(textAlign, out Kind align);
 		return new XElement("foreignObject",
 			new XAttribute("width", width),
 			new XAttribute("height", height),

@@ -227,14 +227,14 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
     /// </summary>
     private static void ClipEdgePoints(List<double> points, IMyGraphNode node1, IMyGraphNode node2, ref long x, ref long y, ref long xLast, ref long yLast)
     {
-        int ind;
+        int intersectionIndex;
         double closestX = 0,
                closestY = 0;
 
-        ind = GeometryHelpers.IndexOfIntersection(points.ToArray(),
+        intersectionIndex = GeometryHelpers.IndexOfIntersection(points.ToArray(),
                                                   new double[] { CoordinateExtensions.Left(node1), CoordinateExtensions.Top(node1), CoordinateExtensions.Right(node1), CoordinateExtensions.Bottom(node1) },
                                                   false, ref closestX, ref closestY);
-        if (ind != -1)
+        if (intersectionIndex != -1)
         {
             x = (long)closestX;
             y = (long)closestY;
@@ -243,15 +243,15 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         // With a null node2, only the start end is clipped.
         if (node2 != null)
         {
-            double tmpX = 0,
-                   tmpY = 0;
-            ind = GeometryHelpers.IndexOfIntersection(points.ToArray(),
+            double lastClosestX = 0,
+                   lastClosestY = 0;
+            intersectionIndex = GeometryHelpers.IndexOfIntersection(points.ToArray(),
                                                       new double[] { CoordinateExtensions.Left(node2), CoordinateExtensions.Top(node2), CoordinateExtensions.Right(node2), CoordinateExtensions.Bottom(node2) },
-                                                      true, ref tmpX, ref tmpY);
-            if (ind != -1)
+                                                      true, ref lastClosestX, ref lastClosestY);
+            if (intersectionIndex != -1)
             {
-                xLast = (long)tmpX;
-                yLast = (long)tmpY;
+                xLast = (long)lastClosestX;
+                yLast = (long)lastClosestY;
             }
         }
     }

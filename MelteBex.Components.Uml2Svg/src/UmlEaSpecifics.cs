@@ -119,36 +119,36 @@ class UmlEaSpecifics
             operations = new List<OperationSpec>();
             // The Where guarantees a prefixed stereotype exists, so the First call below cannot
             // throw.
-            IEnumerable<IMyUmlElement> e = vml.OwnedElements.Where((IMyUmlElement x) => x.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).Any((string s) => s.StartsWith(_purePrefix)));
-            foreach (IMyUmlElement item in e)
+            IEnumerable<IMyUmlElement> storeElements = vml.OwnedElements.Where((IMyUmlElement x) => x.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).Any((string s) => s.StartsWith(_purePrefix)));
+            foreach (IMyUmlElement item in storeElements)
             {
-                string text = item.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).First((string s) => s.StartsWith(_purePrefix)).Substring(_purePrefix.Length);
+                string storeKind = item.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).First((string s) => s.StartsWith(_purePrefix)).Substring(_purePrefix.Length);
                 // FirstOrDefault yields null when the element has no matching tagged value.
-                Dictionary<string, string> dictionary = item.GetTaggedValueByName(ResourceStrings.GetResourceString(23915), ResourceStrings.GetResourceString(23921) + text).Select((ITaggedValue tv) => tv.Value.KeyEqualValuePairs2Dictionary(';')).FirstOrDefault();
-                if (text == "EntityStore")
+                Dictionary<string, string> storeValues = item.GetTaggedValueByName(ResourceStrings.GetResourceString(23915), ResourceStrings.GetResourceString(23921) + storeKind).Select((ITaggedValue tv) => tv.Value.KeyEqualValuePairs2Dictionary(';')).FirstOrDefault();
+                if (storeKind == "EntityStore")
                 {
                     // Any nonzero Flags replaces the stored LineColor with the fixed 13741727. If
                     // several EntityStore entries exist, the last one wins. If there are none,
                     // classInfo keeps its default with null strings.
-                    int valueInt = dictionary.GetValueInt("Flags", 0);
+                    int flags = storeValues.GetValueInt("Flags", 0);
                     classInfo = new ClassSpec
                     {
-                        Name = dictionary.GetValue("Name", vml.GetSafeName()),
-                        FontSize = dictionary.GetValueInt("Roundness", 16),
-                        FillColor = dictionary.GetValueInt("BGColor", 0).DecimalColorToHex(),
-                        LineColor = dictionary.GetValueInt("FontColor", 12754832).DecimalColorToHex(),
-                        TextColor = ((valueInt == 0) ? dictionary.GetValueInt("LineColor", 15790320) : 13741727).DecimalColorToHex()
+                        Name = storeValues.GetValue("Name", vml.GetSafeName()),
+                        FontSize = storeValues.GetValueInt("Roundness", 16),
+                        FillColor = storeValues.GetValueInt("BGColor", 0).DecimalColorToHex(),
+                        LineColor = storeValues.GetValueInt("FontColor", 12754832).DecimalColorToHex(),
+                        TextColor = ((flags == 0) ? storeValues.GetValueInt("LineColor", 15790320) : 13741727).DecimalColorToHex()
                     };
                     // Keeps the class entry out of the attribute and operation lists.
                     continue;
                 }
-                string sortValue = item.GetTaggedValueByName(ResourceStrings.GetResourceString(21180), ResourceStrings.GetResourceString(23921) + text).Select((ITaggedValue tv) => tv.Value).FirstOrDefault();
+                string sortValue = item.GetTaggedValueByName(ResourceStrings.GetResourceString(21180), ResourceStrings.GetResourceString(23921) + storeKind).Select((ITaggedValue tv) => tv.Value).FirstOrDefault();
                 // A missing or non-numeric sort value leaves sortOrder at 0.
                 int.TryParse(sortValue, out int sortOrder);
                 // -1 marks an absent value. Colors turn it into "", while text size keeps -1.
-                int lineColor = dictionary.GetValueInt("BorderColor", -1);
-                int textSize = dictionary.GetValueInt("BorderStyle", -1);
-                if (text == ResourceStrings.GetResourceString(21177))
+                int lineColor = storeValues.GetValueInt("BorderColor", -1);
+                int textSize = storeValues.GetValueInt("BorderStyle", -1);
+                if (storeKind == ResourceStrings.GetResourceString(21177))
                 {
                     var operation = new OperationSpec
                     {
@@ -159,9 +159,9 @@ class UmlEaSpecifics
                     };
                     operations.Add(operation);
                 }
-                if (text == "AttributeStore")
+                if (storeKind == "AttributeStore")
                 {
-                    int fillColor = dictionary.GetValueInt("Color", -1);
+                    int fillColor = storeValues.GetValueInt("Color", -1);
                     var attribute = new AttributeSpec
                     {
                         Name = item.GetSafeName(),
