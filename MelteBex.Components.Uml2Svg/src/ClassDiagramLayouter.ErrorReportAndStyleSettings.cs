@@ -100,47 +100,47 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         /// Needs at least 32 fields, or indexing throws. Index 11 is never read. A flag is true
         /// only for the exact text "1"; anything else, including "true", gives false.
         /// </summary>
-        public DiagramStyleSettings(string[] vml) : this()
+        public DiagramStyleSettings(string[] fields) : this()
         {
-            Caption = vml[0];
-            Prefixes[0] = vml[1];
-            Prefixes[1] = vml[2];
-            Prefixes[2] = vml[3];
-            ItalicFlags[0] = (vml[4] == "1");
-            ItalicFlags[1] = (vml[5] == "1");
-            ItalicFlags[2] = (vml[6] == "1");
-            IsEnabled = (vml[7] == "1");
+            Caption = fields[0];
+            Prefixes[0] = fields[1];
+            Prefixes[1] = fields[2];
+            Prefixes[2] = fields[3];
+            ItalicFlags[0] = (fields[4] == "1");
+            ItalicFlags[1] = (fields[5] == "1");
+            ItalicFlags[2] = (fields[6] == "1");
+            IsEnabled = (fields[7] == "1");
             // Colour fields must parse as Int32, or FormatException is thrown before any later
             // field is set.
-            Colors[0] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(vml[8]));
-            Colors[1] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(vml[9]));
-            Colors[2] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(vml[10]));
-            Names[0] = vml[12];
-            Names[1] = vml[13];
-            Names[2] = vml[14];
-            BodyPostFixes[0] = vml[15];
-            BodyPostFixes[1] = vml[16];
-            BodyPostFixes[2] = vml[17];
-            BoldFlags[0] = (vml[18] == "1");
-            BoldFlags[1] = (vml[19] == "1");
-            BoldFlags[2] = (vml[20] == "1");
+            Colors[0] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(fields[8]));
+            Colors[1] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(fields[9]));
+            Colors[2] = ContentExtensions.DecimalColorToHex(Convert.ToInt32(fields[10]));
+            Names[0] = fields[12];
+            Names[1] = fields[13];
+            Names[2] = fields[14];
+            BodyPostFixes[0] = fields[15];
+            BodyPostFixes[1] = fields[16];
+            BodyPostFixes[2] = fields[17];
+            BoldFlags[0] = (fields[18] == "1");
+            BoldFlags[1] = (fields[19] == "1");
+            BoldFlags[2] = (fields[20] == "1");
 
-            UnderlineFlags[0] = (vml[21] == "1");
-            UnderlineFlags[1] = (vml[22] == "1");
-            UnderlineFlags[2] = (vml[23] == "1");
+            UnderlineFlags[0] = (fields[21] == "1");
+            UnderlineFlags[1] = (fields[22] == "1");
+            UnderlineFlags[2] = (fields[23] == "1");
 
-            ShadowFlags[0] = (vml[24] == "1");
-            ShadowFlags[1] = (vml[25] == "1");
-            ShadowFlags[2] = (vml[26] == "1");
+            ShadowFlags[0] = (fields[24] == "1");
+            ShadowFlags[1] = (fields[25] == "1");
+            ShadowFlags[2] = (fields[26] == "1");
 
-            HiddenFlags[0] = (vml[27] == "1");
-            HiddenFlags[1] = (vml[28] == "1");
-            HiddenFlags[2] = (vml[29] == "1");
+            HiddenFlags[0] = (fields[27] == "1");
+            HiddenFlags[1] = (fields[28] == "1");
+            HiddenFlags[2] = (fields[29] == "1");
 
             // Convert.ToInt16 throws on text outside the Int16 range, even though the field is an
             // int.
-            LineWeight = Convert.ToInt16(vml[30]);
-            TextSize = Convert.ToInt16(vml[31]);
+            LineWeight = Convert.ToInt16(fields[30]);
+            TextSize = Convert.ToInt16(fields[31]);
         }
     }
 }

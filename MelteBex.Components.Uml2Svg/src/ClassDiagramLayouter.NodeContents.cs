@@ -10,7 +10,7 @@ using MelteBex.DataModels.MyUml.Uml2.StateMachines;
 
 internal partial class ClassDiagramLayouter : DiagramConverterBase
 {
-    private void WriteConstraintsLabel(XElement parent, IMyGraphNode vmm)
+    private void WriteConstraintsLabel(XElement parent, IMyGraphNode node)
     {
       var target = FindDescendantByName(parent, "Constraints");
       if (target == null)
@@ -20,10 +20,10 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
       // The list is built only when either setting is exactly "0". Otherwise argumentDiv stays
       // null and is passed on as null.
-      if (ContentExtensions.GetPropertyValue(vmm.Owner, "UseModeller", "DocGen_Profile") == "0"
-          || vmm.GetTaggedValueByName("ShowConstraints").Select(x => x.Value).FirstOrDefault() == "0")
+      if (ContentExtensions.GetPropertyValue(node.Owner, "UseModeller", "DocGen_Profile") == "0"
+          || node.GetTaggedValueByName("ShowConstraints").Select(x => x.Value).FirstOrDefault() == "0")
       {
-        var constraintHolder = vmm.Element;
+        var constraintHolder = node.Element;
         var constraints = constraintHolder.OwnedElements.OfType<IMyConstraint>().ToList();
 
         if (constraints.Any())
@@ -31,15 +31,15 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
           argumentDiv = CreateListSection(ResourceStrings.GetResourceString(25463),
             constraints.Select(arg => arg.Name), "constraints DocGen Rel Text");
 
-          if (vmm.Element.UmlType == AllUmlTypes.Association)
+          if (node.Element.UmlType == AllUmlTypes.Association)
           {
             // Replaces the class set by CreateListSection rather than appending to it.
             argumentDiv.SetAttributeValue("class", "diagramarguments associationarguments");
 
             // Grows the drawing bounds to fit the list below the node. With 3 constraints the
             // bottom grows by (3 + 2) * 10 = 50.
-            BoundsTracker.UpdateBounds(CoordinateExtensions.Right(vmm) + 10L,
-              CoordinateExtensions.Bottom(vmm) + (constraints.Count + 2) * 10);
+            BoundsTracker.UpdateBounds(CoordinateExtensions.Right(node) + 10L,
+              CoordinateExtensions.Bottom(node) + (constraints.Count + 2) * 10);
           }
         }
       }
@@ -47,7 +47,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
       MergeIntoReplacement(target, argumentDiv);
     }
 
-    private void WriteDocumentationNote(XElement parent, IMyGraphNode vmm)
+    private void WriteDocumentationNote(XElement parent, IMyGraphNode node)
     {
       var target = FindDescendantByName(parent, "DocumentationHolder");
       if (target == null)
@@ -62,17 +62,17 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
       var documentationMode =
         ContentExtensions.GetPropertyValue((IMyUmlElement) CurrentDiagram, "Documentation", "UseModeller");
 
-      var documentationTaggedValue = vmm.GetTaggedValueByName("DocumentationHolder").Select(x => x.Value).FirstOrDefault();
+      var documentationTaggedValue = node.GetTaggedValueByName("DocumentationHolder").Select(x => x.Value).FirstOrDefault();
 
       // A value that does not parse as an integer becomes -1, and the note then depends on the
       // diagram mode alone. Any other integer, 0 included, turns the note on.
       var transformedDocumentation = int.TryParse(documentationTaggedValue, out var docu) ? docu : -1;
-      var documentation = vmm.Element.Documentation;
+      var documentation = node.Element.Documentation;
 
       if (!string.IsNullOrEmpty(documentation)
           && (documentationMode == ResourceStrings.GetResourceString(25536) || transformedDocumentation != -1))
       {
-        var docHtml = ContentExtensions.GetDocumentationAsHtml(vmm.Element);
+        var docHtml = ContentExtensions.GetDocumentationAsHtml(node.Element);
 
         // Parse requires the documentation HTML to have a single root element.
         var root = XElement.Parse(docHtml);
@@ -100,10 +100,10 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
     /// Returns the number of rows written: guards, operations and each line of operation text. Two
     /// guards plus one operation whose text has three lines gives 2 + 1 + 3 = 6.
     /// </summary>
-    private static int WriteStateContents(XElement vml, IMyGraphNode vmm)
+    private static int WriteStateContents(XElement nodeElement, IMyGraphNode node)
     {
       var returnCounter = 0;
-      var behaviorHolder = FindDescendantByName(vml, "state-behavior");
+      var behaviorHolder = FindDescendantByName(nodeElement, "state-behavior");
       if (behaviorHolder != null)
       {
         behaviorHolder.SetValue("");
@@ -111,9 +111,9 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         behaviorHolder.Attribute("class").Value += " DocGen Operation";
 
         var showOps =
-          ContentExtensions.GetPropertyValue(vmm.Owner, "DocGen_Profile", "UseModeller") == "UseModeller";
+          ContentExtensions.GetPropertyValue(node.Owner, "DocGen_Profile", "UseModeller") == "UseModeller";
 
-        if (showOps && vmm.Element is IMyState state)
+        if (showOps && node.Element is IMyState state)
         {
           var list = state.Incomings.Where(x => x.Guard != null).Select(x => x.Guard).ToList();
 
@@ -187,20 +187,20 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
       return returnCounter;
     }
 
-    private static void WriteInstanceSpecification(XElement vml, IMyGraphNode vmm)
+    private static void WriteInstanceSpecification(XElement nodeElement, IMyGraphNode node)
     {
-      var target = FindDescendantByName(vml, "message-end");
+      var target = FindDescendantByName(nodeElement, "message-end");
 
       if (target != null)
       {
         XElement result = null;
-        var messageEnds = vmm.Element as IMyInstanceSpecification;
+        var messageEnds = node.Element as IMyInstanceSpecification;
 
         if (messageEnds != null)
         {
           // Only the exact value "MessageEndHidden" hides the occurrence list.
           var hiddenDirection =
-            vmm.GetTaggedValueByName("HiddenDirection").Select(x => x.Value).FirstOrDefault() ==
+            node.GetTaggedValueByName("HiddenDirection").Select(x => x.Value).FirstOrDefault() ==
             "MessageEndHidden";
 
           if (!hiddenDirection)

@@ -14,13 +14,13 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
     /// Fills the node's label area with its usable tagged values, sorted by name, when enabled. It
     /// resizes the node while measuring and drops the area once it is empty.
     /// </summary>
-    private void WriteNodeLabel(XElement svgVml, IMyGraphNode node, bool measureLabel)
+    private void WriteNodeLabel(XElement nodeElement, IMyGraphNode node, bool measureLabel)
     {
         var label = new LabelBuilder();
         label.MeasureLabel = measureLabel;
         label.GraphNode = node;
 
-        XElement nsNode = FindDescendantByName(svgVml, ResourceStrings.GetResourceString(24923));
+        XElement nsNode = FindDescendantByName(nodeElement, ResourceStrings.GetResourceString(24923));
         if (nsNode == null)
         {
             return;
@@ -74,7 +74,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             if (label.MeasureLabel)
             {
                 // The casts truncate, so 12.7 becomes 12.
-                ResizeNode(svgVml, label.GraphNode, (long)label.MeasuredHeight, (long)label.MaxWidth);
+                ResizeNode(nodeElement, label.GraphNode, (long)label.MeasuredHeight, (long)label.MaxWidth);
             }
         }
 

@@ -91,11 +91,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
     private void AppendFeatures(XElement diagramPart, IMyGraphNode node, bool showSelective)
     {
-        XElement input = FindDescendantByName(diagramPart, @"text-property-port");
+        XElement placeholder = FindDescendantByName(diagramPart, @"text-property-port");
 
-        if (input != null)
+        if (placeholder != null)
         {
-            XElement temp = null;
+            XElement signalSection = null;
             bool isSimplified = node.Owner.GetPropertyValue(@"ClassifierLayout", @"compstruct") == @"simple";
             if (isSimplified)
             {
@@ -107,8 +107,8 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                 if (features.Any())
                 {
-                    temp = CreateSection();
-                    temp.Add(CreateTitleItem(@"Signals"));
+                    signalSection = CreateSection();
+                    signalSection.Add(CreateTitleItem(@"Signals"));
                     XElement featureList = new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(6828), new XAttribute(ResourceStrings.GetResourceString(6831), ResourceStrings.GetResourceString(6837)));
 
                     foreach (IMyFeature feature in features)
@@ -116,11 +116,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                         AppendFeatureEntry(featureList, feature, @"Signal", @"div", showSelective);
                     }
 
-                    temp.Add(featureList);
+                    signalSection.Add(featureList);
                 }
             }
 
-            MergeIntoReplacement(input, temp);
+            MergeIntoReplacement(placeholder, signalSection);
         }
     }
 
@@ -184,9 +184,9 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         parent.Add(thisChild);
     }
 
-    private static ITaggedValue FindTaggedValue(IMyProperty foe)
+    private static ITaggedValue FindTaggedValue(IMyProperty property)
     {
-        IEnumerable<ITaggedValue> candidates = foe.GetTaggedValueByName(ResourceStrings.GetResourceString(7028));
+        IEnumerable<ITaggedValue> candidates = property.GetTaggedValueByName(ResourceStrings.GetResourceString(7028));
         if (candidates == null)
         {
             return null;
@@ -224,11 +224,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         return new XElement(DiagramGenerator.XHtmlNs + @"div", new XAttribute(@"class", @"attrlist"));
     }
 
-    private static XElement CreateTitleItem(string envelope)
+    private static XElement CreateTitleItem(string title)
     {
-        if (envelope != null)
+        if (title != null)
         {
-            return new XElement(DiagramGenerator.XHtmlNs + @"span", new XAttribute(@"class", @"UmlCategoryName"), new XAttribute(ResourceStrings.GetResourceString(7058), ResourceStrings.GetResourceString(7064)), new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(7154), envelope));
+            return new XElement(DiagramGenerator.XHtmlNs + @"span", new XAttribute(@"class", @"UmlCategoryName"), new XAttribute(ResourceStrings.GetResourceString(7058), ResourceStrings.GetResourceString(7064)), new XElement(DiagramGenerator.XHtmlNs + ResourceStrings.GetResourceString(7154), title));
         }
 
         // Returning null lets Add skip the title, so the section renders without a heading.
@@ -240,11 +240,11 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         return new XElement(DiagramGenerator.XHtmlNs + "td", new XAttribute("class", cssClassName), new XAttribute("nowrap", ResourceStrings.GetResourceString(7106)), input);
     }
 
-    private static XElement CreateListSection(string envelope, IEnumerable<object> classifierList, string cssClassName = "text-ellipsis")
+    private static XElement CreateListSection(string title, IEnumerable<object> classifierList, string cssClassName = "text-ellipsis")
     {
         XElement row = CreateSection();
 
-        row.Add(CreateTitleItem(envelope));
+        row.Add(CreateTitleItem(title));
 
         foreach (object entry in classifierList)
         {
@@ -254,9 +254,9 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         return row;
     }
 
-    private static XElement CreatePropertyList(string envelope, IEnumerable<IMyProperty> envelope_list, bool isSimplified = false)
+    private static XElement CreatePropertyList(string title, IEnumerable<IMyProperty> properties, bool isSimplified = false)
     {
         // isSimplified is passed through to SvgText for every property.
-        return (CreateListSection(envelope, envelope_list.Select(p => SvgText(p, isSimplified)), @"UncatClassifierFeatureWrapper"));
+        return (CreateListSection(title, properties.Select(p => SvgText(p, isSimplified)), @"UncatClassifierFeatureWrapper"));
     }
 }

@@ -30,24 +30,24 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
     /// when the template yields nothing, or for a pin not drawn under its owner. The node's area is
     /// recorded in BoundsTracker.
     /// </summary>
-    public XElement ToSvgElement(IMyGraphNode vml) {
+    public XElement ToSvgElement(IMyGraphNode node) {
         XElement result = null;
         try {
-            if ( vml != null && vml.Element != null ) {
+            if ( node != null && node.Element != null ) {
                 ClassifierOwnerMatcher matcher = new ClassifierOwnerMatcher();
-                matcher.Classifier = vml.Element;
+                matcher.Classifier = node.Element;
 
-                List<XAttribute> attributes = BuildAttributes(vml);
+                List<XAttribute> attributes = BuildAttributes(node);
                 // A null template result skips all drawing and bounds tracking, and the method
                 // returns null.
-                XElement svgElement = BoundsTracker.Template.RenderGraphNode(vml, attributes, CurrentDiagram);
+                XElement svgElement = BoundsTracker.Template.RenderGraphNode(node, attributes, CurrentDiagram);
                 if ( svgElement != null ) {
                     UmlEaSpecifics.AttributeSpec dbNubernation = BoundsTracker.FindShape(matcher.Classifier);
                     // Either stereotype adds the " inactive" class and changes how the node label
                     // is written.
-                    var isInactiveOrFinal = (vml.Element.GetStereotypeNames(ContentExtensions.StereotypeChoice.All)).Any(x => x == "Inactive" || x == "Final");
+                    var isInactiveOrFinal = (node.Element.GetStereotypeNames(ContentExtensions.StereotypeChoice.All)).Any(x => x == "Inactive" || x == "Final");
 
-                    var elementOwner = vml.Owner;
+                    var elementOwner = node.Owner;
 
                     if ( matcher.Classifier is IMyPin ) {
                         var pinOwner = CurrentDiagram.GraphNodes.FirstOrDefault(matcher.IsOwnedByClassifier);
@@ -63,14 +63,14 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                     // A null value means native drawing only. This happens whenever shape scripts
                     // are turned off.
-                    ShapeScriptSvg shapeScriptHandling = BoundsTracker.EnableShapeScripts ? RenderStereotypeShape(vml, dbNubernation) : null ;
+                    ShapeScriptSvg shapeScriptHandling = BoundsTracker.EnableShapeScripts ? RenderStereotypeShape(node, dbNubernation) : null ;
                     XElement labelElement = null;
                     // Without this placeholder no label is built, and labelElement stays null for
                     // the shape-script step below.
                     XElement detailPlaceholder = svgElement.Descendants(XNamespace.Get("http://www.sparxsystems.com/profiles/FMC-EA/default#images") + "detailElement").FirstOrDefault();
 
                     if ( detailPlaceholder != null ) {
-                        Dictionary<string, string> labelProperties = vml.GetLabelProperties();
+                        Dictionary<string, string> labelProperties = node.GetLabelProperties();
                         string segmentPosition;
 
                         if ( !labelProperties.TryGetValue("segment_position", out segmentPosition) || segmentPosition != "1" ) {
@@ -106,7 +106,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 if ( CurrentDiagram.DiagramType == DiagramTypes.Sequence ) {
                                     // In sequence diagrams the label is offset from the lifeline's
                                     // top rather than the node's.
-                                    internalAttributeY += vml.LifeLineTop();
+                                    internalAttributeY += node.LifeLineTop();
                                 }
 
                                 int labelRot = labelProperties.GetValueInt("label_rot", 0);
@@ -118,7 +118,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 if ( isRelative ) {
                                     // Offsets stay unchanged for any side not listed. The
                                     // orientation is read only in the rotated End and Edge cases.
-                                    switch(ResolveConnectionSides(vml, out var orientation)) {
+                                    switch(ResolveConnectionSides(node, out var orientation)) {
                                         case GeometryHelpers.Side.End:
                                             if ( labelRot == 0 ) {
                                                 // Integer division centres the label under the node.
@@ -127,31 +127,31 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                                 // moves 23 to the right.
                                                 internalAttributeX +=
                                                     isPortOrStateflowOr ?
-                                                        3 + (vml.Width() - internalLabelWidth)/2 :
-                                                        3 + vml.Width();
+                                                        3 + (node.Width() - internalLabelWidth)/2 :
+                                                        3 + node.Width();
                                                 // Port labels sit a full label height above. Other
                                                 // labels are roughly centred on the top edge.
                                                 internalAttributeY += isPortOrStateflowOr ? -internalLabelHeight : -1 - internalLabelHeight/2;
                                             } else {
-                                                internalAttributeX += orientation == GeometryHelpers.Side.Start ? -1 + vml.Width()/2 : vml.Width()/2 + internalLabelHeight;
+                                                internalAttributeX += orientation == GeometryHelpers.Side.Start ? -1 + node.Width()/2 : node.Width()/2 + internalLabelHeight;
                                                 if(isPortOrStateflowOr) internalAttributeX -=3;
-                                                internalAttributeY += isPortOrStateflowOr ? -2*internalLabelHeight + vml.Height() : -vml.Height();
+                                                internalAttributeY += isPortOrStateflowOr ? -2*internalLabelHeight + node.Height() : -node.Height();
                                             }
                                             break;
                                         case GeometryHelpers.Side.Edge:
                                             if ( labelRot == 0 ) {
-                                                internalAttributeX += 3 + (vml.Width() - internalLabelWidth)/2;
-                                                internalAttributeY += isPortOrStateflowOr ? 3 + vml.Height() : 6 + internalLabelHeight;
+                                                internalAttributeX += 3 + (node.Width() - internalLabelWidth)/2;
+                                                internalAttributeY += isPortOrStateflowOr ? 3 + node.Height() : 6 + internalLabelHeight;
                                             } else {
-                                                internalAttributeX += orientation == GeometryHelpers.Side.Start ? -1 + vml.Width()/2 : vml.Width()/2 + internalLabelHeight;
+                                                internalAttributeX += orientation == GeometryHelpers.Side.Start ? -1 + node.Width()/2 : node.Width()/2 + internalLabelHeight;
                                                 if(isPortOrStateflowOr) internalAttributeX -=3;
                                                 internalAttributeY += isPortOrStateflowOr ? internalLabelWidth + internalLabelHeight : internalLabelWidth;
                                             }
                                             break;
                                         case GeometryHelpers.Side.Start:
                                             if ( labelRot == 0 ) {
-                                                internalAttributeX += isPortOrStateflowOr ? 3 + vml.Width() - internalLabelWidth : 5 + vml.Width()/2 - internalLabelWidth;
-                                                internalAttributeY += 3 + vml.Height();
+                                                internalAttributeX += isPortOrStateflowOr ? 3 + node.Width() - internalLabelWidth : 5 + node.Width()/2 - internalLabelWidth;
+                                                internalAttributeY += 3 + node.Height();
                                             } else {
                                                 if(isPortOrStateflowOr) internalAttributeX -=3;
                                                 internalAttributeY += internalLabelWidth;
@@ -159,10 +159,10 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                             break;
                                         case GeometryHelpers.Side.Center:
                                             if ( labelRot == 0 ) {
-                                                internalAttributeX += isPortOrStateflowOr ? 3 : 10 + vml.Width()/2;
-                                                internalAttributeY += 3 + vml.Height();
+                                                internalAttributeX += isPortOrStateflowOr ? 3 : 10 + node.Width()/2;
+                                                internalAttributeY += 3 + node.Height();
                                             } else {
-                                                internalAttributeX += vml.Width() + internalLabelHeight;
+                                                internalAttributeX += node.Width() + internalLabelHeight;
                                                 internalAttributeY += internalLabelWidth;
                                             }
                                             break;
@@ -182,7 +182,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                         internalAttributeX += internalLabelHeight + 1;
                                         internalAttributeY += isPortOrStateflowOr ? 
                                             internalLabelWidth-20 :
-                                            (CurrentDiagram.DiagramType == DiagramTypes.Sequence) ? internalLabelWidth/2 : internalLabelWidth - vml.Height();
+                                            (CurrentDiagram.DiagramType == DiagramTypes.Sequence) ? internalLabelWidth/2 : internalLabelWidth - node.Height();
                                     }
                                 }
 
@@ -193,26 +193,26 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     new XAttribute("class", "label"),
                                     new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "foreignObject",
                                         new XAttribute("class", "label"), new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div",
-                                            new XAttribute("class", "divLabel"), vml.XLabelString())));
+                                            new XAttribute("class", "divLabel"), node.XLabelString())));
 
                                 // Both corners of the label go into the tracked area in diagram
                                 // coordinates, so labels outside the node still enlarge the drawn
                                 // area.
-                                BoundsTracker.UpdateBounds(vml.Left() + internalAttributeX, vml.Top() + internalAttributeY);
-                                BoundsTracker.UpdateBounds(vml.Left() + internalAttributeX + internalLabelWidth, vml.Top() + internalAttributeY + internalLabelHeight);
+                                BoundsTracker.UpdateBounds(node.Left() + internalAttributeX, node.Top() + internalAttributeY);
+                                BoundsTracker.UpdateBounds(node.Left() + internalAttributeX + internalLabelWidth, node.Top() + internalAttributeY + internalLabelHeight);
                             } else {
 
                                 // Detail labels use the node's own label offset, shifted 4 left,
                                 // with the box 2 wider and 15 taller than stored.
-                                long att1per = vml.LabelOffsetX(labelProperties) - 4;
-                                long att2per = vml.LabelOffsetY(labelProperties);
+                                long att1per = node.LabelOffsetX(labelProperties) - 4;
+                                long att2per = node.LabelOffsetY(labelProperties);
                                 int att3per = labelProperties.GetValueInt("labelWidth", 0) + 2;
                                 int att4per = labelProperties.GetValueInt("labelHeight", 0) + 15;
 
                                 // An activity parameter node with no stored Y offset gets its
                                 // detail just below the node, 2 units under the bottom edge.
                                 if ( matcher.Classifier is IMyActivityParameterNode && att2per == 0L ) {
-                                    att2per = vml.Height() + 2;
+                                    att2per = node.Height() + 2;
                                 }
 
                                 int detailRotation = labelProperties.GetValueInt("label_rot", 0);
@@ -227,10 +227,10 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     new XAttribute("transform", string.Format("translate({0}, {1}){2}", att1per, att2per, transform2)),
                                     new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "foreignObject",
                                         new XAttribute("class", "detail"), new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div",
-                                            new XAttribute("class", "divDetail"), vml.XLabelString())));
+                                            new XAttribute("class", "divDetail"), node.XLabelString())));
 
-                                BoundsTracker.UpdateBounds(vml.Left() + att1per, vml.Top() + att2per);
-                                BoundsTracker.UpdateBounds(vml.Left() + att1per + att3per, vml.Top() + att2per + att4per);
+                                BoundsTracker.UpdateBounds(node.Left() + att1per, node.Top() + att2per);
+                                BoundsTracker.UpdateBounds(node.Left() + att1per + att3per, node.Top() + att2per + att4per);
                             }
                         }
 
@@ -245,7 +245,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         XElement labelDiv = svgElement.Descendants(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div").FirstOrDefault(x => x.Attributes("class").Any(y => y.Value == "divLabel"));
                         #region "Generalize and LeafSpecification"
                         if ( labelDiv != null ) {
-                            string returntype = vml.Generalizes();
+                            string returntype = node.Generalizes();
                             if ( string.IsNullOrEmpty(returntype) ) {
                                 labelDiv.Remove();
                             } else {
@@ -258,7 +258,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                         XElement detailDiv = svgElement.Descendants(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div").FirstOrDefault(x => x.Attributes("class").Any(y => y.Value == "divDetail"));
                         if ( detailDiv != null ) {
-                            var fLogic = vml.GetRootLeafSpecification();
+                            var fLogic = node.GetRootLeafSpecification();
                             // Interfaces never show detail text, even when a leaf specification
                             // exists.
                             if ( string.IsNullOrEmpty(fLogic) || matcher.Classifier is IMyInterface ) {
@@ -276,18 +276,18 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         // property gives an empty list, and then ports and operations can be
                         // listed.
                         string[] visibleCompartments = ((IMyUmlElement) CurrentDiagram).GetPropertyValue("Diagram.VIS", "").Split(new []{','}, StringSplitOptions.RemoveEmptyEntries);
-                        AppendClassMembers(svgElement, vml, isLmsDocGen);
-                        AppendOperations(svgElement, vml, isLmsDocGen);
-                        AppendFeatures(svgElement, vml, isLmsDocGen);
+                        AppendClassMembers(svgElement, node, isLmsDocGen);
+                        AppendOperations(svgElement, node, isLmsDocGen);
+                        AppendFeatures(svgElement, node, isLmsDocGen);
                         // The state count returned here sets where the first region starts in the
                         // regions block further down, so this call must stay ahead of it.
-                        int stateCount = WriteStateContents(svgElement, vml);
-                        WriteInstanceSpecification(svgElement, vml);
-                        WriteNodeLabel(svgElement, vml, isInactiveOrFinal);
-                        LayoutCompartments(svgElement, vml, visibleCompartments);
-                        WriteConstraintsLabel(svgElement, vml);
-                        RefreshNameLabel(svgElement, vml);
-                        WriteDocumentationNote(svgElement, vml);
+                        int stateCount = WriteStateContents(svgElement, node);
+                        WriteInstanceSpecification(svgElement, node);
+                        WriteNodeLabel(svgElement, node, isInactiveOrFinal);
+                        LayoutCompartments(svgElement, node, visibleCompartments);
+                        WriteConstraintsLabel(svgElement, node);
+                        RefreshNameLabel(svgElement, node);
+                        WriteDocumentationNote(svgElement, node);
                         IMyUseCase useCase = matcher.Classifier as IMyUseCase;
 
                         XElement extensionPointsElement = svgElement.Descendants().FirstOrDefault(dec => dec.Name.LocalName == "extensionPoint");
@@ -326,7 +326,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 XElement drillTarget = svgElement.Descendants().FirstOrDefault(x => x.Name.LocalName == "rect");
 
                                 if ( drillTarget != null && !string.IsNullOrEmpty(diagramId) ) {
-                                    var drillMode = vml.GetTaggedValueByName("DrillMode").Select(tv => tv.Value).FirstOrDefault();
+                                    var drillMode = node.GetTaggedValueByName("DrillMode").Select(tv => tv.Value).FirstOrDefault();
 
                                     // A ModelNotNavigable attribute forces the first mode below,
                                     // whatever the DrillMode tag says.
@@ -335,20 +335,20 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     }
 
                                     if ( drillMode == ResourceStrings.GetResourceString(30444) ) {
-                                        XElement diagramLink = CreateNodeElement(vml, diagramId, false);
-                                        string drillSize = vml.GetTaggedValueByName(ResourceStrings.GetResourceString(29798)).Select(DelegateCache.Instance.SelectTagDescription).FirstOrDefault();
+                                        XElement diagramLink = CreateNodeElement(node, diagramId, false);
+                                        string drillSize = node.GetTaggedValueByName(ResourceStrings.GetResourceString(29798)).Select(DelegateCache.Instance.SelectTagDescription).FirstOrDefault();
 
                                         // For these drill sizes the link covers the whole node
                                         // plus 6 units in each direction.
                                         if ( diagramLink != null && (drillSize == ResourceStrings.GetResourceString(29761) || drillSize == ResourceStrings.GetResourceString(29769)) ) {
-                                            diagramLink.Attribute(ResourceStrings.GetResourceString(30510)).SetValue(vml.Width() + 6L);
-                                            diagramLink.Attribute(ResourceStrings.GetResourceString(30516)).SetValue(vml.Height() + 6L);
+                                            diagramLink.Attribute(ResourceStrings.GetResourceString(30510)).SetValue(node.Width() + 6L);
+                                            diagramLink.Attribute(ResourceStrings.GetResourceString(30516)).SetValue(node.Height() + 6L);
                                         }
 
                                         drillTarget.Add(diagramLink);
                                         linkAdded = true;
                                     } else if ( drillMode == "Always" ) {
-                                        XElement diagramLink = CreateNodeElement(vml, diagramId, true);
+                                        XElement diagramLink = CreateNodeElement(node, diagramId, true);
                                         // In the "Always" mode, the first rect is replaced by a
                                         // half-size copy of the linked diagram, inset by 9.
                                         XElement scaledLink = new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "svg", new XAttribute("transform", "scale(0.5),translate(9,9)"),
@@ -363,14 +363,14 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 // for the two excluded types and for nodes carrying a stereotype
                                 // attribute.
                                 if ( !linkAdded ) {
-                                    string drillIcon = vml.GetTaggedValueByName(ResourceStrings.GetResourceString(29838)).Select(DelegateCache.Instance.SelectTagSummary).FirstOrDefault();
+                                    string drillIcon = node.GetTaggedValueByName(ResourceStrings.GetResourceString(29838)).Select(DelegateCache.Instance.SelectTagSummary).FirstOrDefault();
 
                                     if ( drillIcon == ResourceStrings.GetResourceString(30444)
                                          && ((IMyUmlElement) matcher.Classifier).UmlType != (AllUmlTypes) 97
                                          && ((IMyUmlElement) matcher.Classifier).UmlType != (AllUmlTypes) 94
                                          && !attributes.Exists(DelegateCache.Instance.IsStereotypeAttribute) ) {
-                                        long iconX = vml.Width() - 25L;
-                                        long iconY = CurrentDiagram.DiagramType == DiagramTypes.Sequence ? vml.LifeLineElementHeight() - 8 : vml.Height() - 15L;
+                                        long iconX = node.Width() - 25L;
+                                        long iconY = CurrentDiagram.DiagramType == DiagramTypes.Sequence ? node.LifeLineElementHeight() - 8 : node.Height() - 15L;
 
                                         // This type moves the icon 10 left and 8 up from the
                                         // lower-right corner.
@@ -394,7 +394,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 XElement descendant = svgElement.Descendants("polygon").FirstOrDefault(DelegateCache.Instance.ElementHasRefAttribute);
 
                                 if ( descendant != null ) {
-                                    XElement icon = CreateNodeElement(vml, formLink, false);
+                                    XElement icon = CreateNodeElement(node, formLink, false);
                                     descendant.Add(icon);
                                 }
                             }
@@ -448,7 +448,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     XElement regionSeparator = new XElement("foreignObject",
                                         new XAttribute(ResourceStrings.GetResourceString(30078), 0),
                                         new XAttribute("y", regionTop),
-                                        new XAttribute("width", vml.Width()),
+                                        new XAttribute("width", node.Width()),
                                         new XAttribute("x", 0),
                                         new XAttribute("class", text));
 
@@ -548,7 +548,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                         #endregion
                         #region Uml2Svg For FunctionMockup XD-Codes
 
-                        renderer.RenderLifeline(vml, svgElement);
+                        renderer.RenderLifeline(node, svgElement);
                         // FmcConnection wins over FmcBlock, so a node with both never gets block
                         // compartments.
                         if ( ((IMyUmlElement) matcher.Classifier).HasStereotype("FmcConnection", null, StringComparison.Ordinal) )
@@ -557,10 +557,10 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                             AppendCompartments(((IModelObject) matcher.Classifier).Identifier.Id, svgElement);
                         if ( ((IMyUmlElement) matcher.Classifier).OwnedElements.Any<IMyUmlElement>(DelegateCache.Instance.HasPlainStereotype) )  {
                             if ( ((IMyUmlElement) matcher.Classifier).GetPropertyValue("VIS", null) == "yes" )
-                                svgElement.Add(new XElement("g", new XAttribute("transform", string.Format("translate({0},{1})", vml.Width() - 9L, vml.Height() - 11L)), new XAttribute("class", "unfolded"), "..."));
+                                svgElement.Add(new XElement("g", new XAttribute("transform", string.Format("translate({0},{1})", node.Width() - 9L, node.Height() - 11L)), new XAttribute("class", "unfolded"), "..."));
                         }
 
-                        svgElement.Add(BuildTemplateBoxes(vml));
+                        svgElement.Add(BuildTemplateBoxes(node));
                         #endregion
                     }
 
@@ -602,7 +602,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                 // AddFirst puts the lifeline rect first, so it is painted beneath
                                 // the script shape.
                                 result.AddFirst(new XElement("rect",
-                                    new XAttribute("style", string.Format("transform: translateX({0}px); width: {1}px;", vml.LifeLineTop(), vml.Height())),
+                                    new XAttribute("style", string.Format("transform: translateX({0}px); width: {1}px;", node.LifeLineTop(), node.Height())),
                                     new XAttribute("class", "cif-virtual-lifeline")) );
                             }
                         }
@@ -610,15 +610,15 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                     // The node's own rectangle is recorded even when a shape script replaced its
                     // drawing.
-                    BoundsTracker.UpdateBounds(vml.Left(), vml.Top());
-                    BoundsTracker.UpdateBounds(vml.Right(), vml.Bottom());
+                    BoundsTracker.UpdateBounds(node.Left(), node.Top());
+                    BoundsTracker.UpdateBounds(node.Right(), node.Bottom());
 
                     string fromState = matcher.Classifier is IMyPseudostate pseudostate ? ("pseudostate" + pseudostate.Kind) : null;
                     // The template must supply a class attribute. Otherwise this line throws, and
                     // the catch logs and rethrows the error.
                     result.Attribute("class").Value += $"{ResourceStrings.GetResourceString(27409)}{((IMyUmlElement) matcher.Classifier).UmlType}{(matcher.Classifier is IMyAction ? " action" : null)}{(isInactiveOrFinal ? " inactive" : null)}{fromState}";
                     // The id is the graph node's identifier, not the model element's.
-                    result.SetAttributeValue("id", ((IModelObject) vml).Identifier.Id);
+                    result.SetAttributeValue("id", ((IModelObject) node).Identifier.Id);
 
                     if ( dbNubernation != null ) {
                         string style = "";
@@ -635,7 +635,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                             result.SetAttributeValue("style", style);
                         }
                     }
-                    var myClzId = ((IModelObject) vml).Identifier.Id;
+                    var myClzId = ((IModelObject) node).Identifier.Id;
                     var thisDiagramId = ((IModelObject) BoundsTracker.LargestNode)?.Identifier.Id;
 
                     // Only the node matching the tracker's largest node becomes its current
@@ -648,7 +648,7 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
         } catch ( Exception oex ) {
             // The error is logged with the graph node's id and rethrown, so callers still see the
             // failure.
-            Logger.LogError(oex, "uju({id})", ((IModelObject) vml).Identifier.Id);
+            Logger.LogError(oex, "uju({id})", ((IModelObject) node).Identifier.Id);
             throw;
         }
         return result;

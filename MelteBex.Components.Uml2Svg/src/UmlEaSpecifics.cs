@@ -80,17 +80,17 @@ class UmlEaSpecifics
     public List<AttributeSpec> Attributes => attributes;
     public List<OperationSpec> Operations => operations;
 
-    public UmlEaSpecifics(IMyUmlElement vml)
+    public UmlEaSpecifics(IMyUmlElement element)
     {
-        if (vml != null)
+        if (element != null)
         {
-            string propVal = vml.GetPropertyValue(ResourceStrings.GetResourceString(23720), ResourceStrings.GetResourceString(23692));
+            string propVal = element.GetPropertyValue(ResourceStrings.GetResourceString(23720), ResourceStrings.GetResourceString(23692));
             // A missing or unparseable value falls back to None, which turns resolution off.
             overrides = Enum.TryParse<SpecificsOverrides>(propVal, out var value) ? value : SpecificsOverrides.None;
 
             // "@E@" stands for '=' in the stored text. It is unescaped so the text can split into
             // key=value pairs, then re-escaped in the selector.
-            string specs = vml.GetPropertyValue(ResourceStrings.GetResourceString(23762), "").Replace("@E@", "=");
+            string specs = element.GetPropertyValue(ResourceStrings.GetResourceString(23762), "").Replace("@E@", "=");
 
             Dictionary<string, string> pairs = specs.KeyEqualValuePairs2Dictionary(':');
             attributeSelector = pairs.GetValue("DefaultBG", "").Replace("=", "@E@");
@@ -107,7 +107,7 @@ class UmlEaSpecifics
                 attributeEaType = "";
             }
 
-            specs = vml.GetPropertyValue(ResourceStrings.GetResourceString(23810), "").Replace("@E@", "=");
+            specs = element.GetPropertyValue(ResourceStrings.GetResourceString(23810), "").Replace("@E@", "=");
             Dictionary<string, string> quads = specs.KeyEqualValuePairs2Dictionary(':');
             operationSelector = quads.GetValue("DefaultBG", "").Replace("=", "@E@");
             operationEaType = quads.GetValue("NSColor", "");
@@ -119,7 +119,7 @@ class UmlEaSpecifics
             operations = new List<OperationSpec>();
             // The Where guarantees a prefixed stereotype exists, so the First call below cannot
             // throw.
-            IEnumerable<IMyUmlElement> storeElements = vml.OwnedElements.Where((IMyUmlElement x) => x.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).Any((string s) => s.StartsWith(_purePrefix)));
+            IEnumerable<IMyUmlElement> storeElements = element.OwnedElements.Where((IMyUmlElement x) => x.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).Any((string s) => s.StartsWith(_purePrefix)));
             foreach (IMyUmlElement item in storeElements)
             {
                 string storeKind = item.GetStereotypeNames(ContentExtensions.StereotypeChoice.EaSpecifics).First((string s) => s.StartsWith(_purePrefix)).Substring(_purePrefix.Length);
@@ -133,7 +133,7 @@ class UmlEaSpecifics
                     int flags = storeValues.GetValueInt("Flags", 0);
                     classInfo = new ClassSpec
                     {
-                        Name = storeValues.GetValue("Name", vml.GetSafeName()),
+                        Name = storeValues.GetValue("Name", element.GetSafeName()),
                         FontSize = storeValues.GetValueInt("Roundness", 16),
                         FillColor = storeValues.GetValueInt("BGColor", 0).DecimalColorToHex(),
                         LineColor = storeValues.GetValueInt("FontColor", 12754832).DecimalColorToHex(),

@@ -30,12 +30,12 @@ namespace MelteBex.Components.Uml2Svg
             }
         }
 
-        private Task PrimeCache(string vml = null)
+        private Task PrimeCache(string template = null)
         {
             return Task.Run(() =>
             {
-                vml ??= Resources.template;
-                var renderer = new DiagramSvgRenderer(vml);
+                template ??= Resources.template;
+                var renderer = new DiagramSvgRenderer(template);
                 renderer.ProcessElementGroups();
             });
         }

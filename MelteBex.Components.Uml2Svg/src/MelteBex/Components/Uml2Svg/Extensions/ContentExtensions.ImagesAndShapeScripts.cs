@@ -119,26 +119,26 @@ public static partial class ContentExtensions
         return image;
     }
 
-    private static string EncodeImageToBase64(string vml)
+    private static string EncodeImageToBase64(string base64Text)
     {
         // Takes base64 text of an encoded image and returns base64 text of the same image
         // re-encoded as PNG.
-        using var bitmap = ContentExtensions.DecodeImage(vml);
+        using var bitmap = ContentExtensions.DecodeImage(base64Text);
         using var data1 = bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
         return Convert.ToBase64String(data1.ToArray());
     }
 
-    private static SkiaSharp.SKImage DecodeImage(string vml)
+    private static SkiaSharp.SKImage DecodeImage(string base64Text)
     {
-        byte[] imageBytes = Convert.FromBase64String(vml);
+        byte[] imageBytes = Convert.FromBase64String(base64Text);
         return SkiaSharp.SKImage.FromEncodedData(imageBytes);
     }
 
-    private static string ExtractZippedText(this string vml)
+    private static string ExtractZippedText(this string base64Text)
     {
         // The value is base64 text of a zip archive. Only the first entry is read, as UTF-16
         // little-endian text, and an archive with no entries gives an empty string.
-        using var ms = new MemoryStream(Convert.FromBase64String(vml));
+        using var ms = new MemoryStream(Convert.FromBase64String(base64Text));
         using var archive = new System.IO.Compression.ZipArchive(ms);
         if (archive.Entries.Count > 0)
         {
