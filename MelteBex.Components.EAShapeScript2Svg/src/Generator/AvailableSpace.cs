@@ -259,10 +259,10 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 case Orientations.E:
                     var seg2 = AvailableRight();
                     var seg3 = AvailableLeft();
-                    var num4 = seg2.Position - seg3.Position;
+                    var freeWidth = seg2.Position - seg3.Position;
                     if (w == 100)
                     {
-                        w = num4;
+                        w = freeWidth;
                     }
 
                     // The height always comes from the right segment's span. The preferred width
@@ -287,10 +287,10 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 case Orientations.S:
                     var seg4 = AvailableBottom();
                     var seg5 = AvailableTop();
-                    var num6 = seg4.Position - seg5.Position;
+                    var freeHeight = seg4.Position - seg5.Position;
                     if (h == 100)
                     {
-                        h = num6;
+                        h = freeHeight;
                     }
 
                     // The width always comes from the bottom segment's span. The y offset is not
@@ -323,21 +323,21 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                 case Orientations.Center:
                     var seg7 = AvailableLeft();
                     var seg8 = AvailableRight();
-                    var num9 = seg8.Position - seg7.Position;
-                    var num10 = seg7.Size();
+                    var centerFreeWidth = seg8.Position - seg7.Position;
+                    var centerFreeHeight = seg7.Size();
                     if (w == 100)
                     {
-                        w = num9;
+                        w = centerFreeWidth;
                     }
                     if (h == 100)
                     {
-                        h = num10;
+                        h = centerFreeHeight;
                     }
 
                     // The box is centred in the free rectangle, but the space reserved for it is
                     // taken from the left, like a W placement.
-                    x = seg7.Position + (num9 - w) / 2.0;
-                    y = seg7.Start + (num10 - h) / 2.0;
+                    x = seg7.Position + (centerFreeWidth - w) / 2.0;
+                    y = seg7.Start + (centerFreeHeight - h) / 2.0;
                     AdjustAvailableLeft(seg7, w);
                     break;
                 default:
@@ -503,25 +503,25 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
             double preferredHeight = shapeToPlace.Shape.PreferredHeight > 0 ?
                 _shapeInfo.RealToRelativeY(shapeToPlace.Shape.PreferredHeight) : shapeToPlace.AddInstruction.Height;
 
-            double num;
-            double num7;
+            double xOffset;
+            double yOffset;
             if (shapeToPlace.Shape.ShapeType == ShapeType.Decoration)
             {
                 // Decorations use a fixed inset of 3 real units instead of the instruction's
                 // offsets.
-                num = _shapeInfo.RealToRelativeX(3);
-                num7 = _shapeInfo.RealToRelativeY(3);
+                xOffset = _shapeInfo.RealToRelativeX(3);
+                yOffset = _shapeInfo.RealToRelativeY(3);
             }
             else
             {
                 // offsets
-                num = shapeToPlace.AddInstruction.XOffset;
-                num7 = shapeToPlace.AddInstruction.YOffset;
+                xOffset = shapeToPlace.AddInstruction.XOffset;
+                yOffset = shapeToPlace.AddInstruction.YOffset;
             }
 
             // An orientation on the add instruction overrides the shape's own orientation.
             // Undefined on both falls into alignment-based placement.
-            var orientations2 = shapeToPlace.AddInstruction.Orientation != Orientations.Undefined
+            var orientation = shapeToPlace.AddInstruction.Orientation != Orientations.Undefined
                 ? shapeToPlace.AddInstruction.Orientation
                 : shapeToPlace.Shape.Orientation;
 
@@ -530,9 +530,9 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
             PlaceBox(
                 preferredWidth,
                 preferredHeight,
-                orientations2,
-                num,
-                num7,
+                orientation,
+                xOffset,
+                yOffset,
                 out var x,
                 out var y,
                 out var w,
