@@ -201,22 +201,22 @@ public sealed class MyUmlDefinition
         return AllUmlTypes.None;
     }
 
-    private bool IsRelevantTypeInNamespace(Type bck)
+    private bool IsRelevantTypeInNamespace(Type type)
     {
-        if (bck == null)
+        if (type == null)
             return false;
 
         // For a grouping, the last generic argument (the element type) is tested instead of the
         // grouping itself.
-        if (typeof(IGrouping<object, object>).IsAssignableFrom(bck))
+        if (typeof(IGrouping<object, object>).IsAssignableFrom(type))
         {
-            Type temp = bck.GenericTypeArguments.LastOrDefault();
-            if (temp == null)
-                temp = bck;
-            bck = temp;
+            Type elementType = type.GenericTypeArguments.LastOrDefault();
+            if (elementType == null)
+                elementType = type;
+            type = elementType;
         }
 
-        return _typeNames.Contains(bck.Name);
+        return _typeNames.Contains(type.Name);
     }
 
     /// <summary>

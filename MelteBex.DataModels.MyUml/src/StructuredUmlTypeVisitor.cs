@@ -877,17 +877,17 @@ namespace MelteBex.DataModels.MyUml
     /// Forwards straight to Visit_Unknown with no general checks. VisitUmlType has no case that
     /// leads here.
     /// </summary>
-    private bool Dispatch_Unknown(T ogy)
+    private bool Dispatch_Unknown(T element)
     {
-      return Visit_Unknown(ogy);
+      return Visit_Unknown(element);
     }
 
     /// <summary>
     /// Only Visit_None runs. No general-kind checks come before it.
     /// </summary>
-    private bool Dispatch_None(T ogy)
+    private bool Dispatch_None(T element)
     {
-      return Visit_None(ogy);
+      return Visit_None(element);
     }
 
     /// <summary>
@@ -895,23 +895,23 @@ namespace MelteBex.DataModels.MyUml
     /// its own handler. Every one of them must accept the same visitorData for the Abstraction step
     /// to run.
     /// </summary>
-    private bool Dispatch_Abstraction(T ogy)
+    private bool Dispatch_Abstraction(T element)
     {
       // Each check runs only if every check before it returned true, going from the most general
       // kinds down to Abstraction itself. The first false skips all later checks, including
       // Visit_Abstraction, and falls through to return false. Reordering these lines changes which
       // handlers see the data when an earlier one rejects it, so keep the general-to-specific
       // order.
-      if(Visit_Directable(ogy))
-      if(Visit_Connection(ogy))
-      if(Visit_Connectable(ogy))
-      if(Visit_UmlElement(ogy))
-      if(Visit_NamedElementExt(ogy))
-      if(Visit_NamedElement(ogy))
-      if(Visit_Relationship(ogy))
-      if(Visit_DirectedRelationship(ogy))
-      if(Visit_Dependency(ogy))
-      return Visit_Abstraction(ogy);
+      if(Visit_Directable(element))
+      if(Visit_Connection(element))
+      if(Visit_Connectable(element))
+      if(Visit_UmlElement(element))
+      if(Visit_NamedElementExt(element))
+      if(Visit_NamedElement(element))
+      if(Visit_Relationship(element))
+      if(Visit_DirectedRelationship(element))
+      if(Visit_Dependency(element))
+      return Visit_Abstraction(element);
       // Reached when any of the general checks above returns false. Visit_Abstraction is then
       // never called, and the caller cannot tell which check stopped the chain.
       return false;
@@ -920,9 +920,9 @@ namespace MelteBex.DataModels.MyUml
     /// A single step: the result of Visit_AcceptCallAction is the whole result. No checks for more
     /// general kinds run first.
     /// </summary>
-    private bool Dispatch_AcceptCallAction(T ogy)
+    private bool Dispatch_AcceptCallAction(T element)
     {
-      return Visit_AcceptCallAction(ogy);
+      return Visit_AcceptCallAction(element);
     }
   }
 }
