@@ -453,10 +453,10 @@ namespace AlraNex.Blazor.ImpactedLists
 				&& hint.ToLower().IndexOf(filterString.ToLower()) != -1)
 			{
 				int filterStringIndex = hint.ToLower().IndexOf(filterString.ToLower());
-				var s1 = WebUtility.HtmlEncode(hint.Substring(0, filterStringIndex));
-				var s2 = WebUtility.HtmlEncode(hint.Substring(filterStringIndex, filterString.Length));
-				var s3 = WebUtility.HtmlEncode(hint.Substring(filterStringIndex + filterString.Length));
-				return $"<span>{s1}</span><span class='highlight-hint'>{s2}</span><span>{s3}</span>";
+				var beforeMatch = WebUtility.HtmlEncode(hint.Substring(0, filterStringIndex));
+				var matchText = WebUtility.HtmlEncode(hint.Substring(filterStringIndex, filterString.Length));
+				var afterMatch = WebUtility.HtmlEncode(hint.Substring(filterStringIndex + filterString.Length));
+				return $"<span>{beforeMatch}</span><span class='highlight-hint'>{matchText}</span><span>{afterMatch}</span>";
 			}
 
 			return WebUtility.HtmlEncode(hint);

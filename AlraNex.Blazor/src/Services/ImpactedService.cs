@@ -387,8 +387,8 @@ namespace AlraNex.Blazor.Services
             }
 
             // The page size is 50. Page 3 starts at index (3 - 1) * 50 = 100.
-            int num = 50;
-            DiffPostCommand filter = GetFilter(num, 1, options);
+            int pageSize = 50;
+            DiffPostCommand filter = GetFilter(pageSize, 1, options);
 
             // Without a parent guid, the stored FilterQuery of the view is replaced and a normal
             // paged search runs. With one, only the given guids are looked up under that parent.
@@ -402,7 +402,7 @@ namespace AlraNex.Blazor.Services
                 {
                     impacted.FilterQuery = parseResult;
                     impacted.FilterQuery.Index = 0;
-                    impacted.FilterQuery.ItemsPerPage = num;
+                    impacted.FilterQuery.ItemsPerPage = pageSize;
                 }
                 impacted.FilterQuery.Index = (page - 1) * 50;
                 impacted.FilterQuery.QueryString = resolvedQuery;

@@ -493,9 +493,9 @@ public class PropertiesService
 				var tagName = "";
 				if (name.Contains(_profileNameDelimiter))
 				{
-					int index2 = name.LastIndexOf(_profileNameDelimiter);
-					profileName = name[..index2];
-					tagName = name[(index2 + _profileNameDelimiter.Length)..];
+					int delimiterIndex = name.LastIndexOf(_profileNameDelimiter);
+					profileName = name[..delimiterIndex];
+					tagName = name[(delimiterIndex + _profileNameDelimiter.Length)..];
 				}
 				else
 				{
