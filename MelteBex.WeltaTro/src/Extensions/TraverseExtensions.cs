@@ -18,42 +18,42 @@ namespace MelteBex.WeltaTro.Extensions
 
 			// Each entry carries its own immutable ancestor set, so sibling branches never see
 			// each other's visited nodes.
-			var result = new Stack<System.Tuple<TType, uint, ImmutableHashSet<TType>>>();
-			result.Push(new System.Tuple<TType, uint, ImmutableHashSet<TType>>(source, 0, ImmutableHashSet<TType>.Empty));
+			var pending = new Stack<System.Tuple<TType, uint, ImmutableHashSet<TType>>>();
+			pending.Push(new System.Tuple<TType, uint, ImmutableHashSet<TType>>(source, 0, ImmutableHashSet<TType>.Empty));
 			#endregion
 
-			while (result.Any())
+			while (pending.Any())
 			{
-				var current = result.Pop();
-				var collection = current.Item3;
-				var page = current.Item1;
+				var current = pending.Pop();
+				var ancestors = current.Item3;
+				var node = current.Item1;
 
 				var currentDepth = current.Item2;
 
 				// The source has depth 0, so depth 0 yields only the source and the default
 				// uint.MaxValue means no limit.
-				if (page == null || currentDepth > depth || collection.Contains(page))
+				if (node == null || currentDepth > depth || ancestors.Contains(node))
 				{
 					continue;
 				}
 
-				var x = collection.Add(page);
+				var ancestorsWithNode = ancestors.Add(node);
 
-				var recursive = fnRecurse(page);
-				if (recursive != null)
+				var children = fnRecurse(node);
+				if (children != null)
 				{
-					foreach (var child in recursive)
+					foreach (var child in children)
 					{
 						if (child != null)
 						{
 							// Children are pushed in order and popped in reverse, so the last
 							// child is visited first.
-							result.Push(new System.Tuple<TType, uint, ImmutableHashSet<TType>>(child, currentDepth + 1, x));
+							pending.Push(new System.Tuple<TType, uint, ImmutableHashSet<TType>>(child, currentDepth + 1, ancestorsWithNode));
 						}
 					}
 				}
 
-				yield return page;
+				yield return node;
 			}
 		}
 	}
