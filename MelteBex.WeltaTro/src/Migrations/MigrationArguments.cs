@@ -20,8 +20,7 @@ namespace MelteBex.WeltaTro.Migrations
             Owner = owner;
             Modifications = 0;
 
-            var x = @object.MetaInfo.GetInfoTag(UmlTypeInfoTag) ?? @object.MetaInfo.GetInfoTag(UmlTypeAlternative) ;
-            UmlType = x;
+            UmlType = @object.MetaInfo.GetInfoTag(UmlTypeInfoTag) ?? @object.MetaInfo.GetInfoTag(UmlTypeAlternative) ;
         }
 
         private IIntermediateObject _originalObject;
