@@ -25,7 +25,7 @@ namespace MelteBex.WeltaTro.Migrations
 
         private IIntermediateObject _originalObject;
         private IIntermediateObject _object;
-        private string _stereotype;
+        private string _umlType;
 
         private Lazy<IIntermediateObject> _owner;
         private int _modifications;
@@ -38,8 +38,8 @@ namespace MelteBex.WeltaTro.Migrations
 
         public string UmlType
         {
-            get => _stereotype;
-            set => _stereotype = value;
+            get => _umlType;
+            set => _umlType = value;
         }
 
         public Lazy<IIntermediateObject> Owner { get => _owner; set => _owner = value; }
