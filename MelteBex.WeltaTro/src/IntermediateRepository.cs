@@ -242,10 +242,10 @@ namespace MelteBex.WeltaTro
 			// as inaccessible.
 			foreach (var oid in new[] { view1.CurrentRevision, view2.CurrentRevision })
 			{
-				var o = this.GetObject(oid);
+				var revisionObject = this.GetObject(oid);
 
-				var modelEntry = o as ModelEntry;
-				var commitEntry = o as CommitEntry;
+				var modelEntry = revisionObject as ModelEntry;
+				var commitEntry = revisionObject as CommitEntry;
 
 				if (commitEntry != null)
 				{
@@ -789,9 +789,9 @@ namespace MelteBex.WeltaTro
 
 			foreach (var objectId in rootObjectIds)
 			{
-				var obj = store.Get(objectId) as ModelEntry;
+				var rootEntry = store.Get(objectId) as ModelEntry;
 
-				if (obj == null)
+				if (rootEntry == null)
 				{
 					throw new ApplicationException(string.Format("Object with id {0} should exist, but could not find it in the cache", objectId));
 				}
@@ -799,11 +799,11 @@ namespace MelteBex.WeltaTro
 				// Each root gets an owner reference to the synthetic model object, so every entry
 				// in the commit ends up with an owner. In GetObjectIds an entry with no owner
 				// reference is treated as a top-level model.
-				var newO = obj.WithOwnerReference(new IntermediateReference(obj.Object.Identifier, (Identifier)compositionalOwnerReferenceId, Consts.IN_OUT_REF_NAME));
+				var ownedRootEntry = rootEntry.WithOwnerReference(new IntermediateReference(rootEntry.Object.Identifier, (Identifier)compositionalOwnerReferenceId, Consts.IN_OUT_REF_NAME));
 
-				store.Add(newO);
+				store.Add(ownedRootEntry);
 
-				objectIds.Add(newO.ObjectId);
+				objectIds.Add(ownedRootEntry.ObjectId);
 			}
 
 			IIntermediateObject modelIntermediateObject = new IntermediateObject(new MetaInfo(), (Identifier)compositionalOwnerReferenceId);
