@@ -513,60 +513,60 @@ namespace MelteBex.WeltaTro.Tools
                      : ModelTypeDefinitions.Uml.GetPropertyDefinitions(uml.ToStringFast(), true);
 
                   // A tag whose value changed is "only in" both versions under tagComparer, so its
-                  // name appears in both pd1 and pd2.
-                  var pd1 = io1.Tags.Except(io2.Tags, tagComparer)
+                  // name appears in both tagNamesOnlyInV1 and tagNamesOnlyInV2.
+                  var tagNamesOnlyInV1 = io1.Tags.Except(io2.Tags, tagComparer)
                      .Where(iup => inclTags == null || inclTags.Contains(iup.Name)).Where(tagFilter)
                      .Select(iup => iup.Name)
                      .ToList();
-                  var pd2 = io2.Tags.Except(io1.Tags, tagComparer)
+                  var tagNamesOnlyInV2 = io2.Tags.Except(io1.Tags, tagComparer)
                      .Where(iup => inclTags == null || inclTags.Contains(iup.Name)).Where(tagFilter)
                      .Select(iup => iup.Name)
                      .ToList();
 
-                  if (pd1.Count > 0 || pd2.Count > 0)
+                  if (tagNamesOnlyInV1.Count > 0 || tagNamesOnlyInV2.Count > 0)
                   {
-                     var pes = new List<PropDiffEntry>();
+                     var tagDifferences = new List<PropDiffEntry>();
                      // Union removes the names that appear in both lists, giving one PropDiffEntry
                      // per tag. The string comparison here is ordinal, so names differing only in
                      // case are kept apart.
-                     foreach (var propName in pd1.Union(pd2))
+                     foreach (var propName in tagNamesOnlyInV1.Union(tagNamesOnlyInV2))
                      {
-                        pes.Add(new PropDiffEntry(propName, io2.GetTagValue(propName),
+                        tagDifferences.Add(new PropDiffEntry(propName, io2.GetTagValue(propName),
                            io1.GetTagValue(propName)));
                      }
 
-                     entry.TagDifferences = pes;
+                     entry.TagDifferences = tagDifferences;
                      entry.AddDiffState(DiffState.TagsChanged);
                   }
 
                   // A null propertyComparer makes Except use the default equality of
                   // IntermediateProperty.
-                  var pd1New = io1.PropertyBag.Except(io2.PropertyBag, propertyComparer)
+                  var propertiesOnlyInV1 = io1.PropertyBag.Except(io2.PropertyBag, propertyComparer)
                      .Where(iup => exclTags == null || !exclTags.Contains(iup.Name)).Where(propertyFilter).ToList();
-                  var pd2New = io2.PropertyBag.Except(io1.PropertyBag, propertyComparer)
+                  var propertiesOnlyInV2 = io2.PropertyBag.Except(io1.PropertyBag, propertyComparer)
                      .Where(iup => exclTags == null || !exclTags.Contains(iup.Name))
                      .Where(propertyFilter).ToList();
-                  if (pd1New.Count > 0 || pd2New.Count > 0)
+                  if (propertiesOnlyInV1.Count > 0 || propertiesOnlyInV2.Count > 0)
                   {
-                     var pd = new List<PropDiffEntry>();
+                     var propertyDifferences = new List<PropDiffEntry>();
                      // PropertyComparer ignores values, so a property changed in both directions
                      // is listed once. It matches on name and namespace, case-insensitively.
-                     foreach (var item in pd1New.Union(pd2New, new PropertyComparer()))
+                     foreach (var changedProperty in propertiesOnlyInV1.Union(propertiesOnlyInV2, new PropertyComparer()))
                      {
                         // The definition default stands in for a missing value, so an absent
                         // property and one set explicitly to its default compare as equal.
                         var defaultValForProp = properties?.FirstOrDefault(p =>
-                              p.Name == item.Name
-                              && p.Namespace == item.Namespace)
+                              p.Name == changedProperty.Name
+                              && p.Namespace == changedProperty.Namespace)
                            ?.Default;
 
                         var oldValue =
-                           io2.PropertyBag.FirstOrDefault(iup => iup.Name == item.Name
-                                                                 && iup.Namespace == item.Namespace).Value ??
+                           io2.PropertyBag.FirstOrDefault(iup => iup.Name == changedProperty.Name
+                                                                 && iup.Namespace == changedProperty.Namespace).Value ??
                            defaultValForProp;
                         var newValue =
-                           io1.PropertyBag.FirstOrDefault(iup => iup.Name == item.Name
-                                                                 && iup.Namespace == item.Namespace).Value ??
+                           io1.PropertyBag.FirstOrDefault(iup => iup.Name == changedProperty.Name
+                                                                 && iup.Namespace == changedProperty.Namespace).Value ??
                            defaultValForProp;
                         // Values equal after default substitution are not a difference. For
                         // example, a property absent in one version and set to its default in the
@@ -577,14 +577,14 @@ namespace MelteBex.WeltaTro.Tools
                         }
 
                         // The reported name is namespace-qualified, for example "ns.Name".
-                        pd.Add(new PropDiffEntry($"{item.Namespace}.{item.Name}", oldValue, newValue));
+                        propertyDifferences.Add(new PropDiffEntry($"{changedProperty.Namespace}.{changedProperty.Name}", oldValue, newValue));
                      }
 
                      // PropsChanged is set only if at least one property survives the default
                      // check. Otherwise PropertyDifferences stays null.
-                     if (pd.Any())
+                     if (propertyDifferences.Any())
                      {
-                        entry.PropertyDifferences = pd;
+                        entry.PropertyDifferences = propertyDifferences;
                         entry.AddDiffState(DiffState.PropsChanged);
                      }
                   }
