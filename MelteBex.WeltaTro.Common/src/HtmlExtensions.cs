@@ -100,11 +100,11 @@ namespace MelteBex.WeltaTro.Common {
             htmlDocument.LoadHtml(newHtmlText);
 
             ////Replace all textnodes containing invalid characters
-            var textNodes_02 = htmlDocument.DocumentNode.SelectNodes("//text()");
-            if (textNodes_02 == null || textNodes_02.Count < 1)
+            var reparsedTextNodes = htmlDocument.DocumentNode.SelectNodes("//text()");
+            if (reparsedTextNodes == null || reparsedTextNodes.Count < 1)
                 return newHtmlText;
 
-            foreach (var textNode in textNodes_02) {
+            foreach (var textNode in reparsedTextNodes) {
                 var htmlTextNode = (HtmlTextNode)textNode;
                 var invalidChars = GetControlCharacters(htmlTextNode.InnerText);
                 if (invalidChars.Any())
