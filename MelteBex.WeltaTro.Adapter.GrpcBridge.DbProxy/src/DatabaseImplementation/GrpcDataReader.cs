@@ -159,8 +159,7 @@ public class GrpcDataReader : DbDataReader
         // lowercase.
         if (!NameMapping.TryGetValue(name, out int result))
         {
-            string tmp = name.ToLower();
-            if (!NameMapping.TryGetValue(tmp, out result))
+            if (!NameMapping.TryGetValue(name.ToLower(), out result))
             {
                 throw new ArgumentException($"SQL_GRPC  Client(GetOrdinal): '{name}' should be in  range 0..FieldCount");
             }
