@@ -186,14 +186,14 @@ public class GrpcDataReader : DbDataReader
             return 0;
         }
 
-        var tmpBlob = CurrentRow.Columns[ordinal].BinaryValue;
+        var blob = CurrentRow.Columns[ordinal].BinaryValue;
 
-        if (tmpBlob == null)
+        if (blob == null)
         {
             throw new Exception("No blob value found");
         }
 
-        if (bufferOffset >= tmpBlob.Length)
+        if (bufferOffset >= blob.Length)
         {
             return 0;
         }
@@ -201,22 +201,22 @@ public class GrpcDataReader : DbDataReader
         // A zero length returns the whole blob size.
         if (length == 0)
         {
-            return tmpBlob.Length;
+            return blob.Length;
         }
 
         // Clamps to the bytes left after dataOffset. A 10-byte blob with dataOffset 6 and length 8
         // copies 4.
-        long biggestLen = (dataOffset + length <= tmpBlob.Length) ? length : tmpBlob.Length - dataOffset;
+        long bytesToCopy = (dataOffset + length <= blob.Length) ? length : blob.Length - dataOffset;
         // Whole-blob request into an exactly sized buffer: copies straight from the blob without
         // building an intermediate array.
-        if (dataOffset == 0 && bufferOffset == 0 && length == buffer.Length && tmpBlob.Length <= length)
+        if (dataOffset == 0 && bufferOffset == 0 && length == buffer.Length && blob.Length <= length)
         {
-            tmpBlob.CopyTo(buffer, 0);
-            return biggestLen;
+            blob.CopyTo(buffer, 0);
+            return bytesToCopy;
         }
 
-        Array.Copy(tmpBlob.ToByteArray(), dataOffset, buffer, bufferOffset, biggestLen);
-        return biggestLen;
+        Array.Copy(blob.ToByteArray(), dataOffset, buffer, bufferOffset, bytesToCopy);
+        return bytesToCopy;
     }
 
     public override char GetChar(int ordinal)
