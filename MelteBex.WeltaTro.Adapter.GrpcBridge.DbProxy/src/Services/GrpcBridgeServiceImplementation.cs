@@ -40,9 +40,9 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
         connection = this.MyServer.GetConnection(request.ConnectionId);
         // Completing the writer when the application stops or the client leaves makes
         // WaitToReadAsync return false, which ends the loop.
-        using (var registration = this.ApplicationCancellationToken
+        using (var applicationStopRegistration = this.ApplicationCancellationToken
           .Register(() => { connection.Commands.Writer.TryComplete(); }))
-        using (var registration2 = connection.Token
+        using (var connectionClosedRegistration = connection.Token
           .Register(() => { connection.Commands.Writer.TryComplete(); }))
         {
           var finished = false;
