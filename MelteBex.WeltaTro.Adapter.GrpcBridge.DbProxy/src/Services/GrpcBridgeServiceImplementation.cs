@@ -146,7 +146,7 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.Services
         // completed.
         foreach (var matchedCmd in matched)
         {
-          ResponseWaitList.Instance.Remove(matchedCmd.MessageId, out var cmd2);
+          ResponseWaitList.Instance.Remove(matchedCmd.MessageId, out _);
           matchedCmd.Results.Writer.TryComplete();
         }
       }
