@@ -140,10 +140,10 @@ namespace MelteBex.WeltaTro.Contracts
                 EnsureInitialized();
                 var uniqueInfix = hashAlgorithm.ComputeHash(Encoding.UTF8.GetBytes(intendedOwnerIdentifier));
                 // Each pair of adjacent bytes is XORed, folding the 16-byte hash into 8 bytes.
-                var temp = new byte[] { (byte)(uniqueInfix[0] ^ uniqueInfix[1]), (byte)(uniqueInfix[2] ^ uniqueInfix[3]), (byte)(uniqueInfix[4] ^ uniqueInfix[5]), (byte)(uniqueInfix[6] ^ uniqueInfix[7]) ,(byte)(uniqueInfix[8] ^ uniqueInfix[9]), (byte)(uniqueInfix[10] ^ uniqueInfix[11]), (byte)(uniqueInfix[12] ^ uniqueInfix[13]), (byte)(uniqueInfix[14] ^ uniqueInfix[15]) };
+                var foldedHash = new byte[] { (byte)(uniqueInfix[0] ^ uniqueInfix[1]), (byte)(uniqueInfix[2] ^ uniqueInfix[3]), (byte)(uniqueInfix[4] ^ uniqueInfix[5]), (byte)(uniqueInfix[6] ^ uniqueInfix[7]) ,(byte)(uniqueInfix[8] ^ uniqueInfix[9]), (byte)(uniqueInfix[10] ^ uniqueInfix[11]), (byte)(uniqueInfix[12] ^ uniqueInfix[13]), (byte)(uniqueInfix[14] ^ uniqueInfix[15]) };
                 // The 8 folded bytes fill the last 8 bytes of the Guid, and the leading fields are
                 // zero.
-                Guid infixGuid = new Guid(0, 0, 0, temp);
+                Guid infixGuid = new Guid(0, 0, 0, foldedHash);
                 // The "N" format gives 32 hex characters, and skipping 19 keeps the last 13 of
                 // them.
                 var infix = infixGuid.ToString("N").Substring(19);
