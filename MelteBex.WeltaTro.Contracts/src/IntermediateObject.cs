@@ -75,12 +75,12 @@ namespace MelteBex.WeltaTro.Contracts
             : this(metaInfo, identifier)
         {
             _propertyBag = propertyBag;
-            IIntermediateTag[] array = tags.ToArray();
+            IIntermediateTag[] sortedTags = tags.ToArray();
             // The list overload sorts a copy with IntermediateTagComparer, so the caller's list is
             // not reordered. The array overload below stores its array as given, so it has to
             // arrive already sorted.
-            Array.Sort(array, IntermediateStereotypeComparer.Default);
-            _tags = array;
+            Array.Sort(sortedTags, IntermediateStereotypeComparer.Default);
+            _tags = sortedTags;
         }
 
         public IntermediateObject(MetaInfo metaInfo, Identifier identifier, IntermediateProperty[] propertyBag, IIntermediateTag[] tags)
