@@ -90,29 +90,29 @@ namespace MelteBex.WeltaTro.Raw
 			jw.WriteStartArray();
 			// Formatting is switched per token so that each object and section is indented while
 			// each row array stays on one line, e.g. ["ns","name","value"].
-			foreach(var obj in entries)
+			foreach(var modelEntry in entries)
 			{
 				jw.Formatting = Formatting.Indented;
 				jw.WriteStartObject();
 				jw.WritePropertyName("_umID");
-				jw.WriteValue(obj.ObjectId.ToShortString());
-				if(obj.Object != null)
+				jw.WriteValue(modelEntry.ObjectId.ToShortString());
+				if(modelEntry.Object != null)
 				{
 					jw.WritePropertyName("_umElementType");
-					jw.WriteValue(obj.Object.Identifier.Id);
+					jw.WriteValue(modelEntry.Object.Identifier.Id);
 
 					jw.WritePropertyName("_umTag");
 					jw.WriteStartArray();
 					// Meta keys are written under their legacy names; the reader maps them back
 					// with normalizeName.
-					foreach(var mikEntry in obj.Object.MetaInfo.Keys)
+					foreach(var metaInfoKey in modelEntry.Object.MetaInfo.Keys)
 					{
-						var mikValue = obj.Object.MetaInfo.GetInfoTag(mikEntry);
+						var metaInfoValue = modelEntry.Object.MetaInfo.GetInfoTag(metaInfoKey);
 
 						jw.WriteStartArray();
 						jw.Formatting = Formatting.None;
-						jw.WriteValue(denormalizeName(mikEntry));
-						jw.WriteValue(mikValue);
+						jw.WriteValue(denormalizeName(metaInfoKey));
+						jw.WriteValue(metaInfoValue);
 						jw.WriteEndArray();
 						jw.Formatting = Formatting.Indented;
 					}
@@ -123,7 +123,7 @@ namespace MelteBex.WeltaTro.Raw
 					jw.Formatting = Formatting.Indented;
 					jw.WritePropertyName("_umPropertyBag");
 					jw.WriteStartArray();
-					foreach(var prop in obj.Object.PropertyBag)
+					foreach(var prop in modelEntry.Object.PropertyBag)
 					{
 						jw.WriteStartArray();
 						jw.Formatting = Formatting.None;
@@ -148,8 +148,8 @@ namespace MelteBex.WeltaTro.Raw
 
 					// Plain tags go under "property" and extended tags under "tag". A section is
 					// written only when it has entries.
-					var tags = obj.Object.Tags.OfType<IntermediateTag>().ToList();
-					var tagsExt = obj.Object.Tags.OfType<IntermediateTagExt>().ToList();
+					var tags = modelEntry.Object.Tags.OfType<IntermediateTag>().ToList();
+					var tagsExt = modelEntry.Object.Tags.OfType<IntermediateTagExt>().ToList();
 
 					if(tags.Count > 0)
 					{
@@ -198,25 +198,25 @@ namespace MelteBex.WeltaTro.Raw
 					jw.Formatting = Formatting.Indented;
 				}
 
-				if(obj.OwnerReference != null)
+				if(modelEntry.OwnerReference != null)
 				{
 					jw.WritePropertyName("_umOwner");
-					jw.WriteValue(obj.OwnerReference.Target.Id);
+					jw.WriteValue(modelEntry.OwnerReference.Target.Id);
 					// The group enters the ObjectId; it is written when it is not the reader's default.
-					if(obj.OwnerReference.GroupName != "owner")
+					if(modelEntry.OwnerReference.GroupName != "owner")
 					{
 						jw.WritePropertyName("_umOwnerGroup");
-						jw.WriteValue(obj.OwnerReference.GroupName);
+						jw.WriteValue(modelEntry.OwnerReference.GroupName);
 					}
 				}
 
-				if(obj.References.Length != 0)
+				if(modelEntry.References.Length != 0)
 				{
 					// Each reference row holds target id, group name and constraints as an
 					// integer, the three-column form the reader parses.
 					jw.WritePropertyName("_umReferences");
 					jw.WriteStartArray();
-					foreach(var reference in obj.References)
+					foreach(var reference in modelEntry.References)
 					{
 						jw.WriteStartArray();
 						jw.Formatting = Formatting.None;
@@ -232,12 +232,12 @@ namespace MelteBex.WeltaTro.Raw
 
 				jw.Formatting = Formatting.None;
 
-				if(obj.Objects.Length > 0)
+				if(modelEntry.Objects.Length > 0)
 				{
 					jw.Formatting = Formatting.Indented;
 					jw.WritePropertyName("_umObject");
 					jw.WriteStartArray();
-					foreach(var entryId in obj.Objects)
+					foreach(var entryId in modelEntry.Objects)
 					{
 						jw.WriteValue(entryId.ToShortString());
 					}
@@ -317,16 +317,16 @@ namespace MelteBex.WeltaTro.Raw
 
 		static void storeVersion(JsonTextReader source, VersionInfo meta)
 		{
-			var str = source.Value.ToString();
+			var commentText = source.Value.ToString();
 
-			var sLeft = str.IndexOf("WeltaTro v");
-			var sRight = str.LastIndexOf("/WeltaTro");
+			var sLeft = commentText.IndexOf("WeltaTro v");
+			var sRight = commentText.LastIndexOf("/WeltaTro");
 			if(sLeft >= 0 && sLeft < sRight)
 			{
 				// The search restarts from sLeft so the first "/WeltaTro" after the marker ends
 				// the version. For "WeltaTro v2.1/WeltaTro" this gives "2.1".
-				sRight = str.IndexOf("/WeltaTro", sLeft);
-				var versionString = str.Substring(sLeft + "WeltaTro v".Length, sRight - sLeft - "WeltaTro v".Length);
+				sRight = commentText.IndexOf("/WeltaTro", sLeft);
+				var versionString = commentText.Substring(sLeft + "WeltaTro v".Length, sRight - sLeft - "WeltaTro v".Length);
 				// A version already set from "_umDocument" or an earlier comment is never
 				// overwritten.
 				if(meta.Version == null && !String.IsNullOrEmpty(versionString))
@@ -354,36 +354,36 @@ namespace MelteBex.WeltaTro.Raw
 			}
 			else
 			{
-				var obj = new IntermediateObject(
+				var intermediateObject = new IntermediateObject(
 					new MetaInfo(target.keyValuePairList.ToArray()),
 					(Identifier)target.lastIdentifier,
 					target.elementsList.ToArray(),
 					target.tagExtList);
 
-				var owId = ObjectId.FromShortString(target.lastName);
-				var rEntry = new ModelEntry(obj, target.referenceTargets.ToArray(), target.objectReferences.ToArray(), target.ownerId, owId);
+				var storedId = ObjectId.FromShortString(target.lastName);
+				var rebuiltEntry = new ModelEntry(intermediateObject, target.referenceTargets.ToArray(), target.objectReferences.ToArray(), target.ownerId, storedId);
 
 				// The id is recomputed from the rebuilt entry and compared with the id stored in
 				// the file, so any field that is lost or altered on the round trip shows up here
 				// as a mismatch.
-				var realId = ObjectId.Get(rEntry);
-				if(realId != owId)
+				var realId = ObjectId.Get(rebuiltEntry);
+				if(realId != storedId)
 				{
 					// A mismatched id is tolerated only for files older than 3.0 whose element
 					// type or owner is listed in LostAndFound; every other mismatch aborts loading
 					// with MalformedModelException.
 					if(!(target.meta.Version < migrationVersion
-					     && (LostAndFound.Instance.Identifiers.Contains(rEntry.Object.Identifier)
+					     && (LostAndFound.Instance.Identifiers.Contains(rebuiltEntry.Object.Identifier)
 					         || LostAndFound.Instance.Identifiers.Contains(target.ownerId?.Target ?? (Identifier)""))))
 					{
-						throw new MalformedModelException($"ObjectId mismatch: {realId} ({realId.ToShortString()}) expected {owId} ({owId.ToShortString()}) in: {target.lastIdentifier}");
+						throw new MalformedModelException($"ObjectId mismatch: {realId} ({realId.ToShortString()}) expected {storedId} ({storedId.ToShortString()}) in: {target.lastIdentifier}");
 					}
 				}
 
 				// Per-object state is cleared only after a successful build, so the next object
 				// starts with empty lists.
 				target.Reset();
-				return rEntry;
+				return rebuiltEntry;
 			}
 		}
 
@@ -473,10 +473,10 @@ namespace MelteBex.WeltaTro.Raw
 
 					values = prepareValue(source);
 
-					var prop = values.Dequeue();
-					var val = values.Dequeue();
+					var metaInfoKey = values.Dequeue();
+					var metaInfoValue = values.Dequeue();
 
-					target.keyValuePairList.Add(new KeyValuePair<string, string>(normalizeName(prop), val));
+					target.keyValuePairList.Add(new KeyValuePair<string, string>(normalizeName(metaInfoKey), metaInfoValue));
 
 					break;
 
