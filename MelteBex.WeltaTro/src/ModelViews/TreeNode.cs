@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.ModelViews
 		private readonly IModelView modelView;
 		private IIntermediateObject? newObject;
 		private HashSet<IntermediateReference>? newReferences;
-		private IObject? corObject;
+		private IObject? correspondingObject;
 		private bool hasModifications;
 		private TreeNode? parent;
 
@@ -34,8 +34,8 @@ namespace MelteBex.WeltaTro.ModelViews
 
 		public IObject? CorrespondingObject
 		{
-			get => corObject;
-			private set => corObject = value;
+			get => correspondingObject;
+			private set => correspondingObject = value;
 		}
 
 		public IIntermediateObject? NewObject
