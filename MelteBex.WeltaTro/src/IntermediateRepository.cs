@@ -278,31 +278,31 @@ namespace MelteBex.WeltaTro
 		/// <returns>A sequence of identifiers, that specifies all differing objects.</returns>
 		private IEnumerable<Identifier> GetObjectIds(ObjectId from, ObjectId to, bool skipScenes = false)
 		{
-			var cs = this.GetObject(from);
-			var os = this.GetObject(to);
+			var fromObject = this.GetObject(from);
+			var toObject = this.GetObject(to);
 
-			var newCommit = cs as CommitEntry;
-			var oldCommit = os as CommitEntry;
+			var newCommit = fromObject as CommitEntry;
+			var oldCommit = toObject as CommitEntry;
 
 			if (newCommit != null)
 			{
-				cs = this.GetObject(newCommit.Object);
+				fromObject = this.GetObject(newCommit.Object);
 			}
 
 			if (oldCommit != null)
 			{
-				os = this.GetObject(oldCommit.Object);
+				toObject = this.GetObject(oldCommit.Object);
 			}
 
-			var currentModelRevision = cs as ModelEntry;
+			var currentModelRevision = fromObject as ModelEntry;
 
-			var oldModelRevision = os as ModelEntry;
+			var oldModelRevision = toObject as ModelEntry;
 
 			// Both sides resolve to the same stored object, and object ids are content addressed,
 			// so nothing can differ below this point.
-			if (cs != null
-				 && os != null
-				 && cs.ObjectId == os.ObjectId)
+			if (fromObject != null
+				 && toObject != null
+				 && fromObject.ObjectId == toObject.ObjectId)
 			{
 				yield break;
 			}
