@@ -19,10 +19,10 @@ namespace MelteBex.WeltaTro
         {
             var name = fromAssembly.GetName().Name;
             var startPath = AppContext.BaseDirectory;
-            var ws = Path.GetDirectoryName(startPath);
+            var baseDirectory = Path.GetDirectoryName(startPath);
             var marker = Path.DirectorySeparatorChar + "plugin-points" + Path.DirectorySeparatorChar;
-            var uls = ws.IndexOf(marker) + marker.Length;
-            return Path.Combine(ws.Substring(0, uls),
+            var pluginPointsEnd = baseDirectory.IndexOf(marker) + marker.Length;
+            return Path.Combine(baseDirectory.Substring(0, pluginPointsEnd),
                                 name.Replace(".WeltaTro", ""),
                                 name.Contains("_beta") ? "usageState-Beta.txt" : "usageState.txt");
         }
@@ -35,7 +35,7 @@ namespace MelteBex.WeltaTro
         public string FullFile => _fullFile;
         public Contents Contents => _content;
 
-        private HashSet<string> cs = new HashSet<string>()
+        private HashSet<string> skippedUmlTypes = new HashSet<string>()
                                      {
                                          "LiA.Umls.Uml2.Class",
                                          "LiA.Umls.Uml2.Operation",
@@ -150,7 +150,7 @@ namespace MelteBex.WeltaTro
         {
             string umlType = io.GetUmlType().ToStringFast();
 
-            if (cs.Contains(umlType))
+            if (skippedUmlTypes.Contains(umlType))
             {
                 return;
             }
