@@ -294,15 +294,15 @@ namespace MelteBex.WeltaTro.Extensions
             // no tags.
             if (string.IsNullOrEmpty(stereotypeFqName) || !stereotypeFqName.Contains("::")) return;
             var stereotypeId = Identifier.Create("...c:" + stereotypeFqName + "...f");
-            var sto = sourceRepository?.GetObject(stereotypeId);
-            if (sto == null) return;
+            var stereotype = sourceRepository?.GetObject(stereotypeId);
+            if (stereotype == null) return;
             var stereotypeData = sourceRepository?.GetOwnedObjects(stereotypeId)!;
             // Only the owned properties of the stereotype become tagged values; other owned
             // elements and null entries are skipped.
-            foreach (var ion in stereotypeData.Where(ior => ior is { } && ior.GetUmlType() == AllUmlTypes.Property))
+            foreach (var ownedProperty in stereotypeData.Where(owned => owned is { } && owned.GetUmlType() == AllUmlTypes.Property))
             {
 
-                objectToApplyTo.AddTaggedValue(ion);
+                objectToApplyTo.AddTaggedValue(ownedProperty);
             }
         }
 
@@ -313,11 +313,11 @@ namespace MelteBex.WeltaTro.Extensions
                 return;
             }
 
-            var (tagName, tagValue, tva) =
+            var (tagName, tagValue, taggedValue) =
                 ResolveTaggedValue(taggedValueDefinition, objectToApplyTo.Identifier);
-            if (tva is not null)
+            if (taggedValue is not null)
             {
-                objectToApplyTo.AddOrUpdateTag(tva);
+                objectToApplyTo.AddOrUpdateTag(taggedValue);
             }
             else
             {
@@ -333,11 +333,11 @@ namespace MelteBex.WeltaTro.Extensions
                 return objectToApplyTo;
             }
 
-            var (tagName, tagValue, tva) =
+            var (tagName, tagValue, taggedValue) =
                 ResolveTaggedValue(taggedValueDefinition, objectToApplyTo.Identifier);
-            if (tva is not null)
+            if (taggedValue is not null)
             {
-                return objectToApplyTo.AddTag(tva);
+                return objectToApplyTo.AddTag(taggedValue);
             }
 
             return objectToApplyTo.AddOrUpdateTag(tagName, tagValue);
