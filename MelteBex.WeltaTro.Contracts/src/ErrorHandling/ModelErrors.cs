@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
         /// Lazy filter over the live keys, so errors added after this call still appear when it is
         /// enumerated.
         /// </summary>
-        public IEnumerable<IErrorInfo> this[Identifier identifier] => _data.Keys.Where(oez => oez.Identifier == identifier).Select(oez => oez.Error);
+        public IEnumerable<IErrorInfo> this[Identifier identifier] => _data.Keys.Where(errorInstance => errorInstance.Identifier == identifier).Select(errorInstance => errorInstance.Error);
 
         public int Count => _data.Count;
 
@@ -42,14 +42,14 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
         {
             var combinedModelErrors = new ModelErrors();
 
-            foreach (var oez in _data.Keys)
+            foreach (var errorInstance in _data.Keys)
             {
-                combinedModelErrors.Add(oez.Identifier,oez.Error);
+                combinedModelErrors.Add(errorInstance.Identifier,errorInstance.Error);
             }
 
-            foreach (var oez in modelErrors._data.Keys)
+            foreach (var errorInstance in modelErrors._data.Keys)
             {
-                combinedModelErrors.Add(oez.Identifier, oez.Error);
+                combinedModelErrors.Add(errorInstance.Identifier, errorInstance.Error);
             }
 
             return combinedModelErrors;
@@ -81,14 +81,14 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
 
 			// Errors whose runtime type and attribute texts match share one description and so
 			// land in one outer group.
-			return errorInfosGrouping.GroupBy(oez => new ModelErrorGroupDescription(oez.Key));
+			return errorInfosGrouping.GroupBy(exactErrorGroup => new ModelErrorGroupDescription(exactErrorGroup.Key));
 		}
 
 		public IEnumerable<IGrouping<IErrorInfo,Identifier>> GroupedByExactError(Category minimumCategory = Category.Info)
 		{
 	        var errorInfoWithoutContext = GetDataInsideCategory(minimumCategory);
 
-	        return errorInfoWithoutContext.GroupBy(oez => oez.Error, oez => oez.Identifier);
+	        return errorInfoWithoutContext.GroupBy(errorInstance => errorInstance.Error, errorInstance => errorInstance.Identifier);
         }
 
 		public IEnumerable<IGrouping<Category,IGrouping<IErrorInfo,Identifier>>> GroupedByCategory(Category minimumCategory = Category.Info)
@@ -96,14 +96,14 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
 	        var errorInfosGrouping = GroupedByExactError(minimumCategory);
 	        
 	        // Each exact error lands in the category group it reports itself.
-	        return errorInfosGrouping.GroupBy(oez => oez.Key.Category);
+	        return errorInfosGrouping.GroupBy(exactErrorGroup => exactErrorGroup.Key.Category);
         }
 
 		public IEnumerable<IGrouping<Identifier, IErrorInfo>> GroupedByIdentifier(Category minimumCategory = Category.Info)
 		{
 			var errorInfoWithoutContext = GetDataInsideCategory(minimumCategory);
 
-			return errorInfoWithoutContext.GroupBy(oez => oez.Identifier, oez => oez.Error);
+			return errorInfoWithoutContext.GroupBy(errorInstance => errorInstance.Identifier, errorInstance => errorInstance.Error);
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace MelteBex.WeltaTro.Contracts.ErrorHandling
 		{
 			// Relies on the ordering of Category: Info is the default minimum, so by default every
 			// error passes.
-			return _data.Keys.Where(oez => oez.Error.Category >= minimumCategory);
+			return _data.Keys.Where(errorInstance => errorInstance.Error.Category >= minimumCategory);
 		}
 
 		public IEnumerator<ErrorInstance> GetEnumerator()
