@@ -193,10 +193,10 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     /// <param name="id"></param>
     public void DeleteTag(string id)
     {
-        int postition = _tags.FindIndex(oez => string.CompareOrdinal(oez.Id, id) == 0);
-        if (postition > -1)
+        int position = _tags.FindIndex(tag => string.CompareOrdinal(tag.Id, id) == 0);
+        if (position > -1)
         {
-            _tags.RemoveAt(postition);
+            _tags.RemoveAt(position);
         }
     }
 
@@ -215,7 +215,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     public void AddOrUpdateTag(IIntermediateTag newTag)
     {
         // Matches on Id, so several tags may share a name and each is updated independently.
-        var position = _tags.FindIndex(oez => string.CompareOrdinal(oez.Id, newTag.Id) == 0);
+        var position = _tags.FindIndex(tag => string.CompareOrdinal(tag.Id, newTag.Id) == 0);
         if (position > -1)
         {
             _tags[position] = newTag;
@@ -232,7 +232,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
         var newTag = IntermediateTag.Create(name, value);
         // Matches on Name, not Id, and replaces only the first tag with that name; later
         // duplicates stay.
-        var position = _tags.FindIndex(oez => string.CompareOrdinal(oez.Name, name) == 0);
+        var position = _tags.FindIndex(tag => string.CompareOrdinal(tag.Name, name) == 0);
         if (position > -1)
         {
             _tags[position] = newTag;
@@ -265,7 +265,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     /// <returns></returns>
     public IEnumerable<IIntermediateTag> GetTags(string name)
     {
-        return _tags.Where(oez => string.CompareOrdinal(oez.Name, name) == 0);
+        return _tags.Where(tag => string.CompareOrdinal(tag.Name, name) == 0);
     }
 
     /// <summary />
@@ -274,7 +274,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     public IIntermediateTag? GetTag(string name)
     {
         // With duplicate names this returns the earliest added, not the first in sorted order.
-        return _tags.FirstOrDefault(oez => string.CompareOrdinal(oez.Name, name) == 0);
+        return _tags.FirstOrDefault(tag => string.CompareOrdinal(tag.Name, name) == 0);
     }
 
     /// <summary />
@@ -283,7 +283,7 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     /// <returns></returns>
     public IIntermediateTag? GetTagById(string name, string id)
     {
-        return _tags.FirstOrDefault(oez => string.CompareOrdinal(oez.Name, name) == 0 && string.CompareOrdinal(oez.Id, id) == 0);
+        return _tags.FirstOrDefault(tag => string.CompareOrdinal(tag.Name, name) == 0 && string.CompareOrdinal(tag.Id, id) == 0);
     }
 
     /// <inheritdoc />
@@ -321,6 +321,6 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     /// <inheritdoc />
     public override string ToString()
     {
-        return $"{Identifier.Id}, {this.MetaInfo}, Properties[{string.Join(", ", _properties.Select(oez => oez.Namespace + "." + oez.Name + "=" + oez.Value + ", "))}], Tags[{string.Join(", ", _tags.Select(oez => oez.Name + "=" + oez.Value + ", "))}]";
+        return $"{Identifier.Id}, {this.MetaInfo}, Properties[{string.Join(", ", _properties.Select(property => property.Namespace + "." + property.Name + "=" + property.Value + ", "))}], Tags[{string.Join(", ", _tags.Select(tag => tag.Name + "=" + tag.Value + ", "))}]";
     }
 }
