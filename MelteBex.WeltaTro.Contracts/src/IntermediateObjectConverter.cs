@@ -26,7 +26,7 @@ public class IntermediateObjectConverter : TypeConverter
         }
 
         // Each property ends up on its own line, and every line keeps a trailing ", ".
-        return string.Join(Environment.NewLine, ip.Select(oez => oez.Namespace + ": " + oez.Name + ": " + oez.Value + ", "));
+        return string.Join(Environment.NewLine, ip.Select(property => property.Namespace + ": " + property.Name + ": " + property.Value + ", "));
     }
 
     /// <inheritdoc />
@@ -42,12 +42,12 @@ public class IntermediateObjectConverter : TypeConverter
         var returnValue = new List<PropertyDescriptor>();
 
         // Check if the value is a collection of IntermediateProperty
-        if (value is IEnumerable<IntermediateProperty> ips)
+        if (value is IEnumerable<IntermediateProperty> properties)
         {  
             // Create a new property descriptor for each property
-            foreach (var oez in ips)
+            foreach (var property in properties)
             {
-                returnValue.Add(new SimplePropertyDescriptor(oez));
+                returnValue.Add(new SimplePropertyDescriptor(property));
             }
         }
 
@@ -72,14 +72,14 @@ public class IntermediateObjectConverter : TypeConverter
         }
 
         /// <inheritdoc />
-        public override object? GetValue(object? oez)
+        public override object? GetValue(object? component)
         {
             // The component argument is ignored; the value always comes from the property captured
             // when the descriptor was built.
             return IntermediateProperty.Value;
         }
         /// <inheritdoc />
-        public override void SetValue(object? oez, object? ofa)
+        public override void SetValue(object? component, object? value)
         {
         }
     }
