@@ -352,12 +352,12 @@ namespace MelteBex.WeltaTro
                 // A removed reference with constraint bit 16 set is not cleared when a current
                 // reference of the same group exists, because the newer one replaces it.
                 removedReferences.RemoveWhere(removed =>
-                    ((int)removed.Constraints & 16) != 0 && currentReferences.Any(x => x.GroupName == removed.GroupName));
+                    ((int)removed.Constraints & (int)ReferenceConstraints.SingleReference) != 0 && currentReferences.Any(x => x.GroupName == removed.GroupName));
                 // A reference with an empty target stands for clearing that group on the source.
                 references.AddRange(removedReferences.Select(x => new IntermediateReference(x.Source, Identifier.Empty, x.GroupName)));
                 // Current references with constraint bit 512 set are always sent again, even when
                 // they are unchanged. Duplicates are skipped.
-                references.AddRange(currentReferences.Where(x => ((int)x.Constraints & 512) != 0 && !references.Contains(x)));
+                references.AddRange(currentReferences.Where(x => ((int)x.Constraints & (int)ReferenceConstraints.RequiredForUpdate) != 0 && !references.Contains(x)));
                 FixWriteTaskReferences(references, currentReferences);
 
                 // Without a previous object there is nothing to compare properties with, so no
