@@ -26,38 +26,38 @@ namespace MelteBex.WeltaTro.Contracts.Extensions
             // These typed readers fall back to defaultValue when the stored text is missing or
             // does not parse.
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (bool.TryParse((string)(property.Value ?? ""), out bool value) ? value : defaultValue);
+            return (bool.TryParse(property.Value ?? "", out bool value) ? value : defaultValue);
         }
 
         public static long GetPropertyValue(this IReadOnlyIntermediateObject obj, string name, string @namespace, long defaultValue)
         {
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (long.TryParse((string)(property.Value ?? ""), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out long value) ? value : defaultValue);
+            return (long.TryParse(property.Value ?? "", System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out long value) ? value : defaultValue);
         }
 
         public static int GetPropertyValue(this IReadOnlyIntermediateObject obj, string name, string @namespace, int defaultValue)
         {
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (int.TryParse((string)(property.Value ?? ""), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out int value) ? value : defaultValue);
+            return (int.TryParse(property.Value ?? "", System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out int value) ? value : defaultValue);
         }
 
         public static double GetPropertyValue(this IReadOnlyIntermediateObject obj, string name, string @namespace, double defaultValue)
         {
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (double.TryParse((string)(property.Value ?? ""), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double value) ? value : defaultValue);
+            return (double.TryParse(property.Value ?? "", System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double value) ? value : defaultValue);
         }
 
         public static decimal GetPropertyValue(this IReadOnlyIntermediateObject obj, string name, string @namespace, decimal defaultValue)
         {
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (decimal.TryParse((string)(property.Value ?? ""), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out decimal value) ? value : defaultValue);
+            return (decimal.TryParse(property.Value ?? "", System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out decimal value) ? value : defaultValue);
         }
 
         public static T GetPropertyValue<T>(this IIntermediateObject obj, string name, string @namespace, T defaultValue)
             where T : struct, Enum
         {
             IntermediateProperty property = obj.GetProperty(name, @namespace);
-            return (Enum.TryParse((string)(property.Value ?? ""), true, out T value) ? value : defaultValue);
+            return (Enum.TryParse(property.Value ?? "", true, out T value) ? value : defaultValue);
         }
 
         /// <summary>
