@@ -190,12 +190,12 @@ public class IntermediateTagExt : IIntermediateTag, IEquatable<IIntermediateTag>
         {
             return false;
         }
-        var bb = (IntermediateTagExt)b;
-        return a.Name == bb.Name
-               && a.Value == bb.Value
-               && a.Guid == bb.Guid
-               && a.BaseClass == bb.BaseClass
-               && a.Notes == bb.Notes;
+        var otherTag = (IntermediateTagExt)b;
+        return a.Name == otherTag.Name
+               && a.Value == otherTag.Value
+               && a.Guid == otherTag.Guid
+               && a.BaseClass == otherTag.BaseClass
+               && a.Notes == otherTag.Notes;
     }
 
     public static bool operator !=(IntermediateTagExt a, object b)
