@@ -53,11 +53,11 @@ namespace MelteBex.WeltaTro.Contracts
             try
             {
                 int bufferSize = 0;
-                foreach (string s in keys)
+                foreach (string key in keys)
                 {
                     // A null key is written as "00" and an empty key as "0", so null and empty
                     // keys hash differently.
-                    if (s == null)
+                    if (key == null)
                     {
                         buffer[bufferSize++] = (byte)'0';
                         buffer[bufferSize++] = (byte)'0';
@@ -66,14 +66,14 @@ namespace MelteBex.WeltaTro.Contracts
 
                     // Each key is preceded by its length in decimal so that key boundaries are
                     // unambiguous: ("ab","c") gives "2ab1c" while ("a","bc") gives "1a2bc".
-                    var length = s.Length;
+                    var length = key.Length;
                     if (length == 0)
                     {
                         buffer[bufferSize++] = (byte)'0';
                     }
                     else
                     {
-                        var aid = bufferSize;
+                        var digitsStart = bufferSize;
                         while (length != 0)
                         {
                             // Digits come out least significant first; length 123 writes "321",
@@ -82,15 +82,15 @@ namespace MelteBex.WeltaTro.Contracts
                             length /= 10;
                         }
 
-                        int k = bufferSize - aid;
-                        if (k > 1)
-                            System.Array.Reverse(buffer, aid, bufferSize - aid);
+                        int digitCount = bufferSize - digitsStart;
+                        if (digitCount > 1)
+                            System.Array.Reverse(buffer, digitsStart, bufferSize - digitsStart);
                     }
 
                     // The length prefix always comes from the original string, even in the
                     // case-insensitive path.
-                    var bubba = caseInsensitive ? s.ToLowerInvariant() : s;
-                    bufferSize += Encoding.UTF8.GetBytes(bubba, 0, bubba.Length, buffer, (bufferSize));
+                    var keyText = caseInsensitive ? key.ToLowerInvariant() : key;
+                    bufferSize += Encoding.UTF8.GetBytes(keyText, 0, keyText.Length, buffer, (bufferSize));
                 }
 
                 var hash = hashAlgorithm.ComputeHash(buffer, 0, bufferSize);
@@ -107,19 +107,19 @@ namespace MelteBex.WeltaTro.Contracts
         private static string FallbackGuid(bool caseInsensitive, params string[] keys)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (string s in keys)
+            foreach (string key in keys)
             {
-                if (s == null)
+                if (key == null)
                 {
                     sb.Append("null;");
                     continue;
                 }
 
-                sb.Append(s.Length);
+                sb.Append(key.Length);
                 if (caseInsensitive)
-                    sb.Append(s.ToLowerInvariant());
+                    sb.Append(key.ToLowerInvariant());
                 else
-                    sb.Append(s);
+                    sb.Append(key);
             }
 
             var hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(sb.ToString()));
