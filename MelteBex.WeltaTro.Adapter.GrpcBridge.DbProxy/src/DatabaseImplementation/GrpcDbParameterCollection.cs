@@ -155,17 +155,17 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy.DatabaseImplementation
         {
             // Checks every element before adding any, so one bad element leaves the collection
             // unchanged. The check is for the exact type, so subclasses are rejected.
-            foreach (var it in values)
+            foreach (var parameter in values)
             {
-                if (it.GetType() != typeof(GrpcDbParameter))
+                if (parameter.GetType() != typeof(GrpcDbParameter))
                 {
                     throw new ArgumentException("Only " + nameof(GrpcDbParameter) + " values are supported");
                 }
             }
 
-            foreach (var val in values)
+            foreach (var parameter in values)
             {
-                Add(val);
+                Add(parameter);
             }
         }
 
