@@ -106,9 +106,9 @@ builder.Services.AddScoped(typeof(System.Threading.CancellationToken), b => _cts
 
 				var server = app.Services.GetRequiredService<IServer>();
 				var addressFeature = server.Features.Get<Microsoft.AspNetCore.Hosting.Server.Features.IServerAddressesFeature>();
-				foreach(var a in addressFeature.Addresses)
+				foreach(var address in addressFeature.Addresses)
 				{
-					_log.Log(NLog.LogLevel.Info,$"Listening on {a}");
+					_log.Log(NLog.LogLevel.Info,$"Listening on {address}");
 				}
 
 				BoundPort = new Uri(addressFeature.Addresses.ElementAt(0)).Port;
