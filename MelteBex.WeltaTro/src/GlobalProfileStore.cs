@@ -61,7 +61,7 @@ public class GlobalProfileStore : ModelReaderBase, IProfileStore
     public override IEnumerable<IntermediateReference> GetOutReferences(Identifier identifier, string groupName)
     {
         return GetOutReferences(identifier)
-               .Where(iup => iup.GroupName == groupName);
+               .Where(reference => reference.GroupName == groupName);
     }
 
     public override IEnumerable<IntermediateReference> GetInReferences(Identifier identifier)
@@ -79,15 +79,15 @@ public class GlobalProfileStore : ModelReaderBase, IProfileStore
     public override IEnumerable<IntermediateReference> GetInReferences(Identifier identifier, string groupName)
     {
         return GetInReferences(identifier)
-               .Where(iup => iup.GroupName == groupName);
+               .Where(reference => reference.GroupName == groupName);
     }
 
     public override IEnumerable<Identifier> GetRootIdentifiers()
     {
         // An identifier counts as a root here when none of its outgoing links belongs to the
         // ownership group, so it is owned by nothing.
-        var idsWithoutInReferences = _outReferences.Where(iup => iup.Value.All(iup => iup.GroupName != Consts.IN_OUT_REF_NAME))
-                                                   .Select(static iup => iup.Key);
+        var idsWithoutInReferences = _outReferences.Where(entry => entry.Value.All(reference => reference.GroupName != Consts.IN_OUT_REF_NAME))
+                                                   .Select(static entry => entry.Key);
         // Elements that never appear as a link source have no owner link at all and are also
         // roots; the two sets are disjoint, so the concatenation holds no duplicates.
         var idsWithoutIdentities = _idToElement.Keys.Except(_outReferences.Keys);
@@ -101,7 +101,7 @@ public class GlobalProfileStore : ModelReaderBase, IProfileStore
     {
         // Owned items are the sources of ownership links that point at this owner.
         var owned = this.GetInReferences(ownerId, Consts.IN_OUT_REF_NAME);
-        return owned.Select(static iup => iup.Source);
+        return owned.Select(static reference => reference.Source);
     }
 
     public void AddElement(IIntermediateElement element)
@@ -148,13 +148,13 @@ public class GlobalProfileStore : ModelReaderBase, IProfileStore
         // other, so a value change on either element yields its name once after Distinct.
         var uniqueTags = first.PropertyBag
                               .Except(other.PropertyBag)
-                              .Select(static iup => iup.Name)
+                              .Select(static property => property.Name)
                               .Union(other.PropertyBag.Except(first.PropertyBag)
-                                          .Select(static iup => iup.Name))
+                                          .Select(static property => property.Name))
                               .Union(first.Tags.Except(other.Tags)
-                                          .Select(static iup => iup.Name))
+                                          .Select(static tag => tag.Name))
                               .Union(other.Tags.Except(first.Tags)
-                                          .Select(static iup => iup.Name))
+                                          .Select(static tag => tag.Name))
                               .Distinct();
 
         foreach (string uniqueTag in uniqueTags)
