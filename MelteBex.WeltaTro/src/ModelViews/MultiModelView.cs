@@ -37,7 +37,7 @@ namespace MelteBex.WeltaTro.ModelViews
                 // The snapshot's roots are the object ids of every sub view's root identifiers, in
                 // sub view order; it carries no references of its own.
                 var modelEntry = new ModelEntry(snapshotObject,
-                    _subViews.SelectMany(iup => iup.GetRootIdentifiers().Select(id => iup.GetOid(id))).ToArray(),
+                    _subViews.SelectMany(subView => subView.GetRootIdentifiers().Select(id => subView.GetOid(id))).ToArray(),
                     new IntermediateReference[0]);
                 var commitEntry = new CommitEntry(modelEntry.ObjectId, ModelMetadata.Empty);
                 _repository.AddObject(modelEntry);
@@ -53,33 +53,33 @@ namespace MelteBex.WeltaTro.ModelViews
             // The first sub view that returns a non-null object wins, so when several views hold
             // the same identifier, the order of the sub view collection decides which object is
             // seen.
-            return _subViews.Select(iup => iup.GetObject(identifier)).FirstOrDefault(iup => iup != null);
+            return _subViews.Select(subView => subView.GetObject(identifier)).FirstOrDefault(found => found != null);
         }
 
         public IEnumerable<IIntermediateElement> GetElements(Identifier identifier)
         {
             // Results from all sub views are concatenated lazily; duplicates across views are
             // kept, and the sub views are queried again on each enumeration.
-            return _subViews.SelectMany(iup => iup.GetElements(identifier));
+            return _subViews.SelectMany(subView => subView.GetElements(identifier));
         }
 
         public IEnumerable<IntermediateReference> GetOutReferences(Identifier identifier)
         {
-            return _subViews.SelectMany(iup => iup.GetOutReferences(identifier));
+            return _subViews.SelectMany(subView => subView.GetOutReferences(identifier));
         }
         public IEnumerable<IntermediateReference> GetOutReferences(Identifier identifier, string groupName)
         {
-            return _subViews.SelectMany(iup => iup.GetOutReferences(identifier, groupName));
+            return _subViews.SelectMany(subView => subView.GetOutReferences(identifier, groupName));
         }
 
         public IEnumerable<IntermediateReference> GetInReferences(Identifier identifier)
         {
-            return _subViews.SelectMany(iup => iup.GetInReferences(identifier));
+            return _subViews.SelectMany(subView => subView.GetInReferences(identifier));
         }
 
         public IEnumerable<IntermediateReference> GetInReferences(Identifier identifier, string groupName)
         {
-            return _subViews.SelectMany(iup => iup.GetInReferences(identifier, groupName));
+            return _subViews.SelectMany(subView => subView.GetInReferences(identifier, groupName));
         }
 
         public IEnumerable<Identifier> GetRootIdentifiers(ReadOptions options)
@@ -89,7 +89,7 @@ namespace MelteBex.WeltaTro.ModelViews
 
         public IEnumerable<Identifier> GetRootIdentifiers()
         {
-            return _subViews.SelectMany(iup => iup.GetRootIdentifiers());
+            return _subViews.SelectMany(subView => subView.GetRootIdentifiers());
         }
         public IEnumerable<IIntermediateObject> GetRootObjects()
         {
@@ -102,7 +102,7 @@ namespace MelteBex.WeltaTro.ModelViews
         {
             // Only views that currently return the object are notified, so a change to an
             // identifier no view holds is silently ignored.
-            foreach (var modelView in _subViews.Where(iup => iup.GetObject(identifier) != null))
+            foreach (var modelView in _subViews.Where(subView => subView.GetObject(identifier) != null))
             {
                 modelView.AdviseObjectChange(identifier);
             }
@@ -124,14 +124,14 @@ namespace MelteBex.WeltaTro.ModelViews
 
         public IEnumerable<Identifier> GetOwned(Identifier ownerId)
         {
-            return _subViews.SelectMany(iup => iup.GetOwned(ownerId));
+            return _subViews.SelectMany(subView => subView.GetOwned(ownerId));
         }
 
         public Identifier GetOwner(Identifier child)
         {
             // As with GetObject, the first non-null owner in sub view order is returned; null when
             // no view reports an owner.
-            var owner = _subViews.Select(iup => iup.GetOwner(child)).FirstOrDefault(iup => (iup != null));
+            var owner = _subViews.Select(subView => subView.GetOwner(child)).FirstOrDefault(found => (found != null));
             return owner;
         }
 
@@ -182,7 +182,7 @@ namespace MelteBex.WeltaTro.ModelViews
         {
             // Every sub view is asked to delete, and the removed identifiers are merged into one
             // set, so an identifier removed by several views appears once.
-            return new HashSet<Identifier>(_subViews.SelectMany(iup => iup.DeleteObject(identifier)));
+            return new HashSet<Identifier>(_subViews.SelectMany(subView => subView.DeleteObject(identifier)));
         }
 
         public void DeleteReference(Identifier source, string groupName, Identifier target)
@@ -267,8 +267,8 @@ namespace MelteBex.WeltaTro.ModelViews
         public ObjectId GetOid(Identifier identifier)
         {
             // Falls back to ObjectId.Empty, the default, when no sub view knows the identifier.
-            return _subViews.Select(iup => iup.GetOid(identifier))
-                .FirstOrDefault(iup => (iup != ObjectId.Empty));
+            return _subViews.Select(subView => subView.GetOid(identifier))
+                .FirstOrDefault(oid => (oid != ObjectId.Empty));
         }
 
         #endregion -- IIntermediateChangingModel -- 
