@@ -14,7 +14,7 @@ using PropertyKinds = MelteBex.DataModels.MyUml.Uml2.Classes.PropertyKinds;
 using AggregationKinds = MelteBex.DataModels.MyUml.Uml2.Classes.AggregationKinds;
 using VisibilityKinds = MelteBex.DataModels.MyUml.Uml2.Classes.VisibilityKinds;
 
-using Decor = MelteBex.DataModels.MyUml.DiagramInterchange.DiagramOrientationKinds;
+using DiagramOrientation = MelteBex.DataModels.MyUml.DiagramInterchange.DiagramOrientationKinds;
 
 namespace MelteBex.WeltaTro;
 
@@ -228,7 +228,7 @@ public sealed class LostAndFound : IModelInjection
         diagram.AddOrUpdateProperty(LexiconIds.LL_13D.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_111.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_112.GetLexiconItem(), null);
         // Orientation is stored as the invariant string of Landscape, not as the enum value.
-        diagram.AddOrUpdateProperty(ModelReaderOriented.Properties.OrientationProperty, LexiconIds.LL_10E.GetLexiconItem(), Decor.Landscape.ToInvariantString(), null);
+        diagram.AddOrUpdateProperty(ModelReaderOriented.Properties.OrientationProperty, LexiconIds.LL_10E.GetLexiconItem(), DiagramOrientation.Landscape.ToInvariantString(), null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_13E.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_13F.GetLexiconItem(), null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_140.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_110.GetLexiconItem(), null);
         diagram.AddOrUpdateProperty(LexiconIds.LL_141.GetLexiconItem(), LexiconIds.LL_10E.GetLexiconItem(), LexiconIds.LL_107.GetLexiconItem(), null);
