@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyAcceptEventAction : MyAction, IMyAcceptEventAction
     {
-        public MyAcceptEventAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyAcceptEventAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

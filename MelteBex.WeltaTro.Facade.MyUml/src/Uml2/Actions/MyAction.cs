@@ -31,7 +31,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
             get { return this.GetFirstAncestorOfType<IMyClass>(); }
         }
 
-        public MyAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyAddStructuralFeatureValueAction : MyWriteStructuralFeatureAction, IMyAddStructuralFeatureValueAction
     {
-        public MyAddStructuralFeatureValueAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyAddStructuralFeatureValueAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

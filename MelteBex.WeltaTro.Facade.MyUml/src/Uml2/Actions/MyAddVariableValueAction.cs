@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyAddVariableValueAction : MyWriteVariableAction, IMyAddVariableValueAction
     {
-        public MyAddVariableValueAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyAddVariableValueAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyBroadcastSignalAction : MyInvocationAction, IMyBroadcastSignalAction
     {
-        public MyBroadcastSignalAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyBroadcastSignalAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -18,7 +18,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCallAction : MyInvocationAction, IMyCallAction
     {
-        public MyCallAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyCallAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCallBehaviorAction : MyCallAction, IMyCallBehaviorAction
     {
-        public MyCallBehaviorAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyCallBehaviorAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCallOperationAction : MyCallAction, IMyCallOperationAction
     {
-        public MyCallOperationAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyCallOperationAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

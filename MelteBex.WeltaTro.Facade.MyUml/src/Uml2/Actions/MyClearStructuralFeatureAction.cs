@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyClearStructuralFeatureAction : MyStructuralFeatureAction, IMyClearStructuralFeatureAction
     {
-        public MyClearStructuralFeatureAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyClearStructuralFeatureAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -9,7 +9,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyClearVariableAction : MyVariableAction, IMyClearVariableAction
     {
-        public MyClearVariableAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyClearVariableAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

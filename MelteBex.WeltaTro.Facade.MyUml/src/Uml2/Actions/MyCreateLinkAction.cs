@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCreateLinkAction : MyWriteLinkAction, IMyCreateLinkAction
     {
-        public MyCreateLinkAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyCreateLinkAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCreateLinkObjectAction : MyCreateLinkAction, IMyCreateLinkObjectAction
     {
-        public MyCreateLinkObjectAction(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyCreateLinkObjectAction(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyCreateObjectAction : MyAction, IMyCreateObjectAction
     {
-        public MyCreateObjectAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyCreateObjectAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         /// <summary>

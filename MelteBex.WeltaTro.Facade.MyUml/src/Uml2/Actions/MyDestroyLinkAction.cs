@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyDestroyLinkAction : MyWriteLinkAction, IMyDestroyLinkAction
     {
-        public MyDestroyLinkAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyDestroyLinkAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         /// <summary>

@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyDestroyObjectAction : MyAction, IMyDestroyObjectAction
     {
-        public MyDestroyObjectAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyDestroyObjectAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyInvocationAction : MyAction, IMyInvocationAction
     {
-        public MyInvocationAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyInvocationAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         /// <summary>

@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyLinkAction : MyAction, IMyLinkAction
     {
-        public MyLinkAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyLinkAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public IEnumerable <IMyInputPin> InputValues

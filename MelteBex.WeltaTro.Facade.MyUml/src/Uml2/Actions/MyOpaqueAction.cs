@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyOpaqueAction : MyAction, IMyOpaqueAction
     {
-        public MyOpaqueAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyOpaqueAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

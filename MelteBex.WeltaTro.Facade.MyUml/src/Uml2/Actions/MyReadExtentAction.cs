@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyReadExtentAction : MyAction, IMyReadExtentAction
     {
-        public MyReadExtentAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyReadExtentAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

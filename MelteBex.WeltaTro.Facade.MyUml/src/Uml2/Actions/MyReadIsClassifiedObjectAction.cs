@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyReadIsClassifiedObjectAction : MyAction, IMyReadIsClassifiedObjectAction
     {
-        public MyReadIsClassifiedObjectAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyReadIsClassifiedObjectAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyReadSelfAction : MyAction, IMyReadSelfAction
     {
-        public MyReadSelfAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyReadSelfAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyReadStructuralFeatureAction : MyStructuralFeatureAction, IMyReadStructuralFeatureAction
     {
-        public MyReadStructuralFeatureAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyReadStructuralFeatureAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         /// <summary>

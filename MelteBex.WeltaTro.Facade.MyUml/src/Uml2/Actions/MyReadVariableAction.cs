@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyReadVariableAction : MyVariableAction, IMyReadVariableAction
     {
-        public MyReadVariableAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyReadVariableAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         /// <summary>

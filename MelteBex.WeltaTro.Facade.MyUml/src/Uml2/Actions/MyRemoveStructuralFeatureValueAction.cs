@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyRemoveStructuralFeatureValueAction : MyWriteStructuralFeatureAction, IMyRemoveStructuralFeatureValueAction
     {
-        public MyRemoveStructuralFeatureValueAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyRemoveStructuralFeatureValueAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

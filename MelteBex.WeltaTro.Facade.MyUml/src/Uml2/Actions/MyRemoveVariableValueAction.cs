@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyRemoveVariableValueAction : MyWriteVariableAction, IMyRemoveVariableValueAction
     {
-        public MyRemoveVariableValueAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyRemoveVariableValueAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MySendSignalAction : MyInvocationAction, IMySendSignalAction
     {
-        public MySendSignalAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MySendSignalAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

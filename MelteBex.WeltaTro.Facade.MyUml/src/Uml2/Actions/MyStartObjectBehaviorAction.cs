@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Actions
     /// </summary>
     internal class MyStartObjectBehaviorAction : MyCallAction, IMyStartObjectBehaviorAction
     {
-        public MyStartObjectBehaviorAction (IIntermediateObject cue, IWeltaTroFacade cuf) : base (cue, cuf)
+        public MyStartObjectBehaviorAction (IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base (intermediateObject, facade)
         {
         }
         public override AllUmlTypes UmlType

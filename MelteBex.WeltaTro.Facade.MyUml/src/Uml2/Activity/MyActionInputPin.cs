@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActionInputPin : MyInputPin, IMyActionInputPin
 	{
 		/// <inheritdoc />
-		public MyActionInputPin(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActionInputPin(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActivity : MyBehavior, IMyActivity
 	{
 		/// <inheritdoc />
-		public MyActivity(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivity(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActivityEdge : MyNamedElement, IMyActivityEdge
 	{
 		/// <inheritdoc />
-		public MyActivityEdge(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivityEdge(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -10,7 +10,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActivityFinalNode : MyFinalNode, IMyActivityFinalNode
 	{
 		/// <inheritdoc />
-		public MyActivityFinalNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivityFinalNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

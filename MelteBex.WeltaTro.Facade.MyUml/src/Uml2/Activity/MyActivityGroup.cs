@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActivityGroup : MyNamedElement, IMyActivityGroup
 	{
 		/// <inheritdoc />
-		public MyActivityGroup(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivityGroup(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

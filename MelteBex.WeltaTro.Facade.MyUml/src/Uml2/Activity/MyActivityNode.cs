@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 		public IEnumerable<IMyActivityEdge> Incomings => base.Incomings.OfType<IMyActivityEdge>();
 
 		/// <inheritdoc />
-		public MyActivityNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivityNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	internal class MyActivityParameterNode : MyObjectNode, IMyActivityParameterNode
 	{
 		/// <inheritdoc />
-		public MyActivityParameterNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyActivityParameterNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

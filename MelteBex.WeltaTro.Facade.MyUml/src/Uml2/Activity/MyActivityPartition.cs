@@ -13,8 +13,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	/// </summary>
 	internal class MyActivityPartition : MyActivityGroup, IMyActivityPartition
 	{
-		public MyActivityPartition(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyActivityPartition(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

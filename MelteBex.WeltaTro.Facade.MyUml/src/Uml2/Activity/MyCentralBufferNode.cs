@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	/// </summary>
 	internal class MyCentralBufferNode : MyObjectNode, IMyCentralBufferNode
 	{
-		public MyCentralBufferNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyCentralBufferNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

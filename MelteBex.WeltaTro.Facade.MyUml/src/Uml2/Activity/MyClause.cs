@@ -11,8 +11,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	/// </summary>
 	internal class MyClause : MyNamedElement, IMyClause
 	{
-		public MyClause(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyClause(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	/// </summary>
 	internal class MyDataStoreNode : MyCentralBufferNode, IMyDataStoreNode
 	{
-		public MyDataStoreNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyDataStoreNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 	/// </summary>
 	internal class MyExecutableNode : MyActivityNode, IMyExecutableNode
 	{
-		public MyExecutableNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyExecutableNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 	}

@@ -53,8 +53,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 			set => throw new NotImplementedException();
 		}
 
-		public MyExpansionNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyExpansionNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 {
 	internal class MyExpansionRegion : MyStructuredActivityNode, IMyExpansionRegion
 	{
-		public MyExpansionRegion(IIntermediateObject cue, IWeltaTroFacade cuf)
-			: base(cue, cuf)
+		public MyExpansionRegion(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+			: base(intermediateObject, facade)
 		{
 		}
 

@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyForkNode : MyControlNode, IMyForkNode
     {
-        public MyForkNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyForkNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

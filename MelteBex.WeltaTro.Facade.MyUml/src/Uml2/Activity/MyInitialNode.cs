@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyInitialNode : MyControlNode, IMyInitialNode
     {
-        public MyInitialNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyInitialNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

@@ -10,8 +10,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyInputPin : MyPin, IMyInputPin
     {
-        public MyInputPin(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyInputPin(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

@@ -10,8 +10,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyInterruptibleActivityRegion : MyActivityGroup, IMyInterruptibleActivityRegion
     {
-        public MyInterruptibleActivityRegion(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyInterruptibleActivityRegion(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

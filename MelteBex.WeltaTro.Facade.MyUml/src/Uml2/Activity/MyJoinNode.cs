@@ -8,8 +8,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 
     internal class MyJoinNode : MyControlNode, IMyJoinNode
     {
-        public MyJoinNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyJoinNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

@@ -9,8 +9,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyMergeNode : MyControlNode, IMyMergeNode
     {
-        public MyMergeNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyMergeNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

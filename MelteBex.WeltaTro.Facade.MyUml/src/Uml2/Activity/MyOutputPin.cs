@@ -6,8 +6,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 
     internal class MyOutputPin : MyPin, IMyOutputPin
     {
-        public MyOutputPin(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyOutputPin(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

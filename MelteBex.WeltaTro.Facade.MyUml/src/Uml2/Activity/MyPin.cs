@@ -8,8 +8,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 
     internal class MyPin : MyObjectNode, IMyPin
     {
-        public MyPin(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyPin(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

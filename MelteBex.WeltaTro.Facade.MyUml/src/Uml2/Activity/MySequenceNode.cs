@@ -8,8 +8,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 
     internal class MySequenceNode : MyStructuredActivityNode, IMySequenceNode
     {
-        public MySequenceNode(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MySequenceNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

@@ -28,7 +28,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyStructuredActivityNode : MyAction, IMyStructuredActivityNode
     {
-        public MyStructuredActivityNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyStructuredActivityNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyValuePin : MyInputPin, IMyValuePin
     {
-        public MyValuePin(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyValuePin(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

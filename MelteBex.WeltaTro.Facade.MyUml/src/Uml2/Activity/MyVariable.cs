@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
     /// </summary>
     internal class MyVariable : MyMultiplicityElement, IMyVariable
     {
-        public MyVariable(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyVariable(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

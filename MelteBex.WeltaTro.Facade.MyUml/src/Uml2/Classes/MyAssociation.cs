@@ -67,7 +67,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             set { throw new NotSupportedException(); }
         }
 
-        public MyAssociation(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyAssociation(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.Association;
 

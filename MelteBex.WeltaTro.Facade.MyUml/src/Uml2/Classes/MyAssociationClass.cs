@@ -52,7 +52,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
                     .Where(cue => cue.ParameterSubstitutions.Any()))
             .Cast<IMyNamedElement>();
 
-        public MyAssociationClass(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyAssociationClass(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.AssociationClass;
 

@@ -34,7 +34,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public MyBehavioralFeature(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyBehavioralFeature(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public CallConcurrencyKind Concurrency
         {

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyBehavioredClassifier : MyClassifier, IMyBehavioredClassifier, IMyClassifier, IMyClassifierPure, IMyTemplateableElement, IMyNamedElement, IMyNamedElementExt, IMyUmlElement, IConnectable, IModelObject, IDiagramOwner, IBehaviorOwner, ITriggerOwner          // All WeltaTro-interface implementations
     {
-        public MyBehavioredClassifier(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyBehavioredClassifier(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         /// <summary>
         /// Owned behaviours and triggers are filtered from OwnedElements by type, so an element

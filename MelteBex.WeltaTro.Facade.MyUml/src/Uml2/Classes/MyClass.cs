@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyClass : MyBehavioredClassifier, IMyClass, IMyBehavioredClassifier, IMyClassifier, IMyClassifierPure, IMyTemplateableElement, IMyNamedElement, IMyNamedElementExt, IMyUmlElement, IConnectable, IModelObject, IDiagramOwner, IBehaviorOwner, ITriggerOwner, IOperationOwner          // All WeltaTro-interface implementations
     {
-        public MyClass(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyClass(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.Class;
 

@@ -54,7 +54,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             get { return MyClassifierPure.GetOwnedAttributes(this); }
         }
 
-        public MyClassifier(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyClassifier(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 
@@ -98,7 +98,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         }
 
-        public MyClassifierPure(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyClassifierPure(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -74,8 +74,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public MyComment(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyComment(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

@@ -81,8 +81,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public MyConstraint(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+        public MyConstraint(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

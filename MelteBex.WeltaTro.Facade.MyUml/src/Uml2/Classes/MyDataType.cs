@@ -12,8 +12,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
      /// </summary>
      internal class MyDataType : MyClassifier, IMyDataType
     {
-         public MyDataType(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+         public MyDataType(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
           public override AllUmlTypes UmlType

@@ -11,8 +11,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
      /// </summary>
      internal class MyDependency : MyDirectedRelationship, IMyDependency
     {
-         public MyDependency(IIntermediateObject cue, IWeltaTroFacade cuf)
-            : base(cue, cuf)
+         public MyDependency(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
+            : base(intermediateObject, facade)
         {
         }
 

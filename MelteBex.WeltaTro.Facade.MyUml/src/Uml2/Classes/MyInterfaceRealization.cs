@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     internal class MyInterfaceRealization : MyRealization, IMyInterfaceRealization
     {
         
-        public MyInterfaceRealization(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyInterfaceRealization(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.InterfaceRealization;
         

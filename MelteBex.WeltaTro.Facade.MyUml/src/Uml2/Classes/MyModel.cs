@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     internal class MyModel : MyPackage, IMyModel
     {
         
-        public MyModel(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyModel(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         /// <summary>
         /// Overrides the Package type reported by the base class.

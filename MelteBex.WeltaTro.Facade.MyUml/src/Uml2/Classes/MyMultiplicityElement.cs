@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyMultiplicityElement : MyNamedElement, IMyMultiplicityElement
     {
-        public MyMultiplicityElement(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyMultiplicityElement(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
 

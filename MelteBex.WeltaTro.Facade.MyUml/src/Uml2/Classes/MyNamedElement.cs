@@ -108,6 +108,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         #endregion
 
-        public MyNamedElement(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyNamedElement(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
     }
 }

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyOperation : MyBehavioralFeature, IMyOperation
     {
-        public MyOperation(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyOperation(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Implementation of IMyOperation
 

@@ -68,7 +68,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
         #endregion
 
-        public MyPackage(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyPackage(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.Package;
     }

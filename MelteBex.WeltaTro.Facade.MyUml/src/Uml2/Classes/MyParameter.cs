@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyParameter : MyMultiplicityElement, IMyParameter
     {
-        public MyParameter(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyParameter(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         public override AllUmlTypes UmlType => AllUmlTypes.Parameter;
 

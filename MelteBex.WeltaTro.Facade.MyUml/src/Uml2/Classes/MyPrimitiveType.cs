@@ -9,7 +9,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
     /// </summary>
     internal class MyPrimitiveType : MyDataType, IMyPrimitiveType
     {
-        public MyPrimitiveType(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyPrimitiveType(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType => AllUmlTypes.PrimitiveType;
     }

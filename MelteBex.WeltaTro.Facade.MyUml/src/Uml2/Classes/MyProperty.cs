@@ -114,7 +114,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 			}
 		}
 
-		public MyProperty(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyProperty(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{
 		}
 

@@ -33,7 +33,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 			}
 		} 
 
-		public MyRealization(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyRealization(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{
 		}
 

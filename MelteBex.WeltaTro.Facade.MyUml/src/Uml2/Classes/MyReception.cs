@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 	/// </summary>
 	class MyReception : MyBehavioralFeature, IMyReception
 	{
-		public MyReception(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyReception(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{
 		}
 

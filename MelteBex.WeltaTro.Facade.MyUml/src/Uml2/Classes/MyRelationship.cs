@@ -38,7 +38,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public MyRelationship(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MyRelationship(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
     }

@@ -26,7 +26,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             }
         }
 
-        public MySlot(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+        public MySlot(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 	internal class MyStructuralFeature : MyFeature, IMyStructuralFeature
 	{
 		/// <inheritdoc />
-		public MyStructuralFeature(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyStructuralFeature(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -14,9 +14,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 {
     internal class MyAbstraction : MyDependency, IMyAbstraction
     {
-        public MyAbstraction(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyAbstraction(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

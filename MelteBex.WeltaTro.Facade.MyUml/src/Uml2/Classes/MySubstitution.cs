@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 	internal class MySubstitution : MyRealization, IMySubstitution
 	{
 		/// <inheritdoc />
-		public MySubstitution(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MySubstitution(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

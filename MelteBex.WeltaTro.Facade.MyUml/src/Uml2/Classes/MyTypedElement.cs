@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 	internal class MyTypedElement : MyNamedElement, IMyTypedElement
 	{
 		/// <inheritdoc />
-		public MyTypedElement(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyTypedElement(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

@@ -10,7 +10,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 	internal class MyUsage : MyDependency, IMyUsage
 	{
 		/// <inheritdoc />
-		public MyUsage(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyUsage(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
         {
         }
 

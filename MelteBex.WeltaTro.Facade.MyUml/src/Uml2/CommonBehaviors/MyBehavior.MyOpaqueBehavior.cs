@@ -20,9 +20,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
     /// </summary>
     internal class MyOpaqueBehavior : MyBehavior, IMyOpaqueBehavior
     {
-        public MyOpaqueBehavior(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyOpaqueBehavior(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

@@ -24,9 +24,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             get { return string.Join(" ", Bodies); }
         }
 
-        public MyOpaqueExpression(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyOpaqueExpression(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

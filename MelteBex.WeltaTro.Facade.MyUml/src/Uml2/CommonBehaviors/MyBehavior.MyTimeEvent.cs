@@ -14,9 +14,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
     internal class MyTimeEvent : MyEvent, IMyTimeEvent, IMyTimeEventExt
     {
-        public MyTimeEvent(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyTimeEvent(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

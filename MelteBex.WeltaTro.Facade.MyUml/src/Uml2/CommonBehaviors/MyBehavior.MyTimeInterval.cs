@@ -42,9 +42,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
             }
         }
 
-        public MyTimeInterval(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyTimeInterval(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

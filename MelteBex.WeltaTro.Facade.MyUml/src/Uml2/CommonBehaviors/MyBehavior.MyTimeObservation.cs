@@ -13,9 +13,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 {
     internal class MyTimeObservation : MyObservation, IMyTimeObservation
     {
-        public MyTimeObservation(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyTimeObservation(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
         

@@ -18,9 +18,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
     {
         public abstract string ValueString { get; }
 
-        public MyValueSpecification(IIntermediateObject cue, 
-            IWeltaTroFacade cuf) :
-            base(cue, cuf)
+        public MyValueSpecification(IIntermediateObject intermediateObject, 
+            IWeltaTroFacade facade) :
+            base(intermediateObject, facade)
         {
         }
     }

@@ -42,7 +42,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// All state lives in the wrapped store record; this type adds only the typed bounds and
 		/// its type tag.
 		/// </summary>
-		public MyDurationInterval(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyDurationInterval(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

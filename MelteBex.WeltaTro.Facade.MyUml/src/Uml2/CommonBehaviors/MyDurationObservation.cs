@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		:  MyObservation
 		, IMyDurationObservation
 	{
-		public MyDurationObservation(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyDurationObservation(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

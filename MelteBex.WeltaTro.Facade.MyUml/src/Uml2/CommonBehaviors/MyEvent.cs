@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// <summary>
 		/// Adds no state of its own; name and references come from the named element base.
 		/// </summary>
-		public MyEvent(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyEvent(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 	}

@@ -40,7 +40,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 				return Symbol;
 			}
 		}
-		public MyExpression(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyExpression(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

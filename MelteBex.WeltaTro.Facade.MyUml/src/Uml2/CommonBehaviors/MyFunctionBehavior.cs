@@ -23,7 +23,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// <summary>
 		/// Behaves as its opaque behaviour base; only the type tag differs.
 		/// </summary>
-		public MyFunctionBehavior(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyFunctionBehavior(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

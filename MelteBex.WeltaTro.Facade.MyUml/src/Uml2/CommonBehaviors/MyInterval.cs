@@ -45,7 +45,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 				return l ?? "";
 			}
 		}
-		public MyInterval(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyInterval(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

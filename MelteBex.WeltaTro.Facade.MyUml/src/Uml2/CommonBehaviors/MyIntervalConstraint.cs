@@ -55,7 +55,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 			}
 		}
 
-		public MyIntervalConstraint(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyIntervalConstraint(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		:  MyLiteralSpecification
 		, IMyLiteralBoolean
 	{
-		public MyLiteralBoolean(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyLiteralBoolean(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

@@ -24,7 +24,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// Always shows "null", whatever is stored under "value".
 		/// </summary>
 		public override string ValueString => "null";
-		public MyLiteralNull(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyLiteralNull(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		:  MyLiteralSpecification
 		, IMyLiteralReal
 	{
-		public MyLiteralReal(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyLiteralReal(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

@@ -29,7 +29,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// invariant form.
 		/// </summary>
 		public override string ValueString => Value;
-		public MyLiteralSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyLiteralSpecification(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 	}

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		:  MyLiteralSpecification
 		, IMyLiteralUnlimitedNatural
 	{
-		public MyLiteralUnlimitedNatural(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyLiteralUnlimitedNatural(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

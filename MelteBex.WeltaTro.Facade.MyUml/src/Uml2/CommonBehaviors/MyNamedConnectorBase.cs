@@ -25,7 +25,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		:  MyNamedElement
 		, IMyNamedConnectorBase
 	{
-		public MyNamedConnectorBase(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyNamedConnectorBase(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 

@@ -23,7 +23,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 		/// <summary>
 		/// Base for observations; adds no state beyond the named element it wraps.
 		/// </summary>
-		public MyObservation(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+		public MyObservation(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
 		{ 
 		}
 	}

@@ -20,9 +20,9 @@ internal class MyCollaboration : MyBehavioredClassifier, IMyCollaboration
     /// <summary>
     /// Initializes a new instance of the <see cref="MyCollaboration"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyCollaboration(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyCollaboration(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

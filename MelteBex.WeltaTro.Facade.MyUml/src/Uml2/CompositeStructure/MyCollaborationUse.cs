@@ -17,9 +17,9 @@ internal class MyCollaborationUse : MyNamedElement, IMyCollaborationUse
     /// <summary>
     /// Initializes a new instance of the <see cref="MyCollaborationUse"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyCollaborationUse(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyCollaborationUse(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

@@ -18,9 +18,9 @@ internal class MyConnectorEnd : MyProperty, IMyConnectorEnd
     /// <summary>
     /// Initializes a new instance of the <see cref="MyConnectorEnd"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyConnectorEnd(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyConnectorEnd(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     /// </summary>
     internal class MyArtifact : MyClassifier, IMyArtifact
     {
-        public MyArtifact(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyArtifact(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region IMyUmlElement Members
         public override AllUmlTypes UmlType => AllUmlTypes.Artifact;

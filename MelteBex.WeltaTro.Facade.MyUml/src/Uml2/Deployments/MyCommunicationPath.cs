@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     /// </summary>
     internal class MyCommunicationPath : MyAssociation, IMyCommunicationPath
     {
-        public MyCommunicationPath(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyCommunicationPath(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #region IMyUmlElement Members
         public override AllUmlTypes UmlType => AllUmlTypes.CommunicationPath;
         #endregion

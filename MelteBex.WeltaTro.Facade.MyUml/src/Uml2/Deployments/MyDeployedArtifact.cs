@@ -11,6 +11,6 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     /// </summary>
     internal class MyDeployedArtifact : MyNamedElement, IMyDeployedArtifact
     {
-        public MyDeployedArtifact(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyDeployedArtifact(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
     }
 }

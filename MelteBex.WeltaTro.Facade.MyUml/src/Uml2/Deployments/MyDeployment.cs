@@ -25,7 +25,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     {
         #region Constructors
 
-        public MyDeployment(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyDeployment(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #endregion
 

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Deployments
     /// </summary>
     internal class MyDeploymentSpecification : MyArtifact, IMyDeploymentSpecification
     {
-        public MyDeploymentSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyDeploymentSpecification(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #region IMyUmlElement Members
         public override AllUmlTypes UmlType => AllUmlTypes.DeploymentSpecification;
         #endregion

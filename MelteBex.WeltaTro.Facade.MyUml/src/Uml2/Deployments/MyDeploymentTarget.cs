@@ -18,9 +18,9 @@ internal class MyDeploymentTarget : MyNamedElement, IMyDeploymentTarget
     /// <summary>
     /// Initializes a new instance of the <see cref="MyDeploymentTarget"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyDeploymentTarget(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyDeploymentTarget(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

@@ -14,9 +14,9 @@ internal class MyDevice : MyNode, IMyDevice
     /// <summary>
     /// Initializes a new instance of the <see cref="MyDevice"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyDevice(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyDevice(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

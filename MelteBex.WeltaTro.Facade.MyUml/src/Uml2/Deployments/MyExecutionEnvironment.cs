@@ -14,9 +14,9 @@ internal class MyExecutionEnvironment : MyNode, IMyExecutionEnvironment
     /// <summary>
     /// Initializes a new instance of the <see cref="MyExecutionEnvironment"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyExecutionEnvironment(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyExecutionEnvironment(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

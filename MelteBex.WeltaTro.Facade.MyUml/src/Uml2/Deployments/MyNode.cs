@@ -18,9 +18,9 @@ internal class MyNode : MyClass, IMyNode
     /// <summary>
     /// Initializes a new instance of the <see cref="MyNode"/> class.
     /// </summary>
-    /// <param name="cue">The Core WeltaTro Element</param>
-    /// <param name="cuf">The Core WeltaTro Facade</param>
-    public MyNode(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf)
+    /// <param name="intermediateObject">The Core WeltaTro Element</param>
+    /// <param name="facade">The Core WeltaTro Facade</param>
+    public MyNode(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade)
     {
     }
 

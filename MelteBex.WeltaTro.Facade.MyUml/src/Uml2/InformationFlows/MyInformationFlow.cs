@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.InformationFlows
         #region Constructors
 
 
-        public MyInformationFlow(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyInformationFlow(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #endregion
         #region IMyUmlElement Members

@@ -104,7 +104,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
 
         #region Constructors
 
-        public MyMessage(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyMessage(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #endregion
 

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
     /// </summary>
     internal class MyMessageEnd : MyNamedElement, IMyMessageEnd
     {
-        public MyMessageEnd(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyMessageEnd(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region IMyMessageEnd Members
         /// <summary>

@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
     {
         #region Constructors
 
-        public MyMessageOccurrenceSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyMessageOccurrenceSpecification(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #endregion
 

@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
     /// </summary>
     internal class MyOccurrenceSpecification : MyInteractionFragment, IMyOccurrenceSpecification
     {
-        public MyOccurrenceSpecification(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyOccurrenceSpecification(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region IMyUmlElement Members
         public override AllUmlTypes UmlType => AllUmlTypes.OccurrenceSpecification;

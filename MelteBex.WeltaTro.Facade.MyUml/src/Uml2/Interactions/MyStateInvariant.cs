@@ -21,7 +21,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Interactions
         #region Constructors
 
 
-        public MyStateInvariant(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyStateInvariant(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #endregion
 

@@ -44,7 +44,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
                 throw new NotImplementedException();
             }
         }
-        public MyExtension(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyExtension(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

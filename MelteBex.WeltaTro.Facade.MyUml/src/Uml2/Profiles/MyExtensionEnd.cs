@@ -19,7 +19,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
                 base.Type = value;
             }
         }
-        public MyExtensionEnd(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyExtensionEnd(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

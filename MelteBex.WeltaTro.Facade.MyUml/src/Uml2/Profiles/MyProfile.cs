@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
         /// ownership.
         /// </summary>
         public IEnumerable<IMyStereotype> OwnedStereotypes { get { return GetInReferences<IMyStereotype>("profileId"); } }
-        public MyProfile(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyProfile(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

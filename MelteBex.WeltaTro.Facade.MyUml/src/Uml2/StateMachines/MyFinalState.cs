@@ -6,9 +6,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines {
     class MyFinalState : MyState, IMyFinalState {
         #region Constructor
         /// <summary>
-        /// The cue and cuf pair go to the state base; a final state adds only its UML kind.
+        /// The intermediate object and facade go to the state base; a final state adds only its UML kind.
         /// </summary>
-        public MyFinalState(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyFinalState(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

@@ -6,7 +6,7 @@ using MelteBex.WeltaTro.Contracts;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines {
     class MyPseudostate : MyVertex, IMyPseudostate {
         #region Constructor
-        public MyPseudostate(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyPseudostate(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

@@ -10,7 +10,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines {
     class MyRegion : MyNamedElement, IMyRegion {
         #region Constructor
-        public MyRegion(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyRegion(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

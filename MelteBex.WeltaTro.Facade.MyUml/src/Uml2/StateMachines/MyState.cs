@@ -47,7 +47,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines
                 IntermediateObject = IntermediateObject.AddOrUpdateProperty("hasCompositeDiagram", value.ToInvariantString());
             }
         }
-        public MyState(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyState(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines
     internal class MyStateMachine : MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors.MyBehavior, IMyStateMachine
 
     {
-        public MyStateMachine(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyStateMachine(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

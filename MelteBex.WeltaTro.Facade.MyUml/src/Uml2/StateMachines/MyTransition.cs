@@ -64,7 +64,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines
                 IntermediateObject = IntermediateObject.AddOrUpdateProperty("guardExpression", value.ToInvariantString());
             }
         }
-        public MyTransition(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTransition(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         public override AllUmlTypes UmlType
         {

@@ -16,7 +16,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.StateMachines
     {
         public IEnumerable<IMyTransition> Outgoings { get { return base.Outgoings.OfType<IMyTransition>(); } }
         public IEnumerable<IMyTransition> Incomings { get { return base.Incomings.OfType<IMyTransition>(); } }
-        public MyVertex(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyVertex(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         
         /// <summary>
         /// Finds the nearest owning state machine; for a vertex inside a submachine this is the

@@ -10,7 +10,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
     class MyTemplateBinding : MyRelationship, IMyTemplateBinding {
         #region Constructor
-        public MyTemplateBinding(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTemplateBinding(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

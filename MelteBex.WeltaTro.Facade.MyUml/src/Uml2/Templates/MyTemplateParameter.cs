@@ -10,7 +10,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
     class MyTemplateParameter : MyNamedElement, IMyTemplateParameter {
         #region Constructor
-        public MyTemplateParameter(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTemplateParameter(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

@@ -6,7 +6,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
     class MyTemplateParameterSubstitution : MyNamedElement, IMyTemplateParameterSubstitution {
         #region Constructor
-        public MyTemplateParameterSubstitution(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTemplateParameterSubstitution(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

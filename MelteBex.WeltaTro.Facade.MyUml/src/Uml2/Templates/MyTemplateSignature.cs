@@ -10,7 +10,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
     class MyTemplateSignature : MyNamedElement, IMyTemplateSignature {
         #region Constructor
-        public MyTemplateSignature(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTemplateSignature(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Basic

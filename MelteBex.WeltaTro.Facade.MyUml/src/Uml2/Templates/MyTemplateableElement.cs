@@ -8,7 +8,7 @@ using MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes;
 namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
     class MyTemplateableElement : MyNamedElement, IMyTemplateableElement {
         #region Constructor
-        public MyTemplateableElement(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyTemplateableElement(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
         #endregion
 
         #region Derived properties

@@ -11,10 +11,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
     class MyActor : MyBehavioredClassifier, IMyActor {
 
         /// <summary>
-        /// The cue and cuf pair go straight to the base class, which holds the wrapped object and
+        /// The intermediate object and facade go straight to the base class, which holds the wrapped object and
         /// facade; this type adds only its UML kind.
         /// </summary>
-        public MyActor(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyActor(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
         /// <see cref="IMyUmlElement.UmlType"/>

@@ -14,7 +14,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
     /// </summary>
     class MyExtend : MyDirectedRelationship, IMyExtend {
 
-        public MyExtend(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyExtend(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
         /// <see cref="IMyUmlElement.UmlType"/>

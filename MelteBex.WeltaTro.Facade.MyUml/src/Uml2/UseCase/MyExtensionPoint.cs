@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
     /// </summary>
     class MyExtensionPoint : MyNamedElement, IMyExtensionPoint {
 
-        public MyExtensionPoint(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyExtensionPoint(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
         /// <see cref="IMyUmlElement.UmlType"/>

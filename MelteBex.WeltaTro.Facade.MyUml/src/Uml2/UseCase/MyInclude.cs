@@ -12,7 +12,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
     /// </summary>
     class MyInclude : MyDirectedRelationship, IMyInclude {
 
-        public MyInclude(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyInclude(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
         /// <see cref="IMyUmlElement.UmlType"/>

@@ -13,7 +13,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.UseCase {
     /// </summary>
     class MyUseCase : MyBehavioredClassifier, IMyUseCase {
 
-        public MyUseCase(IIntermediateObject cue, IWeltaTroFacade cuf) : base(cue, cuf) { }
+        public MyUseCase(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 
         #region Properties
         /// <see cref="IMyUmlElement.UmlType"/>
