@@ -44,7 +44,7 @@ public static class DiagramGenerator
         diagram.AddOrUpdateTaggedValue(DiagramGeneratorHelper.kEYUPSHOWPACKAGELABEL, "0");
         diagram.ShowDetails = false;
         var namedElements = package.OwnedElements.OfType<IMyNamedElement>().Where(p => !(p is IMyDiagram)).ToList();
-        var boxes = namedElements.Select(cue => CalculateSize(cue, width, includeNotes, level: 0)).ToList();
+        var boxes = namedElements.Select(element => CalculateSize(element, width, includeNotes, level: 0)).ToList();
         // Interface heights grow to hold their signals. This has to happen before packing, so that
         // packing sees the final sizes.
         SortBoxesByHeight(boxes);

@@ -470,9 +470,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             // Matches by identifier, not by reference; element must not be null. Returns null when
             // no end matches or the match is not a property.
-            return connection.OwnedEnds.FirstOrDefault(cue =>
-                cue.ConnectedElement is IMyNamedElement &&
-                ((IMyNamedElement)cue.ConnectedElement).Identifier == element.Identifier) as IMyProperty;
+            return connection.OwnedEnds.FirstOrDefault(end =>
+                end.ConnectedElement is IMyNamedElement &&
+                ((IMyNamedElement)end.ConnectedElement).Identifier == element.Identifier) as IMyProperty;
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             IEnumerable<IntermediateReference> outReferences = umlRelationship.Repository.GetOutReferences(umlRelationship.InternalIntermediateObject.Identifier, WeltaTroCommonConstClasses.PropInformationFlowRealization);
             // The realization reference is added only once per information flow, so repeated calls
             // are idempotent.
-            if (!outReferences.Select(cue => cue.Target).Contains(umlInformationFlow.InternalIntermediateObject.Identifier))
+            if (!outReferences.Select(reference => reference.Target).Contains(umlInformationFlow.InternalIntermediateObject.Identifier))
                 umlRelationship.Repository.AddReference(umlRelationship.InternalIntermediateObject.Identifier,
                     WeltaTroCommonConstClasses.PropInformationFlowRealization,
                     umlInformationFlow.InternalIntermediateObject.Identifier);
@@ -614,7 +614,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             MyNamedElement umlConnector = connector.AsSpecificUmlType<MyNamedElement>();
             IEnumerable<IntermediateReference> diagramLinks = umlConnector.Repository.GetOutReferences(umlConnector.InternalIntermediateObject.Identifier, WeltaTroCommonConstClasses.PropExtensionOwningDiagram);
             // A connector may belong to at most one diagram; a second association throws.
-            if (!string.IsNullOrEmpty((string)diagramLinks.Select(cue => cue.Target).FirstOrDefault()))
+            if (!string.IsNullOrEmpty((string)diagramLinks.Select(link => link.Target).FirstOrDefault()))
                 throw new FacadeElementException(
                     "connector was already associated with a diagram.", umlConnector.InternalIntermediateObject.Identifier, umlConnector.InternalIntermediateObject.MetaInfo);
 
@@ -635,7 +635,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         {
             MyNamedElement umlConnector = connector.AsSpecificUmlType<MyNamedElement>();
             IEnumerable<IntermediateReference> diagramLinks = umlConnector.Repository.GetOutReferences(umlConnector.InternalIntermediateObject.Identifier, WeltaTroCommonConstClasses.PropExtensionOwningDiagram);
-            Identifier targetDiagram = diagramLinks.Select(cue => cue.Target).FirstOrDefault();
+            Identifier targetDiagram = diagramLinks.Select(link => link.Target).FirstOrDefault();
             // Messages can only be attached to connectors already placed on a sequence diagram via
             // SetDiagram.
             if (targetDiagram.IsEmpty())
@@ -720,7 +720,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 return;
 
             IEnumerable<IntermediateReference> connectorDiagram = curConnector.Repository.GetOutReferences(curConnector.InternalIntermediateObject.Identifier, WeltaTroCommonConstClasses.PropExtensionOwningDiagram);
-            Identifier diagramIdFromConnector = connectorDiagram.Select(cue => cue.Target).FirstOrDefault();
+            Identifier diagramIdFromConnector = connectorDiagram.Select(link => link.Target).FirstOrDefault();
             if (diagramIdFromConnector.IsEmpty())
                 throw new FacadeElementException(
                     "Cannot align connector according to the specified connector. Active connector must be associated with a diagram.", curConnector.InternalIntermediateObject.Identifier, curConnector.InternalIntermediateObject.MetaInfo);
@@ -743,13 +743,13 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 ((IMyUmlElement)connector).GetTaggedValueByName(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning,
                     WeltaTroCommonConstClasses.PropTagValue);
 
-            string curSeqNum = taggedValuesCurSeq.Select(cue => cue.Value).FirstOrDefault();
+            string curSeqNum = taggedValuesCurSeq.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int.TryParse(curSeqNum, out var curNum20);
 
             IEnumerable<ITaggedValue> taggedValuesThatSeq =
                 thatConnector.GetTaggedValueByName(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning,
                     WeltaTroCommonConstClasses.PropTagValue);
-            string seqNumThatSeq = taggedValuesThatSeq.Select(cue => cue.Value).FirstOrDefault();
+            string seqNumThatSeq = taggedValuesThatSeq.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int.TryParse(seqNumThatSeq, out var thatNum20);
 
             int minNum = curNum20 < thatNum20 ? curNum20 : thatNum20;
@@ -759,13 +759,13 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             IEnumerable<IMyConnector> connectorInReference = diagram.Repository
                 .GetInReferences(diagram.InternalIntermediateObject.Identifier,
                     WeltaTroCommonConstClasses.PropExtensionOwningDiagram)
-                .Select(cue => diagram.OwningFacade.GetModelObject(cue.Source)).OfType<IMyConnector>();
+                .Select(reference => diagram.OwningFacade.GetModelObject(reference.Source)).OfType<IMyConnector>();
             var relevantConnectors = connectorInReference
-                .Select(cue => new { myConnector = cue, columnNum = IntConnectorTagVal(cue, WeltaTroCommonConstClasses.AttributeColumn) }) // required for sequence diagrams
-                .Where(cue =>
-                    minNum < cue.columnNum && cue.columnNum <= maxNum) // filter out of index range
-                .OrderBy(cue =>
-                    cue.columnNum); // order by ascending order because index range is filtered; including upper bound; excluding lower bound!
+                .Select(connector => new { myConnector = connector, columnNum = IntConnectorTagVal(connector, WeltaTroCommonConstClasses.AttributeColumn) }) // required for sequence diagrams
+                .Where(entry =>
+                    minNum < entry.columnNum && entry.columnNum <= maxNum) // filter out of index range
+                .OrderBy(entry =>
+                    entry.columnNum); // order by ascending order because index range is filtered; including upper bound; excluding lower bound!
 
             // If the current connector directly follows the reference (cur == that + 1) the
             // numbers are already adjacent and no renumbering is needed.
@@ -790,14 +790,14 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 ((IMyUmlElement)connector).GetTaggedValueByName(
                     WeltaTroCommonConstClasses.ProReverseEngMsgPositioningTagItems, WeltaTroCommonConstClasses.PropTagValue);
 
-            string curPosMessage = taggedValuesCurMessage.Select(cue => cue.Value).FirstOrDefault();
+            string curPosMessage = taggedValuesCurMessage.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int curPosMessageVal = DetermineFirstInteger(curPosMessage);
 
 
             IEnumerable<ITaggedValue> taggedValuesCurRef = ((IMyUmlElement)refConnector).GetTaggedValueByName(
                 WeltaTroCommonConstClasses.ProReverseEngMsgPositioningTagItems, WeltaTroCommonConstClasses.PropTagValue);
 
-            string curPosRef = taggedValuesCurRef.Select(cue => cue.Value).FirstOrDefault();
+            string curPosRef = taggedValuesCurRef.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int curPosRefVal = DetermineFirstInteger(curPosRef);
 
             string curPos = AdvCompute(curPosMessage, 35);
@@ -828,14 +828,14 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     WeltaTroCommonConstClasses.PropExtensionOwningDiagram);
 
             var connectorsOwnedByDiagram =
-                connectorInReference.Select(cue => myDiagram.OwningFacade.GetModelObject(cue.Source)) // get model objects
+                connectorInReference.Select(reference => myDiagram.OwningFacade.GetModelObject(reference.Source)) // get model objects
                 .OfType<IMyConnector>(); // get my connectors
 
             List<ConnectorMemoryInfo> myConnectorMemoryInfos = new List<ConnectorMemoryInfo>();
             foreach (var item in connectorsOwnedByDiagram)
             {
                 var ownedEnds = item.OwnedEnds;
-                var connectedElements = ownedEnds.Select(cue => cue.ConnectedElement).OfType<IMyNamedElement>()
+                var connectedElements = ownedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>()
                     .ToList();
 
                 // Connectors with fewer than two resolvable ends abort the layout; connectors with
@@ -847,7 +847,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(cue => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == cue.Identifier)
+                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)
                     ).ToList();
 
                 if ((graphicalElems[0] != null) && (graphicalElems[1] != null))
@@ -864,7 +864,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             IEnumerable<ITaggedValue> taggedValues =
                 ((IMyUmlElement)connector).GetTaggedValueByName(tagName, WeltaTroCommonConstClasses.PropTagValue);
 
-            string vertPosition = taggedValues.Select(cue => cue.Value).FirstOrDefault();
+            string vertPosition = taggedValues.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int.TryParse(vertPosition, out var position20);
             return position20;
         }
@@ -897,7 +897,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                         string original = ((IMyUmlElement)item.Connector).GetTaggedValueByName(
                                 WeltaTroCommonConstClasses.PropSemanticStruct + WeltaTroCommonConstClasses.SuffixNameVertPosOriginal,
                                 WeltaTroCommonConstClasses.PropTagValue)
-                            .Select(cue => cue.Value).FirstOrDefault();
+                            .Select(taggedValue => taggedValue.Value).FirstOrDefault();
                         int newOffset = DetermineFirstInteger(original) + increment;
                         ((IMyUmlElement)item.Connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.MermaidNameArrowBreakLine, AdvCompute(original, newOffset));
                         first = false;
@@ -915,7 +915,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     string original = ((IMyUmlElement)item.Connector).GetTaggedValueByName(
                             WeltaTroCommonConstClasses.PropSemanticStruct + WeltaTroCommonConstClasses.SuffixNameVertPosOriginal,
                             WeltaTroCommonConstClasses.PropTagValue)
-                        .Select(cue => cue.Value).FirstOrDefault();
+                        .Select(taggedValue => taggedValue.Value).FirstOrDefault();
                     int newOffset = DetermineFirstInteger(original) - increment;
                     ((IMyUmlElement)item.Connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.MermaidNameArrowBreakLine, AdvCompute(original, newOffset));
                 }
@@ -946,8 +946,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             // Connectors ascending by midpoint, nodes from top to bottom (descending top), so
             // nodes higher up are handled first.
-            var myConnectorsAscSorted = diagram.GetConnectorsWitHReferences(intermediateRepository).OrderBy(cue => cue.MidPoint).ToList();
-            var myGraphNodesSorted = myDiagram.GraphNodes.OrderByDescending(cue => cue.Top).ToList();
+            var myConnectorsAscSorted = diagram.GetConnectorsWitHReferences(intermediateRepository).OrderBy(entry => entry.MidPoint).ToList();
+            var myGraphNodesSorted = myDiagram.GraphNodes.OrderByDescending(node => node.Top).ToList();
 
             foreach (var relevantGraphNode in myGraphNodesSorted)
             {
@@ -959,9 +959,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
                 SetCommentPosition(diagram, relevantGraphNode, false);
 
-                var connectorsWithinNode = myConnectorsAscSorted.Where(cue =>
+                var connectorsWithinNode = myConnectorsAscSorted.Where(entry =>
                 {
-                    int position = cue.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1);
+                    int position = entry.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1);
                     // A position lies within a node when it is between its top and bottom; the
                     // axis points up, so top >= position >= bottom.
                     return relevantGraphNode.Top >= position && position >= relevantGraphNode.Bottom;
@@ -989,9 +989,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     break;
                 }
 
-                var connectorsReferencesSrcAndDstRev = myConnectorsAscSorted.Where(cue =>
+                var connectorsReferencesSrcAndDstRev = myConnectorsAscSorted.Where(entry =>
                 {
-                    int position = cue.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1);
+                    int position = entry.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1);
                     return relevantGraphNode.Top >= position && position >= relevantGraphNode.Bottom;
                 }).Reverse().ToList();
 
@@ -1013,7 +1013,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var connectedElements = ((IConnectable)relevantGraphNode.Element).Connections.OfType<IMyConnector>()
-                    .OrderBy(cue => cue.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1))
+                    .OrderBy(connector => connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1))
                     .ToList();
 
                 if (connectedElements.Count > 0)
@@ -1123,7 +1123,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             if (firstConnector == null)
                 return;
             IEnumerable<ITaggedValue> v = firstConnector.GetTaggedValueByName("Mermaid_Name_Vert_Pos", WeltaTroCommonConstClasses.PropTagValue);
-            string h = v.Select(cue => cue.Value).FirstOrDefault();
+            string h = v.Select(taggedValue => taggedValue.Value).FirstOrDefault();
             int.TryParse(h, out int pos20);
 
             if (!(pos20 == 0))
@@ -1132,12 +1132,12 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 // node's centre, with the default 150x32 box before autosizing.
                 item.Top = pos20 - 20;
 
-                var refed = firstConnector.OwnedEnds.Select(cue => cue.ConnectedElement).OfType<IMyNamedElement>();
+                var refed = firstConnector.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>();
                 var connectedElements = refed.Select(func => myDiagram.GraphNodes.FirstOrDefault(elem => elem.Element.Identifier == func.Identifier)).ToList();
 
                 // Min throws when no connected node is shown on the diagram, since the projected
                 // sequence is then empty or contains nulls.
-                item.Left = connectedElements.Select(cue => (cue.Left + cue.Right) / 2L).Min() + 20L;
+                item.Left = connectedElements.Select(node => (node.Left + node.Right) / 2L).Min() + 20L;
                 item.Bottom = item.Top - 32L;
                 item.Right = item.Left + 150L;
 
@@ -1165,7 +1165,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         /// </summary>
         private static int DepthFirstChildLookup(this IMyUmlElement child, IMyDiagram myDiagram, int depth = 0)
         {
-            bool isInDiagram = myDiagram.GraphNodes.FirstOrDefault(cue => cue.Element.Identifier == child.Identifier) != null;
+            bool isInDiagram = myDiagram.GraphNodes.FirstOrDefault(node => node.Element.Identifier == child.Identifier) != null;
 
             if (isInDiagram && child is IMyProperty)
             {
@@ -1207,24 +1207,24 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             // repeat or are missing (parsed as 0).
             var myConnectors = inReferences.Select(curRef => myDiagram.OwningFacade.GetModelObject(curRef.Source))
                 .OfType<IMyConnector>()
-                .OrderBy(cue => cue.IntConnectorTagVal(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning))
-                .ThenBy(cue => cue.Identifier)
+                .OrderBy(connector => connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning))
+                .ThenBy(connector => connector.Identifier)
                 .ToList();
             var myGraphNodes = myDiagram.GraphNodes.ToList();
-            var lifelines = myGraphNodes.Where(cue => MelteBex.WeltaTro.Common.Utility.IsOfLifelineKind(cue)).ToList();
+            var lifelines = myGraphNodes.Where(node => MelteBex.WeltaTro.Common.Utility.IsOfLifelineKind(node)).ToList();
 
             int concern = DefaultLifelineTop;
 
             // The first lifeline node that is not a property sets the top; otherwise
             // DefaultLifelineTop is used.
-            if (lifelines.FirstOrDefault(cue => !(cue.Element is IMyProperty)) is IMyGraphNode myLifeline)
+            if (lifelines.FirstOrDefault(node => !(node.Element is IMyProperty)) is IMyGraphNode myLifeline)
                 concern = (int)myLifeline.Top;
 
             int buffer = concern - VerticalMargin;
             // Depth of the deepest lifeline, including nested shown properties, as a distance
             // below the lifeline top. Max throws on an empty sequence, so a diagram without
             // lifeline kind nodes cannot be laid out here.
-            int dims = lifelines.Select(cue => cue.Element).Max(cue => cue.DepthFirstChildLookup(diagram, 0));
+            int dims = lifelines.Select(node => node.Element).Max(element => element.DepthFirstChildLookup(diagram, 0));
             int depthBuffer = concern - dims;
 
             List<ConnectorGraphNode> attachedGraphNodes = new List<ConnectorGraphNode>();
@@ -1288,7 +1288,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             foreach (var relevImpor in myConnectors)
             {
-                var connectedElements = relevImpor.OwnedEnds.Select(cue => cue.ConnectedElement).OfType<IMyNamedElement>()
+                var connectedElements = relevImpor.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>()
                     .ToList();
 
                 if (connectedElements.Count < 2)
@@ -1298,7 +1298,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(cue => myGraphNodes.FirstOrDefault(fun => fun.Element.Identifier == cue.Identifier)).ToList();
+                    .Select(element => myGraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)).ToList();
 
                 if (graphicalElems[0] == null || graphicalElems[1] == null)
                     continue;
@@ -1307,7 +1307,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 string mermaidLineSrcBrkFirst = ((IMyUmlElement)relevImpor).GetTaggedValueByName(
                         WeltaTroCommonConstClasses.PropSemanticStruct + "Mermaid_Name_Arrow_Break_Line",
                         WeltaTroCommonConstClasses.PropTagValue)
-                    .Select(cue => cue.Value).FirstOrDefault();
+                    .Select(taggedValue => taggedValue.Value).FirstOrDefault();
                 int offset = DetermineFirstInteger(mermaidLineSrcBrkFirst);
 
                 if (iterative)
@@ -1370,7 +1370,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 // Shift is taken from the position stored before this pass, so nodes attached to
                 // the connector move by exactly as much as the connector did.
                 long shift = currentPosition - previousPosition;
-                foreach (var attached in attachedGraphNodes.Where(cue => cue.Connector.Identifier == relevImpor.Identifier).ToList())
+                foreach (var attached in attachedGraphNodes.Where(attachedNode => attachedNode.Connector.Identifier == relevImpor.Identifier).ToList())
                 {
                     attached.GraphNode.Top += shift;
                     attached.GraphNode.Bottom += shift;
@@ -1434,16 +1434,16 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             IEnumerable<IntermediateReference> inReferences = myDiagram.Repository
                 .GetInReferences(myDiagram.InternalIntermediateObject.Identifier,
                     WeltaTroCommonConstClasses.PropExtensionOwningDiagram);
-            var myConnectors = inReferences.Select(cue => myDiagram.OwningFacade.GetModelObject(cue.Source))
+            var myConnectors = inReferences.Select(reference => myDiagram.OwningFacade.GetModelObject(reference.Source))
                 .OfType<IMyConnector>()
-                .OrderBy(cue => cue.IntConnectorTagVal(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning))
+                .OrderBy(connector => connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning))
                 .ToList();
 
             if (myConnectors.Count == 0)
                 return;
 
             string marker = ((IMyUmlElement)myConnectors[0]).GetTaggedValueByName("", WeltaTroCommonConstClasses.PropTagValue)
-                .Select(cue => cue.Value).FirstOrDefault();
+                .Select(taggedValue => taggedValue.Value).FirstOrDefault();
             // Numbers are only created when the marker of the first connector is exactly empty. A
             // missing tag yields null, not "", and also skips numbering.
             if (marker != "")
@@ -1452,7 +1452,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             int sequenceNumber = 1;
             foreach (var connector in myConnectors)
             {
-                var connectedElements = connector.OwnedEnds.Select(cue => cue.ConnectedElement).OfType<IMyNamedElement>()
+                var connectedElements = connector.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>()
                     .ToList();
 
                 // Fewer than two connected ends cannot be numbered or placed and aborts the whole
@@ -1464,7 +1464,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(cue => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == cue.Identifier)).ToList();
+                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)).ToList();
 
                 // Only connectors whose both ends are shown on the diagram get a number, so
                 // numbers stay consecutive among drawable connectors.
@@ -1496,7 +1496,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             // appears once.
             IEnumerable<IModelObject> linkedElements = modelView
                 .GetInReferences(namedElement.Identifier, "")
-                .Select(cue => namedElement.OwningFacade.GetModelObject(cue.Source))
+                .Select(reference => namedElement.OwningFacade.GetModelObject(reference.Source))
                 .Union<IModelObject>(connectable.Connections
                     .Select(connection =>
                     {

@@ -32,10 +32,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 					var added = false;
 					// A predecessor that is not owned here can never be placed, which holds its
 					// clause back.
-					foreach (var cue in orderedOwnedElements.Where(cue => !orderedClauses.Contains(cue) && cue.PredecessorClauses.All(orderedClauses.Contains)))
+					foreach (var clause in orderedOwnedElements.Where(candidate => !orderedClauses.Contains(candidate) && candidate.PredecessorClauses.All(orderedClauses.Contains)))
 					{
 						added = true;
-						orderedClauses.Add(cue);
+						orderedClauses.Add(clause);
 					}
 
 					// Stop when a pass adds nothing, which happens on cycles or on predecessors
@@ -49,7 +49,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 				if (orderedClauses.Count != orderedOwnedElements.Count)
 				{
 					// Leftover clauses are appended in owned order, so no clause is ever dropped.
-					orderedClauses.AddRange(orderedOwnedElements.Where(cue => !orderedClauses.Contains(cue)));
+					orderedClauses.AddRange(orderedOwnedElements.Where(clause => !orderedClauses.Contains(clause)));
 				}
 
 				return orderedClauses;

@@ -28,7 +28,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Activity
 		/// Input and output are split by each node's derived region, so together they cover every
 		/// owned expansion node.
 		/// </summary>
-		public IEnumerable<IMyExpansionNode> InputElements => OwnedElements.OfType<IMyExpansionNode>().Where(cue => cue.RegionAsInput != null);
-		public IEnumerable<IMyExpansionNode> OutputElements => OwnedElements.OfType<IMyExpansionNode>().Where(cue => cue.RegionAsOutput != null);
+		public IEnumerable<IMyExpansionNode> InputElements => OwnedElements.OfType<IMyExpansionNode>().Where(node => node.RegionAsInput != null);
+		public IEnumerable<IMyExpansionNode> OutputElements => OwnedElements.OfType<IMyExpansionNode>().Where(node => node.RegionAsOutput != null);
 	}
 }

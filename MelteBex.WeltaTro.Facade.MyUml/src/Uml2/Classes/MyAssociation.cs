@@ -31,10 +31,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             get
             {
                 return
-                    from cue in OwnedElementsUnordered.OfType<IMyProperty>()
-                    where (cue is IMyExtensionEnd) || Repository.GetOutReferences(cue.Identifier, "uml.Classes.Property.type").Any()
-                    orderby Repository.GetOutReferences(cue.Identifier, "uml.Classes.Property.featuringClassifier").Any(), cue.Identifier
-                    select cue;
+                    from memberEnd in OwnedElementsUnordered.OfType<IMyProperty>()
+                    where (memberEnd is IMyExtensionEnd) || Repository.GetOutReferences(memberEnd.Identifier, "uml.Classes.Property.type").Any()
+                    orderby Repository.GetOutReferences(memberEnd.Identifier, "uml.Classes.Property.featuringClassifier").Any(), memberEnd.Identifier
+                    select memberEnd;
             }
         }
 

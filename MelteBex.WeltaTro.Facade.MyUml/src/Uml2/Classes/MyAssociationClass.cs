@@ -49,7 +49,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
             .OfType<IMyTemplateBinding>()
             .Union<ITemplateBindingConnection>(Outgoings
                     .OfType<ITemplateBindingConnection>()
-                    .Where(cue => cue.ParameterSubstitutions.Any()))
+                    .Where(binding => binding.ParameterSubstitutions.Any()))
             .Cast<IMyNamedElement>();
 
         public MyAssociationClass(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }

@@ -29,8 +29,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
                 // The cast to MyNamedElement assumes every owned parameter is backed by that
                 // class; any other implementation throws InvalidCastException while the sequence
                 // is enumerated.
-                return GetOwnedParameters(this).OrderBy(cue => int.TryParse(((MyNamedElement)cue).GetTagsByName("uml.Classes.Parameter.order", "").Select(b => b.Value)
-                    .FirstOrDefault(), out pos) ? pos : 0).ThenBy(cue => cue.Identifier);
+                return GetOwnedParameters(this).OrderBy(parameter => int.TryParse(((MyNamedElement)parameter).GetTagsByName("uml.Classes.Parameter.order", "").Select(b => b.Value)
+                    .FirstOrDefault(), out pos) ? pos : 0).ThenBy(parameter => parameter.Identifier);
             }
         }
 

@@ -92,9 +92,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         internal static IEnumerable<IMyProperty> GetOwnedAttributes(MyUmlElement classifierPure)
         {
             // Assumes the repository implements IModelReader; the cast throws otherwise.
-            return classifierPure.OwnedElements.OfType<IMyProperty>().Where(cue => !(cue is IMyExtensionEnd) &&
-                                                                                   !((IModelReader)classifierPure.Repository).GetOutReferences(cue.Identifier, "AppliedStereotype").Any()).
-                Union(classifierPure.Connections.OfType<IMyAssociation>().SelectMany(cue => cue.OwnedEnds).Where(cue => Equals(cue.OwningClassifier, classifierPure)));
+            return classifierPure.OwnedElements.OfType<IMyProperty>().Where(property => !(property is IMyExtensionEnd) &&
+                                                                                   !((IModelReader)classifierPure.Repository).GetOutReferences(property.Identifier, "AppliedStereotype").Any()).
+                Union(classifierPure.Connections.OfType<IMyAssociation>().SelectMany(association => association.OwnedEnds).Where(end => Equals(end.OwningClassifier, classifierPure)));
 
         }
 

@@ -26,12 +26,12 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         {
             get
             {
-                return Connections.Select(cue =>
+                return Connections.Select(connection =>
                                               {
                                                   // The far end is the first end not attached to this
                                                   // comment; a connection with no such end contributes
                                                   // null, which OfType then discards.
-                                                  var connectionEnd = cue.OwnedEnds.FirstOrDefault(ocue => !Equals(ocue.ConnectedElement, this));
+                                                  var connectionEnd = connection.OwnedEnds.FirstOrDefault(end => !Equals(end.ConnectedElement, this));
                                                   if (connectionEnd == null) return null;
                                                   return connectionEnd.ConnectedElement;
                                               }).OfType<IMyUmlElement>().Union(GetOutReferences<IMyUmlElement>("#annotatedElement"));
@@ -42,19 +42,19 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         /// Records the element both as a reference and as a new dependency connecting this comment
         /// to it, so each add creates one more dependency.
         /// </summary>
-        public void AddAnnotatedElement(IMyUmlElement cue)
+        public void AddAnnotatedElement(IMyUmlElement element)
         {
-            AddReference("#annotatedElement", cue);
+            AddReference("#annotatedElement", element);
 
             var myDependency = OwningFacade.CreateNewModelObject<IMyDependency>("");
-            myDependency.SetConnectedElements(this, cue);
+            myDependency.SetConnectedElements(this, element);
         }
 
-        public void RemoveAnnotatedElement(IMyUmlElement cue)
+        public void RemoveAnnotatedElement(IMyUmlElement element)
         {
             // Removes the reference, then every connection touching the element, so neither source
             // still lists it.
-            DeleteReference("#annotatedElement", cue);
+            DeleteReference("#annotatedElement", element);
 
             // Connections are collected first so the set is not modified while it is being
             // enumerated.
@@ -62,7 +62,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 
             foreach (var connection in Connections)
             {
-                if (connection.OwnedEnds.Any(cue2 => Equals(cue2.ConnectedElement, cue)))
+                if (connection.OwnedEnds.Any(end => Equals(end.ConnectedElement, element)))
                 {
                     toDelete.Add(connection as IMyUmlElement);
                 }

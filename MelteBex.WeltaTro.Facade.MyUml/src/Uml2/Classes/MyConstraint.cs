@@ -45,7 +45,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         {
             get
             {
-                return GetOutReferences<MyNamedElement>("#constrainedElements").OrderBy(x => x.GetTagsByName("constraintIndex", "").Select(cue => cue.Value).FirstOrDefault()
+                return GetOutReferences<MyNamedElement>("#constrainedElements").OrderBy(x => x.GetTagsByName("constraintIndex", "").Select(taggedValue => taggedValue.Value).FirstOrDefault()
                           is var indexText && int.TryParse(indexText, out var res) ? res : 0);
              }
         }

@@ -37,7 +37,7 @@ internal class MyInstanceSpecification(IIntermediateObject intermediateObject,
         get
         {
             var specificationValueString = Specification?.ValueString;
-            var slotValueString = string.Join(Constants.StringContainerSeparator, Slots.Select(cue=>cue.ValueString));
+            var slotValueString = string.Join(Constants.StringContainerSeparator, Slots.Select(slot=>slot.ValueString));
             if(string.IsNullOrEmpty(slotValueString))
                 return specificationValueString;
             if(string.IsNullOrEmpty(specificationValueString))
@@ -47,7 +47,7 @@ internal class MyInstanceSpecification(IIntermediateObject intermediateObject,
     }
 
     public IEnumerable<IMyNamedElement> DeployedElements =>
-        Deployments.SelectMany(cue=>cue.DeployedArtifacts);
+        Deployments.SelectMany(deployment=>deployment.DeployedArtifacts);
 
     /// <summary>
     /// Deployments are the connections of deployment type.

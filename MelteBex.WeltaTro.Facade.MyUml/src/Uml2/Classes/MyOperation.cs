@@ -23,7 +23,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         /// <inheritdoc />
         public IEnumerable<IMyOperation> RedefinedOperations =>
             GetTaggedValueByName("MyUml_TaggedValue_RedefinedOperation")
-                .Select(cue => OwningFacade.GetModelObject(cue.Value))
+                .Select(taggedValue => OwningFacade.GetModelObject(taggedValue.Value))
                 .OfType<IMyOperation>()
                 .Union(GetOutReferences<IMyOperation>("MyUml_Operation_RedefinedOperation"));
         

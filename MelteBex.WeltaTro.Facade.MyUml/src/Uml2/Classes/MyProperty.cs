@@ -75,7 +75,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 				var irrelevant = (OwningClassifier as IConnectable)
 					?.Connections
 					.OfType<IMyDeployment>()
-					.SelectMany(cue => cue.DeployedArtifacts);
+					.SelectMany(deployment => deployment.DeployedArtifacts);
                 return irrelevant ?? Enumerable.Empty<IMyNamedElement>();
 			}
 		}
@@ -96,7 +96,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
 					{
 						// Takes the first end that is not this one; on a connection with only this
 						// end the result is null.
-						return connection.OwnedEnds.FirstOrDefault(cue => !cue.Equals(this))?.ConnectedElement as IMyClassifier;
+						return connection.OwnedEnds.FirstOrDefault(end => !end.Equals(this))?.ConnectedElement as IMyClassifier;
 					}
 					if (Owner is null)
 					{

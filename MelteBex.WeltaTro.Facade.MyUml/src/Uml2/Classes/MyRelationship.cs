@@ -30,7 +30,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
                     // OfType, so the result can have fewer than two items.
                     return OwnedElements
                         .OfType<IConnectionEnd>()
-                        .Select(cue=>cue.ConnectedElement)
+                        .Select(end=>end.ConnectedElement)
                         .OfType<IMyUmlElement>();
                 }
                 // The order is target first, then source.

@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
                 const string valueDelimiter = "|";
                 // Values are joined in owned-element order; a slot with no values gives an empty
                 // string, and a value containing the delimiter cannot be told apart when split.
-                return string.Join(valueDelimiter, Values.Select(cue=>cue.ValueString));
+                return string.Join(valueDelimiter, Values.Select(valueSpecification=>valueSpecification.ValueString));
             }
         }
 

@@ -29,7 +29,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.CommonBehaviors
 			{
 				// Operands render in owned-element order, joined by ", "; an expression with no
 				// value operands yields an empty string here.
-				var operands = string.Join(", ", Operands.Select(cue => cue.ValueString));
+				var operands = string.Join(", ", Operands.Select(operand => operand.ValueString));
 				if (!string.IsNullOrEmpty(operands))
 				{
 					// Example: symbol "+" with operands "1" and "2" gives "+ (1, 2)".

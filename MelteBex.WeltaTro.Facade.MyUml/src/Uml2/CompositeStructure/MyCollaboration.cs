@@ -39,7 +39,7 @@ internal class MyCollaboration : MyBehavioredClassifier, IMyCollaboration
     /// A part is an owned property with composite aggregation. Shared properties and properties
     /// without aggregation are excluded here but still count as roles.
     /// </summary>
-    public IEnumerable<IMyProperty> Parts => OwnedElements.OfType<IMyProperty>().Where(cue => cue.AggregationKind == AggregationKinds.Composite);
+    public IEnumerable<IMyProperty> Parts => OwnedElements.OfType<IMyProperty>().Where(property => property.AggregationKind == AggregationKinds.Composite);
 
     /// <summary>
     /// Every owned connectable element counts as a role, parts included.

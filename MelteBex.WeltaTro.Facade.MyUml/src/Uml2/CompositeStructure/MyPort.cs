@@ -79,8 +79,8 @@ internal class MyPort : MyProperty, IMyPort
     /// </summary>
     public IEnumerable<IMyInterface> ProvidedInterfaces => OwnedElements
                                                                    .OfType<IMyProperty>()
-                                                                   .Where(cue => cue.PropertyKind == PropertyKinds.ProvidedInterface)
-                                                                   .Select(cue => cue.Type)
+                                                                   .Where(property => property.PropertyKind == PropertyKinds.ProvidedInterface)
+                                                                   .Select(property => property.Type)
                                                                    .OfType<IMyInterface>();
 
     /// <summary>
@@ -88,8 +88,8 @@ internal class MyPort : MyProperty, IMyPort
     /// </summary>
     public IEnumerable<IMyInterface> RequiredInterfaces => OwnedElements
                                                                    .OfType<IMyProperty>()
-                                                                   .Where(cue => cue.PropertyKind == PropertyKinds.RequiredInterface)
-                                                                   .Select(cue => cue.Type)
+                                                                   .Where(property => property.PropertyKind == PropertyKinds.RequiredInterface)
+                                                                   .Select(property => property.Type)
                                                                    .OfType<IMyInterface>();
 
     public IMyPort RedefinedPort

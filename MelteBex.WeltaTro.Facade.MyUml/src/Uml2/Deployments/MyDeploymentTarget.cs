@@ -28,7 +28,7 @@ internal class MyDeploymentTarget : MyNamedElement, IMyDeploymentTarget
     /// Flattens every deployment's artifacts. An element reached by two deployments appears twice,
     /// because nothing removes duplicates.
     /// </summary>
-    public IEnumerable<IMyNamedElement> DeployedElements => Deployments.SelectMany(cue => cue.DeployedArtifacts);
+    public IEnumerable<IMyNamedElement> DeployedElements => Deployments.SelectMany(deployment => deployment.DeployedArtifacts);
 
     /// <summary>
     /// Keeps only the connections that are deployments. Other connection kinds are silently

@@ -30,7 +30,7 @@ internal class MyNode : MyClass, IMyNode
     /// A lazily evaluated flattening of all deployed artifacts. Duplicates are kept when several
     /// deployments reference the same element.
     /// </summary>
-    public IEnumerable<IMyNamedElement> DeployedElements => Deployments.SelectMany(cue => cue.DeployedArtifacts);
+    public IEnumerable<IMyNamedElement> DeployedElements => Deployments.SelectMany(deployment => deployment.DeployedArtifacts);
 
     public IEnumerable<IMyDeployment> Deployments => Connections.OfType<IMyDeployment>();
 

@@ -42,7 +42,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.InformationFlows
                     return source.Connections
                         .OfType<IMyRelationship>()
                         .Where(
-                            cue => cue.Abstractions.Any(
+                            relationship => relationship.Abstractions.Any(
                                 a => a.Equals(this)));
                 }
                 return Enumerable.Empty<IMyRelationship>();

@@ -24,7 +24,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Profiles
                     // The metaclass is the class typing the owned end other than the extension
                     // end, matched by identifier; it is null when there is none, and more than one
                     // such class throws.
-                    return OwnedElements.OfType<IConnectionEnd>().Select((cue) => cue.ConnectedElement).OfType<IMyTypedElement>().Where((cue) => (cue as IModelObject).Identifier != (OwnedEnd as IModelObject).Identifier).Select((cue) => cue.Type).OfType<IMyClass>().SingleOrDefault();
+                    return OwnedElements.OfType<IConnectionEnd>().Select((end) => end.ConnectedElement).OfType<IMyTypedElement>().Where((typedElement) => (typedElement as IModelObject).Identifier != (OwnedEnd as IModelObject).Identifier).Select((typedElement) => typedElement.Type).OfType<IMyClass>().SingleOrDefault();
                 }
 
                 return null;

@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Templates {
             get {
                 IEnumerable<IMyTemplateBinding> a = Outgoings.OfType<IMyTemplateBinding>();
                 IEnumerable<MelteBex.DataModels.MyUml.Uml2.ICommonalities.ITemplateBindingConnection> b = Outgoings.OfType<MelteBex.DataModels.MyUml.Uml2.ICommonalities.ITemplateBindingConnection>()
-                    .Where(cue => cue.ParameterSubstitutions.Any());
+                    .Where(binding => binding.ParameterSubstitutions.Any());
                 // Union drops an element found by both filters, so it appears once.
                 return a.Union(b).Cast<MelteBex.DataModels.MyUml.Uml2.Classes.IMyNamedElement>();
             }
