@@ -43,7 +43,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                    return AssociationEnd.SelectMany(ckt => ckt.Type);
+                    return AssociationEnd.SelectMany(end => end.Type);
             }
         }
 

@@ -48,7 +48,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                     // Memberships without an owned variant usage are dropped, so there can be
                     // fewer variants than memberships.
-                    return this.VariantMembership.Select(ckt => ckt.OwnedVariantUsage).RemoveNull();
+                    return this.VariantMembership.Select(membership => membership.OwnedVariantUsage).RemoveNull();
             }
         }
 

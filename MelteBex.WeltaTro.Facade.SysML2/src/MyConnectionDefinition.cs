@@ -41,7 +41,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// <summary>
 		/// Adaption of AssociationStructure . relatedtype to bring it into conformity with its owned attribute end of a connection definition.
 		/// </summary>
-		public IEnumerable<IMyType> RelatedType => this.AssociationEnd.SelectMany(ckt => ckt.Type);
+		public IEnumerable<IMyType> RelatedType => this.AssociationEnd.SelectMany(end => end.Type);
 
 		/// <summary>
 		/// Adaption of AssociationStructure . sourcetype to bring it into conformity with its owned attribute end.
@@ -62,13 +62,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// Adaption of Relationship . target to bring it into conformity with the owned relationship of an association structure.
 		/// </summary>
 
-		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("target", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("target", kt); } } }
+		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("target", null); if (value == null) return; foreach (IMySysMLElement element in value) { this.AddReference("target", element); } } }
 
 		/// <summary>
 		/// Adaption of Relationship . source to bring it into conformity with the owned relationship of an association structure.
 		/// </summary>
 
-		public IEnumerable<IMySysMLElement> Source { get { return this.GetOutReferences<IMySysMLElement>("source"); } set { this.DeleteReference("source", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("source", kt); } } }
+		public IEnumerable<IMySysMLElement> Source { get { return this.GetOutReferences<IMySysMLElement>("source"); } set { this.DeleteReference("source", null); if (value == null) return; foreach (IMySysMLElement element in value) { this.AddReference("source", element); } } }
 
 		/// <summary>
 		/// Adaption of Element . owningRelatedElement to bring it into conformity with the owned relationship of an association structure.

@@ -47,8 +47,8 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// First occurrence definition marked individual, or null when there is none; the filter is
 		/// run twice, once to test and once to fetch.
 		/// </summary>
-		public IMyOccurrenceDefinition IndividualDefinition => this.OccurrenceDefinition.SelectByKind<IMyOccurrenceDefinition>().Where(ckt => ckt.IsIndividual).IsEmpty() ? null : this.OccurrenceDefinition.SelectByKind<IMyOccurrenceDefinition>()
-			.Where(ckt => ckt.IsIndividual).First();
+		public IMyOccurrenceDefinition IndividualDefinition => this.OccurrenceDefinition.SelectByKind<IMyOccurrenceDefinition>().Where(definition => definition.IsIndividual).IsEmpty() ? null : this.OccurrenceDefinition.SelectByKind<IMyOccurrenceDefinition>()
+			.Where(definition => definition.IsIndividual).First();
 
 		/// <summary>
 		/// Absent property reads as false; written as an invariant string.

@@ -32,8 +32,8 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// Ends without an owned reference subsetting are skipped, so there can be fewer related
 		/// features than ends.
 		/// </summary>
-		public IEnumerable<IMyFeature> RelatedFeature => this.ConnectorEnd.Select(ckt => ckt.OwnedReferenceSubsetting).Where(ckt => ckt != null)
-			.Select(ckt => ckt.ReferencedFeature);
+		public IEnumerable<IMyFeature> RelatedFeature => this.ConnectorEnd.Select(end => end.OwnedReferenceSubsetting).Where(subsetting => subsetting != null)
+			.Select(subsetting => subsetting.ReferencedFeature);
 
 		/// <summary>
 		/// Every related feature after the first, e.g. related features [a,b,c] give targets [b,c];
@@ -47,10 +47,10 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			{
 				// Candidates are featuring types of any related feature within which every related
 				// feature is featured; a type can appear more than once.
-				List<IMyType> featuringTypes = this.RelatedFeature.SelectMany(ckt => ckt.FeaturingType).Where(ckt => this.RelatedFeature.All(vfz => vfz.IsFeaturedWithin(ckt))).ToList();
+				List<IMyType> featuringTypes = this.RelatedFeature.SelectMany(feature => feature.FeaturingType).Where(type => this.RelatedFeature.All(relatedFeature => relatedFeature.IsFeaturedWithin(type))).ToList();
 				// Drops each candidate that is a supertype of another candidate, leaving only the
 				// most specific ones; equal duplicates do not eliminate each other.
-				List<IMyType> mostSpecific = featuringTypes.Where(ckt => !featuringTypes.Exists(nxz => nxz != ckt && nxz.Supertypes(false).Contains(ckt))).ToList();
+				List<IMyType> mostSpecific = featuringTypes.Where(type => !featuringTypes.Exists(other => other != type && other.Supertypes(false).Contains(type))).ToList();
 				// With several most-specific candidates, the first found wins; with none, the
 				// result is null.
 				return mostSpecific.IsEmpty() ? null : mostSpecific.First();
@@ -71,13 +71,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		/// Adaption of Relationship . target to bring it into conformity with the owned relationship of an association structure.
 		/// </summary>
 
-		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("target", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("target", kt); } } }
+		public IEnumerable<IMySysMLElement> Target { get { return this.GetOutReferences<IMySysMLElement>("target"); } set { this.DeleteReference("target", null); if (value == null) return; foreach (IMySysMLElement element in value) { this.AddReference("target", element); } } }
 
 		/// <summary>
 		/// Adaption of Relationship . source to bring it into conformity with the owned relationship of an association structure.
 		/// </summary>
 
-		public IEnumerable<IMySysMLElement> Source { get { return this.GetOutReferences<IMySysMLElement>("source"); } set { this.DeleteReference("source", null); if (value == null) return; foreach (IMySysMLElement kt in value) { this.AddReference("source", kt); } } }
+		public IEnumerable<IMySysMLElement> Source { get { return this.GetOutReferences<IMySysMLElement>("source"); } set { this.DeleteReference("source", null); if (value == null) return; foreach (IMySysMLElement element in value) { this.AddReference("source", element); } } }
 
 		/// <summary>
 		/// Adaption of Element . owningRelatedElement to bring it into conformity with the owned relationship of an association structure.

@@ -61,7 +61,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
                 // Each end contributes the feature it reference-subsets; ends without an owned
                 // reference subsetting, or whose subsetted feature is null, are skipped, so the
                 // count can be lower than the number of ends.
-                return ConnectorEnd.Select(ckt => ckt.OwnedReferenceSubsetting).Where(ckt => ckt != null).Select(ckt => ckt.SubsettedFeature).RemoveNull();
+                return ConnectorEnd.Select(end => end.OwnedReferenceSubsetting).Where(subsetting => subsetting != null).Select(subsetting => subsetting.SubsettedFeature).RemoveNull();
             }
         }
         
@@ -82,13 +82,13 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 // Candidate featuring types come from every related feature, but a candidate is
                 // kept only if all related features are featured within it.
-                var featuringTypes = RelatedFeature.SelectMany(ckt => ckt.FeaturingType).Where(ckt => RelatedFeature.All(feature
-                => feature.IsFeaturedWithin(ckt))).ToList();
+                var featuringTypes = RelatedFeature.SelectMany(relatedFeature => relatedFeature.FeaturingType).Where(type => RelatedFeature.All(feature
+                => feature.IsFeaturedWithin(type))).ToList();
                 // Drops any candidate that is a supertype of another candidate, leaving the most
                 // specific types; the first survivor wins and null means there is no common
                 // featuring type.
-                var t = featuringTypes.Where(ckt => !featuringTypes.Exists(
-                other => other != ckt && ((IEnumerable<IMyType>)other.Supertypes(false)).Contains(ckt))).ToList();
+                var t = featuringTypes.Where(type => !featuringTypes.Exists(
+                other => other != type && ((IEnumerable<IMyType>)other.Supertypes(false)).Contains(type))).ToList();
                 return t.IsEmpty() ? null : t.First();
             }
         }

@@ -33,7 +33,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 // Takes the first non-null parameter owned through a return parameter membership;
                 // null when there is none.
-                return FeatureMembership.SelectByKind<IMyReturnParameterMembership>().Select(ckt => ((IMyParameterMembership)ckt).OwnedMemberParameter).RemoveNull().FirstOrDefault();
+                return FeatureMembership.SelectByKind<IMyReturnParameterMembership>().Select(membership => ((IMyParameterMembership)membership).OwnedMemberParameter).RemoveNull().FirstOrDefault();
             }
         }
         

@@ -23,8 +23,8 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             }
 
             return !(Mult is IMyMultiplicityRange)
-                ? ((IMyType)Mult).AllSupertypes().Exists(ckt => ckt is IMyMultiplicityRange
-                    && (ckt as IMyMultiplicityRange).HasBounds(Lower, Upper))
+                ? ((IMyType)Mult).AllSupertypes().Exists(supertype => supertype is IMyMultiplicityRange
+                    && (supertype as IMyMultiplicityRange).HasBounds(Lower, Upper))
                 : (Mult as IMyMultiplicityRange).HasBounds(Lower, Upper);
         }
     }

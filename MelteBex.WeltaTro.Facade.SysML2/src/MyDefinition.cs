@@ -26,7 +26,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return this.VariantMembership.Select(ckt => ckt.OwnedVariantUsage).RemoveNull();
+                return this.VariantMembership.Select(membership => membership.OwnedVariantUsage).RemoveNull();
             }
         }
 

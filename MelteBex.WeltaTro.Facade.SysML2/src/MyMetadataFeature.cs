@@ -43,15 +43,15 @@ public class MyMetadataFeature : MyFeature, MelteBex.DataModels.MySysML2.IMyMeta
   public System.Collections.Generic.IEnumerable<MelteBex.DataModels.MySysML2.IMySysMLElement>? EvaluateFeature(MelteBex.DataModels.MySysML2.IMyFeature BaseFeature)
   {
     
-    if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(System.Linq.Enumerable.Where(Feature, ckt => System.Linq.Enumerable.Select(ckt.OwnedRedefinition, ckt => ckt.RedefinedFeature).Includes(BaseFeature))))
+    if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(System.Linq.Enumerable.Where(Feature, feature => System.Linq.Enumerable.Select(feature.OwnedRedefinition, redefinition => redefinition.RedefinedFeature).Includes(BaseFeature))))
     {
       return null;
     }
     // When several features redefine BaseFeature, only the first one found is used.
-    var RedefiningFeature = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(Feature, ckt => System.Linq.Enumerable.Select(ckt.OwnedRedefinition, ckt => ckt.RedefinedFeature).Includes(BaseFeature)));
+    var RedefiningFeature = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(Feature, feature => System.Linq.Enumerable.Select(feature.OwnedRedefinition, redefinition => redefinition.RedefinedFeature).Includes(BaseFeature)));
     var FeatureValues = MelteBex.DataModels.MySysML2.OclExtensions.SelectAsKind<MelteBex.DataModels.MySysML2.IMyFeatureValue>(
       System.Linq.Enumerable.Select(
-        RedefiningFeature.OwnedRedefinition, ckt => ((MelteBex.DataModels.MySysML2.IMyNamespace)ckt.RedefinedFeature).OwnedMember));
+        RedefiningFeature.OwnedRedefinition, redefinition => ((MelteBex.DataModels.MySysML2.IMyNamespace)redefinition.RedefinedFeature).OwnedMember));
     if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(FeatureValues))
     {
       return null;
@@ -87,7 +87,7 @@ public class MyMetadataFeature : MyFeature, MelteBex.DataModels.MySysML2.IMyMeta
       // never empty.
       if ((Annotation.NotEmpty()))
       {
-        return Annotation.Select(ckt => ckt.AnnotatedElement).RemoveNull();
+        return Annotation.Select(annotation => annotation.AnnotatedElement).RemoveNull();
       }
       return new MelteBex.DataModels.MySysML2.IMyNamespace[] { OwningNamespace };
     }
@@ -100,7 +100,7 @@ public class MyMetadataFeature : MyFeature, MelteBex.DataModels.MySysML2.IMyMeta
       // Annotations that point back at this element annotate it rather than being made by it, so
       // they are left out here.
       return System.Linq.Enumerable.Where(OwnedRelationship.SelectByKind<MelteBex.DataModels.MySysML2.IMyAnnotation>(),
-        ckt =>ckt.AnnotatedElement != this);
+        annotation =>annotation.AnnotatedElement != this);
     }
   }
   

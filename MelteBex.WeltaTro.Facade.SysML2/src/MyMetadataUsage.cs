@@ -47,13 +47,13 @@ public class MyMetadataUsage : MyItemUsage, MelteBex.DataModels.MySysML2.IMyMeta
       // stands in as the single annotated element.
       if ((Annotation.NotEmpty()))
       {
-        return Annotation.Select(ckt => ckt.AnnotatedElement).RemoveNull();
+        return Annotation.Select(annotation => annotation.AnnotatedElement).RemoveNull();
       }
       return new MelteBex.DataModels.MySysML2.IMyNamespace[] { OwningNamespace };
     }
   }
   /// <summary>
-  /// Computes: OwnedRelationship->selectByKind(Annotation)->select(ckt | ckt.annotatedElement <> self)
+  /// Computes: OwnedRelationship->selectByKind(Annotation)->select(annotation | annotation.annotatedElement <> self)
   /// </summary>
   public System.Collections.Generic.IEnumerable<MelteBex.DataModels.MySysML2.IMyAnnotation> OwnedAnnotatingRelationship
   {
@@ -62,7 +62,7 @@ public class MyMetadataUsage : MyItemUsage, MelteBex.DataModels.MySysML2.IMyMeta
       // Annotations whose annotated element is this usage are excluded. Otherwise the usage would
       // count as annotating itself.
       return System.Linq.Enumerable.Where(OwnedRelationship.SelectByKind<MelteBex.DataModels.MySysML2.IMyAnnotation>(),
-        ckt =>ckt.AnnotatedElement != this);
+        annotation =>annotation.AnnotatedElement != this);
     }
   }
   /// <summary>
@@ -100,22 +100,22 @@ public class MyMetadataUsage : MyItemUsage, MelteBex.DataModels.MySysML2.IMyMeta
     
     // This test must match the same features as the search below. If it did not, the
     // FirstOrDefault result could be null when it is dereferenced next.
-    if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(Feature.Where(ckt =>
-        System.Linq.Enumerable.Select(ckt.OwnedRedefinition,ckt => ckt.RedefinedFeature).RemoveNull().Includes(BaseFeature))))
+    if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(Feature.Where(feature =>
+        System.Linq.Enumerable.Select(feature.OwnedRedefinition,redefinition => redefinition.RedefinedFeature).RemoveNull().Includes(BaseFeature))))
     {
       return null;
     }
     var this_RedefiningFeature = System.Linq.Enumerable.FirstOrDefault(
       System.Linq.Enumerable.Where(
         Feature, 
-        ckt => System.Linq.Enumerable.Select(ckt.OwnedRedefinition, ckt => ckt.RedefinedFeature)
+        feature => System.Linq.Enumerable.Select(feature.OwnedRedefinition, redefinition => redefinition.RedefinedFeature)
           .Includes(
             BaseFeature)));
     // Each redefined feature is cast to a namespace so its owned members can be searched for
     // feature values. Only members of that kind are kept.
     var this_FeatureValues = MelteBex.DataModels.MySysML2.OclExtensions.SelectAsKind<MelteBex.DataModels.MySysML2.IMyFeatureValue>(
       System.Linq.Enumerable.Select(this_RedefiningFeature.OwnedRedefinition,
-        ckt => ((MelteBex.DataModels.MySysML2.IMyNamespace)ckt.RedefinedFeature).OwnedMember));
+        redefinition => ((MelteBex.DataModels.MySysML2.IMyNamespace)redefinition.RedefinedFeature).OwnedMember));
     if (MelteBex.DataModels.MySysML2.OclExtensions.IsEmpty(this_FeatureValues))
     {
       return null;

@@ -26,7 +26,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return InheritedMembership.OfType<IMyFeatureMembership>().Select((IMyFeatureMembership ckt) => ckt.OwnedMemberFeature).RemoveNull();
+                return InheritedMembership.OfType<IMyFeatureMembership>().Select((IMyFeatureMembership membership) => membership.OwnedMemberFeature).RemoveNull();
             }
         }
 
@@ -42,14 +42,14 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return OwnedFeature.Where((IMyFeature ckt) =>
+                return OwnedFeature.Where((IMyFeature feature) =>
                 {
                     // A null feature from OwnedFeature counts as not an end feature.
-                    if (((ckt == null ? 0 : 1) == 0))
+                    if (((feature == null ? 0 : 1) == 0))
                     {
                         return false;
                     }
-                    return ckt.IsEnd;
+                    return feature.IsEnd;
                 });
             }
         }
@@ -58,7 +58,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return FeatureMembership.Select((IMyFeatureMembership ckt) => ckt.OwnedMemberFeature).RemoveNull();
+                return FeatureMembership.Select((IMyFeatureMembership membership) => membership.OwnedMemberFeature).RemoveNull();
             }
         }
 
@@ -68,7 +68,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 // Null members are kept here, unlike in Feature. Callers filtering this sequence
                 // must handle a null feature.
-                return OwnedFeatureMembership?.Select((IMyFeatureMembership ckt) => ckt.OwnedMemberFeature) ?? Array.Empty<IMyFeature>();
+                return OwnedFeatureMembership?.Select((IMyFeatureMembership membership) => membership.OwnedMemberFeature) ?? Array.Empty<IMyFeature>();
             }
         }
 
@@ -110,7 +110,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return OwnedUnioning.Select((IMyUnioning ckt) => ckt.UnioningType);
+                return OwnedUnioning.Select((IMyUnioning unioning) => unioning.UnioningType);
             }
         }
 
@@ -118,7 +118,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return OwnedIntersecting.Select((IMyIntersecting ckt) => ckt.IntersectingType);
+                return OwnedIntersecting.Select((IMyIntersecting intersecting) => intersecting.IntersectingType);
             }
         }
 
@@ -136,7 +136,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             IEnumerable<IMyMembership> @as = InheritedMemberships(Excluded.Including<IMyNamespace>(this), Enumerable.Empty<IMyType>(), IsRecursive);
             // Only public inherited memberships are visible. This type is added to the excluded
             // namespaces for the walk.
-            IEnumerable<IMyMembership> @do = @as.Where((IMyMembership ckt) => ckt.Visibility == VisibilityKind.Public);
+            IEnumerable<IMyMembership> @do = @as.Where((IMyMembership membership) => membership.Visibility == VisibilityKind.Public);
             return r.Union(@do);
         }
 
@@ -145,12 +145,12 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             // This type joins the excluded types before supertypes are visited, so a cycle back to
             // it is cut. Supertypes already excluded are skipped.
             IEnumerable<IMyType> excludedTypes = ExcludedTypes.Including<IMyType>(this);
-            return Supertypes(ExcludeImplied).Reject((IMyType ckt) =>
+            return Supertypes(ExcludeImplied).Reject((IMyType supertype) =>
             {
-                return excludedTypes.Includes<IMyType>(ckt);
-            }).SelectMany((IMyType ckt) =>
+                return excludedTypes.Includes<IMyType>(supertype);
+            }).SelectMany((IMyType supertype) =>
             {
-                return ckt.NonPrivateMemberships(ExcludedNamespaces, excludedTypes, ExcludeImplied);
+                return supertype.NonPrivateMemberships(ExcludedNamespaces, excludedTypes, ExcludeImplied);
             });
         }
 
@@ -196,10 +196,10 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             }
             // Adding this type to the excluded set before recursing ends the walk on
             // specialization cycles. Each supertype passes the grown set further up the chain.
-            IEnumerable<FeatureDirectionKind> r = Supertypes(false).Excluding<IMyType>(Excluded.Including<IMyType>(this)).Select((IMyType ckt) =>
+            IEnumerable<FeatureDirectionKind> r = Supertypes(false).Excluding<IMyType>(Excluded.Including<IMyType>(this)).Select((IMyType supertype) =>
             {
-                return ckt.DirectionOfExcluding(Feature, Excluded.Including<IMyType>(this));
-            }).Where((FeatureDirectionKind ckt) => ckt != default(FeatureDirectionKind));
+                return supertype.DirectionOfExcluding(Feature, Excluded.Including<IMyType>(this));
+            }).Where((FeatureDirectionKind direction) => direction != default(FeatureDirectionKind));
             if (r.IsEmpty<FeatureDirectionKind>())
             {
                 return default(FeatureDirectionKind);
@@ -232,9 +232,9 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             }
             if (!ExcludeImplied)
             {
-                return (OwnedSpecialization.Select((IMySpecialization ckt) => ckt.General).RemoveNull());
+                return (OwnedSpecialization.Select((IMySpecialization specialization) => specialization.General).RemoveNull());
             }
-            return OwnedSpecialization.Select((IMySpecialization ckt) => ckt.General).RemoveNull().Reject((IMyType ckt) => ckt.IsImpliedIncluded);
+            return OwnedSpecialization.Select((IMySpecialization specialization) => specialization.General).RemoveNull().Reject((IMyType general) => general.IsImpliedIncluded);
         }
 
         public IEnumerable<IMyType> AllSupertypes()
@@ -246,11 +246,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         private static void CollectSupertypes(IMyType type, HashSet<IMyType> visited)
         {
-            foreach (IMyType ckt in type.Supertypes(false))
+            foreach (IMyType supertype in type.Supertypes(false))
             {
-                if (ckt != null && visited.Add(ckt))
+                if (supertype != null && visited.Add(supertype))
                 {
-                    CollectSupertypes(ckt, visited);
+                    CollectSupertypes(supertype, visited);
                 }
             }
         }
@@ -278,14 +278,14 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return new IMyMultiplicity[] { Multiplicity };
             }
-            return OwnedSpecialization.Select((IMySpecialization ckt) => ckt.General?.Multiplicity).Where((IMyMultiplicity ckt) => (ckt != null));
+            return OwnedSpecialization.Select((IMySpecialization specialization) => specialization.General?.Multiplicity).Where((IMyMultiplicity multiplicity) => (multiplicity != null));
         }
 
         public IEnumerable<IMyType> DifferencingType
         {
             get
             {
-                return differencingType ?? OwnedDifferencing.Select((IMyDifferencing ckt) => ckt.DifferencingType);
+                return differencingType ?? OwnedDifferencing.Select((IMyDifferencing differencing) => differencing.DifferencingType);
             }
         }
 
@@ -326,7 +326,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             get
             {
-                return Feature.Where((IMyFeature ckt) => ckt.IsEnd);
+                return Feature.Where((IMyFeature feature) => feature.IsEnd);
             }
         }
 
@@ -415,29 +415,29 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             return Specializes(OtherType);
         }
 
-        private bool HasDirection(IMyFeature ckt)
+        private bool HasDirection(IMyFeature feature)
         {
-            return DirectionOf(ckt) != default(FeatureDirectionKind);
+            return DirectionOf(feature) != default(FeatureDirectionKind);
         }
 
-        private bool IsInputDirection(IMyFeature ckt)
+        private bool IsInputDirection(IMyFeature feature)
         {
-            FeatureDirectionKind r = DirectionOf(ckt);
+            FeatureDirectionKind r = DirectionOf(feature);
             // InOut counts as both an input and an output.
             return r == FeatureDirectionKind.In || r == FeatureDirectionKind.Inout;
         }
 
-        private bool IsOutputDirection(IMyFeature ckt)
+        private bool IsOutputDirection(IMyFeature feature)
         {
-            FeatureDirectionKind r = DirectionOf(ckt);
+            FeatureDirectionKind r = DirectionOf(feature);
             return r == FeatureDirectionKind.Out || r == FeatureDirectionKind.Inout;
         }
 
         private readonly IEnumerable<IMyType> differencingType;
 
-        private bool IsOwnSpecialization(IMySpecialization ckt)
+        private bool IsOwnSpecialization(IMySpecialization specialization)
         {
-            return ckt.Specific == this;
+            return specialization.Specific == this;
         }
     }
 }
