@@ -55,9 +55,9 @@ public class MyExpression : MyStep, IMyExpression
         // returns: evaluate = self.ownedFeatureMembership->selectByKind(ResultExpressionMembership)->collect(ownedResultExpression.oclAsType(Expression))->select(oclIsKind(Expression))->asOrderedSet()->first().evaluate(Target)
 	    {
     		// Only owned memberships are searched, not inherited ones.
-    		IEnumerable<IMyResultExpressionMembership> temp = OwnedFeatureMembership.SelectByKind<IMyResultExpressionMembership>();
-    		IEnumerable<IMyExpression> temp0 = temp.Select(r => r.OwnedResultExpression).RemoveNull();
-    		IEnumerable<IMyExpression> temp1 = temp0;
+    		IEnumerable<IMyResultExpressionMembership> resultMemberships = OwnedFeatureMembership.SelectByKind<IMyResultExpressionMembership>();
+    		IEnumerable<IMyExpression> resultExpressions = resultMemberships.Select(r => r.OwnedResultExpression).RemoveNull();
+    		IEnumerable<IMyExpression> temp1 = resultExpressions;
     		// With no result expression there is nothing to evaluate, so the result is an empty
     		// sequence rather than null.
     		if (temp1.IsEmpty())
@@ -77,15 +77,15 @@ public class MyExpression : MyStep, IMyExpression
     {
         // returns: checkCondition = if self.evaluate(Target)->select(oclIsKind(LiteralBoolean))->asOrderedSet()->first().oclIsUndefined() then false else self.evaluate(Target)->select(oclIsKind(LiteralBoolean))->asOrderedSet()->first().value endif
 	    {
-    		IMyLiteralBoolean temp = Evaluate(Target).OfType<IMyLiteralBoolean>().FirstOrDefault();
-    		bool temp0 = temp is null;
-    		if (temp0)
+    		IMyLiteralBoolean literal = Evaluate(Target).OfType<IMyLiteralBoolean>().FirstOrDefault();
+    		bool isMissing = literal is null;
+    		if (isMissing)
     		{
     			return false;
     		}
     		else
     		{
-    			return temp.Value;
+    			return literal.Value;
     		}
         }
     }

@@ -24,18 +24,18 @@ public class MyMultiplicityRange : MyMultiplicity, MelteBex.DataModels.MySysML2.
       return null;
     }
     // At is one-based, so 1 is the single element.
-    var obj = expectation.At(1);
-    if (obj.OclIsKindOf<MelteBex.DataModels.MySysML2.IMyLiteralInfinity>())
+    var boundValue = expectation.At(1);
+    if (boundValue.OclIsKindOf<MelteBex.DataModels.MySysML2.IMyLiteralInfinity>())
     {
       // Infinity ("*") is mapped to int.MaxValue, so an unbounded upper bound compares above any
       // finite value.
       return int.MaxValue;
     }
-    if (!obj.OclIsKindOf<MelteBex.DataModels.MySysML2.IMyLiteralInteger>())
+    if (!boundValue.OclIsKindOf<MelteBex.DataModels.MySysML2.IMyLiteralInteger>())
     {
       return null;
     }
-    var val = obj.OclAsType<MelteBex.DataModels.MySysML2.IMyLiteralInteger>().Value;
+    var val = boundValue.OclAsType<MelteBex.DataModels.MySysML2.IMyLiteralInteger>().Value;
     if (val < 0)
     {
       return null;
