@@ -22,21 +22,21 @@ public class ToEaDBConversionData : ConversionDataBase<AllUmlTypes>
 
     public ToEaDBConversionData(IIntermediateObject originalObject, ConversionOptions options) : base(originalObject, options)
     {
-        var _s = originalObject.MetaInfo.GetInfoTag("UML_ConnectorType");
+        var connectorType = originalObject.MetaInfo.GetInfoTag("UML_ConnectorType");
         // Missing or empty tags become an empty string, so ConnectorType and SubType are never
         // null after construction.
-        if (string.IsNullOrEmpty(_s))
+        if (string.IsNullOrEmpty(connectorType))
         {
-            _s = "";
+            connectorType = "";
         }
-        ConnectorType = _s;
+        ConnectorType = connectorType;
 
-        var _sep0_1 = originalObject.MetaInfo.GetInfoTag("UML_AssociationEnd_Kind");
-        if (string.IsNullOrEmpty(_sep0_1))
+        var associationEndKind = originalObject.MetaInfo.GetInfoTag("UML_AssociationEnd_Kind");
+        if (string.IsNullOrEmpty(associationEndKind))
         {
-            _sep0_1 = "";
+            associationEndKind = "";
         }
-        SubType = _sep0_1;
+        SubType = associationEndKind;
     }
 #if OTHER_VERSION // left out (README): Context is a PropertyStore and StringExtensions2 names through the hidden StringTable; only the left-out UmlToEaDbConverter calls it
 
