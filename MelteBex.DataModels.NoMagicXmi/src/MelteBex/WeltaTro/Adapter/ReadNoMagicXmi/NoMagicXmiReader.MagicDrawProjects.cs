@@ -422,8 +422,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
                         {
                             // The stereotype name is the part after the last underscore, e.g.
                             // "Prof_Block" gives "Block". With no underscore the value is null.
-                            int num = att2.Value.LastIndexOf("_", StringComparison.Ordinal);
-                            string value = ((num >= 0) ? att2.Value.Substring(num + 1) : null);
+                            int underscoreIndex = att2.Value.LastIndexOf("_", StringComparison.Ordinal);
+                            string value = ((underscoreIndex >= 0) ? att2.Value.Substring(underscoreIndex + 1) : null);
                             // The first name seen for a base_Element is kept. A later, different
                             // name only raises an error and does not replace it.
                             if (!dictionary.ContainsKey(att.Value))
