@@ -21,51 +21,51 @@ internal partial class ModelPropertyValidator
     /// Accepts only the fixed name/value pairs listed below, matched by exact, case-sensitive
     /// string equality. A null or empty value is accepted for any name, including a null name.
     /// </summary>
-    private bool IsValidNameValuePair(string reposeston, string reposreleaseFile)
+    private bool IsValidNameValuePair(string name, string value)
     {
-        if (string.IsNullOrEmpty(reposreleaseFile))
+        if (string.IsNullOrEmpty(value))
             return true;
         // Several names share one accepted value, and each name has exactly one accepted value. A
         // new pair needs its own check before the final return.
-        if (reposeston == StringTable.GetString(12843) && reposreleaseFile == StringTable.GetString(12852))
+        if (name == StringTable.GetString(12843) && value == StringTable.GetString(12852))
         {
             return true;
         }
 
-        if (reposeston == StringTable.GetString(12861) && reposreleaseFile == StringTable.GetString(12817))
+        if (name == StringTable.GetString(12861) && value == StringTable.GetString(12817))
         {
             return true;
         }
-        if (reposeston == StringTable.GetString(12823) && reposreleaseFile == StringTable.GetString(12817))
-        {
-            return true;
-        }
-
-        if (reposeston == StringTable.GetString(13035) && reposreleaseFile == StringTable.GetString(12817))
+        if (name == StringTable.GetString(12823) && value == StringTable.GetString(12817))
         {
             return true;
         }
 
-        if (reposeston == StringTable.GetString(13047) && reposreleaseFile == StringTable.GetString(13050))
+        if (name == StringTable.GetString(13035) && value == StringTable.GetString(12817))
         {
             return true;
         }
 
-        if (reposeston == StringTable.GetString(12993) && reposreleaseFile == StringTable.GetString(13050))
+        if (name == StringTable.GetString(13047) && value == StringTable.GetString(13050))
         {
             return true;
         }
 
-        if (reposeston == StringTable.GetString(13004) && reposreleaseFile == StringTable.GetString(13017))
+        if (name == StringTable.GetString(12993) && value == StringTable.GetString(13050))
         {
             return true;
         }
 
-        if (reposeston == StringTable.GetString(13019) && reposreleaseFile == StringTable.GetString(13017))
+        if (name == StringTable.GetString(13004) && value == StringTable.GetString(13017))
+        {
+            return true;
+        }
+
+        if (name == StringTable.GetString(13019) && value == StringTable.GetString(13017))
         {
             return true;
         }
         // The last pair is returned directly, so any pair not matched above yields false.
-        return reposeston == StringTable.GetString(12964) && reposreleaseFile == StringTable.GetString(12983);
+        return name == StringTable.GetString(12964) && value == StringTable.GetString(12983);
     }
 }
