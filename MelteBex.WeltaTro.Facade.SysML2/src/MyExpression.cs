@@ -57,16 +57,15 @@ public class MyExpression : MyStep, IMyExpression
     		// Only owned memberships are searched, not inherited ones.
     		IEnumerable<IMyResultExpressionMembership> resultMemberships = OwnedFeatureMembership.SelectByKind<IMyResultExpressionMembership>();
     		IEnumerable<IMyExpression> resultExpressions = resultMemberships.Select(r => r.OwnedResultExpression).RemoveNull();
-    		IEnumerable<IMyExpression> temp1 = resultExpressions;
     		// With no result expression there is nothing to evaluate, so the result is an empty
     		// sequence rather than null.
-    		if (temp1.IsEmpty())
+    		if (resultExpressions.IsEmpty())
     		{
     			return Enumerable.Empty<IMySysMLElement>();
     		}
     		else
     		{
-    			return temp1.First().Evaluate(Target);
+    			return resultExpressions.First().Evaluate(Target);
     		}
         }
     }
@@ -78,8 +77,7 @@ public class MyExpression : MyStep, IMyExpression
         // returns: checkCondition = if self.evaluate(Target)->select(oclIsKind(LiteralBoolean))->asOrderedSet()->first().oclIsUndefined() then false else self.evaluate(Target)->select(oclIsKind(LiteralBoolean))->asOrderedSet()->first().value endif
 	    {
     		IMyLiteralBoolean literal = Evaluate(Target).OfType<IMyLiteralBoolean>().FirstOrDefault();
-    		bool isMissing = literal is null;
-    		if (isMissing)
+    		if (literal is null)
     		{
     			return false;
     		}

@@ -15,8 +15,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			get
 			{
-				var _tmpValue0 = OwnedMemberElement;
-				return _tmpValue0?.ElementId;
+				return OwnedMemberElement?.ElementId;
 			}
 		}
 
@@ -34,8 +33,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			get
 			{
-				var _tmpValue1 = OwnedMemberElement;
-				return _tmpValue1?.ShortName;
+				return OwnedMemberElement?.ShortName;
 			}
 		}
 
@@ -43,8 +41,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			get
 			{
-				var _tmpValue2 = OwnedMemberElement;
-				return _tmpValue2?.Name;
+				return OwnedMemberElement?.Name;
 			}
 		}
 		public string Path()
