@@ -12,7 +12,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi;
 
 public partial class PolarionRestClient
 {
-#if OTHER_VERSION // first version: needs RestEnumOptionLoader.LoadProjectEnumOptionsAsync, GetWorkitemTypeFieldsConfigurationAsync, RestCustomFieldType, Constants.CUSTOMFIELD_KEY_*, RestFieldSelector.FIELDS_CUSTOMFIELD/_HEADINGFIELD/_LINKEDWORKITEMFIELD, a 7-argument RestWorkItemTypeField; built: the version below with the loaders of PolarionRestClient.6.cs/.7.cs
+#if OTHER_VERSION // first version: needs RestEnumOptionLoader.LoadProjectEnumOptionsAsync, GetWorkitemTypeFieldsConfigurationAsync, RestCustomFieldType, Constants.CUSTOMFIELD_KEY_*, RestFieldSelector.FIELDS_CUSTOMFIELD/_HEADINGFIELD/_LINKEDWORKITEMFIELD, a 7-argument RestWorkItemTypeField; built: the version below with the loaders of PolarionRestClient.TypeAndFieldLoaders.cs/.ProjectTypeFieldLoader.cs
     /// <summary>
     /// Loads the project's work item types and, in parallel, the field definitions that feed an
     /// enum option loader over a bounded channel. Returns the types keyed by id and the loader's
@@ -183,7 +183,7 @@ public partial class PolarionRestClient
     }
 #else
     // State of one GetProjectWorkitemTypesAndEnumsAsync run, shared by its loaders in
-    // PolarionRestClient.6.cs and .7.cs; _typesLock lets one run use it at a time.
+    // PolarionRestClient.TypeAndFieldLoaders.cs and .ProjectTypeFieldLoader.cs; _typesLock lets one run use it at a time.
     private readonly Nito.AsyncEx.AsyncLock _typesLock = new();
     private IConnectorProgress connectorProgress;
     private string projectId;

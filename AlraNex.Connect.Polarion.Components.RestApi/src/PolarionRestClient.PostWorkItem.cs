@@ -84,7 +84,7 @@ public partial class PolarionRestClient : IPolarionRestClient
         }
     }
 
-#if POLARION_READ_FROM_JSON // same member as in PolarionRestClient.5.cs, which its callers use
+#if POLARION_READ_FROM_JSON // same member as in PolarionRestClient.RequestHelpers.cs, which its callers use
     /// <summary>
     /// Reads a {"data": ...} envelope. Missing data yields a success result carrying null, not an
     /// error.
