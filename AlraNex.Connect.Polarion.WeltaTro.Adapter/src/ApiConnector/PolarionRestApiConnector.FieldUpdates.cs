@@ -395,7 +395,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
     }
 #endif
 
-#if OTHER_VERSION // repeat of SetNewParentAsync in PolarionRestApiConnector.12.cs
+#if OTHER_VERSION // repeat of SetNewParentAsync in PolarionRestApiConnector.ParentsAndLinks.cs
     protected async Task<bool> SetNewParentAsync(KeyWorkItem childKey, KeyWorkItem parentKey,
         CancellationToken token)
     {

@@ -279,7 +279,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         return new ValidationResult(true);
     }
 
-#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in PolarionRestApiConnector.11.cs
+#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in PolarionRestApiConnector.ReadItemsByProjectId.cs
     protected override async Task ReadItemsByProjectIdAsync(string projectId, string rootEaGuid, CancellationToken cancellationToken)
     {
         // In project mode the root is a project and there is no root document to resolve, so the
@@ -454,7 +454,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION // repeat of LoadItemByIdAsync in PolarionRestApiConnector.8.cs
+#if OTHER_VERSION // repeat of LoadItemByIdAsync in PolarionRestApiConnector.ItemLoading.cs
     /// <inheritdoc />
     protected override async Task<IItem<string>> LoadItemByIdAsync(string id, CancellationToken token, bool throwException = true)
     {
@@ -545,7 +545,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION // repeat of LoadItemByKeyAsync in PolarionRestApiConnector.8.cs
+#if OTHER_VERSION // repeat of LoadItemByKeyAsync in PolarionRestApiConnector.ItemLoading.cs
     /// <inheritdoc />
     protected override async Task<IItem<string>?> LoadItemByKeyAsync(string key, CancellationToken token)
     {
@@ -762,7 +762,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     }
 #endif
 
-#if OTHER_VERSION // repeat of GetProjectsAsync in PolarionRestApiConnector.7.cs
+#if OTHER_VERSION // repeat of GetProjectsAsync in PolarionRestApiConnector.ProjectsAndTypes.cs
     public override async Task<IProject<string>[]> GetProjectsAsync(CancellationToken token = default)
     {
         HashSet<string> projectList = await _polarionRestClient.GetProjectsAsync(token);
