@@ -107,7 +107,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // left out (README): needs a base LoadItemsByProjectIdAndRootIdAsync to override, GetCountConcurrentJobs, ProcessUtilities; built: LoadItemsByProjectIdAndRootIdAsync in JamaApiBaseConnector.5.cs
+#if OTHER_VERSION // left out (README): needs a base LoadItemsByProjectIdAndRootIdAsync to override, GetCountConcurrentJobs, ProcessUtilities; built: LoadItemsByProjectIdAndRootIdAsync in JamaApiBaseConnector.ItemLoading.cs
     public override async ValueTask LoadItemsByProjectIdAndRootIdAsync(int projectId, int rootId,
         ConcurrentDictionary<int, IItem<int>> result, ConnectorProgressScope scope, CancellationToken cancellationToken = default)
     {

@@ -127,7 +127,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     protected abstract Task<MelteBex.Components.Jama.OpenApi.Model.AbstractRestResponse> DeleteJamaItemLinkByIdAsync(int linkId, int itemId, CancellationToken token);
     protected abstract Task<Item[]> GetJamaItemsByParentIdAsync(int projectId, int? parentId, CancellationToken token);
 
-#if OTHER_VERSION // left out (README): needs ProgressBar, CurrentReader, Resources, LOADING_PROGRESS_STEPS, ReadAllUsersAsync, MessageLevel, JamaApiSetting.LoadDetailedData; built: LoadAndPrepareDataAsync in JamaApiBaseConnector.5.cs (through JamaApiConnector.Rest.cs)
+#if OTHER_VERSION // left out (README): needs ProgressBar, CurrentReader, Resources, LOADING_PROGRESS_STEPS, ReadAllUsersAsync, MessageLevel, JamaApiSetting.LoadDetailedData; built: LoadAndPrepareDataAsync in JamaApiBaseConnector.ItemLoading.cs (through JamaApiConnector.Rest.cs)
     protected override async Task<IConnectorProgress> LoadAndPrepareDataAsync(string rootEAGuid, uint readerSteps = 0, CancellationToken cancellationToken = default)
     {
 
@@ -200,7 +200,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
         return Task.FromResult<IItem<int>?>(null);
     }
 
-#if OTHER_VERSION // repeat of LoadItemByIdAsync in JamaApiBaseConnector.5.cs
+#if OTHER_VERSION // repeat of LoadItemByIdAsync in JamaApiBaseConnector.ItemLoading.cs
     protected override async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool throwException = true)
     {
         try
@@ -232,7 +232,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in JamaApiBaseConnector.8.cs
+#if OTHER_VERSION // repeat of ReadItemsByProjectIdAsync in JamaApiBaseConnector.ProjectReaders.cs
     protected async Task ReadItemsByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadItemsByProjectIdAsync)}({projectId})");
@@ -500,7 +500,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadReleasesByProjectIdAsync in JamaApiBaseConnector.9.cs
+#if OTHER_VERSION // repeat of ReadReleasesByProjectIdAsync in JamaApiBaseConnector.RelationsAndReleases.cs
     protected async Task ReadReleasesByProjectIdAsync(int projectId, CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadReleasesByProjectIdAsync)}");
@@ -534,7 +534,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadRelationRuleSetsAsync in JamaApiBaseConnector.9.cs
+#if OTHER_VERSION // repeat of ReadRelationRuleSetsAsync in JamaApiBaseConnector.RelationsAndReleases.cs
     protected async Task ReadRelationRuleSetsAsync(CancellationToken cancellationToken)
     {
         using var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationRuleSetsAsync)}");
@@ -635,7 +635,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadAllItemTypesAsync in JamaApiBaseConnector.6.cs
+#if OTHER_VERSION // repeat of ReadAllItemTypesAsync in JamaApiBaseConnector.ProjectItemsAndTypes.cs
     protected async Task ReadAllItemTypesAsync(int projectId, CancellationToken cancellationToken = default)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadAllItemTypesAsync)}");
@@ -655,7 +655,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadRelationTypesAsync in JamaApiBaseConnector.9.cs
+#if OTHER_VERSION // repeat of ReadRelationTypesAsync in JamaApiBaseConnector.RelationsAndReleases.cs
     protected async Task ReadRelationTypesAsync(int projectId, CancellationToken cancellationToken)
     {
         var progressScope = ProgressBar.LoadingScope($"{ProtocolContext.EndpointUrl}/{nameof(ReadRelationTypesAsync)}");
@@ -674,7 +674,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
     }
 #endif
 
-#if OTHER_VERSION // repeat of ReadProjectsAsync in JamaApiBaseConnector.8.cs
+#if OTHER_VERSION // repeat of ReadProjectsAsync in JamaApiBaseConnector.ProjectReaders.cs
     protected async Task<IProject<int>[]?> ReadProjectsAsync(CancellationToken cancellationToken)
     {
         var projects = new List<IProject<int>>();
@@ -713,7 +713,7 @@ public abstract partial class JamaApiBaseConnector : ApiConnector<int, PickListO
 #endif
 
 
-#if OTHER_VERSION // left out (README): needs Indexer, CurrentReader, JamaClientItemModel, ProgressBar, ProtocolContext, ExecuteItemWriteTask; built: ReadProjectAsync in JamaApiBaseConnector.8.cs
+#if OTHER_VERSION // left out (README): needs Indexer, CurrentReader, JamaClientItemModel, ProgressBar, ProtocolContext, ExecuteItemWriteTask; built: ReadProjectAsync in JamaApiBaseConnector.ProjectReaders.cs
     protected async Task ReadProjectAsync(int projectId, string? rootEaGuid, CancellationToken cancellationToken)
     {
         var job = async (JamaApiBaseConnector a) =>

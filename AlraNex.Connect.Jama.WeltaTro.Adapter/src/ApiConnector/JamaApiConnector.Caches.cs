@@ -142,7 +142,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION // repeat of GetAllLinkRolesAsync in JamaApiConnector.7.cs
+#if OTHER_VERSION // repeat of GetAllLinkRolesAsync in JamaApiConnector.ReadOnlyNode.cs
 	public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken token)
 	{
 		var config = await _authenticationProvider.GetOpenApiConfigurationAsync(token);
@@ -233,7 +233,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 	}
 #endif
 
-#if OTHER_VERSION // repeat of ReadRelationsAsync in JamaApiConnector.10.cs
+#if OTHER_VERSION // repeat of ReadRelationsAsync in JamaApiConnector.Readers.cs
 	protected override async Task ReadRelationsAsync(int projectId, CancellationToken token)
 	{
 		JamaItem ToJamaItem(int id) => _itemsById.TryGetValue(id, out var v) ? v as JamaItem : null;

@@ -681,7 +681,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
     }
 #endif
 
-#if OTHER_VERSION // repeat of FindItemExternalIdByGuidAsync in JamaApiConnector.7.cs
+#if OTHER_VERSION // repeat of FindItemExternalIdByGuidAsync in JamaApiConnector.ReadOnlyNode.cs
     /// <inheritdoc />
     public override async Task<int> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken token, bool throwException = false)
     {
