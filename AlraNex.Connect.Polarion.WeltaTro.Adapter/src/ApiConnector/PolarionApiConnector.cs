@@ -52,7 +52,7 @@ public abstract class PolarionApiConnector<TLoopkupValue> : ApiConnector<string,
     protected DocumentConfiguration _documentConfiguration;
     protected readonly bool _isExport;
 
-    private const int dx = 7;
+    private const int FixedConnectorSteps = 7;
     protected readonly string _obsoleteItemsTitle;
 
     #endregion
@@ -92,9 +92,9 @@ public abstract class PolarionApiConnector<TLoopkupValue> : ApiConnector<string,
     protected override async Task<IConnectorProgress> LoadAndPrepareDataAsync(string rootEaGuid, uint readerSteps = 0,
         CancellationToken token = default)
     {
-        // The total is the seven fixed connector steps counted by dx plus one per reader step; for
+        // The total is the seven fixed connector steps counted by FixedConnectorSteps plus one per reader step; for
         // example, readerSteps 3 gives a total of 10.
-        await _connectorProgress.SetTotalCountAsync((dx + (int)readerSteps)).ConfigureAwait(false);
+        await _connectorProgress.SetTotalCountAsync((FixedConnectorSteps + (int)readerSteps)).ConfigureAwait(false);
 
         // The connection must be established before the project's items can be read, so these two
         // awaits must stay in this order.

@@ -26,21 +26,21 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
       // A single option maps to its name. An id missing from the lookup yields null rather than
       // the raw id.
       if (itemFieldValue.Value is EnumOption option)
-        return fieldInfo.LookupType.TryGetValue(option.Id, out var enumOptionValueX) ? enumOptionValueX.Value.Name : null;
+        return fieldInfo.LookupType.TryGetValue(option.Id, out var singleOptionValue) ? singleOptionValue.Value.Name : null;
 
       // Multi-value fields skip unknown ids and join the names in sorted order, so the result does
       // not depend on server order. For example, options named "b" and "a" give "a,b", and an
       // empty or fully unknown array gives "".
       if (itemFieldValue.Value is EnumOption[] optionArray)
       {
-        var list = new List<string>();
+        var optionNames = new List<string>();
         foreach (var item in optionArray)
         {
           if (fieldInfo.LookupType.TryGetValue(item.Id, out var enumOptionValue))
-            list.Add(enumOptionValue.Value.Name);
+            optionNames.Add(enumOptionValue.Value.Name);
         }
 
-        return string.Join(",", list.OrderBy(static v => v));
+        return string.Join(",", optionNames.OrderBy(static v => v));
       }
 
       return null;

@@ -120,23 +120,23 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         /// <summary>
         /// Puts a new parent to the object_under_test in Polarion
         /// </summary>
-        /// <param name="parentSourceId"></param>
-        /// <param name="sourceItemId"></param>
+        /// <param name="childKey"></param>
+        /// <param name="parentKey"></param>
         /// <returns></returns>
-        async Task<bool> SetNewParentAsync(KeyWorkItem parentSourceId, KeyWorkItem sourceItemId, CancellationToken cancellationToken)
+        async Task<bool> SetNewParentAsync(KeyWorkItem childKey, KeyWorkItem parentKey, CancellationToken cancellationToken)
         {
-            var result = await _polarionRestClient.SetWorkitemParentAsync(parentSourceId, sourceItemId, _parentLinkRoleId, cancellationToken);
+            var result = await _polarionRestClient.SetWorkitemParentAsync(childKey, parentKey, _parentLinkRoleId, cancellationToken);
 
             // A warning result counts as success, so only a non-warning failure is logged and
             // reported as false.
             if (!result.IsSuccess && result.State != OperationResultState.Warning)
             {
-                _logger.Warn($"{nameof(SetNewParentAsync)}({parentSourceId}, {sourceItemId}) - cannot set new parent with role '{_parentLinkRoleId}'");
+                _logger.Warn($"{nameof(SetNewParentAsync)}({childKey}, {parentKey}) - cannot set new parent with role '{_parentLinkRoleId}'");
                 return false;
             }
             else
             {
-                _logger.Info($"{nameof(SetNewParentAsync)}({parentSourceId}, {sourceItemId}) - set new parent (role: '{_parentLinkRoleId}')");
+                _logger.Info($"{nameof(SetNewParentAsync)}({childKey}, {parentKey}) - set new parent (role: '{_parentLinkRoleId}')");
                 return true;
             }
         }
@@ -191,18 +191,17 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
         /// </summary>
         async Task MoveToObsoleteFromList(string title, KeyWorkItem key, string itemId, CancellationToken cancellationToken)
         {
-            // Despite its name, itemType holds the title prefix and not a work item type.
-            var itemType = "[OBSOLETE]";
+            var obsoletePrefix = "[OBSOLETE]";
 
             var titleValue = title ?? "";
 
             // The check makes the rename idempotent: a title that already carries the prefix is
             // not patched again, so repeated runs never stack prefixes.
-            if (!titleValue.StartsWith(itemType))
+            if (!titleValue.StartsWith(obsoletePrefix))
             {
                 // A null title becomes an empty string first, so it turns into "[OBSOLETE] " with
                 // a trailing space.
-                titleValue = itemType + " " + titleValue;
+                titleValue = obsoletePrefix + " " + titleValue;
 
                 var requestContent = _patchItems.CreatePatch("workitems", key);
                 requestContent.AddAttributeValue("Title", titleValue);
@@ -214,7 +213,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                 _logger.Debug($"Changed name of item {itemId} to '{titleValue}'.");
             }
             else
-                _logger.Debug($"Item {itemId} already has got prefix '{itemType}'.");
+                _logger.Debug($"Item {itemId} already has got prefix '{obsoletePrefix}'.");
         }
         
     }

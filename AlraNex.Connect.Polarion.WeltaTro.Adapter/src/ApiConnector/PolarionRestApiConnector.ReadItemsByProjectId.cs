@@ -39,30 +39,30 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 			try
 			{
 				_logger.Info($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - entering...");
-				ImmutableDictionary<string, IItem<string>>.Builder tmpItemsById = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
-				ImmutableDictionary<string, IItem<string>>.Builder tmpItemsByKey = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
+				ImmutableDictionary<string, IItem<string>>.Builder itemsByIdBuilder = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
+				ImmutableDictionary<string, IItem<string>>.Builder itemsByKeyBuilder = ImmutableDictionary.CreateBuilder<string, IItem<string>>();
 				var project = await LoadProjectAndTypesAsync(projectId, documentTypeFilter, cancellationToken).ConfigureAwait(false);
 
 				if (_documentConfiguration.IsConfigured) // load document
 				{
 					using (ConnectorProgressScope scope = _connectorProgress.CreateScope("Load Document", steps: 2))
 					{
-						OperationResultItem<RestDocumentHierarchy> rd = await _polarionRestClient.GetWorkItemsByDocumentAsync(projectId, _documentConfiguration, scope, cancellationToken);
+						OperationResultItem<RestDocumentHierarchy> documentResult = await _polarionRestClient.GetWorkItemsByDocumentAsync(projectId, _documentConfiguration, scope, cancellationToken);
 
-						if (!rd.IsSuccess)
+						if (!documentResult.IsSuccess)
 						{
 							// A server error here gets a dedicated message that asks the user to
 							// open and save the document. Other failures are logged with the
 							// caller stack.
-							if (rd.StatusCode == (int)HttpStatusCode.InternalServerError)
+							if (documentResult.StatusCode == (int)HttpStatusCode.InternalServerError)
 							{
 								throw new ApiConnectorException($"Cannot load document '{_documentConfiguration.LocationDocument}'.\nTo resolve this issue please open and save the document in Polarion.", new Uri("https://help.example/Polarion/frequently-asked-questions/#why-does-my-document-export-fail-with-message-cannot-load-document"));
 							}
-							_logger.Error($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - error loading workitems from document '{_documentConfiguration}': {rd.ErrorMessage} (call stack: {string.Join(", ", rd.GetCallerStack())}");
-							throw new ApiConnectorException($"Cannot load document '{_documentConfiguration.LocationDocument}' - {rd.ErrorMessage} ({rd.StatusCode})");
+							_logger.Error($"{nameof(ReadItemsByProjectIdAsync)}('{projectId}', '{documentTypeFilter}') - error loading workitems from document '{_documentConfiguration}': {documentResult.ErrorMessage} (call stack: {string.Join(", ", documentResult.GetCallerStack())}");
+							throw new ApiConnectorException($"Cannot load document '{_documentConfiguration.LocationDocument}' - {documentResult.ErrorMessage} ({documentResult.StatusCode})");
 						}
 
-						_documentHierarchy = rd.Item;
+						_documentHierarchy = documentResult.Item;
 					}
 
 					// Branched documents are rejected only when exporting. Reading them is still
@@ -109,8 +109,8 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
 							// A duplicate id or key overwrites the earlier entry instead of
 							// throwing.
-							tmpItemsById[restItem.Id] = restItem;
-							tmpItemsByKey[restItem.Key] = restItem;
+							itemsByIdBuilder[restItem.Id] = restItem;
+							itemsByKeyBuilder[restItem.Key] = restItem;
 
 							// The item is only remembered as the title heading if it is the
 							// hierarchy's first heading node. If no item matches, null is passed
@@ -126,8 +126,8 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 
 						// The indexes must be published before SetRootItem and the parallel pass
 						// below, which read from them.
-						_itemsById = tmpItemsById.ToImmutable();
-						_itemsByKey = tmpItemsByKey.ToImmutable();
+						_itemsById = itemsByIdBuilder.ToImmutable();
+						_itemsByKey = itemsByKeyBuilder.ToImmutable();
 
 						// read and set document title WorkItem
 						project.SetTitleHeading(titleHeading);
@@ -176,14 +176,14 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
 							RestPolarionItem restItem = new(projectId, _baseUri, this, _parentLinkRoleId);
 							await restItem.ReadRestFieldValuesAsync(workItem, _polarionRestClient, _polarionSettings.MaxDiagramWidth, cancellationToken);
 							await ReadEnumOptionsAsync(projectId, restItem, cancellationToken);
-							tmpItemsById[restItem.Id] = restItem;
-							tmpItemsByKey[restItem.Key] = restItem;
+							itemsByIdBuilder[restItem.Id] = restItem;
+							itemsByKeyBuilder[restItem.Key] = restItem;
 							scope.IncreaseProgress();
 							await PauseExecutionAsync(cancellationToken);
 						}
 
-						_itemsById = tmpItemsById.ToImmutable();
-						_itemsByKey = tmpItemsByKey.ToImmutable();
+						_itemsById = itemsByIdBuilder.ToImmutable();
+						_itemsByKey = itemsByKeyBuilder.ToImmutable();
 
 						// set RootItem
 						SetRootItem(project);

@@ -23,7 +23,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 public partial class PolarionRestApiConnector
 {
     /// <summary>Model properties that are no work item fields (sort position, diagram time).</summary>
-    private static readonly HashSet<string> ek = new(StringComparer.OrdinalIgnoreCase) { "Ordinal", "_DiagramModified" };
+    private static readonly HashSet<string> NonFieldPropertyNames = new(StringComparer.OrdinalIgnoreCase) { "Ordinal", "_DiagramModified" };
 
     private readonly bool _failOnDuplicates = true;
 

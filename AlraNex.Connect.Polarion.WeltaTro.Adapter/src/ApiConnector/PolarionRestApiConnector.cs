@@ -880,21 +880,21 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
 
     private bool SetWorkItemProperties(ItemRequest request, IEnumerable<IntermediateProperty> properties, IItemType<string> itemType, List<string> syncResults, RestPolarionItem? existingItem = null)
     {
-        bool flag = true;
+        bool propertyWasSet = true;
         bool changed = false;
 
         HashSet<IntermediateProperty> changedProperties = new HashSet<IntermediateProperty>();
 
         foreach (IntermediateProperty property in properties)
         {
-            if (ek.Contains(property.Name))
+            if (NonFieldPropertyNames.Contains(property.Name))
                 continue;
 
             // Only properties whose value was actually set are counted as changed.
             if (true == SetWorkItemProperty(request, property.Name, property.Value, itemType, syncResults, existingItem))
             {
                 changedProperties.Add(property);
-                changed |= flag;
+                changed |= propertyWasSet;
             }
         }
 
@@ -907,7 +907,7 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
     {
         bool result = false;
 
-        if (ek.Contains(propertyName))
+        if (NonFieldPropertyNames.Contains(propertyName))
             return result;
 
         // Property names unknown to the item type are logged and skipped instead of failing the

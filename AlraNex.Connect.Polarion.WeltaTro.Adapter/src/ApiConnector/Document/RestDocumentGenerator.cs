@@ -83,12 +83,12 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                 // When the project has a title heading, its children are looked up under the
                 // heading's key rather than the root key, so the heading's items become the top
                 // level of the tree.
-                string i = RootItem.Key;
+                string topLevelParentKey = RootItem.Key;
                 if (rootProject.TitleHeading != null)
                 {
-                    i = rootProject.TitleHeading.Key;
+                    topLevelParentKey = rootProject.TitleHeading.Key;
                 }
-                PopulateHierarchyRecursive(RootItem, i);
+                PopulateHierarchyRecursive(RootItem, topLevelParentKey);
             }
             finally
             {
@@ -106,68 +106,67 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
             {
                 // Maps each layout type to the index of its first occurrence; later duplicates
                 // still advance the counter. Example: types A, B, A, C give A=0, B=1, C=3.
-                Dictionary<string, int> dictionary = new Dictionary<string, int>();
-                int num = 0;
+                Dictionary<string, int> layoutIndexByType = new Dictionary<string, int>();
+                int layoutIndex = 0;
                 foreach (RenderingLayout renderingLayout in documentHierarchy.Document.Attributes.RenderingLayouts)
                 {
-                    if (!dictionary.ContainsKey(renderingLayout.Type))
+                    if (!layoutIndexByType.ContainsKey(renderingLayout.Type))
                     {
-                        dictionary.Add(renderingLayout.Type, num);
+                        layoutIndexByType.Add(renderingLayout.Type, layoutIndex);
                     }
-                    ++num;
+                    ++layoutIndex;
                 }
-                Dictionary<string, int> obj = dictionary;
-                HtmlDocument htmlDocument = new HtmlDocument();
-                htmlDocument.LoadHtml(documentHierarchy.Document.Attributes.HomePageContent?.Value ?? string.Empty);
+                HtmlDocument oldContent = new HtmlDocument();
+                oldContent.LoadHtml(documentHierarchy.Document.Attributes.HomePageContent?.Value ?? string.Empty);
                 // Only the first h1 of the old content survives; all other existing markup is
                 // dropped from the output.
-                HtmlNode htmlNode = htmlDocument.DocumentNode.SelectSingleNode("//h1");
-                HtmlDocument htmlDocument2 = new HtmlDocument();
-                if (htmlNode != null)
+                HtmlNode firstHeading = oldContent.DocumentNode.SelectSingleNode("//h1");
+                HtmlDocument newContent = new HtmlDocument();
+                if (firstHeading != null)
                 {
                     // An h1 that already has an id is kept as it is, so a heading that is already
                     // bound is never rebound.
-                    if (reuseHeadingTitle && !htmlNode.Attributes.Contains("id"))
+                    if (reuseHeadingTitle && !firstHeading.Attributes.Contains("id"))
                     {
                         OperationResultItem<KeyWorkItem> operationResultItem = await sortAndHierarchyService.LookupDocumentTitleWorkitemIdAsync(documentHierarchy.Document.Attributes.ModuleName, CancellationToken.None);
                         if (operationResultItem.IsSuccess)
                         {
-                            KeyWorkItem item = operationResultItem.Item;
-                            if (item.IsValid)
+                            KeyWorkItem titleWorkItemKey = operationResultItem.Item;
+                            if (titleWorkItemKey.IsValid)
                             {
                                 // The heading text is cleared so the bound work item's macro
                                 // supplies the title instead.
-                                htmlNode.InnerHtml = string.Empty;
-                                HtmlAttributeCollection attributes = htmlNode.Attributes;
+                                firstHeading.InnerHtml = string.Empty;
+                                HtmlAttributeCollection attributes = firstHeading.Attributes;
                                 string name = "id";
                                 KeyWorkItem keyWorkItem = operationResultItem.Item;
                                 attributes.Add(name, string.Concat("polarion_wiki macro name=module-workitem;params=id=", keyWorkItem.ItemId));
                             }
                         }
                     }
-                    htmlDocument2.DocumentNode.AppendChild(htmlNode);
-                    HtmlNode newChild = HtmlNode.CreateNode("<p id=\"polarion_template_0\"></p>");
-                    htmlDocument2.DocumentNode.AppendChild(newChild);
+                    newContent.DocumentNode.AppendChild(firstHeading);
+                    HtmlNode openingTemplate = HtmlNode.CreateNode("<p id=\"polarion_template_0\"></p>");
+                    newContent.DocumentNode.AppendChild(openingTemplate);
                 }
-                foreach (RestHierarchyItemWrite item2 in RootItem.Children)
+                foreach (RestHierarchyItemWrite topLevelItem in RootItem.Children)
                 {
                     // The lookup result is ignored; itemRead stays null when the key is not found,
                     // which GenerateDocumentPart accepts.
-                    documentHierarchy.TryGetItemByKey(item2.Key, out var itemRead);
-                    HtmlNode htmlNode2 = GenerateDocumentPart(obj, item2, itemRead);
-                    htmlDocument2.DocumentNode.AppendChild(htmlNode2);
-                    AppendChildNodes(htmlDocument2.DocumentNode, item2, obj);
+                    documentHierarchy.TryGetItemByKey(topLevelItem.Key, out var itemRead);
+                    HtmlNode itemPart = GenerateDocumentPart(layoutIndexByType, topLevelItem, itemRead);
+                    newContent.DocumentNode.AppendChild(itemPart);
+                    AppendChildNodes(newContent.DocumentNode, topLevelItem, layoutIndexByType);
                 }
-                HtmlNode newChild2 = HtmlNode.CreateNode("<p id=\"polarion_template_1\"></p>");
-                htmlDocument2.DocumentNode.AppendChild(newChild2);
-                string outerHtml = htmlDocument2.DocumentNode.OuterHtml;
+                HtmlNode closingTemplate = HtmlNode.CreateNode("<p id=\"polarion_template_1\"></p>");
+                newContent.DocumentNode.AppendChild(closingTemplate);
+                string outerHtml = newContent.DocumentNode.OuterHtml;
                 Log.Info("UpdateDocument() - Output:  '" + outerHtml + "'");
-                DocumentAttributes attributes2 = documentHierarchy.Document.Attributes;
+                DocumentAttributes documentAttributes = documentHierarchy.Document.Attributes;
                 // HomePageContent may be null on a new document; it is created so the output can
                 // be stored, and its type defaults to HTML.
-                if (attributes2.HomePageContent == null)
+                if (documentAttributes.HomePageContent == null)
                 {
-                    attributes2.HomePageContent = new HtmlContent();
+                    documentAttributes.HomePageContent = new HtmlContent();
                 }
                 HtmlContent homePageContent = documentHierarchy.Document.Attributes.HomePageContent;
                 if (homePageContent.Type == null)
@@ -226,8 +225,8 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                 foreach (RestPolarionItemToSort item in sortAndHierarchyService.GetSortedEAItemsByParentId(parentKey))
                 {
                     RestHierarchyItemWrite restHierarchyItemWrite = new RestHierarchyItemWrite(rootProject, item);
-                    RestHierarchyItemWrite value;
-                    if (!itemsByKey.TryGetValue(restHierarchyItemWrite.Key, out value))
+                    RestHierarchyItemWrite handledItem;
+                    if (!itemsByKey.TryGetValue(restHierarchyItemWrite.Key, out handledItem))
                     {
                         itemsByKey.Add(restHierarchyItemWrite.Key, restHierarchyItemWrite);
                         restHierarchyItemWrite.SetParent(parent);
@@ -236,7 +235,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                     else
                     {
                         Logger logger = Log;
-                        logger.Warn($"PopulateHierarchyRecursive({parent.Key}) - childItem with key '{value.Key}' (parent {value.Parent?.Key}) already handled, ignore.");
+                        logger.Warn($"PopulateHierarchyRecursive({parent.Key}) - childItem with key '{handledItem.Key}' (parent {handledItem.Parent?.Key}) already handled, ignore.");
                     }
                 }
             }
@@ -262,14 +261,14 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                 stringBuilder.AppendFormat("|level={0}", item.Level - 1);
             }
             // Items whose type has no rendering layout get no layout parameter.
-            if (layoutMapping.TryGetValue(item.ItemType, out var value))
+            if (layoutMapping.TryGetValue(item.ItemType, out var layoutIndex))
             {
-                stringBuilder.AppendFormat("|layout={0}", value);
+                stringBuilder.AppendFormat("|layout={0}", layoutIndex);
             }
-            bool flag = false;
+            bool isExternal = false;
             if (item.IsExternalProject)
             {
-                flag = true;
+                isExternal = true;
                 // An item from another project always gets the project parameter and is marked
                 // external.
                 stringBuilder.AppendFormat("|project=" + item.RootProjectId);
@@ -283,14 +282,14 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                         // external reference.
                         if (itemRead != null && itemRead.IsExternalReference)
                         {
-                            flag = true;
+                            isExternal = true;
                         }
                         break;
                 }
             }
             Logger logger2 = Log;
-            logger2.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - set external: {flag} (is overwritten: {(item?.IsOverwritten).GetValueOrDefault()}");
-            if (flag)
+            logger2.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - set external: {isExternal} (is overwritten: {(item?.IsOverwritten).GetValueOrDefault()}");
+            if (isExternal)
             {
                 stringBuilder.AppendFormat("|external=true");
             }

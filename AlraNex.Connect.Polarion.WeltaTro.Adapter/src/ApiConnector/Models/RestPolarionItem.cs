@@ -396,9 +396,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 										list.Add(current.GetString());
 									}
 								}
-								else if (polarionRestCustomField?.DefaultValue is EnumOption { Id: var id2 })
+								else if (polarionRestCustomField?.DefaultValue is EnumOption { Id: var defaultOptionId })
 								{
-									list.Add(id2);
+									list.Add(defaultOptionId);
 								}
 							}
 							else if (hasRelationship)
@@ -406,9 +406,9 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 								JsonArray jsonArray = apiWorkItem.Relationships.AdditionalData[((IItemApi<string>)field).Id]["data"]?.AsArray();
 								if (jsonArray != null)
 								{
-									foreach (JsonNode current2 in jsonArray)
+									foreach (JsonNode relatedEntry in jsonArray)
 									{
-										string relatedKey = current2["id"].ToString();
+										string relatedKey = relatedEntry["id"].ToString();
 										if (relatedKey != null)
 										{
 											// Relationship ids carry a prefix before the first
@@ -591,8 +591,8 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 							}
 							else if (value.ValueKind == JsonValueKind.Object)
 							{
-								Description description2 = JsonSerializer.Deserialize<Description>(value, _serializerOptions);
-								AddFieldValue(((IItemApi<string>)field).Key, description2.Value);
+								Description objectDescription = JsonSerializer.Deserialize<Description>(value, _serializerOptions);
+								AddFieldValue(((IItemApi<string>)field).Key, objectDescription.Value);
 							}
 							else
 							{
@@ -812,14 +812,14 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Models
 
 			foreach (IItemRelation<string> relation in Relations)
 			{
-				if (itemsByKey.TryGetValue(relation.SourceKey, out var value2))
+				if (itemsByKey.TryGetValue(relation.SourceKey, out var sourceItem))
 				{
-					relation.Source = value2;
+					relation.Source = sourceItem;
 				}
 
-				if (itemsByKey.TryGetValue(relation.TargetKey, out var value3))
+				if (itemsByKey.TryGetValue(relation.TargetKey, out var targetItem))
 				{
-					relation.Target = value3;
+					relation.Target = targetItem;
 				}
 			}
 
