@@ -86,7 +86,7 @@ public partial class PolarionRestClient
             // The project task waits on this before merging, so global enums are always added
             // first and the two tasks never write the shared dictionary at the same time.
             var waitForGlobalEnums = new Nito.AsyncEx.AsyncManualResetEvent();
-            var loadEnumsTask1 = Task.Run(async () =>
+            var loadGlobalEnumsTask = Task.Run(async () =>
             {
                 // The finally block sets the event even when the global load fails or throws, so
                 // the project task never waits forever.
@@ -120,7 +120,7 @@ public partial class PolarionRestClient
                     waitForGlobalEnums.Set();
                 }
             });
-            var loadEnumsTask2 = Task.Run(async () =>
+            var loadProjectEnumsTask = Task.Run(async () =>
             {
                 var loadProjectEnumsRequest = await GetFlurlRequestAsync(cancellationToken, RestFieldSelector.FIELDS_ENUMERATIONS, "projects", projectId, "enumerations").ConfigureAwait(false);
                 var loadProjectEnumResult = await this.LoadListPagedAsync<EnumItem>(loadProjectEnumsRequest, cancellationToken).ConfigureAwait(false);
@@ -153,7 +153,7 @@ public partial class PolarionRestClient
             });
             // A throw from either task comes out of this await, since this method has no catch
             // block.
-            await Task.WhenAll((Task[])[loadEnumsTask1, loadEnumsTask2]).ConfigureAwait(false);
+            await Task.WhenAll((Task[])[loadGlobalEnumsTask, loadProjectEnumsTask]).ConfigureAwait(false);
             return OperationResultItem<IReadOnlyDictionary<string, EnumOption[]>>.Success(result);
         }
         finally

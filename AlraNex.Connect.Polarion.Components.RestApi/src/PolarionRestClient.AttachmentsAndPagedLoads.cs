@@ -194,16 +194,16 @@ public partial class PolarionRestClient : IPolarionRestClient
                 {
                     throw new InvalidOperationException($"LoadWorkitemsByIdsAsync() - loading a batch of workitems for project '{projectId}' failed.");
                 }
-                foreach (var res in loadResult.Items)
+                foreach (var loadedItem in loadResult.Items)
                 {
-                    if (string.IsNullOrEmpty(res.Key.ProjectId) || string.IsNullOrEmpty(res.Key.ItemId))
+                    if (string.IsNullOrEmpty(loadedItem.Key.ProjectId) || string.IsNullOrEmpty(loadedItem.Key.ItemId))
                     {
-                        _logger.Error($"LoadWorkitemsByIdsAsync() - cannot load workitems for project '{res.Key.ProjectId}' (returned id value is null or empty), please check permissions.");
+                        _logger.Error($"LoadWorkitemsByIdsAsync() - cannot load workitems for project '{loadedItem.Key.ProjectId}' (returned id value is null or empty), please check permissions.");
                         // An item with an empty key is read as missing permissions. It stops the
                         // rest of this batch only, while other batches keep going.
                         break;
                     }
-                    result.Add(res);
+                    result.Add(loadedItem);
                 }
                 // Progress grows by the number of items returned, which can be smaller than the
                 // number of ids requested.
@@ -369,9 +369,9 @@ public partial class PolarionRestClient : IPolarionRestClient
             // The created resource id is split into parts, and the third part is the attachment id
             // used to fetch the new item.
             resourceId = await GetResourceIdFromResponseAsync(uploadResponse);
-            var lastPart = KeyUtility.ExtractPartFromKey(IdPart.Third, resourceId);
+            var attachmentId = KeyUtility.ExtractPartFromKey(IdPart.Third, resourceId);
 
-            var getResult = await GetAttachmentByIdAsync(workitemKey, lastPart, cancellationToken);
+            var getResult = await GetAttachmentByIdAsync(workitemKey, attachmentId, cancellationToken);
             if (getResult.State == OperationResultState.Error || getResult.Item == null)
             {
                 return OperationResultItem<AttachmentItem>.Error($"Error reading created attachment '{fileName}' of workitem '{workitemKey}'", null, "CreateAttachmentContentAsync");

@@ -304,14 +304,14 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                 }
 
                 // A non-empty second element is an error message and wins over the parsed version.
-                var (item1, item2) = ExtractVersion(content);
+                var (parsedVersion, versionError) = ExtractVersion(content);
 
-                if (string.IsNullOrEmpty(item2))
+                if (string.IsNullOrEmpty(versionError))
                 {
-                    version = item1;
-                    return OperationResultItem<Version>.Success(item1);
+                    version = parsedVersion;
+                    return OperationResultItem<Version>.Success(parsedVersion);
                 }
-                return OperationResultItem<Version>.Error(item2);
+                return OperationResultItem<Version>.Error(versionError);
 
             }
             catch (Exception e) when (e is not OperationCanceledException)
@@ -557,8 +557,8 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         {
             // Loads both types and enums, then drops the enums. Callers that need both should call
             // GetProjectWorkitemTypesAndEnumsAsync directly.
-            var (item1, _) = await GetProjectWorkitemTypesAndEnumsAsync(projectId, connectorProgress, cancellationToken);
-            return item1;
+            var (workItemTypes, _) = await GetProjectWorkitemTypesAndEnumsAsync(projectId, connectorProgress, cancellationToken);
+            return workItemTypes;
         }
         
     }

@@ -49,21 +49,21 @@ public partial class PolarionRestClient : IPolarionRestClient
             // The request goes through the call limiter, which caps concurrent calls to the
             // server. The default token means a cancellation of this method does not abort the
             // send itself.
-            IFlurlResponse result = await _callLimiter.ExecuteAsync( () => request.SendJsonAsync(HttpMethod.Post, postData), default).ConfigureAwait(false);
+            IFlurlResponse postResponse = await _callLimiter.ExecuteAsync( () => request.SendJsonAsync(HttpMethod.Post, postData), default).ConfigureAwait(false);
 
             // The status is checked explicitly; ApiException thrown here is caught below and
             // turned into an error result.
-            if (!result.ResponseMessage.IsSuccessStatusCode)
+            if (!postResponse.ResponseMessage.IsSuccessStatusCode)
             {
-                var details = await GetErrorDetailsAsync(result);
+                var details = await GetErrorDetailsAsync(postResponse);
                 _logger.Error($"PostWorkItemAsync({projectId}) - Error posting workitems: {details}");
-                throw new ApiException(result.ResponseMessage.StatusCode, $"Error creating workitem: {details}");
+                throw new ApiException(postResponse.ResponseMessage.StatusCode, $"Error creating workitem: {details}");
             }
 
-            var response = await result.GetJsonAsync<JsonObject>();
+            var responseJson = await postResponse.GetJsonAsync<JsonObject>();
             // Only the first returned entry is used. A missing "data" array or an empty array
             // yields an empty id.
-            var id = response["data"]?.AsArray().FirstOrDefault()?["id"].ToString() ?? string.Empty;
+            var id = responseJson["data"]?.AsArray().FirstOrDefault()?["id"].ToString() ?? string.Empty;
             if (string.IsNullOrEmpty(id))
             {
                 // When the server returns no id, the result is a success without an item rather

@@ -23,12 +23,12 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                   async (restItemType, ct) =>
                   {
                      // Project specific custom fields per type 
-                     var urlProjectPerTtype = await GetFlurlRequestAsync(
+                     var projectTypeFieldsRequest = await GetFlurlRequestAsync(
                         cancellationToken,
                         RestFieldSelector.FIELDS_CUSTOMFIELDS_ALL,
                         ["projects", projectId, "customfields", "workitems", restItemType.Id]).ConfigureAwait(false);
 
-                     var resultProjectPerType = await LoadCustomFieldsAsync(urlProjectPerTtype, cancellationToken).ConfigureAwait(false);
+                     var resultProjectPerType = await LoadCustomFieldsAsync(projectTypeFieldsRequest, cancellationToken).ConfigureAwait(false);
                      // An Empty result means the type has no custom fields; it is not logged and
                      // still counts as progress below.
                      if (!resultProjectPerType.IsSuccess && resultProjectPerType.State != OperationResultState.NotFound)

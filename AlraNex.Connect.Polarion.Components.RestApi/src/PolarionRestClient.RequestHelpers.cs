@@ -377,10 +377,10 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         private static async Task<string> GetResourceIdFromResponseAsync(IFlurlResponse uploadResponse)
         {
             var bodyString = await uploadResponse.GetStringAsync().ConfigureAwait(false);
-            var httpWebResponse = uploadResponse.ResponseMessage as HttpResponseMessage;
-            if (httpWebResponse != null)
+            var responseMessage = uploadResponse.ResponseMessage as HttpResponseMessage;
+            if (responseMessage != null)
             {
-                var locationUrl = httpWebResponse.Content.Headers.ContentLocation;
+                var locationUrl = responseMessage.Content.Headers.ContentLocation;
                 if (locationUrl != null)
                 {
                     var uriBuilder = new UriBuilder(locationUrl);
@@ -392,8 +392,8 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                         return id;
                     }
                 }
-                var xmlDoc1 = XDocument.Parse(bodyString);
-                var resourceId = xmlDoc1.Descendants(XName.Get("id")).FirstOrDefault().Value;
+                var bodyXml = XDocument.Parse(bodyString);
+                var resourceId = bodyXml.Descendants(XName.Get("id")).FirstOrDefault().Value;
                 _logger.Info($"Library Record uploaded, new id: {resourceId}");
                 return resourceId;
             }

@@ -25,7 +25,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         {
             try
             {
-                using (ConnectorProgressScope asyncLoadType = this.connectorProgress.CreateScope("Workitem Types"))
+                using (ConnectorProgressScope typesScope = this.connectorProgress.CreateScope("Workitem Types"))
                 {
                     OperationResultList<EnumOption> restTypes = await this.GetEnumerationOptionsAsync(this.projectId, RestApiConstants.ENUM_WORKITEM_TYPE, this.cancellationToken).ConfigureAwait(false);
                     if (!restTypes.IsSuccess)
@@ -59,13 +59,13 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         {
             try
             {
-                using (ConnectorProgressScope asyncLoadType = this.connectorProgress.CreateScope("Global fields"))
+                using (ConnectorProgressScope globalFieldsScope = this.connectorProgress.CreateScope("Global fields"))
                 {
                     IFlurlRequest getGlobalCustomFieldsRequest = await this.GetFlurlRequestAsync(this.cancellationToken, RestFieldSelector.FIELDS_CUSTOMFIELDS_ALL, "customfields", "workitems", "~").ConfigureAwait(false);
-                    OperationResultItem<CustomFieldDefinition> resultGlobalPerType = await this.LoadCustomFieldsAsync(getGlobalCustomFieldsRequest, this.cancellationToken).ConfigureAwait(false);
-                    if (!resultGlobalPerType.IsSuccess)
+                    OperationResultItem<CustomFieldDefinition> globalFieldsResult = await this.LoadCustomFieldsAsync(getGlobalCustomFieldsRequest, this.cancellationToken).ConfigureAwait(false);
+                    if (!globalFieldsResult.IsSuccess)
                     {
-                        _logger.Error($"GetProjectWorkitemTypesAsync({projectId}) - error loading global custom fields per type: {resultGlobalPerType.ErrorMessage}");
+                        _logger.Error($"GetProjectWorkitemTypesAsync({projectId}) - error loading global custom fields per type: {globalFieldsResult.ErrorMessage}");
                         // A failed global field request is logged and skipped, so types simply
                         // lack global fields and the progress step is not counted.
                         return;
@@ -78,7 +78,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                     // parameter is not used.
                     await Parallel.ForEachAsync(this.typeDictionary.Values, async (type, cancellationToken) =>
                     {
-                        foreach (CustomField customField in resultGlobalPerType.Item.Attributes.Fields)
+                        foreach (CustomField customField in globalFieldsResult.Item.Attributes.Fields)
                         {
                             type.AddField(customField, MetadataDefinitionLevel.Global);
                         }
@@ -103,7 +103,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                 // Per-type field requests need the type ids, so nothing starts before the types
                 // are in typeDictionary.
                 await typesLoadedEvent.WaitAsync().ConfigureAwait(false);
-                using (ConnectorProgressScope asyncLoadType = this.connectorProgress.CreateScope("Global type fields"))
+                using (ConnectorProgressScope globalTypeFieldsScope = this.connectorProgress.CreateScope("Global type fields"))
                 {
                     await Parallel.ForEachAsync(this.typeDictionary.Values, this.LoadGlobalFieldsOfTypeAsync);
                 }
@@ -121,24 +121,24 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         {
             try
             {
-                using (ConnectorProgressScope asyncLoadType = this.connectorProgress.CreateScope("Project fields"))
+                using (ConnectorProgressScope projectFieldsScope = this.connectorProgress.CreateScope("Project fields"))
                 {
                     IFlurlRequest getProjectCustomFieldsRequest = await this.GetFlurlRequestAsync(this.cancellationToken, RestFieldSelector.FIELDS_CUSTOMFIELDS_ALL, "projects", this.projectId, "customfields", "workitems", "~").ConfigureAwait(false);
-                    OperationResultItem<CustomFieldDefinition> resultProjectPerType = await this.LoadCustomFieldsAsync(getProjectCustomFieldsRequest, this.cancellationToken).ConfigureAwait(false);
+                    OperationResultItem<CustomFieldDefinition> projectFieldsResult = await this.LoadCustomFieldsAsync(getProjectCustomFieldsRequest, this.cancellationToken).ConfigureAwait(false);
                     // NotFound means the project defines no project-specific fields and is treated
                     // as an empty result, not an error.
-                    if (!resultProjectPerType.IsSuccess && resultProjectPerType.State != OperationResultState.NotFound)
+                    if (!projectFieldsResult.IsSuccess && projectFieldsResult.State != OperationResultState.NotFound)
                     {
-                        _logger.Error($"GetProjectWorkitemTypesAsync({projectId}) - error loading project specific custom fields: {resultProjectPerType.ErrorMessage}");
+                        _logger.Error($"GetProjectWorkitemTypesAsync({projectId}) - error loading project specific custom fields: {projectFieldsResult.ErrorMessage}");
                         return;
                     }
 
                     // The project field request is already done here; waiting only guards the
                     // per-type merge below.
                     await this.typesLoadedEvent.WaitAsync().ConfigureAwait(false);
-                    if (resultProjectPerType.IsSuccess)
+                    if (projectFieldsResult.IsSuccess)
                     {
-                        CustomField[] fields = resultProjectPerType.Item.Attributes.Fields;
+                        CustomField[] fields = projectFieldsResult.Item.Attributes.Fields;
 
                         for (int fieldIndex = 0; fieldIndex < fields.Length; fieldIndex++)
                         {
@@ -147,14 +147,14 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
                             // types AddField runs 12 times.
                             foreach (RestWorkItemType type in typeDictionary.Values)
                             {
-                                RestWorkItemTypeField enumField = type.AddField(customField, MetadataDefinitionLevel.Project);
-                                if (enumField.IsEnum)
+                                RestWorkItemTypeField addedField = type.AddField(customField, MetadataDefinitionLevel.Project);
+                                if (addedField.IsEnum)
                                 {
                                     // Each type gets its own choice-list queue entry for the same
                                     // field, paired with the project id. WriteAsync waits while
                                     // the bounded channel is full, so this loop is held back by
                                     // the channel's reader.
-                                    await this.boundedChannel.Writer.WriteAsync((this.projectId, enumField));
+                                    await this.boundedChannel.Writer.WriteAsync((this.projectId, addedField));
                                 }
                             }
                         }
