@@ -256,7 +256,7 @@ public partial class PolarionRestClient : IPolarionRestClient
                 {
                     type = PolarionTypes.WorkitemAttachments,
                     id = attachment.Id,
-                    attributes = new { title = (string?)attachmentTitle },
+                    attributes = new { title = attachmentTitle },
                 }
             };
 

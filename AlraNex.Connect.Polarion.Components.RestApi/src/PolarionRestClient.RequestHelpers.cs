@@ -254,10 +254,9 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         /// </summary>
         private async Task<IFlurlRequest> GetFlurlRequestAsync(CancellationToken cancellationToken, IEnumerable<string> customFields, params string[] pathSegments)
         {
-            var flurlRequest = (await GetRequestFromUrlAsync(null, cancellationToken).ConfigureAwait(false))
+            return (await GetRequestFromUrlAsync(null, cancellationToken).ConfigureAwait(false))
                 .SetQueryParams(customFields)
                 .AppendPathSegments(pathSegments);
-            return flurlRequest;
         }
 
         /// <summary>
@@ -377,7 +376,7 @@ namespace AlraNex.Connect.Polarion.Components.RestApi
         private static async Task<string> GetResourceIdFromResponseAsync(IFlurlResponse uploadResponse)
         {
             var bodyString = await uploadResponse.GetStringAsync().ConfigureAwait(false);
-            var responseMessage = uploadResponse.ResponseMessage as HttpResponseMessage;
+            var responseMessage = uploadResponse.ResponseMessage;
             if (responseMessage != null)
             {
                 var locationUrl = responseMessage.Content.Headers.ContentLocation;
