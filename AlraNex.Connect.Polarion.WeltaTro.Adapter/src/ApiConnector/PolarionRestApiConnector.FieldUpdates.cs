@@ -63,7 +63,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector
                     // Lookup and multi-select fields need their option list to turn display names
                     // into ids.
                     if (field is not RestPolarionLookupField lookupField)
-                        throw new ApiConnectorException("ItemLookupField '" + (field as object)?.GetType().Name +
+                        throw new ApiConnectorException("ItemLookupField '" + field?.GetType().Name +
                                                         "' is not of type RestPolarionLookupField");
                     
                     if (field.FieldType == FieldDataTypes.Lookup)

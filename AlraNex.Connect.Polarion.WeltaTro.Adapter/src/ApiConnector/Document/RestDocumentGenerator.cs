@@ -137,10 +137,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                                 // The heading text is cleared so the bound work item's macro
                                 // supplies the title instead.
                                 firstHeading.InnerHtml = string.Empty;
-                                HtmlAttributeCollection attributes = firstHeading.Attributes;
-                                string name = "id";
-                                KeyWorkItem keyWorkItem = operationResultItem.Item;
-                                attributes.Add(name, string.Concat("polarion_wiki macro name=module-workitem;params=id=", keyWorkItem.ItemId));
+                                firstHeading.Attributes.Add("id", string.Concat("polarion_wiki macro name=module-workitem;params=id=", operationResultItem.Item.ItemId));
                             }
                         }
                     }
@@ -216,8 +213,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
             // An empty key ends this branch without children rather than throwing.
             if (string.IsNullOrEmpty(parentKey))
             {
-                Logger logger = Log;
-                logger.Warn($"PopulateHierarchyRecursive({parent?.Id}, {parent?.Level}) - parentKey is empty or null, ignore.");
+                Log.Warn($"PopulateHierarchyRecursive({parent?.Id}, {parent?.Level}) - parentKey is empty or null, ignore.");
                 return;
             }
             try
@@ -234,8 +230,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                     }
                     else
                     {
-                        Logger logger = Log;
-                        logger.Warn($"PopulateHierarchyRecursive({parent.Key}) - childItem with key '{handledItem.Key}' (parent {handledItem.Parent?.Key}) already handled, ignore.");
+                        Log.Warn($"PopulateHierarchyRecursive({parent.Key}) - childItem with key '{handledItem.Key}' (parent {handledItem.Parent?.Key}) already handled, ignore.");
                     }
                 }
             }
@@ -250,8 +245,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
         /// </summary>
         public HtmlNode GenerateDocumentPart(Dictionary<string, int> layoutMapping, RestHierarchyItemWrite item, RestHierarchyItemRead itemRead)
         {
-            Logger logger = Log;
-            logger.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - entering...");
+            Log.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - entering...");
             StringBuilder stringBuilder = new StringBuilder("<div id=\"polarion_wiki macro name=module-workitem;params=");
             stringBuilder.AppendFormat("id={0}", item.Id);
             // Direct children of the root have Level 1 and get no level parameter; deeper items
@@ -287,8 +281,7 @@ namespace AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector.Document
                         break;
                 }
             }
-            Logger logger2 = Log;
-            logger2.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - set external: {isExternal} (is overwritten: {(item?.IsOverwritten).GetValueOrDefault()}");
+            Log.Info($"GenerateDocumentPart({item.TaskTypeState}, {item.Id}, {(itemRead)?.Id}) - set external: {isExternal} (is overwritten: {(item?.IsOverwritten).GetValueOrDefault()}");
             if (isExternal)
             {
                 stringBuilder.AppendFormat("|external=true");
