@@ -314,7 +314,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 		return _lookupTypesById.ContainsKey(pickList.Key);
 	}
 
-	private int Get_id(KeyValuePair<int, IDictionary<int, ILookupValue<int, PickListOption>>> pickList)
+	private int GetLookupTypeId(KeyValuePair<int, IDictionary<int, ILookupValue<int, PickListOption>>> pickList)
 	{
 		return _lookupTypesById[pickList.Key].Id;
 	}

@@ -81,12 +81,12 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
                     break;
                 }
             case FieldDataTypes.Lookup:
-                if (_lookupTypeOptionsByTypeId.TryGetValue(field.LookupTypeId, out var options1))
+                if (_lookupTypeOptionsByTypeId.TryGetValue(field.LookupTypeId, out var lookupOptions))
                 {
                     // Pick list names are matched exactly and are case-sensitive. An empty value
                     // is not reported as a warning and falls back to the default option.
-                    var option1 = options1.Values.FirstOrDefault(o => o.Value?.Name == propertyValue);
-                    if (option1 == null)
+                    var selectedOption = lookupOptions.Values.FirstOrDefault(o => o.Value?.Name == propertyValue);
+                    if (selectedOption == null)
                     {
                         if (!string.IsNullOrEmpty(propertyValue))
                         {
@@ -96,14 +96,14 @@ public class JamaFieldValueHandler : ApiConnectorFieldValueHandler<int, JamaItem
                             _fieldWarnings.Add(warningMessage);
                         }
 
-                        option1 = options1.Values.FirstOrDefault(o => o.IsDefault);
+                        selectedOption = lookupOptions.Values.FirstOrDefault(o => o.IsDefault);
                     }
 
                     // If there is neither a match nor a default option, the field is omitted. An
                     // unknown lookup type also omits the field.
-                    if (option1 != null)
+                    if (selectedOption != null)
                     {
-                        result[field.ServerName] = option1.Id;
+                        result[field.ServerName] = selectedOption.Id;
                         return;
                     }
                 }
