@@ -286,7 +286,7 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
         protected abstract IEnumerable<AuthenticationType> GetSupportedAuthenticationTypes();
         protected abstract AuthenticationType GetDefaultAuthenticationType();
         /// <summary>Fills a new server's connector-specific settings.</summary>
-        protected abstract void SetConnectorSpecificSettings(TServerSetting tmpServer);
+        protected abstract void SetConnectorSpecificSettings(TServerSetting newSetting);
 
         protected virtual void ReadSpecificSettings(TServerSetting serverSettings)
         {
