@@ -219,15 +219,15 @@ public class PolarionServerConfigurationViewModel : ServerConfigurationViewModel
         return AuthenticationType.Bearer;
     }
 
-    protected override void SetConnectorSpecificSettings(PolarionServerSetting tmpServer)
+    protected override void SetConnectorSpecificSettings(PolarionServerSetting newSetting)
     {
         // Copies from the selected server; with none selected, branching and workflow default to
         // true and the text fields to empty.
-        tmpServer.OverrideServerVersion = SelectedServer?.Setting.OverrideServerVersion ?? string.Empty;
-        tmpServer.EnableBranching = SelectedServer?.Setting.EnableBranching ?? true;
-        tmpServer.EnableWorkflow = SelectedServer?.Setting.EnableWorkflow ?? true;
-        tmpServer.ActionStartId = SelectedServer?.Setting.ActionStartId ?? string.Empty;
-        tmpServer.ActionEndId = SelectedServer?.Setting.ActionEndId ?? string.Empty;
+        newSetting.OverrideServerVersion = SelectedServer?.Setting.OverrideServerVersion ?? string.Empty;
+        newSetting.EnableBranching = SelectedServer?.Setting.EnableBranching ?? true;
+        newSetting.EnableWorkflow = SelectedServer?.Setting.EnableWorkflow ?? true;
+        newSetting.ActionStartId = SelectedServer?.Setting.ActionStartId ?? string.Empty;
+        newSetting.ActionEndId = SelectedServer?.Setting.ActionEndId ?? string.Empty;
     }
     #endregion
 }
