@@ -69,11 +69,11 @@ public class JamaServerConfigurationViewModel(
         return AuthenticationType.OAuth2;
     }
 
-    protected override void SetConnectorSpecificSettings(JamaServerSetting tmpServer)
+    protected override void SetConnectorSpecificSettings(JamaServerSetting newSetting)
     {
         // Copies values from the currently selected server; with no selection the version override
         // is empty and the relations page size is 1000.
-        tmpServer.OverrideServerVersion = SelectedServer?.Setting.OverrideServerVersion ?? string.Empty;
-        tmpServer.PageSizeRelations = SelectedServer?.Setting.PageSizeRelations ?? 1000;
+        newSetting.OverrideServerVersion = SelectedServer?.Setting.OverrideServerVersion ?? string.Empty;
+        newSetting.PageSizeRelations = SelectedServer?.Setting.PageSizeRelations ?? 1000;
     }
 }
