@@ -186,7 +186,7 @@ public abstract partial class JamaApiBaseConnector
         {
             // Only 401 is tolerated: the project is then loaded without a user list. Any other API
             // status is logged and rethrown.
-            if (apiEx.ErrorCode != 401)
+            if (apiEx.ErrorCode != HTTP_STATUS_UNAUTHORIZED)
             {
                 _logger.Error(apiEx, $"ReadAllProjectUsersAsync({projectId}) - api error happened, status code: {apiEx.ErrorCode}");
                 throw;
