@@ -312,13 +312,13 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 	{
 		// The object is resolved before the repository is checked. An unknown type or a GUID that
 		// does not resolve makes the request a silent no-op.
-		object obj = GetObjectByGuid(arg.ObjType, arg.Guid);
-		if (obj != null)
+		object eaObject = GetObjectByGuid(arg.ObjType, arg.Guid);
+		if (eaObject != null)
 		{
 			Repository repository = eaComBase?.Repository;
 			if (repository != null)
 			{
-				repository.ShowInProjectView(obj);
+				repository.ShowInProjectView(eaObject);
 			}
 		}
 	}
@@ -419,14 +419,14 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			while (enumerator.MoveNext())
 			{
-				int current = enumerator.Current;
-				EA.Diagram diagramByID = eaComBase.Repository.GetDiagramByID(current);
+				int diagramId = enumerator.Current;
+				EA.Diagram diagramByID = eaComBase.Repository.GetDiagramByID(diagramId);
 				if (diagramByID != null)
 				{
 					// The tab caption is a fixed prefix followed by the diagram name. Any positive
 					// result counts as unsaved and ends the search at the first hit.
-					int num = eaComBase.Repository.IsTabOpen(ProxyStrings.Get(36494) + diagramByID.Name);
-					if (num > 0)
+					int tabState = eaComBase.Repository.IsTabOpen(ProxyStrings.Get(36494) + diagramByID.Name);
+					if (tabState > 0)
 					{
 						return true;
 					}
@@ -464,12 +464,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.GuidCollection CloseAllDiagrams()
 	{
 		MelteBex.Components.EAAddinFramework.Contracts.Types.GuidCollection guidCollection = new MelteBex.Components.EAAddinFramework.Contracts.Types.GuidCollection();
-		string text = "";
+		string closedDiagramGuid = "";
 		EA.Diagram diagram = eaComBase?.Repository?.GetCurrentDiagram();
 		// Stops when nothing is current or the current diagram is the one just closed. Without the
 		// GUID check, a CloseDiagram that leaves the same diagram current would loop forever. That
 		// diagram is still added once, so the returned list can name a diagram that stayed open.
-		while (diagram != null && diagram.DiagramGUID != text)
+		while (diagram != null && diagram.DiagramGUID != closedDiagramGuid)
 		{
 			eaComBase?.Repository?.CloseDiagram(diagram.DiagramID);
 			guidCollection.Items.Add(new MelteBex.Components.EAAddinFramework.Contracts.Types.GuidItem
@@ -477,7 +477,7 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 				Guid = diagram.DiagramGUID,
 				ObjType = MelteBex.Components.EAAddinFramework.Contracts.Types.ObjectType.otDiagram
 			});
-			text = diagram.DiagramGUID;
+			closedDiagramGuid = diagram.DiagramGUID;
 			diagram = eaComBase?.Repository?.GetCurrentDiagram();
 		}
 		return guidCollection;
@@ -553,36 +553,36 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		// element, attribute, method, connector. The first non-null hit wins, so reordering
 		// changes which object answers a GUID that matches more than one kind. If every lookup
 		// misses, null is passed on to EAtoPipe.
-		object obj = eaComBase?.Repository?.GetPackageByGuid(arg.Value);
-		if (obj == null)
+		object eaObject = eaComBase?.Repository?.GetPackageByGuid(arg.Value);
+		if (eaObject == null)
 		{
 			// Only the diagram lookup is wrapped, so an exception from it counts as "not a
 			// diagram" and probing continues. Exceptions from the other lookups still propagate.
 			try
 			{
-				obj = eaComBase?.Repository?.GetDiagramByGuid(arg.Value);
+				eaObject = eaComBase?.Repository?.GetDiagramByGuid(arg.Value);
 			}
 			catch
 			{
 			}
 		}
-		if (obj == null)
+		if (eaObject == null)
 		{
-			obj = eaComBase?.Repository?.GetElementByGuid(arg.Value);
+			eaObject = eaComBase?.Repository?.GetElementByGuid(arg.Value);
 		}
-		if (obj == null)
+		if (eaObject == null)
 		{
-			obj = eaComBase?.Repository?.GetAttributeByGuid(arg.Value);
+			eaObject = eaComBase?.Repository?.GetAttributeByGuid(arg.Value);
 		}
-		if (obj == null)
+		if (eaObject == null)
 		{
-			obj = eaComBase?.Repository?.GetMethodByGuid(arg.Value);
+			eaObject = eaComBase?.Repository?.GetMethodByGuid(arg.Value);
 		}
-		if (obj == null)
+		if (eaObject == null)
 		{
-			obj = eaComBase?.Repository?.GetConnectorByGuid(arg.Value);
+			eaObject = eaComBase?.Repository?.GetConnectorByGuid(arg.Value);
 		}
-		return obj.EAtoPipe(arg.Options);
+		return eaObject.EAtoPipe(arg.Options);
 	}
 
 	 public bool PutDiagramImageToFile(MelteBex.Components.EAAddinFramework.Contracts.Types.Repository.DiagramImg arg)
@@ -596,12 +596,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 				// Records whether the diagram's tab was open before the export. A diagram that was
 				// not open beforehand is closed again afterwards, and one the user already had
 				// open is left alone.
-				bool flag = (eaComBase?.Repository?.IsTabOpen(diagram.Name) ?? 0) > 0;
+				bool wasTabOpen = (eaComBase?.Repository?.IsTabOpen(diagram.Name) ?? 0) > 0;
 				// The format argument is 1 when ExportAsWmf is false and 0 when it is true. The
 				// result is set to true once this call returns, whatever the call reports.
 				project.PutDiagramImageToFile(arg.Guid, arg.FileName, !arg.ExportAsWmf ? 1 : 0);
 				result = true;
-				if (!flag)
+				if (!wasTabOpen)
 				{
 					eaComBase?.Repository?.CloseDiagram(diagram.DiagramID);
 				}
@@ -777,19 +777,19 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 			// Deletes from the last index down so removing an entry never shifts the indices still
 			// to be visited. Clearing first makes the request replace the selection rather than
 			// extend it.
-			for (int num = diagram.SelectedObjects.Count - 1; num >= 0; num += -1)
+			for (int index = diagram.SelectedObjects.Count - 1; index >= 0; index += -1)
 			{
-				diagram.SelectedObjects.Delete((short)num);
+				diagram.SelectedObjects.Delete((short)index);
 			}
 			IEnumerator<int> enumerator = arg.Ids.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
 				{
-					int current = enumerator.Current;
+					int elementId = enumerator.Current;
 					// Each element ID is passed as its decimal string, for example 42 becomes
 					// "42".
-					diagram.SelectedObjects.AddNew(current.ToString(), string.Empty);
+					diagram.SelectedObjects.AddNew(elementId.ToString(), string.Empty);
 				}
 			}
 			finally
