@@ -274,10 +274,10 @@ class RepositoryRequestHandler : IRepository
 
     public EAObject GetContextItem(AnswerOptions prm)
     {
-        object obj = null;
-        _EA?.Repository?.GetContextItem(out obj);
+        object contextItem = null;
+        _EA?.Repository?.GetContextItem(out contextItem);
 
-        return ObjectConversionExtensions.ToEAObject(obj, prm);
+        return ObjectConversionExtensions.ToEAObject(contextItem, prm);
     }
 
     public void OpenDiagram(ID prm)
@@ -329,7 +329,7 @@ class RepositoryRequestHandler : IRepository
     {
         var ourThreadId = AppDomain.GetCurrentThreadId();
         var processes = Process.GetProcesses();
-        var process = processes.FirstOrDefault(prm => (prm.ProcessName == "EA") && prm.Threads.OfType<ProcessThread>().Any(prm2 => prm2.Id == ourThreadId));
+        var process = processes.FirstOrDefault(candidate => (candidate.ProcessName == "EA") && candidate.Threads.OfType<ProcessThread>().Any(thread => thread.Id == ourThreadId));
 
         var handle = process == null ? IntPtr.Zero : process.MainWindowHandle;
         return new HWnd() { Value = handle.ToInt32() };
@@ -347,34 +347,34 @@ class RepositoryRequestHandler : IRepository
 
     public EAObject GetObjByGuid(MelteBex.Components.EAAddinFramework.v202503.Contracts.Types.Guid prm)
     {
-        object obj = _EA?.Repository?.GetPackageByGuid(prm.Value);
+        object eaObject = _EA?.Repository?.GetPackageByGuid(prm.Value);
 
-        if (obj == null)
+        if (eaObject == null)
         {
-            obj = _EA?.Repository?.GetDiagramByGuid(prm.Value);
+            eaObject = _EA?.Repository?.GetDiagramByGuid(prm.Value);
         }
 
-        if (obj == null)
+        if (eaObject == null)
         {
-            obj = _EA?.Repository?.GetElementByGuid(prm.Value);
+            eaObject = _EA?.Repository?.GetElementByGuid(prm.Value);
         }
 
-        if (obj == null)
+        if (eaObject == null)
         {
-            obj = _EA?.Repository?.GetAttributeByGuid(prm.Value);
+            eaObject = _EA?.Repository?.GetAttributeByGuid(prm.Value);
         }
 
-        if (obj == null)
+        if (eaObject == null)
         {
-            obj = _EA?.Repository?.GetMethodByGuid(prm.Value);
+            eaObject = _EA?.Repository?.GetMethodByGuid(prm.Value);
         }
 
-        if (obj == null)
+        if (eaObject == null)
         {
-            obj = _EA?.Repository?.GetConnectorByGuid(prm.Value);
+            eaObject = _EA?.Repository?.GetConnectorByGuid(prm.Value);
         }
 
-        return ObjectConversionExtensions.ToEAObject(obj, prm.Options);
+        return ObjectConversionExtensions.ToEAObject(eaObject, prm.Options);
     }
 
     public bool PutDiagramImageToFile(DiagramImg prm)
