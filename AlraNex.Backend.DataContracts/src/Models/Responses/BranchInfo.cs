@@ -23,14 +23,12 @@ namespace AlraNex.Backend.DataContracts.Models.Responses
             {
                 throw new NeedsSysml2ImplementationException($"{nameof(BranchInfo)} method {nameof(FromElement)} needs SysMl2 implementation");
             }
-            BranchInfo info = new BranchInfo
+            return new BranchInfo
             {
                 OwnerGuid = myUmlElement.Owner?.Identifier?.Id ?? "",
                 OwnerName = myUmlElement.Owner?.GetSafeName() ?? "",
                 Ancestors = GetAncestorsAsDotSeparatedNameList(myUmlElement)
             };
-
-            return info;
         }
 
         /// <summary>

@@ -110,10 +110,9 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
 
             // Guid is the final tie-break, so elements equal on every chosen property still get a
             // stable order.
-            var guidCompare = string.Compare(x.Guid,
+            return string.Compare(x.Guid,
                 y.Guid,
                 System.StringComparison.OrdinalIgnoreCase);
-            return guidCompare;
         }
     }
 }
