@@ -122,8 +122,7 @@ public static class Utils
     public static PropertyIdentifier GetPropertyIdUnsafe(string propertyName, Type ofType)
     {
         // The type argument is not used; the identifier depends on the name alone.
-        var propertyIdResult = new PropertyIdentifier(propertyName);
-        return propertyIdResult;
+        return new PropertyIdentifier(propertyName);
     }
 
     private static readonly ConcurrentDictionary<Type, Type[]> CachedIInterfaces =
