@@ -32,8 +32,7 @@ namespace AlraNex.Connect.Jama.Proxy
         public static string GetAddinExePath()
         {
             FileInfo fi = new FileInfo(typeof(JamaProxy).Assembly.Location);
-            string filename = Path.Combine(fi.Directory.FullName, addin_relative_path);
-            return filename;
+            return Path.Combine(fi.Directory.FullName, addin_relative_path);
         }
     }
 }
