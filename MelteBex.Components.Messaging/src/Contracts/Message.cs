@@ -29,8 +29,7 @@ namespace MelteBex.Components.Messaging.Contracts
         public static Message Request(string target, object value)
         {
             // A fresh GUID per request lets the requester match the response by Id.
-            var msg = new Message { Id = Guid.NewGuid().ToString(), Target = target, Type = MessageType.Request, Value = value };
-            return msg;
+            return new Message { Id = Guid.NewGuid().ToString(), Target = target, Type = MessageType.Request, Value = value };
         }
 
         /// <summary>
