@@ -44,7 +44,7 @@ public partial class RepositorySender
     {
       // The answer is passed back unchecked, so a failed add reaches the caller as whatever the
       // host returned, including null.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -52,8 +52,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otAttribute
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -80,7 +78,7 @@ public partial class RepositorySender
     {
       // This sends Add_New with the connector type, not the Add_Connector message, so it only
       // carries a parent, a name and a type.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -88,8 +86,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otConnector
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -116,7 +112,7 @@ public partial class RepositorySender
     {
       // Name and Type are sent as given; whether a diagram type string is valid is decided by the
       // host.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -124,8 +120,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otDiagram
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -151,7 +145,7 @@ public partial class RepositorySender
     public IIdentifiableObj Element(string parentGuid, ObjectType parentObj, string name, string type)
     {
       // An element needs a parent that can hold elements; that is checked by the host, not here.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -159,8 +153,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otElement
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -186,7 +178,7 @@ public partial class RepositorySender
     public IIdentifiableObj Method(string parentGuid, ObjectType parentObj, string name, string type)
     {
       // A method's parent type is not checked on this side; the host accepts or rejects it.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -194,8 +186,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otMethod
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -222,7 +212,7 @@ public partial class RepositorySender
     {
       // Package creation uses the same message shape, so a package type string is passed even if
       // the host does not need one.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -230,8 +220,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otPackage
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -257,7 +245,7 @@ public partial class RepositorySender
     public IIdentifiableObj Parameter(string parentGuid, ObjectType parentObj, string name, string type)
     {
       // The new parameter's type string is sent as given in Type.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -265,8 +253,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otParameter
       });
-
-      return answer;
     }
 
     /// <summary>
@@ -293,7 +279,7 @@ public partial class RepositorySender
     {
       // For a tagged value, Type carries the second string as given; no value field is set on
       // creation.
-      var answer = mRepository.Add_New(new Add
+      return mRepository.Add_New(new Add
       {
         ParentGuid = parentGuid,
         ParentObjType = parentObj,
@@ -301,8 +287,6 @@ public partial class RepositorySender
         Type = type,
         NewObjType = ObjectType.otTaggedValue
       });
-
-      return answer;
     }
 
     #endregion
