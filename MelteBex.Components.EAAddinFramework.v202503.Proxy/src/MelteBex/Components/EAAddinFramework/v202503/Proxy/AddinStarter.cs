@@ -109,8 +109,7 @@ namespace MelteBex.Components.EAAddinFramework.v202503.Proxy
          // The address is the pipe name printed by the backend; -1 as process id means no process
          // is known.
          var backend = new MessageRequester(address);
-         var eaEventSender = new EAEventSender(backend, addinProcessId);
-         return eaEventSender;
+         return new EAEventSender(backend, addinProcessId);
       }
    }
 }
