@@ -148,12 +148,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		{
 			return null;
 		}
-		IEnumerable<EA.Package> source = repository.Models.OfType<EA.Package>();
+		IEnumerable<EA.Package> models = repository.Models.OfType<EA.Package>();
 		// Each top-level model is keyed by its package GUID and tagged with its object type
 		// converted for the pipe.
-		Func<EA.Package, string> keySelector = (EA.Package m) => m.PackageGUID;
-		Func<EA.Package, MelteBex.Components.EAAddinFramework.Contracts.Types.ObjectType> valueSelector = (EA.Package m) => m.ObjectType.ToPipe();
-		return source.GetGuidCollection(keySelector, valueSelector);
+		Func<EA.Package, string> guidSelector = (EA.Package m) => m.PackageGUID;
+		Func<EA.Package, MelteBex.Components.EAAddinFramework.Contracts.Types.ObjectType> typeSelector = (EA.Package m) => m.ObjectType.ToPipe();
+		return models.GetGuidCollection(guidSelector, typeSelector);
 	}
 
 	 public MelteBex.Components.EAAddinFramework.Contracts.Types.Repository.Package GetTreeSelectedPackage(MelteBex.Components.EAAddinFramework.Contracts.Types.AnswerOptions arg)
@@ -420,12 +420,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 			while (enumerator.MoveNext())
 			{
 				int diagramId = enumerator.Current;
-				EA.Diagram diagramByID = eaComBase.Repository.GetDiagramByID(diagramId);
-				if (diagramByID != null)
+				EA.Diagram diagram = eaComBase.Repository.GetDiagramByID(diagramId);
+				if (diagram != null)
 				{
 					// The tab caption is a fixed prefix followed by the diagram name. Any positive
 					// result counts as unsaved and ends the search at the first hit.
-					int tabState = eaComBase.Repository.IsTabOpen(ProxyStrings.Get(36494) + diagramByID.Name);
+					int tabState = eaComBase.Repository.IsTabOpen(ProxyStrings.Get(36494) + diagram.Name);
 					if (tabState > 0)
 					{
 						return true;
@@ -515,14 +515,14 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		// The window handle is IntPtr.Zero when the process has no main window, which gives a
 		// value of 0.
 		Process currentProcess = Process.GetCurrentProcess();
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr mainWindowHandle = IntPtr.Zero;
 		if (currentProcess != null)
 		{
-			intPtr = currentProcess.MainWindowHandle;
+			mainWindowHandle = currentProcess.MainWindowHandle;
 		}
 		return new MelteBex.Components.EAAddinFramework.Contracts.Types.HWnd
 		{
-			Value = intPtr.ToInt32()
+			Value = mainWindowHandle.ToInt32()
 		};
 	}
 
@@ -755,12 +755,12 @@ class RepositoryProxy : MelteBex.Components.EAAddinFramework.Contracts.IReposito
 		// Both lookups run before either result is checked. The connector is selected only when
 		// there is a current diagram and the ID resolves.
 		EA.Diagram diagram = eaComBase?.Repository?.GetCurrentDiagram();
-		EA.Connector connectorByID = eaComBase?.Repository?.GetConnectorByID(arg.Value);
+		EA.Connector connector = eaComBase?.Repository?.GetConnectorByID(arg.Value);
 		if (diagram != null)
 		{
-			if (connectorByID != null)
+			if (connector != null)
 			{
-				diagram.SelectedConnector = connectorByID;
+				diagram.SelectedConnector = connector;
 				// Update persists the new selection on the diagram object.
 				diagram.Update();
 				return true;
