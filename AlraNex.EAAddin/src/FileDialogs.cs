@@ -8,11 +8,10 @@ internal class FileDialogs : IFileDialogs
 		FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 		folderBrowserDialog.InitialDirectory = initialDirectory;
 		folderBrowserDialog.ShowNewFolderButton = true;
-		FolderBrowserDialog folderBrowserDialog2 = folderBrowserDialog;
 		// Only OK counts as a choice; the dialog is never disposed here.
-		if (((CommonDialog)folderBrowserDialog2).ShowDialog() == DialogResult.OK)
+		if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 		{
-			return folderBrowserDialog2.SelectedPath;
+			return folderBrowserDialog.SelectedPath;
 		}
 		// A cancelled or closed dialog yields an empty string rather than null, so callers test
 		// for emptiness.
