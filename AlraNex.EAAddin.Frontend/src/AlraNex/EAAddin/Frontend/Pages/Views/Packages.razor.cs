@@ -455,7 +455,7 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 			var isNew = IsNew(package);
 			if (ExportActionChosen)
 			{
-				if (package.State == default(PackageStatus).ToString())
+				if (package.State == PackageStatus.Ok.ToString())
 				{
 					if (isNew)
 					{
@@ -499,7 +499,7 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views
 
 		private string GetExportCondition(Package package)
 		{
-			if (package.State == default(PackageStatus).ToString())
+			if (package.State == PackageStatus.Ok.ToString())
 			{
 				if (IsNew(package))
 				{
