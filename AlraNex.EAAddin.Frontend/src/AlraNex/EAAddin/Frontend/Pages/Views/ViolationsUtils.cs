@@ -78,10 +78,10 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views {
 		void CopyToClipboard() {
 			// Reads CSV from the backend rather than the grid, so it copies all violations
 			// regardless of paging or filters.
-			var x = Controller.GetViolationsAsCsv( ConnectionString );
+			var csv = Controller.GetViolationsAsCsv( ConnectionString );
 			// Nothing is copied and no success message shown when the CSV is empty or whitespace.
-			if (!string.IsNullOrWhiteSpace( x )) {
-				this.JsRuntime.InvokeVoidAsync( "AlraNex.Main.copyToClipboard", x );
+			if (!string.IsNullOrWhiteSpace( csv )) {
+				this.JsRuntime.InvokeVoidAsync( "AlraNex.Main.copyToClipboard", csv );
 				Services.Notification.ShowSuccess( this.NotificationComponent, "Successfully copied to clipboard.", true );
 				this.InvokeAsync(() => this.StateHasChanged());
 			}
@@ -91,8 +91,8 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views {
 		void SaveAsCsv() {
 			// For a connection string ending in "Model.qeax" the file is named
 			// "Model_Violations.csv".
-			var fn = Path.GetFileNameWithoutExtension(ConnectionString) + "_Violations.csv";
-			this.JsRuntime.InvokeVoidAsync( "AlraNex.Dialogs.jsSaveAsFile", fn,
+			var fileName = Path.GetFileNameWithoutExtension(ConnectionString) + "_Violations.csv";
+			this.JsRuntime.InvokeVoidAsync( "AlraNex.Dialogs.jsSaveAsFile", fileName,
 				Convert.ToBase64String( System.Text.Encoding.Default.GetBytes( ViolationsUtils.ConvertToCsv( Items, this.Logger, true ) ) ) );
 		}
 
@@ -106,8 +106,8 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views {
 		}
 
 		/// Updates grid items
-		void UpdateItems(bool f = false) {
-			this.Items = Get( f );
+		void UpdateItems(bool force = false) {
+			this.Items = Get( force );
 		}
 
 		/// <summary>
@@ -126,10 +126,10 @@ namespace AlraNex.EAAddin.Frontend.Pages.Views {
 		/// <summary>
 		/// Gets model violations
 		/// </summary>
-		/// <param name="f">Parameter to force update</param>
+		/// <param name="force">Parameter to force update</param>
 		/// <returns>Mapped classes collection</returns>
-		private List<AlraNex.Backend.DataContracts.Models.ViewModels.Violation> Get(bool f = false) {
-			var reply = this.Controller.Get( this.ConnectionString, f );
+		private List<AlraNex.Backend.DataContracts.Models.ViewModels.Violation> Get(bool force = false) {
+			var reply = this.Controller.Get( this.ConnectionString, force );
 			// A null reply becomes an empty list, so Items is never null for the grid and the
 			// buttons.
 			return reply is not null ? reply.ToList() : new List<AlraNex.Backend.DataContracts.Models.ViewModels.Violation>(0);
