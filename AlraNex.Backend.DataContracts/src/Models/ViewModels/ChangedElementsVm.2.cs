@@ -1073,10 +1073,10 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
             // has its own icon.
             this.IconPath = $"images/{IconUtils.GetIconPath(names.IconClass)}";
 
-            IMyNamedElement element = MergeEntry.Elements[Branch.A] as IMyNamedElement;
-            IMyNamedElement element2 = MergeEntry.Elements[Branch.B] as IMyNamedElement;
-            IMyStereotype stereotypeA = element != null && element.Stereotype != null ? element.Stereotype : null;
-            IMyStereotype stereotypeB = element2 != null && element2.Stereotype != null ? element2.Stereotype : null;
+            IMyNamedElement elementA = MergeEntry.Elements[Branch.A] as IMyNamedElement;
+            IMyNamedElement elementB = MergeEntry.Elements[Branch.B] as IMyNamedElement;
+            IMyStereotype stereotypeA = elementA != null && elementA.Stereotype != null ? elementA.Stereotype : null;
+            IMyStereotype stereotypeB = elementB != null && elementB.Stereotype != null ? elementB.Stereotype : null;
 
             if (stereotypeA != null || stereotypeB != null)
             {
