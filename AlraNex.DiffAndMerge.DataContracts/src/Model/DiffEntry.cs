@@ -83,27 +83,27 @@ public class DiffEntry
 		// Two entries are equal when the first non-null element of each, in Items order, is equal.
 		// Diff states and variants are ignored, and entries without any element compare equal to
 		// each other.
-		IModelObject element1 = null;
+		IModelObject otherElement = null;
 		foreach (DiffEntryItem item in diffItem.Items.Values)
 		{
-			element1 = item.Element;
-			if (element1 != null)
+			otherElement = item.Element;
+			if (otherElement != null)
 			{
 				break;
 			}
 		}
 
-		IModelObject element2 = null;
+		IModelObject thisElement = null;
 		foreach (DiffEntryItem item in this.Items.Values)
 		{
-			element2 = item.Element;
-			if (element2 != null)
+			thisElement = item.Element;
+			if (thisElement != null)
 			{
 				break;
 			}
 		}
 
-		return Equals(element2, element1);
+		return Equals(thisElement, otherElement);
 	}
 
 	/// <summary>

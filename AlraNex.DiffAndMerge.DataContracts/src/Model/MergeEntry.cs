@@ -210,18 +210,18 @@ public class MergeEntry
 		sb.Append("[");
 		if (this.Elements[Branch.Base] != null)
 		{
-			IModelObject o = this.Elements[Branch.Base];
+			IModelObject baseElement = this.Elements[Branch.Base];
 			// Ids longer than 11 characters are cut to their first 11, then upper-cased.
-			if (o.Identifier.Id.Length > 11)
+			if (baseElement.Identifier.Id.Length > 11)
 			{
-				sb.Append(o.Identifier.Id.Substring(0, 11).ToUpper());
+				sb.Append(baseElement.Identifier.Id.Substring(0, 11).ToUpper());
 			}
 			else
 			{
-				sb.Append(o.Identifier.Id.ToUpper());
+				sb.Append(baseElement.Identifier.Id.ToUpper());
 			}
 			sb.Append("..");
-			sb.Append(o.GetSafeName());
+			sb.Append(baseElement.GetSafeName());
 		}
 		else
 		{
