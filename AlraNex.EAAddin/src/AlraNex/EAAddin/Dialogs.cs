@@ -108,10 +108,10 @@ public static class Dialogs
             StartPosition = FormStartPosition.CenterScreen;
             MinimizeBox = MaximizeBox = false;
             ClientSize = new Size(520, 220);
-            Control text = string.IsNullOrEmpty(context.RtfMessage)
+            Control messageControl = string.IsNullOrEmpty(context.RtfMessage)
                 ? new Label { Text = context.Message?.Trim(), Padding = new Padding(10) }
                 : new RichTextBox { Rtf = context.RtfMessage, ReadOnly = true, BorderStyle = BorderStyle.None };
-            text.Dock = DockStyle.Fill;
+            messageControl.Dock = DockStyle.Fill;
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
             if (context.HasCancelButton) buttons.Controls.Add((Button)(CancelButton = Button(context.CancelButtonText, DialogResult.Cancel)));
             buttons.Controls.Add((Button)(AcceptButton = Button(context.OkButtonText, DialogResult.OK)));
@@ -122,7 +122,7 @@ public static class Dialogs
                 buttons.Controls.Add(Button("Help", DialogResult.None, () => OpenInDefaultBrowser(string.IsNullOrEmpty(context.HelpLink) ? HelpUrl : context.HelpLink)));
             if (context.HasDontShowAgainCheckBox)
                 buttons.Controls.Add(_dontShowAgain = new CheckBox { Text = "Don't show again", AutoSize = true });
-            Controls.Add(text);
+            Controls.Add(messageControl);
             Controls.Add(buttons);
         }
 

@@ -136,14 +136,14 @@ public class GitOperations
     private static string? AskCommitMessage()
     {
         using var form = new Form { Text = Resources.GitCommitTitle, StartPosition = FormStartPosition.CenterScreen, TopMost = true, ClientSize = new Size(500, 200), MinimizeBox = false, MaximizeBox = false };
-        var text = new TextBox { Multiline = true, Dock = DockStyle.Fill, PlaceholderText = "Commit message" };
+        var messageTextBox = new TextBox { Multiline = true, Dock = DockStyle.Fill, PlaceholderText = "Commit message" };
         var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 40 };
         var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
         var ok = new Button { Text = "Commit and Push", DialogResult = DialogResult.OK, AutoSize = true };
         buttons.Controls.AddRange([cancel, ok]);
-        form.Controls.Add(text);
+        form.Controls.Add(messageTextBox);
         form.Controls.Add(buttons);
         form.CancelButton = cancel;
-        return form.ShowDialog() == DialogResult.OK && !string.IsNullOrWhiteSpace(text.Text) ? text.Text.Trim() : null;
+        return form.ShowDialog() == DialogResult.OK && !string.IsNullOrWhiteSpace(messageTextBox.Text) ? messageTextBox.Text.Trim() : null;
     }
 }

@@ -111,7 +111,7 @@ public class ImportReviewComments : Form
     /// </summary>
     private List<ReviewComment> ParseReviewComments(string data, int minimumFieldCount = 5)
     {
-        List<ReviewComment> list = new List<ReviewComment>();
+        List<ReviewComment> reviewComments = new List<ReviewComment>();
         try
         {
             if ( !string.IsNullOrWhiteSpace(data) )
@@ -147,7 +147,7 @@ public class ImportReviewComments : Form
                             Author = fields[3],
                             CreationDate = fields[4]
                         };
-                        list.Add(rc);
+                        reviewComments.Add(rc);
                     }
                 }
             }
@@ -157,7 +157,7 @@ public class ImportReviewComments : Form
             logger.Warn(ex.Message);
         }
 
-        return list;
+        return reviewComments;
     }
 
     private void SetControlsEnabled(bool enabled)
