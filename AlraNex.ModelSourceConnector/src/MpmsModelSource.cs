@@ -40,13 +40,13 @@ internal class MpmsModelSource : ModelSourceBase
     public override ModelData UpdateUmlFacadeFactory(ModelData model, ObjectId baseModelId, string connectionString, ConnectionMode adapter)
     {
         Logger.LogDebug("Creating new mpms writer...");
-        var w = new ReadRawWriter(connectionString);
+        var writer = new ReadRawWriter(connectionString);
         var facade = WeltaTroFacadeFactory.CreateFacade(model.WeltaTroFacade.ModelView, false);
         Logger.LogDebug("Created WeltaTro Facade");
         // The existing model view is reused, and the base id is taken from baseModelId.
         return new ModelData(new ModelDataBuilder(model)
             .ReadingFrom(facade)
-            .WritingTo(w)
+            .WritingTo(writer)
             .WithBaseId(baseModelId));
     }
 
@@ -55,19 +55,19 @@ internal class MpmsModelSource : ModelSourceBase
         Logger.LogDebug("Loading model package (LL format)...");
         // The reader and writer use the same connection string, so a save writes back to the
         // package that was read.
-        var r = new ReadRawReader(ModelSourceInfo.ConnectionDetails.ConnectionString);
-        var w = new ReadRawWriter(ModelSourceInfo.ConnectionDetails.ConnectionString);
+        var reader = new ReadRawReader(ModelSourceInfo.ConnectionDetails.ConnectionString);
+        var writer = new ReadRawWriter(ModelSourceInfo.ConnectionDetails.ConnectionString);
         // Import must run before GetView, because the view is built on the id that the import
         // returns.
-        var baseId = r.Import(repository);
+        var baseId = reader.Import(repository);
         Logger.LogDebug("Cached Whole Model");
-        var view = repository.GetView(baseId, w);
+        var view = repository.GetView(baseId, writer);
         Logger.LogDebug("Created View");
         var facade = WeltaTroFacadeFactory.CreateFacade(view, false);
         Logger.LogDebug("Created WeltaTro Facade");
         return new ModelData(new ModelDataBuilder(repository, facade)
                      .Filtering(viewFilter)
                      .WithBaseId(baseId)
-                     .WritingTo(w));
+                     .WritingTo(writer));
     }
 }

@@ -72,7 +72,7 @@ internal class RawModelSource : ModelSourceBase
     public override ModelData UpdateUmlFacadeFactory(ModelData model, ObjectId baseModelId, string connectionString, ConnectionMode adapter)
     {
         Logger.LogDebug("Creating Raw Writer");
-        var w = new ReadRawWriter(connectionString);
+        var writer = new ReadRawWriter(connectionString);
         Logger.LogDebug("Created Raw Writer");
         var facade = WeltaTroFacadeFactory.CreateFacade(model.WeltaTroFacade.ModelView, false);
         Logger.LogDebug("Created WeltaTro Facade");
@@ -80,7 +80,7 @@ internal class RawModelSource : ModelSourceBase
         // caller's baseModelId as base id.
         return new ModelData(new ModelDataBuilder(model)
             .ReadingFrom(facade)
-            .WritingTo(w)
+            .WritingTo(writer)
             .WithBaseId(baseModelId));
     }
 
