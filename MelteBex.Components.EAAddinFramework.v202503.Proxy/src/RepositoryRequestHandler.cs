@@ -137,8 +137,8 @@ class RepositoryRequestHandler : IRepository
 
     public GuidCollection GetModels()
     {
-        var c = _EA?.Repository?.Models;
-        return c == null ? null : ObjectConversionExtensions.ToGuidCollection(c.OfType<EA.Package>(), prm => prm.PackageGUID, prm => prm.ObjectType.ToPipe());
+        var models = _EA?.Repository?.Models;
+        return models == null ? null : ObjectConversionExtensions.ToGuidCollection(models.OfType<EA.Package>(), prm => prm.PackageGUID, prm => prm.ObjectType.ToPipe());
     }
 
     public Package GetTreeSelectedPackage(AnswerOptions prm)
