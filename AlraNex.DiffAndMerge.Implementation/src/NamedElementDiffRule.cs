@@ -21,10 +21,10 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
     /// Base properties are compared first, then tagged values. A tagged-value failure goes into
     /// errors and keeps the base entries already added.
     /// </summary>
-    public override DiffEntryItem Diff(DiffEntryItem entry, IMyNamedElement losing, IMyNamedElement winning, ICollection<InformationEntry> errors)
+    public override DiffEntryItem Diff(DiffEntryItem entry, IMyNamedElement baseElement, IMyNamedElement branchElement, ICollection<InformationEntry> errors)
     {
-        entry = base.Diff(entry, losing, winning, errors);
-        entry = DiffTaggedValues(entry, losing, winning, errors);
+        entry = base.Diff(entry, baseElement, branchElement, errors);
+        entry = DiffTaggedValues(entry, baseElement, branchElement, errors);
         return entry;
     }
 
@@ -45,75 +45,75 @@ internal class NamedElementDiffRule : AbstractDiffRule<IMyNamedElement>
     /// <summary>
     /// Walks both tag lists in one merge pass. Both lists must be ordered by Name, then Id,
     /// ordinally, as Comparer orders them; otherwise a matching pair shows up as one Remove plus
-    /// one Add. Example: losing [A/1, B/2] and winning [B/2, C/3] give A Remove, B compared, C Add.
+    /// one Add. Example: base [A/1, B/2] and branch [B/2, C/3] give A Remove, B compared, C Add.
     /// </summary>
     [Pure]
-    protected DiffEntryItem DiffTaggedValues(DiffEntryItem diffItem, IMyNamedElement losing, IMyNamedElement winning, ICollection<InformationEntry> errors)
+    protected DiffEntryItem DiffTaggedValues(DiffEntryItem diffItem, IMyNamedElement baseElement, IMyNamedElement branchElement, ICollection<InformationEntry> errors)
     {
         try
         {
             // This throw is caught below and recorded as a Failure entry instead of reaching the
             // caller.
-            if (losing == null && winning == null) throw new ArgumentException("Both arguments are null");
+            if (baseElement == null && branchElement == null) throw new ArgumentException("Both arguments are null");
 
-            if (losing == null || winning == null)
+            if (baseElement == null || branchElement == null)
             {
                 // When only one side exists, each of its tags of interest is reported as Add if
-                // losing is missing, or Remove if winning is missing.
-                foreach (var taggedValue in (losing ?? winning).OwnedTaggedValues.Where(DiffPropertyOfInterest))
+                // baseElement is missing, or Remove if branchElement is missing.
+                foreach (var taggedValue in (baseElement ?? branchElement).OwnedTaggedValues.Where(DiffPropertyOfInterest))
                 {
                     var propId = new PropertyIdentifier(taggedValue.Name, taggedValue.Id, PropertyType.Property);
-                    diffItem = diffItem.AddProperty(propId, losing == null ? DiffState.New : DiffState.Removed);
+                    diffItem = diffItem.AddProperty(propId, baseElement == null ? DiffState.New : DiffState.Removed);
                 }
 
                 return diffItem;
             }
 
-            using var losingEnumerator = losing.OwnedTaggedValues.GetEnumerator();
-            using var winningEnumerator = winning.OwnedTaggedValues.GetEnumerator();
-            var losingHasNext = losingEnumerator.MoveNext();
-            var winningHasNext = winningEnumerator.MoveNext();
+            using var baseEnumerator = baseElement.OwnedTaggedValues.GetEnumerator();
+            using var branchEnumerator = branchElement.OwnedTaggedValues.GetEnumerator();
+            var baseHasNext = baseEnumerator.MoveNext();
+            var branchHasNext = branchEnumerator.MoveNext();
 
-            while (losingHasNext || winningHasNext)
+            while (baseHasNext || branchHasNext)
             {
-                var losingTaggedValue = losingHasNext ? losingEnumerator.Current : null;
-                var winningTaggedValue = winningHasNext ? winningEnumerator.Current : null;
+                var baseTaggedValue = baseHasNext ? baseEnumerator.Current : null;
+                var branchTaggedValue = branchHasNext ? branchEnumerator.Current : null;
                 // Null sorts after any tag, so once one list runs out, the rest of the other list
                 // falls into the Remove or Add branch.
-                var tagOrder = Comparer.Compare(losingTaggedValue, winningTaggedValue);
+                var tagOrder = Comparer.Compare(baseTaggedValue, branchTaggedValue);
 
                 if (tagOrder == 0)
                 {
-                    if (losingTaggedValue != null && winningTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
+                    if (baseTaggedValue != null && branchTaggedValue != null && DiffPropertyOfInterest(baseTaggedValue))
                     {
-                        var propId = new PropertyIdentifier(winningTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
+                        var propId = new PropertyIdentifier(branchTaggedValue.Name, baseTaggedValue.Id, PropertyType.Property);
                         // Every matched tag gets an entry: Diff if Value or Documentation differs,
                         // otherwise Identical.
-                        diffItem = diffItem.AddProperty(propId, losingTaggedValue.Value != winningTaggedValue.Value || losingTaggedValue.Documentation != winningTaggedValue.Documentation ? DiffState.Modified : DiffState.Identical);
+                        diffItem = diffItem.AddProperty(propId, baseTaggedValue.Value != branchTaggedValue.Value || baseTaggedValue.Documentation != branchTaggedValue.Documentation ? DiffState.Modified : DiffState.Identical);
                     }
 
-                    losingHasNext = losingEnumerator.MoveNext();
-                    winningHasNext = winningEnumerator.MoveNext();
+                    baseHasNext = baseEnumerator.MoveNext();
+                    branchHasNext = branchEnumerator.MoveNext();
                 }
                 else if (tagOrder < 0)
                 {
-                    if (losingTaggedValue != null && DiffPropertyOfInterest(losingTaggedValue))
+                    if (baseTaggedValue != null && DiffPropertyOfInterest(baseTaggedValue))
                     {
-                        var propId = new PropertyIdentifier(losingTaggedValue.Name, losingTaggedValue.Id, PropertyType.Property);
+                        var propId = new PropertyIdentifier(baseTaggedValue.Name, baseTaggedValue.Id, PropertyType.Property);
                         diffItem = diffItem.AddProperty(propId, DiffState.Removed);
                     }
 
-                    losingHasNext = losingEnumerator.MoveNext();
+                    baseHasNext = baseEnumerator.MoveNext();
                 }
                 else
                 {
-                    if (winningTaggedValue != null && DiffPropertyOfInterest(winningTaggedValue))
+                    if (branchTaggedValue != null && DiffPropertyOfInterest(branchTaggedValue))
                     {
-                        var propId = new PropertyIdentifier(winningTaggedValue.Name, winningTaggedValue.Id, PropertyType.Property);
+                        var propId = new PropertyIdentifier(branchTaggedValue.Name, branchTaggedValue.Id, PropertyType.Property);
                         diffItem = diffItem.AddProperty(propId, DiffState.New);
                     }
 
-                    winningHasNext = winningEnumerator.MoveNext();
+                    branchHasNext = branchEnumerator.MoveNext();
                 }
             }
         }
