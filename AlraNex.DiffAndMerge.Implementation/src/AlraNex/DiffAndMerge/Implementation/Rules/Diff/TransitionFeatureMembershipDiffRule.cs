@@ -10,9 +10,9 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff;
 [SuppressMessage("Roslynator", "RCS0056:A line is too long")]
 internal sealed class TransitionFeatureMembershipDiffRule : AbstractDiffRule<IMyTransitionFeatureMembership> {
 	public TransitionFeatureMembershipDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory) {
-		// Casting Kind to System.Enum boxes it, so the selector's value type is Enum rather than
-		// the specific enum type.
-		AddPropertyDiff("Kind", (membership) => (Enum)membership.Kind);
+		// Kind is boxed to System.Enum, so the selector's value type is Enum rather than the
+		// specific enum type.
+		AddPropertyDiff("Kind", (membership) => membership.Kind);
 		IgnoreProperty("TransitionFeature", "We don't diff derived properties");
 	}
 }

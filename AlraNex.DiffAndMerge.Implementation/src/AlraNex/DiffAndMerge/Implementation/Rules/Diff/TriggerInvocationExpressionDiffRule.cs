@@ -10,8 +10,7 @@ namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff;
 [SuppressMessage("Roslynator", "RCS0056:A line is too long")]
 internal sealed class TriggerInvocationExpressionDiffRule : AbstractDiffRule<IMyTriggerInvocationExpression> {
 	public TriggerInvocationExpressionDiffRule(ILoggerFactory loggerFactory) : base(loggerFactory) {
-		// Kind is the only compared property. The cast boxes the enum as System.Enum for the
-		// selector.
-		AddPropertyDiff("Kind", (expression) => (Enum)expression.Kind);
+		// Kind is the only compared property. The enum is boxed as System.Enum for the selector.
+		AddPropertyDiff("Kind", (expression) => expression.Kind);
 	}
 }
