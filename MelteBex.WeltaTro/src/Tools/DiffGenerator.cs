@@ -180,7 +180,7 @@ namespace MelteBex.WeltaTro.Tools
          {
             if (objectInfo == null)
             {
-               objectInfo = iup => iup.GetUmlType().ToStringFast();
+               objectInfo = intermediateObject => intermediateObject.GetUmlType().ToStringFast();
             }
 
             var s = new System.Text.StringBuilder();
@@ -200,7 +200,7 @@ namespace MelteBex.WeltaTro.Tools
 
             if (TagDifferences != null)
             {
-               s.Append(string.Join(" ", TagDifferences.Select(iup => iup.ToStringPrefixed("_T"))));
+               s.Append(string.Join(" ", TagDifferences.Select(tagDifference => tagDifference.ToStringPrefixed("_T"))));
                s.Append(" | ");
             }
 
@@ -501,8 +501,8 @@ namespace MelteBex.WeltaTro.Tools
                   // let everything through.
                   if (filterTags != null)
                   {
-                     inclTags = new HashSet<string>(filterTags.Where(iup => iup.StartsWith("tag.", StringComparison.Ordinal)).Select(iup => iup.Substring(4)));
-                     exclTags = new HashSet<string>(filterTags.Where(iup => !iup.StartsWith("ref.", StringComparison.Ordinal)));
+                     inclTags = new HashSet<string>(filterTags.Where(filterTag => filterTag.StartsWith("tag.", StringComparison.Ordinal)).Select(filterTag => filterTag.Substring(4)));
+                     exclTags = new HashSet<string>(filterTags.Where(filterTag => !filterTag.StartsWith("ref.", StringComparison.Ordinal)));
                   }
 
                   // Default values are looked up by the old version's UML type. An unknown type
@@ -515,12 +515,12 @@ namespace MelteBex.WeltaTro.Tools
                   // A tag whose value changed is "only in" both versions under tagComparer, so its
                   // name appears in both tagNamesOnlyInV1 and tagNamesOnlyInV2.
                   var tagNamesOnlyInV1 = io1.Tags.Except(io2.Tags, tagComparer)
-                     .Where(iup => inclTags == null || inclTags.Contains(iup.Name)).Where(tagFilter)
-                     .Select(iup => iup.Name)
+                     .Where(tag => inclTags == null || inclTags.Contains(tag.Name)).Where(tagFilter)
+                     .Select(tag => tag.Name)
                      .ToList();
                   var tagNamesOnlyInV2 = io2.Tags.Except(io1.Tags, tagComparer)
-                     .Where(iup => inclTags == null || inclTags.Contains(iup.Name)).Where(tagFilter)
-                     .Select(iup => iup.Name)
+                     .Where(tag => inclTags == null || inclTags.Contains(tag.Name)).Where(tagFilter)
+                     .Select(tag => tag.Name)
                      .ToList();
 
                   if (tagNamesOnlyInV1.Count > 0 || tagNamesOnlyInV2.Count > 0)
@@ -542,9 +542,9 @@ namespace MelteBex.WeltaTro.Tools
                   // A null propertyComparer makes Except use the default equality of
                   // IntermediateProperty.
                   var propertiesOnlyInV1 = io1.PropertyBag.Except(io2.PropertyBag, propertyComparer)
-                     .Where(iup => exclTags == null || !exclTags.Contains(iup.Name)).Where(propertyFilter).ToList();
+                     .Where(property => exclTags == null || !exclTags.Contains(property.Name)).Where(propertyFilter).ToList();
                   var propertiesOnlyInV2 = io2.PropertyBag.Except(io1.PropertyBag, propertyComparer)
-                     .Where(iup => exclTags == null || !exclTags.Contains(iup.Name))
+                     .Where(property => exclTags == null || !exclTags.Contains(property.Name))
                      .Where(propertyFilter).ToList();
                   if (propertiesOnlyInV1.Count > 0 || propertiesOnlyInV2.Count > 0)
                   {
@@ -561,12 +561,12 @@ namespace MelteBex.WeltaTro.Tools
                            ?.Default;
 
                         var oldValue =
-                           io2.PropertyBag.FirstOrDefault(iup => iup.Name == changedProperty.Name
-                                                                 && iup.Namespace == changedProperty.Namespace).Value ??
+                           io2.PropertyBag.FirstOrDefault(property => property.Name == changedProperty.Name
+                                                                 && property.Namespace == changedProperty.Namespace).Value ??
                            defaultValForProp;
                         var newValue =
-                           io1.PropertyBag.FirstOrDefault(iup => iup.Name == changedProperty.Name
-                                                                 && iup.Namespace == changedProperty.Namespace).Value ??
+                           io1.PropertyBag.FirstOrDefault(property => property.Name == changedProperty.Name
+                                                                 && property.Namespace == changedProperty.Namespace).Value ??
                            defaultValForProp;
                         // Values equal after default substitution are not a difference. For
                         // example, a property absent in one version and set to its default in the
