@@ -73,7 +73,7 @@ public sealed class ReferenceData : IModelInjection
         _referenceData = owner;
         // Filled once from the elements added above; for now that is only the root object.
         _identifiers = new HashSet<Identifier>(Elements.OfType<IIntermediateObject>()
-            .Select(iup => iup.Identifier));
+            .Select(element => element.Identifier));
     }
 }
 

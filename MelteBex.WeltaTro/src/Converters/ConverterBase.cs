@@ -147,7 +147,7 @@ namespace MelteBex.WeltaTro.Converters
         public override IIntermediateObject GetObject(Identifier identifier)
         {
             var allElements = GetElements(identifier);
-            return allElements.OfType<IIntermediateObject>().FirstOrDefault(iup => iup.Identifier == identifier);
+            return allElements.OfType<IIntermediateObject>().FirstOrDefault(element => element.Identifier == identifier);
         }
     }
 }

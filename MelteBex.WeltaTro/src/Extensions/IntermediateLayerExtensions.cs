@@ -22,7 +22,7 @@ namespace MelteBex.WeltaTro.Extensions
             if ((intermediateReference.Constraints & ReferenceConstraints.Unique) ==
                   ReferenceConstraints.Unique)
             {
-                referenceList.RemoveAll(iup => iup.Source == source && iup.GroupName == groupName);
+                referenceList.RemoveAll(reference => reference.Source == source && reference.GroupName == groupName);
             }
 
             referenceList.Add(intermediateReference);

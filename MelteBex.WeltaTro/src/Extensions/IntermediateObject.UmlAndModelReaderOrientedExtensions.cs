@@ -249,8 +249,8 @@ namespace MelteBex.WeltaTro.Extensions
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
                     ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Select(iup => iup?.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath))
-                .Union(new[] { intermediateObject.GetTagValue(MessageParameters.stpKey) }).Where(ior => !string.IsNullOrEmpty(ior)).ToList();
+                .Select(stereotype => stereotype?.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath))
+                .Union(new[] { intermediateObject.GetTagValue(MessageParameters.stpKey) }).Where(stereotypeName => !string.IsNullOrEmpty(stereotypeName)).ToList();
             return allStereotypes;
         }
 
@@ -259,11 +259,11 @@ namespace MelteBex.WeltaTro.Extensions
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
                     ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath, "")
+                .Where(stereotype => stereotype is {} && stereotype.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionNameKey, MintLikeStructureMetaInfoProperties.DescriptionPath, "")
                         .Equals(name));
             // The null check in the Where already removes nulls, so this is true when at least one
             // realized stereotype has a matching name.
-            return allStereotypes.Any(iup => iup is {});
+            return allStereotypes.Any(stereotype => stereotype is {});
         }
         public static bool HasStereotypeByFqn(this IReadOnlyIntermediateObject intermediateObject, IModelReader sourceRepository, string fqName)
         {
@@ -272,10 +272,10 @@ namespace MelteBex.WeltaTro.Extensions
             var allStereotypes = sourceRepository.GetOutReferences(intermediateObject,
                     ReferenceData.XmiGroupNames.realizes.ToStringFast())
                 .Select(sourceRepository.GetObject)
-                .Where(iup => iup is {} && iup.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionReferenceKey,
+                .Where(stereotype => stereotype is {} && stereotype.GetPropertyValue(MintLikeStructureMetaInfoProperties.DescriptionReferenceKey,
                         MintLikeStructureMetaInfoProperties.InformationPath, "")
                     .Equals(fqName));
-            return allStereotypes.Any(iup => iup is {});
+            return allStereotypes.Any(stereotype => stereotype is {});
         }
 
         public static bool HasTaggedValueWithGuidPrefix(this IReadOnlyIntermediateObject intermediateObject, string guidPrefix)
@@ -284,7 +284,7 @@ namespace MelteBex.WeltaTro.Extensions
                 return false;
             // Only extended tags carry a Guid; plain tags are never matched. The prefix match
             // ignores case.
-            return intermediateObject.Tags.OfType<IntermediateTagExt>().Any(iup => iup.Guid.StartsWith(guidPrefix, System.StringComparison.OrdinalIgnoreCase));
+            return intermediateObject.Tags.OfType<IntermediateTagExt>().Any(tag => tag.Guid.StartsWith(guidPrefix, System.StringComparison.OrdinalIgnoreCase));
 
         }
         public static void AddTagsOfStereotype(this IntermediateObjectBuilder objectToApplyTo, IModelReader sourceRepository, string stereotypeFqName)
@@ -596,7 +596,7 @@ namespace MelteBex.WeltaTro.Extensions
         {
             // Only the first reference in the group is read. If there is none, the lookup runs
             // with a null id and the default is returned when no object comes back.
-            var id = sourceRepository.GetOutReferences(objectIdentifier, referenceGroupName.ToStringFast()).Select(fup => fup.Target).FirstOrDefault();
+            var id = sourceRepository.GetOutReferences(objectIdentifier, referenceGroupName.ToStringFast()).Select(reference => reference.Target).FirstOrDefault();
             var valueObject = sourceRepository.GetObject(id);
             return valueObject?.GetPropertyValue(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey, MintLikeStructureMetaInfoProperties.ValueSpecificationPath, defaultValue) ?? defaultValue;
         }
@@ -615,7 +615,7 @@ namespace MelteBex.WeltaTro.Extensions
             {
                 // Picks the first owned object whose UML type is a value specification; others are
                 // ignored.
-                var valueObject = sourceRepository.GetOwnedObjects(objectIdentifier).Where(fup => UmlTypeDefinitions.IsValueSpecification(fup.GetUmlType())).FirstOrDefault();
+                var valueObject = sourceRepository.GetOwnedObjects(objectIdentifier).Where(ownedObject => UmlTypeDefinitions.IsValueSpecification(ownedObject.GetUmlType())).FirstOrDefault();
                 return valueObject?.GetPropertyValue(MintLikeStructureMetaInfoProperties.ValueSpecificationValueKey, MintLikeStructureMetaInfoProperties.ValueSpecificationPath, defaultValue) ?? defaultValue;
             }
             return "";
@@ -655,7 +655,7 @@ namespace MelteBex.WeltaTro.Extensions
         {
             // Walks owners upward, excluding the object itself; returns null if no ascendant has
             // the type.
-            return io.GetAscendents(repository).FirstOrDefault(iup => iup.GetUmlType() == umlType);
+            return io.GetAscendents(repository).FirstOrDefault(ascendent => ascendent.GetUmlType() == umlType);
         }
         
         /// <summary>
@@ -715,7 +715,7 @@ namespace MelteBex.WeltaTro.Extensions
         {
             // Descendants here are the sources of "generalizes" references pointing at the object,
             // so value specifications linked through that reference are included.
-            return root.Traverse(iup => repository.GetInReferences(iup.Identifier).Where(fup => fup.GroupName == ReferenceData.XmiGroupNames.generalizes.ToStringFast()).Select(fup => (IReadOnlyIntermediateObject)repository.GetObject(fup.Source)).ToList());
+            return root.Traverse(node => repository.GetInReferences(node.Identifier).Where(reference => reference.GroupName == ReferenceData.XmiGroupNames.generalizes.ToStringFast()).Select(reference => (IReadOnlyIntermediateObject)repository.GetObject(reference.Source)).ToList());
         }
 
         /// <summary>
@@ -727,7 +727,7 @@ namespace MelteBex.WeltaTro.Extensions
         public static IEnumerable<IReadOnlyIntermediateObject> GetDescendants(this IReadOnlyIntermediateObject root, IModelReader repository)
         {
             var references = repository.GetInReferences(root.Identifier)
-                .Where(fup => fup.GroupName == ReferenceData.XmiGroupNames.generalizes.ToStringFast());
+                .Where(reference => reference.GroupName == ReferenceData.XmiGroupNames.generalizes.ToStringFast());
             foreach (var reference in references)
             {
                 var child = repository.GetObject(reference.Source);
