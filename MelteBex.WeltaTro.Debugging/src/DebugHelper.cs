@@ -117,22 +117,22 @@ public class DebugHelper : IDisposable
             var refs1 = v1.GetOutReferences(id).ToList();
             var refs2 = v2.GetOutReferences(id).ToList();
 
-            var obj1 = v1.GetObject(id);
-            var obj2 = v2.GetObject(id);
+            var oldObject = v1.GetObject(id);
+            var newObject = v2.GetObject(id);
 
             // One side null means the object was added or removed. Any other inequality is only
             // reported if the diff finds tag or property changes.
-            if (!object.Equals(obj1, obj2))
+            if (!object.Equals(oldObject, newObject))
             {
-                if (obj2 is null)
+                if (newObject is null)
                 {
-                    builder.Append(obj1.Identifier).Append(" | ").Append(objectAdditionalInfo(obj1)).Append(" -> ").Append("not existing")
+                    builder.Append(oldObject.Identifier).Append(" | ").Append(objectAdditionalInfo(oldObject)).Append(" -> ").Append("not existing")
                         .AppendLine();
                 }
-                else if (obj1 is null)
+                else if (oldObject is null)
                 {
-                    builder.Append("not existing").Append(" | ").Append(objectAdditionalInfo(obj2)).Append(" -> ").Append(" - ")
-                        .Append(obj2.Identifier).AppendLine();
+                    builder.Append("not existing").Append(" | ").Append(objectAdditionalInfo(newObject)).Append(" -> ").Append(" - ")
+                        .Append(newObject.Identifier).AppendLine();
                 }
                 else
                 {
@@ -157,7 +157,7 @@ public class DebugHelper : IDisposable
                         // the id counts as equal.
                         if (onlyTagChanged | onlyPropChanged)
                         {
-                            builder.Append(obj1.Identifier).Append(" | ").Append(objectAdditionalInfo(obj1)).Append(" -> ")
+                            builder.Append(oldObject.Identifier).Append(" | ").Append(objectAdditionalInfo(oldObject)).Append(" -> ")
                                 .Append("Changed Properties: ");
 
                             if (onlyInRemovedProps is not null && onlyInRemovedProps.Count > 0)
@@ -197,9 +197,9 @@ public class DebugHelper : IDisposable
                 var onlyInRemoved =  refs1.Except(refs2).ToList();
 
                 var onlyInAdded = refs2.Except(refs1).ToList();
-                // This branch needs obj1 and obj2 to be equal, so obj1 is null only when both are
-                // null.
-                diffDetailsBuilder.Append(obj1?.Identifier ?? obj2?.Identifier).Append(" -> ")
+                // This branch needs oldObject and newObject to be equal, so oldObject is null only
+                // when both are null.
+                diffDetailsBuilder.Append(oldObject?.Identifier ?? newObject?.Identifier).Append(" -> ")
                     .Append(string.Join(",", onlyInRemoved)).Append(" <-> ")
                     .Append(string.Join(",", onlyInAdded)).AppendLine();
             }
@@ -304,21 +304,21 @@ public class DebugHelper : IDisposable
         _writer?.Flush();
     }
 
-    private string WriteElementWithProperties(IModelReader kmr, Identifier kms, string tabs = null)
+    private string WriteElementWithProperties(IModelReader model, Identifier identifier, string tabs = null)
     {
-        var intermediateObject = kmr.GetObject(kms);
+        var intermediateObject = model.GetObject(identifier);
         if (intermediateObject is null)
         {
             // An id may be listed as a root or as owned without a stored object, so a marker line
             // is printed instead of throwing.
-            return $"{tabs} | ------> Found nothing for {kms}";
+            return $"{tabs} | ------> Found nothing for {identifier}";
         }
         var allMetaProps = string.Join(", ", intermediateObject.MetaInfo.Keys.Select(_ => $"[{_}={intermediateObject.MetaInfo.GetInfoTag(_)}]"));
         var allProperties = string.Join(", ", intermediateObject.PropertyBag.Select(_ => $"{_.Namespace} | {_.Name}=({_.Value})"));
         // Spaces in tag names become underscores so each name reads as a single token.
         var allTags = string.Join(", ", intermediateObject.Tags.Select(_ => $"'{_.Name.Replace(' ', '_')}'='{_.Value}'"));
 
-        return  $"{tabs} | mtmDebug_Id={kms} / [{allMetaProps}] + Properties=({allProperties}) + " +
+        return  $"{tabs} | mtmDebug_Id={identifier} / [{allMetaProps}] + Properties=({allProperties}) + " +
                           $"Tags=({allTags})";
     }
 
@@ -326,14 +326,14 @@ public class DebugHelper : IDisposable
     /// Depth-first and recursive, one tab per level. Very deep ownership chains use deep stacks,
     /// and an ownership cycle would never end.
     /// </summary>
-    private void PrintElementAndChildren(IModelReader kmr, Identifier kms, int depth = 0)
+    private void PrintElementAndChildren(IModelReader model, Identifier identifier, int depth = 0)
     {
         var tabs = new string('\t', depth);
-        WriteLine(WriteElementWithProperties(kmr, kms, tabs));
+        WriteLine(WriteElementWithProperties(model, identifier, tabs));
 
-        foreach (var innerObject in kmr.GetOwned(kms))
+        foreach (var innerObject in model.GetOwned(identifier))
         {
-            PrintElementAndChildren(kmr, innerObject, depth + 1);
+            PrintElementAndChildren(model, innerObject, depth + 1);
         }
 
         WriteLine(String.Format("{0}End {1}", tabs, "------------------------"));
