@@ -8,32 +8,32 @@ namespace MelteBex.WeltaTro.Adapter.GrpcBridge.DbProxy
 		/// <summary>
 		/// Live connections keyed by the id handed to each client process.
 		/// </summary>
-		private readonly ConcurrentDictionary<string, GrpcDbConnection> fps;
+		private readonly ConcurrentDictionary<string, GrpcDbConnection> connections;
 		
 		public GrpcBridgeServer()
 		{
-			fps = new ConcurrentDictionary<string, GrpcDbConnection>();
+			connections = new ConcurrentDictionary<string, GrpcDbConnection>();
 		}
 
 		public void RegisterConnection(string guid, GrpcDbConnection connection)
 		{
 			// Indexer assignment: a duplicate id silently replaces the earlier connection without
 			// signalling it.
-			fps[guid] = connection;
+			connections[guid] = connection;
 		}
 
 		public void DropConnection(string guid)
 		{
 			// Completion is signalled before removal; an unknown id does nothing.
-			if (fps.TryGetValue(guid, out var connection))
+			if (connections.TryGetValue(guid, out var connection))
 				connection.SignalCompletion();
-			fps.TryRemove(guid, out var _);
+			connections.TryRemove(guid, out var _);
 		}
 
 		public GrpcDbConnection GetConnection(string guid)
 		{
 			// Yields null for an unknown or already dropped id.
-			fps.TryGetValue(guid, out var connection);
+			connections.TryGetValue(guid, out var connection);
 			return connection;
 		}
 	}
