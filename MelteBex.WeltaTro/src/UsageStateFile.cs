@@ -303,11 +303,11 @@ namespace MelteBex.WeltaTro
             {
                 if (excludeNonUmlReferences)
                 {
-                    return Diff(first, second, uc => !exclusion.Contains(uc));
+                    return Diff(first, second, usedConstant => !exclusion.Contains(usedConstant));
                 }
                 else
                 {
-                    return Diff(first, second, uc => true);
+                    return Diff(first, second, usedConstant => true);
                 }
             }
 

@@ -673,12 +673,12 @@ namespace MelteBex.WeltaTro.Extensions
         public static IEnumerable<IReadOnlyIntermediateObject> GetAscendentsAndSelf(this IReadOnlyIntermediateObject leaf,
             IModelReader repository)
         {
-            var obj = leaf;
-            while (obj is not null)
+            var current = leaf;
+            while (current is not null)
             {
-                yield return obj;
+                yield return current;
                 // The walk ends when no owner is found. A cycle in ownership would never end.
-                obj = repository.GetOwnerObject(obj.Identifier);
+                current = repository.GetOwnerObject(current.Identifier);
             }
         }
 

@@ -51,7 +51,7 @@ public static class ModelReaderExtensions
 
     public static IEnumerable<Identifier> GetAllIdentifiers(this IModelReader modelReader, IEnumerable<Identifier> roots, Func<IReadOnlyIntermediateObject, bool> includeFunc)
     {
-        return roots.SelectMany(iter => modelReader.GetAllIdentifiers(iter, includeFunc));
+        return roots.SelectMany(root => modelReader.GetAllIdentifiers(root, includeFunc));
     }
 
     public static IEnumerable<Identifier> GetAllIdentifiers(this IModelReader modelReader, Identifier root, Func<IReadOnlyIntermediateObject, bool> includeFunc)

@@ -1011,7 +1011,7 @@ namespace MelteBex.WeltaTro.ModelViews
         }
       }
 
-      var tvsDb = _intermediateRepository.GetTechnologyViews();
+      var technologyViews = _intermediateRepository.GetTechnologyViews();
       // Any reference whose target exists neither in the target model nor in any technology view
       // is removed. When that reference marks a child of its source, the source is deleted too,
       // and references into it are queued for the same check.
@@ -1034,7 +1034,7 @@ namespace MelteBex.WeltaTro.ModelViews
           {
             var item = queue.Dequeue();
 
-            if (((IModelReader)targetView).GetObject(item.Target) is null && tvsDb.All(tvs => ((IModelReader)tvs).GetObject(item.Target) is null))
+            if (((IModelReader)targetView).GetObject(item.Target) is null && technologyViews.All(technologyView => ((IModelReader)technologyView).GetObject(item.Target) is null))
             {
               targetView.DeleteReference(item.Source, item.GroupName, item.Target);
               deleted.Add(item.Target);

@@ -593,10 +593,10 @@ namespace MelteBex.WeltaTro.Raw
 							// do nothing!!
 							break;
 						case JsonToken.EndObject:
-							ModelEntry obj = constructModelEntry(ref parameter);
-							if(obj != null)
+							ModelEntry modelEntry = constructModelEntry(ref parameter);
+							if(modelEntry != null)
 							{
-								yield return obj;
+								yield return modelEntry;
 							}
 							break;
 						case JsonToken.EndArray:
