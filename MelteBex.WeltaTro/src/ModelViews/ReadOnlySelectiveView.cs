@@ -277,12 +277,11 @@ namespace MelteBex.WeltaTro.ModelViews
             var reference = modelEntry.OwnerReference;
             if (reference == null) return null;
             var owner = reference.Target;
-            var prem = _idLookup;
             ObjectId ownerObjectId;
             
             // An owner that resolves to the revision itself, or to the model entry behind its
             // commit, is the top object. Children of it are reported as having no owner.
-            if (prem.TryGetValue(owner ?? "", out ownerObjectId) && (ownerObjectId == _actualRevision || ownerObjectId == GetActualRevision()))
+            if (_idLookup.TryGetValue(owner ?? "", out ownerObjectId) && (ownerObjectId == _actualRevision || ownerObjectId == GetActualRevision()))
                 return null;
             return owner;
         }
