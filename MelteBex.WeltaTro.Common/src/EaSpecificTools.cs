@@ -141,35 +141,35 @@ namespace MelteBex.WeltaTro.Common {
                                                     string? eaTable,
                                                     string eaType, AllUmlTypes umlType) {
             var found       = false;
-            var alreadyFood = false;
-            var wilcardFood = false;
+            var generalRuleFound = false;
+            var wildcardFound = false;
 
             T? best = default;
             T? generalRuleMatch = default;
             T? wildcardMatch = default;
-            foreach (var sd in stereotypes) {
-                var appliesTo = getAppliesTo(sd);
+            foreach (var stereotype in stereotypes) {
+                var appliesTo = getAppliesTo(stereotype);
                 if (!found
                  && string.Equals(appliesTo, eaType, StringComparison.InvariantCultureIgnoreCase)) {
-                    best = sd;
+                    best = stereotype;
                     found = true;
                     // An exact eaType match outranks everything else, so the scan can stop here.
                     break;
                 }
-                if (!alreadyFood
+                if (!generalRuleFound
                  && IsStereotypeApplicableByGeneralRule(appliesTo, eaTable, eaType, umlType)) {
-                    generalRuleMatch = sd;
-                    alreadyFood = true;
+                    generalRuleMatch = stereotype;
+                    generalRuleFound = true;
                 }
-                if (!wilcardFood
+                if (!wildcardFound
                  && string.IsNullOrEmpty(appliesTo)) {
-                    wildcardMatch = sd;
-                    wilcardFood  = true;
+                    wildcardMatch = stereotype;
+                    wildcardFound  = true;
                 }
             }
             if (found)
                 return best;
-            else if (alreadyFood)
+            else if (generalRuleFound)
                 return generalRuleMatch;
             else
                 return wildcardMatch;

@@ -18,9 +18,9 @@ namespace MelteBex.WeltaTro.Common {
         }
 
         public static string HtmlEncodeNoXmlInvalidChars(string text) {
-            var ne = WebUtility.HtmlEncode(text) ?? "";
+            var htmlEncoded = WebUtility.HtmlEncode(text) ?? "";
 
-            return RemoveXmlInvalidChars(ne);
+            return RemoveXmlInvalidChars(htmlEncoded);
         }
 
         /// <summary>
