@@ -349,14 +349,14 @@ namespace MelteBex.WeltaTro
                 var currentReferences = new HashSet<IntermediateReference>(currentReferencesLookup[changingObject.Identifier]);
                 oldReferences.ExceptWith(currentReferences);
                 var removedReferences = new HashSet<IntermediateReference>(oldReferences);
-                // A removed reference with constraint bit 16 set is not cleared when a current
-                // reference of the same group exists, because the newer one replaces it.
+                // A removed reference with the SingleReference constraint set is not cleared when a
+                // current reference of the same group exists, because the newer one replaces it.
                 removedReferences.RemoveWhere(removed =>
                     ((int)removed.Constraints & (int)ReferenceConstraints.SingleReference) != 0 && currentReferences.Any(x => x.GroupName == removed.GroupName));
                 // A reference with an empty target stands for clearing that group on the source.
                 references.AddRange(removedReferences.Select(x => new IntermediateReference(x.Source, Identifier.Empty, x.GroupName)));
-                // Current references with constraint bit 512 set are always sent again, even when
-                // they are unchanged. Duplicates are skipped.
+                // Current references with the RequiredForUpdate constraint set are always sent again,
+                // even when they are unchanged. Duplicates are skipped.
                 references.AddRange(currentReferences.Where(x => ((int)x.Constraints & (int)ReferenceConstraints.RequiredForUpdate) != 0 && !references.Contains(x)));
                 FixWriteTaskReferences(references, currentReferences);
 
