@@ -319,14 +319,14 @@ namespace MelteBex.WeltaTro.Raw
 		{
 			var commentText = source.Value.ToString();
 
-			var sLeft = commentText.IndexOf("WeltaTro v");
-			var sRight = commentText.LastIndexOf("/WeltaTro");
-			if(sLeft >= 0 && sLeft < sRight)
+			var openingMarkerIndex = commentText.IndexOf("WeltaTro v");
+			var closingMarkerIndex = commentText.LastIndexOf("/WeltaTro");
+			if(openingMarkerIndex >= 0 && openingMarkerIndex < closingMarkerIndex)
 			{
-				// The search restarts from sLeft so the first "/WeltaTro" after the marker ends
-				// the version. For "WeltaTro v2.1/WeltaTro" this gives "2.1".
-				sRight = commentText.IndexOf("/WeltaTro", sLeft);
-				var versionString = commentText.Substring(sLeft + "WeltaTro v".Length, sRight - sLeft - "WeltaTro v".Length);
+				// The search restarts from openingMarkerIndex so the first "/WeltaTro" after the
+				// marker ends the version. For "WeltaTro v2.1/WeltaTro" this gives "2.1".
+				closingMarkerIndex = commentText.IndexOf("/WeltaTro", openingMarkerIndex);
+				var versionString = commentText.Substring(openingMarkerIndex + "WeltaTro v".Length, closingMarkerIndex - openingMarkerIndex - "WeltaTro v".Length);
 				// A version already set from "_umDocument" or an earlier comment is never
 				// overwritten.
 				if(meta.Version == null && !String.IsNullOrEmpty(versionString))
