@@ -251,23 +251,23 @@ namespace MelteBex.WeltaTro.Contracts
             {
                 // The midpoint is written as lower + half the distance so that lower + upper
                 // cannot overflow on very large arrays.
-                int curIn = lower + ((upper - lower) >> 1);
-                compare = String.CompareOrdinal(property[curIn].Name, propertyName);
+                int mid = lower + ((upper - lower) >> 1);
+                compare = String.CompareOrdinal(property[mid].Name, propertyName);
                 if (compare == 0)
                 {
-                    compare = String.CompareOrdinal(property[curIn].Namespace, nameSpace);
+                    compare = String.CompareOrdinal(property[mid].Namespace, nameSpace);
                 }
                 if (compare == 0)
                 {
-                    return curIn;
+                    return mid;
                 }
                 else if (compare < 0)
                 {
-                    lower = curIn + 1;
+                    lower = mid + 1;
                 }
                 else
                 {
-                    upper = curIn - 1;
+                    upper = mid - 1;
                 }
             }
             // Returns the complement of the insertion point, so a miss is always negative,

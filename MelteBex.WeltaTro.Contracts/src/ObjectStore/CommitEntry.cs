@@ -73,9 +73,9 @@ public class CommitEntry: IObject
     /// </summary>
     public override bool Equals(object? obj)
     {
-        if (obj is not CommitEntry cmobj) return false;
+        if (obj is not CommitEntry other) return false;
 
-        return this.ObjectId == cmobj.ObjectId;
+        return this.ObjectId == other.ObjectId;
     }
 
     public override int GetHashCode()
