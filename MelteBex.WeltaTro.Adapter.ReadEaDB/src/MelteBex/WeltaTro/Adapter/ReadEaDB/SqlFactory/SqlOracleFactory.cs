@@ -63,32 +63,32 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 
 		public override string EscapeEaDbCondition(EaDbCondition condition, string tableName = "")
 		{
-			string text = "";
+			string escapedColumn = "";
 			// Name keeps its given case in quotes. Stereotype and TimeStamp are redirected to
 			// other unquoted columns, and all remaining columns are uppercased in quotes.
 			if (condition.Column.Equals("Name", StringComparison.OrdinalIgnoreCase))
 			{
-				text = "\"" + condition.Column + "\"";
+				escapedColumn = "\"" + condition.Column + "\"";
 			}
 			else if (condition.Column.Equals("Stereotype", StringComparison.OrdinalIgnoreCase))
 			{
-				text = "Stereotype_Value";
+				escapedColumn = "Stereotype_Value";
 			}
 			else if (condition.Column.Equals("TimeStamp", StringComparison.OrdinalIgnoreCase))
 			{
-				text = "t_timestamp";
+				escapedColumn = "t_timestamp";
 			}
 			else
 			{
-				text = "\"" + condition.Column.ToUpper() + "\"";
+				escapedColumn = "\"" + condition.Column.ToUpper() + "\"";
 			}
 			// With RequiresConvert set, the column is wrapped in ToChar before the comparison. The
 			// trailing space comes before the parameter symbol.
 			if (condition.RequiresConvert)
 			{
-				return "ToChar(" + text + ") ";
+				return "ToChar(" + escapedColumn + ") ";
 			}
-			return text;
+			return escapedColumn;
 		}
 
 		public int GetMaxValue(string tableName, string columnName)
@@ -99,12 +99,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				string cmdText = $"select MAX({EscapeReservedKeyWord(columnName, tableName)}) from {tableName.ToUpper()}";
 				VerifyDbConnection();
 				using DbCommand dbCommand = NewReadingCommand(cmdText);
-				object obj = dbCommand.ExecuteScalar();
+				object maxValue = dbCommand.ExecuteScalar();
 				// MAX over an empty table, or over only NULLs, yields DBNull. That case is
 				// reported as 0.
-				if (obj != null && obj != DBNull.Value)
+				if (maxValue != null && maxValue != DBNull.Value)
 				{
-					result = Convert.ToInt32(obj);
+					result = Convert.ToInt32(maxValue);
 				}
 				else
 				{
@@ -135,7 +135,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 
 		public override EaDbCommand Select(string tableName, string targetColumn, List<EaDbCondition> conditions)
 		{
-			int num = 1;
+			int parameterIndex = 1;
 			StringBuilder stringBuilder = new StringBuilder();
 			EaDbCommand eaDbCommand = new EaDbCommand();
 			foreach (EaDbCondition condition in conditions)
@@ -144,67 +144,67 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				{
 					stringBuilder.Append(" AND ");
 				}
-				stringBuilder.AppendFormat("{0} {1}", EscapeEaDbCondition(condition, tableName), GetParameterSymbol(num));
+				stringBuilder.AppendFormat("{0} {1}", EscapeEaDbCondition(condition, tableName), GetParameterSymbol(parameterIndex));
 				eaDbCommand.AddParameter(condition.Column, condition.Columntype, condition.Value);
-				num++;
+				parameterIndex++;
 			}
-			string text = "SELECT {0} FROM {1}".Replace("{1}", tableName).Replace("{0}", string.Join(",", targetColumn)) + (stringBuilder.Length > 0 ? " WHERE " : "");
-			text += stringBuilder.ToInvariantString();
-			eaDbCommand.Sql = text;
+			string statement = "SELECT {0} FROM {1}".Replace("{1}", tableName).Replace("{0}", string.Join(",", targetColumn)) + (stringBuilder.Length > 0 ? " WHERE " : "");
+			statement += stringBuilder.ToInvariantString();
+			eaDbCommand.Sql = statement;
 			return eaDbCommand;
 		}
 
 		public override EaDbCommand Insert(ColumnMapList lst, string tableName)
 		{
-			int num = 1;
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
+			int parameterIndex = 1;
+			List<string> columnNames = new List<string>();
+			List<string> parameterSymbols = new List<string>();
 			EaDbCommand eaDbCommand = new EaDbCommand();
 			foreach (ColumnMapItem item in lst)
 			{
 				ColumnNameResolver columnNameResolver = new ColumnNameResolver(item.ColumnName);
-				string text = EscapeReservedKeyWord(columnNameResolver.Name, tableName);
+				string columnName = EscapeReservedKeyWord(columnNameResolver.Name, tableName);
 				// Duplicate columns are matched by their escaped name. Only the first item is
 				// inserted, so its value wins.
-				if (list.Contains(text))
+				if (columnNames.Contains(columnName))
 				{
 					continue;
 				}
-				list.Add(text);
-				list2.Add(GetParameterSymbol(num));
+				columnNames.Add(columnName);
+				parameterSymbols.Add(GetParameterSymbol(parameterIndex));
 				// An empty value is sent as DB NULL only when the item asks for it. Otherwise the
 				// empty string is bound.
-				bool flag = item.UseDbNullIfEmpty && string.IsNullOrEmpty(item.Value);
-				eaDbCommand.AddParameter(columnNameResolver.Name, item.ColumnType, item.Value, flag);
-				num++;
+				bool isNullValue = item.UseDbNullIfEmpty && string.IsNullOrEmpty(item.Value);
+				eaDbCommand.AddParameter(columnNameResolver.Name, item.ColumnType, item.Value, isNullValue);
+				parameterIndex++;
 			}
-			if (list.Count == 0)
+			if (columnNames.Count == 0)
 			{
 				// Returns null when the list yields no columns, so callers must handle a missing
 				// command.
 				return null;
 			}
-			string text2 = "INSERT INTO {0} ( {1} ) VALUES ( {2} );".Replace("{0}", tableName);
+			string statement = "INSERT INTO {0} ( {1} ) VALUES ( {2} );".Replace("{0}", tableName);
 			// A T_XREF insert without a mapped GUID gets a freshly generated GUID literal. It is
 			// spliced in before the placeholders are filled, so it lands after the last column and
 			// value.
 			if (tableName == EaTable.T_XREF.ToInvariantString() && !lst.ContainsMapItem("GUID"))
 			{
-				text2 = text2.Replace("{1}", "{1}, " + EscapeReservedKeyWord("GUID"));
-				text2 = text2.Replace("{2}", "{2}, '" + Guid.NewGuid().ToString() + "'");
+				statement = statement.Replace("{1}", "{1}, " + EscapeReservedKeyWord("GUID"));
+				statement = statement.Replace("{2}", "{2}, '" + Guid.NewGuid().ToString() + "'");
 			}
-			text2 = text2.Replace("{1}", string.Join(", ", list));
-			text2 = text2.Replace("{2}", string.Join(", ", list2));
-			eaDbCommand.Sql = text2;
+			statement = statement.Replace("{1}", string.Join(", ", columnNames));
+			statement = statement.Replace("{2}", string.Join(", ", parameterSymbols));
+			eaDbCommand.Sql = statement;
 			return eaDbCommand;
 		}
 
 		public override EaDbCommand Update(ColumnMapList lst, string tableName, List<EaDbCondition> conditions)
 		{
-			int num = 1;
+			int parameterIndex = 1;
 			EaDbCommand eaDbCommand = new EaDbCommand();
 			eaDbCommand.Conditions = conditions;
-			List<string> list = new List<string>();
+			List<string> assignments = new List<string>();
 			foreach (ColumnMapItem item in lst)
 			{
 				ColumnNameResolver columnNameResolver = new ColumnNameResolver(item.ColumnName);
@@ -212,21 +212,21 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				// so a repeated column in the list is set only once.
 				if (!eaDbCommand.ParameterExists(columnNameResolver.Name))
 				{
-					string text = $"{EscapeReservedKeyWord(columnNameResolver.Name, tableName)} = {GetParameterSymbol(num)}";
-					list.Add(text);
-					bool flag = item.UseDbNullIfEmpty && string.IsNullOrEmpty(item.Value);
-					eaDbCommand.AddParameter(columnNameResolver.Name, item.ColumnType, item.Value, flag);
-					num++;
+					string assignment = $"{EscapeReservedKeyWord(columnNameResolver.Name, tableName)} = {GetParameterSymbol(parameterIndex)}";
+					assignments.Add(assignment);
+					bool isNullValue = item.UseDbNullIfEmpty && string.IsNullOrEmpty(item.Value);
+					eaDbCommand.AddParameter(columnNameResolver.Name, item.ColumnType, item.Value, isNullValue);
+					parameterIndex++;
 				}
 			}
 			// WHERE parameters continue the numbering after the SET parameters. For example, three
 			// SET columns use :1 to :3, so the first condition becomes :4.
-			string text2 = GetWhereCondtitions(tableName, conditions, num, eaDbCommand);
-			string text3 = "UPDATE {0} SET {1}"
+			string whereClause = GetWhereCondtitions(tableName, conditions, parameterIndex, eaDbCommand);
+			string statement = "UPDATE {0} SET {1}"
 				.Replace("{0}", tableName)
-				.Replace("{1}", string.Join(", ", list));
-			text3 += text2.ToInvariantString();
-			eaDbCommand.Sql = text3;
+				.Replace("{1}", string.Join(", ", assignments));
+			statement += whereClause.ToInvariantString();
+			eaDbCommand.Sql = statement;
 			return eaDbCommand;
 		}
 
@@ -236,24 +236,24 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			EaDbCommand eaDbCommand = new EaDbCommand();
 			eaDbCommand.Conditions = conditions;
 			string whereCondtitions = GetWhereCondtitions(tableName, conditions, startIndex, eaDbCommand);
-			string text = "DELETE FROM {0}".Replace("{0}", tableName);
-			text += whereCondtitions;
-			eaDbCommand.Sql = text;
+			string statement = "DELETE FROM {0}".Replace("{0}", tableName);
+			statement += whereCondtitions;
+			eaDbCommand.Sql = statement;
 			return eaDbCommand;
 		}
 
-		private string GetParameterSymbol(int pi)
+		private string GetParameterSymbol(int parameterIndex)
 		{
 			// OleDb connections take positional "?" markers. All other connections use numbered
 			// Oracle binds such as :1 and :2.
 			if (!ConnectionString.Contains("System.Data.OleDb"))
 			{
-				return ":" + pi;
+				return ":" + parameterIndex;
 			}
 			return "?";
 		}
 
-		private string GetWhereCondtitions(string tableName, IEnumerable<EaDbCondition> conditions, int offset, EaDbCommand ed)
+		private string GetWhereCondtitions(string tableName, IEnumerable<EaDbCondition> conditions, int offset, EaDbCommand command)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			foreach (EaDbCondition condition in conditions)
@@ -267,7 +267,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				if (!string.IsNullOrEmpty(condition.Value))
 				{
 					stringBuilder.AppendFormat("{0} {1}", EscapeEaDbCondition(condition, tableName), GetParameterSymbol(offset));
-					ed.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
+					command.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
 					offset++;
 				}
 				else if (condition.NullHandling == EaDbCondition.NullCondition.DbNullOrEmpty)
@@ -276,7 +276,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 					// NULL. The column appears twice but reuses one parameter symbol, so only one
 					// parameter is added.
 					stringBuilder.AppendFormat("({0} {1} OR {0} IS NULL)", EscapeEaDbCondition(condition, tableName), GetParameterSymbol(offset));
-					ed.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
+					command.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
 					offset++;
 				}
 				else if (condition.NullHandling == EaDbCondition.NullCondition.DbNull)
@@ -289,7 +289,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 				{
 					stringBuilder.AppendFormat("{0} {1}", EscapeEaDbCondition(condition, tableName), GetParameterSymbol(offset));
 					offset++;
-					ed.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
+					command.ForceAddParameter(condition.Column, condition.Columntype, condition.Value);
 				}
 			}
 			return stringBuilder.Length > 0 ? " WHERE " + stringBuilder.ToInvariantString() : string.Empty;
@@ -349,22 +349,22 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			return base.ExecuteScalar(ConvertToDb(eaDbCommand));
 		}
 
-		private EaDbCommand ConvertToDb(EaDbCommand ed)
+		private EaDbCommand ConvertToDb(EaDbCommand command)
 		{
 			// Any statement whose SQL text contains the T_XREF table name, in any case, gets its
 			// XREFTIMESTAMP parameter rewritten as a string of the form "yyyy-MM-dd HH:mm:ss".
 			// Other tables pass through unchanged, and so does a T_XREF command without that
 			// parameter.
-			if (ed.Sql.ToLower().Contains(EaTable.T_XREF.ToString().ToLower()))
+			if (command.Sql.ToLower().Contains(EaTable.T_XREF.ToString().ToLower()))
 			{
-				EaDbParameter eaDbParameter = ed.Parameters.FirstOrDefault((EaDbParameter p) => p.Name.Equals("XREFTIMESTAMP", StringComparison.InvariantCultureIgnoreCase));
+				EaDbParameter eaDbParameter = command.Parameters.FirstOrDefault((EaDbParameter p) => p.Name.Equals("XREFTIMESTAMP", StringComparison.InvariantCultureIgnoreCase));
 				if (eaDbParameter != null)
 				{
 					eaDbParameter.Type = EaDbDataType.String;
 					eaDbParameter.Value = eaDbParameter.Value.ToDate().ToString("yyyy-MM-dd HH:mm:ss");
 				}
 			}
-			return ed;
+			return command;
 		}
 	}
 }
