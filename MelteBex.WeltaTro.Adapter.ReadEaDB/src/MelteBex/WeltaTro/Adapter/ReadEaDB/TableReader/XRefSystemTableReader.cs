@@ -48,21 +48,21 @@ public sealed class XRefSystemTableReader : ITableReader
         SqlFactory.ExecuteQueryReadingFunc(sqlStatement, dataRecord =>
         {
             var id = ((IDataRecord)dataRecord)["Rule_ID"].ToInvariantString();
-            var value1 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn1].ToInvariantString();
-            var value2 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn2].ToInvariantString();
-            var value3 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn3].ToInvariantString();
-            var value4 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn4].ToInvariantString();
-            var value5 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn5].ToInvariantString();
-            var value6 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn6].ToInvariantString();
-            var value7 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn7].ToInvariantString();
-            var value8 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn8].ToInvariantString();
-            var value9 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn9].ToInvariantString();
-            var value10 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn10].ToInvariantString();
-            var value11 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn11].ToInvariantString();
+            var nameValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn1].ToInvariantString();
+            var typeValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn2].ToInvariantString();
+            var visibilityValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn3].ToInvariantString();
+            var namespaceValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn4].ToInvariantString();
+            var requirementValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn5].ToInvariantString();
+            var constraintValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn6].ToInvariantString();
+            var behaviorValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn7].ToInvariantString();
+            var partitionValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn8].ToInvariantString();
+            var descriptionValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn9].ToInvariantString();
+            var clientValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn10].ToInvariantString();
+            var supplierValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn11].ToInvariantString();
             // LinkToXRef is read separately because it either becomes a reference or, when it is
             // not a link, is kept as extended info.
             var linkIdString = ((IDataRecord)dataRecord)["LinkToXRef"].ToInvariantString();
-            var value12 = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn12].ToInvariantString();
+            var toolIdValue = ((IDataRecord)dataRecord)[Resources.XrefSystemColumn12].ToInvariantString();
 
             // Rule_ID is used unchanged as the object identity.
             var intermediateXrefsystemObjectBuilder = new IntermediateObjectBuilder((Identifier)id);
@@ -70,18 +70,18 @@ public sealed class XRefSystemTableReader : ITableReader
             BuilderHelper.SetSourceTable(metaInfo, EaTable.t_xrefsystem);
             metaInfo.AddOrUpdateInfoTag(Resources.EaEclipseAdapterToolkitMetaKeyApiToFill, AllEaTypes.XRefSystem.ToInvariantString());
 
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn1, value1);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn2, value2);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn3, value3);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn4, value4);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn5, value5);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn6, value6);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn7, value7);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn8, value8);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn9, value9);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn10, value10);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn11, value11);
-            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn12, value12);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn1, nameValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn2, typeValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn3, visibilityValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn4, namespaceValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn5, requirementValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn6, constraintValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn7, behaviorValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn8, partitionValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn9, descriptionValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn10, clientValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn11, supplierValue);
+            BuilderHelper.AddExtendedInfo(intermediateXrefsystemObjectBuilder, Resources.XrefSystemColumn12, toolIdValue);
 
             // Only values carrying both the xref prefix and the GUID postfix are taken as
             // identifiers of another cross reference; the match is ordinal, so case must agree
