@@ -51,61 +51,61 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 throw new ArgumentException("DiagramTableEntriesById must not be null");
             }
 
-            foreach (var item in diagramLinks.Values)
+            foreach (var diagramLink in diagramLinks.Values)
             {
-                Identifier identifier = null;
+                Identifier connectorIdentifier = null;
                 // Both 0 and -1 count as "not set" and are reported as such rather than as a
                 // missing reference.
-                if (item.ObjectId != 0 && item.ObjectId != -1)
+                if (diagramLink.ObjectId != 0 && diagramLink.ObjectId != -1)
                 {
-                    if (tableCache.connectors.TryGetValue(item.ObjectId, out var objectEntry))
+                    if (tableCache.connectors.TryGetValue(diagramLink.ObjectId, out var objectEntry))
                     {
-                        identifier = objectEntry.Identifier;
+                        connectorIdentifier = objectEntry.Identifier;
                     }
                     else
                     {
-                        reader.AddErrorToSequence(item.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "ObjectId", item.ObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddErrorToSequence(diagramLink.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "ObjectId", diagramLink.ObjectId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
-                    reader.AddErrorToSequence(item.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "ObjectId", "reference is 0", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddErrorToSequence(diagramLink.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "ObjectId", "reference is 0", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
 
-                Identifier identifier2 = null;
-                if (item.DiagramId != 0 && item.DiagramId != -1)
+                Identifier diagramIdentifier = null;
+                if (diagramLink.DiagramId != 0 && diagramLink.DiagramId != -1)
                 {
-                    if (tableCache.DiagramTableEntriesById.TryGetValue(item.DiagramId, out var diagramEntry))
+                    if (tableCache.DiagramTableEntriesById.TryGetValue(diagramLink.DiagramId, out var diagramEntry))
                     {
-                        identifier2 = diagramEntry.Identifier;
+                        diagramIdentifier = diagramEntry.Identifier;
                     }
                     else
                     {
-                        reader.AddErrorToSequence(item.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "DiagramId", item.DiagramId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
+                        reader.AddErrorToSequence(diagramLink.Identifier, new MissingReferenceErrorInfo(Category.ParsingError, "DiagramId", diagramLink.DiagramId.ToInvariantString()), SqlFactory.DbConnection.DataSource, TableName);
                     }
                 }
                 else
                 {
-                    reader.AddErrorToSequence(item.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "DiagramId", "none", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
+                    reader.AddErrorToSequence(diagramLink.Identifier, new ReferenceNotSetErrorInfo(Category.ParsingError, "DiagramId", "none", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
 
                 // Only links whose object and diagram both resolve are re-identified and
                 // referenced. The others keep their row-based identifier, and their errors have
                 // already been recorded above.
-                if (identifier != null && identifier2 != null)
+                if (connectorIdentifier != null && diagramIdentifier != null)
                 {
-                    var identifier3 = CreateDiagramLinkIdentifier(identifier, identifier2);
+                    var linkIdentifier = CreateDiagramLinkIdentifier(connectorIdentifier, diagramIdentifier);
 
-                    // Fetch the model object by the row-based identifier before item.Identifier is
+                    // Fetch the model object by the row-based identifier before diagramLink.Identifier is
                     // overwritten, or it can no longer be found.
-                    var intermediateObject = reader.GetIntermediateObject(item.Identifier);
-                    item.Identifier = identifier3;
+                    var intermediateObject = reader.GetIntermediateObject(diagramLink.Identifier);
+                    diagramLink.Identifier = linkIdentifier;
                     // Remove before re-adding, so the store never holds the same object under both
                     // the old and the new identifier.
                     reader.RemoveFromModelStore(intermediateObject);
-                    reader.AddIntermediateObjectToModel(intermediateObject.WithIdentifier(identifier3));
-                    reader.AddIntermediateReference(new IntermediateReference(identifier3, identifier2, "DiagramId"));
-                    reader.AddIntermediateReference(new IntermediateReference(identifier3, identifier, "ObjectId"));
+                    reader.AddIntermediateObjectToModel(intermediateObject.WithIdentifier(linkIdentifier));
+                    reader.AddIntermediateReference(new IntermediateReference(linkIdentifier, diagramIdentifier, "DiagramId"));
+                    reader.AddIntermediateReference(new IntermediateReference(linkIdentifier, connectorIdentifier, "ObjectId"));
                 }
             }
         }
@@ -115,7 +115,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             string sql = SqlFactory.ProvideSqlStatement(SqlStatements.t_diagramlinks);
             // Starting at -1 makes the first row always count as a new group.
             int previousDiagramId = -1;
-            int previousDiagramObjectId = -1;
+            int previousConnectorId = -1;
             SqlFactory.ExecuteQueryReadingFunc(sql, delegate(IDataReader dataReader)
             {
                 var id = dataReader["Instance_ID"].ToInvariantString();
@@ -133,49 +133,49 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.DiagramID", dataReader);
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.ConnectorID", dataReader);
                 intermediateObjectBuilder.SetStringValue("t_diagramlinks.Geometry", dataReader);
-                string value = dataReader["DiagramID"].ToInvariantString();
-                string value2 = dataReader["ConnectorID"].ToInvariantString();
+                string diagramIdText = dataReader["DiagramID"].ToInvariantString();
+                string connectorIdText = dataReader["ConnectorID"].ToInvariantString();
                 // A row with a non-integer id, DiagramObjectID or ConnectorID is reported and
                 // skipped. It gets neither a cache entry nor a model object.
-                if (!int.TryParse(id, out var result))
+                if (!int.TryParse(id, out var instanceId))
                 {
                     reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Instance_ID", id, typeof(int), Category.ParsingError));
                     return;
                 }
 
-                if (!int.TryParse(value, out var result2))
+                if (!int.TryParse(diagramIdText, out var diagramId))
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", value, typeof(int), Category.ParsingError));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("DiagramID", diagramIdText, typeof(int), Category.ParsingError));
                     return;
                 }
 
-                if (!int.TryParse(value2, out var result3))
+                if (!int.TryParse(connectorIdText, out var connectorId))
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", value2, typeof(int), Category.ParsingError));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("ConnectorID", connectorIdText, typeof(int), Category.ParsingError));
                     return;
                 }
 
                 // The duplicate check only compares consecutive rows, so it relies on the query
                 // returning rows grouped by this column. For example, rows (5,7),(5,7) are
                 // reported, but (5,7),(6,1),(5,7) are not.
-                if (result2 != previousDiagramId)
+                if (diagramId != previousDiagramId)
                 {
-                    previousDiagramId = result2;
-                    previousDiagramObjectId = -1;
+                    previousDiagramId = diagramId;
+                    previousConnectorId = -1;
                 }
 
                 // A duplicate is only reported; the row is still stored and added to the model
                 // below.
-                if (previousDiagramObjectId == result3)
+                if (previousConnectorId == connectorId)
                 {
-                    reader.AddError(intermediateObjectBuilder.Identifier, new DuplicateDiagramLinkErrorInfo(result2, result3));
+                    reader.AddError(intermediateObjectBuilder.Identifier, new DuplicateDiagramLinkErrorInfo(diagramId, connectorId));
                 }
 
-                previousDiagramObjectId = result3;
+                previousConnectorId = connectorId;
                 metaInfo.CalculateEaType();
-                var item = new DiagramLinkTableEntry(intermediateObjectBuilder.Identifier, result, result2, result3);
+                var diagramLinkEntry = new DiagramLinkTableEntry(intermediateObjectBuilder.Identifier, instanceId, diagramId, connectorId);
                 // Dictionary.Add throws if two rows share the same DiagramLinkID.
-                diagramLinks.Add(result, item);
+                diagramLinks.Add(instanceId, diagramLinkEntry);
                 reader.AddIntermediateObjectToModel(intermediateObjectBuilder.ToIntermediateObject());
             });
         }
