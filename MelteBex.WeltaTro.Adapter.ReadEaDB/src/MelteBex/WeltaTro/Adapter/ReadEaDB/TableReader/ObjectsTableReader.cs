@@ -263,74 +263,74 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 sql = sql + " " + objectFilterAppendix;
             }
 
-            SqlFactory.ExecuteQueryReadingFunc(sql, reader1 =>
+            SqlFactory.ExecuteQueryReadingFunc(sql, dataReader =>
             {
-                var guid = reader1["ea_guid"].ToInvariantString();
-                var result = new IntermediateObjectBuilder((Identifier)guid);
-                var mi = result.MetaInfo;
+                var guid = dataReader["ea_guid"].ToInvariantString();
+                var objectBuilder = new IntermediateObjectBuilder((Identifier)guid);
+                var metaInfo = objectBuilder.MetaInfo;
 
-                var eaType = reader1["Object_Type"].ToInvariantString();
-                var objectIdText = reader1[PropertyEaDb.ObjIDInBD].ToInvariantString();
-                var classifier = reader1[PropertyEaDb.ClassifierInEa].ToInvariantString();
-                var parentIdText = reader1[PropertyEaDb.ParentIDInBD].ToInvariantString();
-                var note = reader1[PropertyEaDb.NoteInEa].ToInvariantString();
-                var packageIdText = reader1[PropertyEaDb.PackageIDInBD].ToInvariantString();
-                var voter = reader1[PropertyEaDb.VoterInEa].ToInvariantString();
-                var alias = reader1[PropertyEaDb.AliasInEa].ToInvariantString();
-                var notes = reader1[PropertyEaDb.NotesObjectEa].ToInvariantString();
-                var version = reader1[PropertyEaDb.VersionInEa].ToInvariantString();
+                var eaType = dataReader["Object_Type"].ToInvariantString();
+                var objectIdText = dataReader[PropertyEaDb.ObjIDInBD].ToInvariantString();
+                var classifier = dataReader[PropertyEaDb.ClassifierInEa].ToInvariantString();
+                var parentIdText = dataReader[PropertyEaDb.ParentIDInBD].ToInvariantString();
+                var note = dataReader[PropertyEaDb.NoteInEa].ToInvariantString();
+                var packageIdText = dataReader[PropertyEaDb.PackageIDInBD].ToInvariantString();
+                var voter = dataReader[PropertyEaDb.VoterInEa].ToInvariantString();
+                var alias = dataReader[PropertyEaDb.AliasInEa].ToInvariantString();
+                var notes = dataReader[PropertyEaDb.NotesObjectEa].ToInvariantString();
+                var version = dataReader[PropertyEaDb.VersionInEa].ToInvariantString();
 
-                mi.AddOrUpdateInfoTag(MetaInfoTag.EaType, eaType);
+                metaInfo.AddOrUpdateInfoTag(MetaInfoTag.EaType, eaType);
                 // Package rows are typed against the package table, and every other row against
                 // the object table.
-                mi.SetCorrectUmlType(eaType == "Package" ? EaTable.t_package : EaTable.t_object);
+                metaInfo.SetCorrectUmlType(eaType == "Package" ? EaTable.t_package : EaTable.t_object);
 
-                mi.SetInfoTag(PropertyEaDb.StereotypeInEa, reader1);
-                mi.AddOrUpdateInfoTag(PropertyEaDb.VersionInEa, version);
+                metaInfo.SetInfoTag(PropertyEaDb.StereotypeInEa, dataReader);
+                metaInfo.AddOrUpdateInfoTag(PropertyEaDb.VersionInEa, version);
 
-                result.SetProperty(PropertyEaDb.DesignNameInEa, reader1);
-                result.SetProperty(PropertyEaDb.TagValuesInEA, reader1);
-                result.SetProperty(PropertyEaDb.TaggedValue, reader1);
-                result.SetProperty(PropertyEaDb.ConnectorName, reader1);
-                result.SetProperty(PropertyEaDb.ConnectorSourceEndIdObject, reader1);
-                result.SetProperty(PropertyEaDb.ConnectorSourceEndType, reader1);
-                result.SetProperty(PropertyEaDb.ConnectorTargetEndIdObject, reader1);
-                result.SetProperty(PropertyEaDb.ConnectorTargetType, reader1);
-                result.SetProperty(PropertyEaDb.MultiplicityConnectorSource, reader1);
-                result.SetProperty(PropertyEaDb.StereotypeInEa, reader1);
-                result.SetProperty(PropertyEaDb.Connector, reader1);
-                result.SetProperty(PropertyEaDb.MultiplicityConnectorTarget, reader1);
-                result.SetProperty(PropertyEaDb.StateFlag, reader1);
-                result.SetProperty(PropertyEaDb.XCore, reader1);
-                result.SetProperty(PropertyEaDb.YCore, reader1);
-                result.SetProperty(PropertyEaDb.Author, reader1);
-                result.SetProperty(PropertyEaDb.Created, reader1);
-                result.SetProperty(PropertyEaDb.LastModified, reader1);
-                result.SetProperty(PropertyEaDb.Complexity, reader1);
-                result.SetProperty(PropertyEaDb.Effort, reader1);
-                result.SetProperty(PropertyEaDb.Style, reader1);
-                result.SetProperty(PropertyEaDb.BackColor, reader1);
-                result.SetProperty(PropertyEaDb.BorderStyle, reader1);
-                result.SetProperty(PropertyEaDb.BorderWidth, reader1);
-                result.SetProperty(PropertyEaDb.FontColor, reader1);
-                result.SetProperty(PropertyEaDb.BorderColor, reader1);
-                result.SetProperty(PropertyEaDb.Status, reader1);
-                result.SetProperty(PropertyEaDb.Abstract, reader1);
-                result.SetProperty(PropertyEaDb.Tagged, reader1);
-                result.SetProperty(PropertyEaDb.Concurrency, reader1);
-                result.SetProperty(PropertyEaDb.Visibility, reader1);
-                result.SetProperty(PropertyEaDb.Persistence, reader1);
-                result.SetProperty(PropertyEaDb.Cardinality, reader1);
-                result.SetProperty(PropertyEaDb.Phase, reader1);
-                result.SetProperty(PropertyEaDb.Scope, reader1);
-                result.SetProperty(PropertyEaDb.Multiplicity, reader1);
+                objectBuilder.SetProperty(PropertyEaDb.DesignNameInEa, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.TagValuesInEA, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.TaggedValue, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.ConnectorName, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.ConnectorSourceEndIdObject, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.ConnectorSourceEndType, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.ConnectorTargetEndIdObject, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.ConnectorTargetType, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.MultiplicityConnectorSource, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.StereotypeInEa, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Connector, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.MultiplicityConnectorTarget, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.StateFlag, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.XCore, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.YCore, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Author, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Created, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.LastModified, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Complexity, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Effort, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Style, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.BackColor, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.BorderStyle, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.BorderWidth, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.FontColor, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.BorderColor, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Status, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Abstract, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Tagged, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Concurrency, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Visibility, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Persistence, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Cardinality, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Phase, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Scope, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.Multiplicity, dataReader);
 
                 // "object" holds key/value pairs. StyleEx is lifted out as an element id, and
                 // every other key loses its first two characters, so each key needs at least two
                 // characters. For example, pairs ("xxA","1") and ("xxB","2") become "A=1;B=2;". A
                 // single key with an empty value is kept as the bare trimmed key.
-                var keyValuePairs = AttributeStringParser.Split(reader1["StyleEx"].ToString(), string.Empty, true);
-                var obj = string.Empty;
+                var keyValuePairs = AttributeStringParser.Split(dataReader["StyleEx"].ToString(), string.Empty, true);
+                var objectPropertyValue = string.Empty;
 
                 var styleExValue = -1;
                 foreach (var keyValuePair in keyValuePairs)
@@ -343,25 +343,25 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     }
                     else if (keyValuePair.Item2 == string.Empty && keyValuePairs.Count == 1)
                     {
-                        obj = keyValuePair.Item1[2..];
+                        objectPropertyValue = keyValuePair.Item1[2..];
                     }
                     else
                     {
-                        obj = obj + keyValuePair.Item1[2..] + "=" + keyValuePair.Item2 + ";";
+                        objectPropertyValue = objectPropertyValue + keyValuePair.Item1[2..] + "=" + keyValuePair.Item2 + ";";
                     }
                 }
 
-                result.SetProperty("object", obj);
-                result.SetProperty(PropertyEaDb.PackageIdXrefInEa, reader1);
-                result.SetProperty(PropertyEaDb.PackageIDInBD, packageIdText);
-                result.SetProperty(PropertyEaDb.ParentIDInBD, parentIdText);
-                result.SetProperty(PropertyEaDb.ClassifierInEa, classifier);
+                objectBuilder.SetProperty("object", objectPropertyValue);
+                objectBuilder.SetProperty(PropertyEaDb.PackageIdXrefInEa, dataReader);
+                objectBuilder.SetProperty(PropertyEaDb.PackageIDInBD, packageIdText);
+                objectBuilder.SetProperty(PropertyEaDb.ParentIDInBD, parentIdText);
+                objectBuilder.SetProperty(PropertyEaDb.ClassifierInEa, classifier);
 
                 // Without a numeric object id the row is reported and skipped entirely: nothing is
                 // stored and no map entry is made.
                 if (int.TryParse(objectIdText, out var objectId) == false)
                 {
-                    reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ObjIDInBD, objectIdText, typeof(int), Category.AttributeValueError));
+                    reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ObjIDInBD, objectIdText, typeof(int), Category.AttributeValueError));
                     return;
                 }
 
@@ -369,7 +369,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // On a failed parse, parentId is 0, not -1, so it resolves as having no parent.
                 if (!string.IsNullOrEmpty(parentIdText) && int.TryParse(parentIdText, out parentId) == false)
                 {
-                    reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ParentIDInBD, parentIdText, typeof(int), Category.UnexpectedModelContent));
+                    reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ParentIDInBD, parentIdText, typeof(int), Category.UnexpectedModelContent));
                 }
 
                 var voterId = -1;
@@ -377,7 +377,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 {
                     if (int.TryParse(voter, out voterId) == false)
                     {
-                        reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.VoterInEa, voter, typeof(int), Category.UnexpectedModelContent));
+                        reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.VoterInEa, voter, typeof(int), Category.UnexpectedModelContent));
                     }
                     else
                     {
@@ -387,7 +387,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     }
                 }
 
-                var tgv = new List<int>();
+                var taggedValueIds = new List<int>();
 
                 if (!string.IsNullOrEmpty(notes))
                 {
@@ -397,23 +397,23 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         // without '=', with more than one '=', or with a non-numeric value are
                         // skipped silently.
                         var split = notes.Split(';');
-                        foreach (var s in split)
+                        foreach (var part in split)
                         {
-                            if (!string.IsNullOrEmpty(s))
+                            if (!string.IsNullOrEmpty(part))
                             {
-                                if (s.Contains('='))
+                                if (part.Contains('='))
                                 {
-                                    var value = s.Split('=');
-                                    if (value.Count() == 2)
+                                    var keyAndValue = part.Split('=');
+                                    if (keyAndValue.Count() == 2)
                                     {
-                                        var notevalue = value[1];
+                                        var notevalue = keyAndValue[1];
 
                                         if (!string.IsNullOrEmpty(notevalue))
                                         {
-                                            var val = -1;
-                                            if (int.TryParse(notevalue, out val))
+                                            var taggedValueId = -1;
+                                            if (int.TryParse(notevalue, out taggedValueId))
                                             {
-                                                tgv.Add(val);
+                                                taggedValueIds.Add(taggedValueId);
                                             }
                                         }
                                     }
@@ -427,9 +427,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     {
                         // With XMLEncoding the whole notes text is a single tagged value id. Notes
                         // is cleared even when it does not parse.
-                        if (int.TryParse(notes, out var t))
+                        if (int.TryParse(notes, out var taggedValueId))
                         {
-                            tgv.Add(t);
+                            taggedValueIds.Add(taggedValueId);
                         }
 
                         notes = string.Empty;
@@ -438,10 +438,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 // A metaclass GUID is linked directly as an identifier, without checking that the
                 // element exists.
-                var metaclassGuid = reader1["Classifier_guid"].ToInvariantString();
+                var metaclassGuid = dataReader["Classifier_guid"].ToInvariantString();
                 if (!string.IsNullOrEmpty(metaclassGuid))
                 {
-                    reader.AddIntermediateReference(new IntermediateReference(result.Identifier, (Identifier)metaclassGuid, MetaInfoTag.MeansMetaclassOf));
+                    reader.AddIntermediateReference(new IntermediateReference(objectBuilder.Identifier, (Identifier)metaclassGuid, MetaInfoTag.MeansMetaclassOf));
                 }
 
                 var classifierXrefId = -1;
@@ -457,7 +457,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         {
                             if (int.TryParse(classifier, out classifierXrefId) == false)
                             {
-                                reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ClassifierInEa, classifier, typeof(int), Category.UnexpectedModelContent));
+                                reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.ClassifierInEa, classifier, typeof(int), Category.UnexpectedModelContent));
                             }
                         }
                     }
@@ -473,7 +473,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         {
                             if (int.TryParse(alias, out xrefClassifierId) == false)
                             {
-                                reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.AliasInEa, alias, typeof(int), Category.UnexpectedModelContent));
+                                reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.AliasInEa, alias, typeof(int), Category.UnexpectedModelContent));
                             }
 
                             alias = string.Empty;
@@ -483,7 +483,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     {
                         if (int.TryParse(note, out xrefClassifierId) == false)
                         {
-                            reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.NoteInEa, note, typeof(int), Category.UnexpectedModelContent));
+                            reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.NoteInEa, note, typeof(int), Category.UnexpectedModelContent));
                         }
 
                         note = string.Empty;
@@ -494,7 +494,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // resolution.
                 if (int.TryParse(packageIdText, out var packageId) == false)
                 {
-                    reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.PackageIDInBD, packageIdText, typeof(int), Category.UnexpectedModelContent));
+                    reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.PackageIDInBD, packageIdText, typeof(int), Category.UnexpectedModelContent));
                 }
 
                 // A package row with parent and package id both 0 is dropped before it reaches the
@@ -502,7 +502,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // here, because int.TryParse yields 0 on failure.
                 if (eaType == "Package" && parentId == 0 && packageId == 0)
                 {
-                    reader.AddError(result.Identifier, new SuperfluousObjectEntryErrorInfo());
+                    reader.AddError(objectBuilder.Identifier, new SuperfluousObjectEntryErrorInfo());
                     return;
                 }
 
@@ -513,7 +513,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 {
                     if (int.TryParse(note, out xrefPackageId) == false)
                     {
-                        reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.NoteInEa, note, typeof(int), Category.UnexpectedModelContent));
+                        reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo(PropertyEaDb.NoteInEa, note, typeof(int), Category.UnexpectedModelContent));
                     }
 
                     note = string.Empty;
@@ -521,52 +521,52 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     // A package row has to find an object with the same GUID already read from the
                     // package table. Its properties are copied into this builder, and it is
                     // removed so that this row's object takes its place.
-                    var obj1 = reader.GetIntermediateObject(result.Identifier);
-                    if (obj1 != null)
+                    var packageObject = reader.GetIntermediateObject(objectBuilder.Identifier);
+                    if (packageObject != null)
                     {
-                        var tableName = obj1.MetaInfo.GetInfoTag(MetaInfoTag.TableName);
+                        var tableName = packageObject.MetaInfo.GetInfoTag(MetaInfoTag.TableName);
                         // A same-GUID object from any other table is a real GUID clash. The row is
                         // rejected and never enters the id maps.
                         if (tableName != EaTable.t_package.ToString())
                         {
-                            reader.AddError(result.Identifier, new DuplicateGuidErrorInfo("Duplicate GUID", ErrorCode.DuplicateGuid, Category.InconsistentModelContent));
+                            reader.AddError(objectBuilder.Identifier, new DuplicateGuidErrorInfo("Duplicate GUID", ErrorCode.DuplicateGuid, Category.InconsistentModelContent));
                             return;
                         }
 
-                        foreach (var t in obj1.PropertyBag)
+                        foreach (var property in packageObject.PropertyBag)
                         {
-                            result.AddOrUpdateProperty(t.Name, t.Namespace, t.Value);
+                            objectBuilder.AddOrUpdateProperty(property.Name, property.Namespace, property.Value);
                         }
 
-                        reader.RemoveFromModelStore(obj1);
+                        reader.RemoveFromModelStore(packageObject);
                     }
                     else
                     {
-                        reader.AddError(result.Identifier, new IncompletePackageErrorInfo(Category.UnexpectedModelContent));
+                        reader.AddError(objectBuilder.Identifier, new IncompletePackageErrorInfo(Category.UnexpectedModelContent));
                         // This tag keeps the incomplete package from being treated as a root model
                         // during resolution.
-                        mi.AddOrUpdateInfoTag(MetaInfoTag.CreatorTag, "Sparx EA");
+                        metaInfo.AddOrUpdateInfoTag(MetaInfoTag.CreatorTag, "Sparx EA");
                     }
                 }
 
-                result.SetProperty(PropertyEaDb.NoteInEa, note);
-                result.SetProperty(PropertyEaDb.VoterInEa, voter);
-                result.SetProperty(PropertyEaDb.AliasInEa, alias);
-                result.SetProperty(PropertyEaDb.NotesObjectEa, notes);
+                objectBuilder.SetProperty(PropertyEaDb.NoteInEa, note);
+                objectBuilder.SetProperty(PropertyEaDb.VoterInEa, voter);
+                objectBuilder.SetProperty(PropertyEaDb.AliasInEa, alias);
+                objectBuilder.SetProperty(PropertyEaDb.NotesObjectEa, notes);
 
-                mi.CalculateEaType();
+                metaInfo.CalculateEaType();
                 // An unknown type is kept in the store under a placeholder calculated type. Its
                 // ids are forced to -2 so that resolution skips container lookup.
-                if (mi.GetInfoTag(MetaInfoTag.CalculatedEaType) == AllEaTypes.Unknown.ToString())
+                if (metaInfo.GetInfoTag(MetaInfoTag.CalculatedEaType) == AllEaTypes.Unknown.ToString())
                 {
-                    mi.AddOrUpdateInfoTag(MetaInfoTag.CalculatedEaType, AllEaTypes.SomeNotSupportedEaType.ToString());
-                    reader.AddError(result.Identifier, new UnexpectedTypeReadErrorInfo("Object_Type", eaType, typeof(AllEaTypes), Category.AttributeValueError));
+                    metaInfo.AddOrUpdateInfoTag(MetaInfoTag.CalculatedEaType, AllEaTypes.SomeNotSupportedEaType.ToString());
+                    reader.AddError(objectBuilder.Identifier, new UnexpectedTypeReadErrorInfo("Object_Type", eaType, typeof(AllEaTypes), Category.AttributeValueError));
                     parentId = InvalidIdValue;
                     packageId = InvalidIdValue;
                 }
 
                 var entry = new ObjectEntry(
-                    result.Identifier,
+                    objectBuilder.Identifier,
                     objectId,
                     parentId,
                     packageId,
@@ -574,20 +574,20 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     xrefPackageId,
                     xrefClassifierId,
                     styleExValue,
-                    tgv,
+                    taggedValueIds,
                     voterId);
 
                 // The entry reaches the maps only after the store accepts the object.
                 // Dictionary.Add throws if two rows share an object id, or if the same GUID is
                 // somehow added twice.
-                if (!reader.TryAddModelStoreObject(result.ToIntermediateObject()))
+                if (!reader.TryAddModelStoreObject(objectBuilder.ToIntermediateObject()))
                 {
-                    reader.AddError(result.Identifier, new DuplicateGuidErrorInfo("Duplicate GUID", ErrorCode.DuplicateGuid, Category.InconsistentModelContent));
+                    reader.AddError(objectBuilder.Identifier, new DuplicateGuidErrorInfo("Duplicate GUID", ErrorCode.DuplicateGuid, Category.InconsistentModelContent));
                     return;
                 }
 
                 allObjectsDictionary.Add(objectId, entry);
-                objectEntryIdsByGuidDictionary.Add(result.Identifier, objectId);
+                objectEntryIdsByGuidDictionary.Add(objectBuilder.Identifier, objectId);
             });
         }
     }
