@@ -747,9 +747,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             Match match = regex.Match(connectionString);
             if (match.Success)
             {
-                string value2 = match.Value;
+                string providerSetting = match.Value;
 
-                if (value2 == "Provider=MariaDB.Data")
+                if (providerSetting == "Provider=MariaDB.Data")
                 {
                     connectionInfo.ProviderName = PROVIDERNAME_NATIVE_MARIADB;
                     connectionInfo.ConnectionString = FormatConnectionPart(dictionary, "port", "Port") +
@@ -758,7 +758,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                                                       FormatConnectionPart(dictionary, "UID", "User Id") +
                                                       FormatConnectionPart(dictionary, "PWD", "Password");
                 }
-                else if (value2 == "Provider=SQLOLEDB")
+                else if (providerSetting == "Provider=SQLOLEDB")
                 {
                     connectionInfo.ProviderName = "System.Data.SqlClient";
                     connectionInfo.ConnectionString = FormatConnectionPart(dictionary, "server", "Server") +
@@ -766,7 +766,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                                                       FormatConnectionPart(dictionary, "UID", "User Id") +
                                                       FormatConnectionPart(dictionary, "PWD", "Password");
                 }
-                else if (value2 == "Provider=Npgsql")
+                else if (providerSetting == "Provider=Npgsql")
                 {
                     connectionInfo.ProviderName = "Npgsql";
 
@@ -778,7 +778,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                                                       FormatConnectionPart(dictionary, "UID", "User Id") +
                                                       FormatConnectionPart(dictionary, "PWD", "Password");
                 }
-                else if (value2 == "Provider=MySql.Data.MySqlClient")
+                else if (providerSetting == "Provider=MySql.Data.MySqlClient")
                 {
                     connectionInfo.ProviderName = PROVIDERNAME_NATIVE_MYSQL;
                     connectionInfo.ConnectionString = FormatConnectionPart(dictionary, "port", "Port") +

@@ -324,10 +324,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             // followed by its outgoing references.
             var intermediateElements = new List<IIntermediateElement>();
 
-            var obj = GetObject(identifier);
-            if (obj != null)
+            var intermediateObject = GetObject(identifier);
+            if (intermediateObject != null)
             {
-                intermediateElements.Add(obj);
+                intermediateElements.Add(intermediateObject);
                 intermediateElements.AddRange(ModelStore.OutEdges(identifier));
             }
 

@@ -210,8 +210,8 @@ public class OleDbOdbcConnectionStringConverter
     {
         // Key names are tried in the given order and compared case-insensitively; the first key
         // that has a value wins.
-        var temp = possibleKeyNames.Select(name => _connectionStringKeys?.FirstOrDefault(p => p.Key.Equals(name, StringComparison.OrdinalIgnoreCase)).Value);
-        return temp.FirstOrDefault(p => p != null);
+        var candidateValues = possibleKeyNames.Select(name => _connectionStringKeys?.FirstOrDefault(p => p.Key.Equals(name, StringComparison.OrdinalIgnoreCase)).Value);
+        return candidateValues.FirstOrDefault(p => p != null);
     }
     
     private string FormatErrorMessage(string input, Exception ex)

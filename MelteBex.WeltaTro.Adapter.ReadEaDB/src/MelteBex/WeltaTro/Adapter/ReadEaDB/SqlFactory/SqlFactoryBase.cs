@@ -909,10 +909,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 					EscapeReservedKeyWord("t_xref"), clientGuid?.Replace("'", "''"));
 			}
 
-			var obj = ExecuteScalar(sqlQuery);
-			if (obj != null && obj != DBNull.Value)
+			var description = ExecuteScalar(sqlQuery);
+			if (description != null && description != DBNull.Value)
 			{
-				return new ResolveValue(obj.ToInvariantString(), null);
+				return new ResolveValue(description.ToInvariantString(), null);
 			}
 
 			return ResolveValue.Empty;
