@@ -29,11 +29,11 @@ internal class DiagramTableWriter : EaDbTableWriter, ISqlWriteCache
 
     protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
-        string text = FindPropertyValue(properties, ResourceStrings.GetString(55061));
-        string text2 = GetOwnerGuid(properties);
+        string propertyValue = FindPropertyValue(properties, ResourceStrings.GetString(55061));
+        string ownerGuid = GetOwnerGuid(properties);
         // The owner resolves against the operation table with a default id, so a missing owner
         // gives a condition that matches nothing rather than an error.
-        ResolveValue resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(text2, EaTable.OPERATION, false);
+        ResolveValue resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.OPERATION, false);
         string id = resolveValue.GetId(ResourceStrings.GetString(55048));
         return new List<EaDbCondition>
         {
@@ -49,7 +49,7 @@ internal class DiagramTableWriter : EaDbTableWriter, ISqlWriteCache
                 Column = ResourceStrings.GetString(55061),
                 Columntype = EaDbDataType.String,
                 TableName = ProviderName,
-                Value = text
+                Value = propertyValue
             }
         };
     }

@@ -249,13 +249,13 @@ internal abstract class EaDbTableWriter
     private IElementWriteTask ExecutionPrechecks(TableWriterProperties resolvedTask)
     {
         InitializeGuidContainer(resolvedTask);
-        if (resolvedTask.WriteTask is not IElementWriteTask obj)
+        if (resolvedTask.WriteTask is not IElementWriteTask elementTask)
         {
             return null;
         }
 
         AddNamespacedColumns(resolvedTask);
-        return obj;
+        return elementTask;
     }
 
     /// <summary>

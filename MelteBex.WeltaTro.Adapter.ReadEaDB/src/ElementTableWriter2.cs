@@ -59,7 +59,7 @@ internal class ElementTableWriter2 : EaDbTableWriter, ISqlWriteCache
         }
         // The fallback value starts as the same string it is compared with below, so the resolve
         // branch runs until a failed lookup has reset it.
-        string text = ResourceStrings.GetString(51712);
+        string fallbackValue = ResourceStrings.GetString(51712);
         using (List<ColumnMapItem>.Enumerator enumerator = columns.GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -81,7 +81,7 @@ internal class ElementTableWriter2 : EaDbTableWriter, ISqlWriteCache
                 {
                     // Only a value that is set and not already the fallback is looked up; empty or
                     // fallback values take the else branch and receive the fallback.
-                    if (text.Equals(ResourceStrings.GetString(51712)) && !string.IsNullOrEmpty(columnMapItem.Value) && !columnMapItem.Value.Equals(ResourceStrings.GetString(51712)))
+                    if (fallbackValue.Equals(ResourceStrings.GetString(51712)) && !string.IsNullOrEmpty(columnMapItem.Value) && !columnMapItem.Value.Equals(ResourceStrings.GetString(51712)))
                     {
                         try
                         {
@@ -92,17 +92,17 @@ internal class ElementTableWriter2 : EaDbTableWriter, ISqlWriteCache
                         {
                             ILogger logger = Logger;
                             string format = ResourceStrings.GetString(51800);
-                            object[] array = new object[2];
-                            array[0] = columnMapItem.Value;
-                            array[1] = properties.WriteTask.IntermediateObjectGuid;
-                            logger.LogWarning(ex, string.Format(format, array), new object[0]);
-                            text = ResourceStrings.GetString(51712);
-                            columnMapItem.Value = text;
+                            object[] formatArguments = new object[2];
+                            formatArguments[0] = columnMapItem.Value;
+                            formatArguments[1] = properties.WriteTask.IntermediateObjectGuid;
+                            logger.LogWarning(ex, string.Format(format, formatArguments), new object[0]);
+                            fallbackValue = ResourceStrings.GetString(51712);
+                            columnMapItem.Value = fallbackValue;
                         }
                     }
                     else
                     {
-                        columnMapItem.Value = text;
+                        columnMapItem.Value = fallbackValue;
                     }
                 }
             }

@@ -75,12 +75,12 @@ internal class ObjectTableWriter2 : EaDbTableWriter, ISqlWriteCache
 
     protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
-        string text2 = FindPropertyValue(properties, ResourceStrings.GetString(52052));
-        string text3 = FindPropertyValue(properties, ResourceStrings.GetString(52040));
-        string text = GetOwnerGuid(properties);
+        string integerConditionValue = FindPropertyValue(properties, ResourceStrings.GetString(52052));
+        string stringConditionValue = FindPropertyValue(properties, ResourceStrings.GetString(52040));
+        string ownerGuid = GetOwnerGuid(properties);
         // Unlike the write path, the owner here resolves with a default id, so building conditions
         // never throws for an unknown package; the row simply will not match.
-        ResolveValue resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(text, EaTable.PACKAGE, false);
+        ResolveValue resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.PACKAGE, false);
         string id = resolveValue.GetId(ResourceStrings.GetString(52042));
         return new List<EaDbCondition>
         {
@@ -96,14 +96,14 @@ internal class ObjectTableWriter2 : EaDbTableWriter, ISqlWriteCache
                 Column = ResourceStrings.GetString(52052),
                 Columntype = EaDbDataType.Integer,
                 TableName = ProviderName,
-                Value = text2
+                Value = integerConditionValue
             },
             new EaDbCondition
             {
                 Column = ResourceStrings.GetString(52040),
                 Columntype = EaDbDataType.String,
                 TableName = ProviderName,
-                Value = text3
+                Value = stringConditionValue
             }
         };
     }
