@@ -51,44 +51,44 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 			{
 				while (enumerator.MoveNext())
 				{
-					Entry current = enumerator.Current;
+					Entry entry = enumerator.Current;
 					// Both 0 and -1 mean the reference is unset. -1 is also what ReadEntities
 					// writes into its filter for a non-numeric object id.
-					if (current.AppCombinedObjectId != 0 && current.AppCombinedObjectId != -1)
+					if (entry.AppCombinedObjectId != 0 && entry.AppCombinedObjectId != -1)
 					{
 						UmlIdOnlyEntry umlIdOnlyEntry;
-						if (newObjectIdByOldAppCombinedObjectId.TryGetValue(current.AppCombinedObjectId, out umlIdOnlyEntry))
+						if (newObjectIdByOldAppCombinedObjectId.TryGetValue(entry.AppCombinedObjectId, out umlIdOnlyEntry))
 						{
-							reader.AddReference(new IntermediateReference(current.Identifier, umlIdOnlyEntry.Identifier, "ref_property"));
+							reader.AddReference(new IntermediateReference(entry.Identifier, umlIdOnlyEntry.Identifier, "ref_property"));
 						}
 						else
 						{
 							IReadOnlyIntermediateObject readOnlyIntermediateObject = LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Property);
-							reader.AddReference(new IntermediateReference(current.Identifier, readOnlyIntermediateObject.Identifier, "ref_property"));
+							reader.AddReference(new IntermediateReference(entry.Identifier, readOnlyIntermediateObject.Identifier, "ref_property"));
 							// The target id was set but has no match in the old table, so this is
 							// reported as missing, not as unset.
-							reader.AddError(current.Identifier, new MissingReferenceErrorInfo(Category.Connector, "ref_property", current.AppCombinedObjectId.ToInvariantString()), base.SqlFactory.DbConnection.DataSource, TableName);
+							reader.AddError(entry.Identifier, new MissingReferenceErrorInfo(Category.Connector, "ref_property", entry.AppCombinedObjectId.ToInvariantString()), base.SqlFactory.DbConnection.DataSource, TableName);
 						}
 					}
 					else
 					{
-						reader.AddReference(new IntermediateReference(current.Identifier, LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Property).Identifier, "ref_property"));
-						reader.AddError(current.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "ref_property", "e", ErrorCode.EaDb | ErrorCode.Reader), base.SqlFactory.DbConnection.DataSource, TableName);
+						reader.AddReference(new IntermediateReference(entry.Identifier, LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Property).Identifier, "ref_property"));
+						reader.AddError(entry.Identifier, new ReferenceNotSetErrorInfo(Category.Connector, "ref_property", "e", ErrorCode.EaDb | ErrorCode.Reader), base.SqlFactory.DbConnection.DataSource, TableName);
 					}
 				}
 			}
 		}
 		private void ReadEntities(IDictionary<int, Entry> appCommGuidEntities, IDictionary<Identifier, int> newGuidToIdDict, EaDbReaderBase reader, string objectId = null)
 		{
-			string b = null;
-			b = base.SqlFactory.ProvideSqlStatement(SqlStatements.t_attributetag, string.IsNullOrEmpty(objectId));
+			string sqlStatement = null;
+			sqlStatement = base.SqlFactory.ProvideSqlStatement(SqlStatements.t_attributetag, string.IsNullOrEmpty(objectId));
 			if (!string.IsNullOrEmpty(objectId))
 			{
 				// A non-numeric objectId becomes -1, so the query still runs and simply matches
 				// nothing instead of failing.
-				b = b + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
+				sqlStatement = sqlStatement + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
 			}
-			base.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
+			base.SqlFactory.ExecuteQueryReadingFunc(sqlStatement, new Action<IDataReader>(dataReader =>
 			{
 				string guid = dataReader["ea_guid"].ToInvariantString();
 				IntermediateObjectBuilder builder = new IntermediateObjectBuilder((Identifier)guid);

@@ -34,15 +34,15 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 		}
 		private void ReadEntities(Dictionary<int, IList<ConstraintEntry>> retObjectIdToConstros, EaDbReaderBase reader, string objectId = null)
 		{
-			string b = null;
-			b = this.SqlFactory.ProvideSqlStatement(SqlStatements.t_connectorconstraint, string.IsNullOrEmpty(objectId));
+			string sqlStatement = null;
+			sqlStatement = this.SqlFactory.ProvideSqlStatement(SqlStatements.t_connectorconstraint, string.IsNullOrEmpty(objectId));
 			if (!string.IsNullOrEmpty(objectId))
 			{
 				// A non-numeric objectId becomes -1, which yields an empty result instead of a
 				// parse error.
-				b = b + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
+				sqlStatement = sqlStatement + " WHERE Object_Id = " + (int.TryParse(objectId, out int numericObjectId) ? numericObjectId : -1).ToInvariantString();
 			}
-			this.SqlFactory.ExecuteQueryReadingFunc(b, new Action<IDataReader>(dataReader =>
+			this.SqlFactory.ExecuteQueryReadingFunc(sqlStatement, new Action<IDataReader>(dataReader =>
 			{
 				string objectIdText = dataReader["ConnectorID"].ToInvariantString();
 				string constraint = dataReader["Constraint"].ToInvariantString();
@@ -104,28 +104,28 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 			{
 				while (enumerator.MoveNext())
 				{
-					IList<ConstraintEntry> current = enumerator.Current;
-					IEnumerator<ConstraintEntry> enumerator2 = current.GetEnumerator();
+					IList<ConstraintEntry> constraintEntries = enumerator.Current;
+					IEnumerator<ConstraintEntry> constraintEnumerator = constraintEntries.GetEnumerator();
 					try
 					{
-						while (enumerator2.MoveNext())
+						while (constraintEnumerator.MoveNext())
 						{
-							ConstraintEntry current2 = enumerator2.Current;
+							ConstraintEntry constraintEntry = constraintEnumerator.Current;
 							// A non-null identifier is always returned, since a missing or unset
 							// target falls back to the connector surrogate. Every entry therefore
 							// receives a "constraint" reference.
-							Identifier guidByObjectId = this.GetGuidByObjectId(tableCache, reader, current2);
+							Identifier guidByObjectId = this.GetGuidByObjectId(tableCache, reader, constraintEntry);
 							if (guidByObjectId != null)
 							{
-								reader.AddReference(new IntermediateReference(current2.Identifier, guidByObjectId, "constraint"));
+								reader.AddReference(new IntermediateReference(constraintEntry.Identifier, guidByObjectId, "constraint"));
 							}
 						}
 					}
 					finally
 					{
-						if (enumerator2 != null)
+						if (constraintEnumerator != null)
 						{
-							enumerator2.Dispose();
+							constraintEnumerator.Dispose();
 						}
 					}
 				}
