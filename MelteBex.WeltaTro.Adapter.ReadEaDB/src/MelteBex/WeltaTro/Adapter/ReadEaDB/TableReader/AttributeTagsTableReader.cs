@@ -25,12 +25,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 		{
 			// Both dictionaries are stored in the cache before they are filled, so the cache sees
 			// every row as it is added.
-			Dictionary<Identifier, int> dictionary;
-			Dictionary<int, Entry> dictionary2 = new Dictionary<int, Entry>();
-			tableCache.AppCommGuids = dictionary2;
-			dictionary = new Dictionary<Identifier, int>();
-			tableCache.NewGuidsToId = dictionary;
-			this.ReadEntities(dictionary2, dictionary, reader, null);
+			Dictionary<Identifier, int> newGuidsToId;
+			Dictionary<int, Entry> appCommGuids = new Dictionary<int, Entry>();
+			tableCache.AppCommGuids = appCommGuids;
+			newGuidsToId = new Dictionary<Identifier, int>();
+			tableCache.NewGuidsToId = newGuidsToId;
+			this.ReadEntities(appCommGuids, newGuidsToId, reader, null);
 		}
 		public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
 		{

@@ -139,9 +139,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 			{
 				// ExtNumToGuid must already be filled by another reader. A match found there is
 				// returned without logging an error.
-				if (tCache.ExtNumToGuid.TryGetValue(entry.ObjectId, out var entry2))
+				if (tCache.ExtNumToGuid.TryGetValue(entry.ObjectId, out var connectorEntry))
 				{
-					return entry2.Identifier;
+					return connectorEntry.Identifier;
 				}
 				reader.AddError(entry.Identifier, new MissingReferenceErrorInfo(Category.Connector, "constraint", entry.ObjectId.ToInvariantString()), this.SqlFactory.DbConnection.DataSource, DataModels.EaDb.EaTable.t_connectorconstraint.ToInvariantString());
 				return LostAndFound.Instance.GetSurrogate(MelteBex.DataModels.MyUml.Uml2.AllUmlTypes.Connector).Identifier;

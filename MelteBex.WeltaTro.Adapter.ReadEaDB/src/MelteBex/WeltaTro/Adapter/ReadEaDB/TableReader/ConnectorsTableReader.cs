@@ -151,11 +151,11 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                 connectorsTableEntry.EaSourceDeclaredClassifierId != -1)
             {
                 if (objects.TryGetValue(connectorsTableEntry.EaSourceDeclaredClassifierId,
-                        out var declaredSource2))
+                        out var declaredSource))
                 {
                     reader.AddReference(
                         new IntermediateReference(
-                            connectorsTableEntry.Identifier, declaredSource2.Identifier,
+                            connectorsTableEntry.Identifier, declaredSource.Identifier,
                             "Uml2_SourceDeclared"));
                 }
                 else
@@ -192,11 +192,11 @@ public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
                 connectorsTableEntry.EaTargetDeclaredClassifierId != -1)
             {
                 if (objects.TryGetValue(connectorsTableEntry.EaTargetDeclaredClassifierId,
-                        out var declaredTarget2))
+                        out var declaredTarget))
                 {
                     reader.AddReference(
                         new IntermediateReference(
-                            connectorsTableEntry.Identifier, declaredTarget2.Identifier,
+                            connectorsTableEntry.Identifier, declaredTarget.Identifier,
                             "Uml2_TargetDeclared"));
                 }
                 else

@@ -54,9 +54,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 sqlStatement = string.Format(Constants.EATableReaderSqlStatementWithWhereClause, sqlStatement, whereClause);
             }
 
-            string lastValue = "";
+            string lastOffsetX = "";
             int counter = 1;
-            OverlapBitmap om = new OverlapBitmap();
+            OverlapBitmap overlapBitmap = new OverlapBitmap();
             SqlFactory.ExecuteQueryReadingFunc(sqlStatement, sqlReader =>
             {
                 var diagramId = sqlReader[Constants.Id].ToInvariantString();
@@ -168,8 +168,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 var offsetXString = sqlReader[Constants.OffsetX].ToInvariantString();
                 int offsetX;
 
-                bool isInt2 = int.TryParse(offsetXString, out offsetX);
-                if (!isInt2)
+                bool isOffsetXInt = int.TryParse(offsetXString, out offsetX);
+                if (!isOffsetXInt)
                 {
                     (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
                                                  new UnexpectedTypeReadErrorInfo(Constants.OffsetX, offsetXString,
@@ -181,8 +181,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 var offsetYString = sqlReader[Constants.OffsetY].ToInvariantString();
                 int offsetY;
 
-                bool isInt3 = int.TryParse(offsetYString, out offsetY);
-                if (!isInt3)
+                bool isOffsetYInt = int.TryParse(offsetYString, out offsetY);
+                if (!isOffsetYInt)
                 {
                     (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
                                                  new UnexpectedTypeReadErrorInfo(Constants.OffsetY, offsetYString,
@@ -195,9 +195,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // bitmap. A new OffsetX starts a fresh bitmap and restarts the counter, so overlap
                 // codes are only comparable within a run of consecutive rows. This depends on the
                 // query's row order.
-                if (lastValue != offsetXString)
+                if (lastOffsetX != offsetXString)
                 {
-                    om = new OverlapBitmap();
+                    overlapBitmap = new OverlapBitmap();
                     counter = 1;
                 }
                 else
@@ -208,7 +208,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // Bottom and top are negated before being passed as the vertical bounds, so
                 // rectangles go into the bitmap with the vertical axis flipped relative to the
                 // stored values. For example, top 10 and bottom 60 are passed as -60 and -10.
-                uint shadowCode = om.AddRectangleWithShadow(rectLeft, rectRight, -rectBottom, -rectTop);
+                uint shadowCode = overlapBitmap.AddRectangleWithShadow(rectLeft, rectRight, -rectBottom, -rectTop);
 
                 logicalContainer.Put(Constants.ShadowCode, shadowCode.ToInvariantString());
 
@@ -216,7 +216,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 // This is updated only after every parse has succeeded. A row that returned early
                 // on a bad Id, OffsetX or OffsetY leaves the previous run's value in place.
-                lastValue = offsetXString;
+                lastOffsetX = offsetXString;
 
                 // This runs after all values are put, so the type is computed from the complete
                 // meta information.
@@ -348,17 +348,17 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         reader.RemoveFromModelStore(sourceObject);
                         reader.InsertIntoModelStore(sourceObject.WithIdentifier(weltaTroSourceIdentifier));
 
-                        var intermediateReference = new IntermediateReference(weltaTroSourceIdentifier, weltaTroTargetIdentifier, Constants.EATable_Diagram);
-                        reader.InsertIntoReferenceStore(intermediateReference);
+                        var diagramReference = new IntermediateReference(weltaTroSourceIdentifier, weltaTroTargetIdentifier, Constants.EATable_Diagram);
+                        reader.InsertIntoReferenceStore(diagramReference);
 
-                        var intermediateReference2 = new IntermediateReference(weltaTroSourceIdentifier, weltaTroUmlTargetIdentifier, Constants.EATable_Object);
-                        reader.InsertIntoReferenceStore(intermediateReference2);
+                        var objectReference = new IntermediateReference(weltaTroSourceIdentifier, weltaTroUmlTargetIdentifier, Constants.EATable_Object);
+                        reader.InsertIntoReferenceStore(objectReference);
 
                         // The model element link is optional and is added only when it resolved.
                         if (weltaTroModelElementTargetIdentifier != null)
                         {
-                            var intermediateReference3 = new IntermediateReference(weltaTroSourceIdentifier, weltaTroModelElementTargetIdentifier, Constants.EATable_ModelElement);
-                            reader.InsertIntoReferenceStore(intermediateReference3);
+                            var modelElementReference = new IntermediateReference(weltaTroSourceIdentifier, weltaTroModelElementTargetIdentifier, Constants.EATable_ModelElement);
+                            reader.InsertIntoReferenceStore(modelElementReference);
                         }
                     }
                 }
@@ -375,14 +375,14 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         /// identifier, so two rows placing the same object on the same diagram end up with the same
         /// identifier.
         /// </summary>
-        internal Identifier ComputeGuid(Identifier guid1, Identifier guid2)
+        internal Identifier ComputeGuid(Identifier diagramIdentifier, Identifier objectIdentifier)
         {
             var fileRelativePathGuid = Identifier.Create(
                                                     GuidGenerator.GetGuid(new[]
                                                                           {
                                                                               Constants.EATable_DiagramObjects,
-                                                                              guid1.Id,
-                                                                              guid2.Id
+                                                                              diagramIdentifier.Id,
+                                                                              objectIdentifier.Id
                                                                           }));
 
             return fileRelativePathGuid;

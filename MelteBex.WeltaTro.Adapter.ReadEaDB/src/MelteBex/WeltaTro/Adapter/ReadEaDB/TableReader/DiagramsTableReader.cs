@@ -256,10 +256,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                     // An empty Package_ID leaves the owner at -1 without an error; a non-numeric
                     // one is reported but the row is still kept with owner -1.
-                    var owner2 = -1;
+                    var ownerId = -1;
                     if (!string.IsNullOrEmpty(owner))
                     {
-                        if (!int.TryParse(owner, out owner2))
+                        if (!int.TryParse(owner, out ownerId))
                         {
                             reader.AddError(
                                 iobj.Identifier,
@@ -287,7 +287,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                     MetaInfoExtension.CalculateEaType(pobj);
 
-                    var reAvailableDiagram = new DiagramTableEntry(iobj.Identifier, diagId, owner2, swimLaneStyle);
+                    var reAvailableDiagram = new DiagramTableEntry(iobj.Identifier, diagId, ownerId, swimLaneStyle);
 
                     // The object is stored before the cache entries, so a duplicate guid is
                     // reported and its row never reaches the dictionaries.

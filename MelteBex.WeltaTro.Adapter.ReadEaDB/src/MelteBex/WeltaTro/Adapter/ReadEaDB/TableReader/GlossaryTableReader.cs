@@ -39,8 +39,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     var term = r["term"].ToInvariantString();
                     // The guid depends only on the term, so two rows with the same term give the
                     // same identifier and no duplicate check is made here.
-                    var guid2 = GuidGenerator.GetGuid(new[] { "glossary", term });
-                    var model = new IntermediateObjectBuilder(guid2);
+                    var termGuid = GuidGenerator.GetGuid(new[] { "glossary", term });
+                    var model = new IntermediateObjectBuilder(termGuid);
                     var metaInfo = model.MetaInfo;
                     metaInfo.AddTableInfoTag(EaTable.t_glossary);
                     // The term is stored with the visibility value "Public"; type and definition

@@ -86,9 +86,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // The identifier is derived from the row guid together with the client and
                 // supplier guids, so identical requirement rows on different connectors still get
                 // distinct identifiers.
-                var id2 = GuidGenerator.GetGuid(new[] { id, clientGuid, supplierGuid });
+                var objectRequireGuid = GuidGenerator.GetGuid(new[] { id, clientGuid, supplierGuid });
 
-                var objectRequiresIo = new IntermediateObjectBuilder((Identifier)id2);
+                var objectRequiresIo = new IntermediateObjectBuilder((Identifier)objectRequireGuid);
 
                 MetaInfoBuilderExtensions.AddOrUpdateErrorTag(objectRequiresIo.MetaInfo, EaTable.t_objectrequires);
 

@@ -89,13 +89,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
         {
             var cache = tableCache.RequireTypesCache ?? throw new ArgumentException("Require types cache has not been filled.");
-            var rqId = ReferenceData.Instance.Root;
+            var rootId = ReferenceData.Instance.Root;
             var allRequireTypes = cache.Values;
             using var enumerator = allRequireTypes.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                var current = enumerator.Current;
-                reader.AddReference(new IntermediateReference(current.Identifier, rqId, "Requires"));
+                var requireType = enumerator.Current;
+                reader.AddReference(new IntermediateReference(requireType.Identifier, rootId, "Requires"));
             }
         }
     }

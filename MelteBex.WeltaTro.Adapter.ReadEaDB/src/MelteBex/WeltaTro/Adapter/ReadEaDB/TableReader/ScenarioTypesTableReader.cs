@@ -94,13 +94,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             // the root for each distinct cached entry.
             var objIdTableEntryTranslationTable = tableCache.ScenarioTypesCache ?? throw new ArgumentException("Scenario types cache has not been filled.");
             var rootId = ReferenceData.Instance.Root;
-            var values2 = objIdTableEntryTranslationTable.Values;
-            using (var enumerator = values2.GetEnumerator())
+            var scenarioTypeEntries = objIdTableEntryTranslationTable.Values;
+            using (var enumerator = scenarioTypeEntries.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    var current = enumerator.Current;
-                    reader.AddReference(new IntermediateReference(current.Identifier, rootId, "Must Have"));
+                    var scenarioTypeEntry = enumerator.Current;
+                    reader.AddReference(new IntermediateReference(scenarioTypeEntry.Identifier, rootId, "Must Have"));
 
                 }
             }

@@ -89,13 +89,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         public void ResolveIdToGuidReferencesUsingCache(TableCache tableCache, EaDbReaderBase reader)
         {
             var cache = tableCache.StatusTypesCache ?? throw new ArgumentException("Status types cache has not been filled.");
-            var rqId = ReferenceData.Instance.Root;
+            var rootId = ReferenceData.Instance.Root;
             var allStatusTypes = cache.Values;
             using var enumerator = allStatusTypes.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                var current = enumerator.Current;
-                reader.AddReference(new IntermediateReference(current.Identifier, rqId, "Has Status"));
+                var statusType = enumerator.Current;
+                reader.AddReference(new IntermediateReference(statusType.Identifier, rootId, "Has Status"));
 
             }
         }

@@ -104,8 +104,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             {
                 while (iter.MoveNext())
                 {
-                    var current = iter.Current;
-                    reader.AddReference(new IntermediateReference(current.Identifier, root_identifier, "UsysTableReader"));
+                    var trxType = iter.Current;
+                    reader.AddReference(new IntermediateReference(trxType.Identifier, root_identifier, "UsysTableReader"));
                 }
             }
         }

@@ -87,8 +87,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             {
                 while (iter.MoveNext())
                 {
-                    var current = iter.Current;
-                    reader.AddReference(new IntermediateReference(current.Identifier, root_identifier, "UsysTableReader"));
+                    var behavioralFeature = iter.Current;
+                    reader.AddReference(new IntermediateReference(behavioralFeature.Identifier, root_identifier, "UsysTableReader"));
                 }
             }
         }
