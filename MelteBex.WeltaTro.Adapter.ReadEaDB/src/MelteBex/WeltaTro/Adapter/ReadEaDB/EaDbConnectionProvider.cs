@@ -586,11 +586,11 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                         }
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
                     if (!string.IsNullOrEmpty(connectionString))
                     {
-                        Logger.LogDebug(ex2, "Could not convert EA file path '{eaFile}' to full path", connectionString.SanitizeConnectionString());
+                        Logger.LogDebug(ex, "Could not convert EA file path '{eaFile}' to full path", connectionString.SanitizeConnectionString());
                     }
                 }
             }

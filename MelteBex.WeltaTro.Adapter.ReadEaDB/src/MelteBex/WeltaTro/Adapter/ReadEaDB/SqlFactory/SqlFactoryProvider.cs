@@ -86,29 +86,29 @@ public class SqlFactoryProvider
             connectionStringBuilder.TryGetValue("Provider", out var provider);
             if (provider == null) throw new UnsupportedDatabaseException("Missing Provider Value in ConnectionString!");
 
-            var providerName2 = provider.ToInvariantString();
-            Logger.LogInformation("providerName: " + providerName2);
+            var oleDbProvider = provider.ToInvariantString();
+            Logger.LogInformation("providerName: " + oleDbProvider);
             // MySQL
-            if (providerName2.StartsWith(("MySQLProv"), StringComparison.OrdinalIgnoreCase))
+            if (oleDbProvider.StartsWith(("MySQLProv"), StringComparison.OrdinalIgnoreCase))
             {
                 return new SqlMySqlFactory(providerName, dbConnection.ConnectionString);
             }
 
             // Oracle
-            if (providerName2.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || providerName2.StartsWith("ORAOLEDB", StringComparison.OrdinalIgnoreCase))
+            if (oleDbProvider.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || oleDbProvider.StartsWith("ORAOLEDB", StringComparison.OrdinalIgnoreCase))
             {
                 return new SqlOracleFactory(providerName, dbConnection.ConnectionString);
             }
 
             // MSAccess            
-            if (providerName2.StartsWith("MICROSOFT.JET.OLEDB.4.0", StringComparison.OrdinalIgnoreCase) ||
-                providerName2.StartsWith("ACE.OLEDB.12.0", StringComparison.OrdinalIgnoreCase))
+            if (oleDbProvider.StartsWith("MICROSOFT.JET.OLEDB.4.0", StringComparison.OrdinalIgnoreCase) ||
+                oleDbProvider.StartsWith("ACE.OLEDB.12.0", StringComparison.OrdinalIgnoreCase))
             {
                 return new SqlMsAccessFactory(providerName, dbConnection.ConnectionString);
             }
 
             // MSSQL
-            if (providerName2.StartsWith("SQLNCLI11", StringComparison.OrdinalIgnoreCase) || providerName2.StartsWith("SQLOLEDB", StringComparison.OrdinalIgnoreCase))
+            if (oleDbProvider.StartsWith("SQLNCLI11", StringComparison.OrdinalIgnoreCase) || oleDbProvider.StartsWith("SQLOLEDB", StringComparison.OrdinalIgnoreCase))
             {
                 return new SqlServerFactory(providerName, dbConnection.ConnectionString);
             }
