@@ -267,15 +267,15 @@ internal abstract class EaDbTableWriter
         var resolvedTask = new TableWriterProperties(task);
         try
         {
-            IElementWriteTask d = ExecutionPrechecks(resolvedTask);
-            if (d == null)
+            IElementWriteTask elementTask = ExecutionPrechecks(resolvedTask);
+            if (elementTask == null)
             {
                 return;
             }
 
             var columns = new ColumnMapList();
-            AddPropertyBag(columns, d.IntermediateObject.PropertyBag);
-            AddReferenceColumns(resolvedTask, columns, d.IntermediateReferences.ToList());
+            AddPropertyBag(columns, elementTask.IntermediateObject.PropertyBag);
+            AddReferenceColumns(resolvedTask, columns, elementTask.IntermediateReferences.ToList());
             OnAddColumns(resolvedTask, columns);
             WriteElementColumns(resolvedTask, columns);
             LogExecutedCommands(resolvedTask);
@@ -292,14 +292,14 @@ internal abstract class EaDbTableWriter
         var resolvedTask = new TableWriterProperties(task);
         try
         {
-            IElementWriteTask d = ExecutionPrechecks(resolvedTask);
-            if (d == null)
+            IElementWriteTask elementTask = ExecutionPrechecks(resolvedTask);
+            if (elementTask == null)
             {
                 return;
             }
 
             var columns = new ColumnMapList();
-            AddPropertyBag(columns, d.IntermediateObject.PropertyBag);
+            AddPropertyBag(columns, elementTask.IntermediateObject.PropertyBag);
             OnAddColumns(resolvedTask, columns);
             WriteElementColumns(resolvedTask, columns);
             LogExecutedCommands(resolvedTask);
@@ -320,14 +320,14 @@ internal abstract class EaDbTableWriter
         var resolvedTask = new TableWriterProperties(task);
         try
         {
-            IElementWriteTask d = ExecutionPrechecks(resolvedTask);
-            if (d == null)
+            IElementWriteTask elementTask = ExecutionPrechecks(resolvedTask);
+            if (elementTask == null)
             {
                 return;
             }
 
             var columns = new ColumnMapList();
-            AddReferenceColumns(resolvedTask, columns, d.IntermediateReferences.ToList());
+            AddReferenceColumns(resolvedTask, columns, elementTask.IntermediateReferences.ToList());
             AddTableColumns(resolvedTask, columns, true);
             if (columns.Any())
             {
@@ -581,9 +581,9 @@ internal abstract class EaDbTableWriter
     /// If the query returns several rows, the last row read wins. If it returns none, the result is
     /// an empty string.
     /// </summary>
-    public string GetObjectIdByPackageGuid(string fqz)
+    public string GetObjectIdByPackageGuid(string packageGuid)
     {
-        var sql = string.Format(SqlFactory.ProvideSqlStatement(SqlStatements.GetObjectIdByPackageGuid, true), EscapeSqlLiteral(fqz));
+        var sql = string.Format(SqlFactory.ProvideSqlStatement(SqlStatements.GetObjectIdByPackageGuid, true), EscapeSqlLiteral(packageGuid));
         var returnValue = string.Empty;
         var rowHandler = new Action<IDataReader>(reader =>
         {
@@ -596,16 +596,16 @@ internal abstract class EaDbTableWriter
     /// <summary>
     /// Same rule as above: the last row wins, and an empty string is returned when no row is found.
     /// </summary>
-    public string GetConnectorIdByConnectorGuid(string fqz)
+    public string GetConnectorIdByConnectorGuid(string connectorGuid)
     {
-        var sql = string.Format(SqlFactory.ProvideSqlStatement(SqlStatements.GetConnectorIdByConnectorGuid, true), EscapeSqlLiteral(fqz));
-        var rqy = string.Empty;
+        var sql = string.Format(SqlFactory.ProvideSqlStatement(SqlStatements.GetConnectorIdByConnectorGuid, true), EscapeSqlLiteral(connectorGuid));
+        var connectorId = string.Empty;
         var rowHandler = new Action<IDataReader>(reader =>
         {
-            rqy = reader[ResourceStrings.GetString(47211)].ToInvariantString();
+            connectorId = reader[ResourceStrings.GetString(47211)].ToInvariantString();
         });
         SqlFactory.ExecuteQueryReadingFunc(sql, rowHandler);
-        return rqy;
+        return connectorId;
     }
 
     /// <summary>
@@ -620,16 +620,16 @@ internal abstract class EaDbTableWriter
     /// Callers must assign the cache properties first, because the constructor does not create
     /// them.
     /// </summary>
-    public string GetTypeId(string fqz)
+    public string GetTypeId(string key)
     {
         if (OperationCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_typeIdSql, ReadTypeIdRow);
         }
 
-        if (OperationCache.ContainsKey(fqz))
+        if (OperationCache.ContainsKey(key))
         {
-            return OperationCache[fqz];
+            return OperationCache[key];
         }
 
         return string.Empty;
@@ -639,16 +639,16 @@ internal abstract class EaDbTableWriter
     /// recalculate forces a reload. Entries already present are kept and never overwritten, so a
     /// changed value for an existing key is not picked up.
     /// </summary>
-    public string GetTag(string fqz, bool recalculate = false)
+    public string GetTag(string key, bool recalculate = false)
     {
         if ((DiagramCache.Count == 0) || recalculate)
         {
             SqlFactory.ExecuteQueryReadingFunc(_tagSql, ReadTagRow);
         }
 
-        if (DiagramCache.ContainsKey(fqz))
+        if (DiagramCache.ContainsKey(key))
         {
-            return DiagramCache[fqz];
+            return DiagramCache[key];
         }
 
         return string.Empty;
@@ -658,76 +658,76 @@ internal abstract class EaDbTableWriter
     /// The Find* lookups return null on a miss, while GetTypeId, GetTag, FindName, ResolveGuid and
     /// FindObjectTable return an empty string. Callers test for these two cases differently.
     /// </summary>
-    public string FindSourceId(string fqz)
+    public string FindSourceId(string key)
     {
         if (AttributeCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_sourceIdSql, ReadSourceIdRow);
         }
 
-        if (AttributeCache.ContainsKey(fqz))
+        if (AttributeCache.ContainsKey(key))
         {
-            return AttributeCache[fqz];
+            return AttributeCache[key];
         }
 
         return null;
     }
 
-    public string FindTargetId(string fqz)
+    public string FindTargetId(string key)
     {
         if (StereotypeCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_targetIdSql, ReadTargetIdRow);
         }
 
-        if (StereotypeCache.ContainsKey(fqz))
+        if (StereotypeCache.ContainsKey(key))
         {
-            return StereotypeCache[fqz];
+            return StereotypeCache[key];
         }
 
         return null;
     }
 
-    public string FindCategoryId(string fqz)
+    public string FindCategoryId(string key)
     {
         if (NameCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_categoryIdSql, ReadCategoryIdRow);
         }
 
-        if (NameCache.ContainsKey(fqz))
+        if (NameCache.ContainsKey(key))
         {
-            return NameCache[fqz];
+            return NameCache[key];
         }
 
         return null;
     }
 
-    public Tuple<string, string> FindRelation(string fqz)
+    public Tuple<string, string> FindRelation(string key)
     {
         if (ResolvedOwnerCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_relationSql, ReadRelationRow);
         }
 
-        if (ResolvedOwnerCache.ContainsKey(fqz))
+        if (ResolvedOwnerCache.ContainsKey(key))
         {
-            return ResolvedOwnerCache[fqz];
+            return ResolvedOwnerCache[key];
         }
 
         return null;
     }
 
-    public string FindName(string fqz)
+    public string FindName(string key)
     {
         if (GuidCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(_nameSql, ReadNameRow);
         }
 
-        if (GuidCache.ContainsKey(fqz))
+        if (GuidCache.ContainsKey(key))
         {
-            return GuidCache[fqz];
+            return GuidCache[key];
         }
 
         return string.Empty;
@@ -736,31 +736,31 @@ internal abstract class EaDbTableWriter
     /// <summary>
     /// recalculate forces a reload. Existing keys keep their first value.
     /// </summary>
-    public string ResolveGuid(string fqz, bool recalculate = false)
+    public string ResolveGuid(string key, bool recalculate = false)
     {
         if ((TagCache.Count == 0) || recalculate)
         {
             SqlFactory.ExecuteQueryReadingFunc(_guidSql, ReadGuidRow);
         }
 
-        if (TagCache.ContainsKey(fqz))
+        if (TagCache.ContainsKey(key))
         {
-            return TagCache[fqz];
+            return TagCache[key];
         }
 
         return string.Empty;
     }
 
-    public string FindObjectTable(string fqz)
+    public string FindObjectTable(string key)
     {
         if (XrefCache.Count == 0)
         {
             SqlFactory.ExecuteQueryReadingFunc(SqlFactory.ProvideSqlStatement(SqlStatements.ObjectRequiresTableReader, true), ReadObjectTableRow);
         }
 
-        if (XrefCache.ContainsKey(fqz))
+        if (XrefCache.ContainsKey(key))
         {
-            return XrefCache[fqz];
+            return XrefCache[key];
         }
 
         return string.Empty;

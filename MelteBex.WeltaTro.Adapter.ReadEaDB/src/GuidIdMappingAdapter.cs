@@ -34,11 +34,11 @@ class GuidIdMappingAdapter : EaDbTableWriter, ISqlWriteCache
         // When the guid is found in a table, the container is replaced with a new one holding that
         // result in Guid1Id. When it is not found, the existing Guid1Id is used as the match
         // value.
-        var tn = FindObjectTable(properties.IdContainer.Guid);
-        if (!string.IsNullOrEmpty(tn))
+        var foundId = FindObjectTable(properties.IdContainer.Guid);
+        if (!string.IsNullOrEmpty(foundId))
             properties.IdContainer = new GuidIdContainer(properties.IdContainer.Guid)
             {
-                Guid1Id = tn
+                Guid1Id = foundId
             };
         return new List<EaDbCondition>
         {
@@ -89,8 +89,8 @@ class GuidIdMappingAdapter : EaDbTableWriter, ISqlWriteCache
                 // caller.
                 if (column.Value.StartsWith(ResourceStrings.GetString(45498), StringComparison.Ordinal))
                 {
-                    var ch = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
-                    column.Value = ch.GetId(ResourceStrings.GetString(45379));
+                    var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
+                    column.Value = resolveValue.GetId(ResourceStrings.GetString(45379));
                 }
             }
         }

@@ -26,19 +26,19 @@ class IntermediateObjectAdapter : EaDbTableWriter, ISqlWriteCache
 
     protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string name)
     {
-        var cq = FindPropertyValue(properties, ResourceStrings.GetString(46352));
+        var conditionValue = FindPropertyValue(properties, ResourceStrings.GetString(46352));
         // When the property is absent or empty, the value comes from the write task's meta info
         // tag of the same name.
-        if (string.IsNullOrEmpty(cq))
-            cq = properties.WriteTask.MetaInfo.GetInfoTag(ResourceStrings.GetString(46352));
-        var cr = GetOwnerGuid(properties);
+        if (string.IsNullOrEmpty(conditionValue))
+            conditionValue = properties.WriteTask.MetaInfo.GetInfoTag(ResourceStrings.GetString(46352));
+        var ownerGuid = GetOwnerGuid(properties);
         // The owner guid is resolved against the object table so the condition can compare against
         // the integer owner column.
-        var rv = SqlFactory.ResolveDbIdsForOwnerGuid(cr, EaTable.Object, false);
-        var cj = rv.GetId(ResourceStrings.GetString(46336));
+        var rv = SqlFactory.ResolveDbIdsForOwnerGuid(ownerGuid, EaTable.Object, false);
+        var ownerId = rv.GetId(ResourceStrings.GetString(46336));
         return new List<EaDbCondition>{
-            new EaDbCondition {Column = ResourceStrings.GetString(46462), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = cj},
-            new EaDbCondition {Column = ResourceStrings.GetString(46352), Columntype = EaDbDataType.String, TableName = ProviderName, Value = cq}
+            new EaDbCondition {Column = ResourceStrings.GetString(46462), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = ownerId},
+            new EaDbCondition {Column = ResourceStrings.GetString(46352), Columntype = EaDbDataType.String, TableName = ProviderName, Value = conditionValue}
         };
     }
 
@@ -71,8 +71,8 @@ class IntermediateObjectAdapter : EaDbTableWriter, ISqlWriteCache
                 if (column.Value.StartsWith(ResourceStrings.GetString(46484), System.StringComparison.Ordinal))
                 {
                     // Resolution errors are not caught here and propagate to the caller.
-                    var be = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
-                    column.Value = be.GetId(ResourceStrings.GetString(46486));
+                    var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
+                    column.Value = resolveValue.GetId(ResourceStrings.GetString(46486));
                 }
             }
         }

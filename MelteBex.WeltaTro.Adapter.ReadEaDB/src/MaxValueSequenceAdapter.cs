@@ -55,10 +55,10 @@ class MaxValueSequenceAdapter : EaDbTableWriter, ISqlWriteCache
                 // An owner guid that resolves to no id is an error here, with no default value to
                 // fall back on.
                 var rv = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
-                var ed = rv.GetId(null);
-                if (string.IsNullOrEmpty(ed))
+                var ownerId = rv.GetId(null);
+                if (string.IsNullOrEmpty(ownerId))
                     throw new DatabaseIdNotResolvedException(EaTable.Object, Identifier.Create(column.Value));
-                column.Value = ed;
+                column.Value = ownerId;
             }
         }
     }

@@ -76,8 +76,8 @@ class OwnerIdResolvingAdapter : EaDbTableWriter, ISqlWriteCache
                     // remaining columns are still processed.
                     try
                     {
-                        var ef = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
-                        column.Value = ef.GetId(ResourceStrings.GetString(46581));
+                        var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
+                        column.Value = resolveValue.GetId(ResourceStrings.GetString(46581));
                     }
                     catch (Exception)
                     {

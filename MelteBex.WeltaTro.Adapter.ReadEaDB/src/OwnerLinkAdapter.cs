@@ -56,8 +56,8 @@ class OwnerLinkAdapter : EaDbTableWriter, ISqlWriteCache
                 // Prefixed values are resolved against the object table, and errors propagate.
                 if (column.Value.StartsWith(ResourceStrings.GetString(45194), System.StringComparison.Ordinal))
                 {
-                    var bi = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
-                    column.Value = bi.GetId(ResourceStrings.GetString(45196));
+                    var resolveValue = SqlFactory.ResolveDbIdsForOwnerGuid(column.Value, EaTable.Object, false);
+                    column.Value = resolveValue.GetId(ResourceStrings.GetString(45196));
                 }
             }
         }

@@ -122,15 +122,15 @@ class ReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
         }
         // A failed lookup here is not fatal: the id stays empty and AddTableColumns resolves it
         // later from the column value or throws there.
-        var rv = ResolveCachedValue(ictx.IdContainer.Guid1, EaTable.Diagram);
-        if (rv.GetId() != null)
+        var diagramIdValue = ResolveCachedValue(ictx.IdContainer.Guid1, EaTable.Diagram);
+        if (diagramIdValue.GetId() != null)
         {
-            ictx.IdContainer.Guid1Id = rv.GetId();
+            ictx.IdContainer.Guid1Id = diagramIdValue.GetId();
         }
-        var rv2 = ResolveCachedValue(ictx.IdContainer.Guid2, EaTable.Connector);
-        if (rv2.GetId() != null)
+        var connectorIdValue = ResolveCachedValue(ictx.IdContainer.Guid2, EaTable.Connector);
+        if (connectorIdValue.GetId() != null)
         {
-            ictx.IdContainer.Guid2Id = rv2.GetId();
+            ictx.IdContainer.Guid2Id = connectorIdValue.GetId();
         }
     }
     /// <summary>
