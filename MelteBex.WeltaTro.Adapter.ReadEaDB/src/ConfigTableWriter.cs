@@ -48,27 +48,27 @@ internal class ConfigTableWriter : EaDbTableWriter, ISqlWriteCache
     }
 
     /// <summary>
-    /// Matches on the container GUID; the guid argument is not used.
+    /// Matches on the container GUID; the tableName argument is not used.
     /// </summary>
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         var condition = new EaDbCondition()
                         {
                             Column = ResourceStrings.GetString(49599),
                             Columntype = EaDbDataType.String,
                             TableName = ProviderName,
-                            Value = db_id.IdContainer.Guid,
+                            Value = properties.IdContainer.Guid,
                         };
         return new List<EaDbCondition>() { condition };
     }
 
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
         // The GUID column is added only for rows without a condition, so an existing row keeps its
         // key.
         if (!hasConditionOnRow)
         {
-            AddGuidColumn(db_id, columns, ProviderName, ResourceStrings.GetString(49592));
+            AddGuidColumn(properties, columns, ProviderName, ResourceStrings.GetString(49592));
         }
     }
 }

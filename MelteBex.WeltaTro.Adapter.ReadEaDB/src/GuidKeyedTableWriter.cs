@@ -36,27 +36,27 @@ internal class GuidKeyedTableWriter : EaDbTableWriter, ISqlWriteCache
     }
 
     /// <summary>
-    /// One condition only, matching on the container's GUID; the guid argument is not used.
+    /// One condition only, matching on the container's GUID; the tableName argument is not used.
     /// </summary>
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         var condition = new EaDbCondition
         {
             Column = ResourceStrings.GetString(47935),
             Columntype = EaDbDataType.String,
             TableName = ProviderName,
-            Value = db_id.IdContainer.Guid,
+            Value = properties.IdContainer.Guid,
         };
         return new List<EaDbCondition>() { condition };
     }
 
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
         // The GUID column is added only for rows without an existing condition, so a matched row
         // never has its GUID rewritten.
         if (!hasConditionOnRow)
         {
-            AddGuidColumn(db_id, columns, ProviderName, ResourceStrings.GetString(47914));
+            AddGuidColumn(properties, columns, ProviderName, ResourceStrings.GetString(47914));
         }
     }
 }

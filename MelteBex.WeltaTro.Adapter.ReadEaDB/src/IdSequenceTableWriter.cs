@@ -28,14 +28,14 @@ internal class IdSequenceTableWriter : EaDbTableWriter, ISqlWriteCache
         AddColumn(ResourceStrings.GetString(47735), EaDbDataType.String, true);
     }
 
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         // When the name lookup finds an id, the container is replaced with a new one holding that
         // id; when it finds nothing the old Guid1Id stays in use.
-        var newActualGuid1Id = FindName(db_id.IdContainer.Guid);
+        var newActualGuid1Id = FindName(properties.IdContainer.Guid);
         if (!string.IsNullOrEmpty(newActualGuid1Id))
         {
-            db_id.IdContainer = new GuidIdContainer(db_id.IdContainer.Guid) { Guid1Id = newActualGuid1Id };
+            properties.IdContainer = new GuidIdContainer(properties.IdContainer.Guid) { Guid1Id = newActualGuid1Id };
         }
 
         // The condition is typed Integer, so Guid1Id must hold a numeric string when the command
@@ -45,7 +45,7 @@ internal class IdSequenceTableWriter : EaDbTableWriter, ISqlWriteCache
                                       Column = ResourceStrings.GetString(47868),
                                       Columntype = EaDbDataType.Integer,
                                       TableName = ProviderName,
-                                      Value = db_id.IdContainer.Guid1Id,
+                                      Value = properties.IdContainer.Guid1Id,
                                   };
         return new List<EaDbCondition>() { condition };
     }
@@ -53,7 +53,7 @@ internal class IdSequenceTableWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// No GUID column is added here; the id column comes from OnAddColumns.
     /// </summary>
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
     }
 
@@ -65,7 +65,7 @@ internal class IdSequenceTableWriter : EaDbTableWriter, ISqlWriteCache
         isInitialized = true;
     }
 
-    protected override void OnAddColumns(TableWriterProperties db_id, ColumnMapList columns)
+    protected override void OnAddColumns(TableWriterProperties properties, ColumnMapList columns)
     {
         // The id column is added only once, even if the hook runs again for the same list.
         if (!columns.ContainsMapItem(ResourceStrings.GetString(50461)))

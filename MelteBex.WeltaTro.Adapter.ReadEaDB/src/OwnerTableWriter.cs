@@ -20,10 +20,10 @@ internal class OwnerTableWriter : EaDbTableWriter, ISqlWriteCache
         AddColumn(ResourceStrings.GetString(50519), EaDbDataType.String, true);
     }
 
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         // The same resource key names both the property to read and the column to match.
-        var value = FindPropertyValue(db_id, ResourceStrings.GetString(50501));
+        var value = FindPropertyValue(properties, ResourceStrings.GetString(50501));
         var condition = new EaDbCondition()
                         {
                             Column = ResourceStrings.GetString(50501),
@@ -37,7 +37,7 @@ internal class OwnerTableWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Nothing is added, so rows hold only the columns supplied by the caller.
     /// </summary>
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
         // placeholder, because nothing to do here
     }

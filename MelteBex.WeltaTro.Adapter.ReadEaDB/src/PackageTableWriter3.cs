@@ -32,28 +32,28 @@ internal class PackageTableWriter3 : EaDbTableWriter, ISqlWriteCache
     }
 
     /// <summary>
-    /// Matches on the container GUID; the guid parameter is ignored, so callers must set
+    /// Matches on the container GUID; the tableName parameter is ignored, so callers must set
     /// IdContainer first.
     /// </summary>
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         EaDbCondition condition = new EaDbCondition
                                   {
                                       Column = ResourceStrings.GetString(47674),
                                       Columntype = EaDbDataType.String,
                                       TableName = ProviderName,
-                                      Value = db_id.IdContainer.Guid,
+                                      Value = properties.IdContainer.Guid,
                                   };
         return new List<EaDbCondition>() { condition };
     }
 
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
         // The GUID column is only written when no row condition exists, which keeps the key of
         // existing rows stable.
         if (!hasConditionOnRow)
         {
-            AddGuidColumn(db_id, columns, ProviderName, ResourceStrings.GetString(48092).ToInvariantString());
+            AddGuidColumn(properties, columns, ProviderName, ResourceStrings.GetString(48092).ToInvariantString());
         }
     }
 }

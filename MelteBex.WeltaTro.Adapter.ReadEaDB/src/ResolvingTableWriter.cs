@@ -55,33 +55,33 @@ internal class ResolvingTableWriter : EaDbTableWriter, ISqlWriteCache
         SecondaryColumnMaps.Add(ResourceStrings.GetString(50313), EaDbDataType.String, ResourceStrings.GetString(50406), false);
     }
 
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties db_id, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
         EaDbCondition condition = new EaDbCondition
         {
             Column = ResourceStrings.GetString(50981),
             Columntype = EaDbDataType.String,
             TableName = ProviderName,
-            Value = db_id.IdContainer.Guid,
+            Value = properties.IdContainer.Guid,
         };
         return new List<EaDbCondition>() { condition };
     }
 
-    protected override void AddTableColumns(TableWriterProperties db_id, ColumnMapList columns, bool hasConditionOnRow)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columns, bool hasConditionOnRow)
     {
         // The GUID column is added only for new rows; the id resolution below runs in both cases.
         if (!hasConditionOnRow)
         {
-            AddGuidColumn(db_id, columns, ProviderName, ResourceStrings.GetString(50944));
+            AddGuidColumn(properties, columns, ProviderName, ResourceStrings.GetString(50944));
         }
-        AddIdRefClassifierIdResolution(db_id, columns);
+        AddIdRefClassifierIdResolution(properties, columns);
     }
 
     /// <summary>
     /// Replaces the GUID in the reference column with the resolved id and, when a second column is
     /// present, puts that id into its text by replacing a placeholder.
     /// </summary>
-    private void AddIdRefClassifierIdResolution(TableWriterProperties db_id, ColumnMapList columns)
+    private void AddIdRefClassifierIdResolution(TableWriterProperties properties, ColumnMapList columns)
     {
         // The check ignores case, but GetColumn also filters by this writer's table.
         if (columns.ContainsMapItem(ResourceStrings.GetString(51045)))
