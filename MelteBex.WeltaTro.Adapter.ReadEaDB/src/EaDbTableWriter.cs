@@ -842,9 +842,9 @@ internal abstract class EaDbTableWriter
     /// Only the part before the first comma is used. If that part holds the marker, the name after
     /// the qualifier separator is returned. Otherwise the part is returned unchanged.
     /// </summary>
-    protected string ExtractName(string pq)
+    protected string ExtractName(string value)
     {
-        string[] subValues = pq.Split(',');
+        string[] subValues = value.Split(',');
         if (subValues[0].Contains(ResourceStrings.GetString(49730)))
         {
             SplitQualifiedName(subValues[0], out _, out string name);
@@ -911,38 +911,38 @@ internal abstract class EaDbTableWriter
     /// missing column is added with its default value, and a column that is present but empty gets
     /// its default.
     /// </summary>
-    protected void AddDefaultColumns(ColumnMapList fqz)
+    protected void AddDefaultColumns(ColumnMapList columns)
     {
-        foreach (var column in ColumnMaps.TableNames)
+        foreach (var tableName in ColumnMaps.TableNames)
         {
-            if (!column.Equals(EaTable.t_attribute.ToInvariantString()) &&
-                !column.Equals(EaTable.t_diagram.ToInvariantString()) &&
-                !column.Equals(EaTable.t_object.ToInvariantString()) &&
-                !column.Equals(EaTable.t_package.ToInvariantString()) &&
-                !column.Equals(EaTable.t_operation.ToInvariantString()))
+            if (!tableName.Equals(EaTable.t_attribute.ToInvariantString()) &&
+                !tableName.Equals(EaTable.t_diagram.ToInvariantString()) &&
+                !tableName.Equals(EaTable.t_object.ToInvariantString()) &&
+                !tableName.Equals(EaTable.t_package.ToInvariantString()) &&
+                !tableName.Equals(EaTable.t_operation.ToInvariantString()))
             {
                 continue;
             }
 
             List<ColumnMapItem> subSet = SecondaryColumnMaps.Where(x =>
-                    x.TableName.Equals(column, StringComparison.OrdinalIgnoreCase))
+                    x.TableName.Equals(tableName, StringComparison.OrdinalIgnoreCase))
                 .ToList();
-            foreach (ColumnMapItem mitem in subSet)
+            foreach (ColumnMapItem mapItem in subSet)
             {
-                if (!fqz.ContainsMapItem(mitem.ColumnName))
+                if (!columns.ContainsMapItem(mapItem.ColumnName))
                 {
-                    fqz.Add(new ColumnMapItem
+                    columns.Add(new ColumnMapItem
                     {
-                        TableName = mitem.TableName,
-                        ColumnName = mitem.ColumnName,
-                        ColumnType = mitem.ColumnType,
-                        UseDbNullIfEmpty = mitem.UseDbNullIfEmpty,
-                        Value = mitem.DefaultValue
+                        TableName = mapItem.TableName,
+                        ColumnName = mapItem.ColumnName,
+                        ColumnType = mapItem.ColumnType,
+                        UseDbNullIfEmpty = mapItem.UseDbNullIfEmpty,
+                        Value = mapItem.DefaultValue
                     });
                     continue;
                 }
 
-                fqz.UpdateItemValueIfEmpty(mitem.TableName, mitem.ColumnName, mitem.DefaultValue);
+                columns.UpdateItemValueIfEmpty(mapItem.TableName, mapItem.ColumnName, mapItem.DefaultValue);
             }
         }
     }
@@ -1317,7 +1317,7 @@ internal abstract class EaDbTableWriter
     /// value. MarkInitialized takes the same lock again, which works because C# locks are
     /// reentrant.
     /// </summary>
-    protected void AddIdColumn(ColumnMapList fqz, string fra, string frb)
+    protected void AddIdColumn(ColumnMapList columns, string tableName, string columnName)
     {
         if (SqlFactory is SqlOracleFactory)
         {
@@ -1332,7 +1332,7 @@ internal abstract class EaDbTableWriter
                 if (ProviderName.Equals(ResourceStrings.GetString(57261)))
                 {
                     int idValue;
-                    if (fra.Equals(ResourceStrings.GetString(57261)))
+                    if (tableName.Equals(ResourceStrings.GetString(57261)))
                     {
                         ReadingTimeout = sqlOracleFactory.GetSequenceValue(ResourceStrings.GetString(57261));
                         idValue = ReadingTimeout;
@@ -1343,10 +1343,10 @@ internal abstract class EaDbTableWriter
                         idValue = WritingTimeout;
                     }
 
-                    fqz.Add(new ColumnMapItem
+                    columns.Add(new ColumnMapItem
                     {
-                        TableName = fra,
-                        ColumnName = frb,
+                        TableName = tableName,
+                        ColumnName = columnName,
                         ColumnType = EaDbDataType.Integer,
                         UseDbNullIfEmpty = false,
                         Value = idValue.ToInvariantString()
@@ -1359,10 +1359,10 @@ internal abstract class EaDbTableWriter
                     // incremented instead. For example, 41 followed by -1 gives 42, while 41
                     // followed by 57 gives 57.
                     ReadingTimeout = autoincrement == -1 ? ReadingTimeout + 1 : autoincrement;
-                    fqz.Add(new ColumnMapItem
+                    columns.Add(new ColumnMapItem
                     {
-                        TableName = fra,
-                        ColumnName = frb,
+                        TableName = tableName,
+                        ColumnName = columnName,
                         ColumnType = EaDbDataType.Integer,
                         UseDbNullIfEmpty = false,
                         Value = ReadingTimeout.ToInvariantString()
