@@ -19,8 +19,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader;
 /// </summary>
 public sealed class ConnectorsTableReader : TableReaderBase, ITableReader
 {
-    internal ConnectorsTableReader(ISqlFactory uam)
-        : base(EaTable.t_connector.ToInvariantString(), uam)
+    internal ConnectorsTableReader(ISqlFactory sqlFactory)
+        : base(EaTable.t_connector.ToInvariantString(), sqlFactory)
     {
     }
 

@@ -20,7 +20,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
         #region Constructor
 
-        internal DiagramObjectsTableReader(ISqlFactory uam) : base(EaTable.t_diagramobjects.ToInvariantString(), uam)
+        internal DiagramObjectsTableReader(ISqlFactory sqlFactory) : base(EaTable.t_diagramobjects.ToInvariantString(), sqlFactory)
         {
         }
 

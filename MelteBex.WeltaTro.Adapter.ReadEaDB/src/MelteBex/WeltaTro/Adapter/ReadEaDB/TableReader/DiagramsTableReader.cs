@@ -19,8 +19,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class DiagramsTableReader : TableReaderBase, ITableCacheReader
     {
-        internal DiagramsTableReader(ISqlFactory uam)
-            : base(EaTable.t_diagram.ToInvariantString(), uam)
+        internal DiagramsTableReader(ISqlFactory sqlFactory)
+            : base(EaTable.t_diagram.ToInvariantString(), sqlFactory)
         {
         }
 
@@ -190,14 +190,14 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
             }
             SqlFactory.ExecuteQueryReadingFunc(
                 query,
-                reader2 =>
+                dataReader =>
                 {
-                    var guid = (reader2[@"ea_guid"]).ToInvariantString();
+                    var guid = (dataReader[@"ea_guid"]).ToInvariantString();
                     var iobj = new IntermediateObjectBuilder((Identifier)guid);
-                    var diagramId = reader2[@"Diagram_ID"].ToInvariantString();
-                    var owner = reader2[@"Package_ID"].ToInvariantString();
-                    var swimlaneStyleText = reader2[@"ParentID"].ToInvariantString();
-                    var styleEx = reader2[@"StyleEx"].ToInvariantString();
+                    var diagramId = dataReader[@"Diagram_ID"].ToInvariantString();
+                    var owner = dataReader[@"Package_ID"].ToInvariantString();
+                    var swimlaneStyleText = dataReader[@"ParentID"].ToInvariantString();
+                    var styleEx = dataReader[@"StyleEx"].ToInvariantString();
                     // Drops the first "MDGView=...;" section from StyleEx, including its
                     // semicolon; e.g. "A=1;MDGView=x;B=2;" becomes "A=1;B=2;". Without a closing
                     // semicolon the text is kept unchanged.
@@ -212,33 +212,33 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         }
                     }
 
-                    var pobj = iobj.MetaInfo;
-                    pobj.SetEaTable(EaTable.t_diagram);
-                    pobj.AddInfoTagValue(@"Diagram_Type", reader2);
-                    pobj.AddInfoTagValue(@"Stereotype", reader2);
-                    iobj.AddPropertyValue(@"Name", reader2);
-                    iobj.AddPropertyValue(@"Notes", reader2);
-                    iobj.AddPropertyValue(@"Version", reader2);
-                    iobj.AddPropertyValue(@"Author", reader2);
-                    iobj.AddPropertyValue(@"ShowDetails", reader2);
-                    iobj.AddPropertyValue(@"Orientation", reader2);
-                    iobj.AddPropertyValue(@"Stereotype", reader2);
-                    iobj.AddPropertyValue(@"Scale", reader2);
+                    var metaInfo = iobj.MetaInfo;
+                    metaInfo.SetEaTable(EaTable.t_diagram);
+                    metaInfo.AddInfoTagValue(@"Diagram_Type", dataReader);
+                    metaInfo.AddInfoTagValue(@"Stereotype", dataReader);
+                    iobj.AddPropertyValue(@"Name", dataReader);
+                    iobj.AddPropertyValue(@"Notes", dataReader);
+                    iobj.AddPropertyValue(@"Version", dataReader);
+                    iobj.AddPropertyValue(@"Author", dataReader);
+                    iobj.AddPropertyValue(@"ShowDetails", dataReader);
+                    iobj.AddPropertyValue(@"Orientation", dataReader);
+                    iobj.AddPropertyValue(@"Stereotype", dataReader);
+                    iobj.AddPropertyValue(@"Scale", dataReader);
                     iobj.AddPropertyValue(@"StyleEx", styleEx);
-                    iobj.AddPropertyValue(@"cx", reader2);
-                    iobj.AddPropertyValue(@"cy", reader2);
-                    iobj.AddPropertyValue(@"PDATA1", reader2);
-                    iobj.AddPropertyValue(@"PDATA2", reader2);
-                    iobj.AddPropertyValue(@"PDATA3", reader2);
-                    iobj.AddPropertyValue(@"PDATA4", reader2);
-                    iobj.AddPropertyValue(@"PDATA5", reader2);
-                    iobj.AddPropertyValue(@"Header1", reader2);
-                    iobj.AddPropertyValue(@"Header2", reader2);
-                    iobj.AddPropertyValue(@"CreatedDate", reader2);
-                    iobj.AddPropertyValue(@"ModifiedDate", reader2);
+                    iobj.AddPropertyValue(@"cx", dataReader);
+                    iobj.AddPropertyValue(@"cy", dataReader);
+                    iobj.AddPropertyValue(@"PDATA1", dataReader);
+                    iobj.AddPropertyValue(@"PDATA2", dataReader);
+                    iobj.AddPropertyValue(@"PDATA3", dataReader);
+                    iobj.AddPropertyValue(@"PDATA4", dataReader);
+                    iobj.AddPropertyValue(@"PDATA5", dataReader);
+                    iobj.AddPropertyValue(@"Header1", dataReader);
+                    iobj.AddPropertyValue(@"Header2", dataReader);
+                    iobj.AddPropertyValue(@"CreatedDate", dataReader);
+                    iobj.AddPropertyValue(@"ModifiedDate", dataReader);
                     iobj.AddPropertyValue(@"ParentID", swimlaneStyleText);
-                    iobj.AddPropertyValue(@"HTMLPath", reader2);
-                    iobj.AddPropertyValue(@"TPos", reader2);
+                    iobj.AddPropertyValue(@"HTMLPath", dataReader);
+                    iobj.AddPropertyValue(@"TPos", dataReader);
 
                     // A row with a non-numeric Diagram_ID is reported and skipped entirely: no
                     // object is stored and no cache entry is made.
@@ -285,7 +285,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         return;
                     }
 
-                    MetaInfoExtension.CalculateEaType(pobj);
+                    MetaInfoExtension.CalculateEaType(metaInfo);
 
                     var reAvailableDiagram = new DiagramTableEntry(iobj.Identifier, diagId, ownerId, swimLaneStyle);
 

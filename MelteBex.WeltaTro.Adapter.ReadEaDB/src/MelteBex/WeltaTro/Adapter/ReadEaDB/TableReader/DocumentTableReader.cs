@@ -15,8 +15,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class DocumentTableReader : TableReaderBase, ITableCacheReader
     {
-        internal DocumentTableReader(ISqlFactory uam)
-            : base(EaTable.t_document.ToInvariantString(), uam)
+        internal DocumentTableReader(ISqlFactory sqlFactory)
+            : base(EaTable.t_document.ToInvariantString(), sqlFactory)
         {
         }
 

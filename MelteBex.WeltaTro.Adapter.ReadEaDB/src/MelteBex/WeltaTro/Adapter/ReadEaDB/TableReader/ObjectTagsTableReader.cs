@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 	public sealed class ObjectTagsTableReader : TableReaderBase, ITableReader
 	{
 		// ReSharper disable once UnusedMember.Global
-		internal ObjectTagsTableReader(ISqlFactory uam) : base(EaTable.t_objectproperties.ToInvariantString(), uam)
+		internal ObjectTagsTableReader(ISqlFactory sqlFactory) : base(EaTable.t_objectproperties.ToInvariantString(), sqlFactory)
 		{
 		}
 

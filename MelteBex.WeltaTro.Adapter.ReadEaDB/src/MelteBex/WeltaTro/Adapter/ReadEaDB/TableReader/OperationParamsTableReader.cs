@@ -15,7 +15,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
     /// </summary>
     public sealed class OperationParamsTableReader : TableReaderBase, ITableReader
     {
-        internal OperationParamsTableReader(SqlFactory.ISqlFactory uam) : base(EaTable.t_operationparams.ToInvariantString(), uam)
+        internal OperationParamsTableReader(SqlFactory.ISqlFactory sqlFactory) : base(EaTable.t_operationparams.ToInvariantString(), sqlFactory)
         {
         }
 
