@@ -45,23 +45,23 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Returns the Conditions where a link with the same Guid1 and Guid2 exists
     /// </summary>
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties ictx, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
-        var condition1 = new EaDbCondition{Column = ResourceStrings.GetString(41710), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = ictx.IdContainer.Guid1Id};
-        var condition2 = new EaDbCondition{Column = ResourceStrings.GetString(41699), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = ictx.IdContainer.Guid2Id};
+        var condition1 = new EaDbCondition{Column = ResourceStrings.GetString(41710), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = properties.IdContainer.Guid1Id};
+        var condition2 = new EaDbCondition{Column = ResourceStrings.GetString(41699), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = properties.IdContainer.Guid2Id};
         return new List<EaDbCondition> { condition1, condition2 };
 
     }
     /// <summary>
     /// Sets the ids of Guid1 and Guid2, resolves the referenced guid column and removes columns that are not written
     /// </summary>
-    protected override void AddTableColumns(TableWriterProperties ictx, ColumnMapList columnMapping, bool isInsert)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columnMapping, bool isInsert)
     {
             foreach (var colMapItem in columnMapping)
             {
                 if (colMapItem.ColumnName.Equals(ResourceStrings.GetString(41689)))
                 {
-                    if (string.IsNullOrEmpty(ictx.IdContainer.Guid1Id))
+                    if (string.IsNullOrEmpty(properties.IdContainer.Guid1Id))
                     {
                         var rv = ResolveCachedValue(colMapItem.Value, EaTable.Diagram);
                         var id = rv.GetId();
@@ -73,16 +73,16 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
                             throw new DatabaseIdNotResolvedException(EaTable.Diagram, (Identifier)colMapItem.Value);
                         }
                         colMapItem.Value = id;
-                        ictx.IdContainer.Guid1Id = id;
+                        properties.IdContainer.Guid1Id = id;
                     }
                     else
                     {
-                        colMapItem.Value = ictx.IdContainer.Guid1Id;
+                        colMapItem.Value = properties.IdContainer.Guid1Id;
                     }
                     continue;
                 }
                 if (!colMapItem.ColumnName.Equals(ResourceStrings.GetString(41676))) continue;
-                if (string.IsNullOrEmpty(ictx.IdContainer.Guid2Id))
+                if (string.IsNullOrEmpty(properties.IdContainer.Guid2Id))
                 {
                     var rv = ResolveCachedValue(colMapItem.Value, EaTable.Element);
                     var id = rv.GetId();
@@ -91,11 +91,11 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
                         throw new DatabaseIdNotResolvedException(EaTable.Element, (Identifier)colMapItem.Value);
                     }
                     colMapItem.Value = id;
-                    ictx.IdContainer.Guid2Id = id;
+                    properties.IdContainer.Guid2Id = id;
                 }
                 else
                 {
-                    colMapItem.Value = ictx.IdContainer.Guid2Id;
+                    colMapItem.Value = properties.IdContainer.Guid2Id;
                 }
             }
 
@@ -138,33 +138,33 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Sets the Guid1 and Guid2 and resolves their ids
     /// </summary>
-    protected override void InitializeGuidContainer(TableWriterProperties ictx)
+    protected override void InitializeGuidContainer(TableWriterProperties properties)
     {
-            ictx.IdContainer = new GuidIdContainer();
-            ictx.IdContainer.Guid = ictx.WriteTask.IntermediateObjectGuid.Id;
-            if (ictx.WriteTask.IntermediateObjectOwnerGuid != null)
+            properties.IdContainer = new GuidIdContainer();
+            properties.IdContainer.Guid = properties.WriteTask.IntermediateObjectGuid.Id;
+            if (properties.WriteTask.IntermediateObjectOwnerGuid != null)
             {
-                ictx.IdContainer.Guid1 = ictx.WriteTask.IntermediateObjectOwnerGuid.Id;
+                properties.IdContainer.Guid1 = properties.WriteTask.IntermediateObjectOwnerGuid.Id;
             }
             // At most one reference in this group is allowed; SingleOrDefault throws on
             // duplicates.
-            var reference = ictx.WriteTask.IntermediateReferences.SingleOrDefault(r => r.GroupName == ResourceStrings.GetString(44585));
+            var reference = properties.WriteTask.IntermediateReferences.SingleOrDefault(r => r.GroupName == ResourceStrings.GetString(44585));
             if (reference != null)
             {
-                ictx.IdContainer.Guid2 = reference.Target.Id;
+                properties.IdContainer.Guid2 = reference.Target.Id;
             }
 
             // Unlike the other link writer, a missing owner id fails at once here rather than
             // waiting for a later resolution pass.
-            var rv = ResolveCachedValue(ictx.IdContainer.Guid1, EaTable.Diagram);
+            var rv = ResolveCachedValue(properties.IdContainer.Guid1, EaTable.Diagram);
             var ownerId = rv.GetId();
             if (!string.IsNullOrEmpty(ownerId))
             {
-                ictx.IdContainer.Guid1Id = ownerId;
+                properties.IdContainer.Guid1Id = ownerId;
             }
             else
             {
-                throw new DatabaseIdNotResolvedException(EaTable.Diagram, (Identifier)ictx.IdContainer.Guid1);
+                throw new DatabaseIdNotResolvedException(EaTable.Diagram, (Identifier)properties.IdContainer.Guid1);
             }
 
             ResolveValue targetValue;
@@ -172,11 +172,11 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
             {
                 // A target that is not found as an element may be a package, so the exception is
                 // caught and the object id is then looked up by package guid.
-                targetValue = ResolveCachedValue(ictx.IdContainer.Guid2, EaTable.Element);
+                targetValue = ResolveCachedValue(properties.IdContainer.Guid2, EaTable.Element);
             }
             catch (DatabaseIdNotResolvedException)
             {
-                var packageObjectId = GetObjectIdByPackageGuid(ictx.IdContainer.Guid2);
+                var packageObjectId = GetObjectIdByPackageGuid(properties.IdContainer.Guid2);
                 if (!string.IsNullOrEmpty(packageObjectId))
                 {
                     // The package object id is wrapped as a ResolveValue so that the empty check
@@ -185,7 +185,7 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
                 }
                 else
                 {
-                    throw new DatabaseIdNotResolvedException(EaTable.Element, (Identifier)ictx.IdContainer.Guid2);
+                    throw new DatabaseIdNotResolvedException(EaTable.Element, (Identifier)properties.IdContainer.Guid2);
                 }
             }
 
@@ -194,9 +194,9 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
             // case too.
             if (string.IsNullOrEmpty(targetId))
             {
-                throw new DatabaseIdNotResolvedException(EaTable.Element, (Identifier)ictx.IdContainer.Guid2);
+                throw new DatabaseIdNotResolvedException(EaTable.Element, (Identifier)properties.IdContainer.Guid2);
             }
-            ictx.IdContainer.Guid2Id = targetId;
+            properties.IdContainer.Guid2Id = targetId;
 
     }
     /// <summary>
@@ -212,7 +212,7 @@ class NamedReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Adds the id column, if none has been given
     /// </summary>
-    protected override void OnAddColumns(TableWriterProperties ictx, ColumnMapList columnMapping)
+    protected override void OnAddColumns(TableWriterProperties properties, ColumnMapList columnMapping)
     {
         // A caller-supplied id column is kept as it is; a new one is added only when none is
         // present.

@@ -42,24 +42,24 @@ class ReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Returns the Conditions where a link with the same Guid1 and Guid2 exists
     /// </summary>
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties ictx, string guid)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties properties, string tableName)
     {
-        var condition1 = new EaDbCondition{Column = ResourceStrings.GetString(46452), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = ictx.IdContainer.Guid1Id};
-        var condition2 = new EaDbCondition{Column = ResourceStrings.GetString(46442), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = ictx.IdContainer.Guid2Id};
+        var condition1 = new EaDbCondition{Column = ResourceStrings.GetString(46452), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = properties.IdContainer.Guid1Id};
+        var condition2 = new EaDbCondition{Column = ResourceStrings.GetString(46442), Columntype = EaDbDataType.Integer, TableName = ProviderName, Value = properties.IdContainer.Guid2Id};
         return new List<EaDbCondition> { condition1, condition2 };
     }
     /// <summary>
     /// Sets the ids of Guid1 and Guid2 in the column mapping (resolves them if necessary)
     /// </summary>
-    protected override void AddTableColumns(TableWriterProperties ictx, ColumnMapList columnMapping, bool isInsert)
+    protected override void AddTableColumns(TableWriterProperties properties, ColumnMapList columnMapping, bool isInsert)
     {
         foreach (var colMapItem in columnMapping)
         {
             if (colMapItem.ColumnName.Equals(ResourceStrings.GetString(46430)))
             {
-                if (!string.IsNullOrEmpty(ictx.IdContainer.Guid1Id))
+                if (!string.IsNullOrEmpty(properties.IdContainer.Guid1Id))
                 {
-                    colMapItem.Value = ictx.IdContainer.Guid1Id;
+                    colMapItem.Value = properties.IdContainer.Guid1Id;
                 }
                 else
                 {
@@ -77,14 +77,14 @@ class ReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
                     colMapItem.Value = id;
                     // The resolved id is stored in the container so that BuildConditions and later
                     // passes reuse it instead of resolving again.
-                    ictx.IdContainer.Guid1Id = id;
+                    properties.IdContainer.Guid1Id = id;
                 }
                 continue;
             }
             // Only the owner column and this target column are rewritten; every other column keeps
             // the value it already has.
             if (!colMapItem.ColumnName.Equals(ResourceStrings.GetString(46407))) continue;
-            if (string.IsNullOrEmpty(ictx.IdContainer.Guid2Id))
+            if (string.IsNullOrEmpty(properties.IdContainer.Guid2Id))
             {
                 var rv = ResolveCachedValue(colMapItem.Value, EaTable.Connector);
                 var id = rv.GetId();
@@ -93,44 +93,44 @@ class ReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
                     throw new DatabaseIdNotResolvedException(EaTable.Connector, Identifier.Create(colMapItem.Value));
                 }
                 colMapItem.Value = id;
-                ictx.IdContainer.Guid2Id = id;
+                properties.IdContainer.Guid2Id = id;
             }
             else
             {
-                colMapItem.Value = ictx.IdContainer.Guid2Id;
+                colMapItem.Value = properties.IdContainer.Guid2Id;
             }
         }
     }
     /// <summary>
     /// Sets the Guid1 and Guid2 (resolves them if necessary)
     /// </summary>
-    /// <param name="ictx">Context in which the resolving takes place</param>
-    protected override void InitializeGuidContainer(TableWriterProperties ictx)
+    /// <param name="properties">Context in which the resolving takes place</param>
+    protected override void InitializeGuidContainer(TableWriterProperties properties)
     {
-        ictx.IdContainer = new GuidIdContainer();
-        ictx.IdContainer.Guid = ictx.WriteTask.IntermediateObjectGuid.Id;
-        if (ictx.WriteTask.IntermediateObjectOwnerGuid != null)
+        properties.IdContainer = new GuidIdContainer();
+        properties.IdContainer.Guid = properties.WriteTask.IntermediateObjectGuid.Id;
+        if (properties.WriteTask.IntermediateObjectOwnerGuid != null)
         {
-            ictx.IdContainer.Guid1 = ictx.WriteTask.IntermediateObjectOwnerGuid.Id;
+            properties.IdContainer.Guid1 = properties.WriteTask.IntermediateObjectOwnerGuid.Id;
         }
         // SingleOrDefault throws if more than one reference belongs to this group, so a write task
         // may carry at most one such reference.
-        var reference = ictx.WriteTask.IntermediateReferences.SingleOrDefault(r => r.GroupName == ResourceStrings.GetString(41484));
+        var reference = properties.WriteTask.IntermediateReferences.SingleOrDefault(r => r.GroupName == ResourceStrings.GetString(41484));
         if (reference != null)
         {
-            ictx.IdContainer.Guid2 = reference.Target.Id;
+            properties.IdContainer.Guid2 = reference.Target.Id;
         }
         // A failed lookup here is not fatal: the id stays empty and AddTableColumns resolves it
         // later from the column value or throws there.
-        var diagramIdValue = ResolveCachedValue(ictx.IdContainer.Guid1, EaTable.Diagram);
+        var diagramIdValue = ResolveCachedValue(properties.IdContainer.Guid1, EaTable.Diagram);
         if (diagramIdValue.GetId() != null)
         {
-            ictx.IdContainer.Guid1Id = diagramIdValue.GetId();
+            properties.IdContainer.Guid1Id = diagramIdValue.GetId();
         }
-        var connectorIdValue = ResolveCachedValue(ictx.IdContainer.Guid2, EaTable.Connector);
+        var connectorIdValue = ResolveCachedValue(properties.IdContainer.Guid2, EaTable.Connector);
         if (connectorIdValue.GetId() != null)
         {
-            ictx.IdContainer.Guid2Id = connectorIdValue.GetId();
+            properties.IdContainer.Guid2Id = connectorIdValue.GetId();
         }
     }
     /// <summary>
@@ -146,7 +146,7 @@ class ReferenceLinkWriter : EaDbTableWriter, ISqlWriteCache
     /// <summary>
     /// Adds the id column, if none has been given
     /// </summary>
-    protected override void OnAddColumns(TableWriterProperties ictx, ColumnMapList columnMapping)
+    protected override void OnAddColumns(TableWriterProperties properties, ColumnMapList columnMapping)
     {
         // A caller-supplied id column is kept as it is; a new one is added only when none is
         // present.

@@ -61,17 +61,17 @@ internal class ConstraintLoader : WriteMapBase
 
     public override string Uri => ResourceStrings.GetString(42301);
 
-    private ConstraintKey GetKeyToAnchorMapping(IElementWriteTask tsk)
+    private ConstraintKey GetKeyToAnchorMapping(IElementWriteTask writeTask)
     {
-        var className = tsk.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42286), ResourceStrings.GetString(42275), null)!;
+        var className = writeTask.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42286), ResourceStrings.GetString(42275), null)!;
 
-        var attributeName = tsk.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42247), ResourceStrings.GetString(42275), null)!;
+        var attributeName = writeTask.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42247), ResourceStrings.GetString(42275), null)!;
 
-        var kind = tsk.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42252), ResourceStrings.GetString(42275), null)!;
+        var kind = writeTask.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42252), ResourceStrings.GetString(42275), null)!;
 
-        var value = tsk.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42270), ResourceStrings.GetString(42275), null)!;
+        var value = writeTask.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42270), ResourceStrings.GetString(42275), null)!;
 
-        var detailTag = tsk.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42261), ResourceStrings.GetString(42275), null)!;
+        var detailTag = writeTask.IntermediateObject.GetPropertyValue(ResourceStrings.GetString(42261), ResourceStrings.GetString(42275), null)!;
 
         return new()
         {
@@ -83,19 +83,19 @@ internal class ConstraintLoader : WriteMapBase
         };
     }
 
-    public override ElementKey2 CreateKey(IElementWriteTask tsk)
+    public override ElementKey2 CreateKey(IElementWriteTask writeTask)
     {
-        return GetKeyToAnchorMapping(tsk);
+        return GetKeyToAnchorMapping(writeTask);
     }
 
-    public override IConstraintRecord CreateRecord(IElementWriteTask tsk)
+    public override IConstraintRecord CreateRecord(IElementWriteTask writeTask)
     {
-        var key = GetKeyToAnchorMapping(tsk);
+        var key = GetKeyToAnchorMapping(writeTask);
 
         // The record built from a task leaves detail unset, since Matches does not compare it.
         return new ConstraintRecord()
         {
-            Id = tsk.IntermediateObject.Identifier.Id,
+            Id = writeTask.IntermediateObject.Identifier.Id,
             attributeName = key.AttributeName,
             kind = key.Kind,
             className = key.ClassName,
@@ -154,7 +154,7 @@ internal class OwnerConstraintWriter : EaDbTableWriter, ISqlWriteCache
         AddColumnWithReference(ResourceStrings.GetString(42173), EaDbDataType.Integer, ResourceStrings.GetString(42163), false);
     }
 
-    protected override List<EaDbCondition> BuildConditions(TableWriterProperties props, string attr)
+    protected override List<EaDbCondition> BuildConditions(TableWriterProperties props, string tableName)
     {
         var value = FindPropertyValue(props, ResourceStrings.GetString(42124));
 
