@@ -113,8 +113,8 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             // Only non-extension entries with a real kind go into the kind map. When several
             // entries resolve to the same kind, the first one in dictionary order wins and later
             // ones are kept out.
-            var tmp = _typeDefinitions.Values.Where(item => _noneType.Equals(item.Type) == false && item.IsExtension == false).ToList();
-            foreach (var item in tmp)
+            var nonExtensionDefinitions = _typeDefinitions.Values.Where(item => _noneType.Equals(item.Type) == false && item.IsExtension == false).ToList();
+            foreach (var item in nonExtensionDefinitions)
             {
                 if (_typeMap.ContainsKey(item.Type) == false)
                 {
@@ -222,9 +222,9 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
 
             // The derived object name is matched against the enum member names first; mapping keys
             // are tried only when that fails, in the order they are declared.
-            if (_enumMapping.TryGetValue(typeName, out var value2))
+            if (_enumMapping.TryGetValue(typeName, out var typeKind))
             {
-                return value2;
+                return typeKind;
             }
 
             if (mapping == null)
@@ -234,9 +234,9 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
 
             foreach (var mappingKey in mapping.MappingKeys)
             {
-                if (_enumMapping.TryGetValue(mappingKey, out var val))
+                if (_enumMapping.TryGetValue(mappingKey, out var mappedKind))
                 {
-                    return val;
+                    return mappedKind;
                 }
             }
 
@@ -267,15 +267,15 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             }
 
             string name = typeName.GetInterfaceName("My");
-            if (_typeDefinitions.TryGetValue(name, out var definition2))
+            if (_typeDefinitions.TryGetValue(name, out var myPrefixedDefinition))
             {
-                return definition2;
+                return myPrefixedDefinition;
             }
 
             name = typeName.GetInterfaceName();
-            if (_typeDefinitions.TryGetValue(name, out var definition3))
+            if (_typeDefinitions.TryGetValue(name, out var defaultDefinition))
             {
-                return definition3;
+                return defaultDefinition;
             }
 
             return null;
