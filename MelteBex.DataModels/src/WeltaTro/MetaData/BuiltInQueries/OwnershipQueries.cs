@@ -66,20 +66,20 @@ namespace MelteBex.DataModels.WeltaTro.MetaData.BuiltInQueries
             Stack<IModelObject> ancestors1 = new Stack<IModelObject>(element1.GetAncestorsAndSelf());
             Stack<IModelObject> ancestors2 = new Stack<IModelObject>(element2.GetAncestorsAndSelf());
             
-            var k1 = ancestors1.Peek();
-            var k2 = ancestors2.Peek();
+            var ancestor1 = ancestors1.Peek();
+            var ancestor2 = ancestors2.Peek();
             
             IModelObject lastCommon = null;
             // Pops both chains from the root downward while they stay equal; the last equal pair
             // is the shared ancestor.
-            while (Equals(k1, k2) && ancestors1.Count > 0 && ancestors2.Count > 0)
+            while (Equals(ancestor1, ancestor2) && ancestors1.Count > 0 && ancestors2.Count > 0)
             {
-                lastCommon = k1;
-                k1 = ancestors1.Pop();
-                k2 = ancestors2.Pop();
+                lastCommon = ancestor1;
+                ancestor1 = ancestors1.Pop();
+                ancestor2 = ancestors2.Pop();
             }
             
-            return (Equals(k1, k2)) ? k1 : lastCommon;
+            return (Equals(ancestor1, ancestor2)) ? ancestor1 : lastCommon;
         }
 
         /// <summary>
