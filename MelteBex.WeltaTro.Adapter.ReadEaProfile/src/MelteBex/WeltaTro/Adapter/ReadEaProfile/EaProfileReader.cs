@@ -306,7 +306,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaProfile
                         string tagName = tv.GetAttributeValue(StringResources.LookupString(13197));
                         string tagComment = tv.GetAttributeValue(StringResources.LookupString(13238));
 
-                        EaProfileReader.ResolveTaggedValueDetails(tv, umlProfile, file, us.Name, out string type, out string description, out string dflt, out string values);
+                        EaProfileReader.ResolveTaggedValueDetails(tv, umlProfile, file, us.Name, out string type, out string description, out string defaultValue, out string values);
 
                         // valuesName combines the stereotype's qualified name and the tag name,
                         // and it also feeds valueId and the tag value entry.
@@ -323,7 +323,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaProfile
                         tagDefValue.AddOrUpdateTag(StringResources.LookupString(12583), type);
                         tagDefValue.AddOrUpdateTag(StringResources.LookupString(12908), values);
                         tagDefValue.AddOrUpdateTag(StringResources.LookupString(13041), valuesName);
-                        tagDefValue.AddOrUpdateProperty(StringResources.LookupString(12888), StringResources.LookupString(14303), dflt, null);
+                        tagDefValue.AddOrUpdateProperty(StringResources.LookupString(12888), StringResources.LookupString(14303), defaultValue, null);
                         tagDefValue.AddOrUpdateProperty(StringResources.LookupString(13869), StringResources.LookupString(14303), description, null);
                         tagDefValue.AddOrUpdateProperty(StringResources.LookupString(13274), StringResources.LookupString(14303), StringResources.LookupString(13854), null);
                         tagDefValue.AddOrUpdateProperty(StringResources.LookupString(12558), StringResources.LookupString(14303), StringResources.LookupString(13854), null);
@@ -452,32 +452,32 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaProfile
             }
         }
 
-        private static void ApplyTaggedValueRow(string elementName, List<TaggedValueRow> taggedValueRows, ref string type, ref string description, ref string dflt, ref string values)
+        private static void ApplyTaggedValueRow(string elementName, List<TaggedValueRow> taggedValueRows, ref string type, ref string description, ref string defaultValue, ref string values)
         {
             // A row listing this stereotype takes precedence over a generic row with no
             // stereotypes. Rows limited to other stereotypes are ignored.
-            var mtv =
+            var matchingRow =
                 taggedValueRows.FirstOrDefault(x => x.Stereotypes.Contains(elementName)) ??
                 taggedValueRows.FirstOrDefault(x => x.Stereotypes.Length == 0);
 
-            if (mtv != null)
+            if (matchingRow != null)
             {
                 // type is always taken from the row, even if the row's type is empty.
-                type = mtv.Type;
+                type = matchingRow.Type;
 
                 if (string.IsNullOrEmpty(description))
                 {
-                    description = mtv.Description;
+                    description = matchingRow.Description;
                 }
 
-                if (string.IsNullOrEmpty(dflt))
+                if (string.IsNullOrEmpty(defaultValue))
                 {
-                    dflt = mtv.Default;
+                    defaultValue = matchingRow.Default;
                 }
 
                 if (string.IsNullOrEmpty(values))
                 {
-                    values = mtv.Values;
+                    values = matchingRow.Values;
                 }
             }
         }

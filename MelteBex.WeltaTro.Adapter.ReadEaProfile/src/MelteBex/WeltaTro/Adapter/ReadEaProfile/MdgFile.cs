@@ -132,8 +132,8 @@ public class MdgFile : MdgInfo
 
         if (packageDocs.Count == 0)
         {
-            var s = _doc.Root.ToString();
-            Logger.LogDebug("No packageDocuments found in " + (s.Length > 200 ? s.Substring(0, 200) + "..." : s));
+            var rootXml = _doc.Root.ToString();
+            Logger.LogDebug("No packageDocuments found in " + (rootXml.Length > 200 ? rootXml.Substring(0, 200) + "..." : rootXml));
             return;
         }
 
