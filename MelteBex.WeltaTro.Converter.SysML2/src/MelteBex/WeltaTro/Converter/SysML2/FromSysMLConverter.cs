@@ -161,8 +161,8 @@ public partial class FromSysMLConverter : ConverterBase
                 case Identifier idf:
                     SetValue(builder, name, idf.Id);
                     break;
-                case IModelObject obj:
-                    SetValue(builder, name, obj?.Identifier.Id);
+                case IModelObject modelObject:
+                    SetValue(builder, name, modelObject?.Identifier.Id);
                     break;
                 default:
                     SetValue(builder, name, newValue.ToInvariantString());

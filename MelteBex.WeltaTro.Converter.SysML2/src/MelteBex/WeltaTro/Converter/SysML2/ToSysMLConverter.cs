@@ -82,10 +82,10 @@ namespace MelteBex.WeltaTro.Converter.SysML2
                 else
                 {
                     AddError(intermediateObject.Identifier, new MissingReferenceErrorInfo(Category.ConsistencyCheck, propertyName, item));
-                    DataModels.WeltaTro.MetaData.Identifier identifier1 = intermediateObject.Identifier;
+                    DataModels.WeltaTro.MetaData.Identifier elementIdentifier = intermediateObject.Identifier;
                     MetaInfo metaInfo = intermediateObject.MetaInfo;
                     var message = $"SysML v2 reverse converter: {propertyName} {item} not (yet) converted.";
-                    MelteBex.WeltaTro.Contracts.Exceptions.DebugElementException.ThrowInDebug(identifier1, metaInfo, message, nd.Convert, nd.SysML);
+                    MelteBex.WeltaTro.Contracts.Exceptions.DebugElementException.ThrowInDebug(elementIdentifier, metaInfo, message, nd.Convert, nd.SysML);
                 }
             }
         }
