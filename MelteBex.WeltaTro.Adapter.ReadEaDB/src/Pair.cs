@@ -31,7 +31,7 @@ internal sealed class Pair<TFirst, TSecond> {
     [System.Diagnostics.DebuggerHidden]
     public override bool Equals(object? obj) {
         // Reference identity short-circuits before any element comparison.
-        if ((object)this == obj) {
+        if (this == obj) {
             return true;
         }
         // A null or differently typed argument fails the pattern and yields false rather than

@@ -24,7 +24,7 @@ internal sealed class ReadOnlyArray<T> : IEnumerable, ICollection, IList, global
         this._items = items;
     }
     IEnumerator System.Collections.IEnumerable.GetEnumerator() {
-        return ((IEnumerable)this._items).GetEnumerator();
+        return this._items.GetEnumerator();
     }
     int ICollection.Count { get => this._items.Length; }
     bool ICollection.IsSynchronized { get => false; }

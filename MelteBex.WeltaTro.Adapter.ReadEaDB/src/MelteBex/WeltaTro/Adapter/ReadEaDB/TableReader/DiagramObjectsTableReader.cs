@@ -117,7 +117,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                         bool hasLogicalName = int.TryParse(value.Item2, out logicalNameValue);
                         if (!hasLogicalName)
                         {
-                            (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
+                            reader.AddError(logicalContainer.Identifier,
                                                      new UnexpectedTypeReadErrorInfo(value.Item1, value.Item2,
                                                                                           typeof(int),
                                                                                           Category.Conversion));
@@ -153,7 +153,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 bool isInt = int.TryParse(diagramId, out idInt);
                 if (!isInt)
                 {
-                    (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
+                    reader.AddError(logicalContainer.Identifier,
                                                  new UnexpectedTypeReadErrorInfo(Constants.Id, diagramId,
                                                                                       typeof (int),
                                                                                       Category.Parsing));
@@ -171,7 +171,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 bool isOffsetXInt = int.TryParse(offsetXString, out offsetX);
                 if (!isOffsetXInt)
                 {
-                    (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
+                    reader.AddError(logicalContainer.Identifier,
                                                  new UnexpectedTypeReadErrorInfo(Constants.OffsetX, offsetXString,
                                                                                       typeof (int),
                                                                                       Category.Parsing));
@@ -184,7 +184,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 bool isOffsetYInt = int.TryParse(offsetYString, out offsetY);
                 if (!isOffsetYInt)
                 {
-                    (reader as MelteBex.WeltaTro.ModelReaders.ModelReaderBase).AddError(logicalContainer.Identifier,
+                    reader.AddError(logicalContainer.Identifier,
                                                  new UnexpectedTypeReadErrorInfo(Constants.OffsetY, offsetYString,
                                                                                       typeof (int),
                                                                                       Category.Parsing));

@@ -82,7 +82,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     // dropped; it reaches neither the cache nor the reader.
                     if (!int.TryParse(objectIdVal, out var objectId))
                     {
-                        ((ModelReaderBase)reader).AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo(nameof(EaObjectConstraint.Object_ID), objectIdVal, typeof(int), Category.Warning));
+                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo(nameof(EaObjectConstraint.Object_ID), objectIdVal, typeof(int), Category.Warning));
                         return;
                     }
 

@@ -81,7 +81,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     // both the cache and the reader.
                     if (!int.TryParse(strVal, out var objID))
                     {
-                        ((ModelReaderBase)reader).AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo(EaObjectFilesTableEntry.Object_ID_COLNAME, strVal, typeof(int), Category.Warning));
+                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo(EaObjectFilesTableEntry.Object_ID_COLNAME, strVal, typeof(int), Category.Warning));
                         return;
                     }
 
