@@ -73,7 +73,7 @@ namespace MelteBex.WeltaTro.Adapter.SysML2
             // The first set expands each cached identifier only once, and the second drops objects
             // reached from more than one identifier. The order in the file follows set
             // enumeration, not model order.
-            var allElements = ((IModelReader)umtModel).CachedElements()
+            var allElements = umtModel.CachedElements()
                 .OfType<IIntermediateObject>()
                 .Select(mo => mo.Identifier).ToHashSet()
                 .AsParallel()
