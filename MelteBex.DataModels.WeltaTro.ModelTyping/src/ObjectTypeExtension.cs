@@ -87,7 +87,7 @@ namespace MelteBex.DataModels.WeltaTro.ModelTyping
             {
                 // Takes the first definition whose interface type equals the given type, so if
                 // several definitions share one interface, dictionary order decides.
-                umlType = ((System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, ISpecificTypeDefinition<AllUmlTypes>>>)ModelTypeDefinitions.Uml.TypeDefinitions).FirstOrDefault(item => ((ITypeDefinition)item.Value).InterfaceType == myUmlInterfaceType).Value?.Type;
+                umlType = ModelTypeDefinitions.Uml.TypeDefinitions.FirstOrDefault(item => item.Value.InterfaceType == myUmlInterfaceType).Value?.Type;
             }
 
             return umlType ?? AllUmlTypes.Unknown;
