@@ -15,7 +15,7 @@ namespace MelteBex.Components.AboutBox;
 /// </summary>
 public class PathTrimmingTextBlock : System.Windows.Controls.TextBlock, System.ComponentModel.INotifyPropertyChanged
 {
-    public static readonly System.Windows.DependencyProperty PathProperty = System.Windows.DependencyProperty.Register("Path", typeof(string), typeof(PathTrimmingTextBlock), (System.Windows.PropertyMetadata)new System.Windows.UIPropertyMetadata((object)""));
+    public static readonly System.Windows.DependencyProperty PathProperty = System.Windows.DependencyProperty.Register("Path", typeof(string), typeof(PathTrimmingTextBlock), new System.Windows.UIPropertyMetadata(""));
 
     private System.Windows.FrameworkElement parentControl;
 
@@ -50,8 +50,8 @@ public class PathTrimmingTextBlock : System.Windows.Controls.TextBlock, System.C
 
     public string Path
     {
-        get => (string)(object)GetValue(PathProperty);
-        set => SetValue(PathProperty, (object)value);
+        get => (string)GetValue(PathProperty);
+        set => SetValue(PathProperty, value);
     }
 
     /// <summary>
