@@ -1073,8 +1073,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
                 return "System.Data.OleDb";
             }
 
-            string text = provider.ToInvariantString();
-            if (text == "Microsoft.Jet.OLEDB.4.0")
+            if (provider.ToInvariantString() == "Microsoft.Jet.OLEDB.4.0")
             {
                 return "System.Data.OleDb";
             }

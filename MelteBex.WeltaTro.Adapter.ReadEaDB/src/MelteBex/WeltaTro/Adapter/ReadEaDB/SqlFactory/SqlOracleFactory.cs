@@ -335,8 +335,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			// The sequence name is formatted directly into the SQL text, so only names from the
 			// fixed map above can reach this statement.
 			string cmdText = string.Format(NextValueStatement, seqNameOnDb);
-			object obj = ExecuteScalar(cmdText);
-			return Convert.ToInt32(obj);
+			return Convert.ToInt32(ExecuteScalar(cmdText));
 		}
 
 		public override int ExecuteNonQuery(EaDbCommand eaDbCommand)

@@ -377,15 +377,13 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
         /// </summary>
         internal Identifier ComputeGuid(Identifier diagramIdentifier, Identifier objectIdentifier)
         {
-            var fileRelativePathGuid = Identifier.Create(
+            return Identifier.Create(
                                                     GuidGenerator.GetGuid(new[]
                                                                           {
                                                                               Constants.EATable_DiagramObjects,
                                                                               diagramIdentifier.Id,
                                                                               objectIdentifier.Id
                                                                           }));
-
-            return fileRelativePathGuid;
         }
         #endregion
     }

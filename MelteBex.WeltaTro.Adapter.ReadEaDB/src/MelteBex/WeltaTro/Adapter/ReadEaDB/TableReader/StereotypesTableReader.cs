@@ -123,8 +123,7 @@ public sealed class StereotypesTableReader : TableReaderBase, ITableReader
             // Entries are keyed by read order starting at 0, so a duplicate name or id does not
             // collide here.
             tableEntries.Add(current, stereotype);
-            int num = current;
-            current = num + 1;
+            current++;
 
             reader.StoreIntermediateObject(builder.ToIntermediateObject());
 

@@ -143,8 +143,7 @@ public sealed class TaggedValueTableReader : TableReaderBase, ITableReader
             }
 
             // The counter advances even for skipped duplicates, so the index keys can have gaps.
-            int num = cur;
-            cur = num + 1;
+            cur++;
 
             // The intermediate object is stored for every row, duplicates included.
             reader.StoreIntermediateObject(builder.ToIntermediateObject());
