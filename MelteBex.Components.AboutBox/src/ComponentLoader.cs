@@ -7,9 +7,8 @@ internal static class ComponentLoader
     private static Uri GetEmbeddedResourceUri(string resourceName, Assembly assembly)
     {
         var asm_name = new AssemblyName(assembly.FullName);
-        var theUri   = new Uri($"/{asm_name.Name};v{asm_name.Version}" +
-                               $";component/{resourceName}", UriKind.Relative);
-        return theUri;
+        return new Uri($"/{asm_name.Name};v{asm_name.Version}" +
+                       $";component/{resourceName}", UriKind.Relative);
     }
 
     private static void LoadFromEmbeddedResource(object component, string resourceName)
