@@ -367,7 +367,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
 			// restore the deleted connectors. Failures are only logged and do not stop the write.
 			try
 			{
-				//Step 9186: Remove alle connectors that are broken
+				//Remove alle connectors that are broken
 				DbCommand cleanupBrokenEaConnectorsCommand = _sqlFactory.DbConnection.CreateCommand();
 				cleanupBrokenEaConnectorsCommand.CommandText = @"
             SELECT COUNT(*) FROM t_connector WHERE 
