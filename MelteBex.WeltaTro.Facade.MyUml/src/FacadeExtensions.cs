@@ -744,16 +744,16 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     WeltaTroCommonConstClasses.PropTagValue);
 
             string curSeqNum = taggedValuesCurSeq.Select(taggedValue => taggedValue.Value).FirstOrDefault();
-            int.TryParse(curSeqNum, out var curNum20);
+            int.TryParse(curSeqNum, out var currentSequenceNumber);
 
             IEnumerable<ITaggedValue> taggedValuesThatSeq =
                 thatConnector.GetTaggedValueByName(WeltaTroCommonConstClasses.ProReverseEngTypeVlaAndVertPositioning,
                     WeltaTroCommonConstClasses.PropTagValue);
             string seqNumThatSeq = taggedValuesThatSeq.Select(taggedValue => taggedValue.Value).FirstOrDefault();
-            int.TryParse(seqNumThatSeq, out var thatNum20);
+            int.TryParse(seqNumThatSeq, out var otherSequenceNumber);
 
-            int minNum = curNum20 < thatNum20 ? curNum20 : thatNum20;
-            int maxNum = curNum20 < thatNum20 ? thatNum20 : curNum20;
+            int minNum = currentSequenceNumber < otherSequenceNumber ? currentSequenceNumber : otherSequenceNumber;
+            int maxNum = currentSequenceNumber < otherSequenceNumber ? otherSequenceNumber : currentSequenceNumber;
 
 
             IEnumerable<IMyConnector> connectorInReference = diagram.Repository
@@ -769,20 +769,20 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             // If the current connector directly follows the reference (cur == that + 1) the
             // numbers are already adjacent and no renumbering is needed.
-            if (curNum20 != thatNum20 + 1) // otherwise the connectors are already adjacent
+            if (currentSequenceNumber != otherSequenceNumber + 1) // otherwise the connectors are already adjacent
             {
                 // Moving later to earlier: connectors in (min, max] shift down by one and the
                 // current one takes that + 1. Example: cur 7, that 3 gives 4..7 becoming 5..8 and
                 // cur becoming 4.
-                if (curNum20 > thatNum20) // case 1: move range | message to past: increment
+                if (currentSequenceNumber > otherSequenceNumber) // case 1: move range | message to past: increment
                 {
                     foreach (var item in relevantConnectors) ((IMyUmlElement)item.myConnector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, (item.columnNum + 1).ToInvariantString());
-                    ((IMyUmlElement)connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, (thatNum20 + 1).ToInvariantString());
+                    ((IMyUmlElement)connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, (otherSequenceNumber + 1).ToInvariantString());
                 }
                 else // case 2: move range | message to future: decrement
                 {
                     foreach (var item in relevantConnectors) ((IMyUmlElement)item.myConnector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, (item.columnNum - 1).ToInvariantString());
-                    ((IMyUmlElement)connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, thatNum20.ToInvariantString());
+                    ((IMyUmlElement)connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1, otherSequenceNumber.ToInvariantString());
                 }
             }
 
@@ -847,7 +847,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)
+                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(node => node.Element.Identifier == element.Identifier)
                     ).ToList();
 
                 if ((graphicalElems[0] != null) && (graphicalElems[1] != null))
@@ -865,8 +865,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 ((IMyUmlElement)connector).GetTaggedValueByName(tagName, WeltaTroCommonConstClasses.PropTagValue);
 
             string vertPosition = taggedValues.Select(taggedValue => taggedValue.Value).FirstOrDefault();
-            int.TryParse(vertPosition, out var position20);
-            return position20;
+            int.TryParse(vertPosition, out var verticalPosition);
+            return verticalPosition;
         }
 
         private static void AddOrUpdateIntConnectorTag(this IMyConnector connector, string name, int value)
@@ -983,9 +983,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
                     // Shifts the first own connector so it sits MessageSpacing below the node top,
                     // measured from the previous foreign connector.
-                    var newWay = prevItem.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1)
+                    var offset = prevItem.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1)
                                  - (int)relevantGraphNode.Top + MessageSpacing;
-                    MoveConnectorsOffByOne(myConnectorsAscSorted, item.MidPoint, myGraphNodesSorted, (int)relevantGraphNode.Top, newWay);
+                    MoveConnectorsOffByOne(myConnectorsAscSorted, item.MidPoint, myGraphNodesSorted, (int)relevantGraphNode.Top, offset);
                     break;
                 }
 
@@ -1008,8 +1008,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 // no longer crosses this lifeline.
                 if (nextItem != null)
                 {
-                    var newWay = (int)relevantGraphNode.Bottom - nextItem.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1) + MessageSpacing;
-                    MoveConnectorsOffByOne(myConnectorsAscSorted, nextItem.MidPoint, myGraphNodesSorted, (int)relevantGraphNode.Top - 1, newWay);
+                    var offset = (int)relevantGraphNode.Bottom - nextItem.Connector.IntConnectorTagVal(WeltaTroCommonConstClasses.ProVerticalPositioningNumIncr1) + MessageSpacing;
+                    MoveConnectorsOffByOne(myConnectorsAscSorted, nextItem.MidPoint, myGraphNodesSorted, (int)relevantGraphNode.Top - 1, offset);
                 }
 
                 var connectedElements = ((IConnectable)relevantGraphNode.Element).Connections.OfType<IMyConnector>()
@@ -1122,22 +1122,22 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 : myComment.OwningFacade.GetModelObject((Identifier)taggedValue.Value) as IMyConnector;
             if (firstConnector == null)
                 return;
-            IEnumerable<ITaggedValue> v = firstConnector.GetTaggedValueByName("Mermaid_Name_Vert_Pos", WeltaTroCommonConstClasses.PropTagValue);
-            string h = v.Select(taggedValue => taggedValue.Value).FirstOrDefault();
-            int.TryParse(h, out int pos20);
+            IEnumerable<ITaggedValue> taggedValues = firstConnector.GetTaggedValueByName("Mermaid_Name_Vert_Pos", WeltaTroCommonConstClasses.PropTagValue);
+            string positionText = taggedValues.Select(taggedValue => taggedValue.Value).FirstOrDefault();
+            int.TryParse(positionText, out int verticalPosition);
 
-            if (!(pos20 == 0))
+            if (!(verticalPosition == 0))
             {
                 // A comment sits 20 above its connector and 20 right of the leftmost connected
                 // node's centre, with the default 150x32 box before autosizing.
-                item.Top = pos20 - 20;
+                item.Top = verticalPosition - 20;
 
-                var refed = firstConnector.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>();
-                var connectedElements = refed.Select(func => myDiagram.GraphNodes.FirstOrDefault(elem => elem.Element.Identifier == func.Identifier)).ToList();
+                var connectedElements = firstConnector.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>();
+                var connectedNodes = connectedElements.Select(element => myDiagram.GraphNodes.FirstOrDefault(elem => elem.Element.Identifier == element.Identifier)).ToList();
 
                 // Min throws when no connected node is shown on the diagram, since the projected
                 // sequence is then empty or contains nulls.
-                item.Left = connectedElements.Select(node => (node.Left + node.Right) / 2L).Min() + 20L;
+                item.Left = connectedNodes.Select(node => (node.Left + node.Right) / 2L).Min() + 20L;
                 item.Bottom = item.Top - 32L;
                 item.Right = item.Left + 150L;
 
@@ -1213,19 +1213,19 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             var myGraphNodes = myDiagram.GraphNodes.ToList();
             var lifelines = myGraphNodes.Where(node => MelteBex.WeltaTro.Common.Utility.IsOfLifelineKind(node)).ToList();
 
-            int concern = DefaultLifelineTop;
+            int lifelineTop = DefaultLifelineTop;
 
             // The first lifeline node that is not a property sets the top; otherwise
             // DefaultLifelineTop is used.
             if (lifelines.FirstOrDefault(node => !(node.Element is IMyProperty)) is IMyGraphNode myLifeline)
-                concern = (int)myLifeline.Top;
+                lifelineTop = (int)myLifeline.Top;
 
-            int buffer = concern - VerticalMargin;
+            int topBuffer = lifelineTop - VerticalMargin;
             // Depth of the deepest lifeline, including nested shown properties, as a distance
             // below the lifeline top. Max throws on an empty sequence, so a diagram without
             // lifeline kind nodes cannot be laid out here.
-            int dims = lifelines.Select(node => node.Element).Max(element => element.DepthFirstChildLookup(diagram, 0));
-            int depthBuffer = concern - dims;
+            int maxDepth = lifelines.Select(node => node.Element).Max(element => element.DepthFirstChildLookup(diagram, 0));
+            int depthBuffer = lifelineTop - maxDepth;
 
             List<ConnectorGraphNode> attachedGraphNodes = new List<ConnectorGraphNode>();
 
@@ -1244,9 +1244,9 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     int enclosingDistance = int.MaxValue;
                     IMyConnector nextConnector = null;
                     int nextDistance = int.MaxValue;
-                    foreach (var relevImpor in myConnectors)
+                    foreach (var connector in myConnectors)
                     {
-                        int pos = relevImpor.IntConnectorTagVal(WeltaTroCommonConstClasses.PropSemanticStruct + "Vert_Pos");
+                        int pos = connector.IntConnectorTagVal(WeltaTroCommonConstClasses.PropSemanticStruct + "Vert_Pos");
                         // Connectors without a stored position (0) are not yet laid out and cannot
                         // anchor a node.
                         if (pos == 0)
@@ -1259,7 +1259,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                         {
                             if (distance < nextDistance)
                             {
-                                nextConnector = relevImpor;
+                                nextConnector = connector;
                                 nextDistance = (int)distance;
                             }
                         }
@@ -1268,7 +1268,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                             distance = -distance;
                             if (distance <= height && distance < enclosingDistance)
                             {
-                                enclosingConnector = relevImpor;
+                                enclosingConnector = connector;
                                 enclosingDistance = (int)distance;
                             }
                         }
@@ -1284,27 +1284,27 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             IMyNamedElement previousSource = null;
             IMyNamedElement previousTarget = null;
             bool previousWasSelfMessage = false;
-            long currentPosition = buffer;
+            long currentPosition = topBuffer;
 
-            foreach (var relevImpor in myConnectors)
+            foreach (var connector in myConnectors)
             {
-                var connectedElements = relevImpor.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>()
+                var connectedElements = connector.OwnedEnds.Select(end => end.ConnectedElement).OfType<IMyNamedElement>()
                     .ToList();
 
                 if (connectedElements.Count < 2)
                 {
-                    var myConnector = relevImpor.AsSpecificUmlType<MyConnector>();
+                    var myConnector = connector.AsSpecificUmlType<MyConnector>();
                     throw new FacadeElementException("Can not compute vertical position of connector with missing reference(s)", myConnector.Identifier, myConnector.InternalIntermediateObject.MetaInfo);
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(element => myGraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)).ToList();
+                    .Select(element => myGraphNodes.FirstOrDefault(node => node.Element.Identifier == element.Identifier)).ToList();
 
                 if (graphicalElems[0] == null || graphicalElems[1] == null)
                     continue;
 
-                int previousPosition = relevImpor.IntConnectorTagVal(WeltaTroCommonConstClasses.PropSemanticStruct + "Vert_Pos");
-                string mermaidLineSrcBrkFirst = ((IMyUmlElement)relevImpor).GetTaggedValueByName(
+                int previousPosition = connector.IntConnectorTagVal(WeltaTroCommonConstClasses.PropSemanticStruct + "Vert_Pos");
+                string mermaidLineSrcBrkFirst = ((IMyUmlElement)connector).GetTaggedValueByName(
                         WeltaTroCommonConstClasses.PropSemanticStruct + "Mermaid_Name_Arrow_Break_Line",
                         WeltaTroCommonConstClasses.PropTagValue)
                     .Select(taggedValue => taggedValue.Value).FirstOrDefault();
@@ -1326,16 +1326,16 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                     else
                     {
                         // Only the first connector of a new chain gets the depth-based offset;
-                        // afterwards depthBuffer equals buffer, so later chain starts get an
-                        // offset of zero. Example: concern -50, dims 98 gives depthBuffer -148,
-                        // buffer -100, first offset -48.
-                        int firstOffset = depthBuffer - buffer;
-                        depthBuffer = buffer;
+                        // afterwards depthBuffer equals topBuffer, so later chain starts get an
+                        // offset of zero. Example: lifelineTop -50, maxDepth 98 gives depthBuffer -148,
+                        // topBuffer -100, first offset -48.
+                        int firstOffset = depthBuffer - topBuffer;
+                        depthBuffer = topBuffer;
                         offset = previousWasSelfMessage ? -SelfMessageOffset : firstOffset;
                     }
 
                     string mermaidLineSrcBrkSecond = AdvCompute(mermaidLineSrcBrkFirst, offset);
-                    ((IMyUmlElement)relevImpor).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.MermaidNameArrowBreakLine, mermaidLineSrcBrkSecond);
+                    ((IMyUmlElement)connector).AddOrUpdateTaggedValue(WeltaTroCommonConstClasses.MermaidNameArrowBreakLine, mermaidLineSrcBrkSecond);
                     previousSource = connectedElements[0];
                     previousTarget = connectedElements[1];
                 }
@@ -1346,10 +1346,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 currentPosition += MessageSpacing + offset;
 
                 string position = currentPosition.ToInvariantString();
-                ((IMyUmlElement)relevImpor).AddOrUpdateTaggedValue("Mermaid_Name_Vert_Pos", position);
+                ((IMyUmlElement)connector).AddOrUpdateTaggedValue("Mermaid_Name_Vert_Pos", position);
                 bool isSelfMessage = connectedElements[0].Identifier == connectedElements[1].Identifier;
                 previousWasSelfMessage = isSelfMessage;
-                ((IMyUmlElement)relevImpor).AddOrUpdateTaggedValue("", isSelfMessage ? (currentPosition - SelfMessageOffset).ToInvariantString() : position);
+                ((IMyUmlElement)connector).AddOrUpdateTaggedValue("", isSelfMessage ? (currentPosition - SelfMessageOffset).ToInvariantString() : position);
 
                 if (((IMyUmlElement)connectedElements[0]).UmlTypeNoRemapping == AllUmlTypes.Gate)
                 {
@@ -1370,7 +1370,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 // Shift is taken from the position stored before this pass, so nodes attached to
                 // the connector move by exactly as much as the connector did.
                 long shift = currentPosition - previousPosition;
-                foreach (var attached in attachedGraphNodes.Where(attachedNode => attachedNode.Connector.Identifier == relevImpor.Identifier).ToList())
+                foreach (var attached in attachedGraphNodes.Where(attachedNode => attachedNode.Connector.Identifier == connector.Identifier).ToList())
                 {
                     attached.GraphNode.Top += shift;
                     attached.GraphNode.Bottom += shift;
@@ -1464,7 +1464,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
                 }
 
                 var graphicalElems = connectedElements
-                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(fun => fun.Element.Identifier == element.Identifier)).ToList();
+                    .Select(element => myDiagram.GraphNodes.FirstOrDefault(node => node.Element.Identifier == element.Identifier)).ToList();
 
                 // Only connectors whose both ends are shown on the diagram get a number, so
                 // numbers stay consecutive among drawable connectors.
