@@ -816,7 +816,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
             RecreateVerticalConnectorPositions(diagram, intermediateRepository);
         }
 
-        private static IEnumerable<ConnectorMemoryInfo> GetConnectorsWitHReferences(this IMyDiagram diagram, IModelView intermediateRepository)
+        private static IEnumerable<ConnectorMemoryInfo> GetConnectorsWithReferences(this IMyDiagram diagram, IModelView intermediateRepository)
         {
             var myDiagram = diagram.AsSpecificUmlType<MyDiagram>();
             if (myDiagram.DiagramType != DiagramTypes.Sequence)
@@ -946,7 +946,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
 
             // Connectors ascending by midpoint, nodes from top to bottom (descending top), so
             // nodes higher up are handled first.
-            var myConnectorsAscSorted = diagram.GetConnectorsWitHReferences(intermediateRepository).OrderBy(entry => entry.MidPoint).ToList();
+            var myConnectorsAscSorted = diagram.GetConnectorsWithReferences(intermediateRepository).OrderBy(entry => entry.MidPoint).ToList();
             var myGraphNodesSorted = myDiagram.GraphNodes.OrderByDescending(node => node.Top).ToList();
 
             foreach (var relevantGraphNode in myGraphNodesSorted)
