@@ -358,8 +358,8 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2
 
 			// With an empty profile name the bare stereotype name is compared against the
 			// stereotype string.
-			var qualif = string.IsNullOrEmpty(profileName) ? stereotypeName : string.Format(@"{0}::{1}", profileName, stereotypeName);
-			return string.Equals(qualif, StereotypeString, comparison);
+			var qualifiedStereotypeName = string.IsNullOrEmpty(profileName) ? stereotypeName : string.Format(@"{0}::{1}", profileName, stereotypeName);
+			return string.Equals(qualifiedStereotypeName, StereotypeString, comparison);
 		}
 
 		public IEnumerable<IMyStereotype> GetStereotypeByName(string stereotypeName, StringComparison comparison = StringComparison.Ordinal)
@@ -386,10 +386,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2
 		{
 			if (!string.IsNullOrEmpty(stereotypeName))
 			{
-				var qualif = string.IsNullOrEmpty(profileName) ? stereotypeName : string.Format(@"{0}::{1}", profileName, stereotypeName);
+				var qualifiedStereotypeName = string.IsNullOrEmpty(profileName) ? stereotypeName : string.Format(@"{0}::{1}", profileName, stereotypeName);
 				try
 				{
-					return ElementsQueries.GetStereotypesByQualifiedName(this, qualif, comparison);
+					return ElementsQueries.GetStereotypesByQualifiedName(this, qualifiedStereotypeName, comparison);
 				}
 				catch
 				{
@@ -564,18 +564,18 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2
 		{
 			// Tags are added to a local copy and assigned once at the end. Null values are
 			// skipped.
-			var newTemIobj = IntermediateObject;
+			var updatedObject = IntermediateObject;
 			foreach (var intTag in values)
 			{
 				if (intTag != null)
 				{
 					// The id comes from name and value, so duplicate values produce the same id.
 					var id = GuidGenerator.GetGuid(name, intTag);
-					newTemIobj = newTemIobj.AddTag(name, intTag, id);
+					updatedObject = updatedObject.AddTag(name, intTag, id);
 				}
 			}
 
-			IntermediateObject = newTemIobj;
+			IntermediateObject = updatedObject;
 		}
 
 		/// <summary>

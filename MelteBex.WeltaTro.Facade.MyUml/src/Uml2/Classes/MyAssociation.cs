@@ -46,20 +46,20 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         {
             get
             {
-                var me = GetNullableSingleReference<IMyNamedElement>("uml.Classes.Relationship.relatedElement") as IMyClassifier;
+                var firstRelatedClassifier = GetNullableSingleReference<IMyNamedElement>("uml.Classes.Relationship.relatedElement") as IMyClassifier;
                 // A related element that is not a classifier yields null here, so the lookup falls
                 // through.
-                if (me != null)
+                if (firstRelatedClassifier != null)
                 {
-                    return me.TemplateSignature;
+                    return firstRelatedClassifier.TemplateSignature;
                 }
 
                 // This repeats the same reference lookup as above, so it gives the same result and
                 // only returns what the first branch would.
-                var you = GetNullableSingleReference<IMyNamedElement>("uml.Classes.Relationship.relatedElement") as IMyClassifier;
-                if (you != null)
+                var secondRelatedClassifier = GetNullableSingleReference<IMyNamedElement>("uml.Classes.Relationship.relatedElement") as IMyClassifier;
+                if (secondRelatedClassifier != null)
                 {
-                    return you.TemplateSignature;
+                    return secondRelatedClassifier.TemplateSignature;
                 }
 
                 return null;
