@@ -231,19 +231,19 @@ public static class DiagramGenerator
         int top = 0;
         var width = boxes[0].Width;
         var rowHeight = boxes[0].Height;
-        // Boxes per row, capped at the count. With 5 boxes of width 80 and maxWidth 300: wide = 3,
+        // Boxes per row, capped at the count. With 5 boxes of width 80 and maxWidth 300: columns = 3,
         // areaWidth = 30, rows = 2, remainder = 2, x = 70.
-        var wide = Math.Max(1, Math.Min(maxWidth / width, boxes.Count));
-        var areaWidth = (maxWidth - wide * width) / 2;
+        var columns = Math.Max(1, Math.Min(maxWidth / width, boxes.Count));
+        var areaWidth = (maxWidth - columns * width) / 2;
 
-        var rows = (int)Math.Ceiling((float)(boxes.Count) / wide);
-        var remainder = boxes.Count % wide;
+        var rows = (int)Math.Ceiling((float)(boxes.Count) / columns);
+        var remainder = boxes.Count % columns;
         // A partial last row is centred on its own width instead of the full row's.
         var x = remainder == 0 ? areaWidth : (maxWidth - remainder * width) / 2;
         var index = 0;
         for (var j = 0; j < rows; j++)
         {
-            for (var i = 0; i < wide && index < boxes.Count; i++)
+            for (var i = 0; i < columns && index < boxes.Count; i++)
             {
                 var box = boxes[index];
                 box.X = offset + (j + 1 == rows ? x : areaWidth);
@@ -280,52 +280,52 @@ public static class DiagramGenerator
         // 316.2) = 421.
         int width = (int)Math.Max(Math.Ceiling(1.33 * Math.Sqrt(totalArea / 0.95f)), maxWidth);
         // Starts with one free strip of unbounded height.
-        var free = new List<Box> { new Box { Width = width, Height = int.MaxValue } };
+        var freeAreas = new List<Box> { new Box { Width = width, Height = int.MaxValue } };
         foreach (var box in boxes)
         {
             // Takes the first fitting free rectangle, searching from the newest.
-            for (int i = free.Count - 1; i >= 0; i--)
+            for (int i = freeAreas.Count - 1; i >= 0; i--)
             {
-                var freebox = free[i];
-                if (box.Height > freebox.Height) continue;
-                if (box.Width > freebox.Width) continue;
-                box.X = freebox.X;
-                box.Y = freebox.Y;
-                if (box.Width == freebox.Width && box.Height == freebox.Height)
+                var freeArea = freeAreas[i];
+                if (box.Height > freeArea.Height) continue;
+                if (box.Width > freeArea.Width) continue;
+                box.X = freeArea.X;
+                box.Y = freeArea.Y;
+                if (box.Width == freeArea.Width && box.Height == freeArea.Height)
                 {
                     // An exact fit removes the rectangle by moving the last entry into slot i. The
                     // order of the list is not kept.
-                    var last = free.Last();
-                    free.RemoveAt(free.Count - 1);
-                    if (i < free.Count) free[i] = last;
+                    var last = freeAreas.Last();
+                    freeAreas.RemoveAt(freeAreas.Count - 1);
+                    if (i < freeAreas.Count) freeAreas[i] = last;
                     break;
                 }
 
-                if (box.Width == freebox.Width)
+                if (box.Width == freeArea.Width)
                 {
-                    freebox.Y += box.Height;
-                    freebox.Height -= box.Height;
+                    freeArea.Y += box.Height;
+                    freeArea.Height -= box.Height;
                     break;
                 }
 
-                if (box.Height == freebox.Height)
+                if (box.Height == freeArea.Height)
                 {
-                    freebox.X += box.Width;
-                    freebox.Width -= box.Width;
+                    freeArea.X += box.Width;
+                    freeArea.Width -= box.Width;
                     break;
                 }
 
                 // A guillotine split: the strip to the right of the box, at the box's height,
                 // becomes a new free rectangle, and the old one keeps only the part below.
-                free.Add(new Box
+                freeAreas.Add(new Box
                 {
-                    X = freebox.X + box.Width,
-                    Y = freebox.Y,
-                    Width = freebox.Width - box.Width,
+                    X = freeArea.X + box.Width,
+                    Y = freeArea.Y,
+                    Width = freeArea.Width - box.Width,
                     Height = box.Height
                 });
-                freebox.Height -= box.Height;
-                freebox.Y += box.Height;
+                freeArea.Height -= box.Height;
+                freeArea.Y += box.Height;
                 break;
             }
         }
