@@ -133,11 +133,11 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         public IEnumerable<IMyMembership> VisibleMemberships(IEnumerable<IMyNamespace> Excluded, bool IsRecursive, bool IncludeAll)
         {
             IEnumerable<IMyMembership> r = Enumerable.Empty<IMyMembership>();
-            IEnumerable<IMyMembership> @as = InheritedMemberships(Excluded.Including<IMyNamespace>(this), Enumerable.Empty<IMyType>(), IsRecursive);
+            IEnumerable<IMyMembership> inheritedMemberships = InheritedMemberships(Excluded.Including<IMyNamespace>(this), Enumerable.Empty<IMyType>(), IsRecursive);
             // Only public inherited memberships are visible. This type is added to the excluded
             // namespaces for the walk.
-            IEnumerable<IMyMembership> @do = @as.Where((IMyMembership membership) => membership.Visibility == VisibilityKind.Public);
-            return r.Union(@do);
+            IEnumerable<IMyMembership> publicMemberships = inheritedMemberships.Where((IMyMembership membership) => membership.Visibility == VisibilityKind.Public);
+            return r.Union(publicMemberships);
         }
 
         public IEnumerable<IMyMembership> InheritableMemberships(IEnumerable<IMyNamespace> ExcludedNamespaces, IEnumerable<IMyType> ExcludedTypes, bool ExcludeImplied)
@@ -156,12 +156,12 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         public IEnumerable<IMyMembership> NonPrivateMemberships(IEnumerable<IMyNamespace> ExcludedNamespaces, IEnumerable<IMyType> ExcludedTypes, bool ExcludeImplied)
         {
-            IEnumerable<IMyMembership> r = MembershipsOfVisibility(VisibilityKind.Public, ExcludedNamespaces);
-            IEnumerable<IMyMembership> t = MembershipsOfVisibility(VisibilityKind.Protected, ExcludedNamespaces);
-            IEnumerable<IMyMembership> @as = InheritedMemberships(ExcludedNamespaces, ExcludedTypes, ExcludeImplied);
+            IEnumerable<IMyMembership> publicMemberships = MembershipsOfVisibility(VisibilityKind.Public, ExcludedNamespaces);
+            IEnumerable<IMyMembership> protectedMemberships = MembershipsOfVisibility(VisibilityKind.Protected, ExcludedNamespaces);
+            IEnumerable<IMyMembership> inheritedMemberships = InheritedMemberships(ExcludedNamespaces, ExcludedTypes, ExcludeImplied);
             // Protected memberships are kept alongside public ones so they pass down the
             // inheritance chain. Union drops a membership reached twice.
-            return r.Union(t).Union(@as);
+            return publicMemberships.Union(protectedMemberships).Union(inheritedMemberships);
         }
 
         public IEnumerable<IMyMembership> RemoveRedefinedFeatures(IEnumerable<IMyMembership> Memberships)
@@ -196,29 +196,29 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             }
             // Adding this type to the excluded set before recursing ends the walk on
             // specialization cycles. Each supertype passes the grown set further up the chain.
-            IEnumerable<FeatureDirectionKind> r = Supertypes(false).Excluding<IMyType>(Excluded.Including<IMyType>(this)).Select((IMyType supertype) =>
+            IEnumerable<FeatureDirectionKind> directions = Supertypes(false).Excluding<IMyType>(Excluded.Including<IMyType>(this)).Select((IMyType supertype) =>
             {
                 return supertype.DirectionOfExcluding(Feature, Excluded.Including<IMyType>(this));
             }).Where((FeatureDirectionKind direction) => direction != default(FeatureDirectionKind));
-            if (r.IsEmpty<FeatureDirectionKind>())
+            if (directions.IsEmpty<FeatureDirectionKind>())
             {
                 return default(FeatureDirectionKind);
             }
-            FeatureDirectionKind t = r.First<FeatureDirectionKind>();
+            FeatureDirectionKind inheritedDirection = directions.First<FeatureDirectionKind>();
             // Conjugation swaps the inherited direction. For example, an Input from the original
             // type reads as Output here. InOut, and any other kind, passes through unchanged.
             if ((!IsConjugated ? 0 : 1) != 0)
             {
-                if (t == FeatureDirectionKind.In)
+                if (inheritedDirection == FeatureDirectionKind.In)
                 {
                     return FeatureDirectionKind.Out;
                 }
-                if (t == FeatureDirectionKind.Out)
+                if (inheritedDirection == FeatureDirectionKind.Out)
                 {
                     return FeatureDirectionKind.In;
                 }
             }
-            return t;
+            return inheritedDirection;
         }
 
         public IEnumerable<IMyType> Supertypes(bool ExcludeImplied)
@@ -239,9 +239,9 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         public IEnumerable<IMyType> AllSupertypes()
         {
-            HashSet<IMyType> r = new HashSet<IMyType>();
-            CollectSupertypes(this, r);
-            return r;
+            HashSet<IMyType> supertypes = new HashSet<IMyType>();
+            CollectSupertypes(this, supertypes);
+            return supertypes;
         }
 
         private static void CollectSupertypes(IMyType type, HashSet<IMyType> visited)
@@ -259,12 +259,12 @@ namespace MelteBex.WeltaTro.Facade.SysML2
         {
             // Returns false when the name does not resolve or resolves to something that is not a
             // type.
-            IMyMembership r = ResolveGlobal(LibraryTypeName);
-            if ((r != null))
+            IMyMembership libraryMembership = ResolveGlobal(LibraryTypeName);
+            if ((libraryMembership != null))
             {
-                if (r.MemberElement.OclIsKindOf<IMyType>())
+                if (libraryMembership.MemberElement.OclIsKindOf<IMyType>())
                 {
-                    return Specializes(r.MemberElement.OclAsType<IMyType>());
+                    return Specializes(libraryMembership.MemberElement.OclAsType<IMyType>());
                 }
             }
             return false;
@@ -422,15 +422,15 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         private bool IsInputDirection(IMyFeature feature)
         {
-            FeatureDirectionKind r = DirectionOf(feature);
+            FeatureDirectionKind direction = DirectionOf(feature);
             // InOut counts as both an input and an output.
-            return r == FeatureDirectionKind.In || r == FeatureDirectionKind.Inout;
+            return direction == FeatureDirectionKind.In || direction == FeatureDirectionKind.Inout;
         }
 
         private bool IsOutputDirection(IMyFeature feature)
         {
-            FeatureDirectionKind r = DirectionOf(feature);
-            return r == FeatureDirectionKind.Out || r == FeatureDirectionKind.Inout;
+            FeatureDirectionKind direction = DirectionOf(feature);
+            return direction == FeatureDirectionKind.Out || direction == FeatureDirectionKind.Inout;
         }
 
         private readonly IEnumerable<IMyType> differencingType;
