@@ -177,8 +177,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             }
             // A member that is not a feature has no redefined features, so an empty set is
             // returned.
-            IEnumerable<IMyFeature> r = new HashSet<IMyFeature>();
-            return r;
+            return new HashSet<IMyFeature>();
         }
 
         public FeatureDirectionKind DirectionOf(IMyFeature Feature)
