@@ -110,12 +110,12 @@ class ModelArchive : IDisposable
             var id = match.Groups[2];
             var rootElements = otherDoc?.Root?.Elements();
            
-            var eleements = rootElements?.Where(o => o.HasAttributeEqualTo(NmXmiSchema.AttributeNames.nmXmiIdName, id.Value));
+            var matchingElements = rootElements?.Where(o => o.HasAttributeEqualTo(NmXmiSchema.AttributeNames.nmXmiIdName, id.Value));
             // Root children whose id differs from the reference are appended to the document root,
             // once per loaded entry. Matching ones are placed beside the referring element.
-            var remaining = rootElements?.Except(eleements);
+            var remaining = rootElements?.Except(matchingElements);
 
-            foreach (var nmXmiElement in eleements)
+            foreach (var nmXmiElement in matchingElements)
             {
                 // The source element already has a parent, so Add inserts a copy.
                 xElement.Parent.Add(nmXmiElement);

@@ -210,10 +210,10 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
                         // Only the text after the last "//" is kept, e.g. "a//b//c" gives "c".
                         // With no "//", or nothing after it, no property is written.
                         var startIndex = hrefAttribute.Value.LastIndexOf("//", StringComparison.Ordinal);
-                        var k = startIndex >= 0 ? hrefAttribute.Value.Substring(startIndex + 2) : string.Empty;
-                        if (!string.IsNullOrEmpty(k))
+                        var hrefId = startIndex >= 0 ? hrefAttribute.Value.Substring(startIndex + 2) : string.Empty;
+                        if (!string.IsNullOrEmpty(hrefId))
                         {
-                            intermediateObjectBuilder.AddOrUpdateProperty("k", "nmXmiPropertyValue", k);
+                            intermediateObjectBuilder.AddOrUpdateProperty("k", "nmXmiPropertyValue", hrefId);
                         }
                     }
 
@@ -414,25 +414,25 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
             {
                 foreach (XElement element in document.Root.Descendants("stereotype"))
                 {
-                    XAttribute att = element.Attribute("base_Element");
-                    if (att != null)
+                    XAttribute baseElementAttribute = element.Attribute("base_Element");
+                    if (baseElementAttribute != null)
                     {
-                        XAttribute att2 = element.Attribute("name");
-                        if (att2 != null)
+                        XAttribute nameAttribute = element.Attribute("name");
+                        if (nameAttribute != null)
                         {
                             // The stereotype name is the part after the last underscore, e.g.
                             // "Prof_Block" gives "Block". With no underscore the value is null.
-                            int underscoreIndex = att2.Value.LastIndexOf("_", StringComparison.Ordinal);
-                            string value = ((underscoreIndex >= 0) ? att2.Value.Substring(underscoreIndex + 1) : null);
+                            int underscoreIndex = nameAttribute.Value.LastIndexOf("_", StringComparison.Ordinal);
+                            string value = ((underscoreIndex >= 0) ? nameAttribute.Value.Substring(underscoreIndex + 1) : null);
                             // The first name seen for a base_Element is kept. A later, different
                             // name only raises an error and does not replace it.
-                            if (!dictionary.ContainsKey(att.Value))
+                            if (!dictionary.ContainsKey(baseElementAttribute.Value))
                             {
-                                dictionary.Add(att.Value, value);
+                                dictionary.Add(baseElementAttribute.Value, value);
                             }
-                            else if (dictionary[att.Value] != value)
+                            else if (dictionary[baseElementAttribute.Value] != value)
                             {
-                                AddError(Identifier.Create(value), new InconclusiveStereotypeFQNameErrorInfo(att.Value, dictionary[att.Value], value));
+                                AddError(Identifier.Create(value), new InconclusiveStereotypeFQNameErrorInfo(baseElementAttribute.Value, dictionary[baseElementAttribute.Value], value));
                             }
                         }
                     }
@@ -829,11 +829,11 @@ namespace MelteBex.WeltaTro.Adapter.ReadNoMagicXmi
             // above.
             if (subsettedProperty != null && subsettedProperty.Value.StartsWith("Base_", StringComparison.Ordinal))
             {
-                var def = element.Elements("ownedAttribute").Select(xelement => xelement.Attribute(MofNameAttributeName))
+                var mofNameAttribute = element.Elements("ownedAttribute").Select(xelement => xelement.Attribute(MofNameAttributeName))
                     .FirstOrDefault();
-                if (def != null)
+                if (mofNameAttribute != null)
                 {
-                    idBuilder.AddOrUpdateProperty("subsettedProperty", "nmXmiPropertyValue", def.Value.Replace("def_", ""));
+                    idBuilder.AddOrUpdateProperty("subsettedProperty", "nmXmiPropertyValue", mofNameAttribute.Value.Replace("def_", ""));
                 }
             }
 
