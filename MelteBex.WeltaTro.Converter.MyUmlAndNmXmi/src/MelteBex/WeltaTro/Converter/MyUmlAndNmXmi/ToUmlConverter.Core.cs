@@ -192,18 +192,18 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi
         /// <returns></returns>
         private string GetLinePoints(string linePoints, long offsetX, long offsetY)
         {
-            var x = default(System.Collections.Generic.List<string>);
+            var points = default(System.Collections.Generic.List<string>);
 
-            x = new System.Collections.Generic.List<string>();
+            points = new System.Collections.Generic.List<string>();
 
-            var z = linePoints.Split(';');
+            var pairs = linePoints.Split(';');
 
-            foreach (var cl in z)
+            foreach (var pair in pairs)
             {
-                var cc = cl.Split(',');
+                var coordinates = pair.Split(',');
                 // Entries that do not split into exactly two parts are skipped. The empty piece
                 // after a trailing ';' is one of them.
-                if (cc.Length != 2)
+                if (coordinates.Length != 2)
                 {
                     continue;
                 }
@@ -212,8 +212,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi
                 long dy;
 
                 // An unparsable coordinate becomes 0 instead of failing the conversion.
-                long.TryParse(cc[0], out dx);
-                long.TryParse(cc[1], out dy);
+                long.TryParse(coordinates[0], out dx);
+                long.TryParse(coordinates[1], out dy);
                 
                 dx -= offsetX;
                 
@@ -222,16 +222,16 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndNmXmi
                 dy = -dy;
                 dy -= offsetY;
 
-                x.Add(dx.ToString() + "," + dy.ToString() + ";");
+                points.Add(dx.ToString() + "," + dy.ToString() + ";");
             }
 
-            x.Reverse();
+            points.Reverse();
 
             // Points are listed in reverse input order, and the first and last entries of that
             // reversed list are dropped. Three input points "0,0;5,5;9,9" with zero offsets yield
             // "5,-5;". Fewer than two valid points makes Take get a negative count, which yields
             // nothing, so the result is empty.
-            return string.Join("", x.Skip(1).Take(x.Count - 2));
+            return string.Join("", points.Skip(1).Take(points.Count - 2));
         }
     }
 }
