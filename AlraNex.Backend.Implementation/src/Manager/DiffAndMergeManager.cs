@@ -79,22 +79,22 @@ public class DiffAndMergeManager : IDiffAndMergeService
         // Branches that share a connection string fall into one group and are validated once. The
         // grouping is deferred, so each time the caller enumerates the result, it is rebuilt from
         // the session.
-        var list = new[]
+        var connectionGroups = new[]
         {
             (Branch.Base, session.Base),
             (Branch.Theirs, session.Theirs),
             (Branch.Mine, session.Mine)
         }.GroupBy(i => i.Item2.ConnectionString);
-        foreach (var item in list)
+        foreach (var connectionGroup in connectionGroups)
         {
             // Within a group the last entry wins, in Base, Theirs, Mine order. If Theirs and Mine
             // share a connection, errors are attributed to Mine.
-            var merge = item.Last().Item1;
-            var mergeItem = item.Last().Item2;
-            exceptionHandler.HandleExceptionsFor(mergeItem.DisplayedConnectionString, delegate
+            var branch = connectionGroup.Last().Item1;
+            var configurationItem = connectionGroup.Last().Item2;
+            exceptionHandler.HandleExceptionsFor(configurationItem.DisplayedConnectionString, delegate
             {
-                ValidateConnection(mergeItem, merge, exceptionHandler);
-            }, merge);
+                ValidateConnection(configurationItem, branch, exceptionHandler);
+            }, branch);
             if (exceptionHandler.WasCanceled)
             {
                 // After a cancellation, the remaining groups are not validated.
@@ -115,7 +115,7 @@ public class DiffAndMergeManager : IDiffAndMergeService
         {
             throw exceptionHandler.FlattendExceptions();
         }
-        return list;
+        return connectionGroups;
     }
 
     private void ValidateConnection(IConfigurationItem configurationItem, Branch branch, ConnectionTaskExceptionHandler exceptionHandler)
@@ -155,47 +155,47 @@ public class DiffAndMergeManager : IDiffAndMergeService
         {
             // A 0 of 0 report marks the start before any size is known.
             progress.Report(new DiffAndMergeProgress(0L, 0L));
-            var enumerable = ValidateConnections(activeSessionContext, exceptionHandler);
+            var connectionGroups = ValidateConnections(activeSessionContext, exceptionHandler);
             if (exceptionHandler.HasErrors)
             {
                 _context.SetHasError(isError: true);
                 throw exceptionHandler.FlattendExceptions();
             }
-            // One slot per branch. tkv holds total sizes and tkv2 holds processed amounts; both
-            // are summed for the overall progress.
-            TinyKeyValueList<long> tkv = new TinyKeyValueList<long>(3);
-            TinyKeyValueList<long> tkv2 = new TinyKeyValueList<long>(3);
+            // One slot per branch. totalSizes holds total sizes and processedAmounts holds processed
+            // amounts; both are summed for the overall progress.
+            TinyKeyValueList<long> totalSizes = new TinyKeyValueList<long>(3);
+            TinyKeyValueList<long> processedAmounts = new TinyKeyValueList<long>(3);
             // Profiles for every distinct connection are loaded into the shared GlobalRepository.
             // All of them must finish before any model load starts.
-            Task.WaitAll(enumerable.Select(group => StartLoadingProfiles(group.Key, ConnectionMode.Merging)).ToArray());
+            Task.WaitAll(connectionGroups.Select(group => StartLoadingProfiles(group.Key, ConnectionMode.Merging)).ToArray());
             // The Load timing covers only model loading and building the merged view, not
             // validation or profile loading.
             Stopwatch stopwatch = Stopwatch.StartNew();
-            List<(Branch,Task<ModelData>, string)> list = new List<(Branch, Task<ModelData>, string)>();
-            foreach (var item in enumerable)
+            List<(Branch,Task<ModelData>, string)> branchLoads = new List<(Branch, Task<ModelData>, string)>();
+            foreach (var connectionGroup in connectionGroups)
             {
                 // One load runs per connection. Its read progress is reported under the group's
                 // first branch only.
-                Branch arg = item.First().Branch;
-                Task<ModelData> item2 = StartLoadingModel(item.Key, ViewFilter.WhiteList(activeSessionContext.Filter), CreateReadOptions(arg), ConnectionMode.Merging);
-                foreach (var item3 in item)
+                Branch firstBranch = connectionGroup.First().Branch;
+                Task<ModelData> loadTask = StartLoadingModel(connectionGroup.Key, ViewFilter.WhiteList(activeSessionContext.Filter), CreateReadOptions(firstBranch), ConnectionMode.Merging);
+                foreach (var branchEntry in connectionGroup)
                 {
                     // Every branch in the group gets the same task, so branches with the same
                     // connection share one ModelData result.
-                    list.Add((item3.Branch, item2, item.Key));
+                    branchLoads.Add((branchEntry.Branch, loadTask, connectionGroup.Key));
                 }
             }
             _performanceLogger.LogInformation("Base: {0} A: {1} B: {2},",[activeSessionContext.Base.DisplayedConnectionString, activeSessionContext.Theirs.DisplayedConnectionString, activeSessionContext.Mine.DisplayedConnectionString]);
             var mdt = new ModelDataCollection();
-            foreach (var (branch, task3, text4) in list)
+            foreach (var (branch, modelDataTask, connectionString) in branchLoads)
             {
-                exceptionHandler.HandleExceptionsFor(text4, delegate
+                exceptionHandler.HandleExceptionsFor(connectionString, delegate
                 {
                     // Result blocks until the load ends. A failed load surfaces here and is
                     // handled per connection by the exception handler.
-                    ModelData result = task3.Result;
-                    mdt[branch] = result ?? throw new ApplicationException("Model data for connection '" + text4.SanitizeConnectionStringIgnoreCase() + "' was null");
-                    _systemLogger.LogInformation("Configured model for branch '{0}' with id '{1}', connection '{2}', filters '{3}'", branch, result.RootId, text4.SanitizeConnectionStringIgnoreCase(), string.Join(",", result.ViewFilter?.ElementIds ?? new HashSet<Identifier>()));
+                    ModelData result = modelDataTask.Result;
+                    mdt[branch] = result ?? throw new ApplicationException("Model data for connection '" + connectionString.SanitizeConnectionStringIgnoreCase() + "' was null");
+                    _systemLogger.LogInformation("Configured model for branch '{0}' with id '{1}', connection '{2}', filters '{3}'", branch, result.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), string.Join(",", result.ViewFilter?.ElementIds ?? new HashSet<Identifier>()));
                 }, branch);
                 if (exceptionHandler.WasCanceled)
                 {
@@ -208,7 +208,7 @@ public class DiffAndMergeManager : IDiffAndMergeService
             {
                 throw exceptionHandler.FlattendExceptions();
             }
-            List<Violation> list2 = (from item in mdt.Branches.SelectMany(delegate (Branch branch)
+            List<Violation> violations = (from item in mdt.Branches.SelectMany(delegate (Branch branch)
             {
                 // Only violations at or above the configured minimum category are reported.
                 return from errorInstance in mdt[branch].WeltaTroFacade.GetModelIntegrityViolations()
@@ -223,7 +223,7 @@ public class DiffAndMergeManager : IDiffAndMergeService
                     };
             })
             select item).Distinct().ToList();
-            _context.SetModelViolations(list2);
+            _context.SetModelViolations(violations);
             _logger.LogDebug("Checked model violations");
             // The merged model starts as a new view of Theirs (branch A), with the session filter
             // applied again.
@@ -239,18 +239,18 @@ public class DiffAndMergeManager : IDiffAndMergeService
             {
                 // This can be called from several loading threads. Example: Base at 40 of 100 and
                 // Theirs at 10 of 50 reports 50 of 150.
-                tkv2[progressBranch] = processed;
-                tkv[progressBranch] = size;
-                long y = tkv.Values.Sum();
-                long y2 = tkv2.Values.Sum();
-                progress.Report(new DiffAndMergeProgress(y2, y));
+                processedAmounts[progressBranch] = processed;
+                totalSizes[progressBranch] = size;
+                long totalSize = totalSizes.Values.Sum();
+                long totalProcessed = processedAmounts.Values.Sum();
+                progress.Report(new DiffAndMergeProgress(totalProcessed, totalSize));
             }
 
-            ReadOptions CreateReadOptions(Branch branch2)
+            ReadOptions CreateReadOptions(Branch readBranch)
             {
                 return new ReadOptions
                 {
-                    OnReadProgress = (processed, size) => ReportReadProgress(branch2, processed, size),
+                    OnReadProgress = (processed, size) => ReportReadProgress(readBranch, processed, size),
                     CancellationToken = cancellationToken
                 };
             }
@@ -268,7 +268,7 @@ public class DiffAndMergeManager : IDiffAndMergeService
     public IDiffContext Diff(IProgress<DiffAndMergeProgress> progressAction)
     {
         _context.SetHasError(isError: false);
-        DiffManager instance = DiffManager.GetInstance(_loggerFactory);
+        DiffManager diffManager = DiffManager.GetInstance(_loggerFactory);
         IAlraNexSession activeSessionContext = _sessionFileManager.GetActiveSessionContext();
         try
         {
@@ -283,7 +283,7 @@ public class DiffAndMergeManager : IDiffAndMergeService
             // The context is registered before diffing. On failure, the catch block replaces it
             // with a FailedDiffContext.
             _context.SetActiveDiffContext(diffContext);
-            instance.Diff(diffContext, progressAction);
+            diffManager.Diff(diffContext, progressAction);
             // Error entries only set the error flag. The diff context is still returned as usual.
             if (diffContext.Information.Any((InformationEntry i) => i.State == InformationState.Error))
             {
@@ -297,31 +297,31 @@ public class DiffAndMergeManager : IDiffAndMergeService
             // inner one.
             if (ex is KeyNotFoundException || ex.InnerException is KeyNotFoundException)
             {
-                string text = "";
+                string missingKeys = "";
                 foreach (object key in ex.Data.Keys)
                 {
-                    if (text.Length > 0)
+                    if (missingKeys.Length > 0)
                     {
-                        text += ",";
+                        missingKeys += ",";
                     }
                     var val = ex.Data[key]?.ToString();
                     // Entries are joined as key=value with commas, e.g. "Id=42,Branch=Mine".
-                    text = text + key?.ToString() + "=" + val;
+                    missingKeys = missingKeys + key?.ToString() + "=" + val;
                 }
 
-                var message = $"Some referenced elements are missing in the model ({text}).";
+                var message = $"Some referenced elements are missing in the model ({missingKeys}).";
                 _context.SetActiveDiffContext(new FailedDiffContext(_diffRuleManager, message));
                 progressAction.Report(new DiffAndMergeProgress(0L, 0L, isFinished: true, message, hasError: true));
             }
             else
             {
-                string text2 = ex.Message;
+                string errorMessage = ex.Message;
                 if (ex.InnerException != null)
                 {
-                    text2 = text2 + " Inner Exception: " + ex.InnerException.Message;
+                    errorMessage = errorMessage + " Inner Exception: " + ex.InnerException.Message;
                 }
-                _context.SetActiveDiffContext(new FailedDiffContext(_diffRuleManager, text2));
-                progressAction.Report(new DiffAndMergeProgress(0L, 0L, isFinished: true, text2, hasError: true));
+                _context.SetActiveDiffContext(new FailedDiffContext(_diffRuleManager, errorMessage));
+                progressAction.Report(new DiffAndMergeProgress(0L, 0L, isFinished: true, errorMessage, hasError: true));
             }
         }
         // This method does not throw once the diff has started. It always returns the active
@@ -332,13 +332,13 @@ public class DiffAndMergeManager : IDiffAndMergeService
     public IPreMergeContext PreMerge(IDiffContext diffContext, IProgress<DiffAndMergeProgress> progressAction)
     {
         _context.SetHasError(isError: false);
-        MergeRuleManager instance = MergeRuleManager.Instance;
-        PreMergeContext preMergeContext = new PreMergeContext(diffContext, instance);
+        MergeRuleManager mergeRuleManager = MergeRuleManager.Instance;
+        PreMergeContext preMergeContext = new PreMergeContext(diffContext, mergeRuleManager);
         MergeManager mergeManager = new MergeManager(LogManager.LoggerFactory, preMergeContext, new StackDependencyResolver());
         // The context becomes active before PreMerge runs, so it stays registered even if PreMerge
         // throws.
         _context.SetActivePreMergeContext(preMergeContext);
-        mergeManager.PreMerge(instance, progressAction);
+        mergeManager.PreMerge(mergeRuleManager, progressAction);
         return preMergeContext;
     }
 
@@ -414,16 +414,16 @@ public class DiffAndMergeManager : IDiffAndMergeService
         }
         // An explicit output path takes precedence over the merged connection string. A null value
         // becomes empty.
-        string text = (string.IsNullOrEmpty(outputPath) ? merge.ConnectionString : outputPath);
-        text ??= "";
-        IModelSourceValidator modelSourceValidator = new ModelSourceFactory(_modelSourceResolver, _loggerFactory).GetModelSourceValidator(text);
+        string outputLocation = (string.IsNullOrEmpty(outputPath) ? merge.ConnectionString : outputPath);
+        outputLocation ??= "";
+        IModelSourceValidator modelSourceValidator = new ModelSourceFactory(_modelSourceResolver, _loggerFactory).GetModelSourceValidator(outputLocation);
         if (modelSourceValidator.ModelSourceInfo.ConnectionDetails.IsFile)
         {
             // For file outputs, a directory path is turned into a concrete file name.
-            text = DetermineOutputPath(modelSourceValidator.ModelSourceInfo.ConnectionDetails.ConnectionString);
+            outputLocation = DetermineOutputPath(modelSourceValidator.ModelSourceInfo.ConnectionDetails.ConnectionString);
         }
-        _logger.LogDebug("Determined merge output file name: '{0}'", text.SanitizeConnectionStringIgnoreCase());
-        _logger.LogInformation("Found configuration {0} for output '{1}'", modelSourceValidator.ModelSourceInfo.ModelSchema, text.SanitizeConnectionStringIgnoreCase());
+        _logger.LogDebug("Determined merge output file name: '{0}'", outputLocation.SanitizeConnectionStringIgnoreCase());
+        _logger.LogInformation("Found configuration {0} for output '{1}'", modelSourceValidator.ModelSourceInfo.ModelSchema, outputLocation.SanitizeConnectionStringIgnoreCase());
         merge.Init(modelSourceValidator.ModelSourceInfo);
         _logger.LogDebug("Output is Database: {0}", modelSourceValidator.ModelSourceInfo.ConnectionDetails.IsDatabase);
         _logger.LogDebug("Output is File: {0}", modelSourceValidator.ModelSourceInfo.ConnectionDetails.IsFile);
@@ -441,12 +441,12 @@ public class DiffAndMergeManager : IDiffAndMergeService
         {
             if (!string.IsNullOrEmpty(path))
             {
-                string text;
+                string outputPath;
                 // GetFileName is empty only when the path ends with a separator. So
                 // "C:\models\result" is kept as is, even if it names a folder.
                 if (!string.IsNullOrEmpty(Path.GetFileName(path)))
                 {
-                    text = path;
+                    outputPath = path;
                 }
                 else
                 {
@@ -454,9 +454,9 @@ public class DiffAndMergeManager : IDiffAndMergeService
                     string extension = Path.GetExtension(DesktopConfiguration.DesktopFileNames.OutputFile);
                     // Example: "C:\models\" becomes "C:\models\" + output file stem + "_" + an
                     // 18-digit local timestamp + the output file's extension.
-                    text = Path.Combine(path, fileName + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + extension);
+                    outputPath = Path.Combine(path, fileName + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + extension);
                 }
-                return text;
+                return outputPath;
             }
         }
         catch (Exception ex)
