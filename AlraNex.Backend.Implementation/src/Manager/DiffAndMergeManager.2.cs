@@ -77,7 +77,7 @@ namespace AlraNex.Backend.Implementation.Manager
             PerformanceLogger = context.LoggerFactory.CreateLogger("PerformanceLogger");
         }
 
-        private IEnumerable<IGrouping<string, (Branch, IConfigurationItem)>> LoadModelsForId(IAlraNexSession session, ConnectionTaskExceptionHandler queue)
+        private IEnumerable<IGrouping<string, (Branch, IConfigurationItem)>> ValidateConnections(IAlraNexSession session, ConnectionTaskExceptionHandler exceptionHandler)
         {
             Context.SetHasError(false);
             if (session == null)
@@ -102,35 +102,35 @@ namespace AlraNex.Backend.Implementation.Manager
             // several branches is checked and loaded only once. Example: Base and Theirs on the
             // same file give two groups, one holding both branches.
             var models = configs.GroupBy(config => config.Item2.ConnectionString);
-            foreach (var item in models)
+            foreach (var connectionGroup in models)
             {
                 // Only the last branch of a group is used to label and check the shared model; the
                 // other branches of that group rely on this single result.
-                var (config, item1) = item.Last();
-                queue.HandleExceptionsFor(item1.DisplayedConnectionString, () => LoadNoMagicModel(item1, config, queue), config);
+                var (branch, configurationItem) = connectionGroup.Last();
+                exceptionHandler.HandleExceptionsFor(configurationItem.DisplayedConnectionString, () => ValidateConnection(configurationItem, branch, exceptionHandler), branch);
                 // Cancellation stops queuing further checks, but exceptions already collected are
                 // still thrown below.
-                if (queue.WasCanceled)
+                if (exceptionHandler.WasCanceled)
                     break;
             }
 
-            if (queue.HasErrors)
-                throw queue.FlattendExceptions();
+            if (exceptionHandler.HasErrors)
+                throw exceptionHandler.FlattendExceptions();
 
             return models;
         }
 
-        private void LoadNoMagicModel(IConfigurationItem userEnteredItem, Branch branch, ConnectionTaskExceptionHandler queue)
+        private void ValidateConnection(IConfigurationItem userEnteredItem, Branch branch, ConnectionTaskExceptionHandler exceptionHandler)
         {
             ModelTypeConfiguration modelTypeConfiguration = ModelSourceConfig.GetModelTypeConfiguration(userEnteredItem.ConnectionString);
             ConnectionDetails connectionDetails = modelTypeConfiguration.GetConnectionDetails(userEnteredItem.ConnectionString);
 
             if (!connectionDetails.IsValid)
-                queue.AddError(connectionDetails.Error);
+                exceptionHandler.AddError(connectionDetails.Error);
 
             if (connectionDetails.IsCloud)
             {
-                queue.AddError(new NotSupportedException($"Cloud connections are currently not supported for Model: '{userEnteredItem.DisplayedConnectionString}'"));
+                exceptionHandler.AddError(new NotSupportedException($"Cloud connections are currently not supported for Model: '{userEnteredItem.DisplayedConnectionString}'"));
                 return;
             }
 
@@ -145,10 +145,10 @@ namespace AlraNex.Backend.Implementation.Manager
             if (error == null)
                 return; // no further checks needed for possible valid configurations
 
-            if (queue.CheckLfsStatus(userEnteredItem.ConnectionStringWithoutSchema, branch))
+            if (exceptionHandler.CheckLfsStatus(userEnteredItem.ConnectionStringWithoutSchema, branch))
                 return; // no further checks needed - configuration is valid
 
-            queue.AddError(error);
+            exceptionHandler.AddError(error);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace AlraNex.Backend.Implementation.Manager
         /// </summary>
         public ModelDataCollection LoadModels(IProgress<DiffAndMergeProgress> progress, CancellationToken cancellationToken = default)
         {
-            var queue = new ConnectionTaskExceptionHandler(Context.LoggerFactory);
+            var exceptionHandler = new ConnectionTaskExceptionHandler(Context.LoggerFactory);
             Context.SetHasError(false);
             var session = SessionManager.GetActiveSessionContext();
             TinyKeyValueList<long> loadedElements = null;
@@ -204,11 +204,11 @@ namespace AlraNex.Backend.Implementation.Manager
                 loadedElements = new TinyKeyValueList<long>(3);
                 allElements = new TinyKeyValueList<long>(3);
 
-                var models = LoadModelsForId(session, queue);
+                var models = ValidateConnections(session, exceptionHandler);
 
                 //check for exceptions
-                if (queue.HasErrors)
-                    throw queue.FlattendExceptions();
+                if (exceptionHandler.HasErrors)
+                    throw exceptionHandler.FlattendExceptions();
 
                 var readOptions = GetReadOptions(Branch.Base);
 
@@ -220,14 +220,14 @@ namespace AlraNex.Backend.Implementation.Manager
 
                 Stopwatch returnStopwatch = Stopwatch.StartNew();
                 var jobs = new List<(Branch, Task<ModelData>, string)>();
-                foreach (var item in models)
+                foreach (var connectionGroup in models)
                 {
                     // The first branch of a group picks the slot that receives read progress;
                     // every branch in the group then shares the same task and model data.
-                    var branch = item.First().Item1;
-                    var eaModelTask = GetUmlFacadeFactoryAsync(item.Key, session.Filter, GetReadOptions(branch), ConnectionMode.Read);
-                    foreach (var (b, _) in item)
-                        jobs.Add((b, eaModelTask, item.Key));
+                    var branch = connectionGroup.First().Item1;
+                    var eaModelTask = GetUmlFacadeFactoryAsync(connectionGroup.Key, session.Filter, GetReadOptions(branch), ConnectionMode.Read);
+                    foreach (var (groupBranch, _) in connectionGroup)
+                        jobs.Add((groupBranch, eaModelTask, connectionGroup.Key));
                 }
 
                 PerformanceLogger.LogInformation("Base: {0} A: {1} B: {2},", session.Base.DisplayedConnectionString, session.Theirs.DisplayedConnectionString, session.Mine.DisplayedConnectionString);
@@ -237,10 +237,10 @@ namespace AlraNex.Backend.Implementation.Manager
                 //The following is executed asynchronously because loading on one is possibly faster that the others.
                 foreach (var (branch, modelDataTask, connectionString) in jobs)
                 {
-                    queue.HandleExceptionsFor(connectionString, () =>
+                    exceptionHandler.HandleExceptionsFor(connectionString, () =>
                     {
                         // Result blocks until this model is loaded; faults surface through the
-                        // queue together with the connection and branch.
+                        // exception handler together with the connection and branch.
                         ModelData modelData = modelDataTask.Result;
                         // A null model is an error rather than an empty branch, so later steps can
                         // index every branch without null checks.
@@ -254,12 +254,12 @@ namespace AlraNex.Backend.Implementation.Manager
                             branch, modelData.RootId, connectionString.SanitizeConnectionStringIgnoreCase(), string.Join(",", modelData.ViewFilter?.ElementIds ?? new HashSet<Identifier>()));
 #endif
                     }, branch);
-                    if (queue.WasCanceled)
+                    if (exceptionHandler.WasCanceled)
                         return null;
                 }
                 //check for exceptions
-                if (queue.HasErrors)
-                    throw queue.FlattendExceptions();
+                if (exceptionHandler.HasErrors)
+                    throw exceptionHandler.FlattendExceptions();
 
                 //Validate models
                 var unparsableElements = repositoryCollection.Branches
@@ -340,24 +340,24 @@ namespace AlraNex.Backend.Implementation.Manager
                 // exception data lists the keys, for example "Id=abc,Branch=Mine".
                 if (ex is KeyNotFoundException || ex.InnerException is KeyNotFoundException)
                 {
-                    var result = "";
+                    var missingKeys = "";
                     foreach (var keyObj in ex.Data.Keys)
                     {
-                        if (result.Length > 0)
-                            result += ",";
-                        result += $"{keyObj}={ex.Data[keyObj]}";
+                        if (missingKeys.Length > 0)
+                            missingKeys += ",";
+                        missingKeys += $"{keyObj}={ex.Data[keyObj]}";
                     }
 
-                    Context.SetActiveDiffContext(new FailedDiffContext(DiffRuleManager, $"Some referenced elements are missing in the model ({result})."));
-                    progressAction.Report(new DiffAndMergeProgress(0, 0, true, $"Some referenced elements are missing in the model ({result}).", true));
+                    Context.SetActiveDiffContext(new FailedDiffContext(DiffRuleManager, $"Some referenced elements are missing in the model ({missingKeys})."));
+                    progressAction.Report(new DiffAndMergeProgress(0, 0, true, $"Some referenced elements are missing in the model ({missingKeys}).", true));
                 }
                 else
                 {
-                    var resultString = ex.Message;
+                    var errorMessage = ex.Message;
                     if (ex.InnerException != null)
-                        resultString += $" Inner Exception: {ex.InnerException.Message}";
-                    Context.SetActiveDiffContext(new FailedDiffContext(DiffRuleManager, resultString));
-                    progressAction.Report(new DiffAndMergeProgress(0, 0, true, resultString, true));
+                        errorMessage += $" Inner Exception: {ex.InnerException.Message}";
+                    Context.SetActiveDiffContext(new FailedDiffContext(DiffRuleManager, errorMessage));
+                    progressAction.Report(new DiffAndMergeProgress(0, 0, true, errorMessage, true));
                 }
             }
 
