@@ -585,11 +585,11 @@ public sealed class TreeItemVm
             // Known UML properties are keyed by their bag name and namespace so the identifier
             // matches the keys in PropertyMergeEntries; unknown ones keep the CLR name and a null
             // namespace.
-            var property2 = MyUmlDefinition.GetPropertyDefinition(property.DeclaringType.Name, property.Name, false);
-            if (property2 != null)
+            var propertyDefinition = MyUmlDefinition.GetPropertyDefinition(property.DeclaringType.Name, property.Name, false);
+            if (propertyDefinition != null)
             {
-                propertyIdentifier = propertyIdentifier.WithPropertyName(property2.BagName);
-                propertyIdentifier = propertyIdentifier.WithPropertyNamespace(property2.Namespace);
+                propertyIdentifier = propertyIdentifier.WithPropertyName(propertyDefinition.BagName);
+                propertyIdentifier = propertyIdentifier.WithPropertyNamespace(propertyDefinition.Namespace);
             }
             else
             {
@@ -650,74 +650,74 @@ public sealed class TreeItemVm
 
     private List<TaggedValueDiffVm> GetTaggedValueDiffs(ILogger logger, IMyNamedElement element, IMyNamedElement baseElement, MergeEntry mergeEntry, HashSet<string> idsToShowMergeHandFor, bool ignoreLargeValues)
     {
-        List<ITaggedValue> list;
+        List<ITaggedValue> taggedValues;
         if (element != null)
         {
-            list = element.OwnedTaggedValues.ToList();
+            taggedValues = element.OwnedTaggedValues.ToList();
         }
         else
         {
-            list = [];
+            taggedValues = [];
         }
 
-        var list2 = new List<ITaggedValue>();
+        var baseTaggedValues = new List<ITaggedValue>();
         if (baseElement != null)
         {
-            list2 = baseElement.OwnedTaggedValues.ToList();
+            baseTaggedValues = baseElement.OwnedTaggedValues.ToList();
         }
 
         // Union of names from both sides, sorted, so every tagged value name present in either
         // version is listed once.
-        var hashSet = new HashSet<string>(list2.Select(tv => tv.Name));
-        hashSet.UnionWith(list.Select(tv => tv.Name));
+        var taggedValueNames = new HashSet<string>(baseTaggedValues.Select(tv => tv.Name));
+        taggedValueNames.UnionWith(taggedValues.Select(tv => tv.Name));
 
-        var list3 = hashSet.OrderBy(name => name)
+        var taggedValueDiffs = taggedValueNames.OrderBy(name => name)
             .SelectMany(name =>
             {
-                var list4 = list.Where(tv => tv.Name == name).ToList();
-                var list5 = list2.Where(tv => tv.Name == name).ToList();
-                var list6 = new List<Tuple<ITaggedValue, ITaggedValue>>();
+                var namedTaggedValues = taggedValues.Where(tv => tv.Name == name).ToList();
+                var namedBaseTaggedValues = baseTaggedValues.Where(tv => tv.Name == name).ToList();
+                var taggedValuePairs = new List<Tuple<ITaggedValue, ITaggedValue>>();
                 // Several tagged values may share a name; they are paired by Id, base first, so
                 // each Id gives one row with base (Item1) and current (Item2), either of which may
                 // be null.
-                var list7 = list5.Select(tv => tv.Id).Concat(list4.Select(tv => tv.Id)).Distinct();
-                foreach (var item4 in list7)
+                var taggedValueIds = namedBaseTaggedValues.Select(tv => tv.Id).Concat(namedTaggedValues.Select(tv => tv.Id)).Distinct();
+                foreach (var pairedId in taggedValueIds)
                 {
-                    list6.Add(Tuple.Create(list5.FirstOrDefault(tv => tv.Id == item4), list4.FirstOrDefault(tv => tv.Id == item4)));
+                    taggedValuePairs.Add(Tuple.Create(namedBaseTaggedValues.FirstOrDefault(tv => tv.Id == pairedId), namedTaggedValues.FirstOrDefault(tv => tv.Id == pairedId)));
                 }
 
-                List<TaggedValueDiffVm> list8 = [];
-                foreach (var item in list6)
+                List<TaggedValueDiffVm> nameDiffs = [];
+                foreach (var taggedValuePair in taggedValuePairs)
                 {
-                    var vm = DiffState.Unmodified;
+                    var diffState = DiffState.Unmodified;
                     // Present only in base is reported as AddedB and present only in current as
                     // AddedA. Both null cannot happen here since each Id came from one side; that
                     // branch yields Position.
-                    if (item.Item1 != null && item.Item2 == null)
+                    if (taggedValuePair.Item1 != null && taggedValuePair.Item2 == null)
                     {
-                        vm = DiffState.Removed;
+                        diffState = DiffState.Removed;
                     }
-                    else if (item.Item1 == null && item.Item2 != null)
+                    else if (taggedValuePair.Item1 == null && taggedValuePair.Item2 != null)
                     {
-                        vm = DiffState.New;
+                        diffState = DiffState.New;
                     }
-                    else if (item.Item1 == null)
+                    else if (taggedValuePair.Item1 == null)
                     {
-                        vm = DiffState.Moved;
+                        diffState = DiffState.Moved;
                     }
-                    else if (item.Item1.Value != item.Item2.Value)
+                    else if (taggedValuePair.Item1.Value != taggedValuePair.Item2.Value)
                     {
-                        vm = DiffState.Modified;
+                        diffState = DiffState.Modified;
                     }
-                    else if (item.Item1.Documentation != item.Item2.Documentation)
+                    else if (taggedValuePair.Item1.Documentation != taggedValuePair.Item2.Documentation)
                     {
-                        vm = DiffState.Modified;
+                        diffState = DiffState.Modified;
                     }
 
                     // Current side's Id wins; the base Id is used when the value is gone from the
                     // current element.
-                    var taggedValueId = (item.Item2 != null ? item.Item2.Id : (item.Item1 != null ? item.Item1.Id : string.Empty));
-                    var flag = item.Item2 != null && !string.IsNullOrEmpty(item.Item2.Value);
+                    var taggedValueId = (taggedValuePair.Item2 != null ? taggedValuePair.Item2.Id : (taggedValuePair.Item1 != null ? taggedValuePair.Item1.Id : string.Empty));
+                    var isSet = taggedValuePair.Item2 != null && !string.IsNullOrEmpty(taggedValuePair.Item2.Value);
                     var propertyIdentifier = PropertyIdentifier.FromTaggedValue(name, taggedValueId);
                     var taggedValueDiffVm = new TaggedValueDiffVm
                     {
@@ -725,13 +725,13 @@ public sealed class TreeItemVm
                         Id = propertyIdentifier,
                         IdString = taggedValueId,
                         CanonicalId = propertyIdentifier.CanonicalId,
-                        Value = item.Item2 != null ? item.Item2.Value : "",
-                        TvNotes = item.Item2 != null ? item.Item2.Documentation : "",
-                        BaseValue = item.Item1 != null ? item.Item1.Value : "",
-                        TvBaseNotes = item.Item1 != null ? item.Item1.Documentation : "",
-                        Color = HighlightHelper.GetDiffStateClass(vm),
-                        DiffState = vm.ToString(),
-                        IsSet = flag
+                        Value = taggedValuePair.Item2 != null ? taggedValuePair.Item2.Value : "",
+                        TvNotes = taggedValuePair.Item2 != null ? taggedValuePair.Item2.Documentation : "",
+                        BaseValue = taggedValuePair.Item1 != null ? taggedValuePair.Item1.Value : "",
+                        TvBaseNotes = taggedValuePair.Item1 != null ? taggedValuePair.Item1.Documentation : "",
+                        Color = HighlightHelper.GetDiffStateClass(diffState),
+                        DiffState = diffState.ToString(),
+                        IsSet = isSet
                     };
 
                     if (PropertyHasDiff(taggedValueDiffVm, mergeEntry))
@@ -766,14 +766,14 @@ public sealed class TreeItemVm
                         }
                     }
 
-                    list8.Add(taggedValueDiffVm);
+                    nameDiffs.Add(taggedValueDiffVm);
                 }
 
-                return list8;
+                return nameDiffs;
             })
             .ToList();
 
-        return list3;
+        return taggedValueDiffs;
     }
 
     private static Tuple<string, bool> GetPropertyValue(PropertyInfo property, IMyNamedElement element)
@@ -798,8 +798,8 @@ public sealed class TreeItemVm
             return Tuple.Create("", false);
         }
 
-        string item;
-        bool item2;
+        string readableValue;
+        bool isSet;
         // Any getter exception yields an empty, unset value, so one failing property does not stop
         // the list.
         try
@@ -807,57 +807,57 @@ public sealed class TreeItemVm
             var value = property.GetValue(element, null);
             if (value == null)
             {
-                item = "";
-                item2 = false;
+                readableValue = "";
+                isSet = false;
             }
             else if (value is string text)
             {
-                item = text;
-                item2 = !string.IsNullOrEmpty(text);
+                readableValue = text;
+                isSet = !string.IsNullOrEmpty(text);
             }
             else if (value is IEnumerable<string> strings)
             {
                 // The bool tells whether the value is set: a non-empty string, a non-empty
                 // collection, any element, or a true bool.
                 var list = strings.ToList();
-                item2 = list.Count > 0;
-                item = string.Join("\n", list);
+                isSet = list.Count > 0;
+                readableValue = string.Join("\n", list);
             }
             else if (value is IEnumerable enumerable)
             {
                 // Only named elements in a collection are listed, sorted by name then guid so the
                 // text is stable between branches.
-                var list2 = enumerable.OfType<IMyNamedElement>().ToList();
-                item2 = list2.Count > 0;
-                item = string.Join(",\n", from na in list2
+                var namedElements = enumerable.OfType<IMyNamedElement>().ToList();
+                isSet = namedElements.Count > 0;
+                readableValue = string.Join(",\n", from na in namedElements
                         orderby na.Name, na.Guid
                         select GetReadableElementName(na));
             }
             else if (value is IMyNamedElement namedElement)
             {
-                item2 = true;
-                item = MyUmlUtils.GetReadableName(namedElement, false,
+                isSet = true;
+                readableValue = MyUmlUtils.GetReadableName(namedElement, false,
                         !(value is IMyStereotype)).Name;
             }
             else if (value is bool boolValue)
             {
                 // Lower-cased so booleans read "true"/"false".
-                item = boolValue.ToInvariantString().ToLower();
-                item2 = boolValue;
+                readableValue = boolValue.ToInvariantString().ToLower();
+                isSet = boolValue;
             }
             else
             {
-                item = value.ToInvariantString();
-                item2 = !string.IsNullOrEmpty(item);
+                readableValue = value.ToInvariantString();
+                isSet = !string.IsNullOrEmpty(readableValue);
             }
         }
         catch (Exception)
         {
-            item = "";
-            item2 = false;
+            readableValue = "";
+            isSet = false;
         }
 
-        return Tuple.Create(item, item2);
+        return Tuple.Create(readableValue, isSet);
     }
 
     private static string GetReadableElementName(IMyNamedElement element)
@@ -1071,7 +1071,7 @@ public sealed class TreeItemVm
 
     private bool IsEqualTo(TreeItemVm other)
     {
-        var flag = true;
+        var parentsMatch = true;
 
         if (MergeEntryVm != null && other.MergeEntryVm != null)
         {
@@ -1079,12 +1079,12 @@ public sealed class TreeItemVm
             // a parent no longer applies.
             if (MergeEntryVm.MergeEntry.DiffState[Branch.A] != DiffState.Deleted && MergeEntryVm.MergeEntry.DiffState[Branch.B] != DiffState.Deleted)
             {
-                flag = Equals(MergeEntryVm.Parent[Branch.A], other.MergeEntryVm.Parent[Branch.A])
+                parentsMatch = Equals(MergeEntryVm.Parent[Branch.A], other.MergeEntryVm.Parent[Branch.A])
                        && Equals(MergeEntryVm.Parent[Branch.B], other.MergeEntryVm.Parent[Branch.B]);
             }
         }
 
-        return flag && Equals(MergeEntryVm, other.MergeEntryVm);
+        return parentsMatch && Equals(MergeEntryVm, other.MergeEntryVm);
     }
 
     public override int GetHashCode()
@@ -1156,10 +1156,10 @@ public sealed class TreeItemVm
     /// </summary>
     private PropertyDiffVm CreatePropertyDiff(PropertyIdentifier id, string name, Tuple<string, bool> value, bool withColoredDiff, bool ignoreLargeValue)
     {
-        var flag = !string.IsNullOrEmpty(value.Item1) ? PropertiesUtil.EaText2Html(value.Item1) : "";
+        var html = !string.IsNullOrEmpty(value.Item1) ? PropertiesUtil.EaText2Html(value.Item1) : "";
         string htmlPreviewValue = withColoredDiff
-            ? PropertiesUtil.GetColoredDiff("", flag, ignoreLargeValue, false)
-            : ignoreLargeValue && (flag.Length > 11000) ? PropertiesUtil.LargeValueExpander : flag;
+            ? PropertiesUtil.GetColoredDiff("", html, ignoreLargeValue, false)
+            : ignoreLargeValue && (html.Length > 11000) ? PropertiesUtil.LargeValueExpander : html;
 
         var diffState = GetPropertyDiffState(id);
         var propertyDiffVm = new PropertyDiffVm
@@ -1216,14 +1216,14 @@ public sealed class TreeItemVm
 
     private PropertyDiffVm CreatePropertyDiff(PropertyIdentifier id, string name, PropertyInfo property, IMyNamedElement element, IMyNamedElement baseElement, bool withColoredDiff, bool ignoreLargeValue)
     {
-        var tuple = GetPropertyValue(property, element);
+        var value = GetPropertyValue(property, element);
         if (baseElement == null)
         {
-            return CreatePropertyDiff(id, name, tuple, withColoredDiff, ignoreLargeValue);
+            return CreatePropertyDiff(id, name, value, withColoredDiff, ignoreLargeValue);
         }
 
-        var tuple2 = GetPropertyValue(property, baseElement);
-        return CreatePropertyDiff(id, name, tuple, tuple2, withColoredDiff, ignoreLargeValue);
+        var baseTuple = GetPropertyValue(property, baseElement);
+        return CreatePropertyDiff(id, name, value, baseTuple, withColoredDiff, ignoreLargeValue);
     }
 
     private string GetIconName()
@@ -1242,9 +1242,9 @@ public sealed class TreeItemVm
 
         if (EaType == AllEaTypes.Diagram)
         {
-            if (DisplayedElement is IMyDiagram myDiagram2)
+            if (DisplayedElement is IMyDiagram diagram)
             {
-                return $"{myDiagram2.DiagramType}Diagram";
+                return $"{diagram.DiagramType}Diagram";
             }
         }
 
