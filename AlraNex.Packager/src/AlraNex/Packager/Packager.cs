@@ -971,9 +971,9 @@ namespace AlraNex.Packager
 						List<Identifier> installedPackages = this.Repository.InstalledPackageMetadata.SelectMany(x => x.Value.ModelPackageInfo.EaPackageAttributeVersions.Select(x => x.Key)).ToList();
 
 						LoadPackages(new SingleElementList<PackageMetadata>(packageMetadataBase), out ObjectId sourceRepositoryRevision,
-							out List<Identifier> filter);
+							out List<Identifier> sourceFilter);
 						LoadPackages(new SingleElementList<PackageMetadata>(packageMetadataRepo), out ObjectId targetRepositoryRevision,
-							out List<Identifier> filter2);
+							out List<Identifier> targetFilter);
 
 						var modelPackageExport = this.Repository.Export(packageMetadataModel, true);
 						if (!string.IsNullOrWhiteSpace(salt))
@@ -983,7 +983,7 @@ namespace AlraNex.Packager
 						}
 
 						modelPackageExport.PackageMetadata.ReleaseNotes = releaseNotes;
-						List<Identifier> allEaPackages = this.MergePackageFilter(filter, filter2,
+						List<Identifier> allEaPackages = this.MergePackageFilter(sourceFilter, targetFilter,
 							modelPackageExport.PackageMetadata.ModelPackageInfo.EaPackageAttributeVersions.Select(x => x.Key));
 
 						AlraNex.DiffAndMerge.DataContracts.MergeResult mergeResult = packagerAlraNexInteraction.Merge(

@@ -135,15 +135,15 @@ public sealed class OriginalModelLocationStrategy : ModelLocationStrategyBase
                                 var structureParentId = currentElement == null ? null : currentElement.Identifier.Id;
                                 // The created element reuses the stored identifier, so a later
                                 // import in Guid mode can find it again.
-                                var element2 = modelFacade.CreateNewModelObject(structureType, pathElement.Identifier.Id, structureParentId) as IMyNamedElement;
-                                if (element2 == null)
+                                var createdElement = modelFacade.CreateNewModelObject(structureType, pathElement.Identifier.Id, structureParentId) as IMyNamedElement;
+                                if (createdElement == null)
                                 {
                                     logger.LogWarning("Couldn't create element for package structure.");
                                     currentElement = null;
                                     break;
                                 }
-                                element2.Name = pathElement.Name;
-                                currentElement = element2;
+                                createdElement.Name = pathElement.Name;
+                                currentElement = createdElement;
                             }
                         }
                         // An empty StructurePath leaves currentElement null, so null is returned.

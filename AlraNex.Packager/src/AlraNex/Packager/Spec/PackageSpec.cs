@@ -99,25 +99,25 @@ namespace AlraNex.Packager.Spec
 				throw new PackagerException($"Unknown namingStrategy {namingStrategy}.");
 			}
 			PackageMetadata packageMetadata = ReadMetadata();
-			string text = packageMetadata?.Name;
+			string name = packageMetadata?.Name;
 			// The metadata name wins; defaultName is used only when that name is null or empty.
-			if (string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(defaultName))
+			if (string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(defaultName))
 			{
-				text = defaultName;
+				name = defaultName;
 			}
-			string text2 = string.Format(format, packageMetadata?.Guid, text, packageMetadata?.Version);
+			string packageName = string.Format(format, packageMetadata?.Guid, name, packageMetadata?.Version);
 			// Names are capped at 254 characters by trimming the name part only; with a
 			// 40-character GUID suffix and a 300-character name, the 346-character result loses 92
 			// name characters. If the rest of the format alone exceeds 254, Substring throws.
-			if (text != null && text2.Length > 254)
+			if (name != null && packageName.Length > 254)
 			{
-				int num = text2.Length - 254;
-				text2 = string.Format(format, packageMetadata?.Guid, text.Substring(0, text.Length - num), packageMetadata?.Version);
+				int excessLength = packageName.Length - 254;
+				packageName = string.Format(format, packageMetadata?.Guid, name.Substring(0, name.Length - excessLength), packageMetadata?.Version);
 			}
 			// Assigns only on change so an unchanged name does not touch the model.
-			if (text2 != ModelPackage.Name)
+			if (packageName != ModelPackage.Name)
 			{
-				ModelPackage.Name = text2;
+				ModelPackage.Name = packageName;
 			}
 		}
 

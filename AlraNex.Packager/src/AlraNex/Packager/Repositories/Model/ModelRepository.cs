@@ -799,9 +799,9 @@ public sealed partial class ModelRepository
             }
 
             // Elements missing from the model are skipped.
-            var element2 = WeltaTroFacade.GetModelObject((Identifier)element.Id);
+            var modelObject = WeltaTroFacade.GetModelObject((Identifier)element.Id);
 
-            if (element2 is not null && IsInvolvedContext(element2, (Identifier)rootElement))
+            if (modelObject is not null && IsInvolvedContext(modelObject, (Identifier)rootElement))
             {
                 _ = contexts.Add(element);
             }
@@ -1083,19 +1083,19 @@ public sealed partial class ModelRepository
         _log.LogTrace("Get references between packages '{0}' and '{1}'", source, target);
 
         // An id that isn't a graph key stands for itself alone.
-        if (!_model.TryGetValue(target, out var set))
+        if (!_model.TryGetValue(target, out var targetModels))
         {
-            set = [target];
+            targetModels = [target];
         }
 
-        if (!_model.TryGetValue(source, out var set2))
+        if (!_model.TryGetValue(source, out var sourceModels))
         {
-            set2 = [source];
+            sourceModels = [source];
         }
 
-        foreach (var model in set2)
+        foreach (var model in sourceModels)
         {
-            foreach (var reference in _model_extensions.EnumerateOutgoingReferences(model, set))
+            foreach (var reference in _model_extensions.EnumerateOutgoingReferences(model, targetModels))
             {
                 yield return reference;
             }
@@ -1563,12 +1563,12 @@ public sealed partial class ModelRepository
 
         // Container identifier derived from the package guid; every exported root is re-owned to
         // it.
-        var guid2 = GuidGenerator.GetGuid(guid, "someRandomString");
+        var containerGuid = GuidGenerator.GetGuid(guid, "someRandomString");
 
-        _log.LogDebug("New Top-Level GUID: '{0}'", guid2);
+        _log.LogDebug("New Top-Level GUID: '{0}'", containerGuid);
 
         IObject packageObject = new ModelEntry(
-            new IntermediateObject(new MetaInfo(), (Identifier)guid2));
+            new IntermediateObject(new MetaInfo(), (Identifier)containerGuid));
         IntermediateRepository.AddObject(packageObject);
 
         var packageComponents = packageEntry.Dependencies.Select(c => c.Target).ToList();
@@ -1597,7 +1597,7 @@ public sealed partial class ModelRepository
             // The old owner reference is dropped and replaced by one to the container.
             var newModelEntry = entry.WithoutReference(entry.OwnerReference)
                 .WithOwnerReference(new IntermediateReference(entry.Object.Identifier,
-                    (Identifier)guid2, "Owner"));
+                    (Identifier)containerGuid, "Owner"));
 
             IntermediateRepository.AddObject(newModelEntry);
 
@@ -1695,7 +1695,7 @@ public sealed partial class ModelRepository
         // The spec package is copied without an owner, as a root.
         sourceView.CopyTo(intermediateModelView, usedPackageIds, null);
 
-        var oid2 = ObjectId.Empty;
+        var treeId = ObjectId.Empty;
 
         // Children that have a stub are not followed.
         var allAffected = GetTransitiveClosure(intermediateModelView, intermediateModelView.GetRootObjects());
@@ -1732,13 +1732,13 @@ public sealed partial class ModelRepository
             _log.LogDebug("Adding stub owner packages.");
             string stubPackageGuid = StubGuids.GetStubGuid(guid);
             _log.LogDebug("Adding stub package with GUID '{0}' to scratch", stubPackageGuid);
-            weltaTroFacade.CreateNewModelObject<IMyModel>((Identifier)guid2, (Identifier)stubPackageGuid).Name = "Stubs";
+            weltaTroFacade.CreateNewModelObject<IMyModel>((Identifier)containerGuid, (Identifier)stubPackageGuid).Name = "Stubs";
             // adjustedContents is passed so that targets inside the export get no placeholder.
             createdStubs = CreatePlaceholderStubHolders(stubPackageGuid, sourceView, facade, intermediateModelView, weltaTroFacade, adjustedContents, allReferences);
         }
 
         _log.LogDebug("Intermediate-Level GUID: '{0}'", IntermediateRootGuid);
-        var upackage = weltaTroFacade.CreateNewModelObject<IMyModel>((Identifier)guid2, (Identifier)IntermediateRootGuid);
+        var upackage = weltaTroFacade.CreateNewModelObject<IMyModel>((Identifier)containerGuid, (Identifier)IntermediateRootGuid);
 
         upackage.Name = "MPMS";
 
@@ -1768,14 +1768,14 @@ public sealed partial class ModelRepository
 
         if (specStoreToUse is not null)
         {
-            // oid2 is the tree object the commit points to. It is returned as Root and, with
+            // treeId is the tree object the commit points to. It is returned as Root and, with
             // editModel, stored as LastImportedId.
             if (IntermediateRepository.GetObject(intermediateModelView.CurrentRevision) is CommitEntry ch)
             {
-                oid2 = ch.Object;
+                treeId = ch.Object;
                 if (editModel)
                 {
-                    RecordLastImportedIdTaggedValue(oid2.ToString(), specStoreToUse.ModelPackage);
+                    RecordLastImportedIdTaggedValue(treeId.ToString(), specStoreToUse.ModelPackage);
                 }
             }
             else
@@ -1785,12 +1785,12 @@ public sealed partial class ModelRepository
         }
 
         _log.LogDebug("Last revision: {0}", lastImported);
-        _log.LogDebug("New revision:  {0}", oid2);
+        _log.LogDebug("New revision:  {0}", treeId);
 
         // createdStubs becomes AdditionalModelElements; it stays empty when no external reference
         // remains.
         return new PackageExportResult(guid, intermediateModelView.CurrentRevision, createdStubs, packageEntry.Metadata,
-            IntermediateRepository, oid2.ToString(), lastImported);
+            IntermediateRepository, treeId.ToString(), lastImported);
     }
 
     /// <summary>
