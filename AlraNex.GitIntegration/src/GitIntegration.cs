@@ -2013,12 +2013,12 @@ public class GitIntegration
 
                     var relPath = Helper.GetNormalizedRelativeFilePath(mLogger, gitWorkingDirectory, fileInfo.FullName);
 
-                    var diffResult2 = mGitExe.RunCommand(gitWorkingDirectory, $"diff @ @{{upstream}} --name-only");
+                    var changedFilesResult = mGitExe.RunCommand(gitWorkingDirectory, $"diff @ @{{upstream}} --name-only");
 
                     // Up to date means the file is not among the paths that differ. IsUpToDate
                     // stays false when the fetch or the first diff fails; IsSuccess tells those
                     // cases apart.
-                    output.IsUpToDate = !diffResult2.OutputLines.Where(a => a.Equals(relPath)).Any();
+                    output.IsUpToDate = !changedFilesResult.OutputLines.Where(a => a.Equals(relPath)).Any();
                 }
             }
         }
