@@ -62,16 +62,16 @@ public static class ModelSourceConfig
 
     private static ModelTypeConfiguration Create(ModelSourceInfo info)
     {
-        var flag = (ulong)info.ModelSourceFlag;
+        var modelSourceFlags = (ulong)info.ModelSourceFlag;
         var details = info.ConnectionDetails;
         return new ModelTypeConfiguration
         {
             Id = info.ModelSchema.EndsWith("://") ? info.ModelSchema : "",
             Title = info.TypeDescription,
-            ModelSourceFlag = (ModelSources)flag,
+            ModelSourceFlag = (ModelSources)modelSourceFlags,
             VisibleInUI = info.VisibleInUI,
-            IsFile = details?.IsFile ?? (flag & (ulong)(ModelSources.EaFile | ModelSources.Mpms | ModelSources.Mdxml | ModelSources.RawUmM)) != 0,
-            IsDatabase = details?.IsDatabase ?? flag == (ulong)ModelSources.EaDbms,
+            IsFile = details?.IsFile ?? (modelSourceFlags & (ulong)(ModelSources.EaFile | ModelSources.Mpms | ModelSources.Mdxml | ModelSources.RawUmM)) != 0,
+            IsDatabase = details?.IsDatabase ?? modelSourceFlags == (ulong)ModelSources.EaDbms,
             ProviderName = details?.ProviderName,
             IsApplicable = cs => Validator(cs).ModelSourceInfo.ModelSourceFlag == info.ModelSourceFlag,
             GetConnectionDetails = cs => ToDetails(Validator(cs).ModelSourceInfo),

@@ -83,7 +83,7 @@ namespace AlraNex.Backend.Implementation.Controllers
     /// </summary>
     public bool CleanUp(string changeReportTaskId)
     {
-      return s_cachedChangeReports.TryRemove(changeReportTaskId, out var temp);
+      return s_cachedChangeReports.TryRemove(changeReportTaskId, out var removedReport);
     }
 
     /// <summary>

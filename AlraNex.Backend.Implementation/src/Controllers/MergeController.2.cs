@@ -287,11 +287,11 @@ namespace AlraNex.Backend.Implementation.Controllers
             var hasError = information != null || (modContext != null && modContext.Information.Any(e => e.State == InformationState.Error));
             // Errors caught here take priority over entries in the merge context; with no error, a
             // single empty warning entry is returned.
-            var information2 = !hasError ? null : information != null ? information : modContext.Information;
+            var reportedInformation = !hasError ? null : information != null ? information : modContext.Information;
             return new StatusResponse
             {
                 EntriesCount = preMergeContext?.MergeGraph?.VertexCount ?? 0,
-                Information = information2 ?? new[] { new InformationEntry(InformationState.Warning, "", null, "") },
+                Information = reportedInformation ?? new[] { new InformationEntry(InformationState.Warning, "", null, "") },
                 IsCompleted = true,
                 HasError = hasError,
                 Progress = 100,

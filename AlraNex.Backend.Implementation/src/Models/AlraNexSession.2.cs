@@ -336,8 +336,8 @@ namespace AlraNex.Backend.Implementation.Models
                 }
                 // A missing Version element yields "0", not the constructor's "3", so a loaded
                 // session is marked as older than one created new.
-                var meta2 = doc.Root.Elements().Where(x => x.Name == "Version").Select(x => x.Value).FirstOrDefault();
-                session.Version = meta2 ?? "0";
+                var versionValue = doc.Root.Elements().Where(x => x.Name == "Version").Select(x => x.Value).FirstOrDefault();
+                session.Version = versionValue ?? "0";
                 
                 var tOutputFileProvidedByUser = doc.Root.Elements().FirstOrDefault(x => x.Name == "OutputFileProvidedByUser");
                 if (tOutputFileProvidedByUser != null)
