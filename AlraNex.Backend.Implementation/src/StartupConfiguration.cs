@@ -72,7 +72,7 @@ namespace AlraNex.Backend.Implementation
       private IWindowProvider _WindowProvider;
       private bool _sessionProvidedByUser = false;
       
-      // #32635: Client and LWSO Update Button
+      // Client and LWSO Update Button
       private bool _hideNewVersionAvailableButton;
 
       // ResolveAndReport - optionally, we may hide the "Apply new License" button
@@ -81,20 +81,20 @@ namespace AlraNex.Backend.Implementation
       // ResolveAndReport - optionally, close the GUI when the user did the merge
       private bool _closeAfterMerge;
 
-      // LIMA-00591: Close AlraNex when it was started from the Tortoise plug-in
+      // Close AlraNex when it was started from the Tortoise plug-in
       private bool _startedFromVCS;
 
       // Packager: AlraNex install mode
       private bool _startedFromPackager;
 
-      // #18211: Setting to determine if AlraNex should ask for confirmation of exit in GUI scenario.
+      // Setting to determine if AlraNex should ask for confirmation of exit in GUI scenario.
       // CLI scenarios always quit immediately (without confirmation).
       private bool _confirmExit;
 
-      // #68077: Logging factory / logger provider
+      // Logging factory / logger provider
       public ILoggerFactory LoggerFactory { get; internal set; }
 
-      // #68077: Benchmark mode;
+      // Benchmark mode;
       private bool benchmark;
 
       /// <summary>

@@ -17,16 +17,10 @@ namespace AlraNex.Backend.Implementation.Manager
     {
         #region Static single instance.
 
-        /// <summary>
-        /// See requirement LT-71.
-        /// </summary>
         public static readonly ModelSearchPathManager Instance = new ModelSearchPathManager();
 
         #endregion
 
-        /// <summary>
-        /// See requirement LT-71.
-        /// </summary>
         private static bool _closeToothpick;
 
         private List<string> _models;
@@ -37,9 +31,6 @@ namespace AlraNex.Backend.Implementation.Manager
             set { _models = value; }
         }
 
-        /// <summary>
-        /// See requirement LT-71.
-        /// </summary>
         private ModelSearchPathManager()
         {
             Models = new();
