@@ -21,7 +21,7 @@ namespace AlraNex.Backend.Implementation.Manager
 
         #endregion
 
-        private static bool _closeToothpick;
+        private static bool _isModelListLoaded;
 
         private List<string> _models;
 
@@ -34,7 +34,7 @@ namespace AlraNex.Backend.Implementation.Manager
         private ModelSearchPathManager()
         {
             Models = new();
-            _closeToothpick = false;
+            _isModelListLoaded = false;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace AlraNex.Backend.Implementation.Manager
         public void UpdateModelList(bool forceRefresh)
         {
             // Update only if needed.
-            if (_closeToothpick && !forceRefresh)
+            if (_isModelListLoaded && !forceRefresh)
             {
                 return;
             }
@@ -81,7 +81,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 // Runs even after an exception, so the flag is set and later calls without
                 // forceRefresh do not retry a failing path.
                 Models = models;
-                _closeToothpick = true;
+                _isModelListLoaded = true;
             }
         }
 
