@@ -187,8 +187,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                 parentCandidate = new TreeItemVm( _filterQuery, collection, currentEntry, parentCandidate, requestedBranch, filter );
             }
 
-            var retVal = new TreeItemVm( _filterQuery, collection, entry, parentCandidate, requestedBranch, filter );
-            return retVal;
+            return new TreeItemVm( _filterQuery, collection, entry, parentCandidate, requestedBranch, filter );
         }
 
         public TreePropertiesResponse TreesProperties( ClientPostCommand command )

@@ -420,8 +420,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 // State is a flag mask: any overlapping bit matches. For example,
                 // ModifiedInBranchA | ModifiedInBranchB selects elements modified in either
                 // branch.
-                List<string> result = elementsOnDiagram[diagramGuid].Where(e => (e.Value & state) != 0).Select(k => k.Key).ToList();
-                return result;
+                return elementsOnDiagram[diagramGuid].Where(e => (e.Value & state) != 0).Select(k => k.Key).ToList();
             }
         }
 

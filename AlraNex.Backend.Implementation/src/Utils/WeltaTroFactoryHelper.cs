@@ -200,8 +200,7 @@ public sealed class WeltaTroFactoryHelper : IDisposable
         {
             dbProvider = null;
         }
-        var result = EaDbConnectionProvider.ResolveConnectionString(dbProvider, connectionString, suppressValidationException);
-        return result;
+        return EaDbConnectionProvider.ResolveConnectionString(dbProvider, connectionString, suppressValidationException);
     }
 
     public static ModelData UpdateUmlFactory(ModelData originalModel, ObjectId baseModelId, string connectionString, ModelSources allowedProviders, ConnectionMode mode)

@@ -535,17 +535,13 @@ public sealed class TreeItemVm
     public List<TaggedValueDiffVm> GetTaggedValues(ILogger logger, HashSet<string> idsToShowMergeHandFor, bool ignoreLargeValues = true)
     {
         var element = Factory.GetModelObject(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
-        var result = GetTaggedValueDiffs(logger, element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, ignoreLargeValues);
-
-        return result;
+        return GetTaggedValueDiffs(logger, element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, ignoreLargeValues);
     }
 
     public List<PropertyDiffVm> GetChangedProperties(HashSet<string> idsToShowMergeHandFor, bool withColoredDiff = true, bool ignoreLargeValue = true)
     {
         var element = Factory.GetModelObject(MergeEntryVm.MergeEntry.Guid) as IMyNamedElement;
-        var list = GetPropertyDiffs(element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, withColoredDiff, ignoreLargeValue);
-
-        return list;
+        return GetPropertyDiffs(element, MergeEntryVm.MergeEntry.Elements[Branch.Base] as IMyNamedElement, MergeEntryVm.MergeEntry, idsToShowMergeHandFor, withColoredDiff, ignoreLargeValue);
     }
 
     /// <summary>
@@ -640,9 +636,7 @@ public sealed class TreeItemVm
         {
             // A conflicting decision counts only if either side has a non-empty value, so
             // unset-on-both properties get no merge hand.
-            var flag = mergeEntry.HasConflictingMergeDecisionsWith(propertyMergeEntry) && (!string.IsNullOrEmpty(propertyVm.Value) || !string.IsNullOrEmpty(propertyVm.BaseValue));
-
-            return flag;
+            return mergeEntry.HasConflictingMergeDecisionsWith(propertyMergeEntry) && (!string.IsNullOrEmpty(propertyVm.Value) || !string.IsNullOrEmpty(propertyVm.BaseValue));
         }
 
         return false;
