@@ -38,12 +38,10 @@ sealed class NuGetVersionStrategy : IVersioningStrategy
         {
             NuGetVersion.TryParseStrict(a, out version);
             // Floats on the major part: "2.3.4" becomes "2.*", which accepts any 2.x version.
-            var dv = $"{version.Major}.*";
-            return dv;
+            return $"{version.Major}.*";
         }
         NuGetVersion.TryParse(a, out version);
-        var v = $"{version.Major}.*";
-        return v;
+        return $"{version.Major}.*";
     }
 
     public bool IsValidVersion(string a)

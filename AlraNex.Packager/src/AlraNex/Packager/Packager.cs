@@ -1566,9 +1566,7 @@ namespace AlraNex.Packager
 		private ComponentMetadataDTO GetPackageDto(PackageMetadata package,
 			RepositoryPath repositoryPath = null)
 		{
-			var info = new ComponentMetadataDTO(package, repositoryPath, this.GetPackageElementIds(package.Guid).ToList());
-
-			return info;
+			return new ComponentMetadataDTO(package, repositoryPath, this.GetPackageElementIds(package.Guid).ToList());
 		}
 
 		private RepositoryPath GetBaseRepoPathOfModel()

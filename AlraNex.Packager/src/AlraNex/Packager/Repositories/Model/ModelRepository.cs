@@ -692,8 +692,7 @@ public sealed partial class ModelRepository
 
         // Throws ArgumentException when the guid isn't installed, even after all three checks
         // passed.
-        var result = GenerateMetadata(packageMetadata);
-        return result;
+        return GenerateMetadata(packageMetadata);
     }
 
     /// <summary>
