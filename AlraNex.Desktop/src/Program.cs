@@ -405,8 +405,8 @@ public class Program
 
     private static List<KeyValuePair<Identifier, Branch>> GetMergeDecisionOverrides(string mergeDecisionOverrides)
     {
-        var tmp = new List<KeyValuePair<Identifier, Branch>>();
-        if (string.IsNullOrEmpty(mergeDecisionOverrides)) return tmp;
+        var overrides = new List<KeyValuePair<Identifier, Branch>>();
+        if (string.IsNullOrEmpty(mergeDecisionOverrides)) return overrides;
         var args = mergeDecisionOverrides.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
         foreach (var arg in args)
         {
@@ -418,19 +418,19 @@ public class Program
             }
 
             var guid = parts[0];
-            var branchS = parts[1];
+            var branchName = parts[1];
             // An entry is skipped when its branch name does not parse or its identifier was
             // already added, so the first occurrence wins. Example: "a:X,a:Y" keeps only a:X when
             // both parse.
-            if (!Enum.TryParse(branchS, out Branch branch) || !tmp.All(e => e.Key != (Identifier)guid))
+            if (!Enum.TryParse(branchName, out Branch branch) || !overrides.All(e => e.Key != (Identifier)guid))
             {
                 continue;
             }
 
-            tmp.Add(new KeyValuePair<Identifier, Branch>((Identifier)guid, branch));
+            overrides.Add(new KeyValuePair<Identifier, Branch>((Identifier)guid, branch));
         }
 
-        return tmp;
+        return overrides;
     }
 
 
