@@ -1801,7 +1801,7 @@ namespace AlraNex.Packager
 				{
 					if (resolvedDependencies.Add(item))
 					{
-						this.GetDependenciesRecursive((string)item, resolvedDependencies, searchedOnes,
+						this.GetDependenciesRecursive(item, resolvedDependencies, searchedOnes,
 							componentMetadataDtos);
 					}
 				}

@@ -162,7 +162,7 @@ namespace AlraNex.Packager.Spec
 			PackageMetadata packageMetadata = FlatModelSerializer.Deserialize<PackageMetadata>(logger, ModelPackage).SingleOrDefault();
 			// Any dependency without a target causes the whole list to be rebuilt from the
 			// modelled dependency classes.
-			if (packageMetadata != (PackageMetadata)null && packageMetadata.Dependencies.Any((PackageDependency m) => string.IsNullOrEmpty(m.Target)))
+			if (packageMetadata != null && packageMetadata.Dependencies.Any((PackageDependency m) => string.IsNullOrEmpty(m.Target)))
 			{
 				packageMetadata.Dependencies = DependencyReader.ReadDependencies(ModelPackage, packageMetadata.Guid);
 			}

@@ -1618,7 +1618,7 @@ public sealed partial class ModelRepository
         intermediateModelView.AddObject(toAdd);
 
         // Detached so that reference data becomes a root of the scratch model.
-        intermediateModelView.AddReference(ReferenceData.Instance.Root, "~Owning", (Identifier)null);
+        intermediateModelView.AddReference(ReferenceData.Instance.Root, "~Owning", null);
 
         var facade = WeltaTroFacade;
         var copiedIdentifiers = new HashSet<Identifier>();

@@ -112,7 +112,7 @@ internal static class FlatModelSerializer
             {
                 // ToList takes a snapshot so that deleting does not change the sequence being
                 // walked.
-                foreach (IMyUmlElement element in ((IMyUmlElement)rootElement).OwnedElements.Where(e => e.HasStereotype(expectedStereotype!, StringComparison.Ordinal) && !resultMainElements.Contains<IMyUmlElement>(e)).ToList())
+                foreach (IMyUmlElement element in rootElement.OwnedElements.Where(e => e.HasStereotype(expectedStereotype!, StringComparison.Ordinal) && !resultMainElements.Contains<IMyUmlElement>(e)).ToList())
                 {
                     element.Delete();
                 }
@@ -137,7 +137,7 @@ internal static class FlatModelSerializer
         // The id is built from a fixed namespace id, the root id, Title, the TargetName property
         // value and the position. For the same root and the same values it is the same on every
         // save.
-        string guid = GuidForElement("{A35DE333-118A-4EFF-A1E3-CEF351CD6551}", ((IModelObject)rootElement).Identifier.Id, data, packageChildAttribute, position);
+        string guid = GuidForElement("{A35DE333-118A-4EFF-A1E3-CEF351CD6551}", rootElement.Identifier.Id, data, packageChildAttribute, position);
 
         var expectedElements = FindMatchingElements(rootElement, expectedStereotype, guid);
         // The id filter allows at most one match. SingleOrDefault throws if two classes share the
@@ -145,21 +145,21 @@ internal static class FlatModelSerializer
         var pec = expectedElements.SingleOrDefault();
         if (pec == null)
         {
-            pec = weltaTroFacade.CreateNewModelObject<IMyClass>(Identifier.Create(((IModelObject)rootElement).Identifier.Id), Identifier.Create(guid));
+            pec = weltaTroFacade.CreateNewModelObject<IMyClass>(Identifier.Create(rootElement.Identifier.Id), Identifier.Create(guid));
             AddDefaultTaggedValues(pec);
         }
         // The stereotype is checked even on a reused class, because it is what the lookup and
         // cleanup match on.
-        if (!((IMyUmlElement)pec).HasStereotype(expectedStereotype, StringComparison.Ordinal))
+        if (!pec.HasStereotype(expectedStereotype, StringComparison.Ordinal))
         {
-            ((IMyUmlElement)pec).AddStereotype(expectedStereotype);
+            pec.AddStereotype(expectedStereotype);
         }
 
         string possibleName = GetPossibleName(packageChildAttribute, data, dataType);
         // The name is assigned only when it differs, so an unchanged element is not touched.
-        if (((IMyNamedElement)pec).Name != possibleName)
+        if (pec.Name != possibleName)
         {
-            ((IMyNamedElement)pec).Name = possibleName;
+            pec.Name = possibleName;
         }
 
         foreach (PropertyInfo prop in dataType.GetProperties())
@@ -193,20 +193,20 @@ internal static class FlatModelSerializer
                             if (dep == null)
                             {
                                 string linkGuid = GuidForElement("{0732698E-8FC3-4FF0-8B18-AA4EABED4383}", elementToLink.Identifier.Id, elementToLink, attib);
-                                dep = weltaTroFacade.CreateNewModelObject<IMyDependency>(Identifier.Create(((IModelObject)rootElement).Identifier.Id), Identifier.Create(linkGuid));
+                                dep = weltaTroFacade.CreateNewModelObject<IMyDependency>(Identifier.Create(rootElement.Identifier.Id), Identifier.Create(linkGuid));
                                 AddDefaultTaggedValues(dep);
                             }
                             // The nested element's end is navigable and this class's end is not.
                             // The tagged values record the same on each end.
                             dep.SetConnectedElements(elementToLink, pec);
                             dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == elementToLink).IsNavigable = true;
-                            ((IMyUmlElement)dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == elementToLink)).AddOrUpdateTaggedValue("EA Specifics 1.0::SourceStyle", "Navigable");
+                            dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == elementToLink).AddOrUpdateTaggedValue("EA Specifics 1.0::SourceStyle", "Navigable");
                             dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == pec).IsNavigable = false;
-                            ((IMyUmlElement)dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == pec)).AddOrUpdateTaggedValue("EA Specifics 1.0::DestStyle", "Unspecified");
+                            dep.OwnedEnds.OfType<IMyConnectorEnd>().Single(e => e.ConnectedElement == pec).AddOrUpdateTaggedValue("EA Specifics 1.0::DestStyle", "Unspecified");
                             string possibleNameWithSource = GetPossibleName(attib, elementToLink, elementToLink.GetType());
-                            if (((IMyNamedElement)dep).Name != possibleNameWithSource)
+                            if (dep.Name != possibleNameWithSource)
                             {
-                                ((IMyNamedElement)dep).Name = possibleNameWithSource;
+                                dep.Name = possibleNameWithSource;
                             }
                         }
                         // Skips the string attribute, so a nested object is stored only as its own
@@ -271,7 +271,7 @@ internal static class FlatModelSerializer
     {
         // Only direct children of the root that are classes are searched, and stereotypes must
         // match exactly.
-        IEnumerable<IMyClass> possibleExpectedElements = ((IMyUmlElement)rootElement).OwnedElements.OfType<IMyClass>().Where(p => ((IMyUmlElement)p).HasStereotype(expectedStereotype, StringComparison.Ordinal));
+        IEnumerable<IMyClass> possibleExpectedElements = rootElement.OwnedElements.OfType<IMyClass>().Where(p => p.HasStereotype(expectedStereotype, StringComparison.Ordinal));
         if (!string.IsNullOrEmpty(expectedGuid))
         {
             return possibleExpectedElements.Where(pec => pec.Identifier.Id == expectedGuid);
@@ -454,55 +454,55 @@ internal static class FlatModelSerializer
     /// </summary>
     private static void AddDefaultTaggedValues(IMyRelationship myRelationship)
     {
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::End_Edge", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::IsBold", "1");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::LineColor", "-1");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::OwningDiagram", "");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::PtEndX", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::PtEndY", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::PtStartX", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::PtStartY", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::RouteStyle", "3");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::SeqNo", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::Start_Edge", "0");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::StateFlags", "");
-        ((IMyUmlElement)myRelationship).AddOrUpdateTaggedValue("EA Specifics 1.0::Target2", "");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::End_Edge", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::IsBold", "1");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::LineColor", "-1");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::OwningDiagram", "");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::PtEndX", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::PtEndY", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::PtStartX", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::PtStartY", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::RouteStyle", "3");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::SeqNo", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::Start_Edge", "0");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::StateFlags", "");
+        myRelationship.AddOrUpdateTaggedValue("EA Specifics 1.0::Target2", "");
     }
 
     private static void AddDefaultTaggedValues(IMyProperty property)
     {
-        ((IMyUmlElement)property).AddOrUpdateTaggedValue("EA Specifics 1.0::AllowDuplicates", "true");
-        ((IMyUmlElement)property).AddOrUpdateTaggedValue("EA Specifics 1.0::IsOrdered", "false");
-        ((IMyUmlElement)property).AddOrUpdateTaggedValue("EA Specifics 1.0::Length", "0");
-        ((IMyUmlElement)property).AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
-        ((IMyUmlElement)property).AddOrUpdateTaggedValue("EA Specifics 1.0::StyleEx", "");
+        property.AddOrUpdateTaggedValue("EA Specifics 1.0::AllowDuplicates", "true");
+        property.AddOrUpdateTaggedValue("EA Specifics 1.0::IsOrdered", "false");
+        property.AddOrUpdateTaggedValue("EA Specifics 1.0::Length", "0");
+        property.AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
+        property.AddOrUpdateTaggedValue("EA Specifics 1.0::StyleEx", "");
     }
 
     private static void AddDefaultTaggedValues(IMyClassifier myClass)
     {
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Author", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Backcolor", "-1");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Bordercolor", "-1");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::BorderStyle", "0");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::BorderWidth", "-1");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Complexity", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Fontcolor", "-1");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Language", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Phase", "1.0");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Status", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Style", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::StyleEx", "");
-        ((IMyUmlElement)myClass).AddOrUpdateTaggedValue("EA Specifics 1.0::Version", "1.0");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Author", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Backcolor", "-1");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Bordercolor", "-1");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::BorderStyle", "0");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::BorderWidth", "-1");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Complexity", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Fontcolor", "-1");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Language", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Phase", "1.0");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Status", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Style", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::StyleEx", "");
+        myClass.AddOrUpdateTaggedValue("EA Specifics 1.0::Version", "1.0");
     }
 
     private static void AddDefaultTaggedValues(IMyPackage package)
     {
-        ((IMyUmlElement)package).AddOrUpdateTaggedValue("EA Specifics 1.0::Language", "");
-        ((IMyUmlElement)package).AddOrUpdateTaggedValue("EA Specifics 1.0::Author", "");
-        ((IMyUmlElement)package).AddOrUpdateTaggedValue("EA Specifics 1.0::Flags", "");
-        ((IMyUmlElement)package).AddOrUpdateTaggedValue("EA Specifics 1.0::Namespace", "");
-        ((IMyUmlElement)package).AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
+        package.AddOrUpdateTaggedValue("EA Specifics 1.0::Language", "");
+        package.AddOrUpdateTaggedValue("EA Specifics 1.0::Author", "");
+        package.AddOrUpdateTaggedValue("EA Specifics 1.0::Flags", "");
+        package.AddOrUpdateTaggedValue("EA Specifics 1.0::Namespace", "");
+        package.AddOrUpdateTaggedValue("EA Specifics 1.0::Pos", "0");
     }
 
     internal static string GetPropertyValue(IEnumerable<IMyProperty> ownedAttributes, string name)
@@ -551,12 +551,12 @@ internal static class FlatModelSerializer
             string baGuid = "{307713AD-DD84-490B-8D54-A1697F49C616}";
             // The attribute id comes from a fixed id, the owner id and the name, so each class
             // holds one attribute per name across saves.
-            iProp = weltaTroFacade.CreateNewModelObject<IMyProperty>(Identifier.Create(((IModelObject)ownerClass).Identifier.Id), Identifier.Create(GuidGenerator.GetGuid(baGuid, ((IModelObject)ownerClass).Identifier.Id, name)));
+            iProp = weltaTroFacade.CreateNewModelObject<IMyProperty>(Identifier.Create(ownerClass.Identifier.Id), Identifier.Create(GuidGenerator.GetGuid(baGuid, ownerClass.Identifier.Id, name)));
             AddDefaultTaggedValues(iProp);
             ownerClass.AddAttribute(iProp);
         }
-        ((IMyUmlElement)iProp).AddOrUpdateTaggedValue("EA Specifics 1.0::TypeString", "String");
-        ((IMyNamedElement)iProp).Name = name;
+        iProp.AddOrUpdateTaggedValue("EA Specifics 1.0::TypeString", "String");
+        iProp.Name = name;
         iProp.Default = value;
 
     }
