@@ -32,7 +32,7 @@ namespace AlraNex.Backend.Implementation
          T2Tuple<T0, T1> t = obj as T2Tuple<T0, T1>;
          // Equal when both are the same reference, or when both parts match under their default
          // equality comparers; null or any other type compares unequal.
-         return (object)this == (object)t || t != null && System.Collections.Generic.EqualityComparer<T0>.Default.Equals(_parent, t._parent) && System.Collections.Generic.EqualityComparer<T1>.Default.Equals(_child, t._child);
+         return this == t || t != null && System.Collections.Generic.EqualityComparer<T0>.Default.Equals(_parent, t._parent) && System.Collections.Generic.EqualityComparer<T1>.Default.Equals(_child, t._child);
       }
 
       [DebuggerHidden]

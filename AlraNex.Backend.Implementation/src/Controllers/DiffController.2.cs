@@ -267,7 +267,7 @@ public class DiffController
         // NoQuery builds view models straight from the merge entries for the given keys and skips
         // keys that are not found; otherwise the request's query is narrowed to the command keys
         // and run through the filter manager.
-        if (((ElementCommand)request.Command).NoQuery)
+        if (request.Command.NoQuery)
         {
             var preMergeContext = _context.GetActivePreMergeContext();
             var diagramsWithElement = _context.GetDiagramsWithElement();
@@ -293,7 +293,7 @@ public class DiffController
         {
             var changedElementsQuery = request.Query;
             changedElementsQuery.Keys = request.Command.Keys;
-            changedElementsQuery.Key = ((ElementCommand)request.Command).Key;
+            changedElementsQuery.Key = request.Command.Key;
 
             return GetElementInfoByQuery(changedElementsQuery);
         }

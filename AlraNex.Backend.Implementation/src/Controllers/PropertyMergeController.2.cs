@@ -108,7 +108,7 @@ namespace AlraNex.Backend.Implementation.Controllers
                                     // view; when it or the property is missing in a branch, that
                                     // branch's value is null.
                                     var modelData = context.ModelDataCollection[branch].WeltaTroFacade.ModelView;
-                                    var intermediateObject = ((IModelReader)modelData).GetObject((Identifier)guid);
+                                    var intermediateObject = modelData.GetObject((Identifier)guid);
                                     // The facade keeps the value properties it reads by name in the empty namespace.
                                     return intermediateObject?.GetProperty(mp.Id.PropertyName, mp.Id.PropertyNamespace).Value
                                         ?? intermediateObject?.GetProperty(mp.Id.PropertyName, string.Empty).Value;

@@ -68,8 +68,8 @@ namespace AlraNex.Backend.Implementation.Manager.ViewDataRule
                 // Flows are looked up by Guid through a cast to IModelObject, so each must also
                 // implement that interface or the cast throws.
                 objectList.UnionWith(
-                    generalsList.Where(a => a != null && mergeEntriesList.ContainsKey(((IModelObject)a).Guid))
-                        .Select(a => mergeEntriesList[((IModelObject)a).Guid])
+                    generalsList.Where(a => a != null && mergeEntriesList.ContainsKey(a.Guid))
+                        .Select(a => mergeEntriesList[a.Guid])
                     );
              
             }
