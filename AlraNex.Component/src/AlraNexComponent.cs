@@ -557,7 +557,7 @@ namespace AlraNex.Component
             Context.SetOnWriteOutputModel(null);
             try
             {
-                ((SettingsFileBackend)Context.Settings).Persist();
+                Context.Settings.Persist();
             }
             catch (Exception ex)
             {

@@ -180,7 +180,7 @@ namespace AlraNex.Component
 
         private T OnUi<T>(Func<T> action)
         {
-            return MainWindow is { InvokeRequired: true } ? (T)MainWindow.Invoke(action) : action();
+            return MainWindow is { InvokeRequired: true } ? MainWindow.Invoke(action) : action();
         }
     }
 }
