@@ -155,39 +155,39 @@ namespace AlraNex.Backend.Implementation.UserSessions
 		public SessionState GetActiveSessionState(Dictionary<string, object> cachedObjects)
 		{
 			ViewDataManager viewDataManager = new ViewDataManager(_context);
-			cachedObjects.TryGetValue("ActiveDiffContext", out object activeContext1);
-			cachedObjects.TryGetValue("ActivePreMergeContext", out object activeContext2);
+			cachedObjects.TryGetValue("ActiveDiffContext", out object activeDiffContext);
+			cachedObjects.TryGetValue("ActivePreMergeContext", out object activePreMergeContext);
 			cachedObjects.TryGetValue("ValidatedMergeContext", out object validatedContext);
-			cachedObjects.TryGetValue("ActiveMergeContext", out object activeContext3);
+			cachedObjects.TryGetValue("ActiveMergeContext", out object activeMergeContext);
 			cachedObjects.TryGetValue("IsModelsLoading", out object isModelLoading);
 			cachedObjects.TryGetValue("OutputFileDownloaded", out object isDownloadComplete);
 
 			// A missing or null flag counts as false; a non-bool value under those keys throws on
 			// the cast.
-			return GetActiveSessionState( isModelLoading != null && (bool)isModelLoading, activeContext1 as IDiffContext,
-				activeContext2 as IPreMergeContext, viewDataManager, validatedContext as IPreMergeContext,
-				activeContext3 as IMergeContext, isDownloadComplete != null && (bool)isDownloadComplete);
+			return GetActiveSessionState( isModelLoading != null && (bool)isModelLoading, activeDiffContext as IDiffContext,
+				activePreMergeContext as IPreMergeContext, viewDataManager, validatedContext as IPreMergeContext,
+				activeMergeContext as IMergeContext, isDownloadComplete != null && (bool)isDownloadComplete);
 		}
 
 		public SessionState GetActiveSessionState()
 		{
 			_logger.LogTrace("Session");
 			ViewDataManager viewDataManager = new ViewDataManager(_context);
-			IDiffContext activeContext1=_context.GetActiveDiffContext();
-			IPreMergeContext activeContext2=_context.GetActivePreMergeContext();
+			IDiffContext activeDiffContext=_context.GetActiveDiffContext();
+			IPreMergeContext activePreMergeContext=_context.GetActivePreMergeContext();
 			IPreMergeContext validatedContext = _context.GetValidatedMergeContext();
-			IMergeContext activeContext3 = _context.GetActiveMergeContext();
+			IMergeContext activeMergeContext = _context.GetActiveMergeContext();
 
 			bool isModelLoading = _sessionHelper.GetSessionObject<bool>("IsModelsLoading");
 			bool isDownloadComplete = _sessionHelper.GetSessionObject<bool>("OutputFileDownloaded");
-			return GetActiveSessionState(isModelLoading, activeContext1, activeContext2, viewDataManager, validatedContext, activeContext3, isDownloadComplete);
+			return GetActiveSessionState(isModelLoading, activeDiffContext, activePreMergeContext, viewDataManager, validatedContext, activeMergeContext, isDownloadComplete);
 		}
 
 		/// <summary>
 		/// The checks run in priority order: loading, then download complete, then each algorithm
 		/// phase, so the first match wins even when later contexts also exist.
 		/// </summary>
-		private SessionState GetActiveSessionState(bool isModelLoading, IDiffContext activeContext1, IPreMergeContext activeContext2, IViewDataService viewDataManager, IPreMergeContext validatedContext, IMergeContext activeContext3, bool isDownloadComplete)
+		private SessionState GetActiveSessionState(bool isModelLoading, IDiffContext activeDiffContext, IPreMergeContext activePreMergeContext, IViewDataService viewDataManager, IPreMergeContext validatedContext, IMergeContext activeMergeContext, bool isDownloadComplete)
 		{
 			if (isModelLoading)
 			{
@@ -199,24 +199,24 @@ namespace AlraNex.Backend.Implementation.UserSessions
 				return SessionState.SessionComplete;
 			}
 
-			if (activeContext1 != null && !activeContext1.IsCompleted)
+			if (activeDiffContext != null && !activeDiffContext.IsCompleted)
 			{
 				return SessionState.WaitingForDiffAlgorithm;
 			}
 
 			// Any state past Initial needs a diff context; the checks below dereference
-			// activeContext1 and depend on this return.
-			if (activeContext1 == null)
+			// activeDiffContext and depend on this return.
+			if (activeDiffContext == null)
 			{
 				return SessionState.Initial;
 			}
 
-			if (activeContext2 != null && !activeContext2.IsCompleted)
+			if (activePreMergeContext != null && !activePreMergeContext.IsCompleted)
 			{
 				return SessionState.WaitingForPreMergeAlgorithm;
 			}
 
-			if (activeContext2 != null && !viewDataManager.IsCachingComplete())
+			if (activePreMergeContext != null && !viewDataManager.IsCachingComplete())
 			{
 				return SessionState.WaitingForConflictsToCompute;
 			}
@@ -228,17 +228,17 @@ namespace AlraNex.Backend.Implementation.UserSessions
 
 			// With a completed diff and no merge context this is always ConflictsResolution, even
 			// when there is no pre-merge context.
-			if ((activeContext1.IsCompleted || (validatedContext != null && validatedContext.IsCompleted)) && activeContext3 == null)
+			if ((activeDiffContext.IsCompleted || (validatedContext != null && validatedContext.IsCompleted)) && activeMergeContext == null)
 			{
 				return SessionState.ConflictsResolution;
 			}
 
-			if (activeContext3 != null && !activeContext3.IsCompleted)
+			if (activeMergeContext != null && !activeMergeContext.IsCompleted)
 			{
 				return SessionState.WaitingForMergeAlgorithm;
 			}
 
-			if (activeContext3 != null && activeContext3.IsCompleted)
+			if (activeMergeContext != null && activeMergeContext.IsCompleted)
 			{
 				return SessionState.OutputFileReady;
 			}
