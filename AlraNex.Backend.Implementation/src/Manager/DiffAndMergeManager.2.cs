@@ -59,7 +59,7 @@ namespace AlraNex.Backend.Implementation.Manager
 {
     public class DiffAndMergeManager : IDiffAndMergeService
     {
-        private readonly ILogger ILogger;
+        private readonly ILogger Logger;
         private readonly ILogger SystemLogger;
         private readonly ILogger PerformanceLogger;
         private readonly DiffRuleManager DiffRuleManager;
@@ -72,7 +72,7 @@ namespace AlraNex.Backend.Implementation.Manager
             DiffRuleManager = DiffRuleManager.GetInstance(context.LoggerFactory);
             SessionManager = context.SessionFileManager;
 
-            ILogger = context.CreateLogger<DiffAndMergeManager>();
+            Logger = context.CreateLogger<DiffAndMergeManager>();
             SystemLogger = context.LoggerFactory.CreateLogger("SystemLogger");
             PerformanceLogger = context.LoggerFactory.CreateLogger("PerformanceLogger");
         }
@@ -279,7 +279,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 // not again on each enumeration.
                 var violations = unparsableElements.ToList();
                 Context.SetModelViolations(violations);
-                ILogger.LogDebug("Checked model violations");
+                Logger.LogDebug("Checked model violations");
 
                 //set current model to A (for further transactions; need to happen before 'ReportProgress' is called)
                 //also, all working models are based on A.
@@ -302,7 +302,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 // The final report carries the error flag so that the receiver leaves its loading
                 // state before the exception propagates.
                 progress.Report(new DiffAndMergeProgress(0, 0, true, "", true));
-                ILogger.LogCritical(ex, "Exception received during diff (sending to client)");
+                Logger.LogCritical(ex, "Exception received during diff (sending to client)");
                 throw;
             }
         }
@@ -322,7 +322,7 @@ namespace AlraNex.Backend.Implementation.Manager
                 // context rather than an exception.
                 if (session == null)
                     throw new ApplicationException("No active session context");
-                ILogger.LogDebug("Starting diff");
+                Logger.LogDebug("Starting diff");
                 var modelData = Context.GetModelData();
                 DiffContext diffContext = new(modelData, DiffRuleManager, session.MergeDecisionOverrides);
                 Context.SetActiveDiffContext(diffContext);
@@ -335,7 +335,7 @@ namespace AlraNex.Backend.Implementation.Manager
             }
             catch (Exception ex)
             {
-                ILogger.LogCritical(ex, "Exception received during diff (sending to client)");
+                Logger.LogCritical(ex, "Exception received during diff (sending to client)");
                 // A missing key means a reference points to an element absent from the model; the
                 // exception data lists the keys, for example "Id=abc,Branch=Mine".
                 if (ex is KeyNotFoundException || ex.InnerException is KeyNotFoundException)
@@ -529,20 +529,20 @@ namespace AlraNex.Backend.Implementation.Manager
                 connectionString = AddDefaultFileNameIfNeeded(outputModelTypeConfig.RemoveSchemaPrefix(connectionString));
             }
 
-            ILogger.LogDebug("Determined merge output file name: '{0}'", connectionString);
-            ILogger.LogInformation("Found configuration {0} for output '{1}'", outputModelTypeConfig.Id, connectionString);
+            Logger.LogDebug("Determined merge output file name: '{0}'", connectionString);
+            Logger.LogInformation("Found configuration {0} for output '{1}'", outputModelTypeConfig.Id, connectionString);
 
             outputConfig.ProviderName = outputModelTypeConfig.ProviderName;
             outputConfig.ConnectionString = outputModelTypeConfig.GetConnectionStringWithSchema(connectionString);
 
             bool isOutputDatabase = outputModelTypeConfig.IsDatabase;
             bool isOutputFile = outputModelTypeConfig.IsFile;
-            ILogger.LogDebug("Output is Database: {0}", isOutputDatabase);
-            ILogger.LogDebug("Output is File: {0}", isOutputFile);
+            Logger.LogDebug("Output is Database: {0}", isOutputDatabase);
+            Logger.LogDebug("Output is File: {0}", isOutputFile);
 
             var branchATypeConfig = ModelSourceConfig.GetModelTypeConfiguration(branchAConfig.ConnectionString);
             bool isBranchADatabase = branchATypeConfig.IsDatabase;
-            ILogger.LogDebug("Branch A is Database: {0}", isBranchADatabase);
+            Logger.LogDebug("Branch A is Database: {0}", isBranchADatabase);
             
             // The merged output is prepared from branch A, since all working models are based on
             // A.
@@ -578,7 +578,7 @@ namespace AlraNex.Backend.Implementation.Manager
             {
                 // Errors in path handling are only logged at debug level; the unchanged input is
                 // returned and used as the output.
-                ILogger.LogDebug(e, "Exception while determining output path for path '{0}'", fileName);
+                Logger.LogDebug(e, "Exception while determining output path for path '{0}'", fileName);
             }
             return fileName;
         }
