@@ -277,7 +277,7 @@ class UmlEaSpecifics
         throw new SwitchExpressionException(kind);
     }
 
-    private delegate string ElementValueGetter(IMyNamedElement vml);
+    private delegate string ElementValueGetter(IMyNamedElement element);
 
     /// <summary>
     /// The collection initializer calls Add, so two resource strings with equal text would throw
