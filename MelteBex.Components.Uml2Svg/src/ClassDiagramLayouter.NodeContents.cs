@@ -133,9 +133,9 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
             returnCounter = list.Count;
           }
 
-          var methodoprators = state.OwnedElements.OfType<IMyOperation>();
+          var ownedOperations = state.OwnedElements.OfType<IMyOperation>();
 
-          foreach (var item in methodoprators)
+          foreach (var item in ownedOperations)
           {
             returnCounter++;
 

@@ -204,33 +204,33 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
 
                                 // Detail labels use the node's own label offset, shifted 4 left,
                                 // with the box 2 wider and 15 taller than stored.
-                                long att1per = node.LabelOffsetX(labelProperties) - 4;
-                                long att2per = node.LabelOffsetY(labelProperties);
-                                int att3per = labelProperties.GetValueInt("labelWidth", 0) + 2;
-                                int att4per = labelProperties.GetValueInt("labelHeight", 0) + 15;
+                                long detailX = node.LabelOffsetX(labelProperties) - 4;
+                                long detailY = node.LabelOffsetY(labelProperties);
+                                int detailWidth = labelProperties.GetValueInt("labelWidth", 0) + 2;
+                                int detailHeight = labelProperties.GetValueInt("labelHeight", 0) + 15;
 
                                 // An activity parameter node with no stored Y offset gets its
                                 // detail just below the node, 2 units under the bottom edge.
-                                if ( matcher.Classifier is IMyActivityParameterNode && att2per == 0L ) {
-                                    att2per = node.Height() + 2;
+                                if ( matcher.Classifier is IMyActivityParameterNode && detailY == 0L ) {
+                                    detailY = node.Height() + 2;
                                 }
 
                                 int detailRotation = labelProperties.GetValueInt("label_rot", 0);
 
                                 // Rotated details pivot at half the width and twice the height.
                                 // For example, width 40 and height 20 give "rotate(90, 20,40)".
-                                string transform2 = detailRotation == 0 ? string.Empty : string.Format("rotate({0}, {1},{2})", detailRotation*90, att3per/2, att4per*2);
+                                string rotateTransform = detailRotation == 0 ? string.Empty : string.Format("rotate({0}, {1},{2})", detailRotation*90, detailWidth/2, detailHeight*2);
 
                                 labelElement = new XElement("g",
-                                    new XAttribute("width", att3per),
-                                    new XAttribute("height", att4per),
-                                    new XAttribute("transform", string.Format("translate({0}, {1}){2}", att1per, att2per, transform2)),
+                                    new XAttribute("width", detailWidth),
+                                    new XAttribute("height", detailHeight),
+                                    new XAttribute("transform", string.Format("translate({0}, {1}){2}", detailX, detailY, rotateTransform)),
                                     new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "foreignObject",
                                         new XAttribute("class", "detail"), new XElement(MelteBex.Components.Uml2Svg.DiagramGenerator.XHtmlNs + "div",
                                             new XAttribute("class", "divDetail"), node.XLabelString())));
 
-                                BoundsTracker.UpdateBounds(node.Left() + att1per, node.Top() + att2per);
-                                BoundsTracker.UpdateBounds(node.Left() + att1per + att3per, node.Top() + att2per + att4per);
+                                BoundsTracker.UpdateBounds(node.Left() + detailX, node.Top() + detailY);
+                                BoundsTracker.UpdateBounds(node.Left() + detailX + detailWidth, node.Top() + detailY + detailHeight);
                             }
                         }
 
@@ -635,12 +635,12 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                             result.SetAttributeValue("style", style);
                         }
                     }
-                    var myClzId = ((IModelObject) node).Identifier.Id;
-                    var thisDiagramId = ((IModelObject) BoundsTracker.LargestNode)?.Identifier.Id;
+                    var nodeId = ((IModelObject) node).Identifier.Id;
+                    var largestNodeId = ((IModelObject) BoundsTracker.LargestNode)?.Identifier.Id;
 
                     // Only the node matching the tracker's largest node becomes its current
                     // element.
-                    if ( myClzId == thisDiagramId ) {
+                    if ( nodeId == largestNodeId ) {
                         BoundsTracker.CurrentElement = svgElement;
                     }
                 }

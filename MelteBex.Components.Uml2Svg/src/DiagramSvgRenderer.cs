@@ -204,8 +204,8 @@ internal class DiagramSvgRenderer
         // again.
         return _compiledTemplateRepository.GetOrAdd(key, _ =>
         {
-            string template1 = string.Format(ElementGroupTemplate, string.Concat(sourceElement.Nodes())).Replace(StringConstants.StubSeparator, StringConstants.CSharpSeparator);
-            return CompileTemplate<CustomTemplateBase<T>>(template1, parentRazorEngineCompilationOptions =>
+            string templateText = string.Format(ElementGroupTemplate, string.Concat(sourceElement.Nodes())).Replace(StringConstants.StubSeparator, StringConstants.CSharpSeparator);
+            return CompileTemplate<CustomTemplateBase<T>>(templateText, parentRazorEngineCompilationOptions =>
             {
                 parentRazorEngineCompilationOptions.AddAssemblyReference(typeof(ContentExtensions));
                 parentRazorEngineCompilationOptions.AddAssemblyReference(typeof(Math));

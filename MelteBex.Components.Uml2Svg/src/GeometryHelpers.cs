@@ -127,18 +127,18 @@ internal static class GeometryHelpers
     public static int IndexOfIntersection(double[] cfgLine, double[] bounds, bool isX,
         ref double intersectionX, ref double intersectionY)
     {
-        var cfgP1Idx = 0;
+        var segmentStartIndex = 0;
         if (isX)
         {
-            cfgP1Idx = cfgLine.Length - 4;
+            segmentStartIndex = cfgLine.Length - 4;
         }
 
         var xIndex = CheckDistance(cfgLine, bounds[0], bounds[2], isX, false);
         var yIndex = CheckDistance(cfgLine, bounds[1], bounds[3], isX, true) + 1;
-        var p0x = cfgLine[cfgP1Idx];
-        var p0y = cfgLine[cfgP1Idx + 1];
-        var p1x = cfgLine[cfgP1Idx + 2];
-        var p1y = cfgLine[cfgP1Idx + 3];
+        var p0x = cfgLine[segmentStartIndex];
+        var p0y = cfgLine[segmentStartIndex + 1];
+        var p1x = cfgLine[segmentStartIndex + 2];
+        var p1y = cfgLine[segmentStartIndex + 3];
 
         // The vertical edge is tried first, so a corner hit returns its index.
         if (checkIntersect(p0x, p0y, p1x, p1y, bounds[xIndex], bounds[1], bounds[xIndex], bounds[3],

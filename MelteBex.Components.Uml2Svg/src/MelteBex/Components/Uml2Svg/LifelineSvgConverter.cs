@@ -636,16 +636,16 @@ internal class LifelineSvgConverter : DiagramConverterBase
     /// Different bounds print as a range, and equal non-empty bounds print once. Equal empty or
     /// null bounds give "", so no label is drawn.
     /// </summary>
-    private static string getTiming(string ls, string rs)
+    private static string getTiming(string min, string max)
     {
-        if (ls != rs)
+        if (min != max)
         {
-            return string.Format(ResourceStrings.GetResourceString(32522), ls, rs);
+            return string.Format(ResourceStrings.GetResourceString(32522), min, max);
         }
 
-        if (!string.IsNullOrEmpty(ls))
+        if (!string.IsNullOrEmpty(min))
         {
-            return string.Format(ResourceStrings.GetResourceString(32512), ls);
+            return string.Format(ResourceStrings.GetResourceString(32512), min);
         }
 
         return "";

@@ -40,9 +40,9 @@ public static partial class ContentExtensions
             fontSize = fontSize > 1 ? fontSize : -1;
         }
 
-        var tfont = graphNode.GetTaggedValueByName("font.face").Select(item => item.Value).FirstOrDefault();
+        var fontFace = graphNode.GetTaggedValueByName("font.face").Select(item => item.Value).FirstOrDefault();
         // A missing or empty face falls back to Arial.
-        fontFamily = string.IsNullOrEmpty(tfont) ? "Arial" : tfont;
+        fontFamily = string.IsNullOrEmpty(fontFace) ? "Arial" : fontFace;
 
         var style = graphNode.GetTaggedValueByName("font.weight").Select(item => item.Value).FirstOrDefault();
         // Only the exact string "True" counts. "true" or "1" leave the flag off.
@@ -166,7 +166,7 @@ public static partial class ContentExtensions
             if (graphNode.Element != null)
             {
                 var stereotypeNames = String.Join("|",graphNode.Element.GetStereotypeNames(StereotypeChoice.NonEaSpecifics)
-                    .Where(stte => !stte.StartsWith("LOGICALPACKAGE", StringComparison.InvariantCultureIgnoreCase)));   // force EA's Logical Packages to look unstereotyped.
+                    .Where(stereotypeName => !stereotypeName.StartsWith("LOGICALPACKAGE", StringComparison.InvariantCultureIgnoreCase)));   // force EA's Logical Packages to look unstereotyped.
                 stereotypeNames = stereotypeNames.Replace("«usecase»", "").Replace("«use case»", "");
                 var umlType = graphNode.Element.UmlType;
                 switch (umlType)
@@ -334,7 +334,7 @@ public static partial class ContentExtensions
             if (!setHideStereotypes)
             {
                 var stereotypeNames = string.Join("|", connectorOrConnectorEnd.GetStereotypeNames(StereotypeChoice.All)
-                    .Where(stte => !stte.StartsWith("LOGICALPACKAGE",StringComparison.InvariantCultureIgnoreCase)));   // force EA's Logical Packages to look unstereotyped.
+                    .Where(stereotypeName => !stereotypeName.StartsWith("LOGICALPACKAGE",StringComparison.InvariantCultureIgnoreCase)));   // force EA's Logical Packages to look unstereotyped.
                 if (!string.IsNullOrEmpty(stereotypeNames))
                 {
                     stereotypeNames = stereotypeNames.Replace("«usecase»", "«use Case»");
@@ -402,20 +402,20 @@ public static partial class ContentExtensions
         // Every step must match or the result is null: a property named UmlU2 whose runtime type
         // is named "UmlU2", its "Obj" property of a type named "Obj", and a GetI method taking the
         // value name.
-        object _umlU2 = GetReflectedProperty(element, "UmlU2");
-        if (_umlU2 != null)
+        object umlU2 = GetReflectedProperty(element, "UmlU2");
+        if (umlU2 != null)
         {
-            var tUU = _umlU2.GetType();
-            if (tUU.Name == "UmlU2")
+            var reflectedType = umlU2.GetType();
+            if (reflectedType.Name == "UmlU2")
             {
-                object _umlUU_m = tUU.GetProperty("Obj").GetValue(_umlU2, null);
-                if (_umlUU_m != null)
+                object umlU2Obj = reflectedType.GetProperty("Obj").GetValue(umlU2, null);
+                if (umlU2Obj != null)
                 {
-                    tUU = _umlUU_m.GetType();
-                    if (tUU.Name == "Obj")
+                    reflectedType = umlU2Obj.GetType();
+                    if (reflectedType.Name == "Obj")
                     {
                         // A non-string result from GetI becomes null through the as cast.
-                        string result = tUU.GetMethod("GetI").Invoke(_umlUU_m, new object[] { valueName }) as string;
+                        string result = reflectedType.GetMethod("GetI").Invoke(umlU2Obj, new object[] { valueName }) as string;
                         return result;
                     }
                 }

@@ -88,25 +88,25 @@ public static partial class ContentExtensions
 
     public static string GetImage(this IMyGraphNode graphNode)
     {
-        var text = graphNode.Image;
-        if (text == null)
+        var imageClass = graphNode.Image;
+        if (imageClass == null)
         {
             // When the node has no image of its own, the ImageData tagged value holds the
             // identifier of the model object that supplies one.
-            var imact = graphNode.Element.GetTaggedValueByName("ImageData", "ProfileNameOfUnavailable")
+            var imageDataId = graphNode.Element.GetTaggedValueByName("ImageData", "ProfileNameOfUnavailable")
                 .Select(a => a.Value).FirstOrDefault();
-            if (!string.IsNullOrEmpty(imact))
+            if (!string.IsNullOrEmpty(imageDataId))
             {
-                text = graphNode.OwningFacade.GetModelObject((Identifier)imact) as IMyClass;
+                imageClass = graphNode.OwningFacade.GetModelObject((Identifier)imageDataId) as IMyClass;
             }
         }
         String image = string.Empty;
 
-        if (text != null)
+        if (imageClass != null)
         {
-            var vml = text.GetTaggedValueByName("FromStandardProfile::Vml")
+            var vml = imageClass.GetTaggedValueByName("FromStandardProfile::Vml")
                 .Select(a => a.Value).FirstOrDefault();
-            var format = text.GetTaggedValueByName("FromStandardProfile::Format")
+            var format = imageClass.GetTaggedValueByName("FromStandardProfile::Format")
                 .Select(a => a.Value).FirstOrDefault();
             // Both tagged values must be non-empty, otherwise no image element is produced.
             if (!string.IsNullOrEmpty(vml) && !string.IsNullOrEmpty(format))
@@ -124,8 +124,8 @@ public static partial class ContentExtensions
         // Takes base64 text of an encoded image and returns base64 text of the same image
         // re-encoded as PNG.
         using var bitmap = ContentExtensions.DecodeImage(base64Text);
-        using var data1 = bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
-        return Convert.ToBase64String(data1.ToArray());
+        using var pngData = bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
+        return Convert.ToBase64String(pngData.ToArray());
     }
 
     private static SkiaSharp.SKImage DecodeImage(string base64Text)
