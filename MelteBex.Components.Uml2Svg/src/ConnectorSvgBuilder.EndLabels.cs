@@ -124,8 +124,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
                 var marginBottom = properties.GetValueInt("margin-bottom");
                 var width = properties.GetValueInt("width");
                 var height = properties.GetValueInt("height");
-                long left = (long)x + marginTop;
-                long top = (long)y + marginBottom;
+                long left = x + marginTop;
+                long top = y + marginBottom;
                 switch (GetLabelPlacement(prop, x, y))
                 {
                     // Start moves the box so that its right side sits 5 px left of the point.
@@ -160,8 +160,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
                 void ApplyToCoordinates()
                 {
-                    BoundsTracker.UpdateBounds((long)left, (long)top);
-                    BoundsTracker.UpdateBounds((long)(left + width), (long)(top + height));
+                    BoundsTracker.UpdateBounds(left, top);
+                    BoundsTracker.UpdateBounds(left + width, top + height);
                 }
             }
         }
@@ -214,7 +214,7 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
         var marginBottom = content.GetValueInt("margin-bottom");
         var width = content.GetValueInt("width");
         var height = content.GetValueInt("height");
-        long left = (long)x + marginTop;
+        long left = x + marginTop;
         var top = y + marginBottom;
         var anchor = GetLabelPlacement(prop, x, y);
         if (anchor == GeometryHelpers.Side.Center)
@@ -266,8 +266,8 @@ internal partial class ConnectorSvgBuilder : DiagramConverterBase
 
         void ApplyToCoordinates()
         {
-            BoundsTracker.UpdateBounds((long)left, (long)top);
-            BoundsTracker.UpdateBounds((long)(left + width), (long)(top + height));
+            BoundsTracker.UpdateBounds(left, top);
+            BoundsTracker.UpdateBounds(left + width, top + height);
         }
     }
 
