@@ -111,8 +111,7 @@ internal class DiagramSvgRenderer
         }
         builder.Append(template);
             
-        string enhancedTemplate = builder.ToString();
-        return enhancedTemplate;
+        return builder.ToString();
     }
 
     private static MemoryStream GetStreamFromString(string? template, RazorEngineCompilationOptions razorEngineCompilationOptions)
@@ -222,8 +221,7 @@ internal class DiagramSvgRenderer
 
         string svgElementString = template.Run(diagram);
         // CDATA keeps the rendered markup as text, so it is not parsed here.
-        var ret = new XElement("diagramrenderer", new XAttribute("result", "success"), new XCData(svgElementString));
-        return ret;
+        return new XElement("diagramrenderer", new XAttribute("result", "success"), new XCData(svgElementString));
     }
     
     public XElement RenderGraphNode(IMyGraphNode node, List<XAttribute> attributes, IMyDiagram diagram)

@@ -497,8 +497,7 @@ internal class LifelineSvgConverter : DiagramConverterBase
         }
 
         // This filter also drops any span whose real start is negative, not just the folded ones.
-        var executionSpecsList = (chainedTimeBuckets).Where(specElement => specElement.Start > -1);
-        return executionSpecsList;
+        return (chainedTimeBuckets).Where(specElement => specElement.Start > -1);
     }
 
     /// <summary>

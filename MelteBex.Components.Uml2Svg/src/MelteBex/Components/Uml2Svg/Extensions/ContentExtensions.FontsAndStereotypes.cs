@@ -415,8 +415,7 @@ public static partial class ContentExtensions
                     if (reflectedType.Name == "Obj")
                     {
                         // A non-string result from GetI becomes null through the as cast.
-                        string result = reflectedType.GetMethod("GetI").Invoke(umlU2Obj, new object[] { valueName }) as string;
-                        return result;
+                        return reflectedType.GetMethod("GetI").Invoke(umlU2Obj, new object[] { valueName }) as string;
                     }
                 }
             }
