@@ -366,15 +366,15 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                                     string drillIcon = node.GetTaggedValueByName(ResourceStrings.GetResourceString(29838)).Select(DelegateCache.Instance.SelectTagSummary).FirstOrDefault();
 
                                     if ( drillIcon == ResourceStrings.GetResourceString(30444)
-                                         && ((IMyUmlElement) matcher.Classifier).UmlType != (AllUmlTypes) 97
-                                         && ((IMyUmlElement) matcher.Classifier).UmlType != (AllUmlTypes) 94
+                                         && ((IMyUmlElement) matcher.Classifier).UmlType != AllUmlTypes.InteractionUse
+                                         && ((IMyUmlElement) matcher.Classifier).UmlType != AllUmlTypes.Interaction
                                          && !attributes.Exists(DelegateCache.Instance.IsStereotypeAttribute) ) {
                                         long iconX = node.Width() - 25L;
                                         long iconY = CurrentDiagram.DiagramType == DiagramTypes.Sequence ? node.LifeLineElementHeight() - 8 : node.Height() - 15L;
 
                                         // This type moves the icon 10 left and 8 up from the
                                         // lower-right corner.
-                                        if ( ((IMyUmlElement) matcher.Classifier).UmlType == (AllUmlTypes) 191 ) {
+                                        if ( ((IMyUmlElement) matcher.Classifier).UmlType == AllUmlTypes.UseCase ) {
                                             iconX -= 10L;
                                             iconY -= 8L;
                                         }
@@ -410,22 +410,22 @@ internal partial class ClassDiagramLayouter: DiagramConverterBase {
                             int labelOffset = 5;
                             int regionTop;
                             switch ( ((IMyUmlElement) matcher.Classifier).UmlType ) {
-                                case (AllUmlTypes) 7:
-                                case (AllUmlTypes) 170:
+                                case AllUmlTypes.Activity:
+                                case AllUmlTypes.State:
                                     text = string.Empty;
                                     // Tops for these types start below the state lines. For
                                     // example, 3 states give 3*12+6+27 = 69, and 0 states give 27.
                                     regionTop = (stateCount > 0 ? stateCount * 12 + 6 : 0) + 27;
                                     break;
-                                case (AllUmlTypes) 33:
+                                case AllUmlTypes.CombinedFragment:
                                     labelOffset = 24;
                                     regionTop = 0;
                                     break;
-                                case (AllUmlTypes) 38:
-                                case (AllUmlTypes) 114:
+                                case AllUmlTypes.ConditionalNode:
+                                case AllUmlTypes.LoopNode:
                                     regionTop = 35;
                                     break;
-                                case (AllUmlTypes) 172:
+                                case AllUmlTypes.StateMachine:
                                     text = string.Empty;
                                     regionTop = 26;
                                     break;

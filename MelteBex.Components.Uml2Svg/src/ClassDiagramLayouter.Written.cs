@@ -229,7 +229,7 @@ internal partial class ClassDiagramLayouter
             property.Type == null || !property.Type.HasStereotype(StringLookup.Lookup(27962), null, StringComparison.Ordinal);
 
         internal bool IsKindThreeWithOwner(IMyProperty property) =>
-            ((IMyPropertyExt)property).PropertyKind == (PropertyKinds)3 && FindTaggedValue(property) != null;
+            ((IMyPropertyExt)property).PropertyKind == PropertyKinds.StructuredProperty && FindTaggedValue(property) != null;
 
         internal bool IsPortTypedWithStereotype(IMyProperty property) =>
             property is not IMyPort

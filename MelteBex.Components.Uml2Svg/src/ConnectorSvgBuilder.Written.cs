@@ -66,7 +66,7 @@ internal partial class ConnectorSvgBuilder
 
         internal string GetParameterName(IMyParameter parameter) => parameter.Name;
 
-        internal bool IsSpecialPropertyKind(IMyProperty property) => ((IMyPropertyExt)property).PropertyKind == (PropertyKinds)1;
+        internal bool IsSpecialPropertyKind(IMyProperty property) => ((IMyPropertyExt)property).PropertyKind == PropertyKinds.Attribute;
 
         internal string GetPropertyName(IMyProperty property) => property.Name;
 

@@ -35,20 +35,20 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
         switch (((IMyUmlElement)node.Element).UmlType)
         {
-            case (AllUmlTypes)3:
+            case AllUmlTypes.AcceptCallAction:
                 iAttrType.SetValue(ResourceStrings.GetResourceString(22352));
                 break;
 
-            case (AllUmlTypes)6:
-            case (AllUmlTypes)91:
-            case (AllUmlTypes)128:
-            case (AllUmlTypes)192:
+            case AllUmlTypes.ActionInputPin:
+            case AllUmlTypes.InputPin:
+            case AllUmlTypes.OutputPin:
+            case AllUmlTypes.ValuePin:
                 // These four kinds are all drawn as kind 135. The enum value is written as its
                 // text.
-                iAttrType.SetValue((AllUmlTypes)135);
+                iAttrType.SetValue(AllUmlTypes.Port);
                 break;
 
-            case (AllUmlTypes)7:
+            case AllUmlTypes.Activity:
             {
                 // The tag is read from the graph node itself, not from node.Element. The
                 // stereotype check below reads the model element.
@@ -71,16 +71,16 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)8:
-                iAttrType.SetValue((AllUmlTypes)79);
+            case AllUmlTypes.ActivityFinalNode:
+                iAttrType.SetValue(AllUmlTypes.FinalState);
                 break;
 
-            case (AllUmlTypes)10:
+            case AllUmlTypes.ActivityPartition:
             {
                 var umlType = ResourceStrings.GetResourceString(21282);
                 // The tag is only read when its availability is not the zero value. Otherwise the
                 // default variant set above is kept.
-                if (((IMyUmlElement)node).HasTaggedValue(ResourceStrings.GetResourceString(21248)) != (TaggedValueAvailabilityTypes)0)
+                if (((IMyUmlElement)node).HasTaggedValue(ResourceStrings.GetResourceString(21248)) != TaggedValueAvailabilityTypes.No)
                 {
                     var tagValue = ((IMyUmlElement)node).GetTaggedValueByName(ResourceStrings.GetResourceString(21248))
                         .Select(DelegateCache.Instance.SelectTagValue).FirstOrDefault();
@@ -96,53 +96,53 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)11:
-                if (CurrentDiagram.DiagramType == (DiagramTypes)10)
+            case AllUmlTypes.Actor:
+                if (CurrentDiagram.DiagramType == DiagramTypes.Object)
                 {
                     iAttrType.SetValue(ResourceStrings.GetResourceString(21225));
                 }
 
                 break;
 
-            case (AllUmlTypes)12:
-            case (AllUmlTypes)13:
-            case (AllUmlTypes)19:
-            case (AllUmlTypes)28:
-            case (AllUmlTypes)29:
-            case (AllUmlTypes)30:
-            case (AllUmlTypes)47:
-            case (AllUmlTypes)48:
-            case (AllUmlTypes)49:
-            case (AllUmlTypes)56:
-            case (AllUmlTypes)57:
-            case (AllUmlTypes)144:
-            case (AllUmlTypes)145:
-            case (AllUmlTypes)146:
-            case (AllUmlTypes)147:
-            case (AllUmlTypes)148:
-            case (AllUmlTypes)149:
-            case (AllUmlTypes)150:
-            case (AllUmlTypes)151:
-            case (AllUmlTypes)152:
-            case (AllUmlTypes)155:
-            case (AllUmlTypes)157:
-            case (AllUmlTypes)159:
-            case (AllUmlTypes)160:
-            case (AllUmlTypes)161:
-            case (AllUmlTypes)162:
-            case (AllUmlTypes)168:
-            case (AllUmlTypes)169:
-            case (AllUmlTypes)181:
-            case (AllUmlTypes)189:
-            case (AllUmlTypes)193:
-            case (AllUmlTypes)196:
-            case (AllUmlTypes)197:
-            case (AllUmlTypes)198:
-            case (AllUmlTypes)204:
+            case AllUmlTypes.AddStructuralFeatureValueAction:
+            case AllUmlTypes.AddVariableValueAction:
+            case AllUmlTypes.BroadcastSignalAction:
+            case AllUmlTypes.ClearAssociationAction:
+            case AllUmlTypes.ClearStructuralFeatureAction:
+            case AllUmlTypes.ClearVariableAction:
+            case AllUmlTypes.CreateLinkAction:
+            case AllUmlTypes.CreateLinkObjectAction:
+            case AllUmlTypes.CreateObjectAction:
+            case AllUmlTypes.DestroyLinkAction:
+            case AllUmlTypes.DestroyObjectAction:
+            case AllUmlTypes.RaiseExceptionAction:
+            case AllUmlTypes.ReadExtentAction:
+            case AllUmlTypes.ReadIsClassifiedObjectAction:
+            case AllUmlTypes.ReadLinkAction:
+            case AllUmlTypes.ReadLinkObjectEndAction:
+            case AllUmlTypes.ReadLinkObjectEndQualifierAction:
+            case AllUmlTypes.ReadSelfAction:
+            case AllUmlTypes.ReadStructuralFeatureAction:
+            case AllUmlTypes.ReadVariableAction:
+            case AllUmlTypes.ReclassifyObjectAction:
+            case AllUmlTypes.ReduceAction:
+            case AllUmlTypes.RemoveStructuralFeatureValueAction:
+            case AllUmlTypes.RemoveVariableValueAction:
+            case AllUmlTypes.ReplyAction:
+            case AllUmlTypes.SendObjectAction:
+            case AllUmlTypes.StartClassifierBehaviorAction:
+            case AllUmlTypes.StartObjectBehaviorAction:
+            case AllUmlTypes.TestIdentityAction:
+            case AllUmlTypes.UnmarshallAction:
+            case AllUmlTypes.ValueSpecificationAction:
+            case AllUmlTypes.WriteVariableAction:
+            case AllUmlTypes.WriteLinkAction:
+            case AllUmlTypes.WriteStructuralFeatureAction:
+            case AllUmlTypes.ea_HyperlinkAction:
                 iAttrType.SetValue(ResourceStrings.GetResourceString(22440));
                 break;
 
-            case (AllUmlTypes)15:
+            case AllUmlTypes.Artifact:
             {
                 var stereotypeName = ContentExtensions.GetStereotypeNames(node.Element, ContentExtensions.StereotypeChoice.EaSpecifics)
                     .FirstOrDefault();
@@ -209,16 +209,16 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)23:
-            case (AllUmlTypes)25:
-            case (AllUmlTypes)31:
-            case (AllUmlTypes)32:
-            case (AllUmlTypes)36:
-            case (AllUmlTypes)50:
-            case (AllUmlTypes)92:
-            case (AllUmlTypes)98:
-            case (AllUmlTypes)104:
-            case (AllUmlTypes)191:
+            case AllUmlTypes.CentralBufferNode:
+            case AllUmlTypes.Class:
+            case AllUmlTypes.Collaboration:
+            case AllUmlTypes.CollaborationUse:
+            case AllUmlTypes.Component:
+            case AllUmlTypes.DataStoreNode:
+            case AllUmlTypes.InstanceSpecification:
+            case AllUmlTypes.Interface:
+            case AllUmlTypes.Lifeline:
+            case AllUmlTypes.UseCase:
             {
                 // Returns the type name and, through the out parameter, an optional variant. The
                 // variant is only emitted when it is non-empty.
@@ -242,7 +242,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)34:
+            case AllUmlTypes.Comment:
             {
                 var eaType = ContentExtensions.GetEaType(node.Element);
                 // Without an EA type, only the type attribute is emitted.
@@ -268,38 +268,38 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)73:
+            case AllUmlTypes.ExpansionRegion:
                 iAttrType.SetValue(ResourceStrings.GetResourceString(20737));
                 break;
 
-            case (AllUmlTypes)81:
+            case AllUmlTypes.ForkNode:
                 if (ContentExtensions.GetEaObjectType(node.Element) == ResourceStrings.GetResourceString(22103))
                 {
                     // Only this object type is re-typed. All others keep the UmlType name.
-                    iAttrType.SetValue((AllUmlTypes)142);
+                    iAttrType.SetValue(AllUmlTypes.Pseudostate);
                     iAttributes.Add(new XAttribute(ResourceStrings.GetResourceString(21193), ResourceStrings.GetResourceString(22105)));
                 }
 
                 break;
 
-            case (AllUmlTypes)83:
+            case AllUmlTypes.Gate:
                 iAttributes.Add(new XAttribute(ResourceStrings.GetResourceString(21193),
                     ContentExtensions.GetNType(node.Element) == ResourceStrings.GetResourceString(20710)
                         ? ResourceStrings.GetResourceString(22503)
                         : ResourceStrings.GetResourceString(22420)));
                 break;
 
-            case (AllUmlTypes)114:
-            case (AllUmlTypes)164:
-            case (AllUmlTypes)175:
+            case AllUmlTypes.LoopNode:
+            case AllUmlTypes.SequenceNode:
+            case AllUmlTypes.StructuredActivityNode:
                 iAttrType.SetValue(ResourceStrings.GetResourceString(20785));
                 break;
 
-            case (AllUmlTypes)116:
+            case AllUmlTypes.MergeNode:
                 iAttrType.SetValue(ResourceStrings.GetResourceString(20780));
                 break;
 
-            case (AllUmlTypes)129:
+            case AllUmlTypes.Package:
                 if (((IMyUmlElement)node.Element).HasStereotype(ResourceStrings.GetResourceString(22399), StringComparison.Ordinal))
                 {
                     iAttributes.Add(new XAttribute(ResourceStrings.GetResourceString(21193), ResourceStrings.GetResourceString(22399)));
@@ -307,7 +307,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                 break;
 
-            case (AllUmlTypes)135:
+            case AllUmlTypes.Port:
             {
                 var taggedValue = ((IMyUmlElement)node.Element).GetTaggedValueByName(ResourceStrings.GetResourceString(20837)).FirstOrDefault();
                 var hasStereotype = ((IMyUmlElement)node.Element).HasStereotype(ResourceStrings.GetResourceString(20847),
@@ -323,7 +323,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                     // On diagram type 12 the side comes only from the tag value. Other diagrams
                     // derive it from the node's connection side.
-                    if (CurrentDiagram.DiagramType == (DiagramTypes)12)
+                    if (CurrentDiagram.DiagramType == DiagramTypes.Sequence)
                     {
                         if (value == ResourceStrings.GetResourceString(20848))
                         {
@@ -447,7 +447,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)138:
+            case AllUmlTypes.Property:
             {
                 if (node.Element is not IMyProperty prop)
                     break;
@@ -481,10 +481,10 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
                 var propertyKind = ((IMyPropertyExt)prop).PropertyKind;
                 // Only kinds 5 and 6 get the extra handling below.
-                if (propertyKind != (PropertyKinds)5 && propertyKind != (PropertyKinds)6)
+                if (propertyKind != PropertyKinds.ProvidedInterface && propertyKind != PropertyKinds.RequiredInterface)
                     break;
 
-                if (CurrentDiagram.DiagramType == (DiagramTypes)12)
+                if (CurrentDiagram.DiagramType == DiagramTypes.Sequence)
                 {
                     xAttribute.SetValue(ResourceStrings.GetResourceString(20704));
                 }
@@ -496,39 +496,39 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)142:
+            case AllUmlTypes.Pseudostate:
             {
                 if (node.Element is not IMyPseudostate pseudostate)
                     break;
 
                 switch (pseudostate.Kind)
                 {
-                    case (PseudoStateKinds)1:
-                    case (PseudoStateKinds)6:
+                    case PseudoStateKinds.Initial:
+                    case PseudoStateKinds.Junction:
                         // Only availability value 1 selects the tagged variant. Every other result
                         // re-types the node.
                         if (((IMyUmlElement)pseudostate).HasTaggedValue(ResourceStrings.GetResourceString(22105),
-                                ResourceStrings.GetResourceString(22203)) == (TaggedValueAvailabilityTypes)1)
+                                ResourceStrings.GetResourceString(22203)) == TaggedValueAvailabilityTypes.Once)
                         {
                             iAttributes.Add(new XAttribute(ResourceStrings.GetResourceString(21193), ResourceStrings.GetResourceString(22105)));
                         }
                         else
                         {
-                            iAttrType.SetValue((AllUmlTypes)90);
+                            iAttrType.SetValue(AllUmlTypes.InitialNode);
                         }
 
                         break;
-                    case (PseudoStateKinds)7:
-                        iAttrType.SetValue((AllUmlTypes)52);
+                    case PseudoStateKinds.Choice:
+                        iAttrType.SetValue(AllUmlTypes.DecisionNode);
                         break;
-                    case (PseudoStateKinds)9:
-                        iAttrType.SetValue((AllUmlTypes)80);
+                    case PseudoStateKinds.ExitPoint:
+                        iAttrType.SetValue(AllUmlTypes.FlowFinalNode);
                         break;
-                    case (PseudoStateKinds)4:
-                        iAttrType.SetValue((AllUmlTypes)81);
+                    case PseudoStateKinds.Fork:
+                        iAttrType.SetValue(AllUmlTypes.ForkNode);
                         break;
-                    case (PseudoStateKinds)5:
-                        iAttrType.SetValue((AllUmlTypes)103);
+                    case PseudoStateKinds.Join:
+                        iAttrType.SetValue(AllUmlTypes.JoinNode);
                         break;
                     default:
                         // Other kinds emit the pseudostate kind name as the variant and keep the
@@ -540,12 +540,12 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)158:
-                iAttrType.SetValue((AllUmlTypes)10);
+            case AllUmlTypes.Region:
+                iAttrType.SetValue(AllUmlTypes.ActivityPartition);
                 iAttributes.Add(new XAttribute(ResourceStrings.GetResourceString(21193), ResourceStrings.GetResourceString(21282)));
                 break;
 
-            case (AllUmlTypes)170:
+            case AllUmlTypes.State:
             {
                 var captionTag = ((IMyUmlElement)node).GetTaggedValueByName(ResourceStrings.GetResourceString(22230))
                     .Select(DelegateCache.Instance.SelectTagCaption).FirstOrDefault();
@@ -558,7 +558,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
                 break;
             }
 
-            case (AllUmlTypes)172:
+            case AllUmlTypes.StateMachine:
             {
                 // Applies only when the diagram being drawn is this element's own composite
                 // diagram, compared by identifier Id.
@@ -629,7 +629,7 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
         // With no active node the id is null. A node whose element has UmlType 10 is never
         // replaced here.
         if (((IModelObject)node).Identifier.Id == activeNodeId
-            && ((IMyUmlElement)node.Element).UmlType != (AllUmlTypes)10)
+            && ((IMyUmlElement)node.Element).UmlType != AllUmlTypes.ActivityPartition)
         {
             // The replacement list uses a different attribute name, so the active node emits no
             // type attribute at all.
