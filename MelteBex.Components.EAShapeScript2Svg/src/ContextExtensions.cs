@@ -110,13 +110,13 @@ namespace MelteBex.Components.EAShapeScript2Svg
             return assembly.GetManifestResourceStream("MelteBex.Components.EAShapeScript2Svg.Cousine-Regular.ttf");
         }
 
-        private static bool IsDifferenceLessThan1Percent(double num1, double num2)
+        private static bool IsDifferenceLessThan1Percent(double first, double second)
         {
 
-            double difference = Math.Abs(num1 - num2);
+            double difference = Math.Abs(first - second);
             // The tolerance is relative to the larger magnitude. For example, 10 and 10.05 differ
             // by 0.05, which is below 0.1, so they match; 10 and 10.2 do not.
-            double percentage = 0.01f * Math.Max(Math.Abs(num1), Math.Abs(num2));
+            double percentage = 0.01f * Math.Max(Math.Abs(first), Math.Abs(second));
 
             return difference < percentage;
         }

@@ -744,12 +744,12 @@ namespace MelteBex.Components.EAShapeScript2Svg
 
 			public override CodeElement Compile(CodeDom.Shape owningShape)
 			{
-				var res = new CodeDom.IfElseSection(LoggerFactory);
-				res.QueryExpression = Elements.OfType<QueryExpression>().Single().Compile(owningShape) as CodeDom.QueryExpression;
-				res.TrueSection = Elements.OfType<TrueSection>().Single().Compile(owningShape) as CodeDom.InstructionList;
+				var ifElseSection = new CodeDom.IfElseSection(LoggerFactory);
+				ifElseSection.QueryExpression = Elements.OfType<QueryExpression>().Single().Compile(owningShape) as CodeDom.QueryExpression;
+				ifElseSection.TrueSection = Elements.OfType<TrueSection>().Single().Compile(owningShape) as CodeDom.InstructionList;
 				// A missing else branch leaves ElseSection null.
-				res.ElseSection = (Elements.OfType<ElseSection>().SingleOrDefault()?.Compile(owningShape)) as CodeDom.InstructionList;
-				return res;
+				ifElseSection.ElseSection = (Elements.OfType<ElseSection>().SingleOrDefault()?.Compile(owningShape)) as CodeDom.InstructionList;
+				return ifElseSection;
 			}
 		}
 

@@ -35,22 +35,22 @@ internal static class Utils
     if (nameParts.Length < 2) { throw new ArgumentException("The property name must have the form 'group::key'.", nameof(propertyName)); }
     string group = nameParts[0];
     // Only the first tagged value named "EA Specifics 1.0::<group>" is read.
-    string? val = element.GetTaggedValueByName("EA Specifics 1.0::" + group)
+    string? tagText = element.GetTaggedValueByName("EA Specifics 1.0::" + group)
         .Select(t => t.Value)
         .FirstOrDefault();
     // The tag text is parsed as "key=value;key=value", so "bold=1;font=Arial" gives bold→1 and
     // font→Arial. A key that appears twice makes ToDictionary throw.
-    Dictionary<string, string>? attribs = val == null
+    Dictionary<string, string>? attribs = tagText == null
         ? null
-        : _keyValSemicolonSpear.Matches(val).Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
-    return attribs != null && attribs.TryGetValue(nameParts[1], out string? val2) ? val2 : defaultValue;
+        : _semicolonSeparatedKeyValues.Matches(tagText).Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+    return attribs != null && attribs.TryGetValue(nameParts[1], out string? attributeValue) ? attributeValue : defaultValue;
   }
 
   /// <summary>
   /// The same key=value pattern as below, but with ':' as the separator.
   /// </summary>
   public static readonly Regex KeyValColonSpear = new Regex("([^=]+)=([^:]*)(?::|$)", RegexOptions.Compiled);
-  private static readonly Regex _keyValSemicolonSpear = new Regex("([^=]+)=([^;]*)(?:;|$)", RegexOptions.Compiled);
+  private static readonly Regex _semicolonSeparatedKeyValues = new Regex("([^=]+)=([^;]*)(?:;|$)", RegexOptions.Compiled);
   private static readonly string[] _separatorArr = ["::"];
 
   public static string GetSafeName(this IModelObject @object) => @object is IMyNamedElement name? name.Name : string.Empty;

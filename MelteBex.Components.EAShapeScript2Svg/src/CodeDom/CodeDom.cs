@@ -175,8 +175,8 @@ namespace MelteBex.Components.EAShapeScript2Svg.CodeDom
             PropertyInfo property;
             if (_shapeAttributes.TryGetValue(name, out property) == false)
             {
-                var msg2 = string.Format("Property not found. ShapeName: {0}; Property: {1}; Value: {2};", this.Name, name, String.Join(",", parameterList.Parameters));
-                this._logger.LogError(msg2);
+                var message = string.Format("Property not found. ShapeName: {0}; Property: {1}; Value: {2};", this.Name, name, String.Join(",", parameterList.Parameters));
+                this._logger.LogError(message);
 
                 return;
             }

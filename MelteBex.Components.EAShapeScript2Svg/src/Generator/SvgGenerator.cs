@@ -297,10 +297,10 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                     return true;
                 case "IfElseSection":
                     {
-                        var ie = (IfElseSection)instruction;
-                        if (EvaluateQuery<bool>(ie.QueryExpression, shapeInfo))
+                        var ifElseSection = (IfElseSection)instruction;
+                        if (EvaluateQuery<bool>(ifElseSection.QueryExpression, shapeInfo))
                         {
-                            foreach (var i in ie.TrueSection.List)
+                            foreach (var i in ifElseSection.TrueSection.List)
                             {
                                 if (GenerateInstruction(i, shapeInfo, xOwner))
                                 {
@@ -310,9 +310,9 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                         }
                         else
                         {
-                            if (ie.ElseSection != null)
+                            if (ifElseSection.ElseSection != null)
                             {
-                                foreach (var i in ie.ElseSection.List)
+                                foreach (var i in ifElseSection.ElseSection.List)
                                 {
                                     if (GenerateInstruction(i, shapeInfo, xOwner))
                                     {
