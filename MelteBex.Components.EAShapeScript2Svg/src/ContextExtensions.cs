@@ -201,8 +201,7 @@ namespace MelteBex.Components.EAShapeScript2Svg
             };
 
             SKRect bounds = SKRect.Empty;
-            float measured  = paint.MeasureText(text, ref bounds);
-            return measured;
+            return paint.MeasureText(text, ref bounds);
         }
 
         /// <summary>

@@ -104,8 +104,7 @@ internal static class Utils
           objType = metaInfo.GetType();
           if (objType.Name == "MetaInfo")
           {
-            string? result = objType.GetMethod("GetInfoTag")?.Invoke(metaInfo, ([name])) as string;
-            return result;
+            return objType.GetMethod("GetInfoTag")?.Invoke(metaInfo, ([name])) as string;
           }
         }
       }
@@ -119,7 +118,6 @@ internal static class Utils
   /// </summary>
   public static string? GetEaObjectType(this IMyUmlElement element)
   {
-    string? result = element.GetMetaInfoTag("Object_Type");
-    return result;
+    return element.GetMetaInfoTag("Object_Type");
   }
 }

@@ -48,8 +48,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.CodeDom
                 if (type == null)
                 {
                     string message = string.Format("Handling class of the mathod {0} doesn't exist.", methodName);
-                    CodeDomCreationException ex = new CodeDomCreationException(message);
-                    throw ex;
+                    throw new CodeDomCreationException(message);
                 }
 
                 // The logger factory always goes first, followed by the parameters in order, so

@@ -328,8 +328,7 @@ namespace MelteBex.Components.EAShapeScript2Svg.Generator
                     break;
                 default:
                     var message = Format("Unhandled Instruction {0}.", name);
-                    var svge = new SvgGeneratorException(message);
-                    throw svge;
+                    throw new SvgGeneratorException(message);
             }
 
             return false;
