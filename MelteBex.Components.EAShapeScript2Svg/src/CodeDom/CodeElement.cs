@@ -287,8 +287,8 @@ namespace MelteBex.Components.EAShapeScript2Svg.CodeDom
         /// and right 5 give a centre x of 2.5.
         /// </summary>
         public CodeDom.Types.Position Center { get { return new CodeDom.Types.Position((Left + Right) / 2.0, (Top + Bottom) / 2.0); } }
-        public double RadiusX { get { return (double)Width / 2.0; } }
-        public double RadiusY { get { return (double)Height / 2.0; } }
+        public double RadiusX { get { return Width / 2.0; } }
+        public double RadiusY { get { return Height / 2.0; } }
         /// <summary>
         /// Uses the larger of the two radii, e.g. a 100 by 40 box gives radius 50.
         /// </summary>
