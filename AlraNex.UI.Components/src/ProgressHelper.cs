@@ -20,14 +20,14 @@ namespace AlraNex.UI.Components
         private readonly AutoResetEvent waitSignal = new AutoResetEvent(false);
 
         /// <summary>
-        /// The lck.
+        /// The lock.
         /// </summary>
-        private readonly object lck = new();
+        private readonly object syncRoot = new();
 
         /// <summary>
         /// The thread.
         /// </summary>
-        private volatile Thread thrd;
+        private volatile Thread thread;
 
         /// <summary>
         /// The indicator.
@@ -78,7 +78,7 @@ namespace AlraNex.UI.Components
         /// <param name="topMost">if set to <c>true</c> [top most].</param>
         public void Show(string title, bool isAbortable, int delay = 0, bool noText = false, bool topMost = false)
             {
-            lock (this.lck)
+            lock (this.syncRoot)
                 {
                 // An earlier indicator is closed without waiting, so only one progress thread and
                 // window exist at a time.
@@ -96,7 +96,7 @@ namespace AlraNex.UI.Components
                 var signal = new AutoResetEvent(false);
                 // The indicator lives on its own STA thread with its own dispatcher, so it stays
                 // responsive while the calling thread is busy.
-                this.thrd = new Thread(progressor =>
+                this.thread = new Thread(readySignal =>
                 {
                     this.indicator = new ProgressIndicator(this.loggerFactory, title, isAbortable, noText, topMost);
                     this.indicator.Abort += () => this.OnShutdownRequested();
@@ -105,7 +105,7 @@ namespace AlraNex.UI.Components
                     if (delay > 0)
                         {
                         // display progress window in case the delay is over
-                        ((AutoResetEvent)progressor).Set();
+                        ((AutoResetEvent)readySignal).Set();
 
                         // only display the progress window just in case the process is still running, e.g. not finished yet
                         var closeReceived = this.waitSignal.WaitOne(delay);
@@ -120,7 +120,7 @@ namespace AlraNex.UI.Components
                         {
                         // show indicator directly
                         this.indicator.Show();
-                        ((AutoResetEvent)progressor).Set();
+                        ((AutoResetEvent)readySignal).Set();
                         }
 
                     // Keeps this thread pumping messages for the indicator until
@@ -138,10 +138,10 @@ namespace AlraNex.UI.Components
 
                 // The indicator is created on this thread, and Windows Forms requires STA for
                 // that.
-                this.thrd.SetApartmentState(ApartmentState.STA);
+                this.thread.SetApartmentState(ApartmentState.STA);
                 // Background, so a pumping indicator thread never keeps the process alive on exit.
-                this.thrd.IsBackground = true;
-                this.thrd.Start(signal);
+                this.thread.IsBackground = true;
+                this.thread.Start(signal);
                 signal.WaitOne();
                 }
             }
@@ -160,14 +160,14 @@ namespace AlraNex.UI.Components
                 waitClosed.Set();
                 }
 
-            lock (this.lck)
+            lock (this.syncRoot)
                 {
                 // No indicator yet: only the dispatcher is stopped, if one is already running, and
                 // nothing is dismissed.
                 if (this.indicator == null)
                     {
                     // in case the progress did not display yet, it was not final, return
-                    var dispatcher = Dispatcher.FromThread(this.thrd);
+                    var dispatcher = Dispatcher.FromThread(this.thread);
                     if (dispatcher != null)
                         {
                         dispatcher.BeginInvokeShutdown(DispatcherPriority.Normal);
@@ -205,7 +205,7 @@ namespace AlraNex.UI.Components
                     {
                     // Runs on both success and failure so the dispatcher loop ends and the worker
                     // thread finishes.
-                    Dispatcher.FromThread(this.thrd)?.BeginInvokeShutdown(DispatcherPriority.Normal);
+                    Dispatcher.FromThread(this.thread)?.BeginInvokeShutdown(DispatcherPriority.Normal);
                     this.indicator = null;
                     }
                 }
@@ -217,7 +217,7 @@ namespace AlraNex.UI.Components
         /// <param name="value">The value.</param>
         public void SetProgress(double value)
             {
-            lock (this.lck)
+            lock (this.syncRoot)
                 {
                 if (this.indicator == null)
                     {
@@ -236,7 +236,7 @@ namespace AlraNex.UI.Components
         /// <param name="title">The title.</param>
         public void SetTitle(string title)
             {
-            lock (this.lck)
+            lock (this.syncRoot)
                 {
                 if (this.indicator == null)
                     {
