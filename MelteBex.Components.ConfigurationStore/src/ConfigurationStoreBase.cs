@@ -15,8 +15,8 @@ internal class ConfigurationStoreBase : IConfigurationStore
     /// Lazy defers reading the JSON file until a delegated member is first used, and reads it at
     /// most once however many stores exist.
     /// </summary>
-    private static readonly Lazy<ConfigurationStoreFile> _stores = new Lazy<ConfigurationStoreFile>(() => new ConfigurationStoreFile());
-    private static ConfigurationStoreFile Instance => _stores.Value;
+    private static readonly Lazy<ConfigurationStoreFile> _sharedFileStore = new Lazy<ConfigurationStoreFile>(() => new ConfigurationStoreFile());
+    private static ConfigurationStoreFile Instance => _sharedFileStore.Value;
     protected readonly ILogger logger;
 
     protected ConfigurationStoreBase(ILogger? logger = null)
