@@ -26,7 +26,7 @@ namespace Uml2Svg.SvgExport
 
         private IWeltaTroFacade _facade;
         private readonly ILoggerFactory _loggerFactory;
-        private readonly Regex _reg = new Regex(@"[<>:""/\\|?*\x00-\x1F]");
+        private readonly Regex _invalidFileNameChars = new Regex(@"[<>:""/\\|?*\x00-\x1F]");
 
 
         public DiagramExport(ILoggerFactory loggerFactory)
@@ -47,15 +47,15 @@ namespace Uml2Svg.SvgExport
             var connectionInfo = EaDbConnectionProvider.ResolveConnectionString(null, connectionString, false);
 
             // Open a new connection to the model
-            using var con = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo);
-            using var eaReader = EaDbReaderFactory.WholeModel(connectionInfo.ProviderName, con);
+            using var connection = EaDbConnectionProvider.OpenNewDbConnection(connectionInfo);
+            using var eaReader = EaDbReaderFactory.WholeModel(connectionInfo.ProviderName, connection);
 
-            EaProfileReader epr = new EaProfileReader(newModelRepository.UmlProfileStore);
+            EaProfileReader profileReader = new EaProfileReader(newModelRepository.UmlProfileStore);
             string modelTechnologiesPath = ConfigurationStoreFactory.Create(null).MdgTechnologiesPath;
             if (!string.IsNullOrEmpty(modelTechnologiesPath))
-                epr.AddMdgTechnologyFolder(modelTechnologiesPath);
-            epr.AddEAInternalProfiles(eaReader);
-            epr.LoadProfilesIntoStore();
+                profileReader.AddMdgTechnologyFolder(modelTechnologiesPath);
+            profileReader.AddEAInternalProfiles(eaReader);
+            profileReader.LoadProfilesIntoStore();
 
             // Convert the EA model into our general model
             var converter = EaConverterFactory.EaDbToWholeModel(eaReader);
@@ -118,11 +118,11 @@ namespace Uml2Svg.SvgExport
                         diagramPath = Path.Combine(outputPath, diagram.Identifier.Id.Replace("{", "").Replace("}", "") + ".svg");
                         break;
                     case FilenamePattern.Path:
-                        diagramPath = _reg.Replace(diagram.QualifiedName, "");
+                        diagramPath = _invalidFileNameChars.Replace(diagram.QualifiedName, "");
                         diagramPath = Path.Combine(outputPath, diagramPath + ".svg");
                         break;
                     case FilenamePattern.Combined:
-                        diagramPath = _reg.Replace(diagram.QualifiedName, "");
+                        diagramPath = _invalidFileNameChars.Replace(diagram.QualifiedName, "");
                         diagramPath = Path.Combine(outputPath, diagramPath + "_" + diagram.Identifier.Id.Replace("{", "").Replace("}", "") + ".svg");
                         break;
                     default:
