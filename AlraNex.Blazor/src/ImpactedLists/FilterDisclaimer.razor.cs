@@ -27,7 +27,7 @@ namespace AlraNex.Blazor.ImpactedLists
 				__builder.AddAttribute(7, "data-dismiss", "alert");
 				__builder.AddAttribute(8, "aria-label", "Close");
 				__builder.AddAttribute(9, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, DismissFilterDisclaimer));
-				__builder.AddAttribute(10, "title", (string)("Dismiss"));
+				__builder.AddAttribute(10, "title", "Dismiss");
 				__builder.CloseElement();
 				__builder.CloseElement();
 			}
