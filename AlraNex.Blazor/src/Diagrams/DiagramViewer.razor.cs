@@ -465,8 +465,7 @@ namespace AlraNex.Blazor.Diagrams
 
 		private IChangeVm GetSelectedDiagram()
 		{
-			var result = this.BlazorAppContext.DiagramService.GetDiagram(this.BlazorAppContext.Selected.ImpactedDiagram);
-			return result;
+			return this.BlazorAppContext.DiagramService.GetDiagram(this.BlazorAppContext.Selected.ImpactedDiagram);
 		}
 		#endregion
 

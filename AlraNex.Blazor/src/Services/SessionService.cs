@@ -387,8 +387,7 @@ namespace AlraNex.Blazor.Services
             // travels with the start info.
             startInfo.PendingSessionToStart = _pendingSessionToStart;
             _activeSessionsController.OpenNewSession(startInfo);
-            var diffStarted = await Start(startInfo, progressInfo);
-            return diffStarted;
+            return await Start(startInfo, progressInfo);
         }
 
         private async Task ContinueWithDiff(SessionStartInfo startInfo)
