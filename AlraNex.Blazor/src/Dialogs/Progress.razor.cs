@@ -126,11 +126,11 @@ public partial class Progress : ComponentBase, IDisposable
 
 	public bool HasViolations()
 	{
-		var vios = BlazorAppContext.Context.GetModelViolations();
+		var violations = BlazorAppContext.Context.GetModelViolations();
 		// areFatals is set here as a side effect, and the markup reads it right after calling this
 		// method.
-		areFatals = ViolationsUtils.ContainsFatals(vios);
-		return vios != null && vios.Any();
+		areFatals = ViolationsUtils.ContainsFatals(violations);
+		return violations != null && violations.Any();
 	}
 
 	private bool IsOutputFixed()

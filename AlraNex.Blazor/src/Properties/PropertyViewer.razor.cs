@@ -537,15 +537,15 @@ public class PropertyViewer : ComponentBase, IDisposable
 	/// </summary>
 	private bool ShouldShowFilterInfo(string guid)
 	{
-		var appctxt = BlazorAppContext;
-		if (!appctxt.HasAnyFilterApplied())
+		var appContext = BlazorAppContext;
+		if (!appContext.HasAnyFilterApplied())
 		{
 			return false;
 		}
-		var elements = appctxt.ImpactedElements.Data.ChangeVms;
-		var deletedElements = appctxt.ImpactedElements.Details.Changed;
-		var diagrams = appctxt.ImpactedDiagrams.Data.ChangeVms;
-		var deletedDiagrams = appctxt.ImpactedDiagrams.Details.Changed;
+		var elements = appContext.ImpactedElements.Data.ChangeVms;
+		var deletedElements = appContext.ImpactedElements.Details.Changed;
+		var diagrams = appContext.ImpactedDiagrams.Data.ChangeVms;
+		var deletedDiagrams = appContext.ImpactedDiagrams.Details.Changed;
 
 		var containedInElements = elements.Where(e => e.Guid == guid).Any();
 		var containedInDeletedElements = deletedElements.Where(e => e.Guid == guid).Any();

@@ -73,8 +73,8 @@ namespace AlraNex.Blazor.Services
 
         public async Task ToggleReviewed(ImpactedVm impacted)
         {
-            var fqm = blazorAppContext.Context.FilterQueryManager;
-            IEnumerable<string>? guids = fqm.GetQueriedElements(impacted.FilterQuery);
+            var filterQueryManager = blazorAppContext.Context.FilterQueryManager;
+            IEnumerable<string>? guids = filterQueryManager.GetQueriedElements(impacted.FilterQuery);
 
             // In diagram mode the guids come from the diagrams query. In Elements mode they
             // replace the element guids; otherwise they are added to them, and Union drops
@@ -724,10 +724,10 @@ namespace AlraNex.Blazor.Services
                     var classifierReferences = reader.ModelView.GetInReferences(element.Guid).Where(item => item.GroupName == "Type" || item.GroupName == "Classifier" || item.GroupName == "Literal" || item.GroupName == "ClassifierBehavior");
                     foreach (var reference in classifierReferences)
                     {
-                        if (reader.GetModelObject(reference.Source.Id) is IMyNamedElement re)
+                        if (reader.GetModelObject(reference.Source.Id) is IMyNamedElement referencingElement)
                         {
                             IChangeVm? diagram;
-                            IChangeVm? classifierChange = blazorAppContext.GetChangeVm(re.Guid);
+                            IChangeVm? classifierChange = blazorAppContext.GetChangeVm(referencingElement.Guid);
                             if (classifierChange != null)
                             {
                                 // Only the first diagram that shows the classifier is used. The

@@ -205,16 +205,16 @@ public class PropertiesService
 
 	private static string GetDisplayValueForMergeColumnInElementDetails(IAlraNexSession session, PropertyViewerElement element)
 	{
-		var collctsFromA = false;
-		var collctsFromB = false;
+		var collectsFromA = false;
+		var collectsFromB = false;
 		foreach (var group in element.PropertyGroups)
 		{
 			foreach (var property in group.Properties)
 			{
 				if (property.UserOverride == MergeState.Unknown.ToString() && property.IsConflicted)
 				{
-					collctsFromA = true;
-					collctsFromB = true;
+					collectsFromA = true;
+					collectsFromB = true;
 					break;
 				}
 
@@ -224,23 +224,23 @@ public class PropertiesService
 					return "User Supplied";
 				}
 
-				collctsFromA = collctsFromA || someMergeState == MergeState.UseA;
-				collctsFromB = collctsFromB || someMergeState == MergeState.UseB;
+				collectsFromA = collectsFromA || someMergeState == MergeState.UseA;
+				collectsFromB = collectsFromB || someMergeState == MergeState.UseB;
 			}
-			if (collctsFromA && collctsFromB)
+			if (collectsFromA && collectsFromB)
 			{
 				break;
 			}
 		}
-		if (collctsFromA && collctsFromB)
+		if (collectsFromA && collectsFromB)
 		{
 			return $"{session?.AliasA ?? "A"} + {session?.AliasB ?? "B"}";
 		}
-		else if (collctsFromA)
+		else if (collectsFromA)
 		{
 			return $"{session?.AliasA ?? "A"}";
 		}
-		else if (collctsFromB)
+		else if (collectsFromB)
 		{
 			return $"{session?.AliasB ?? "B"}";
 		}
@@ -687,10 +687,10 @@ public class PropertiesService
 			return MergeState.Unknown;
 		}
 
-		_ = Enum.TryParse(info.MergeState, out MergeState ms);
-		_ = Enum.TryParse(info.UserOverride, out MergeState uo);
+		_ = Enum.TryParse(info.MergeState, out MergeState mergeState);
+		_ = Enum.TryParse(info.UserOverride, out MergeState userOverride);
 
-		return uo == MergeState.Unknown ? ms : uo;
+		return userOverride == MergeState.Unknown ? mergeState : userOverride;
 	}
 
 	public static string GetMergeValueSource(PropertyViewerRow property)
@@ -939,21 +939,21 @@ public class PropertiesService
 			switch (property.UserControlInfo.Type)
 			{
 				case UserControlType.Flag:
-					if (bool.TryParse(editableModifiedValue, out bool _result1))
+					if (bool.TryParse(editableModifiedValue, out bool flagValue))
 					{
-						property.CustomValueBool = _result1;
+						property.CustomValueBool = flagValue;
 					}
 					break;
 				case UserControlType.Decimal:
-					if (float.TryParse(editableModifiedValue, out float _result2))
+					if (float.TryParse(editableModifiedValue, out float decimalValue))
 					{
-						property.CustomValueFloat = _result2;
+						property.CustomValueFloat = decimalValue;
 					}
 					break;
 				case UserControlType.Integer:
-					if (int.TryParse(editableModifiedValue, out int _result3))
+					if (int.TryParse(editableModifiedValue, out int integerValue))
 					{
-						property.CustomValueInt = _result3;
+						property.CustomValueInt = integerValue;
 					}
 					break;
 				case UserControlType.MultilineText:

@@ -284,8 +284,8 @@ public partial class TreeViewer : ComponentBase, IDisposable
 		IEnumerable<TreeItemVm> descendantsAndSelf = GetDescendantsAndSelf(treeNode.Item[Branch.A], command);
 		IEnumerable<TreeItemVm> items = descendantsAndSelf.Distinct().Where(item =>
 		{
-			MergeEntry mE = item?.MergeEntryVm?.MergeEntry;
-			return mE != null && !filterQueryManager.IsExcludedFromTrees(mE, treeWhitelist);
+			MergeEntry mergeEntry = item?.MergeEntryVm?.MergeEntry;
+			return mergeEntry != null && !filterQueryManager.IsExcludedFromTrees(mergeEntry, treeWhitelist);
 		});
 		return items;
 	}

@@ -1024,15 +1024,15 @@ namespace AlraNex.Blazor.MmsConnector.Pages
 
 			foreach (var branch in branches)
 			{
-				var vc = versions[branch];
+				var versionConfig = versions[branch];
 				mmsSession.Versions[branch] = new MmsController.Version
 				{
 					Alias = branchNamesModern[branch],
 					Title = branchNamesModern[branch],
 
-					Project = vc.Project,
-					Ref = vc.Ref,
-					AdditionalInfo = $"Organisation: {_selectedOrganisation.Name}\nProject: {vc.Project.Name}\nBranch: {vc.Ref?.Name}"
+					Project = versionConfig.Project,
+					Ref = versionConfig.Ref,
+					AdditionalInfo = $"Organisation: {_selectedOrganisation.Name}\nProject: {versionConfig.Project.Name}\nBranch: {versionConfig.Ref?.Name}"
 				};
 			}
 
