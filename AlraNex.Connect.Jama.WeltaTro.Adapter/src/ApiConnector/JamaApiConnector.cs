@@ -39,7 +39,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
     private const string ParentString              = "parent";
     private const string RelationErrorKey          = "relationship violates";
-    private const int    WebSucccessStatusCode     = 200; // workaround for an "OK" status for web connectors
+    private const int    WebSuccessStatusCode     = 200; // workaround for an "OK" status for web connectors
     private const int    InvalidOrExistsWebStatusCode       = 409; // workaround for an "Conflict" status for relationships that are invalid or does exist.
     private const int    HttpBadRequestWebStatusCode       = 400; // workaround for a "Bad Request" status for relationships that are rejected.
     private const int    MaxNumberOfRetries        = 2; 
@@ -289,8 +289,8 @@ public partial class JamaApiConnector : JamaApiBaseConnector
 
         switch (statusCode)
         {
-            case WebSucccessStatusCode: // 200
-                return new (true, WebSucccessStatusCode, string.Empty);
+            case WebSuccessStatusCode: // 200
+                return new (true, WebSuccessStatusCode, string.Empty);
             // A 409 is either a duplicate of an existing relation or a rule rejection. The error
             // body tells the two apart.
             case InvalidOrExistsWebStatusCode: // 409
@@ -368,7 +368,7 @@ public partial class JamaApiConnector : JamaApiBaseConnector
         {
             // The first element false means "do not post". The returned state reports success
             // because the identical relation is already present.
-            return (false, new (true, WebSucccessStatusCode, string.Empty));
+            return (false, new (true, WebSuccessStatusCode, string.Empty));
         }
 
         // check if relation already exists with another relation type

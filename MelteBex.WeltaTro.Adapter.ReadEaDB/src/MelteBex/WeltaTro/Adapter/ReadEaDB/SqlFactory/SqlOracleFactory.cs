@@ -221,7 +221,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			}
 			// WHERE parameters continue the numbering after the SET parameters. For example, three
 			// SET columns use :1 to :3, so the first condition becomes :4.
-			string whereClause = GetWhereCondtitions(tableName, conditions, parameterIndex, eaDbCommand);
+			string whereClause = GetWhereConditions(tableName, conditions, parameterIndex, eaDbCommand);
 			string statement = "UPDATE {0} SET {1}"
 				.Replace("{0}", tableName)
 				.Replace("{1}", string.Join(", ", assignments));
@@ -235,9 +235,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			int startIndex = 1;
 			EaDbCommand eaDbCommand = new EaDbCommand();
 			eaDbCommand.Conditions = conditions;
-			string whereCondtitions = GetWhereCondtitions(tableName, conditions, startIndex, eaDbCommand);
+			string whereConditions = GetWhereConditions(tableName, conditions, startIndex, eaDbCommand);
 			string statement = "DELETE FROM {0}".Replace("{0}", tableName);
-			statement += whereCondtitions;
+			statement += whereConditions;
 			eaDbCommand.Sql = statement;
 			return eaDbCommand;
 		}
@@ -253,7 +253,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
 			return "?";
 		}
 
-		private string GetWhereCondtitions(string tableName, IEnumerable<EaDbCondition> conditions, int offset, EaDbCommand command)
+		private string GetWhereConditions(string tableName, IEnumerable<EaDbCondition> conditions, int offset, EaDbCommand command)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			foreach (EaDbCondition condition in conditions)
