@@ -496,7 +496,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
         {
             if (resEntry.SelectedBranch != dependency.Resolution.SelectedBranch && IsActive(dependency.Resolution))
             {
-                // A conflict message is added only when the entry itself is already Conflicted.
+                // A conflict message is added only when the entry itself is removed.
                 if (resEntry.IsInState(DiffState.Removed))
                 {
                     resEntry.AddConflict(new ConflictEntry(Level.Error, "Dependency Removed",
