@@ -33,7 +33,6 @@ internal class ModelTableWriter : EaDbTableWriter, ISqlWriteCache
         AddColumn(ResourceStrings.GetString(46228), EaDbDataType.String, true);
         AddColumn(ResourceStrings.GetString(47083), EaDbDataType.String, true);
         AddColumn(ResourceStrings.GetString(46996), EaDbDataType.String, true);
-        AddColumn(ResourceStrings.GetString(46148), EaDbDataType.String, true);
         AddColumn(ResourceStrings.GetString(47066), EaDbDataType.String, true);
         AddColumn(ResourceStrings.GetString(46258), EaDbDataType.String, true);
         AddColumn(ResourceStrings.GetString(46949), EaDbDataType.String, true);
