@@ -197,20 +197,19 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
             .Where(item => item.NeedsResolving)
             .ToArray();
         _logger.Info($"ReadItemsByProjectIdAsync('{projectId}', '{creator}') - unresolved references: {unresolvedItems.Length}");
-        // Progress is sized by the number of relations without a target, not by the number of
-        // items fetched.
+        // Progress is sized by the number of relations without a target, one step per target
+        // fetched.
         var linkCount = unresolvedItems
             .Sum(item => item.Relations.Where(rel => rel.TargetItem is null).Count());
         var referencesScope = _connectorProgress.CreateScope("References", linkCount);
         var parallelOptions = new ParallelOptions { MaxDegreeOfParallelism = _settings.MaxConcurrentTasks, CancellationToken = cancellationToken };
         try
         {           
-            // Each unresolved item is fetched again by its own key, at most MaxConcurrentTasks at
-            // a time. The loop only builds and post-processes items; the relation counts above
-            // only size the progress scope.
-            await Parallel.ForEachAsync(unresolvedItems, parallelOptions, async (polarionItem, cancellation) =>
+            // The target of each relation without one is fetched by its key, at most
+            // MaxConcurrentTasks at a time, assigned to the relation and counted in the progress.
+            await Parallel.ForEachAsync(unresolvedItems.SelectMany(item => item.Relations.Where(rel => rel.TargetItem is null)), parallelOptions, async (relation, cancellation) =>
             {
-                var targetKey = polarionItem.Key;
+                var targetKey = relation.TargetKey;
                 // The outer cancellationToken is passed here rather than the loop's own token.
                 // Cancelling the outer token still cancels the loop, because the loop receives it
                 // through parallelOptions.
@@ -224,7 +223,10 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
                     await targetPolarionItem.ReadRestFieldValuesAsync(targetItemResult.Item, en,
                         _polarionSettings.MaxDiagramWidth, cancellationToken).ConfigureAwait(false);
                     await PostProcessItemAsync(targetPolarionItem, cancellationToken).ConfigureAwait(false);
+                    relation.TargetItem = targetPolarionItem;
                 }
+
+                referencesScope.IncreaseProgress();
             });
         }
         finally
