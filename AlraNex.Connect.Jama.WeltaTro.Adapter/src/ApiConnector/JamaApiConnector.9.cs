@@ -40,10 +40,9 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
         {
             Model.ItemDataListWrapper result = await _callLimiter.ExecuteAsync(() =>
             {
-                // The continuation token is not passed to the request; it only keeps the saved
-                // file names of successive calls apart, so each call fetches the same data with
-                // default query parameters.
-                return _jamaRestClient.GetItemsAsync(projectId, relationShipType, parameters: new GetAbstractItemsQueryParameters(), cancellationToken);
+                // The continuation token is the start index of the page to fetch; it also keeps
+                // the saved file names of successive calls apart.
+                return _jamaRestClient.GetItemsAsync(projectId, relationShipType, parameters: new GetAbstractItemsQueryParameters { StartIndex = continuationToken }, cancellationToken);
             }, cancellationToken);
 
             await SerializeToJsonFileAsync(result, $"items_{continuationToken}_{projectId}_{relationShipType}", false, false);
