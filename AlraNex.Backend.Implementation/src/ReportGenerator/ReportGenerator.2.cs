@@ -50,6 +50,7 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
         private readonly XmlSchemaSet changeReportSchema;
         private XslCompiledTransform changeReportTransformer;
+        private bool changeReportTransformerWithPictures;
 
         private Context context;
         private DiagramManager diagramManager;
@@ -132,11 +133,12 @@ namespace AlraNex.Backend.Implementation.ReportGenerator
 
         private XslCompiledTransform TransformerFactory(bool withPictures)
         {
-            // The transformer is built once and kept. A later call with the other withPictures
-            // value still gets the stylesheet chosen on the first call.
-            if (changeReportTransformer == null)
+            // The transformer is built once and kept, and built again when a call asks for the
+            // other withPictures value.
+            if (changeReportTransformer == null || changeReportTransformerWithPictures != withPictures)
             {
                 changeReportTransformer = new XslCompiledTransform();
+                changeReportTransformerWithPictures = withPictures;
 
                 using (var stringReader = new StringReader(withPictures ? Resources.ChangeReportWithPicturesXsl : Resources.ChangeReportXsl))
                 using (var xsltReader = new XmlTextReader(stringReader))
