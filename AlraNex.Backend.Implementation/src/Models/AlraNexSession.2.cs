@@ -101,7 +101,7 @@ namespace AlraNex.Backend.Implementation.Models
         public bool DiffMode => Mode == StartupMode.Diff;
         
         [IgnoreDataMember]
-        public bool ExternalDiffMode => Mode == StartupMode.Diff;
+        public bool ExternalDiffMode => Mode == StartupMode.ExpGit;
 
         [IgnoreDataMember]
         public bool AllowNewSession { get; set; }
