@@ -1,10 +1,13 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using AlraNex.Backend.DataContracts.Models;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
+using AlraNex.Backend.Implementation.ReportGenerator;
+using AlraNex.Backend.Implementation.UserSessions;
 using AlraNex.Configuration;
 using MelteBex.Components.Licensing.RLM;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -28,5 +31,26 @@ public class BackendTests
       Assert.True(response.HasError);
       Assert.False(response.IsCompleted);
       Assert.Equal("License Error", Assert.Single(response.Information).Title);
+   }
+
+   [Fact]
+   public void ChangeReportShowsDiagramPicturesOnlyWhenAskedFor()
+   {
+      // One generator turns the same report to HTML with pictures, then without.
+      var context = new Context(NullLoggerFactory.Instance, new StartupConfiguration(Edition.DesktopFull, null).WithSession(new AlraNexSession()));
+      XNamespace r = "http://www.meltebex.com";
+      var report = new XDocument(new XElement(r + "report", new XElement(r + "diagramPictures", new XElement(r + "diagramPicture"))));
+      var generator = new ReportGenerator(context);
+      Assert.Contains("<h2>Diagrams</h2>", generator.Xml2Html(report, true));
+      Assert.DoesNotContain("<h2>Diagrams</h2>", generator.Xml2Html(report, false));
+   }
+
+   [Fact]
+   public void UiConfigurationOfADiffSessionIsNoExternalDiff()
+   {
+      var context = new Context(NullLoggerFactory.Instance, new StartupConfiguration(Edition.DesktopFull, null).WithSession(new AlraNexSession()));
+      var config = new UserSessionManager(context).GetOrCreateConfig(new AlraNexSession { Mode = StartupMode.Diff });
+      Assert.True(config.DiffMode);
+      Assert.False(config.ExternalDiffMode);
    }
 }
