@@ -481,8 +481,7 @@ public sealed class TreeItemVm
                 list.Add(HighlightHelper.GetDiffStateClass(DiffState));
             }
 
-            // Conflicts at level None still count here, unlike in Conflicted, which excludes only
-            // None; only Info conflicts are ignored for the class.
+            // The same conflicts as in Conflicted give the class.
             if (MergeEntryVm.MergeEntry.Conflicts.Any(conflict => conflict.Level >= Level.Normal))
             {
                 list.Add("conflicted");

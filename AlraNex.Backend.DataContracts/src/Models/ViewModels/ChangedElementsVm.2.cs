@@ -1410,7 +1410,7 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
                 return string.Empty;
             }
 
-            // Only plain properties count, and only if deleted, added, sub-modified or conflicted
+            // Only plain properties count, and only if deleted, added, sub-modified or modified
             // in this branch.
             var changedPropertyNames = MergeEntry.PropertyMergeEntries.Values.Where(p => (p.DiffState[branch] & (DiffState.Deleted | DiffState.Added | DiffState.ModifiedSub | DiffState.Modified)) != 0)
                 .Where(p => p.Id.Type == PropertyType.Property)
