@@ -244,8 +244,7 @@ namespace MelteBex.WeltaTro.Migrations
                     continue;
                 }
 
-                // A value that cannot be parsed is not kept. NormalizeDateTime returns "" for it,
-                // so the tag is overwritten with an empty value.
+                // A value that cannot be parsed is kept: NormalizeDateTime returns it unchanged.
                 obj = obj.AddOrUpdateTag(tag, NormalizeDateTime(tagValue));
             }
 
@@ -321,7 +320,7 @@ namespace MelteBex.WeltaTro.Migrations
             }
             else
             {
-                return "";
+                return text;
             }
 
             // Output is always the compact UTC form, so every accepted input ends up in a single
