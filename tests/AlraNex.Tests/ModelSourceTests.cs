@@ -47,6 +47,21 @@ public class ModelSourceTests
    }
 
    [Fact]
+   public void SysMLv2JsonFileWrittenByTheStreamWriterOpensAgain()
+   {
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.json");
+      using (var stream = File.Create(file))
+      {
+         MelteBex.WeltaTro.Adapter.SysML2.SysmlStreamReadWrite.WriteElementsAsync(stream, [new MelteBex.DataModels.MySysML2.DTO.DtoPartDefinition { ElementId = "pd1", DeclaredName = "Vehicle" }],
+            new MelteBex.WeltaTro.Adapter.SysML2.SysmlStreamReadWrite.WriteOptions { WrapWithPayload = true, Indented = true }).GetAwaiter().GetResult();
+      }
+
+      var facade = Factory().GetModelSourceValidator(file).GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+
+      Assert.Equal("Vehicle", Assert.IsAssignableFrom<IMySysMLElement>(facade.GetModelObject((Identifier)"pd1")).DeclaredName);
+   }
+
+   [Fact]
    public void RawModelFileWrittenFromAModelOpensAgain()
    {
       var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();

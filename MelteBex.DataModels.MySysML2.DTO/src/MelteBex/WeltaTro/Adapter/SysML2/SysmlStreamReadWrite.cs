@@ -200,7 +200,7 @@ public static class SysmlStreamReadWrite
                 writer.WriteStartObject();
                 writer.WritePropertyName("IDtoType");
                 // Output example:
-                // {"IDtoType":{"typeName":"...",...fields},"identity":{"elementId":"..."}}.
+                // {"IDtoType":{"IDtoType":"...",...fields},"identity":{"elementId":"..."}}.
                 WriteObjectWithElementId(writer, typeName, root);
                 writer.WritePropertyName("identity");
                 {
