@@ -17,7 +17,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml.Uml2.Classes
         }
 
           /// <summary>
-          /// Reported as a general relationship type.
+          /// Reported as its own dependency type.
           /// </summary>
           public override AllUmlTypes UmlType
         {
