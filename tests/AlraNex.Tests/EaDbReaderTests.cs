@@ -120,4 +120,11 @@ public class EaDbReaderTests
       Assert.Equal(new[] { ClassGuid, SubGuid }.Order(), reader.GetOwned(Assert.Single(reader.GetRootIdentifiers())).Select(id => id.Id).Order());
       Assert.Null(reader.GetObject(Identifier.Create(elementGuid)));
    }
+
+   [Fact]
+   public void PasswordInAnyLetterCaseIsMaskedInTheShownConnectionString()
+   {
+      var info = EaDbConnectionProvider.ResolveConnectionString("Provider=SQLOLEDB;password=secret;Data Source=server", true);
+      Assert.Equal("Provider=SQLOLEDB;password=#####;Data Source=server", info.Result.ConnectionStringSanitized);
+   }
 }

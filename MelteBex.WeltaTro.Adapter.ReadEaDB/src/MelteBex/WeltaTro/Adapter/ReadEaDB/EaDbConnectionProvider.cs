@@ -1087,9 +1087,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             // user:password@host. A slash or backslash stops the match, so path text is not
             // masked.
             connectionString = Regex.Replace(connectionString, "([:@=])([^/\\\\])*(?=@)", "$1#####");
-            connectionString = Regex.Replace(connectionString, "(PWD|Password)=([^;])*", "$1=#####");
+            connectionString = Regex.Replace(connectionString, "(PWD|Password)=([^;])*", "$1=#####", RegexOptions.IgnoreCase);
             // UID is masked only when it starts the string. PWD and Password keys are masked
-            // anywhere, case-sensitively.
+            // anywhere, in any letter case.
             connectionString = Regex.Replace(connectionString, "^UID=([^;])*", "UID=#####");
             connectionString = Regex.Replace(connectionString, "(JET OLEDB:Database Password)=([^;])*", "$1=#####");
             return connectionString;
