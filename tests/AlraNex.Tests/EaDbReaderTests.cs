@@ -127,4 +127,24 @@ public class EaDbReaderTests
       var info = EaDbConnectionProvider.ResolveConnectionString("Provider=SQLOLEDB;password=secret;Data Source=server", true);
       Assert.Equal("Provider=SQLOLEDB;password=#####;Data Source=server", info.Result.ConnectionStringSanitized);
    }
+
+   [Fact]
+   public void ImageWithATextualNameIsRead()
+   {
+      var path = CreateModel();
+      using (var connection = new SQLiteConnection($"Data Source={path}"))
+      {
+         connection.Open();
+         using var command = connection.CreateCommand();
+         command.CommandText = "INSERT INTO t_image (ImageID, Name, Type, Image) VALUES (7, 'logo.png', 'Bitmap', x'00');";
+         command.ExecuteNonQuery();
+      }
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var db = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, db);
+      reader.GetRootIdentifiers();
+
+      Assert.Single(reader.GetInReferences(ReferenceData.Instance.Root), r => reader.GetObject(r.Source)?.GetProperty("Name", "").Value == "logo.png");
+      Assert.Empty(reader.GetModelErrors());
+   }
 }

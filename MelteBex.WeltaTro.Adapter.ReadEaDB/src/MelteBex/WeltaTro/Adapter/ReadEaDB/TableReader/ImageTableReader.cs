@@ -76,12 +76,12 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     model.AddOrUpdateProperty("Name", stringId);
 
                     int intId;
-                    // Name must parse as an int because it is the dictionary key; a non-numeric
-                    // Name is reported against the Name-based guid and the row is dropped before
+                    // imageid must parse as an int because it is the dictionary key; a non-numeric
+                    // imageid is reported against the image guid and the row is dropped before
                     // imageid and Type are set.
-                    if (int.TryParse(stringId, out intId) == false)
+                    if (int.TryParse(id, out intId) == false)
                     {
-                        reader.AddError(guidId, new UnexpectedTypeReadErrorInfo("Name", stringId, typeof(int), Category.Error));
+                        reader.AddError(guidImage, new UnexpectedTypeReadErrorInfo("imageid", id, typeof(int), Category.Error));
                         return;
                     }
 
@@ -90,8 +90,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     metaInfo.AddOrUpdateInfoTag("eaType", AllEaTypes.Other.ToInvariantString());
 
                     var image = new ImageEntry(model.Identifier);
-                    // Duplicates are judged by the parsed Name, not by imageid; a second row with
-                    // the same Name is reported as an error and not submitted.
+                    // Duplicates are judged by the parsed imageid; a second row with the same
+                    // imageid is reported as an error and not submitted.
                     if (images.ContainsKey(intId))
                     {
                         reader.AddError(model.Identifier, new DuplicateGuidErrorInfo("Image",
