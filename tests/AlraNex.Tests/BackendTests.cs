@@ -1,8 +1,10 @@
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using AlraNex.Backend.DataContracts.Models;
+using AlraNex.Backend.DataContracts.Models.UserSavedFilters;
 using AlraNex.Backend.Implementation;
 using AlraNex.Backend.Implementation.Manager;
 using AlraNex.Backend.Implementation.Models;
@@ -52,5 +54,27 @@ public class BackendTests
       var config = new UserSessionManager(context).GetOrCreateConfig(new AlraNexSession { Mode = StartupMode.Diff });
       Assert.True(config.DiffMode);
       Assert.False(config.ExternalDiffMode);
+   }
+
+   [Fact]
+   public void InvalidPublicFiltersStayListedAfterAPrivateFilterIsSaved()
+   {
+      // A public filters file with a bad filter id; then the user saves a private filter with a bad id.
+      var csv = Path.Combine(Directory.CreateTempSubdirectory().FullName, "PublicFilters.csv");
+      File.WriteAllLines(csv, ["Impacted Elements", "Public;Name = 'A'"]);
+      var configuration = UserConfigurationManager.Instance.Configuration;
+      var previous = configuration.PublicFiltersCsvFilePath;
+      configuration.PublicFiltersCsvFilePath = csv;
+      try
+      {
+         var manager = new UserSavedFiltersManager(new Context(NullLoggerFactory.Instance, new StartupConfiguration(Edition.DesktopFull, null).WithSession(new AlraNexSession())));
+         var status = manager.SavePrivateFilter(UserSavedFilter.FilterTarget.ImpactedElements, new UserSavedFilter("Private", "Name = 'B'"));
+         Assert.Equal(SaveFilterStatus.Status.InvalidFilterName, status.State);
+         Assert.Equal("Public", Assert.Single(manager.PublicFilters.InvalidElementFilters).Name);
+      }
+      finally
+      {
+         configuration.PublicFiltersCsvFilePath = previous;
+      }
    }
 }

@@ -506,13 +506,13 @@ namespace AlraNex.Blazor.Services
                 List<UserSavedFilter> filters = new(PublicFilters.Get(target == UserSavedFilter.FilterTarget.ImpactedElements).Values);
                 if (target == UserSavedFilter.FilterTarget.ImpactedElements)
                 {
-                    // The static invalid filter lists are added here so that they are reported and
+                    // The public filters' invalid filter lists are added here so that they are reported and
                     // removed together with the others.
-                    filters.AddRange(UserSavedFilters.InvalidElementFilters);
+                    filters.AddRange(PublicFilters.InvalidElementFilters);
                 }
                 else if (target == UserSavedFilter.FilterTarget.ImpactedDiagrams)
                 {
-                    filters.AddRange(UserSavedFilters.InvalidDiagramFilters);
+                    filters.AddRange(PublicFilters.InvalidDiagramFilters);
                 }
 
                 foreach (UserSavedFilter publicFilter in filters)

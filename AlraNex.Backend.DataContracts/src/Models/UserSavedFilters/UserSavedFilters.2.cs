@@ -15,12 +15,11 @@ namespace AlraNex.Backend.DataContracts.Models.UserSavedFilters
         private static readonly Regex Whitespaces = new Regex(@"\s+");
 
         /// <summary>
-        /// These lists are static, so every instance shares them and each new UserSavedFilters
-        /// replaces them with empty lists.
+        /// The filters with a bad name that SetFilter recorded on this instance, per target.
         /// </summary>
-        public static List<UserSavedFilter> InvalidElementFilters;
-        public static List<UserSavedFilter> InvalidDiagramFilters;
-        public static List<UserSavedFilter> InvalidOtherFilters;
+        public List<UserSavedFilter> InvalidElementFilters;
+        public List<UserSavedFilter> InvalidDiagramFilters;
+        public List<UserSavedFilter> InvalidOtherFilters;
 
         [DataMember(Name = "impactedElements")]
         public Dictionary<string, UserSavedFilter> ImpactedElements { get; set; }
