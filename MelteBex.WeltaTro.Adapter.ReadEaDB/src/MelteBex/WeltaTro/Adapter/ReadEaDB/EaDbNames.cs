@@ -131,8 +131,8 @@ public static class EaObjectConstraint
 }
 
 /// <summary>Column names of t_operation, t_operationtag, t_operationpres and t_operationparams as their readers name them.</summary>
-public enum EaOperation { classifierid, parentid, pdata }
-public enum EaOperationTag { operationid, tagid }
+public enum EaOperation { Object_ID, Classifier, OperationID }
+public enum EaOperationTag { ElementID, PropertyID }
 #pragma warning disable CA1707
 public static class t_operationpres { public const string Array = "OperationID", Parameter = "PreCondition"; }
 public enum t_object { Element_id, Name, ea_guid, object_id, object_type, package_id }

@@ -157,9 +157,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 MetaInfoBuilder createStampMetaInfo = builder.MetaInfo;
                 createStampMetaInfo.AddEaType(EaTable.t_operationtag);
 
-                string operationId = dataReader[nameof(EaOperationTag.operationid)].ToInvariantString();
-                string valueId = dataReader[nameof(EaOperationTag.tagid)].ToInvariantString();
-                // An operationid that is not an integer drops the tag row. The error is recorded,
+                string operationId = dataReader[nameof(EaOperationTag.ElementID)].ToInvariantString();
+                string valueId = dataReader[nameof(EaOperationTag.PropertyID)].ToInvariantString();
+                // An ElementID that is not an integer drops the tag row. The error is recorded,
                 // and no table entry or intermediate object is created.
                 bool operationIdValid
                     = !int.TryParse(operationId, out int parsedOperationId);
@@ -167,21 +167,21 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 if (operationIdValid)
                 {
                     reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo(
-                                        nameof(EaOperationTag.operationid),
+                                        nameof(EaOperationTag.ElementID),
                                         operationId,
                                         typeof(int),
                                         Category.EaToOur));
                     return;
                 }
 
-                // A tagid that is not an integer drops the row in the same way.
+                // A PropertyID that is not an integer drops the row in the same way.
                 bool valueIdInvalid
                     = !int.TryParse(valueId, out int parsedValueId);
 
                 if (valueIdInvalid)
                 {
                     reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo(
-                                        nameof(EaOperationTag.tagid),
+                                        nameof(EaOperationTag.PropertyID),
                                         valueId,
                                         typeof(int),
                                         Category.EaToOur));
@@ -197,7 +197,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 // of that call is ignored.
                 if (!(idToIdDictionary.ContainsKey(builder.Identifier)))
                 {
-                    // Entries are keyed by tagid, and that number is also stored against the
+                    // Entries are keyed by PropertyID, and that number is also stored against the
                     // identifier.
                     tableCache.Add(parsedValueId, toAdd);
                     idToIdDictionary.Add(builder.Identifier, parsedValueId);

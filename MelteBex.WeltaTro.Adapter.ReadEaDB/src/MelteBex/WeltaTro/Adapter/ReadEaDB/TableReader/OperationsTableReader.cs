@@ -197,9 +197,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 string identifierText = dataReader[WeltaTroColumns.MetaInfoId].ToInvariantString();
                 var builder = new IntermediateObjectBuilder((Identifier)identifierText);
 
-                string classifierId = dataReader[nameof(EaOperation.classifierid)].ToInvariantString();
-                string parentId = dataReader[nameof(EaOperation.parentid)].ToInvariantString();
-                string classifierGuid = dataReader[nameof(EaOperation.pdata)].ToInvariantString();
+                string classifierId = dataReader[nameof(EaOperation.Object_ID)].ToInvariantString();
+                string parentId = dataReader[nameof(EaOperation.Classifier)].ToInvariantString();
+                string classifierGuid = dataReader[nameof(EaOperation.OperationID)].ToInvariantString();
                 // The metadata builder is shared with the object builder. The EA type and tags
                 // written here therefore end up on the object produced by ToIntermediateObject.
                 MetaInfoBuilder createStampMetaInfo = builder.MetaInfo;
@@ -210,9 +210,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     identifierText);
 
                 builder.AddValue(WeltaTroColumns.MetaInfoId, identifierText);
-                builder.AddValue(nameof(EaOperation.pdata), classifierGuid);
+                builder.AddValue(nameof(EaOperation.OperationID), classifierGuid);
 
-                // A classifierid that does not parse as an integer drops the whole row. The type
+                // An Object_ID that does not parse as an integer drops the whole row. The type
                 // error is recorded, and neither a table entry nor an intermediate object is
                 // created.
                 bool objectIdValid
@@ -220,41 +220,41 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 if (objectIdValid)
                 {
                     reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo(
-                                        nameof(EaOperation.classifierid),
+                                        nameof(EaOperation.Object_ID),
                                         classifierId,
                                         typeof(int),
                                         Category.EaToOur));
                     return;
                 }
 
-                // A non-integer parentid also drops the row, but only after the classifierid check
+                // A non-integer Classifier also drops the row, but only after the Object_ID check
                 // has passed.
                 bool parentIdInvalid
                     = !int.TryParse(parentId, out int parsedParentId);
                 if (parentIdInvalid)
                 {
                     reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo(
-                                        nameof(EaOperation.parentid),
+                                        nameof(EaOperation.Classifier),
                                         parentId,
                                         typeof(int),
                                         Category.EaToOur));
                     return;
                 }
 
-                // A pdata of -1 means no integer was given. This covers an empty pdata and a pdata
-                // that fails to parse.
+                // An OperationID of -1 means no integer was given. This covers an empty OperationID
+                // and one that fails to parse.
                 int integerValue = -1;
                 if (!string.IsNullOrEmpty(classifierGuid))
                 {
                     bool reparseSucceded
                         = int.TryParse(classifierGuid, out integerValue);
 
-                    // A pdata that is not an integer is only a warning. The row is still kept,
-                    // with -1 as its value.
+                    // An OperationID that is not an integer is only a warning. The row is still
+                    // kept, with -1 as its value.
                     if (!reparseSucceded)
                     {
                         reader.AddError(builder.Identifier, new UnexpectedTypeReadErrorInfo(
-                                            nameof(EaOperation.pdata),
+                                            nameof(EaOperation.OperationID),
                                             classifierGuid,
                                             typeof(int),
                                             Category.Warning));
@@ -267,7 +267,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 var toAdd = new OperationTableEntry(
                     builder.Identifier, parsedClassifierId, parsedParentId, integerValue);
 
-                tableCache.Add(parsedClassifierId, toAdd);
+                tableCache.Add(integerValue, toAdd);
 
                 // Both a duplicate identifier and a failed AddIntermediateObject call are reported
                 // with DuplicateGuidErrorInfo. The first row's mapping in idToIdDictionary is
@@ -277,7 +277,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 
                 if (!entryForIdPresent)
                 {
-                    idToIdDictionary.Add(builder.Identifier, parsedClassifierId);
+                    idToIdDictionary.Add(builder.Identifier, integerValue);
                 }
                 else
                 {
