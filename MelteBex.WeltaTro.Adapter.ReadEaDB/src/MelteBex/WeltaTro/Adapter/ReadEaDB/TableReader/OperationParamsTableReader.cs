@@ -11,7 +11,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
 {
     /// <summary>
     /// Reads rows of the operation parameters table into the shared cache, then links each
-    /// parameter to its operation through Classifier and to its type through Type.
+    /// parameter to its operation through OperationID and to its type through Classifier.
     /// </summary>
     public sealed class OperationParamsTableReader : TableReaderBase, ITableReader
     {
@@ -72,8 +72,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     reader.AddError(operationParamsEntry.Identifier, new ReferenceNotSetErrorInfo(Category.IntermediateReference, t_operationparams.Classifier_id.ToInvariantString(), "Operation", ErrorCode.EaDb | ErrorCode.Reader), SqlFactory.DbConnection.DataSource, TableName);
                 }
 
-                // An unset type is not an error here. The typeId of -1 stored for an empty Type
-                // column lands in this branch and is skipped silently.
+                // An unset type is not an error here. The typeId of -1 stored for an empty
+                // Classifier column lands in this branch and is skipped silently.
                 if (operationParamsEntry.TypeId != 0 && operationParamsEntry.TypeId != -1)
                 {
                     if (id2TypeMap.TryGetValue(operationParamsEntry.TypeId, out var typeEntry))
@@ -104,7 +104,7 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 {
                     var pdataref = record["Name"].ToInvariantString();
                     var kindref = record["Kind"].ToInvariantString();
-                    var intermediateObject = new IntermediateObjectBuilder(pdataref);
+                    var intermediateObject = new IntermediateObjectBuilder(record[WeltaTroColumns.MetaInfoId].ToInvariantString());
                     var classifieridref = record["Classifier"].ToInvariantString();
                     var typeidref = record["Type"].ToInvariantString();
 
@@ -125,22 +125,22 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                     foreach (var kvp in IntermediateStringExtension.ProcessExtendedProperties(record["Classifier"].ToInvariantString(), "Classifier", false))
                         intermediateObject.AddOrUpdateInfoTag(kvp.Item1, kvp.Item2);
 
-                    var idrecord = record["Classifier"].ToInvariantString();
-                    // A non-numeric Classifier drops the row. It is never offered to the reader
+                    var idrecord = record["OperationID"].ToInvariantString();
+                    // A non-numeric OperationID drops the row. It is never offered to the reader
                     // and never cached.
                     if (!int.TryParse(idrecord, out var id))
                     {
-                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", idrecord, typeof(int), Category.IntermediateReference));
+                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("OperationID", idrecord, typeof(int), Category.IntermediateReference));
                         return;
                     }
 
-                    // Stays -1 when Type is empty. A non-numeric Type is reported, but the row is
-                    // still kept. Because TryParse then writes 0 to typeId, the resolve step
-                    // treats it as unset.
+                    // Stays -1 when Classifier is empty. A non-numeric Classifier is reported, but
+                    // the row is still kept. Because TryParse then writes 0 to typeId, the resolve
+                    // step treats it as unset.
                     var typeId = -1;
-                    if (!string.IsNullOrEmpty(typeidref) && !int.TryParse(typeidref, out typeId))
+                    if (!string.IsNullOrEmpty(classifieridref) && !int.TryParse(classifieridref, out typeId))
                     {
-                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Type", typeidref, typeof(int), Category.IntermediateType));
+                        reader.AddError(intermediateObject.Identifier, new UnexpectedTypeReadErrorInfo("Classifier", classifieridref, typeof(int), Category.IntermediateType));
                     }
 
                     metaInfoBuilder.CalculateEaType();
