@@ -147,4 +147,41 @@ public class EaDbReaderTests
       Assert.Single(reader.GetInReferences(ReferenceData.Instance.Root), r => reader.GetObject(r.Source)?.GetProperty("Name", "").Value == "logo.png");
       Assert.Empty(reader.GetModelErrors());
    }
+
+   [Fact]
+   public void ClassWithTwoOperationsIsRead()
+   {
+      // MyClass has op1 with a precondition and op2 returning Inner, with a parameter of type Inner and a tagged value.
+      const string op1 = "{55555555-5555-5555-5555-555555555555}", op2 = "{66666666-6666-6666-6666-666666666666}";
+      const string param = "{77777777-7777-7777-7777-777777777777}", tag = "{88888888-8888-8888-8888-888888888888}";
+      var path = CreateModel();
+      using (var connection = new SQLiteConnection($"Data Source={path}"))
+      {
+         connection.Open();
+         using var command = connection.CreateCommand();
+         command.CommandText = """
+            INSERT INTO t_operation (OperationID, Object_ID, Name, Type, Classifier, ea_guid) VALUES (1, 1, 'op1', 'void', '0', @op1), (2, 1, 'op2', 'Inner', '3', @op2);
+            INSERT INTO t_operationparams (OperationID, Name, Type, Pos, Classifier, ea_guid) VALUES (2, 'p', 'Inner', 0, '3', @param);
+            INSERT INTO t_operationtag (PropertyID, ElementID, Property, VALUE, ea_guid) VALUES (1, 2, 'tg', 'v', @tag);
+            INSERT INTO t_operationpres (OperationID, PreCondition, Type) VALUES (1, 'x > 0', 'Pre');
+            """;
+         command.Parameters.AddWithValue("@op1", op1);
+         command.Parameters.AddWithValue("@op2", op2);
+         command.Parameters.AddWithValue("@param", param);
+         command.Parameters.AddWithValue("@tag", tag);
+         command.ExecuteNonQuery();
+      }
+      var info = EaDbConnectionProvider.ResolveConnectionString(path, false);
+      using var db = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, db);
+      reader.GetRootIdentifiers();
+
+      Assert.Equal(new[] { op1, op2 }.Order(), reader.GetOwned(Identifier.Create(ClassGuid)).Select(id => id.Id).Order());
+      Assert.Equal(InnerGuid, Assert.Single(reader.GetOutReferences(Identifier.Create(op2), "Classifier")).Target.Id);
+      Assert.Equal(tag, Assert.Single(reader.GetOwned(Identifier.Create(op2))).Id);
+      Assert.Equal(op2, Assert.Single(reader.GetOutReferences(Identifier.Create(param), "Classifier_id")).Target.Id);
+      Assert.Equal("p", reader.GetObject(Identifier.Create(param)).MetaInfo.GetInfoTag("Name"));
+      Assert.Equal(InnerGuid, Assert.Single(reader.GetOutReferences(Identifier.Create(param), "Type")).Target.Id);
+      Assert.Empty(reader.GetModelErrors());
+   }
 }

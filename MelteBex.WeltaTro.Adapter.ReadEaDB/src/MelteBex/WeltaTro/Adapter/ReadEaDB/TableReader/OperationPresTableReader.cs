@@ -53,9 +53,9 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.TableReader
                 record =>
                 {
                     var pData1ref = record[t_operationpres.Array].ToInvariantString();
-                    var idrecord = record["idref"].ToInvariantString();
+                    var idrecord = record[t_operationpres.Array].ToInvariantString();
                     var pData0ref = record[t_operationpres.Parameter].ToInvariantString();
-                    var nameref = record["Name"].ToInvariantString();
+                    var nameref = record[t_operationpres.Parameter].ToInvariantString();
                     // The identifier is derived from the Array and Parameter columns, not from a
                     // stored GUID. Two rows with the same pair get the same identifier.
                     var guidref = GuidGenerator.GetGuid("ProposalString", pData1ref, pData0ref);
