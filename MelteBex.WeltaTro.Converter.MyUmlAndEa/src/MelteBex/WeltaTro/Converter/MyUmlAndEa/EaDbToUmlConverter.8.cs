@@ -259,7 +259,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
         protected override bool Convert_DestroyObjectAction(ToUmlConversionData data)
         {
             data.New.SetProperty(nameof(DestroyObjectAction.isDestroyLinks), UmlTextMapper.NormalizeLinkName(data.Context.ReadProperty(StaticTerms.cIsDestroyLinken)));
-            data.New.SetProperty(nameof(DestroyObjectAction.isDestroyOwnedObjects), UmlTextMapper.NormalizeLinkName(data.Context.ReadProperty(StaticTerms.HideDuringToolbox)));
+            data.New.SetProperty(nameof(DestroyObjectAction.isDestroyOwnedObjects), UmlTextMapper.NormalizeLinkName(data.Context.ReadProperty(StaticTerms.cIsDestroyOwnedObjects)));
             return true;
         }
 
