@@ -42,7 +42,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 
         protected override bool Convert_DestroyObjectAction(ToEaDBConversionData data)
         {
-            AddSortedReferenceNames(data, EaField.ea_guid, StringTable.ResolveString(50325));
+            AddSortedReferenceNames(data, nameof(MelteBex.DataModels.MyUml.Constants.MyUmlReference.ActionTarget), StringTable.ResolveString(50325));
 
             // A value equal to "DestroyObject" is stored as null, so only values other than that
             // marker are written. The same rule applies to Action below.
