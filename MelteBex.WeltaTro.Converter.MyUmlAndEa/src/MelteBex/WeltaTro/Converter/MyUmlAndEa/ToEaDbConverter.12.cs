@@ -237,9 +237,9 @@ public partial class ToEaDbConverter : UmlTypeConverter<ToEaDBConversionData>
         data.ConnectorType = EaConnectorType.ObjectFlow;
         data.New.SetProperty("GuardString", data.Identifier.GetReferencedValueSpecificationValue(SourceRepository, MyUmlReference.Guard));
         data.Specification(ObjectFlowPropertyKey1, data.Original.GetProperty(ObjectFlowPropertyKey1).CombineWith(ObjectFlowPropertySuffix));
-        // Unlike the line above, the suffix here is combined into the lookup key and not into the
-        // looked-up value.
-        data.Specification(ObjectFlowPropertyKey2, data.Original.GetProperty(ObjectFlowPropertyKey2.CombineWith(ObjectFlowPropertySuffix)));
+        // As in the line above, the suffix is combined into the looked-up value, not into the
+        // lookup key.
+        data.Specification(ObjectFlowPropertyKey2, data.Original.GetProperty(ObjectFlowPropertyKey2).CombineWith(ObjectFlowPropertySuffix));
         return true;
     }
 
