@@ -43,7 +43,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
                 context.ConvertedReferences.Add(new IntermediateReference(identifier, context.Identifier,
                     MyUmlReference.Notes.ToString()));
                 elementBuilder.SetProperty(Constants.Tag_OriginalMyUmlCreationTime,
-                    context.GetPropertyFrom(ownedObject, MyUmlProperty.Name, null, null));
+                    context.GetPropertyFrom(ownedObject, "CreatedDate", null, null));
                 // The id written here is the parent's, not the child's.
                 elementBuilder.SetProperty(Constants.Tag_OriginalMyUmlId, context.Identifier.Id);
                 // Each field is read by tag-name suffix, so a tag whose name ends with
