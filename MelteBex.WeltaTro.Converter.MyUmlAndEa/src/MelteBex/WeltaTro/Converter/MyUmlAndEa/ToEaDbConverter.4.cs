@@ -21,11 +21,12 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             {
                 // Only tags whose names start with "EA_", compared ordinally and so
                 // case-sensitively, produce extra rows. Each row's identifier is derived from the
-                // tag name, so the same tag name always yields the same identifier.
+                // package and the tag name, so the same tag on the same package always yields the
+                // same identifier.
                 if (tag.Name.StartsWith("EA_", StringComparison.Ordinal)) context.AddToReturn(new IntermediateObject(
                             new MetaInfo(new KeyValuePair<string, string>[]{
                                     new KeyValuePair<string, string>("$branch", "true"),
-                            }), (Identifier)GuidGenerator.GetGuid(new[] { "true", tag.Name }),
+                            }), (Identifier)GuidGenerator.GetGuid(new[] { "true", context.Identifier.Id, tag.Name }),
                             new[] {
                                 IntermediateProperty.Create("CreatedDate", "DateTime", tag.SimpleName),
                                 IntermediateProperty.Create("ModifiedDate", "DateTime", tag.Value)
