@@ -162,9 +162,9 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
             {
                 data.ConvertedReferences.AddReference(clause.Identifier, (Identifier)predecessor, "predecessorClause");
             }
-            // Each body loop reads the guids of the "bodyOutput" entry and skips empty
-            // identifiers. Together the four loops give the same targets under the kinds
-            // bodyOutput, clauseBody and test.
+            // Each loop reads the guids of its entry and skips empty identifiers. The first three
+            // loops read the "bodyOutput" entry and give its targets under the kinds bodyOutput,
+            // clauseBody and test; the fourth reads the "decider" entry under the kind decider.
             foreach (Identifier target in XrefHelper.XRefDescription2Guids(((IReadOnlyIntermediateObject)list.FirstOrDefault((val) => ((IReadOnlyIntermediateObject)val).GetPropertyValueEx("name") == "bodyOutput")).GetPropertyValueEx("pdata", "Clause", string.Empty)).Where((id) => id != Identifier.Empty))
             {
                 data.ConvertedReferences.AddReference(clause.Identifier, target, "bodyOutput");
@@ -177,9 +177,9 @@ public partial class ToUmlConverter : UmlTypeConverter<ToUmlConversionData>
             {
                 data.ConvertedReferences.AddReference(clause.Identifier, target, "test");
             }
-            foreach (Identifier target in XrefHelper.XRefDescription2Guids(((IReadOnlyIntermediateObject)list.FirstOrDefault((val) => ((IReadOnlyIntermediateObject)val).GetPropertyValueEx("name") == "bodyOutput")).GetPropertyValueEx("pdata", "Clause", string.Empty)).Where((id) => id != Identifier.Empty))
+            foreach (Identifier target in XrefHelper.XRefDescription2Guids(((IReadOnlyIntermediateObject)list.FirstOrDefault((val) => ((IReadOnlyIntermediateObject)val).GetPropertyValueEx("name") == "decider")).GetPropertyValueEx("pdata", "Clause", string.Empty)).Where((id) => id != Identifier.Empty))
             {
-                data.ConvertedReferences.AddReference(clause.Identifier, target, "bodyOutput");
+                data.ConvertedReferences.AddReference(clause.Identifier, target, "decider");
             }
             // The new clause object is returned alongside the node, so it exists before later
             // clauses are checked against it.
