@@ -7,6 +7,7 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Converter.MyUmlAndEa.Conversion;
 using MelteBex.WeltaTro.Converters;
+using MelteBex.WeltaTro.Extensions;
 
 namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 {
@@ -67,8 +68,8 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
 
         private IEnumerable<IIntermediateElement> CreateFromObjects(Identifier logId, ICollection<IIntermediateObject> intermediateModel)
         {
-            // The match is on the exact type, so subclasses of AllUmlTypes are left out.
-            foreach (var intermediateElement in intermediateModel.Where(intermediateObject => intermediateObject.MetaInfo.GetType() == typeof(AllUmlTypes)))
+            // Only objects whose meta info names a UML type are taken.
+            foreach (var intermediateElement in intermediateModel.Where(intermediateObject => intermediateObject.MetaInfo.GetUmlType() != AllUmlTypes.None))
             {
                 var roles = intermediateElement.GetPropertyValue("sourceRoles-target", "association", "");
                 // Roles are separated by "!" or by newlines, and empty pieces are dropped, so an
