@@ -109,8 +109,8 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
     private XElement? CreateNodeElement(IMyGraphNode node, string id, bool centered)
     {
-        // The set is shared with every nested DiagramGenerator and is never cleared here, so it
-        // prevents a diagram from embedding itself at any depth.
+        // The set is shared with every nested DiagramGenerator and holds the ids of the diagrams
+        // being embedded around this one, so a diagram never embeds itself at any depth.
         BoundsTracker.ExcludedElementIds ??= new HashSet<string>();
 
         if (BoundsTracker.ExcludedElementIds.Contains(id))
@@ -118,13 +118,16 @@ internal partial class ClassDiagramLayouter : DiagramConverterBase
 
         BoundsTracker.ExcludedElementIds.Add(id);
 
-        // The id is recorded before this check, so once more than two ids are in the set every
-        // later embedding returns null, even for ids not yet drawn.
+        // The id is recorded before this check, so embedded diagrams nest at most two deep.
         if (BoundsTracker.ExcludedElementIds.Count > 2)
+        {
+            BoundsTracker.ExcludedElementIds.Remove(id);
             return null;
+        }
 
         var diagramGenerator = new DiagramGenerator(LoggerFactory, BoundsTracker.EnableShapeScripts, BoundsTracker.ExcludedElementIds, null);
         var xDocument = diagramGenerator.Generate(node.OwningFacade.GetModelObject((Identifier)id) as IMyDiagram);
+        BoundsTracker.ExcludedElementIds.Remove(id);
 
         var root = xDocument.Root!;
         var svg = root.Descendants().FirstOrDefault(x => x.Name == DiagramGenerator.SvgNs + Constants.ElementSvg);
