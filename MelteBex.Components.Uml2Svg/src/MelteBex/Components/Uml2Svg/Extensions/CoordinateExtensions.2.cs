@@ -180,7 +180,7 @@ public static class CoordinateExtensions
                     return returnValue;
 
                 var message = connectable.Connections
-                    .OfType<IMyConnector>().OrderByDescending(c => c.GetTaggedValueByName("LL_edge_target").Select(s => s.Value).FirstOrDefault(), StringComparer.Ordinal)
+                    .OfType<IMyConnector>().OrderByDescending(c => c.GetTaggedValueByName("LL_edge_target").Select(s => (long?)long.Parse(s.Value)).FirstOrDefault())
                     .FirstOrDefault();
 
                 string? xmipositionstr = null;

@@ -180,7 +180,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                     {
                         var lifelineEnd = connectable.Connections
                             .OfType<IMyConnector>()
-                            .OrderByDescending(c => c.GetTaggedValueByName("ORDER_KEY").Select(tv => tv.Value).FirstOrDefault(), StringComparer.Ordinal)
+                            .OrderByDescending(c => c.GetTaggedValueByName("ORDER_KEY").Select(tv => (long?)long.Parse(tv.Value)).FirstOrDefault())
                             .FirstOrDefault();
 
                         var tickNumberTv = default(string);
