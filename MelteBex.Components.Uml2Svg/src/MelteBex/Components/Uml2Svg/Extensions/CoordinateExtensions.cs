@@ -286,7 +286,7 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                     }
                     else
                     {
-                        return graphNode.Left < topLevel.Left ? GeometryHelpers.Side.Center : GeometryHelpers.Side.Start;
+                        return graphNode.Left < topLevel.Left ? GeometryHelpers.Side.Start : GeometryHelpers.Side.Center;
                     }
                 }
             }
