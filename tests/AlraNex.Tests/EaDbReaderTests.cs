@@ -184,4 +184,15 @@ public class EaDbReaderTests
       Assert.Equal(InnerGuid, Assert.Single(reader.GetOutReferences(Identifier.Create(param), "Type")).Target.Id);
       Assert.Empty(reader.GetModelErrors());
    }
+
+   [Fact]
+   public void TaggedValueTypeSpecGivesEachKeyItsOwnValue()
+   {
+      var row = MelteBex.WeltaTro.Adapter.ReadEaProfile.TaggedValueRow.CreateFromTvType(new System.Xml.Linq.XElement("TaggedValueType",
+         new System.Xml.Linq.XAttribute("name", "priority"),
+         new System.Xml.Linq.XAttribute("value", "{type=Enum;stereotypes=Block,Part;default=Low;values=Low,High}")));
+
+      Assert.Equal(("Enum", "Low", "Low,High"), (row.Type, row.Default, row.Values));
+      Assert.Equal(new[] { "Block", "Part" }, row.Stereotypes);
+   }
 }

@@ -18,9 +18,11 @@ public class TaggedValueRow
 
 	/// <summary>
 	/// Each lookahead requires its key somewhere inside the braces, in any order, so all four of
-	/// type, stereotypes, default and values must be present or the match fails.
+	/// type, stereotypes, default and values must be present or the match fails. Each value ends
+	/// before the separators ahead of the next key or the closing brace.
 	/// </summary>
-	private static readonly Regex expr = new Regex(@"^{(?=.*type=(?<type>.*)?)(?=.*\bstereotypes=(?<stereotypes>.*)\b)(?=.*\bdefault=(?<default>(.*)?)\b)(?=.*\bvalues=(?<values>(.*)?)\b).*}$", RegexOptions.Compiled);
+	private const string ValueEnd = @"(?=[\s;,]*(?:\b(?:type|stereotypes|default|values)=|}$))";
+	private static readonly Regex expr = new Regex(@"^{(?=.*type=(?<type>.*?)" + ValueEnd + @")(?=.*\bstereotypes=(?<stereotypes>.*?)" + ValueEnd + @")(?=.*\bdefault=(?<default>.*?)" + ValueEnd + @")(?=.*\bvalues=(?<values>.*?)" + ValueEnd + @").*}$", RegexOptions.Compiled);
 
 	private TaggedValueRow()
 	{
