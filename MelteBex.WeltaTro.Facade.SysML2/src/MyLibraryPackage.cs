@@ -230,7 +230,6 @@ public partial class MyMetadataAccessExpression:MyExpression, IMyMetadataAccessE
 	public MyMetadataAccessExpression(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
 		: base(intermediateObject, facade){}
 
-	private readonly IMySysMLElement referencedElement;
 	public IMyMetadataFeature MetadataFeature
 	{
 		// Null when Type is not a metadata feature.
@@ -239,7 +238,9 @@ public partial class MyMetadataAccessExpression:MyExpression, IMyMetadataAccessE
 
 	public IMySysMLElement ReferencedElement
 	{
-		get { return referencedElement;}
+		// The member element of the first owned membership that is not a feature membership; null
+		// when there is none.
+		get { return OwnedMembership.Reject(it => it is IMyFeatureMembership).Select(it => it.MemberElement).FirstOrDefault();}
 	}	
 
 	public bool ModelLevelEvaluable(IEnumerable<IMyFeature> Visited)

@@ -1,9 +1,16 @@
+using System.IO;
 using System.Linq;
+using AlraNex.ModelSourceConnector;
+using AlraNex.ModelSourceConnector.Contract;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB.Configuration;
+using MelteBex.WeltaTro.Contracts;
 using MelteBex.WeltaTro.Facade;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
+using SysML = MelteBex.DataModels.MySysML2;
 
 namespace AlraNex.Tests;
 
@@ -62,5 +69,35 @@ public class FacadeTests
 
       Assert.Equal("Car (mine)", ((IMyClass)model.GetModelObject(carId)).Name);
       Assert.Equal("Bus", ((IMyClass)model.GetModelObject(busId)).Name);
+   }
+
+   private static IWeltaTroFacade OpenSysMLv2(string json)
+   {
+      var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "model.json");
+      File.WriteAllText(file, json);
+      var resolver = new AllowedModelSourceResolver();
+      resolver.Init(ModelSources.Json, ModelSources.None);
+      return new ModelSourceFactory(resolver, NullLoggerFactory.Instance).GetModelSourceValidator(file)
+         .GetUmlFacadeFactory(null, ReadOptions.Default, IntermediateRepositoryFactory.CreateIntermediateRepository(), ConnectionMode.ReadOnly).WeltaTroFacade;
+   }
+
+   [Fact]
+   public void MetadataAccessExpressionEvaluatesToTheMetadataOfTheElementItNames()
+   {
+      // Vehicle.metadata: the expression names Vehicle through a plain membership; Vehicle owns one metadata feature.
+      var facade = OpenSysMLv2("""
+         [ {"IDtoType":"Package","elementId":"p1","declaredName":"Root"},
+           {"IDtoType":"OwningMembership","elementId":"m1","owningRelatedElement":{"@id":"p1"},"source":[{"@id":"p1"}],"target":[{"@id":"pd1"}]},
+           {"IDtoType":"PartDefinition","elementId":"pd1","declaredName":"Vehicle","owningRelationship":{"@id":"m1"}},
+           {"IDtoType":"OwningMembership","elementId":"m2","owningRelatedElement":{"@id":"pd1"},"source":[{"@id":"pd1"}],"target":[{"@id":"mf1"}]},
+           {"IDtoType":"MetadataFeature","elementId":"mf1","declaredName":"approval","owningRelationship":{"@id":"m2"}},
+           {"IDtoType":"OwningMembership","elementId":"m3","owningRelatedElement":{"@id":"p1"},"source":[{"@id":"p1"}],"target":[{"@id":"e1"}]},
+           {"IDtoType":"MetadataAccessExpression","elementId":"e1","owningRelationship":{"@id":"m3"}},
+           {"IDtoType":"Membership","elementId":"m4","owningRelatedElement":{"@id":"e1"},"source":[{"@id":"e1"}],"target":[{"@id":"pd1"}]} ]
+         """);
+
+      var result = ((SysML.IMyMetadataAccessExpression)facade.GetModelObject((Identifier)"e1")).Evaluate(null);
+
+      Assert.Contains(result, element => element?.Identifier == (Identifier)"mf1");
    }
 }
