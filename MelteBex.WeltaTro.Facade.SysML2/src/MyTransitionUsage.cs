@@ -64,9 +64,9 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return OwnedFeatureMembership
                     .OfType<IMyTransitionFeatureMembership>()
-                    .Where(x => x.Kind == TransitionFeatureKind.Guard)
+                    .Where(x => x.Kind == TransitionFeatureKind.Effect)
                     .Select(x => x.TransitionFeature)
-                    .OfType<IMyAcceptActionUsage>();
+                    .OfType<IMyActionUsage>();
             }
         }
 
@@ -76,7 +76,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return OwnedFeatureMembership
                     .OfType<IMyTransitionFeatureMembership>()
-                    .Where(x => x.Kind == TransitionFeatureKind.Guard)
+                    .Where(x => x.Kind == TransitionFeatureKind.Trigger)
                     .Select(x => x.TransitionFeature)
                     .OfType<IMyAcceptActionUsage>();
             }

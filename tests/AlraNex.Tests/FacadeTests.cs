@@ -100,4 +100,19 @@ public class FacadeTests
 
       Assert.Contains(result, element => element?.Identifier == (Identifier)"mf1");
    }
+
+   [Fact]
+   public void TransitionEffectActionsAreTheActionsOfItsEffectMemberships()
+   {
+      var facade = OpenSysMLv2("""
+         [ {"IDtoType":"TransitionUsage","elementId":"t1","declaredName":"go"},
+           {"IDtoType":"TransitionFeatureMembership","elementId":"tm1","owningRelatedElement":{"@id":"t1"},"source":[{"@id":"t1"}],"target":[{"@id":"a1"}]},
+           {"IDtoType":"ActionUsage","elementId":"a1","declaredName":"openDoor","owningRelationship":{"@id":"tm1"}} ]
+         """);
+      ((SysML.IMyTransitionFeatureMembership)facade.GetModelObject((Identifier)"tm1")).Kind = SysML.TransitionFeatureKind.Effect;
+
+      var effect = Assert.Single(((SysML.IMyTransitionUsage)facade.GetModelObject((Identifier)"t1")).EffectAction);
+
+      Assert.Equal((Identifier)"a1", effect.Identifier);
+   }
 }
