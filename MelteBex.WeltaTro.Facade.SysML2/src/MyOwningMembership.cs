@@ -48,7 +48,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		{
 			// If any owned element has a qualified name, the path is the first owned element's
 			// qualified name plus a suffix. Otherwise it falls back to the relationship path.
-			return OwnedElement.Select(_self => _self.QualifiedName).RemoveNull().NotEmpty()?OwnedElement.FirstOrDefault().QualifiedName + idx(30219):this.OclAsType<IMyRelationship>().Path();
+			return OwnedElement.Select(_self => _self.QualifiedName).RemoveNull().NotEmpty()?OwnedElement.FirstOrDefault().QualifiedName + idx(30219):base.Path();
 		}
 	}
 }

@@ -115,4 +115,20 @@ public class FacadeTests
 
       Assert.Equal((Identifier)"a1", effect.Identifier);
    }
+
+   [Fact]
+   public void PathOfAnUnnamedFeatureRunsThroughItsOwningMembership()
+   {
+      var facade = OpenSysMLv2("""
+         [ {"IDtoType":"Package","elementId":"p1","declaredName":"Root","qualifiedName":"Root"},
+           {"IDtoType":"OwningMembership","elementId":"m1","owningRelatedElement":{"@id":"p1"},"source":[{"@id":"p1"}],"target":[{"@id":"pd1"}]},
+           {"IDtoType":"PartDefinition","elementId":"pd1","declaredName":"Vehicle","owningRelationship":{"@id":"m1"}},
+           {"IDtoType":"FeatureMembership","elementId":"m2","owningRelatedElement":{"@id":"pd1"},"source":[{"@id":"pd1"}],"target":[{"@id":"pu1"}]},
+           {"IDtoType":"PartUsage","elementId":"pu1","owningRelationship":{"@id":"m2"}} ]
+         """);
+
+      var path = ((SysML.IMySysMLElement)facade.GetModelObject((Identifier)"pu1")).Path();
+
+      Assert.StartsWith("Root::Vehicle/0", path);
+   }
 }
