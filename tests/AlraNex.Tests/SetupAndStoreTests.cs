@@ -1,7 +1,16 @@
 using System;
 using System.IO;
 using AlraNex.Desktop.Setup.CustomActions;
+using AlraNex.Packager.Exceptions;
+using AlraNex.Packager.ModelLocation;
+using AlraNex.Packager.Repositories.Model;
+using AlraNex.Packager.Versioning;
 using MelteBex.Components.ConfigurationStore;
+using MelteBex.WeltaTro;
+using MelteBex.WeltaTro.Adapter.ReadEaDB;
+using MelteBex.WeltaTro.Converter.MyUmlAndEa;
+using MelteBex.WeltaTro.Facade;
+using Microsoft.Extensions.Logging.Abstractions;
 using WixToolset.Dtf.WindowsInstaller;
 using Xunit;
 
@@ -49,5 +58,25 @@ public class SetupAndStoreTests
       Assert.IsType<FileNotFoundException>(store.Error);
       Assert.EndsWith("\\MDGTechnologies", store.MdgTechnologiesPath);
       Assert.True(store.SaveDiagramFrames);
+   }
+
+   [Fact]
+   public void ModelRepositoryRefusesAFatallyBrokenModelOnEveryInitialize()
+   {
+      // A connector whose DiagramID names no diagram is a fatal model error.
+      var model = EaDbReaderTests.CreateModel();
+      PolarionTests.Sql(model, "INSERT INTO t_connector (Connector_ID, Connector_Type, Start_Object_ID, End_Object_ID, DiagramID, ea_guid) " +
+         "VALUES (1, 'Dependency', 1, 3, 99, '{55555555-5555-5555-5555-555555555555}');");
+      var info = EaDbConnectionProvider.ResolveConnectionString(model, false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+      var intermediate = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var facade = WeltaTroFacadeFactory.CreateFacade(intermediate.GetView(intermediate.Read(new ToUmlConverter(reader))), false);
+      var loggerFactory = NullLoggerFactory.Instance;
+      var repository = new ModelRepository(loggerFactory, intermediate, facade, new ModelRepositoryConfiguration(new StringVersionStrategy(),
+         new FixedModelLocationStrategy(loggerFactory, "Referenced Components", "MPMS Specification and Configuration", SpecNamingStrategy.NameAndGuid, true)));
+
+      Assert.Equal("Model has fatal inconsistencies, this is not allowed.", Assert.ThrowsAny<PackagerException>(repository.Initialize).Message);
+      Assert.Equal("Model has fatal inconsistencies, this is not allowed.", Assert.ThrowsAny<PackagerException>(repository.Initialize).Message);
    }
 }

@@ -111,71 +111,72 @@ namespace AlraNex.Packager.Repositories.Model
                     return;
                 }
 
-                // The flag is set under the lock before any work starts. Only one caller runs the
-                // initialization, and any later caller returns at once, even while that run is
-                // still in progress.
+                // The whole initialization runs under the lock and the flag is set only once it has
+                // finished, so a concurrent caller waits for it and a failed run is repeated on the
+                // next call.
+
+                logger.LogInformation("Initializing Model Repository");
+                var stopwatch = new Stopwatch();
+                stopwatch.Start();
+
+                var modelErrors = IntermediateRepository.GetModelErrors(Factory.ModelView.CurrentRevision);
+                if (modelErrors.Any(errorInstance => errorInstance.Error.Category == Category.ModelStructure))
+                {
+                    throw new ModelExportException("Model has fatal inconsistencies, this is not allowed.", IntermediateRepository, Factory.ModelView);
+                }
+
+                packageDependencyGraph = new DependencyIndex(Factory.ModelView);
+                // The predicate matches nothing here, so the initial buckets are collected without
+                // stopping at any package element. Package-aware buckets are added per target below.
+                this.modelDependencies = this.packageDependencyGraph.CollectRootOwnership(Factory, element => false);
+
+                var specStore = Configuration.LocationStrategy.GetSpecStore(loggerFactory, Factory);
+
+                if (specStore != null)
+                {
+                    var packageSpecs = specStore.ReadSpecs();
+                    foreach (var spec in packageSpecs)
+                    {
+                        var metadata = spec.ReadMetadata();
+                        var modelDependency = ModelDependencyFilter.ForPackage(spec.ReadModelDependencies(), metadata.Guid).ToArray();
+                        var elementIds = Factory.ModelView.GetAllIdentifiers(modelDependency.Select(element => element.Target)).ToArray();
+                        packageMetadata[metadata.Guid] =
+                            new PackageEntry
+                                {
+                                    Metadata = metadata,
+                                    ModelDependencies = modelDependency,
+                                    ElementIds = elementIds
+                                };
+                    }
+                }
+
+                // These are the ids of every package's top-level targets. They are gathered once
+                // before the loop and used as the stop predicate while collecting ownership for each
+                // target.
+                var packageGuids = packageMetadata.SelectMany(package => package.Value.ModelDependencies.Select(dependency => dependency.Target).Select(identifier => identifier.Id)).ToList();
+                foreach (var packageMetadataItem in packageMetadata)
+                {
+                    var metadata = packageMetadataItem.Value;
+                    foreach (var modelDependency in metadata.ModelDependencies)
+                    {
+                        this.modelDependencies = this.packageDependencyGraph.CollectOwnershipFor(
+                            Factory,
+                            this.modelDependencies,
+                            modelDependency.Target,
+                            element => packageGuids.Contains(element.Guid));
+                    }
+                }
+
+                // The dependency lists must be recomputed from the buckets before statuses are
+                // validated, because validation reads each package's Dependencies.
+                UpdatePackageStatus();
+                RecalculateModelDependencyTree();
+
+                stopwatch.Stop();
+                logger.LogInformation("Finished initializing model repository in '{0:c}' with {1} Packages.", stopwatch.Elapsed, packageMetadata.Count);
+
                 isInitialized = true;
             }
-
-            logger.LogInformation("Initializing Model Repository");
-            var stopwatch = new Stopwatch();
-            stopwatch.Start();
-
-            var modelErrors = IntermediateRepository.GetModelErrors(Factory.ModelView.CurrentRevision);
-            if (modelErrors.Any(errorInstance => errorInstance.Error.Category == Category.ModelStructure))
-            {
-                throw new ModelExportException("Model has fatal inconsistencies, this is not allowed.", IntermediateRepository, Factory.ModelView);
-            }
-
-            packageDependencyGraph = new DependencyIndex(Factory.ModelView);
-            // The predicate matches nothing here, so the initial buckets are collected without
-            // stopping at any package element. Package-aware buckets are added per target below.
-            this.modelDependencies = this.packageDependencyGraph.CollectRootOwnership(Factory, element => false);
-
-            var specStore = Configuration.LocationStrategy.GetSpecStore(loggerFactory, Factory);
-
-            if (specStore != null)
-            {
-                var packageSpecs = specStore.ReadSpecs();
-                foreach (var spec in packageSpecs)
-                {
-                    var metadata = spec.ReadMetadata();
-                    var modelDependency = ModelDependencyFilter.ForPackage(spec.ReadModelDependencies(), metadata.Guid).ToArray();
-                    var elementIds = Factory.ModelView.GetAllIdentifiers(modelDependency.Select(element => element.Target)).ToArray();
-                    packageMetadata[metadata.Guid] =
-                        new PackageEntry
-                            {
-                                Metadata = metadata,
-                                ModelDependencies = modelDependency,
-                                ElementIds = elementIds
-                            };
-                }
-            }
-
-            // These are the ids of every package's top-level targets. They are gathered once
-            // before the loop and used as the stop predicate while collecting ownership for each
-            // target.
-            var packageGuids = packageMetadata.SelectMany(package => package.Value.ModelDependencies.Select(dependency => dependency.Target).Select(identifier => identifier.Id)).ToList();
-            foreach (var packageMetadataItem in packageMetadata)
-            {
-                var metadata = packageMetadataItem.Value;
-                foreach (var modelDependency in metadata.ModelDependencies)
-                {
-                    this.modelDependencies = this.packageDependencyGraph.CollectOwnershipFor(
-                        Factory,
-                        this.modelDependencies,
-                        modelDependency.Target,
-                        element => packageGuids.Contains(element.Guid));
-                }
-            }
-
-            // The dependency lists must be recomputed from the buckets before statuses are
-            // validated, because validation reads each package's Dependencies.
-            UpdatePackageStatus();
-            RecalculateModelDependencyTree();
-
-            stopwatch.Stop();
-            logger.LogInformation("Finished initializing model repository in '{0:c}' with {1} Packages.", stopwatch.Elapsed, packageMetadata.Count);
         }
 
 

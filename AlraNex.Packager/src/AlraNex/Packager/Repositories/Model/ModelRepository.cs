@@ -126,81 +126,82 @@ public sealed partial class ModelRepository
         // make initialization thread safe, no one may leave the lock until initialization has been finished!
         lock (_lock_obj)
         {
-            // Only this check-and-set runs under the lock; the analysis below runs outside it.
+            // The whole analysis runs under the lock and the flag is set only once it has finished,
+            // so a concurrent caller waits for it and a failed run is repeated on the next call.
             // ResetToData clears the flag to force a full rebuild.
             if (_initialized == true)
             {
                 return;     // already initialized
             }
+
+            _log.LogInformation("Initializing Model Repository");
+            var stopwatch = new Stopwatch();
+            stopwatch.Start();
+
+            // Fail on fatal model errors
+            if (IntermediateRepository.GetModelErrors(WeltaTroFacade.ModelView.CurrentRevision).Any(a => a.Error.Category == Category.Fatal))
+            {
+                throw new ModelRepositoryException("Model has fatal inconsistencies, this is not allowed.", IntermediateRepository, WeltaTroFacade.ModelView);
+            }
+
+            _model_extensions = new DependencyIndex(WeltaTroFacade.ModelView);
+            // The filter passed here returns false for every element. Package branches are added
+            // afterwards through BuildBranchIndex.
+            _model = _model_extensions.BuildFilteredIndex(WeltaTroFacade, _ => false);
+
+            // Without a spec store no packages are loaded and the store stays empty.
+            ModelSpecs? modelSpecStore = Configuration.LocationStrategy.GetSpecStore(_loggerFactory, WeltaTroFacade);
+
+            // Update metadata dict from model
+            if (modelSpecStore is not null)
+            {
+                // Create internal data structures for performance.
+                // Reading everything through Facades/WeltaTro is expensive.
+                foreach (var spec in modelSpecStore.ReadSpecs())
+                {
+                    var packageMetadata = spec.ReadMetadata();
+
+                    // Dependencies read without an id get one assigned from the package guid.
+                    var dependencies = ModelDependencyExtensions.AssignMissingIds(spec.ReadModelDependencies(), packageMetadata.Guid).ToArray();
+
+                    // Elements holds every identifier under the package roots; IsInPackage and
+                    // GetPackageMetadata search it.
+                    var elements = WeltaTroFacade.ModelView.GetAllIdentifiers(dependencies.Select(c => c.Target)).ToArray();
+
+                    _packageStore[packageMetadata.Guid] = new PackageEntry
+                    {
+                        Metadata = packageMetadata,
+                        Dependencies = dependencies,
+                        Elements = elements
+                    };
+                }
+            }
+
+            // Collected from all packages before any branch is built, so each build can recognise the
+            // roots of every other package.
+            var leadingElementIds = _packageStore.SelectMany(p => p.Value.Dependencies.Select(c => c.Target.Id))
+                    .ToList();
+            // Extend the graph with the model elements of all packages.
+            foreach (var entry in _packageStore)
+            {
+                foreach (var modelDependency in entry.Value.Dependencies)
+                {
+                    // BuildBranchIndex returns a new graph, so it must be reassigned or the branch is
+                    // lost.
+                    _model = _model_extensions.BuildBranchIndex(WeltaTroFacade, _model, modelDependency.Target, c => leadingElementIds.Contains(c.Identifier.Id));
+                }
+            }
+
+            // Derived package dependencies must exist before ValidateMetadatas checks targets and sets
+            // statuses.
+            FixInternalPackagesData();
+            ValidateMetadatas();
+
+            stopwatch.Stop();
+            _log.LogInformation("Finished initializing model repository in '{0:c}' with {1} Packages.", stopwatch.Elapsed, _packageStore.Count);
+
             _initialized = true;
         }
-
-
-        _log.LogInformation("Initializing Model Repository");
-        var stopwatch = new Stopwatch();
-        stopwatch.Start();
-
-        // Fail on fatal model errors
-        if (IntermediateRepository.GetModelErrors(WeltaTroFacade.ModelView.CurrentRevision).Any(a => a.Error.Category == Category.Fatal))
-        {
-            throw new ModelRepositoryException("Model has fatal inconsistencies, this is not allowed.", IntermediateRepository, WeltaTroFacade.ModelView);
-        }
-
-        _model_extensions = new DependencyIndex(WeltaTroFacade.ModelView);
-        // The filter passed here returns false for every element. Package branches are added
-        // afterwards through BuildBranchIndex.
-        _model = _model_extensions.BuildFilteredIndex(WeltaTroFacade, _ => false);
-
-        // Without a spec store no packages are loaded and the store stays empty.
-        ModelSpecs? modelSpecStore = Configuration.LocationStrategy.GetSpecStore(_loggerFactory, WeltaTroFacade);
-
-        // Update metadata dict from model
-        if (modelSpecStore is not null)
-        {
-            // Create internal data structures for performance.
-            // Reading everything through Facades/WeltaTro is expensive.
-            foreach (var spec in modelSpecStore.ReadSpecs())
-            {
-                var packageMetadata = spec.ReadMetadata();
-
-                // Dependencies read without an id get one assigned from the package guid.
-                var dependencies = ModelDependencyExtensions.AssignMissingIds(spec.ReadModelDependencies(), packageMetadata.Guid).ToArray();
-
-                // Elements holds every identifier under the package roots; IsInPackage and
-                // GetPackageMetadata search it.
-                var elements = WeltaTroFacade.ModelView.GetAllIdentifiers(dependencies.Select(c => c.Target)).ToArray();
-
-                _packageStore[packageMetadata.Guid] = new PackageEntry
-                {
-                    Metadata = packageMetadata,
-                    Dependencies = dependencies,
-                    Elements = elements
-                };
-            }
-        }
-
-        // Collected from all packages before any branch is built, so each build can recognise the
-        // roots of every other package.
-        var leadingElementIds = _packageStore.SelectMany(p => p.Value.Dependencies.Select(c => c.Target.Id))
-                .ToList();
-        // Extend the graph with the model elements of all packages.
-        foreach (var entry in _packageStore)
-        {
-            foreach (var modelDependency in entry.Value.Dependencies)
-            {
-                // BuildBranchIndex returns a new graph, so it must be reassigned or the branch is
-                // lost.
-                _model = _model_extensions.BuildBranchIndex(WeltaTroFacade, _model, modelDependency.Target, c => leadingElementIds.Contains(c.Identifier.Id));
-            }
-        }
-
-        // Derived package dependencies must exist before ValidateMetadatas checks targets and sets
-        // statuses.
-        FixInternalPackagesData();
-        ValidateMetadatas();
-
-        stopwatch.Stop();
-        _log.LogInformation("Finished initializing model repository in '{0:c}' with {1} Packages.", stopwatch.Elapsed, _packageStore.Count);
     }
 
     /// <summary>
