@@ -10,9 +10,11 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
+using SysML = MelteBex.DataModels.MySysML2;
 
 namespace AlraNex.Tests;
 
@@ -22,6 +24,10 @@ public class DiffAndMergeTests
    private static readonly Identifier PackageId = Identifier.Create("{10000000-0000-0000-0000-000000000002}");
    private static readonly Identifier CarId = Identifier.Create("{10000000-0000-0000-0000-000000000003}");
    private static readonly Identifier AddedId = Identifier.Create("{10000000-0000-0000-0000-000000000004}");
+   private static readonly Identifier FeatureId = Identifier.Create("{10000000-0000-0000-0000-000000000005}");
+   private static readonly Identifier OtherId = Identifier.Create("{10000000-0000-0000-0000-000000000006}");
+   private static readonly Identifier ThirdId = Identifier.Create("{10000000-0000-0000-0000-000000000007}");
+   private static readonly Identifier RelationshipId = Identifier.Create("{10000000-0000-0000-0000-000000000008}");
 
    private static IWeltaTroFacade Build(IIntermediateRepository repository, string carName, bool keepCar = true, bool addClass = false)
    {
@@ -79,5 +85,47 @@ public class DiffAndMergeTests
 
       var renamedAndRemoved = DiffAndPreMerge("Auto", "Car", myCarKept: false).PreMerge.MergeGraph.Vertices.Single(v => v.Guid == CarId.Id);
       Assert.Contains(renamedAndRemoved.Conflicts, c => c.Description == "Element modified in A, removed in B.");
+   }
+
+   /// <summary>A SysML package with three features; the first owns a relationship whose ends setEnds sets to it and to the given other feature.</summary>
+   private static IWeltaTroFacade BuildSysML(IIntermediateRepository repository, SysML.AllSysMLTypes type, Identifier other, Action<IModelObject, SysML.IMyFeature, SysML.IMyFeature> setEnds)
+   {
+      var view = repository.GetView(repository.EmptyModel);
+      var facade = WeltaTroFacadeFactory.CreateFacade(view);
+      IModelObject Make(SysML.AllSysMLTypes ofType, Identifier id, Identifier owner)
+      {
+         var metaInfo = new MetaInfoBuilder();
+         metaInfo.SetSysMLType(ofType);
+         view.AddObject(view.CreateNewObject(metaInfo.ToMetaInfo(), id));
+         view.SetOwner(id, owner);
+         return facade.GetModelObject(id);
+      }
+      Make(SysML.AllSysMLTypes.Package, PackageId, null);
+      foreach (var id in new[] { FeatureId, OtherId, ThirdId }) Make(SysML.AllSysMLTypes.Feature, id, PackageId);
+      setEnds(Make(type, RelationshipId, FeatureId), (SysML.IMyFeature)facade.GetModelObject(FeatureId), (SysML.IMyFeature)facade.GetModelObject(other));
+      return facade;
+   }
+
+   /// <summary>The relationship's diff in theirs (A), where its other end moved from OtherId to ThirdId, as property name to state.</summary>
+   private static Dictionary<string, DiffState> DiffOfMovedEnd(SysML.AllSysMLTypes type, Action<IModelObject, SysML.IMyFeature, SysML.IMyFeature> setEnds)
+   {
+      var repository = IntermediateRepositoryFactory.CreateIntermediateRepository();
+      var data = new ModelDataCollection(repository, new Dictionary<Branch, IWeltaTroFacade>
+      {
+         [Branch.Base] = BuildSysML(repository, type, OtherId, setEnds),
+         [Branch.Theirs] = BuildSysML(repository, type, ThirdId, setEnds),
+         [Branch.Mine] = BuildSysML(repository, type, OtherId, setEnds),
+      });
+      data[Branch.Merged] = data[Branch.Theirs].GetNewView();
+      var diff = new DiffContext(data, DiffRuleManager.GetInstance(NullLoggerFactory.Instance), new List<KeyValuePair<Identifier, Branch>>());
+      DiffManager.GetInstance(NullLoggerFactory.Instance).Diff(diff, new Progress<DiffAndMergeProgress>(_ => { }));
+      return diff.DiffEntries.Single(e => e.Guid == RelationshipId.Id).Items[Branch.A].Properties.ToDictionary(p => p.Key.Name, p => p.Value);
+   }
+
+   [Fact]
+   public void ChangedChainingFeatureIsReported()
+   {
+      var chaining = DiffOfMovedEnd(SysML.AllSysMLTypes.FeatureChaining, (r, owner, other) => ((SysML.IMyFeatureChaining)r).ChainingFeature = other);
+      Assert.Equal(DiffState.Modified, chaining["ChainingFeature"]);
    }
 }

@@ -5,15 +5,14 @@ using Microsoft.Extensions.Logging.Abstractions;
 namespace AlraNex.DiffAndMerge.Implementation.Rules.Diff
 {
     /// <summary>
-    /// Both ChainingFeature and FeatureChained are ignored as derived, and no property of the
-    /// chaining is compared.
+    /// The settable ChainingFeature is compared, while FeatureChained is skipped as derived.
     /// </summary>
     internal sealed class FeatureChainingDiffRule : AbstractDiffRule<IMyFeatureChaining>
     {
         public FeatureChainingDiffRule(ILoggerFactory loggerFactory)
             : base(loggerFactory)
         {
-            IgnoreProperty("ChainingFeature", "We don't diff derived properties");
+            AddPropertyDiff("ChainingFeature", x => x.ChainingFeature);
             IgnoreProperty("FeatureChained", "We don't diff derived properties");
         }
     }
