@@ -14,11 +14,11 @@ namespace MelteBex.DataModels.MySysML2
         /// subsetting features.
         /// </summary>
         [Constraint(LowerBound = 1, UpperBound = 1)]
-        [Implementation(UmlImplementationType.Redefines, "SubsettedFeature")]
+        [Implementation(UmlImplementationType.Redefines, "SubsettingFeature")]
         IMyFeature RedefiningFeature { get; set;}
 
         [Constraint(LowerBound = 1, UpperBound = 1)]
-        [Implementation(UmlImplementationType.Redefines, "SubsettingFeature")]
+        [Implementation(UmlImplementationType.Redefines, "SubsettedFeature")]
         IMyFeature RedefinedFeature { get; set;}
     }
 }

@@ -10,23 +10,9 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 		 public MyRedefinition(IIntermediateObject intermediateObject, IWeltaTroFacade facade) : base(intermediateObject, facade) { }
 		
 		/// <summary>
-		/// Maps onto SubsettedFeature, so setting either property changes the same stored value.
+		/// Maps onto SubsettingFeature, so setting either property changes the same stored value.
 		/// </summary>
 		public IMyFeature RedefiningFeature
-		{
-			get
-			{
-				return SubsettedFeature;
-			}
-			set
-			{
-				SubsettedFeature = value;
-			}
-		}
-		/// <summary>
-		/// Maps onto SubsettingFeature and shares its storage.
-		/// </summary>
-		public IMyFeature RedefinedFeature
 		{
 			get
 			{
@@ -35,6 +21,20 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 			set
 			{
 				SubsettingFeature = value;
+			}
+		}
+		/// <summary>
+		/// Maps onto SubsettedFeature and shares its storage.
+		/// </summary>
+		public IMyFeature RedefinedFeature
+		{
+			get
+			{
+				return SubsettedFeature;
+			}
+			set
+			{
+				SubsettedFeature = value;
 			}
 		}
 	}

@@ -128,4 +128,12 @@ public class DiffAndMergeTests
       var chaining = DiffOfMovedEnd(SysML.AllSysMLTypes.FeatureChaining, (r, owner, other) => ((SysML.IMyFeatureChaining)r).ChainingFeature = other);
       Assert.Equal(DiffState.Modified, chaining["ChainingFeature"]);
    }
+
+   [Fact]
+   public void ChangedRedefinedFeatureIsReportedAsSuch()
+   {
+      var redefinition = DiffOfMovedEnd(SysML.AllSysMLTypes.Redefinition, (r, owner, other) => { ((SysML.IMySpecialization)r).Specific = owner; ((SysML.IMySpecialization)r).General = other; });
+      Assert.Equal(DiffState.Modified, redefinition["RedefinedFeature"]);
+      Assert.Equal(DiffState.Unmodified, redefinition["RedefiningFeature"]);
+   }
 }
