@@ -11,14 +11,14 @@ namespace MelteBex.DataModels.MySysML2
     /// TypeDisjoined of the Disjoining.
     /// </summary>
     [Constraint(UpperBound = 1, LowerBound = 1)]
-    [Implementation(ImplementationType.Reference, "Target")]
+    [Implementation(ImplementationType.Reference, "Source")]
     IMyType TypeDisjoined { get; set; }
 
     /// <summary>
     /// DisjoiningType of the Disjoining.
     /// </summary>
     [Constraint(UpperBound = 1, LowerBound = 1)]
-    [Implementation(ImplementationType.Reference, "Source")]
+    [Implementation(ImplementationType.Reference, "Target")]
     IMyType DisjoiningType { get; set; }
 
     /// <summary>
