@@ -88,9 +88,9 @@ public class MyLiteralRational:MyLiteralExpression, IMyLiteralRational
 	public MyLiteralRational(IIntermediateObject intermediateObject, IWeltaTroFacade facade)
 		: base(intermediateObject, facade){}
 
-	public int Value
+	public double Value
 	{
-		get { return IntermediateObject.GetPropertyValue(SysMLPropertyEnum.o4c76a2b84854e159eb89b070a20d5c3.ToString(), SysMLPropertyEnum.o4c76a2b84854e159eb89b070a20d5c3.ToDescriptionString(), -1);}
+		get { return IntermediateObject.GetPropertyValue(SysMLPropertyEnum.o4c76a2b84854e159eb89b070a20d5c3.ToString(), SysMLPropertyEnum.o4c76a2b84854e159eb89b070a20d5c3.ToDescriptionString(), -1d);}
 		// The setter writes under a different property key than the getter reads.
 		set { IntermediateObject = IntermediateObject.AddOrUpdateProperty(SysMLPropertyEnum.od7d987cfce418bb56ac9cc19c541733.ToString(), SysMLPropertyEnum.od7d987cfce418bb56ac9cc19c541733.ToDescriptionString(), value.ToInvariantString());}
 	}	
