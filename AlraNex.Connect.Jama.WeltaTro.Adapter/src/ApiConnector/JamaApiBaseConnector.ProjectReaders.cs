@@ -37,7 +37,8 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
     {
         #region internal methods
         /// <summary>
-        /// Loads one project and, when the server returns it, makes it the root item. A missing
+        /// Loads one project and, when the server returns it and no set is configured, makes it the
+        /// root item; with a set, the item load running beside it makes the set the root. A missing
         /// project leaves RootItem unset, and the exit log reports "project not found".
         /// </summary>
         protected async Task ReadProjectAsync(int projectId, CancellationToken ct)
@@ -60,7 +61,7 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector
                     // complete when it is published.
                     await SetDateAndUserAsync(projectItem, project.Data.CreatedBy, project.Data.CreatedDate,
                         project.Data.ModifiedBy, project.Data.ModifiedDate, ct).ConfigureAwait(false);
-                    SetRootItem(projectItem);
+                    if (JamaSettings.SetId == -1) SetRootItem(projectItem);
                 }
             }
             catch (Exception ex) when (ex is not OperationCanceledException)
