@@ -3,10 +3,17 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
+using AlraNex.Blazor;
+using AlraNex.Blazor.Diagrams;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace AlraNex.Tests;
 
+[Collection("AppData")]
 public class WebHostTests
 {
    [Fact]
@@ -95,5 +102,21 @@ public class WebHostTests
          if (!host.HasExited) host.Kill(true);
          taken.Stop();
       }
+   }
+
+   [Fact]
+   public async Task ClosedDiagramViewerNoLongerHighlightsInThePage()
+   {
+      // The diagram pane is closed while the session's services live on; a later highlight must not reach its viewers.
+      var app = new BlazorAppContext(NullLoggerFactory.Instance);
+      using var ui = new BunitContext();
+      ui.JSInterop.Mode = JSRuntimeMode.Loose;
+      ui.Services.AddSingleton(typeof(ILogger<>), typeof(NullLogger<>));
+      var viewer = ui.Render<DiagramViewer>(p => p.Add(v => v.BlazorAppContext, app)).Instance;
+      await ui.DisposeComponentsAsync();
+
+      app.DiagramService.Highlight("{A}");
+      Assert.DoesNotContain(ui.JSInterop.Invocations, i => i.Identifier == "AlraNex.SvgViewer.highlightElement");
+      GC.KeepAlive(viewer);
    }
 }

@@ -28,6 +28,14 @@ namespace AlraNex.Blazor.Diagrams
 
 		void IDisposable.Dispose() // This is needed because of circular reference, which is not handled with default IDisposable
 		{
+			BlazorAppContext.LoadService.OnLoadDiagramViewer -= OnLoadDiagramViewer;
+			BlazorAppContext.LoadService.OnReloadDiagramViewer -= OnReloadDiagramViewer;
+			BlazorAppContext.RefreshService.OnRefreshAll -= OnRerender;
+			BlazorAppContext.RefreshService.OnRefreshDiagramViewer -= OnRerender;
+			BlazorAppContext.RefreshService.OnResetAll -= OnResetAll;
+			BlazorAppContext.DiagramService.OnHighlight -= OnHighlight;
+			BlazorAppContext.DiagramService.OnClearHighlight -= OnClearHighlight;
+			BlazorAppContext.DiagramService.OnCenterElement -= OnCenterElement;
 			BlazorAppContext = null;
 			IsPopOutOpened = null;
 			objRef?.Dispose();
@@ -204,77 +212,14 @@ namespace AlraNex.Blazor.Diagrams
 				logger.LogWarning(ex, ex.Message);
 			}
 
-			BlazorAppContext.LoadService.OnLoadDiagramViewer += async (sender, args) =>
-			{
-				await Load(args.Item1, args.Item2);
-			};
-			BlazorAppContext.LoadService.OnReloadDiagramViewer += async (sender, branch) =>
-			{
-				await Load(BlazorAppContext.Selected.ImpactedDiagram, BlazorAppContext.Selected.DiagramElement, branch, true);
-			};
-
-			BlazorAppContext.RefreshService.OnRefreshAll += (sender, args) =>
-			{
-				// Service events may be raised off the renderer's synchronization context, so the
-				// rerender goes through InvokeAsync.
-				InvokeAsync(StateHasChanged);
-			};
-
-			BlazorAppContext.RefreshService.OnRefreshDiagramViewer += (sender, args) =>
-			{
-				InvokeAsync(StateHasChanged);
-			};
-
-			BlazorAppContext.RefreshService.OnResetAll += async (sender, args) =>
-			{
-				await Reset();
-			};
-
-			BlazorAppContext.DiagramService.OnHighlight += async (sender, guid) =>
-			{
-				// Blank guids are ignored. Each branch is tried on its own, so an error on one
-				// branch still lets the others highlight.
-				if (!String.IsNullOrWhiteSpace(guid))
-				{
-					foreach (Branch branch in branches)
-					{
-						try
-						{
-							await JS.InvokeVoidAsync("AlraNex.SvgViewer.highlightElement", Utils.Normalize(branch), guid);
-						}
-						catch (Exception ex)
-						{
-							logger.LogWarning(ex, ex.Message);
-						}
-					}
-				}
-			};
-
-			BlazorAppContext.DiagramService.OnClearHighlight += async (sender, args) =>
-			{
-				foreach (Branch branch in branches)
-				{
-					try
-					{
-						await JS.InvokeVoidAsync("AlraNex.SvgViewer.clearHighlight", Utils.Normalize(branch));
-					}
-					catch (Exception ex)
-					{
-						logger.LogWarning(ex, ex.Message);
-					}
-				}
-			};
-
-			BlazorAppContext.DiagramService.OnCenterElement += async (sender, args) =>
-			{
-				foreach (Branch branch in branches)
-				{
-					if (svgViewers[branch] != null)
-					{
-						await svgViewers[branch].CenterElement("", false, false);
-					}
-				}
-			};
+			BlazorAppContext.LoadService.OnLoadDiagramViewer += OnLoadDiagramViewer;
+			BlazorAppContext.LoadService.OnReloadDiagramViewer += OnReloadDiagramViewer;
+			BlazorAppContext.RefreshService.OnRefreshAll += OnRerender;
+			BlazorAppContext.RefreshService.OnRefreshDiagramViewer += OnRerender;
+			BlazorAppContext.RefreshService.OnResetAll += OnResetAll;
+			BlazorAppContext.DiagramService.OnHighlight += OnHighlight;
+			BlazorAppContext.DiagramService.OnClearHighlight += OnClearHighlight;
+			BlazorAppContext.DiagramService.OnCenterElement += OnCenterElement;
 
 			// Reset comes before the saved settings are read. The StateHasChanged that follows is
 			// needed because OnAfterRenderAsync does not trigger another render by itself.
@@ -284,6 +229,74 @@ namespace AlraNex.Blazor.Diagrams
 			diagramSync = BlazorAppContext.DiagramService.GetSyncBySetting();
 
 			StateHasChanged();
+		}
+
+		private async void OnLoadDiagramViewer(object sender, (string Guid, string SubElementGuid) args)
+		{
+			await Load(args.Item1, args.Item2);
+		}
+
+		private async void OnReloadDiagramViewer(object sender, Branch? branch)
+		{
+			await Load(BlazorAppContext.Selected.ImpactedDiagram, BlazorAppContext.Selected.DiagramElement, branch, true);
+		}
+
+		private void OnRerender(object sender, EventArgs args)
+		{
+			// Service events may be raised off the renderer's synchronization context, so the
+			// rerender goes through InvokeAsync.
+			InvokeAsync(StateHasChanged);
+		}
+
+		private async void OnResetAll(object sender, EventArgs args)
+		{
+			await Reset();
+		}
+
+		private async void OnHighlight(object sender, string guid)
+		{
+			// Blank guids are ignored. Each branch is tried on its own, so an error on one
+			// branch still lets the others highlight.
+			if (!String.IsNullOrWhiteSpace(guid))
+			{
+				foreach (Branch branch in branches)
+				{
+					try
+					{
+						await JS.InvokeVoidAsync("AlraNex.SvgViewer.highlightElement", Utils.Normalize(branch), guid);
+					}
+					catch (Exception ex)
+					{
+						logger.LogWarning(ex, ex.Message);
+					}
+				}
+			}
+		}
+
+		private async void OnClearHighlight(object sender, EventArgs args)
+		{
+			foreach (Branch branch in branches)
+			{
+				try
+				{
+					await JS.InvokeVoidAsync("AlraNex.SvgViewer.clearHighlight", Utils.Normalize(branch));
+				}
+				catch (Exception ex)
+				{
+					logger.LogWarning(ex, ex.Message);
+				}
+			}
+		}
+
+		private async void OnCenterElement(object sender, EventArgs args)
+		{
+			foreach (Branch branch in branches)
+			{
+				if (svgViewers[branch] != null)
+				{
+					await svgViewers[branch].CenterElement("", false, false);
+				}
+			}
 		}
 
 		private async Task Reset()
