@@ -5,8 +5,11 @@ using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Authentication;
 using AlraNex.Connect.Common.Mapping;
+using AlraNex.Connect.Polarion.Components.Documents;
 using AlraNex.Connect.Polarion.Components.RestApi;
 using AlraNex.Connect.Polarion.Components.RestApi.Contract;
+using AlraNex.Connect.Polarion.Components.RestApi.Documents;
+using AlraNex.Connect.Polarion.Components.RestApi.Model;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.ApiConnector;
 using AlraNex.Connect.Polarion.WeltaTro.Adapter.Credentials;
 using AlraNex.Connect.Polarion.WeltaTro.Connector;
@@ -257,5 +260,17 @@ public class PolarionTests
       {
          await app.StopAsync();
       }
+   }
+
+   [Fact]
+   public void DeletedWorkItemsOfADocumentAreFoundByTheirKeys()
+   {
+      // As GetWorkItemsByDocumentAsync keeps the loaded work items that no part of the document holds (the recycle bin).
+      var hierarchy = new RestDocumentHierarchy("P1", new DocumentConfiguration());
+      hierarchy.AddDeletedItem(new WorkItem { Key = new KeyWorkItem("P1", "P1-1"), Revision = "1001", Attributes = { Id = "P1-1" } });
+      hierarchy.AddDeletedItem(new WorkItem { Key = new KeyWorkItem("P1", "P1-2"), Revision = "1002", Attributes = { Id = "P1-2" } });
+      Assert.True(hierarchy.TryGetItemByKey(new KeyWorkItem("P1", "P1-2"), out var item));
+      Assert.True(item.IsDeleted);
+      Assert.Equal(("P1-2", "1002"), (item.Id, item.KeyWithRevision.Revision));
    }
 }

@@ -76,6 +76,7 @@ public class RestDocumentHierarchy
         {
                 Id = workItem.Attributes.Id,
                 Revision = workItem.Revision,
+                KeyWithRevision = KeyRevision<KeyWorkItem>.CreateWithRevision(workItem.Key, workItem.Revision),
                 IsDeleted = true
         };
 
@@ -354,7 +355,7 @@ public class RestHierarchyItemRead : HierarchyItem<WorkItem, DocumentParts>
         _virtualLevelsByHtmlHierarchy = htmlHierarchyLevels;
     }
 
-    public KeyRevision<KeyWorkItem> KeyWithRevision { get; private set; }
+    public KeyRevision<KeyWorkItem> KeyWithRevision { get; internal set; }
     public bool IsDeleted { get; internal set; }
     public int LastHierarchyLevel => _lastHierarchyLevel;
 
