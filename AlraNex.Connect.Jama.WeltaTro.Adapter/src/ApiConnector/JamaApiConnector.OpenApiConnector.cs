@@ -13,14 +13,14 @@ namespace AlraNex.Connect.Jama.WeltaTro.Adapter.ApiConnector;
 public partial class JamaApiConnector
 {
     /// <summary>
-    /// Only itemId.Id is passed to the move call; parentId is not used here.
+    /// The item itemId.Id is moved under the parent item parentId by its location call.
     /// </summary>
     protected override async Task<AbstractRestResponse> MoveItemAsync(JamaItem itemId, int parentId,
         CancellationToken cancellationToken)
     {
         var itemsApi = new ItemsApi(await _authenticationProvider.GetOpenApiConfigurationAsync(cancellationToken));
         // The raw service response is returned, so callers must check its status themselves.
-        var moveResult = await itemsApi.MoveItems2Async(itemId.Id, cancellationToken);
+        var moveResult = await itemsApi.UpdateLocationAsync(itemId.Id, new RequestMoveLocation(new RequestParent(parentId)), cancellationToken);
         return moveResult;
     }
 
