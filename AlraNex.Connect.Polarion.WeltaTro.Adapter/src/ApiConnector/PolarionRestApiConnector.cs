@@ -357,6 +357,10 @@ public partial class PolarionRestApiConnector : PolarionApiConnector<EnumOption>
         {
             _logger.Trace("No listener for event OnReadItemsCompleted");
         }
+        else
+        {
+            OnReadItemsCompleted(this, EventArgs.Empty);
+        }
     }
 #endif
 
