@@ -129,6 +129,16 @@ public class EaDbReaderTests
    }
 
    [Fact]
+   public void ModelFileInQuotesWithAProviderNameIsOpened()
+   {
+      var info = EaDbConnectionProvider.ResolveConnectionString("System.Data.Sqlite", $"Data Source=\"{CreateModel()}\"", false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var reader = new EaDbWholeModelReader(info.ProviderName, connection);
+
+      Assert.Equal(Identifier.Create(RootGuid), Assert.Single(reader.GetRootIdentifiers()));
+   }
+
+   [Fact]
    public void ImageWithATextualNameIsRead()
    {
       var path = CreateModel();

@@ -872,9 +872,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB
             }
             else if (!string.IsNullOrEmpty(providerName) && fileMatch.Success)
             {
-                // The last regex group is the closing quote capture, so this stores what that
-                // group matched, not the path groups.
-                connectionInfo.ConnectionString = fileMatch.Groups[fileMatch.Groups.Count - 1].Value;
+                // The string naming the model file is kept whole for the given provider.
+                connectionInfo.ConnectionString = connectionString;
                 connectionInfo.ProviderName = providerName;
                 connectionInfo.IsDatabase = true;
             }
