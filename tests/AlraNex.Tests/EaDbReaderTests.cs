@@ -139,6 +139,20 @@ public class EaDbReaderTests
    }
 
    [Fact]
+   public void TaggedValuesSupportCheckCountsTheMatchingRows()
+   {
+      var info = EaDbConnectionProvider.ResolveConnectionString(CreateModel(), false);
+      using var connection = EaDbConnectionProvider.OpenNewDbConnection(info);
+      using var command = connection.CreateCommand();
+      command.CommandText = "INSERT INTO t_xref (XrefID, Name, Behavior) VALUES ('{X1}', 'TaggedValuesSupport', 'useEnumeration_Ref000');";
+      command.ExecuteNonQuery();
+      command.CommandText = MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory.SqlFactoryProvider.InitializeFactory(info.ProviderName, connection)
+         .ProvideSqlStatement(MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory.SqlStatements.t_xref_TaggedValuesSupport);
+
+      Assert.Equal(1L, command.ExecuteScalar());
+   }
+
+   [Fact]
    public void ImageWithATextualNameIsRead()
    {
       var path = CreateModel();

@@ -40,10 +40,8 @@ namespace MelteBex.WeltaTro.Adapter.ReadEaDB.SqlFactory
             SqlStatementDictionary[SqlStatements.t_attributeconstraints] = "SELECT * FROM " + EscapeReservedKeyWord("t_attributeconstraints") + " ORDER BY ID";
             SqlStatementDictionary[SqlStatements.t_xref_Stereotypes] = "SELECT * FROM " + EscapeReservedKeyWord("t_xref", "") + " WHERE Type = 'Stereotypes' ORDER BY Name";
 
-            // The two Behavior values pass through EscapeReservedKeyWord inside single quotes, so
-            // the double quotes it adds become part of the compared text.
             SqlStatementDictionary[SqlStatements.t_xref_TaggedValuesSupport] =
-                $@"SELECT COUNT(*) FROM t_xref WHERE Name = 'TaggedValuesSupport' AND (Behavior = '{EscapeReservedKeyWord("useEnumeration_Ref000")}' OR Behavior = '{EscapeReservedKeyWord("useEnumeration_Ref004")}')";
+                "SELECT COUNT(*) FROM t_xref WHERE Name = 'TaggedValuesSupport' AND (Behavior = 'useEnumeration_Ref000' OR Behavior = 'useEnumeration_Ref004')";
 
             SqlStatementDictionary[SqlStatements.t_attribute_GetGuidById] = $"SELECT Object_ID FROM {EscapeReservedKeyWord("t_attribute")} WHERE ea_guid = @param1 LIMIT 1";
             SqlStatementDictionary[SqlStatements.GetObjectIdByPackageGuid] = IntermediateTypes.GetObjectIdByPackageGuidSqlite;
