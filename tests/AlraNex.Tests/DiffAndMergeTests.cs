@@ -10,6 +10,7 @@ using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.WeltaTro.MetaData;
 using MelteBex.WeltaTro;
 using MelteBex.WeltaTro.Contracts;
+using MelteBex.WeltaTro.Contracts.ObjectStore;
 using MelteBex.WeltaTro.Extensions;
 using MelteBex.WeltaTro.Facade;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -135,5 +136,14 @@ public class DiffAndMergeTests
       var redefinition = DiffOfMovedEnd(SysML.AllSysMLTypes.Redefinition, (r, owner, other) => { ((SysML.IMySpecialization)r).Specific = owner; ((SysML.IMySpecialization)r).General = other; });
       Assert.Equal(DiffState.Modified, redefinition["RedefinedFeature"]);
       Assert.Equal(DiffState.Unmodified, redefinition["RedefiningFeature"]);
+   }
+
+   [Fact]
+   public void ChildGivenOutOfOrderIsRemovedFromItsEntry()
+   {
+      // A snapshot entry lists its roots in the order of its views, here the higher object id first.
+      var roots = new[] { CarId, OtherId }.Select(id => new ModelEntry(new IntermediateObject(new MetaInfo(), id)).ObjectId).OrderDescending().ToArray();
+      var snapshot = new ModelEntry(new IntermediateObject(new MetaInfo(), ModelId), roots, new List<IntermediateReference>());
+      Assert.Equal([roots[0]], snapshot.WithoutObject(roots[1]).SubObjects);
    }
 }

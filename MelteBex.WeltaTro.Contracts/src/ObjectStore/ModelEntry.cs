@@ -175,12 +175,14 @@ namespace MelteBex.WeltaTro.Contracts.ObjectStore
         }
 
         /// <summary>
-        /// Needs objects sorted by the default comparer, and returns the same array when o is
-        /// already present, so no duplicates are added. For example, with a search result of -3 the
-        /// insertion point is 2.
+        /// Searches a copy sorted by the default comparer, as entries built unsorted (collection
+        /// constructor, deserialization) hold their lists in any order, and returns that copy when
+        /// o is already present, so no duplicates are added. For example, with a search result of
+        /// -3 the insertion point is 2.
         /// </summary>
         private static T[] Add<T>(T[] objects, T o)
         {
+            objects = objects.Order().ToArray();
             int index = Array.BinarySearch(objects, o);
             if (index >= 0)
             {
@@ -198,12 +200,13 @@ namespace MelteBex.WeltaTro.Contracts.ObjectStore
         }
 
         /// <summary>
-        /// Returns the input array unchanged when o is absent. As in Add, the array must be sorted
+        /// Returns the sorted copy unchanged when o is absent. As in Add, the array is sorted first
         /// for the binary search to find o.
         /// </summary>
         private static T[] Remove<T>(T[] objects, T o)
         {
             T[] newArray;
+            objects = objects.Order().ToArray();
             int index = Array.BinarySearch(objects, o);
             if (index >= 0)
             {
