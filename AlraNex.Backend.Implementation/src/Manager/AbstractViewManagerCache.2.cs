@@ -304,7 +304,8 @@ namespace AlraNex.Backend.Implementation.Manager
                                         {
                                             diffKind = DiffState.New;
                                         }
-                                        else if (!object.Equals(zOrderSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && zOrderSubProp.Value == DiffState.Modified)
+                                        else if (!object.Equals(zOrderSubProp, default(KeyValuePair<PropertyIdentifier, DiffState>)) && zOrderSubProp.Value == DiffState.Modified
+                                                 && !subpropDiffState.Any(s => s.Key != zOrderSubProp.Key && (s.Value & (DiffState.Moved | DiffState.Removed | DiffState.New | DiffState.Modified | DiffState.SubElementModified)) != 0))
                                         {
                                             diffKind = DiffState.Unchanged;
                                         }

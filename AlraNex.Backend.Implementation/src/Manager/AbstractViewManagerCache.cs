@@ -298,7 +298,7 @@ namespace AlraNex.Backend.Implementation.Manager
                                     {
                                         ds = DiffState.OwnedRemove;
                                     }
-                                    else if (zorderProp.Value == DiffState.Modified)
+                                    else if (zorderProp.Value == DiffState.Modified && !propertiesDiffStates.Any(a => a.Key != zorderProp.Key && a.Value != DiffState.Unmodified))
                                     {
                                         ds = DiffState.Unmodified;
                                     }
