@@ -311,11 +311,13 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
     {
         var visited = new ConcurrentDictionary<Identifier, bool>();
 
-        Parallel.ForEach(_resolutionMap.Values, resolutionEntry =>
+        // One entry after the other, so that each group is set once, by the entry that reaches it
+        // first, and never by two workers at the same time.
+        foreach (var resolutionEntry in _resolutionMap.Values)
         {
             if (visited.TryGetValue(resolutionEntry.Identifier, out _))
             {
-                return;
+                continue;
             }
 
             visited.TryAdd(resolutionEntry.Identifier, true);
@@ -327,7 +329,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
 
             if (!dependencies.Any())
             {
-                return;
+                continue;
             }
 
             var branchSource = dependencies.Last();
@@ -337,7 +339,7 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
                 visited.TryAdd(dependency.Identifier, true);
                 dependency.SetMergeBranch(branchSource.SelectedBranch);
             }
-        });
+        }
     }
 
     private void BuildResolutionDictionary(IEnumerable<MergeEntry> entries)
