@@ -189,13 +189,13 @@ internal partial class ConnectorSvgBuilder : DiagramComponentBase
 		switch (graphNode.GetAnchorSide())
 		{
 			case GeometryHelpers.Side.Bottom:
-				y = graphNode.Top() + 6L;
-				break;
-			case GeometryHelpers.Side.Left:
 				y = graphNode.Bottom() - 6L;
 				break;
-			case GeometryHelpers.Side.Top:
+			case GeometryHelpers.Side.Left:
 				x = graphNode.Left() + 6L;
+				break;
+			case GeometryHelpers.Side.Top:
+				y = graphNode.Top() + 6L;
 				break;
 			case GeometryHelpers.Side.Right:
 				x = graphNode.Right() - 6L;
