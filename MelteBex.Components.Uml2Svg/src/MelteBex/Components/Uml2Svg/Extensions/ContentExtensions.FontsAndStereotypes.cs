@@ -355,12 +355,12 @@ public static partial class ContentExtensions
                         textElement = "final";
                         break;
                     case AllUmlTypes.FlowFinalNode:
-                        textElement = "«terminated»";
+                        textElement = "terminated";
                         break;
                     case AllUmlTypes.Connector:
                         if ((connectorOrConnectorEnd as IMyConnector).Kind == ConnectorKind.Assembly)
                         {
-                            textElement = "«assembly»";
+                            textElement = "assembly";
                         }
 
                         break;
@@ -370,8 +370,8 @@ public static partial class ContentExtensions
 
         if (!string.IsNullOrEmpty(textElement))
         {
-            // Every label gets guillemets here, including fallbacks that already carry them. For
-            // example, "«terminated»" becomes "««terminated»»". The span has no namespace, unlike
+            // Every label gets guillemets here, so the fallbacks carry none of their own. For
+            // example, "terminated" becomes "«terminated»". The span has no namespace, unlike
             // the node variant's XHTML div.
             return new XElement("span", new XAttribute("class", "stereotype"),
                 string.Format("«{0}»", textElement));
