@@ -1318,9 +1318,9 @@ public sealed partial class ModelRepository
                 missing = true;
                 continue;
             }
-
-            status = missing ? PackageMetadata.PackageStatus.Incomplete : PackageMetadata.PackageStatus.Ok;
         }
+
+        status = missing ? PackageMetadata.PackageStatus.Incomplete : PackageMetadata.PackageStatus.Ok;
 
         // Rebuilds through GenerateMetadata only on a status change. That replaces the store entry
         // and the package's branches in _model.
