@@ -665,7 +665,7 @@ internal class EaTableRowConverter : EaTableConverter<ToEaDBConversionData>
         conversionData.New.SetProperty(StringTable.ResolveString(55632), typeName);
         conversionData.New.SetProperty(StringTable.ResolveString(55557), UmlTextMapper.NormalizeTypeAlias(conversionData.Original.GetProperty(StringTable.ResolveString(55603), StringTable.ResolveString(55555), null)));
         conversionData.New.SetProperty(StringTable.ResolveString(55596), _umlToEaDbConverter.GetReferenceTargetValue(conversionData.Original.Object, conversionData.OutReferences, "", false));
-        conversionData.New.SetProperty(StringTable.ResolveString(55557), UmlTextMapper.NormalizeTypeAlias(conversionData.Original.GetTag(StringTable.ResolveString(55611), StringTable.ResolveString(55555), null)));
+        conversionData.New.SetProperty(StringTable.ResolveString(55611), UmlTextMapper.NormalizeTypeAlias(conversionData.Original.GetTag(StringTable.ResolveString(55611), StringTable.ResolveString(55555), null)));
         return true;
     }
 
