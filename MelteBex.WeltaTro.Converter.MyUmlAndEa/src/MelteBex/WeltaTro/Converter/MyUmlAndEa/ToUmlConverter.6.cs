@@ -80,7 +80,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             // copied above.
             priorName = toConvert.Original.GetMetaInfo(EaDbPropertyConstants.Name);
 
-            if (string.IsNullOrEmpty(priorName))
+            if (!string.IsNullOrEmpty(priorName))
                 WriteTags(toConvert, priorName);
 
             return true;
