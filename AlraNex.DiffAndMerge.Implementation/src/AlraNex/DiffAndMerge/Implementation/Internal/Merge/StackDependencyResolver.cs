@@ -267,7 +267,12 @@ public class StackDependencyResolver : MergeResolverBase, IDependencyResolver
         // Entangled groups must share one branch before resolution starts, because ResolveStatus
         // compares each entry's branch with its dependencies' branches.
         ConnectEntangledGroups();
-        Parallel.ForEach(_resolutionMap.Values, ResolveDependency);
+        // One entry after the other as well: an entry is marked resolved before its dependencies
+        // are, so a second worker would compare with a branch that is not final yet.
+        foreach (var resolutionEntry in _resolutionMap.Values)
+        {
+            ResolveDependency(resolutionEntry);
+        }
 
         // Returns every mapped entry, including dependencies pulled in beyond the modified input.
         return _resolutionMap.Select(x => x.Value.MergeEntry);
