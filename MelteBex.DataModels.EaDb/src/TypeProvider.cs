@@ -349,7 +349,7 @@ public static class TypeProvider
                     }
 
                     // according to Enterprise Architects XML format SysML elements start with DB_<SysML MetaModelElementName>
-                    result = GetEaType(connectorType.Replace(SYSML_NAMESPACE_PREFIX, "DB_"));
+                    result = GetEaType(connectorType.Replace(SYSML_NAMESPACE_PREFIX, "DB_").Replace(KERML_NAMESPACE_PREFIX, "DB_"));
                     break;
                 case EaTable.t_connectorconstraint:
                     result = AllEaTypes.ConnectorConstraint;
@@ -397,7 +397,7 @@ public static class TypeProvider
                     }
 
                     // according to Enterprise Architects XML format SysML elements start with DB_<SysML MetaModelElementName>
-                    result = GetEaType(objectType.Replace(SYSML_NAMESPACE_PREFIX, "DB_"));
+                    result = GetEaType(objectType.Replace(SYSML_NAMESPACE_PREFIX, "DB_").Replace(KERML_NAMESPACE_PREFIX, "DB_"));
                     break;
                 case EaTable.t_constsysmlobjects:
                     result = AllEaTypes.ConstSysMLObjects;
@@ -427,7 +427,7 @@ public static class TypeProvider
                     if (objectType.StartsWith(SYSML_NAMESPACE_PREFIX) || objectType.StartsWith(KERML_NAMESPACE_PREFIX))
                     {
                         // according to Enterprise Architects XML format SysML elements start with DB_<SysML MetaModelElementName>
-                        objectType = objectType.Replace(SYSML_NAMESPACE_PREFIX, "DB_");
+                        objectType = objectType.Replace(SYSML_NAMESPACE_PREFIX, "DB_").Replace(KERML_NAMESPACE_PREFIX, "DB_");
                     }
 
                     result = GetEaType(objectType);
