@@ -13,9 +13,8 @@ namespace MelteBex.WeltaTro.Facade.SysML2
 
         public  IEnumerable<IMySysMLElement> Evaluate (IMySysMLElement Target)
         {
-            // Evaluates to a one-element sequence holding this expression itself, not to an empty
-            // sequence.
-            return new MyNullExpression[]{ this };
+            // A null expression evaluates to no values, so the result is an empty sequence.
+            return System.Linq.Enumerable.Empty<IMySysMLElement>();
         }
         public  bool ModelLevelEvaluable (IEnumerable<IMyFeature> Visited)
         {

@@ -102,6 +102,14 @@ public class FacadeTests
    }
 
    [Fact]
+   public void NullExpressionEvaluatesToNoValues()
+   {
+      var facade = OpenSysMLv2("""[ {"IDtoType":"NullExpression","elementId":"n1"} ]""");
+
+      Assert.Empty(((SysML.IMyNullExpression)facade.GetModelObject((Identifier)"n1")).Evaluate(null));
+   }
+
+   [Fact]
    public void TransitionEffectActionsAreTheActionsOfItsEffectMemberships()
    {
       var facade = OpenSysMLv2("""
