@@ -110,6 +110,15 @@ public class FacadeTests
    }
 
    [Fact]
+   public void QualifiedNameWithAQuotedSegmentSplitsOnlyAtItsSeparators()
+   {
+      var root = (SysML.IMyNamespace)OpenSysMLv2("""[ {"IDtoType":"Package","elementId":"p1","declaredName":"Root"} ]""").GetModelObject((Identifier)"p1");
+
+      Assert.Equal("Vehicle::'front axle'", root.QualificationOf("Vehicle::'front axle'::'wheel: left'"));
+      Assert.Equal("wheel: left", root.UnqualifiedNameOf("Vehicle::'front axle'::'wheel: left'"));
+   }
+
+   [Fact]
    public void TransitionEffectActionsAreTheActionsOfItsEffectMemberships()
    {
       var facade = OpenSysMLv2("""
