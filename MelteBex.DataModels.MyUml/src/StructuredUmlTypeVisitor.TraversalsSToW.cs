@@ -9,10 +9,9 @@ public partial class StructuredUmlTypeVisitor<T> where T : class
     /// </summary>
     bool Traverse_Stereotype(T element) { return Visit_StereotypeExt(element) && Visit_OperationOwner(element) && Visit_TriggerOwner(element) && Visit_BehaviorOwner(element) && Visit_DiagramOwner(element) && Visit_Connectable(element) && Visit_UmlElement(element) && Visit_NamedElementExt(element) && Visit_NamedElement(element) && Visit_TemplateableElement(element) && Visit_ClassifierPure(element) && Visit_Classifier(element) && Visit_BehavioredClassifier(element) && Visit_Class(element) && Visit_Stereotype(element); }
     /// <summary>
-    /// Only the element's own step runs here, so no shared Visit_Connectable or Visit_NamedElement
-    /// step is called for a StringExpression.
+    /// A StringExpression is an Expression, so it runs the Expression steps before its own.
     /// </summary>
-    bool Traverse_StringExpression(T element) { return Visit_StringExpression(element); }
+    bool Traverse_StringExpression(T element) { return Visit_Connectable(element) && Visit_UmlElement(element) && Visit_NamedElementExt(element) && Visit_NamedElement(element) && Visit_TypedElement(element) && Visit_ValueSpecification(element) && Visit_Expression(element) && Visit_StringExpression(element); }
     /// <summary>
     /// The owner and group steps run before the UmlElement and NamedElement steps. A false from
     /// Visit_ActivityNodeAndEdgesOwner therefore skips every common step for this node.
