@@ -307,10 +307,9 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
         protected override bool Convert_CallAction(ToUmlConversionData data)
         {
             var objectEaTypeName = data.LegacyProperties.GetValue(Constants.xLegacyOpeObjectName, null);
-            // A null or empty operation object name falls back to the default operation name
-            // before parsing.
+            // A null or empty operation object name falls back to the default operation name.
             var name = string.IsNullOrEmpty(objectEaTypeName) ? Constants.DefaultOperationName : objectEaTypeName;
-            data.New.SetProperty(Constants.operation, Parse.Boolean(name));
+            data.New.SetProperty(Constants.operation, name);
             return true;
         }
     }
