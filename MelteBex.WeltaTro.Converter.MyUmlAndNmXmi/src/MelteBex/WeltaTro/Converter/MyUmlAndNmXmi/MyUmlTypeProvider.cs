@@ -35,7 +35,7 @@ public static class MyUmlTypeProvider
         MetaInfoBuilder builder = objectBuilder.MetaInfo;
         try
         {
-            if (builder.GetInfoTag(null) == "attribute")
+            if (builder.GetInfoTag("UseAttributeAutoUml") == "attribute")
             {
                 ret = AllUmlTypes.Attribute;
             }
