@@ -350,7 +350,7 @@ namespace MelteBex.WeltaTro.Converter.MyUmlAndEa
             }
             if (!string.IsNullOrEmpty(propertiesText))
             {
-                data.AddToReturn(CreateXrefWithDescription(data.New, data.Table, MyUmlAndEaUmlTypeConverter.FormatAsProperty, propertiesText, MyUmlAndEaUmlTypeConverter.FormatAsProperty));
+                data.AddToReturn(CreateXrefWithDescription(data.New, data.Table, "Trigger", propertiesText, MyUmlAndEaUmlTypeConverter.FormatAsProperty));
             }
             #endregion
 
