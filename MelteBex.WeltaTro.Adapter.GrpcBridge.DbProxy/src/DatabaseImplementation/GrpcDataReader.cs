@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Data;
 using System.Data.Common;
+using System.Runtime.ExceptionServices;
 using MelteBex.WeltaTro.Adapter.GrpcBridge.Base;
 using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services;
 using DataRow = MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services.DataRow;
@@ -21,6 +22,7 @@ public class GrpcDataReader : DbDataReader
     private bool _Closed;
     private int _TimeOutMs;
     private long _RequestId;
+    private Exception _Error;
 
     /// <summary>
     /// Keys are the lowercased first-column values of the schema rows, mapped to their row
@@ -56,10 +58,11 @@ public class GrpcDataReader : DbDataReader
 
     /// <summary>
     /// After this, Read returns false as soon as the queue is empty instead of waiting out
-    /// TimeOutMs.
+    /// TimeOutMs; given the error that ended the stream, Read throws it there instead.
     /// </summary>
-    public void CompleteAdding()
+    public void CompleteAdding(Exception error = null)
     {
+        _Error = error;
         Stream.CompleteAdding();
     }
 
@@ -146,6 +149,11 @@ public class GrpcDataReader : DbDataReader
         {
             _Closed = true;
             result = false;
+        }
+
+        if (_Error != null)
+        {
+            ExceptionDispatchInfo.Throw(_Error);
         }
 
         return result;

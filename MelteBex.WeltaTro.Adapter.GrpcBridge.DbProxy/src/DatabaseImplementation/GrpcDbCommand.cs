@@ -127,15 +127,17 @@ public class GrpcDbCommand : DbCommand
 
     /// <summary>
     /// Moves results from the channel into the reader until the channel completes or ClosingToken
-    /// is cancelled. InvalidOperationException is ignored and other errors are logged at debug
-    /// level. An error result from RecordsReceivedMessage therefore ends the stream. The finally
-    /// block completes the reader so Read stops instead of waiting out its timeout.
+    /// is cancelled. InvalidOperationException is ignored; other errors, such as an error result
+    /// from RecordsReceivedMessage, end the stream, are logged at debug level and are handed to
+    /// the reader, whose Read throws them after the rows before them. The finally block completes
+    /// the reader so Read stops instead of waiting out its timeout.
     /// </summary>
     private void PumpResults(System.Threading.Channels.Channel<CallResult> channel)
     {
         var reader = _GrpcDataReader;
         Thread readThread = new Thread(async () =>
         {
+            Exception? error = null;
             try
             {
                 while (await channel.Reader.WaitToReadAsync(GrpcConnection.Token))
@@ -154,10 +156,11 @@ public class GrpcDbCommand : DbCommand
             catch (Exception e)
             {
                 Logger.LogDebug(e, "Grpc PumpResults: Crashed!");
+                error = e;
             }
             finally
             {
-                reader.CompleteAdding();
+                reader.CompleteAdding(error);
             }
         });
         readThread.Priority = ThreadPriority.AboveNormal;
