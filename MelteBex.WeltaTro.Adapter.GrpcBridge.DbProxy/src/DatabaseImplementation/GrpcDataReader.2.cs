@@ -1,6 +1,7 @@
 using System.Collections.Concurrent;
 using System.Data;
 using System.Data.Common;
+using System.Runtime.ExceptionServices;
 using MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services;
 using DataRow = MelteBex.WeltaTro.Adapter.GrpcBridge.Base.Services.DataRow;
 
@@ -27,6 +28,7 @@ public class GrpcDataReader : DbDataReader
     private bool _isClosed;
     private int _timeOutMs;
     private long _requestId;
+    private Exception _error;
 
     internal DataTable DataTable
     {
@@ -63,14 +65,15 @@ public class GrpcDataReader : DbDataReader
         internal set => _requestId = value;
     }
 
-    public void CompleteAdding()
+    public void CompleteAdding(Exception error = null)
     {
+        _error = error;
         _rowQueue.CompleteAdding();
     }
 
     /// <summary>
-    /// A remote error is thrown here, on the receiving thread, not in Read; the rows of that
-    /// message are never queued.
+    /// A remote error is thrown here, on the receiving thread, which hands it on to Read through
+    /// CompleteAdding; the rows of that message are never queued.
     /// </summary>
     public void RecordsReceivedMessage(CallResult item, CancellationToken cancellationToken)
     {
@@ -135,9 +138,10 @@ public class GrpcDataReader : DbDataReader
             // from the last row.
             _currentRow = null;
             _isClosed = true;
+            if (_error != null) ExceptionDispatchInfo.Throw(_error);
             return false;
         }
-        catch (OperationCanceledException)
+        catch (OperationCanceledException) when (_error == null)
         {
             _isClosed = true;
             return false;

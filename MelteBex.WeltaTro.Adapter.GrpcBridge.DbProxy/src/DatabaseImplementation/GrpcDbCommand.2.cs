@@ -162,6 +162,7 @@ public class GrpcDbCommand : DbCommand
         var reader = _currentReader;
         var recordsReceived = new Thread(async () =>
         {
+            Exception error = null;
             try
             {
                 // Stops pulling once the reader has closed, for example after a Read timeout, so
@@ -186,12 +187,13 @@ public class GrpcDbCommand : DbCommand
             catch (Exception e)
             {
                 _logger.Debug(e, "Exception in RecordsReceived");
+                error = e;
             }
             finally
             {
-                // Completing adding lets Read return false at once when the queue is empty,
-                // instead of waiting out the full timeout.
-                if (!reader.IsClosed) reader.CompleteAdding();
+                // Completing adding lets Read return false, or throw the error that ended the
+                // stream, at once when the queue is empty, instead of waiting out the full timeout.
+                if (!reader.IsClosed) reader.CompleteAdding(error);
             }
         });
         recordsReceived.Priority = ThreadPriority.AboveNormal;
