@@ -146,10 +146,13 @@ public class IntermediateTag : IIntermediateTag, IEquatable<IIntermediateTag>
 
     public static bool operator ==(IntermediateTag a, object bOriginal)
     {
-        // A null right-hand operand is compared as Empty, so a tag with null Name and Value equals
-        // null. A null left operand throws, and a right operand that is not an IntermediateTag
-        // throws InvalidCastException.
-        var b = bOriginal == null ? Empty : (IntermediateTag)bOriginal;
+        // As with Equals, null equals only null, so Empty does not equal null. A right operand
+        // that is not an IntermediateTag throws InvalidCastException.
+        if ((object)a == null || bOriginal == null)
+        {
+            return (object)a == bOriginal;
+        }
+        var b = (IntermediateTag)bOriginal;
 
         return a.Name == b.Name && a.Value == b.Value;
     }
