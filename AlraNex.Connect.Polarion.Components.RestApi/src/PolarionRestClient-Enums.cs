@@ -72,7 +72,8 @@ public partial class PolarionRestClient
 
     /// <summary>
     /// Loads global and project enums in parallel and merges them by enum name. Options with the
-    /// same id are kept once, with the first-added entry winning.
+    /// same id are kept once, with the first-added entry winning. A failed load of either list makes
+    /// the result an error, except a 404 for the project enums.
     /// </summary>
     public async Task<OperationResultItem<IReadOnlyDictionary<string, EnumOption[]>>> GetAllEnumerationOptionsAsync(string projectId, CancellationToken cancellationToken = default)
     {
@@ -83,6 +84,7 @@ public partial class PolarionRestClient
         try
         {
             var result = new Dictionary<string, EnumOption[]>();
+            OperationResult? failedLoad = null;
             // The project task waits on this before merging, so global enums are always added
             // first and the two tasks never write the shared dictionary at the same time.
             var waitForGlobalEnums = new Nito.AsyncEx.AsyncManualResetEvent();
@@ -97,6 +99,7 @@ public partial class PolarionRestClient
                     if (!loadGlobalEnumsResult.IsSuccess)
                     {
                         _logger.Info($"GetAllEnumerationOptionsAsync({projectId}) - error loading global enums: {loadGlobalEnumsResult.ErrorMessage}");
+                        failedLoad = loadGlobalEnumsResult;
                         return;
                     }
                     
@@ -129,12 +132,13 @@ public partial class PolarionRestClient
                 if (!loadProjectEnumResult.IsSuccess && loadProjectEnumResult.StatusCode != (int)HttpStatusCode.NotFound)
                 {
                     _logger.Info($"GetAllEnumerationOptionsAsync({projectId}) - error loading project enums: {loadProjectEnumResult.ErrorMessage} (StatusCode: {loadProjectEnumResult.StatusCode})");
-                    // Only a server error escapes as an exception; any other failure just leaves
-                    // project enums out of the result.
+                    // Only a server error escapes as an exception; any other failure is returned as
+                    // the result's error.
                     if (loadProjectEnumResult.StatusCode == (int)HttpStatusCode.InternalServerError)
                     {
                         throw new ApiConnectorException(loadProjectEnumResult.ErrorMessage);
                     }
+                    failedLoad = loadProjectEnumResult;
                     return;
                 }
                 await waitForGlobalEnums.WaitAsync().ConfigureAwait(false);
@@ -154,7 +158,9 @@ public partial class PolarionRestClient
             // A throw from either task comes out of this await, since this method has no catch
             // block.
             await Task.WhenAll((Task[])[loadGlobalEnumsTask, loadProjectEnumsTask]).ConfigureAwait(false);
-            return OperationResultItem<IReadOnlyDictionary<string, EnumOption[]>>.Success(result);
+            return failedLoad is null
+                ? OperationResultItem<IReadOnlyDictionary<string, EnumOption[]>>.Success(result)
+                : OperationResultItem<IReadOnlyDictionary<string, EnumOption[]>>.Error(failedLoad, nameof(GetAllEnumerationOptionsAsync));
         }
         finally
         {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
+using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Authentication;
 using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Polarion.Components.Documents;
@@ -146,6 +147,22 @@ public class PolarionTests
          var setting = new PolarionRestApiSetting(Directory.CreateTempSubdirectory().FullName) { ExternalId = "P1" };
          var wrapper = new PolarionRestWrapper(new PolarionRestApiConnector(setting, Auth(url, "wrong")), setting, Mapping, PackageGuid);
          await Assert.ThrowsAnyAsync<System.Exception>(() => wrapper.LoadModelAsync(false, null));
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
+   public async Task LookupFieldsAreAnErrorWhenTheEnumerationsCannotBeRead()
+   {
+      var (app, url) = await PolarionStandIn.StartAsync(CreateStore(), "tok");
+      try
+      {
+         // With a refused token no enumeration is read; the mapping validator must not get that as a project without any.
+         var setting = new PolarionRestApiSetting { ExternalId = "P1", EaConnectionString = "NoRelatedEaModel" };
+         await Assert.ThrowsAsync<ApiConnectorException>(() => new PolarionRestApiConnector(setting, Auth(url, "wrong")).GetLookupFieldsWithValuesAsync(default));
       }
       finally
       {
