@@ -56,7 +56,12 @@ public partial class PolarionRestClient
             // before any links are added to it.
             if (!string.IsNullOrEmpty(attachToDocument))
             {
-                await MoveWorkItemToDocumentAsync(duplicatedWorkitemResult.Item!.Key, attachToDocument, cancellationToken: default);
+                var moveResult = await MoveWorkItemToDocumentAsync(duplicatedWorkitemResult.Item!.Key, attachToDocument, cancellationToken: default);
+                if (!moveResult.IsSuccess)
+                {
+                    return OperationResultItem<Model.WorkItem>.Error(moveResult, nameof(OverwriteWorkItemAsync));
+                }
+
                 _logger.Info($"OverwriteWorkItemAsync({sourceWorkitemKey}) - attach workitem {duplicatedKey} to document '{attachToDocument}' ({sw.Elapsed.TotalSeconds:0.00}s)");
             }
 
@@ -104,6 +109,11 @@ public partial class PolarionRestClient
 
             // attachments
             var attachments = await GetAttachmentsByWorkItemAsync(sourceWorkitemKey, cancellationToken);
+            if (!attachments.IsSuccess)
+            {
+                return OperationResultItem<Model.WorkItem>.Error(attachments, nameof(OverwriteWorkItemAsync));
+            }
+
             // Each attachment is downloaded to disk and then uploaded to the copy, one at a time.
             // The first failure ends the copy.
             foreach (var attachment in attachments.Items)

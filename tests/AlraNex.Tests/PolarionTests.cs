@@ -280,6 +280,25 @@ public class PolarionTests
    }
 
    [Fact]
+   public async Task OverwritingIntoADocumentThatIsNotThereIsAnError()
+   {
+      var store = CreateStore();
+      string id = store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req" });
+      var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
+      try
+      {
+         // The copy cannot be moved into the document, so the overwrite did not do what was asked.
+         var result = await new PolarionRestClient(new PolarionRestApiSetting(), Auth(url, "tok")).OverwriteWorkItemAsync(new KeyWorkItem("P1", id), attachToDocument: "P1/Specs/Reqs");
+         Assert.False(result.IsSuccess);
+         Assert.Contains("Error moving workitem", result.ErrorMessage);
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
    public void DeletedWorkItemsOfADocumentAreFoundByTheirKeys()
    {
       // As GetWorkItemsByDocumentAsync keeps the loaded work items that no part of the document holds (the recycle bin).
