@@ -90,6 +90,11 @@ public class JamaSortAndHierarchyService(
                 // item's position in the server order, so a shift in either list marks the item as
                 // moved.
                 var actualSortedChild = sortedChildren.IndexOf(child);
+                // Kept by guid for GetSortedList; sibling subtrees are sorted concurrently.
+                lock (_guidSortChildIndex)
+                {
+                    _guidSortChildIndex[child.ObjectGuid] = actualSortedChild;
+                }
 
                 var currentJamaChild = currentJamaSortedChildren.FirstOrDefault(x => x.Id == child.Id);
                 if (currentJamaChild != null)
