@@ -84,7 +84,7 @@ public partial class PolarionRestClient
                 // copy.
                 if (linkedWorkItem.Link.Source == sourceWorkitemKey)
                 {
-                    result = await CreateRelationsShipAsync(duplicatedWorkitem.Key, linkedWorkItem.Link.Role, linkedWorkItem.Link.Target, duplicatedWorkitem.Revision, cancellationToken);
+                    result = await CreateRelationsShipAsync(duplicatedWorkitem.Key, linkedWorkItem.Link.Role, linkedWorkItem.Link.Target, linkedWorkItem.Revision, cancellationToken);
                 }
                 else
                 {

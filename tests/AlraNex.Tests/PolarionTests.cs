@@ -299,6 +299,31 @@ public class PolarionTests
    }
 
    [Fact]
+   public async Task OverwritingKeepsTheTargetRevisionAnOutgoingLinkIsPinnedTo()
+   {
+      var store = CreateStore();
+      string target = store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Target" });
+      string id = store.AddWorkItem("P1", new JsonObject { ["type"] = "requirement", ["title"] = "Req" });
+      var (app, url) = await PolarionStandIn.StartAsync(store, "tok");
+      try
+      {
+         // The source relates to the target as it was when created (revision 1001).
+         using var http = new HttpClient();
+         http.DefaultRequestHeaders.Authorization = new("Bearer", "tok");
+         var link = """{"data":[{"type":"linkedworkitems","attributes":{"role":"relates_to","revision":"1001"},"relationships":{"workItem":{"data":{"type":"workitems","id":"P1/TARGET"}}}}]}""".Replace("TARGET", target);
+         (await http.PostAsync($"{url}/polarion/rest/v1/projects/P1/workitems/{id}/linkedworkitems", new StringContent(link, System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+
+         var copy = await new PolarionRestClient(new PolarionRestApiSetting(), Auth(url, "tok")).OverwriteWorkItemAsync(new KeyWorkItem("P1", id));
+         var copied = Assert.Single(copy.Item.Relationships.LinkedWorkItems.Data, l => l.Link.Role == "relates_to");
+         Assert.Equal(($"P1/{target}", "1001"), ((string)copied.Link.Target, copied.Revision));
+      }
+      finally
+      {
+         await app.StopAsync();
+      }
+   }
+
+   [Fact]
    public void DeletedWorkItemsOfADocumentAreFoundByTheirKeys()
    {
       // As GetWorkItemsByDocumentAsync keeps the loaded work items that no part of the document holds (the recycle bin).
