@@ -65,10 +65,10 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         private const int ConnectionHeight = 32;
         private const int CommentDefaultWidth = 150;
         /// <summary>
-        /// Matches the first negative integer ("-" followed by digits); positive numbers are never
-        /// found, so offsets are read as 0.
+        /// Matches the first integer (digits with an optional "-"), so positive offsets such as the
+        /// default 35 are read as well as negative ones.
         /// </summary>
-        private static readonly Regex vertPosExtractor = new Regex("(-[0-9]+)", RegexOptions.Compiled);
+        private static readonly Regex vertPosExtractor = new Regex("(-?[0-9]+)", RegexOptions.Compiled);
         private const int DefaultLifelineTop = -50;
         private const int VerticalMargin = 50;
         private const int PropertyDepthIncrement = 24;
@@ -1391,11 +1391,11 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         /// Determine first integer
         /// </summary>
         /// <param name="prev">text holding the value</param>
-        /// <returns>the first (negative) integer, or 0</returns>
+        /// <returns>the first integer, or 0</returns>
         private static int DetermineFirstInteger(string prev)
         {
-            // Returns 0 for null, empty or text without a negative integer; only a signed
-            // "-digits" run is recognised.
+            // Returns 0 for null, empty or text without an integer; a "-" before the digits is
+            // kept as the sign.
             int ret = 0;
             if (!string.IsNullOrEmpty(prev))
             {
@@ -1418,7 +1418,7 @@ namespace MelteBex.WeltaTro.Facade.MyUml
         private static string AdvCompute(string prev, int concern)
         {
             // Empty text gets a fresh value from the base format; otherwise only the matched
-            // negative integer is replaced and the rest of the text is kept.
+            // integer is replaced and the rest of the text is kept.
             if (string.IsNullOrEmpty(prev))
                 return string.Format(WeltaTroCommonConstClasses.cvrt_pos_cmp, concern);
             return vertPosExtractor.Replace(prev, string.Format(WeltaTroCommonConstClasses.cvrt_pos_var_alpha, concern));
