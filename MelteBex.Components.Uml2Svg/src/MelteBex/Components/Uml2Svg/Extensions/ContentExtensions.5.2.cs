@@ -213,9 +213,9 @@ namespace MelteBex.Components.Uml2Svg.Extensions
                 boundaryStyle = "fill=\"none\" ";
             }
 
-            var dashValueString = graphNode.Element.GetTaggedValueByName("EA_PNam").Select(x => x.Value).FirstOrDefault();
-            // Only a single-character value selects a dash pattern; a missing, empty or longer
-            // value resets the style to fill="none".
+            var dashValueString = graphNode.Element.GetTaggedValueByName("EA_PNam").Select(x => x.Value).FirstOrDefault() ?? "0";
+            // Only a single-character value selects a dash pattern; a missing value counts as
+            // "0" (solid), an empty or longer value resets the style to fill="none".
             if (dashValueString != null && dashValueString.Length == 1)
             {
                 char ch = dashValueString[0];

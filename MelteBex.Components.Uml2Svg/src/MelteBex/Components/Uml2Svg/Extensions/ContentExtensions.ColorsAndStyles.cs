@@ -177,9 +177,10 @@ public static partial class ContentExtensions
             style = "fill: white";
         }
 
-        var lw = graphNode.Element.GetTaggedValueByName("$LW").Select(t => t.Value).FirstOrDefault();
+        var lw = graphNode.Element.GetTaggedValueByName("$LW").Select(t => t.Value).FirstOrDefault() ?? "0";
 
-        // Only a single-character "$LW" picks a dash pattern: 0/4 solid, 1/5 dotted, 2/6 dashed.
+        // Only a single-character "$LW" picks a dash pattern: 0/4 solid, 1/5 dotted, 2/6 dashed. A
+        // missing "$LW" counts as "0".
         switch (lw is { Length: 1 } ? lw[0] : default)
         {
             case '0':
@@ -194,7 +195,7 @@ public static partial class ContentExtensions
                 style += "; stroke-dasharray: 3 2";
                 break;
             default:
-                // A missing, multi-character or other "$LW" value also drops any fill colour set
+                // An empty, multi-character or other "$LW" value also drops any fill colour set
                 // above.
                 style = "fill: white";
                 break;
