@@ -1573,18 +1573,18 @@ namespace AlraNex.Packager
 		{
 			IModelObject modelObject = this.Repository.WeltaTroFacade.GetModelObject(ReferenceData.Instance.Root.Id);
 
-			// The ProjectGUID is not used for the path; a model without a usys_system element
-			// (a .qeax file) still gets the base directory.
-			_ = ((IMyUmlElement)modelObject)
+			// Each model keeps its base copies in a folder named by its ProjectGUID; a model without
+			// a usys_system element or ProjectGUID (a .qeax file) gets the base directory itself.
+			string projectGuid = ((IMyUmlElement)modelObject)
 				.OwnedElements
 				.FirstOrDefault(x => x.GetSafeName() == "usys_system" &&
 				            x.HasStereotype("EA Specifics 1.0::usys_system", StringComparison.Ordinal))
 				?.GetTaggedValueByName("ProjectGUID")
-				.FirstOrDefault();
+				.FirstOrDefault()?.Value;
 
 			var repo = new RepositoryPath()
 			{
-				Alias = "BaseRepo", IsRelative = false, Location = this.GetBaseRepoDirectory()
+				Alias = "BaseRepo", IsRelative = false, Location = Path.Combine(this.GetBaseRepoDirectory(), projectGuid ?? string.Empty)
 			};
 			this.Logger.LogDebug("GetBaseRepoPathOfModel result:");
 			this.LogPath(repo);
