@@ -1240,11 +1240,11 @@ namespace AlraNex.Packager.Repositories.Model
                     var tagValue = intermediateObject.GetTagValue("EA Specifics 1.0::Flags", "");
 
                     // The marker is appended only when it is missing, so repeated calls don't
-                    // duplicate it. The static logger requires that an instance was constructed
-                    // first.
+                    // duplicate it. The static logger is unset until an instance was constructed;
+                    // then nothing is logged.
                     if (!tagValue.Contains("ReadOnly=1;"))
                     {
-                        logger.LogDebug("Adding read-only flag to package '{0}'", packageIdentifier);
+                        logger?.LogDebug("Adding read-only flag to package '{0}'", packageIdentifier);
                         view.AddObject(intermediateObject.AddOrUpdateTag("EA Specifics 1.0::Flags", tagValue + "ReadOnly=1;"));
                     }
                 }

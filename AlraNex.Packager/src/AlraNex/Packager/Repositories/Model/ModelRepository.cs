@@ -40,7 +40,7 @@ public sealed partial class ModelRepository
 {
     /// <summary>
     /// Shared by every instance and replaced by each constructor call; the static
-    /// SetInstalledPackagesReadOnly also logs through it.
+    /// SetInstalledPackagesReadOnly also logs through it, and skips logging while it is unset.
     /// </summary>
     private static ILogger? _log;
 
@@ -1269,7 +1269,7 @@ public sealed partial class ModelRepository
                 // that way.
                 if (flags.Contains("ReadOnly=1;") == false)
                 {
-                    _log.LogDebug("Adding read-only flag to package '{0}'", toBeFlagged);
+                    _log?.LogDebug("Adding read-only flag to package '{0}'", toBeFlagged);
                     view.AddObject(modelElement.AddOrUpdateTag("EA Specifics 1.0::Flags",
                         $"{flags}ReadOnly=1;"));
                 }
