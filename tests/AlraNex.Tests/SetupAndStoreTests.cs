@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using AlraNex.Backend.DataContracts.Models;
+using AlraNex.Backend.Implementation;
+using AlraNex.Backend.Implementation.Manager;
+using AlraNex.Configuration;
 using AlraNex.Desktop.Setup.CustomActions;
 using AlraNex.Packager.Exceptions;
 using AlraNex.Packager.ModelLocation;
@@ -58,6 +62,32 @@ public class SetupAndStoreTests
       Assert.IsType<FileNotFoundException>(store.Error);
       Assert.EndsWith("\\MDGTechnologies", store.MdgTechnologiesPath);
       Assert.True(store.SaveDiagramFrames);
+   }
+
+   [Fact]
+   public void SettingsFileLockedAtStartIsNotOverwrittenWithDefaults()
+   {
+      // The user's settings file is held open by another program while the start reads it.
+      var path = AlraNexConfiguration.Paths.DefaultSettingsFilePath;
+      Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+      var kept = File.Exists(path) ? File.ReadAllText(path) : null;
+      const string user = """[{"Key":"syncBy","Value":"Element"}]""";
+      File.WriteAllText(path, user);
+      try
+      {
+         Context context;
+         using (File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+         {
+            context = new Context(NullLoggerFactory.Instance, new StartupConfiguration(Edition.Web, null));
+         }
+         // Settings are saved on close, once the other program has let go of the file.
+         context.Settings.Persist();
+         Assert.Equal(user, File.ReadAllText(path));
+      }
+      finally
+      {
+         if (kept == null) File.Delete(path); else File.WriteAllText(path, kept);
+      }
    }
 
    [Fact]

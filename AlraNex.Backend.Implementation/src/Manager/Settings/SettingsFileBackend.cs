@@ -72,9 +72,9 @@ public abstract class SettingsFileBackend : ISettingsBackend
 
     private void SaveSettings(List<SettingPair> settingsList)
     {
-        // An existing file that cannot be parsed is left untouched, so a corrupt or foreign file
-        // is never overwritten.
-        if (File.Exists(filePath) && !IsReadable())
+        // An existing file that cannot be parsed, or that could not be read at load, is left
+        // untouched, so a corrupt, foreign or locked user file is never overwritten.
+        if (loadFailed || File.Exists(filePath) && !IsReadable())
         {
             logger.LogWarning("Ignored to write settings to file as the settings file exists but is not readable.");
             return;
@@ -152,12 +152,16 @@ public abstract class SettingsFileBackend : ISettingsBackend
             
             // PostProcess runs on defaults too, so the default list itself is modified in place.
             PostProcess(settings);
+            loadFailed = false;
             return settings;
         }
-        catch
+        catch (Exception e)
         {
-            // Any failure, including in PostProcess or File.Delete, falls back to defaults without
-            // logging.
+            // Any failure, including a file that cannot be read or a failure in PostProcess or
+            // File.Delete, falls back to defaults; Persist then leaves the file alone until a load
+            // succeeds.
+            logger.LogWarning(e, "Cannot load settings, use default one.");
+            loadFailed = true;
             return defaultSettings;
         }
     }
@@ -215,5 +219,6 @@ public abstract class SettingsFileBackend : ISettingsBackend
 
     protected ILogger logger;
     private readonly string filePath;
+    private bool loadFailed;
     private readonly List<SettingPair> settings;
 }
