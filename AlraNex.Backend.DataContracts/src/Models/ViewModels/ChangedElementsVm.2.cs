@@ -367,8 +367,8 @@ namespace AlraNex.Backend.DataContracts.Models.ViewModels
                 .Select(e => e.Guid)
                 .Except(ConflictedElements)
                 .ToList();
-            // Only group entries are considered here, and only those flagged Conflict in either
-            // branch.
+            // Only group entries are considered here, and only those flagged SubElementModified in
+            // either branch.
             SubElementsModified = groupEntries
                 .Where(e => DiffUtils.HasFlagFast(e.DiffState[Branch.A] | e.DiffState[Branch.B], DiffState.SubElementModified))
                 .Select(e => e.Guid)
