@@ -19,8 +19,8 @@ public static class TypeProvider
     {
         { "Abstraction-unspecified", AllEaTypes.Abstraction },
         { "Aggregation", AllEaTypes.Aggregation },
-        { "Aggregation-Composite", AllEaTypes.Aggregation },
-        { "Aggregation-Shared", AllEaTypes.Composition },
+        { "Aggregation-Composite", AllEaTypes.Composition },
+        { "Aggregation-Shared", AllEaTypes.Aggregation },
         { "Assembly", AllEaTypes.Assembly },
         { "Association", AllEaTypes.Association },
         { "Association-Directed", AllEaTypes.Association },
