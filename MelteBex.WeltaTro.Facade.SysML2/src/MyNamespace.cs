@@ -221,7 +221,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             // Single colons and spaces both act as separators, and empty pieces are discarded. For
             // example, "A :: B::c" splits into A, B, c and gives the qualification "A::B". A quoted
             // name such as 'my name' stays one piece, whatever colons, spaces or escapes it holds.
-            var Split = System.Text.RegularExpressions.Regex.Matches(QualifiedName, @"'(?:\\.|[^'\\])*'|[^: ]+").Select(m => m.Value).ToArray();
+            var Split = System.Text.RegularExpressions.Regex.Matches(QualifiedName, @"'(?:\\.|''|[^'\\])*'|[^: ]+").Select(m => m.Value).ToArray();
             
             // A plain name with no separator has no qualification.
             if (Split.Length <= 1)
@@ -247,7 +247,7 @@ namespace MelteBex.WeltaTro.Facade.SysML2
             {
                 return null;
             }
-            var Split = System.Text.RegularExpressions.Regex.Matches(QualifiedName, @"'(?:\\.|[^'\\])*'|[^: ]+").Select(m => m.Value).ToArray();
+            var Split = System.Text.RegularExpressions.Regex.Matches(QualifiedName, @"'(?:\\.|''|[^'\\])*'|[^: ]+").Select(m => m.Value).ToArray();
             // A string made only of separators and spaces leaves nothing to return.
             if (Split.Length == 0)
             {

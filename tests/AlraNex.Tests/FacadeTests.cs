@@ -116,6 +116,7 @@ public class FacadeTests
 
       Assert.Equal("Vehicle::'front axle'", root.QualificationOf("Vehicle::'front axle'::'wheel: left'"));
       Assert.Equal("wheel: left", root.UnqualifiedNameOf("Vehicle::'front axle'::'wheel: left'"));
+      Assert.Equal("driver's seat", root.UnqualifiedNameOf("Vehicle::'driver''s seat'"));
    }
 
    [Fact]
